@@ -1,0 +1,8 @@
+using SelneRia.Loyalty.Common.Models.Enums;
+
+namespace SelneRia.Loyalty.Common.UI
+{
+    public class CollectionMandatoryConverter : MandatoryConverter<PointCollectionRule>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using SelneRia.Loyalty.Common.Models.Helper;
+
+namespace SelneRia.Loyalty.Common.UI.Controls
+{
+    public class EffectiveDateEditor : MultiValueEditor<EffectiveDate>
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelneRia.POS.Contracts
+{
+    /// <summary>
+    ///     The closing amounts event tender completed.
+    /// </summary>
+    public delegate void ClosingAmountsEventTenderCompleted();
+}

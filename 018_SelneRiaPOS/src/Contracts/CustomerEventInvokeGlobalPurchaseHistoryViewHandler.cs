@@ -1,0 +1,6 @@
+namespace SelneRia.POS.Contracts
+{
+    using SelneRia.POS.Core.Shared.Contracts.Models;
+
+    public delegate void CustomerEventInvokeGlobalPurchaseHistoryViewHandler(ICustomer customer);
+}

@@ -1,0 +1,17 @@
+using SelneRia.POS.Core.Shared.Contracts.Models;
+
+namespace SelneRia.POS.Contracts
+{
+    using System;
+
+    /// <summary>
+    ///     The item event added handler.
+    /// </summary>
+    /// <param name="item">
+    ///     The item.
+    /// </param>
+    /// <param name="e">
+    ///     The e.
+    /// </param>
+    public delegate void ItemEventAddedHandler(ITransactionItem item, EventArgs e);
+}

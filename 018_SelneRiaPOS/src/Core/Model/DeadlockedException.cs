@@ -1,0 +1,20 @@
+using System;
+
+namespace SelneRia.POS.Core.Model
+{
+    public class DeadlockedException : Exception
+    {
+        public string ErrorMessage { get; set; }
+
+        public DeadlockedException(Exception exception)
+	    { 
+            // Stores the wrapped exception's full text; InnerException is left unset.
+            ErrorMessage = exception.ToString();
+	    }
+
+        public override string ToString()
+        {
+            return ErrorMessage;
+        }
+    }
+}

@@ -1,0 +1,335 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Enumerations;
+
+namespace SelneRia.POS.Core.Shared.Contracts.Models
+{
+	/// <summary>
+	/// The Interface of Item Model
+	/// </summary>
+	[MetaData.InterfaceMetadata("IItem", "IItem", "53c95c7d-8ad8-4884-a43c-3920c2456037", true, false, "Model")]
+	public interface IItem : ICacheableModel
+	{
+		#region Public Properties
+
+		/// <summary>
+		/// Money values on this contract use decimal, quantities and weights use double, and
+		/// commission percentages use float. Keep to those types when adding members.
+		/// </summary>
+		bool IsScaleItem { get; set; }
+
+		ISchemaDiscount SchemaDiscount { get; set; }
+		string BinLocation { get; set; }
+		decimal BuydownPrice { get; set; }
+		double BuydownQuantity { get; set; }
+		decimal CommissionAmount { get; set; }
+		decimal CommissionMaximum { get; set; }
+		CommissionMode CommissionMode { get; set; }
+		float CommissionPercentProfit { get; set; }
+		float CommissionPercentSale { get; set; }
+		string Description { get; set; }
+		bool FoodStampable { get; set; }
+		int HQID { get; set; }
+		bool ItemNotDiscountable { get; set; }
+		/// <summary>
+		/// Nullable: check for a missing value here, and likewise in LastSold, LastCounted, the
+		/// sale dates and the block-sales dates.
+		/// </summary>
+		DateTime? LastReceived { get; set; }
+		DateTime LastUpdated { get; set; }
+		string Notes { get; set; }
+		/// <summary>
+		/// Read-only. The implementation derives it rather than storing it.
+		/// </summary>
+		bool IsInStock { get; }
+		double QuantityCommitted { get; set; }
+		int SerialNumberCount { get; set; }
+		double TareWeightPercent { get; set; }
+
+		int ID { get; set; }
+		string ItemLookupCode { get; set; }
+		/// <summary>
+		/// Department and DepartmentID are separate setters, and nothing in the contract keeps them
+		/// in step. Set both. The same holds for Category, ItemTax/TaxID, Supplier,
+		/// Message/MessageID and Tender/TenderID.
+		/// </summary>
+		IDepartment Department { get; set; }
+		int DepartmentID { get; set; }
+		ICategory Category { get; set; }
+		int CategoryID { get; set; }
+		int MessageID { get; set; }
+		decimal Price { get; set; }
+		decimal PriceA { get; set; }
+		decimal PriceB { get; set; }
+		decimal PriceC { get; set; }
+		decimal SalePrice { get; set; }
+		DateTime? SaleStartDate { get; set; }
+		DateTime? SaleEndDate { get; set; }
+		int QuantityDiscountID { get; set; }
+		IItemTax ItemTax { get; set; }
+		int TaxID { get; set; }
+		ItemType ItemType { get; set; }
+		decimal Cost { get; set; }
+		double Quantity { get; set; }
+		double ReorderPoint { get; set; }
+		double RestockLevel { get; set; }
+		double TareWeight { get; set; }
+		int SupplierID { get; set; }
+		/// <summary>
+		/// TagAlongItem holds only the item ID. The loaded item sits in TagAlongItemEntity, and
+		/// ParentItem/ParentItemEntity follow the same split.
+		/// </summary>
+		int TagAlongItem { get; set; }
+		IItem TagAlongItemEntity { get; set; }
+		double TagAlongQuantity { get; set; }
+		int ParentItem { get; set; }
+		IItem ParentItemEntity { get; set; }
+		double ParentQuantity { get; set; }
+		BarcodeFormat BarcodeFormat { get; set; }
+		/// <summary>
+		/// PriceLowerBound and PriceUpperBound are plain decimals. The contract enforces no
+		/// ordering between them and no check of Price against them.
+		/// </summary>
+		decimal PriceLowerBound { get; set; }
+		decimal PriceUpperBound { get; set; }
+		string PictureName { get; set; }
+		DateTime? LastSold { get; set; }
+		string ExtendedDescription { get; set; }
+		string SubDescription1 { get; set; }
+		string SubDescription2 { get; set; }
+		string SubDescription3 { get; set; }
+		string UnitOfMeasure { get; set; }
+		int SubCategoryID { get; set; }
+		bool QuantityEntryNotAllowed { get; set; }
+		bool PriceMustBeEntered { get; set; }
+		string BlockSalesReason { get; set; }
+		DateTime? BlockSalesAfterDate { get; set; }
+		double Weight { get; set; }
+		bool Taxable { get; set; }
+		DateTime? BlockSalesBeforeDate { get; set; }
+		decimal LastCost { get; set; }
+		decimal ReplacementCost { get; set; }
+		bool WebItem { get; set; }
+		BlockSalesType BlockSalesType { get; set; }
+		int BlockSalesScheduleID { get; set; }
+		ISchedule BlockSalesSchedule { get; set; }
+		SaleType SaleType { get; set; }
+		int SaleScheduleID { get; set; }
+		ISchedule SaleSchedule { get; set; }
+		bool Consignment { get; set; }
+		bool Inactive { get; set; }
+		DateTime? LastCounted { get; set; }
+		bool DoNotOrder { get; set; }
+		decimal MSRP { get; set; }
+		DateTime DateCreated { get; set; }
+		string Content { get; set; }
+		string UsuallyShip { get; set; }
+		string NumberFormat { get; set; }
+		/// <summary>
+		/// Nullable bools have three states. Null differs from false, so test explicitly for true
+		/// rather than for "not false".
+		/// </summary>
+		bool? ItemCannotBeRet { get; set; }
+		bool? ItemCannotBeSold { get; set; }
+		bool? IsAutogenerated { get; set; }
+
+		/// <summary>
+		/// Flag that determines whether the item is a global voucher
+		/// </summary>
+        bool IsGlobalvoucher { get; set; }
+		/// <summary>
+		/// Nullable like the flags above, so null must be handled separately from false.
+		/// </summary>
+		bool? DeleteZeroBalanceEntry { get; set; }
+		int TenderID { get; set; }
+
+        /// <summary>
+        /// Gets the profit margin.
+        /// </summary>
+        /// <value>
+        /// The profit margin.
+        /// </value>
+		decimal ProfitMargin { get; }
+
+        /// <summary>
+        /// Gets or sets the quantity discount.
+        /// </summary>
+        /// <value>
+        /// The quantity discount.
+        /// </value>
+		IQuantityDiscount QuantityDiscount { get; set; }
+
+		/// <summary>
+		/// ObservableCollection raises change events for adds and removes. Assigning a new
+		/// collection through the setter is a separate change.
+		/// </summary>
+		ObservableCollection<IAlias> AliasCollection { get; set; }
+
+        /// <summary>
+        /// Gets a value indicating whether this instance is on sale.
+        /// </summary>
+        /// <value>
+        ///   <c>true</c> if this instance is on sale; otherwise, <c>false</c>.
+        /// </value>
+		bool IsOnSale { get; }
+
+        /// <summary>
+        /// Gets the available quantity.
+        /// </summary>
+        /// <value>
+        /// The available quantity.
+        /// </value>
+		double AvailableQuantity { get; }
+
+        #region From DepartmentInstance and CategoryInstance Student Code
+
+        /// <summary>
+        /// Gets or sets the name of the category.
+        /// </summary>
+        /// <value>The name of the category.</value>
+        string CategoryName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the code of the category.
+        /// </summary>
+        /// <value>The code of the category.</value>
+        string CategoryCode { get; set; }
+
+        /// <summary>
+        /// Gets or sets the name of the department.
+        /// </summary>
+        /// <value>The name of the department.</value>
+        string DepartmentName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the code of the department.
+        /// </summary>
+        /// <value>The code of the department.</value>
+        string DepartmentCode { get; set; }
+
+        #endregion
+
+		/// <summary>
+		/// Supplier, Message and Tender are the loaded entities for SupplierID, MessageID and
+		/// TenderID.
+		/// </summary>
+		ISupplier Supplier { get; set; }
+
+		IItemMessage Message { get; set; }
+
+		ITender Tender { get; set; }
+
+        /// <summary>
+        /// Mix And Match Title
+        /// </summary>
+        string MatrixTitle { get; }
+
+		/// <summary>
+		/// Detail1 to Detail3 hold this item's values along the matrix dimensions titled by
+		/// IItemClass.Title1 to Title3. IItemFactory.GetComponentFullItemByCriteria matches on
+		/// them.
+		/// </summary>
+		string Detail1 { get; set; }
+		string Detail2 { get; set; }
+		string Detail3 { get; set; }
+
+		IVoucherFormatNumber VoucherFormatNumber { get; set; }
+
+		/// <summary>
+		/// Read-only, like MatrixTitle and IsOnSale. Each is computed by the implementation.
+		/// </summary>
+		int DecimalPoint { get; }
+
+		////ItemClass Component Price Start
+		decimal ComponentPrice { get; set; }
+
+        /// <summary>
+        /// Gets or sets the component quantity.
+        /// </summary>
+        /// <value>The component quantity.</value>
+        double ComponentQuantity { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether this instance is use component price.
+        /// </summary>
+        /// <value><c>true</c> if this instance is use component price; otherwise, <c>false</c>.</value>
+        bool IsUseComponentPrice { get; set; }
+
+        /// <summary>
+        /// Gets or sets the kit quantity.
+        /// </summary>
+        /// <value>The kit quantity.</value>
+        double KitQuantity { get; set; }
+		////ItemClass Component Price End
+
+		////Item Class Whole Number
+		bool WholeNumber { get; set; }
+
+        ////ExtendedPrice check for item class component / kit item
+        /// <summary>
+        /// Gets or sets a value indicating whether this instance is customer discount.
+        /// </summary>
+        /// <value><c>true</c> if this instance is customer discount; otherwise, <c>false</c>.</value>
+        bool IsCustomerDiscount { get; set; }
+
+        /// <summary>
+        /// Gets or sets the price discount A.
+        /// </summary>
+        /// <value>The price discount A.</value>
+        decimal PriceDiscountA { get; set; }
+
+        /// <summary>
+        /// Gets or sets the price discount B.
+        /// </summary>
+        /// <value>The price discount B.</value>
+        decimal PriceDiscountB { get; set; }
+
+        /// <summary>
+        /// Gets or sets the price discount C.
+        /// </summary>
+        /// <value>The price discount C.</value>
+        decimal PriceDiscountC { get; set; }
+
+        /// <summary>
+        /// Get weather Item is Mix/Match or Pricing Type quantity discount item.
+        /// </summary>
+        bool IsMixMatchOrPricingTableQuantityDiscountItem { get; }
+
+        /// <summary>
+        /// Gets or sets the extended property collection.
+        /// </summary>
+        /// <value>The extended property collection.</value>
+        Dictionary<string, string> ExtendedPropertyCollection { get; set; }
+
+        /// <summary>
+        /// Gets or sets the extended property XML.
+        /// </summary>
+        /// <value>The extended property XML.</value>
+        string ExtendedPropertyXML { get; set; }
+
+        /// <summary>
+        /// Gets a value indicating whether this instance has extended property.
+        /// </summary>
+        /// <value><c>true</c> if this instance has extended property; otherwise, <c>false</c>.</value>
+        bool HasExtendedProperty { get; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether this instance is an assembly item.
+        /// </summary>
+        bool IsAssemblyItem { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether this instance is a random weight item.
+        /// </summary>
+        bool IsRandomWeightItem { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether this instance is a random weight item with even price.
+        /// </summary>
+        bool IsRandomWeightItemWithEvenPrice { get; set; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.MetaData;
+
+namespace SelneRia.POS.Core.Shared.Contracts.Models
+{
+    [InterfaceMetadata("IVoucherFormatNumberFactory", "IVoucherFormatNumberFactory", "3e3893e8-3510-4089-b144-f6bb443221f6", true, false, "Factory")]
+    public interface IVoucherFormatNumberFactory : IFactory<IVoucherFormatNumber>, IReadOnlyFactory<IVoucherFormatNumber>
+    {
+        /// <summary>
+        /// Returns a single record for the item, not a collection.
+        /// </summary>
+        IVoucherFormatNumber GetByItemID(int itemId);
+    }
+}

@@ -1,0 +1,12 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    /// <summary>
+    /// NoBlock is 0, so an unset value reads NoBlock.
+    /// </summary>
+    public enum BlockSalesType
+    {
+        NoBlock,
+        BlockForASpecificPeriod,
+        BlockAccordingToTheSchedule,
+    }
+}

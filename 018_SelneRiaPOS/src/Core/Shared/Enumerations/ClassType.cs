@@ -1,0 +1,12 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    /// <summary>
+    /// MatrixItem is 0 here, while ItemType.Matrix is 2; convert by name.
+    /// </summary>
+    public enum ClassType
+    {
+        MatrixItem,
+        AssemblyItem,
+        LotMatrixItem,
+    }
+}

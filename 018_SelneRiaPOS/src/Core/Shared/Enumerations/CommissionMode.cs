@@ -1,0 +1,12 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    /// <summary>
+    /// DoNotAllowCommission is 0, so an unset value reads DoNotAllowCommission.
+    /// </summary>
+    public enum CommissionMode
+    {
+        DoNotAllowCommission,
+        BasedOnTheSalesRep,
+        BasedOnTheSchedule,
+    }
+}

@@ -1,0 +1,15 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    /// <summary>
+    /// Implicit numbers run from None at 0 to Manufacturer at 5.
+    /// </summary>
+    public enum CouponApplicationScope
+    {
+        None,
+        EntireTransaction,
+        SingleItem,
+        Department,
+        Category,
+        Manufacturer,
+    }
+}

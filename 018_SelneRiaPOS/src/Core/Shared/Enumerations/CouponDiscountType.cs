@@ -1,0 +1,12 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    /// <summary>
+    /// None is 0, CashDiscount 1 and PercentDiscount 2.
+    /// </summary>
+    public enum CouponDiscountType
+    {
+        None,
+        CashDiscount,
+        PercentDiscount,
+    }
+}

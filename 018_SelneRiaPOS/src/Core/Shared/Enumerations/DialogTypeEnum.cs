@@ -1,0 +1,12 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum DialogTypeEnum
+    {
+        /// <summary>
+        /// NormalDialog is 0, so an unset value reads NormalDialog.
+        /// </summary>
+        NormalDialog = 0,
+        LoginDialog = 1,
+        LicenseDialog = 2
+    }
+}

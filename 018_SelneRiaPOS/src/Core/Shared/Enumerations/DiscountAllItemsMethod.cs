@@ -1,0 +1,17 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    /// <summary>
+    /// PriceLevelA is 4 here but 8 in DiscountItemMethod; convert by name, not by number.
+    /// </summary>
+    public enum DiscountAllItemsMethod
+    {
+        None,
+        PercentFromCurrentPrice,
+        AmountFromCurrentPrice,
+        SetSubtotalAmount,
+        PriceLevelA,
+        PriceLevelB,
+        PriceLevelC,
+        PriceLevelDefault,
+    }
+}

@@ -1,0 +1,15 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum ModelState
+    {
+        /// <summary>
+        /// Unchange is 0, so a model state that was never set reads Unchange.
+        /// </summary>
+        Unchange,
+        New,
+        Inserted,
+        Updated,
+        Deleted,
+        Deleting
+    }
+}

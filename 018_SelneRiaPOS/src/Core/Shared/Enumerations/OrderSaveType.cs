@@ -1,0 +1,18 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum OrderSaveType
+    {
+        /// <summary>
+        /// Implicit numbers run from None at 0 to CancelOrder at 5.
+        /// </summary>
+        None,
+        Save,
+    
+        PickUpEntire,
+        PickUpPartial,
+    
+        ConvertToWorkOrder,
+
+        CancelOrder
+    }
+}

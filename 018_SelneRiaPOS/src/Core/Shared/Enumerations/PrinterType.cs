@@ -1,0 +1,11 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum PrinterType
+    {
+        /// <summary>
+        /// OPOS is 0, so an unset printer type reads OPOS.
+        /// </summary>
+        OPOS,
+        Windows,
+    }
+}

@@ -1,0 +1,16 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum RecallType
+    {
+        /// <summary>
+        /// Incomplete is -1; None is 0, so an unset value reads None.
+        /// </summary>
+        Incomplete = -1,
+        None = 0,
+        ReturnType = 1,
+        FromOffline = 2,
+        VoidATransaction = 3,
+        WorkOrderLayawayQuotationBackOrder=4,
+        TransactionOnHold= 5,
+    }
+}

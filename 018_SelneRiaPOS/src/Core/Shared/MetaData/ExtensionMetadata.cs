@@ -1,0 +1,28 @@
+using System;
+using System.ComponentModel.Composition;
+
+
+namespace SelneRia.POS.Core.Shared.MetaData
+{
+    [MetadataAttribute]
+    public class ExtensionMetadata : Attribute, IExtensionMetadata
+    {
+        public ExtensionMetadata(string name, string description, string publisher, string guid, int major, int minor, int patch)
+        {
+            Name = name;
+            Description = description;
+            Publisher = publisher;
+            GUID = guid;
+            Major = major;
+            Minor = minor;
+            Patch = patch;
+        }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public string Publisher { get; set; }
+        public string GUID { get; set; }
+        public int Major { get; set; }
+        public int Minor { get; set; }
+        public int Patch { get; set; }
+    }
+}

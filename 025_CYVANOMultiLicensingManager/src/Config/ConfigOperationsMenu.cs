@@ -1,0 +1,9 @@
+namespace CYVANO.MultiLicensingManager.Config
+{
+    /// <summary>
+    /// Has no members; it only fills the operations menu slot of UiConfig.
+    /// </summary>
+    public class ConfigOperationsMenu
+    {
+    }
+}

@@ -1,0 +1,25 @@
+namespace CYVANO.MultiLicensingManager.Config
+{
+    public class ConfigOption
+    {
+        public string Key { get; set; }
+        
+        public string Name { get; set; }
+
+        public UiType UiType { get; set; }
+
+        public string Icon { get; set; }
+
+        public bool Disabled { get; set; }
+
+
+        public bool PrefixSeparator { get; set; }
+
+        public string PrefixLabel { get; set; }
+
+        /// <summary>
+        /// Child options, nesting the same structure to any depth.
+        /// </summary>
+        public ConfigOption[] Items { get; set; }
+    }
+}

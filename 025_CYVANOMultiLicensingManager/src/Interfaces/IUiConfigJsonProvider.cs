@@ -1,0 +1,7 @@
+namespace CYVANO.MultiLicensingManager.Interfaces
+{
+	public interface IUiConfigJsonProvider
+	{
+		string GetConfigJson();
+	}
+}

@@ -1,0 +1,9 @@
+using CYVANO.MultiLicensingManager.Config;
+
+namespace CYVANO.MultiLicensingManager.Interfaces
+{
+	public interface IUiConfigManager
+	{
+		UiConfig GetConfig();
+	}
+}

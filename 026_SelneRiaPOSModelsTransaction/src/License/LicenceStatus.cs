@@ -1,0 +1,9 @@
+namespace SelneRia.POS.Models.Transaction.License
+{
+    enum LicenceStatus
+    {
+        Registered,
+        Expired,
+        Unregistered
+    }
+}

@@ -1,0 +1,13 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// None is -1, so the members after it take 0, 1 and 2 by position.
+    /// </summary>
+    public enum OrderMethod
+    {
+        OrderMethodNone = -1,
+        OrderItemsBasedOnReOrderInfo,
+        OrderItemsAtFixedQuantity,
+        OrderItemsThatHaveRecentlySold
+    }
+}

@@ -1,0 +1,12 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// Values are positional: StoreManager is 0, POS is 1 and Central is 2.
+    /// </summary>
+    public enum PrivilegesType
+    {
+        StoreManager,
+        POS,
+        Central
+    }
+}

@@ -1,0 +1,17 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    // This enum has order and it should not be changed.
+    // New enum value should be added at the end.
+    public enum QuantityDiscountType
+    {
+        /// <summary>
+        /// QuantityDiscountPricingTable 0 is what an unset field reads as. Appended members start
+        /// at 5.
+        /// </summary>
+        QuantityDiscountPricingTable = 0,
+        MixAndMatchUnitPrice = 1,
+        BuyXGetYForZUnitPrice = 2,
+        MixAndMatchPercentOff = 3,
+        BuyXGetYForZPercentOff = 4
+    }
+}

@@ -1,0 +1,15 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// Values are positional, from All 0 to Item 5. Append new members last.
+    /// </summary>
+    public enum SupplierDiscountEntryType
+    {
+        All,
+        Department,
+        Category,
+        Group,
+        Matrix,
+        Item
+    }
+}

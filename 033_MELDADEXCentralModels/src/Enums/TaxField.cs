@@ -1,0 +1,23 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// Each ShipTo member is its base member plus 4; for example, State is 1 and ShipToState is 5.
+    /// </summary>
+    public enum TaxField
+    {
+        None = 0,
+        State = 1,
+        Country = 2,
+        Zipcode = 3,
+        City = 4,
+        ShipToState = 5,
+        ShipToCountry = 6,
+        ShipToZipcode = 7,
+        ShipToCity = 8,
+        CustomerCustomField1 = 9,
+        CustomerCustomField2 = 10,
+        CustomerCustomField3 = 11,
+        CustomerCustomField4 = 12,
+        CustomerCustomField5 = 13
+    }
+}

@@ -1,0 +1,27 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// Values 6 to 10 are unused and 0 matches no member. Drop starts the second block at 11.
+    /// </summary>
+    public enum TransactionType
+    {
+        Sales = 1,
+        WorkOrder = 2,
+        Quote = 3,
+        BackOrder = 4,
+        Layaway = 5,
+        Drop = 11,
+        PayOut = 12,
+        NoSale = 13,
+        AbortedTransaction = 14,
+        AccountPayment = 15,
+        XReport = 16,
+        ZReport = 17,
+        ZZReport = 18,
+        BlindCloseout = 19,
+        AccountAdjustment = 20,
+        FinanceCharge = 21,
+        EnterOpenAmounts = 22,
+        EnterCloseAmounts = 23
+    }
+}

@@ -1,0 +1,16 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// Departments 0 is the zero default, and SupplierFilter 6 is the last member.
+    /// </summary>
+    public enum WizardFilterType
+    {
+        Departments = 0,
+        Categories = 1,
+        Suppliers = 2,
+        Manually = 3,
+        Filter = 4,
+        MatrixCompItem = 5,
+        SupplierFilter = 6
+    }
+}

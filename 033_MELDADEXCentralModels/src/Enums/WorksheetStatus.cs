@@ -1,0 +1,16 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// Values start at 1, so the zero default matches no status.
+    /// </summary>
+    public enum WorksheetStatus
+    {
+        NotYetApproved = 1,
+        ApprovedForProcessing = 2,
+        InProcess = 3,
+        CompletedSuccessfully = 4,
+        CompletedWithErrors = 5,
+        CompletedWithWarnings = 6,
+        AckAndFiled = 7,
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelneRia.POS.WAM.US
+{
+    /// <summary>
+    /// Holds the Data Event Args
+    /// </summary>
+    internal class DataEventArgs
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelneRia.POS.WAM.US
+{
+    /// <summary>
+    /// Holds the common POS device.
+    /// </summary>
+    internal class PosCommon
+    {
+    }
+}

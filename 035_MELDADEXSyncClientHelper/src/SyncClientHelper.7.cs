@@ -1,0 +1,8 @@
+using System;
+
+namespace MELDADEX.SyncClientHelper
+{
+    public partial class SyncClientHelper : IDisposable
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace MELDADEX.ProdLicense.Rules
+{
+    /// <summary>
+    /// Evaluation is zero, so a default-initialized value reads as evaluation.
+    /// </summary>
+    public enum EnumLicenseMode 
+    {
+        LicenseModeEvaluation = 0,
+        LicenseModeRegistered = 1,
+        LicenseModeUnregistered = 2,
+        LicenseModeExpired = 3,
+    }
+}

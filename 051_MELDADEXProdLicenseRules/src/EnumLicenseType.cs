@@ -1,0 +1,12 @@
+namespace MELDADEX.ProdLicense.Rules
+{
+    /// <summary>
+    /// Registration sets only Perpetual or Subscription; None is the zero default.
+    /// </summary>
+    public enum EnumLicenseType
+    {
+        None = 0,
+        Perpetual = 1,
+        Subscription = 2
+    }
+}

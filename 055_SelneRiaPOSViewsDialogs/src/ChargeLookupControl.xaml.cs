@@ -1,0 +1,49 @@
+using SelneRia.POS.Core.Controls;
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Views;
+using SelneRia.POS.Core.Shared.MetaData;
+using SelneRia.POS.Resources;
+using SelneRia.POS.Resources.Localization;
+using SelneRia.POS.Views.Dialogs.ViewModels;
+using Telerik.Windows.Controls;
+using System.ComponentModel.Composition;
+using System.Windows;
+
+namespace SelneRia.POS.Views.Dialogs
+{
+    /// <summary>
+    /// Interaction logic for ChargeLookupControl.xaml
+    /// </summary>
+    [Export(typeof(IChargeLookupControl))]
+    [ExtensionMetadata(nameof(ChargeLookupControl), nameof(ChargeLookupControl), "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
+    public partial class ChargeLookupControl : BaseRHLookupControl, IChargeLookupControl
+    {
+        public ChargeLookupControl()
+        {
+            this.InitializeComponent();
+
+            // The name is set after InitializeComponent, so it replaces any name the XAML gives
+            // the root element.
+            this.Name = nameof(ChargeLookupControl);
+        }
+
+        /// <summary>
+        /// The base lookup control works against this grid, the only grid declared in the XAML.
+        /// </summary>
+        public override RadGridView DataGrid
+        {
+            get
+            {
+                return this.PART_DataGrid;
+            }
+        }
+
+        /// <summary>
+        /// Each call returns a new view model; nothing is cached here.
+        /// </summary>
+        protected override RHDialogViewModelBase OnCreateViewModel()
+        {
+            return new ChargeLookupViewModel();
+        }
+    }
+}

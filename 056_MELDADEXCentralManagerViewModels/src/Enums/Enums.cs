@@ -1,0 +1,37 @@
+using System;
+
+namespace MELDADEX.Central.Manager.ViewModels.Enums
+{
+    [Flags]
+    public enum OperationPermission
+    {
+        NONE = 0, // 0000
+        CanEdit = 1, // 0001
+        CanDelete = 2, // 0010
+        CanCopy = 4, // 0100
+        CanAdd = 8, // 1000
+        ALL = 15//1111
+    }
+    public enum ViewQuantityDiscountType
+    {
+        None = 0,
+        MixAndMatch = 1,
+        BuyXGeyY = 2,
+        PricingTable = 3
+
+    }
+
+    [Flags]
+    public enum StatusInfo
+    {
+        /// <summary>
+        /// No member is 0, so default(StatusInfo) names no status.
+        /// </summary>
+        Active = 1,
+        Inactive = 2,
+        /// <summary>
+        /// Equals Active | Inactive (1 + 2).
+        /// </summary>
+        All = 3
+    }
+}

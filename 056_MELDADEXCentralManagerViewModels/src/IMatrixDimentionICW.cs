@@ -1,0 +1,16 @@
+using System.Data;
+using MELDADEX.Central.Models.Item.MatrixItemDetail;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    public interface IMatrixDimentionICW
+    {
+        string DimensionText { get; set; }
+        /// <summary>
+        /// This is read-only: the chosen dimension comes from the screen, not from the logic.
+        /// </summary>
+        int SelectedDimensionID { get; }
+        DataSet Dimensions { get; set; }
+        DataSet DimensionAttributes { get; set; }
+    }
+}

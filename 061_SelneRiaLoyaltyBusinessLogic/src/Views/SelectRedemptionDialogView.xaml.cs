@@ -1,0 +1,51 @@
+using System.Windows.Controls;
+using SelneRia.CustomExtension.Framework.MVVM;
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Arguments;
+using System.Windows;
+
+namespace SelneRia.Loyalty.BusinessLogic.Views
+{
+    public partial class SelectRedemptionDialogView : UserControl, IRHControl, IView
+    {
+        #region [Construction]
+
+        public SelectRedemptionDialogView()
+        {
+            this.InitializeComponent();
+        }
+
+        #endregion
+
+        #region [Public properties]
+
+        public UIElement ContentControl
+        {
+            get { return this.Content as UIElement; }
+        }
+
+        public object DialogResult { get; set; }
+
+        #endregion
+
+        #region [Methods]
+
+        public void Init(InitRHDialogArgument argument)
+        {
+        }
+
+        public void ShowDialog()
+        {
+        }
+        #endregion
+
+        #region [IView]
+
+        /// <summary>
+        /// Explicit implementation forwards to the FrameworkElement DataContext, so a view model
+        /// assigned through IView is the one the XAML bindings see.
+        /// </summary>
+        object IView.DataContext { get { return base.DataContext; } set { base.DataContext = value; } }
+        #endregion
+    }
+}

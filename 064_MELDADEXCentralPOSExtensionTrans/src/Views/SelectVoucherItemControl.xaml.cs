@@ -1,0 +1,37 @@
+using System.ComponentModel.Composition;
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Views;
+using SelneRia.POS.Core.Shared.MetaData;
+using Telerik.Windows.Controls;
+using ExtAPIResources = SelneRia.POS.Core.Shared.Resources.Resource;
+using MELDADEX.Central.POS.Extension.Transaction.ViewModels;
+
+namespace MELDADEX.Central.POS.Extension.Transaction.Views
+{
+    [Export(typeof(ISelectVoucherItemControl))]
+    [ExtensionMetadata("SelectVoucherItemControl", "SelectVoucherItemControl", "SelneRia",
+                       "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
+
+    public partial class SelectVoucherItemControl : BaseRHLookupControl, ISelectVoucherItemControl
+    {
+        /// <summary>
+        /// Exported through MEF as ISelectVoucherItemControl. SearchTextBox is not overridden, so
+        /// the base member applies.
+        /// </summary>
+        public SelectVoucherItemControl()
+        {
+            InitializeComponent();
+        }
+
+        public override RadGridView DataGrid
+        {
+            get { return this.PART_DataGrid; }
+        }
+
+        protected override RHDialogViewModelBase OnCreateViewModel()
+        {
+            // Each call returns a new view model, so no selection carries over between creations.
+            return new SelectVoucherItemViewModel();
+        }
+    }
+}

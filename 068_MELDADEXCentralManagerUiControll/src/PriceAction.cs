@@ -1,0 +1,10 @@
+namespace MELDADEX.Central.Manager.UiControllers
+{
+    public enum PriceAction
+    {
+        Addition,
+        Substraction,
+        Multiplication,
+        Division
+    }
+}

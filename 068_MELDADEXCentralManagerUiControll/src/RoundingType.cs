@@ -1,0 +1,10 @@
+namespace MELDADEX.Central.Manager.UiControllers
+{
+    public enum RoundingType
+    {
+        DoNotRound,
+        RoundNearest,
+        RoundUp,
+        RoundDown
+    }
+}

@@ -1,0 +1,6 @@
+namespace MELDADEX.Central.Manager.UiControllers
+{
+    public partial class WorksheetDetailController
+    {
+    }
+}

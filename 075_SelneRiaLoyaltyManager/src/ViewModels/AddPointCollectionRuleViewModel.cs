@@ -1,0 +1,59 @@
+using SelneRia.Loyalty.Common.Models;
+using SelneRia.Loyalty.Common.Models.Enums;
+using SelneRia.Loyalty.Manager.Views;
+using System.Collections.ObjectModel;
+
+namespace SelneRia.Loyalty.Manager.ViewModels
+{
+    /// <summary>
+    /// Dialog for one point-collection schedule entry. The caller supplies the rules that can be
+    /// chosen for it through Rules.
+    /// </summary>
+    public class AddPointCollectionRuleViewModel : ManagerEditorDialogViewModelBase<CollectionScheduleEntryModel>
+    {
+        #region Private
+
+        private ObservableCollection<PointCollectionRule> rules;
+
+        #endregion
+
+        #region Public
+
+        public ObservableCollection<PointCollectionRule> Rules
+        {
+            get
+            {
+                return rules;
+            }
+            set
+            {
+                // Change is raised only when a different collection instance is assigned. Adds and
+                // removes inside the collection are reported by ObservableCollection itself.
+                if (rules != value)
+                {
+                    rules = value;
+                    OnPropertyChanged("Rules");
+                }
+            }
+        }
+
+        #endregion
+
+        #region Consutructors
+
+        public AddPointCollectionRuleViewModel()
+            :
+            this(new AddPointCollectionRuleView())
+        {
+        }
+
+        public AddPointCollectionRuleViewModel(AddPointCollectionRuleView view)
+            :
+            base(view)
+        {
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace MELDADEX.APP.Forms
+{
+    /// <summary>
+    /// Members take the implicit values 0, 1 and 2, so reordering changes them.
+    /// </summary>
+    public enum CardFormAction
+    {
+        View,
+        Add,
+        Edit,
+    }
+}

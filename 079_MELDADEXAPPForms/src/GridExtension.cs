@@ -1,0 +1,55 @@
+namespace MELDADEX.APP.Forms
+{
+    using Infragistics.Win.UltraWinGrid;
+
+    public static class GridExtension
+    {
+        #region Private Fields
+
+        private static GridExtManager _manager;
+
+        #endregion Private Fields
+
+        #region Private Properties
+
+        /// <summary>
+        /// Created on first use and kept for the life of the process. Every caller therefore shares
+        /// one manager and its carried-over export and print settings.
+        /// </summary>
+        private static GridExtManager Manager
+        {
+            get
+            {
+                if (_manager == null)
+                {
+                    _manager = new GridExtManager();
+                }
+                return _manager;
+            }
+        }
+
+        #endregion Private Properties
+
+        #region Public Methods
+
+        public static void ExportExcel(UltraGrid grid)
+        {
+            // Excel
+            Manager.ExportExcel(grid);
+        }
+
+        public static void ExportPDF(UltraGrid grid, bool portrait)
+        {
+            // PDF
+            Manager.ExportPDF(grid, portrait);
+        }
+
+        public static void Print(UltraGrid grid, bool portrait, int pages)
+        {
+            // Print
+            Manager.Print(grid, portrait, pages);
+        }
+
+        #endregion Public Methods
+    }
+}

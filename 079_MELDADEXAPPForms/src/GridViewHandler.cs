@@ -1,0 +1,7 @@
+namespace MELDADEX.APP.Forms
+{
+    /// <summary>
+    /// A parameterless callback with no return value.
+    /// </summary>
+    public delegate void GridViewHandler();
+}

@@ -1,0 +1,11 @@
+namespace MELDADEX.APP.Forms
+{
+    /// <summary>
+    /// List is 0 and Lookup is 1.
+    /// </summary>
+    public enum ListFormAction
+    {
+        List,
+        Lookup
+    }
+}

@@ -1,0 +1,14 @@
+using Infragistics.Win.UltraWinGrid;
+
+namespace MELDADEX.APP.Forms
+{
+    public enum rrGridAutoFit
+    {
+        /// <summary>
+        /// None is 0, All is 1 and Last is 2.
+        /// </summary>
+        None,
+        All,
+        Last,
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace MELDADEX.Central.Manager.Interfaces
+{
+    public interface ISyncGuidGenerator
+    {
+        /// <summary>
+        /// storeId is a ushort, so it ranges from 0 to 65535.
+        /// </summary>
+        Guid GenerateSyncGuid(ushort storeId);
+
+        ushort MaxStoreId { get; }
+    }
+}
