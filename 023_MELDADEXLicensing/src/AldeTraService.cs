@@ -130,7 +130,7 @@ namespace MELDADEX.Licensing
 
         /// <summary>
         /// The grace manager decides the outcome: exit, offline grace, or online watchdog.
-        /// Exceptions become a failure result with exitApp false, so the caller chooses whether to
+        /// Exceptions become a failure result with shouldExit false, so the caller chooses whether to
         /// continue.
         /// </summary>
         public GracePeriodStartupResult StartupConnectivity(Action<string> updateStatus)
@@ -164,7 +164,7 @@ namespace MELDADEX.Licensing
             {
                 _logError?.Invoke("[License] StartupConnectivity failed: " + ex.Message, true);
                 // Return failure result rather than throwing - ExitApplication=false lets caller decide to continue
-                return GracePeriodStartupResult.Failure(ex.Message, exitApp: false);
+                return GracePeriodStartupResult.Failure(ex.Message, shouldExit: false);
             }
         }
 
