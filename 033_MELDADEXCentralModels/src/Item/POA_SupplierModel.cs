@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using MELDADEX.Framework.Attributes;
 
 namespace MELDADEX.Central.Models.Item
 {

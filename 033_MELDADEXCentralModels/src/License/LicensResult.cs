@@ -5,7 +5,7 @@ namespace MELDADEX.Central.Models.License
 {
     internal class LicenseResult
     {
-        internal RR.ProdLicense.Rules.EnumLicenseMode LicenseMode { get; set; }
+        internal MELDADEX.ProdLicense.Rules.EnumLicenseMode LicenseMode { get; set; }
         internal DateTime ExpiryDate { get; set; }
         internal int Options { get; set; }
         internal EnumFailReason FailReason { get; set; }

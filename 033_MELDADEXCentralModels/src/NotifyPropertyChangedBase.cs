@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace CYVANO.MultiLicensingManager.Models {
+namespace MELDADEX.Central.Models {
   public abstract class NotifyPropertyChangedBase {
     public event PropertyChangedEventHandler PropertyChanged;
     /// <summary>

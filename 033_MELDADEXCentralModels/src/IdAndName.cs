@@ -1,4 +1,4 @@
-namespace CYVANO.MultiLicensingManager.Models {
+namespace MELDADEX.Central.Models {
   public class IdAndName {
     /// <summary>
     /// Leaves Id at 0 and Name null until they are set.

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 
-namespace CYVANO.MultiLicensingManager.Models {
+namespace MELDADEX.Central.Models {
   public class TimeCardModel : SynchronizableModel {
 
     #region Properties

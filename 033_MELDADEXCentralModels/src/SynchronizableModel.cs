@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 
-namespace CYVANO.MultiLicensingManager.Models {
+namespace MELDADEX.Central.Models {
   /// <summary>
   /// SyncGuid is virtual so derived models can override it.
   /// </summary>

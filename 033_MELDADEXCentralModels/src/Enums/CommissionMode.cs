@@ -1,0 +1,12 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// The Item.CommissionMode codes.
+    /// </summary>
+    public enum CommissionMode
+    {
+        DoNotAllowCommission,
+        BasedOnTheSalesRep,
+        BasedOnTheSchedule,
+    }
+}

@@ -1,0 +1,24 @@
+namespace MELDADEX.Central.Models.Enums
+{
+    /// <summary>
+    /// The Item.ItemType codes of the HQ database (9 is a voucher, as its queries use), with the
+    /// other names the Central Manager gives some of them.
+    /// </summary>
+    public enum ItemType
+    {
+        Standard = 0,
+        Serialized = 1,
+        Matrix = 2,
+        Kit = 3,
+        LotMatrix = 4,
+        Gasoline = 5,
+        Weighed = 6,
+        NonInventory = 7,
+        Assembly = 8,
+        Voucher = 9,
+        Charge = 10,
+        Item_Random_Matrix = 11,
+        Item_Kit_Matrix = 12,
+        ServiceItem = NonInventory,
+    }
+}
