@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using MELDADEX.APP.Core;
 
 namespace MELDADEX.Central.Manager.Services

@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace MELDADEX.Central.Manager.Interfaces
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using Dapper;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Services.Extensions;

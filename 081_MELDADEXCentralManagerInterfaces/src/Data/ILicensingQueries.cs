@@ -1,6 +1,6 @@
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Security;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Threading.Tasks;

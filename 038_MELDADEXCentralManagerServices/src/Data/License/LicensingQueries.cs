@@ -2,7 +2,7 @@ using Dapper;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Security;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

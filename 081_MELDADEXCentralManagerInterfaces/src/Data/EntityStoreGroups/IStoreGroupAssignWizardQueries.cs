@@ -1,4 +1,3 @@
-using MELDADEX.Central.Models.EntityStoreGroups;
 using MELDADEX.Central.Models.Enums;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,4 +1,4 @@
-namespace CYVANO.MultiLicensingManager.ViewModels
+namespace MELDADEX.Central.Manager.ViewModels
 {
     /// <summary>
     /// Only Items is numbered, and the rest follow by position, e.g. Stores = 19, MultiLicensing =
@@ -83,6 +83,23 @@ namespace CYVANO.MultiLicensingManager.ViewModels
         MemorisedReports,
         HandHeld,
         MultiLicensing,
-        ExpiredMultiLicensing
+        ExpiredMultiLicensing,
+        BlockSales,
+        InventoryTransfer,
+        ManualPrices,
+        POAComponent_DataExport,
+        POASalesHistoryWithPOAQuantity,
+        POASalesHistory_DataExport,
+        POATransactionHistory_DataExport,
+        POA_DataExport,
+        POA_DataExportWithPOAQuantity,
+        PriceLevel,
+        Prices,
+        PurchaseOrders,
+        QuantityDiscount,
+        ReOrder,
+        Tax,
+        TaxRateAndFees,
+        Worksheet_SupplierList,
     }
 }

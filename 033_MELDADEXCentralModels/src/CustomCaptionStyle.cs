@@ -1,4 +1,4 @@
-namespace CYVANO.MultiLicensingManager.Models
+namespace MELDADEX.Central.Models
 {
     /// <summary>
     /// Numbering starts at 1, so default(CustomCaptionStyle), which is 0, matches no member.

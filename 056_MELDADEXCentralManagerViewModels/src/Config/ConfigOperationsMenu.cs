@@ -1,4 +1,4 @@
-namespace CYVANO.MultiLicensingManager.Config
+namespace MELDADEX.Central.Manager.ViewModels.Config
 {
     /// <summary>
     /// Has no members; it only fills the operations menu slot of UiConfig.

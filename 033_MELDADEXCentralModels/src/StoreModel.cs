@@ -1,8 +1,8 @@
-using CYVANO.MultiLicensingManager.Models.Security;
+using MELDADEX.Central.Models.Security;
 using System;
 using System.ComponentModel.DataAnnotations;
 
-namespace CYVANO.MultiLicensingManager.Models {
+namespace MELDADEX.Central.Models {
   /// <summary>
   /// AutoID carries the [Key] attribute, not ID, so ID is an ordinary column here. LastUpdated is
   /// nullable, so an unset value stays distinct from a real time.

@@ -1,6 +1,6 @@
 using System;
 
-namespace CYVANO.MultiLicensingManager.Models
+namespace MELDADEX.Central.Models
 {
     /// <summary>
     /// Store record shared by the store queries and commands.

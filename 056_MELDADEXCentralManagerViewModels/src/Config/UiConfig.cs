@@ -1,6 +1,5 @@
-using CYVANO.MultiLicensingManager.Config;
 
-namespace CYVANO.MultiLicensingManager.Config
+namespace MELDADEX.Central.Manager.ViewModels.Config
 {
     /// <summary>
     /// Root of the UI configuration, holding both menus.

@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 
-namespace CYVANO.MultiLicensingManager.Models {
+namespace MELDADEX.Central.Models {
   /// <summary>
   /// ID is the key; Caption holds the text for the given Style.
   /// </summary>

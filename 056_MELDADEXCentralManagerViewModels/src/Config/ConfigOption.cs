@@ -1,4 +1,4 @@
-namespace CYVANO.MultiLicensingManager.Config
+namespace MELDADEX.Central.Manager.ViewModels.Config
 {
     public class ConfigOption
     {

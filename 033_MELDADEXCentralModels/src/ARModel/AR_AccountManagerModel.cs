@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models.ARModel
+{
+    /// <summary>
+    /// An accounts receivable account manager.
+    /// </summary>
+    public class AR_AccountManagerModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A row of RR_AppData: a named application value kept in the HQ database.
+    /// </summary>
+    public class AppDataModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models.Configuration
+{
+    /// <summary>
+    /// The store configuration record (the Configuration table).
+    /// </summary>
+    public class ConfigurationModel : ConfigurationSynchronizableModel
+    {
+    }
+}

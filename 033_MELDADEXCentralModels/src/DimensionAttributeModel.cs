@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// One attribute value of a matrix dimension.
+    /// </summary>
+    public class DimensionAttributeModel : SynchronizableModel
+    {
+    }
+}

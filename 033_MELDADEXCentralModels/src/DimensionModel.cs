@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A matrix dimension (size, colour ...) of the item creation wizard.
+    /// </summary>
+    public class DimensionModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A general-ledger account row of a purchase invoice.
+    /// </summary>
+    public class Invoice_GLAccountModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// An item being made by the item creation wizard.
+    /// </summary>
+    public class ItemCreationWizardModel : SynchronizableModel
+    {
+    }
+}

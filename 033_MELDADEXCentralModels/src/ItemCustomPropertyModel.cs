@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A custom property defined for items.
+    /// </summary>
+    public class ItemCustomPropertyModel : SynchronizableModel
+    {
+    }
+}

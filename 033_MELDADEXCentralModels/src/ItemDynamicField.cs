@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// An item field that differs per store (ItemDynamic).
+    /// </summary>
+    public class ItemDynamicField : SynchronizableModel
+    {
+    }
+}

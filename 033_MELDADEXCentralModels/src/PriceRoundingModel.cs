@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A price rounding rule.
+    /// </summary>
+    public class PriceRoundingModel : SynchronizableModel
+    {
+    }
+}

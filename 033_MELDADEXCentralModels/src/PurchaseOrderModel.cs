@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A purchase or transfer order (the PurchaseOrder table) with its entries.
+    /// </summary>
+    public class PurchaseOrderModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A reason code (the ReasonCode table).
+    /// </summary>
+    public class ReasonCodeModel : SynchronizableModel
+    {
+    }
+}

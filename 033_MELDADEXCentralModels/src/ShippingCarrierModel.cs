@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A shipping carrier.
+    /// </summary>
+    public class ShippingCarrierModel : SynchronizableModel
+    {
+    }
+}

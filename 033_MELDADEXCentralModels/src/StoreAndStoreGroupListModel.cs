@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A store or store group in a list of both.
+    /// </summary>
+    public class StoreAndStoreGroupListModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A supplier's cost of an item.
+    /// </summary>
+    public class SupplierCostModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A supplier's discount.
+    /// </summary>
+    public class SupplierDiscountModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A tare of the weighing scales (MELDADEX_WAM_TareConfig).
+    /// </summary>
+    public class WaM_TareConfigModel : SynchronizableModel
+    {
+    }
+}

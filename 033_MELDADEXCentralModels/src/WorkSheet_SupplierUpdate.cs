@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A worksheet row that changes an item's supplier ordering information.
+    /// </summary>
+    public class WorkSheet_SupplierUpdate : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A worksheet row that downloads an item to the stores.
+    /// </summary>
+    public class WorksheetDownloadItemModel : SynchronizableModel
+    {
+    }
+}

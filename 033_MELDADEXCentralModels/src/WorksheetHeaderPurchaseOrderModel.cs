@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// The purchase order header a worksheet creates.
+    /// </summary>
+    public class WorksheetHeaderPurchaseOrderModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A history entry of a worksheet (WorksheetHistory).
+    /// </summary>
+    public class WorksheetHistoryModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A store that a worksheet goes to (WorksheetStore), with its status there.
+    /// </summary>
+    public class WorksheetStoreModel : SynchronizableModel
+    {
+    }
+}

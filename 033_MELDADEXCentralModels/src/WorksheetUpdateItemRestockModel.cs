@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Models
+{
+    /// <summary>
+    /// A worksheet row that changes an item's restocking levels.
+    /// </summary>
+    public class WorksheetUpdateItemRestockModel : SynchronizableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// A category as the category list shows it.
+    /// </summary>
+    public class CategoryView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// A kit component as the kit tab lists it.
+    /// </summary>
+    public class KitTabViewModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// A supplier discount as the supplier discount screen lists it.
+    /// </summary>
+    public class SupplierDiscountViewModel
+    {
+    }
+}

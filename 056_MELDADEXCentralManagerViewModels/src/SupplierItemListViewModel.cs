@@ -1,0 +1,9 @@
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// An item of a supplier as the supplier item list shows it.
+    /// </summary>
+    public class SupplierItemListViewModel
+    {
+    }
+}
