@@ -1,0 +1,52 @@
+// Stand-in for Microsoft.PointOfService (POS for .NET): a simulated scale with nothing on it. A read
+// gives zero where zero weights are valid, and otherwise times out as a scale does that waits for goods.
+using System.Threading;
+
+namespace Microsoft.PointOfService
+{
+    public enum WeightUnit
+    {
+        Gram,
+        Kilogram,
+        Ounce,
+        Pound
+    }
+
+    public class Scale : PosCommon
+    {
+        public Scale(DeviceInfo device) : base(device)
+        {
+        }
+
+        public bool AsyncMode { get; set; }
+
+        public bool ZeroValid { get; set; }
+
+        public WeightUnit WeightUnit => WeightUnit.Kilogram;
+
+        /// <summary>
+        /// The empty platter weighs zero, a valid reading only where ZeroValid is set. In async mode
+        /// the reading (in thousandths of the unit) or the timeout comes as a data or error event,
+        /// and the call itself returns zero.
+        /// </summary>
+        public decimal ReadWeight(int timeout)
+        {
+            CheckEnabled();
+            if (AsyncMode)
+            {
+                if (ZeroValid)
+                    QueueEvent(new DataEventArgs(0));
+                else
+                    QueueEvent(new DeviceErrorEventArgs(ErrorCode.Timeout, 0));
+                return 0m;
+            }
+
+            if (!ZeroValid)
+            {
+                Thread.Sleep(timeout);
+                throw new PosControlException("No stable weight within " + timeout + " ms.", ErrorCode.Timeout);
+            }
+            return 0m;
+        }
+    }
+}
