@@ -20,8 +20,6 @@ namespace Exceptionless.Models
 
         public string Message { get; set; }
 
-        public DateTimeOffset Date { get; set; } = DateTimeOffset.Now;
-
         public IDictionary<string, object> Data { get; } = new Dictionary<string, object>();
 
         internal static Event FromException(Exception exception)

@@ -14,14 +14,11 @@ namespace Exceptionless
 
     public class EventSubmittingEventArgs : EventArgs
     {
-        public EventSubmittingEventArgs(ExceptionlessClient client, Event ev, bool isUnhandledError)
+        public EventSubmittingEventArgs(Event ev, bool isUnhandledError)
         {
-            Client = client;
             Event = ev;
             IsUnhandledError = isUnhandledError;
         }
-
-        public ExceptionlessClient Client { get; }
 
         public Event Event { get; }
 
@@ -56,7 +53,7 @@ namespace Exceptionless
         /// </summary>
         public void SubmitEvent(Event ev, bool isUnhandledError = false)
         {
-            var args = new EventSubmittingEventArgs(this, ev, isUnhandledError);
+            var args = new EventSubmittingEventArgs(ev, isUnhandledError);
             SubmittingEvent?.Invoke(this, args);
             if (!args.Cancel)
                 queue.Enqueue(ev);

@@ -16,8 +16,6 @@ namespace Gma.System.MouseKeyHook
             : base(buttons, clicks, x, y, delta)
         {
         }
-
-        public bool Handled { get; set; }
     }
 
     public interface IKeyboardMouseEvents : IDisposable

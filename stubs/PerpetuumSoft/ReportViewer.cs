@@ -12,8 +12,7 @@ namespace PerpetuumSoft.Reporting.View
 {
     public enum ViewMode
     {
-        Normal,
-        PrintLayout
+        Normal
     }
 
     public class ViewerAction
