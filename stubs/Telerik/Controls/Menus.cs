@@ -20,6 +20,30 @@ namespace Telerik.Windows.Controls
 
     public class RadMenuItem : MenuItem
     {
+        public static readonly DependencyProperty DropDownHeightProperty = DependencyProperty.Register(
+            nameof(DropDownHeight), typeof(double), typeof(RadMenuItem), new PropertyMetadata(double.NaN, (d, e) => ((RadMenuItem)d).ApplyDropDownHeight()));
+
+        /// <summary>The greatest height of the submenu; NaN leaves it free.</summary>
+        public double DropDownHeight
+        {
+            get => (double)GetValue(DropDownHeightProperty);
+            set => SetValue(DropDownHeightProperty, value);
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            ApplyDropDownHeight();
+        }
+
+        private void ApplyDropDownHeight()
+        {
+            if (GetTemplateChild("PART_Popup") is System.Windows.Controls.Primitives.Popup popup && popup.Child is FrameworkElement child)
+            {
+                child.MaxHeight = double.IsNaN(DropDownHeight) ? double.PositiveInfinity : DropDownHeight;
+            }
+        }
+
         public new event EventHandler<RadRoutedEventArgs> Click;
 
         protected override void OnClick()

@@ -78,6 +78,17 @@ namespace Telerik.Windows.Controls
             set => Visibility = value ? Visibility.Visible : Visibility.Collapsed;
         }
 
+        /// <summary>The grid that holds the column.</summary>
+        internal DataGrid Owner { get; set; }
+
+        /// <summary>Focuses this column's cell in the grid's current row.</summary>
+        public bool Focus()
+        {
+            var item = Owner?.CurrentItem;
+            var cell = item == null ? null : GetCellContent(item)?.Parent as DataGridCell;
+            return cell != null && cell.Focus();
+        }
+
         public bool IsSortable
         {
             get => CanUserSort;
@@ -196,8 +207,11 @@ namespace Telerik.Windows.Controls
     {
         private readonly ObservableCollection<DataGridColumn> target;
 
-        internal GridViewColumnCollection(ObservableCollection<DataGridColumn> target)
+        private readonly DataGrid owner;
+
+        internal GridViewColumnCollection(DataGrid owner, ObservableCollection<DataGridColumn> target)
         {
+            this.owner = owner;
             this.target = target;
         }
 
@@ -208,15 +222,17 @@ namespace Telerik.Windows.Controls
         {
             if (e.OldItems != null)
             {
-                foreach (DataGridColumn column in e.OldItems)
+                foreach (GridViewColumn column in e.OldItems)
                 {
+                    column.Owner = null;
                     target.Remove(column);
                 }
             }
             if (e.NewItems != null)
             {
-                foreach (DataGridColumn column in e.NewItems)
+                foreach (GridViewColumn column in e.NewItems)
                 {
+                    column.Owner = owner;
                     if (!target.Contains(column))
                     {
                         target.Add(column);
@@ -228,6 +244,7 @@ namespace Telerik.Windows.Controls
                 target.Clear();
                 foreach (var column in this)
                 {
+                    column.Owner = owner;
                     target.Add(column);
                 }
             }

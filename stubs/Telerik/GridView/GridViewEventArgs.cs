@@ -73,6 +73,23 @@ namespace Telerik.Windows.Controls
         public bool Cancel { get; set; }
     }
 
+    public class GridViewRowEditEndedEventArgs : EventArgs
+    {
+        public GridViewRow Row { get; set; }
+
+        public object NewData { get; set; }
+
+        /// <summary>The item's property values from before the edit, by property name.</summary>
+        public IDictionary<string, object> OldValues { get; set; }
+
+        public GridViewEditAction EditAction { get; set; }
+
+        public GridViewEditOperationType EditOperationType { get; set; }
+
+        /// <summary>Errors that the handler found; the row shows them.</summary>
+        public IList<string> UserDefinedErrors { get; } = new List<string>();
+    }
+
     public class EditorCreatedEventArgs : EventArgs
     {
         public EditorCreatedEventArgs(FrameworkElement editor)
@@ -91,23 +108,6 @@ namespace Telerik.Windows.Controls.GridView
         None,
         Insert,
         Edit,
-    }
-
-    public class GridViewRowEditEndedEventArgs : EventArgs
-    {
-        public GridViewRow Row { get; set; }
-
-        public object NewData { get; set; }
-
-        /// <summary>The item's property values from before the edit, by property name.</summary>
-        public IDictionary<string, object> OldValues { get; set; }
-
-        public GridViewEditAction EditAction { get; set; }
-
-        public GridViewEditOperationType EditOperationType { get; set; }
-
-        /// <summary>Errors that the handler found; the row shows them.</summary>
-        public IList<string> UserDefinedErrors { get; } = new List<string>();
     }
 
     public class GridViewAddingNewEventArgs : EventArgs

@@ -12,14 +12,19 @@ using Telerik.Windows.Data;
 
 namespace Telerik.Windows.Controls
 {
-    public class RadGridView : DataGrid
+    /// <summary>The DataGrid-based grid that RadGridView is.</summary>
+    public class GridViewDataControl : DataGrid
+    {
+    }
+
+    public class RadGridView : GridViewDataControl
     {
         private readonly Dictionary<object, Dictionary<string, object>> oldValues = new Dictionary<object, Dictionary<string, object>>();
         private bool applyingSort;
 
         public RadGridView()
         {
-            Columns = new GridViewColumnCollection(base.Columns);
+            Columns = new GridViewColumnCollection(this, base.Columns);
             SortDescriptors = new SortDescriptorCollection();
             SortDescriptors.CollectionChanged += (s, e) => ApplySortDescriptors();
             CanUserAddRows = false;
@@ -95,6 +100,30 @@ namespace Telerik.Windows.Controls
         /// <summary>Raised when a column's filter editor is made; this stand-in shows no filter editors.</summary>
         public event EventHandler<EditorCreatedEventArgs> FieldFilterEditorCreated;
 
+        /// <summary>Gives the commands that a key runs on the grid; with none, the key does what the DataGrid does with it.</summary>
+        public IKeyboardCommandProvider KeyboardCommandProvider { get; set; }
+
+        /// <summary>Selects the items, beside those already selected.</summary>
+        public void Select(System.Collections.IEnumerable items)
+        {
+            foreach (var item in items)
+            {
+                if (!SelectedItems.Contains(item))
+                {
+                    SelectedItems.Add(item);
+                }
+            }
+        }
+
+        /// <summary>Scrolls the item at the index into view.</summary>
+        public void BringIndexIntoView(int index)
+        {
+            if (index >= 0 && index < Items.Count)
+            {
+                ScrollIntoView(Items[index]);
+            }
+        }
+
         /// <summary>The row of the item, when it has been created.</summary>
         public GridViewRow GetRowForItem(object item)
         {
@@ -150,6 +179,31 @@ namespace Telerik.Windows.Controls
         {
             base.OnItemsChanged(e);
             OnItemsCollectionChanged(Items, e);
+        }
+
+        protected override void OnKeyDown(System.Windows.Input.KeyEventArgs e)
+        {
+            var commands = KeyboardCommandProvider?.ProvideCommandsForKey(e.Key)?.ToList();
+            if (commands != null && commands.Count > 0)
+            {
+                foreach (var command in commands)
+                {
+                    if (command is System.Windows.Input.RoutedCommand routed)
+                    {
+                        if (routed.CanExecute(null, this))
+                        {
+                            routed.Execute(null, this);
+                        }
+                    }
+                    else if (command.CanExecute(null))
+                    {
+                        command.Execute(null);
+                    }
+                }
+                e.Handled = true;
+                return;
+            }
+            base.OnKeyDown(e);
         }
 
         protected override DependencyObject GetContainerForItemOverride()
