@@ -29,7 +29,10 @@ namespace Telerik.Windows.Controls
             }
         }
 
-        /// <summary>The nearest ancestor of type T, through the visual tree and then the logical one, or null.</summary>
+        /// <summary>
+        /// The nearest ancestor of type T, through the visual tree and then the logical one, or null.
+        /// A RadWindow of the stand-in is its own host window, so asked for its Window it gives itself.
+        /// </summary>
         public static T ParentOfType<T>(this DependencyObject element) where T : DependencyObject
         {
             var current = element == null ? null : GetParent(element);
@@ -41,7 +44,7 @@ namespace Telerik.Windows.Controls
                 }
                 current = GetParent(current);
             }
-            return null;
+            return element is WindowBase && element is T self ? self : null;
         }
 
         private static DependencyObject GetParent(DependencyObject element)

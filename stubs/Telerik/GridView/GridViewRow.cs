@@ -68,17 +68,62 @@ namespace Telerik.Windows.Controls.GridView
     {
     }
 
-    /// <summary>The content of a column's header; its style is the column's HeaderCellStyle.</summary>
+    /// <summary>
+    /// The content of a column's header; its style is the column's HeaderCellStyle. A bound column's
+    /// header has a filter button that opens a StringFilterEditor.
+    /// </summary>
     public class GridViewHeaderCell : ContentControl
     {
+        private static readonly ControlTemplate CellTemplate = (ControlTemplate)System.Windows.Markup.XamlReader.Parse(
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' TargetType='ContentControl'>" +
+            "<DockPanel><ToggleButton x:Name='PART_FilterButton' DockPanel.Dock='Right' Content='&#x25BE;' Padding='2,0' Margin='4,0,0,0' />" +
+            "<Popup x:Name='PART_FilterPopup' StaysOpen='False' PlacementTarget='{Binding ElementName=PART_FilterButton}' IsOpen='{Binding IsChecked, ElementName=PART_FilterButton, Mode=TwoWay}' />" +
+            "<ContentPresenter VerticalAlignment='Center' /></DockPanel></ControlTemplate>");
+
+        private StringFilterEditorHost filter;
+
         internal GridViewHeaderCell(GridViewColumn column)
         {
             Column = column;
+            Template = CellTemplate;
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            var button = GetTemplateChild("PART_FilterButton") as ToggleButton;
+            var popup = GetTemplateChild("PART_FilterPopup") as Popup;
+            if (button == null || popup == null)
+            {
+                return;
+            }
+            button.Visibility = Column is GridViewBoundColumnBase bound && bound.DataMemberBinding != null ? Visibility.Visible : Visibility.Collapsed;
+            button.Checked += (s, e) =>
+            {
+                if (filter == null && Column.Owner is RadGridView grid)
+                {
+                    filter = new StringFilterEditorHost(grid, Column);
+                }
+                popup.Child = filter?.Editor;
+            };
         }
 
         public GridViewColumn Column { get; }
 
         public GridViewColumn DataColumn => Column;
+    }
+
+    /// <summary>Makes a column's filter editor and filters the grid on its text.</summary>
+    internal sealed class StringFilterEditorHost
+    {
+        internal StringFilterEditorHost(RadGridView grid, GridViewColumn column)
+        {
+            Editor = new Telerik.Windows.Controls.Filtering.Editors.StringFilterEditor { MinWidth = 120 };
+            Editor.TextChanged += (s, e) => grid.SetColumnFilter(column, Editor.Text);
+            grid.OnFieldFilterEditorCreated(Editor);
+        }
+
+        internal Telerik.Windows.Controls.Filtering.Editors.StringFilterEditor Editor { get; }
     }
 
     /// <summary>The grid's scroll viewer.</summary>

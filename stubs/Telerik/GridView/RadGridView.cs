@@ -19,6 +19,22 @@ namespace Telerik.Windows.Controls
 
     public class RadGridView : GridViewDataControl
     {
+        private static readonly ControlTemplate GridTemplate = (ControlTemplate)System.Windows.Markup.XamlReader.Parse(
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' " +
+            "xmlns:gv='clr-namespace:Telerik.Windows.Controls.GridView;assembly=Telerik.Windows.Controls' TargetType='DataGrid'>" +
+            "<Border Background='{TemplateBinding Background}' BorderBrush='{TemplateBinding BorderBrush}' BorderThickness='{TemplateBinding BorderThickness}' Padding='{TemplateBinding Padding}'>" +
+            "<gv:GridViewScrollViewer x:Name='DG_ScrollViewer' Focusable='False' CanContentScroll='True'><gv:GridViewScrollViewer.Template>" +
+            "<ControlTemplate TargetType='ScrollViewer'><Grid><Grid.ColumnDefinitions><ColumnDefinition Width='*' /><ColumnDefinition Width='Auto' /></Grid.ColumnDefinitions>" +
+            "<Grid.RowDefinitions><RowDefinition Height='Auto' /><RowDefinition Height='*' /><RowDefinition Height='Auto' /></Grid.RowDefinitions>" +
+            "<DataGridColumnHeadersPresenter x:Name='PART_ColumnHeadersPresenter' />" +
+            "<ScrollContentPresenter x:Name='PART_ScrollContentPresenter' Grid.Row='1' CanContentScroll='{TemplateBinding CanContentScroll}' />" +
+            "<ScrollBar x:Name='PART_VerticalScrollBar' Grid.Row='1' Grid.Column='1' Orientation='Vertical' Maximum='{TemplateBinding ScrollableHeight}' ViewportSize='{TemplateBinding ViewportHeight}' " +
+            "Value='{Binding VerticalOffset, Mode=OneWay, RelativeSource={RelativeSource TemplatedParent}}' Visibility='{TemplateBinding ComputedVerticalScrollBarVisibility}' />" +
+            "<ScrollBar x:Name='PART_HorizontalScrollBar' Grid.Row='2' Orientation='Horizontal' Maximum='{TemplateBinding ScrollableWidth}' ViewportSize='{TemplateBinding ViewportWidth}' " +
+            "Value='{Binding HorizontalOffset, Mode=OneWay, RelativeSource={RelativeSource TemplatedParent}}' Visibility='{TemplateBinding ComputedHorizontalScrollBarVisibility}' />" +
+            "</Grid></ControlTemplate></gv:GridViewScrollViewer.Template><ItemsPresenter /></gv:GridViewScrollViewer></Border></ControlTemplate>");
+
+        private readonly Dictionary<GridViewColumn, string> filters = new Dictionary<GridViewColumn, string>();
         private readonly Dictionary<object, Dictionary<string, object>> oldValues = new Dictionary<object, Dictionary<string, object>>();
         private bool applyingSort;
 
@@ -28,6 +44,8 @@ namespace Telerik.Windows.Controls
             SortDescriptors = new SortDescriptorCollection();
             SortDescriptors.CollectionChanged += (s, e) => ApplySortDescriptors();
             CanUserAddRows = false;
+            HeadersVisibility = DataGridHeadersVisibility.Column;
+            Template = GridTemplate;
             base.SelectionChanged += OnBaseSelectionChanged;
             base.SelectedCellsChanged += OnBaseSelectedCellsChanged;
         }
@@ -124,10 +142,48 @@ namespace Telerik.Windows.Controls
             }
         }
 
+        internal void OnFieldFilterEditorCreated(FrameworkElement editor)
+        {
+            FieldFilterEditorCreated?.Invoke(this, new EditorCreatedEventArgs(editor));
+        }
+
+        /// <summary>Keeps only the items whose value in the column contains the text (any case); an empty text drops the column's filter.</summary>
+        internal void SetColumnFilter(GridViewColumn column, string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                filters.Remove(column);
+            }
+            else
+            {
+                filters[column] = text;
+            }
+            Items.Filter = filters.Count == 0 ? (Predicate<object>)null : item => filters.All(f => Contains(f.Key, item, f.Value));
+        }
+
+        private static bool Contains(GridViewColumn column, object item, string text)
+        {
+            object value = item;
+            var path = (column as GridViewBoundColumnBase)?.DataMemberBinding?.Path?.Path;
+            if (!string.IsNullOrEmpty(path))
+            {
+                foreach (var name in path.Split('.'))
+                {
+                    value = value?.GetType().GetProperty(name)?.GetValue(value);
+                }
+            }
+            return value != null && value.ToString().IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0;
+        }
+
         /// <summary>The row of the item, when it has been created.</summary>
         public GridViewRow GetRowForItem(object item)
         {
             return item == null ? null : ItemContainerGenerator.ContainerFromItem(item) as GridViewRow;
+        }
+
+        public void ScrollIntoViewAsync(object item)
+        {
+            ScrollIntoViewAsync(item, null, null);
         }
 
         /// <summary>Scrolls the item into view, then hands its row to the callback once it is laid out.</summary>
