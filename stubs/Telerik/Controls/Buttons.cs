@@ -18,27 +18,8 @@ namespace Telerik.Windows.Controls
     {
     }
 
-    /// <summary>A text box that shows WatermarkContent while it is empty.</summary>
     public class RadWatermarkTextBox : TextBox
     {
-        public static readonly DependencyProperty WatermarkContentProperty = DependencyProperty.Register(
-            nameof(WatermarkContent), typeof(object), typeof(RadWatermarkTextBox), new PropertyMetadata(null, (d, e) => ((RadWatermarkTextBox)d).UpdateWatermark()));
-
-        public RadWatermarkTextBox()
-        {
-            TextChanged += (s, e) => UpdateWatermark();
-        }
-
-        public object WatermarkContent
-        {
-            get => GetValue(WatermarkContentProperty);
-            set => SetValue(WatermarkContentProperty, value);
-        }
-
-        private void UpdateWatermark()
-        {
-            ToolTip = string.IsNullOrEmpty(Text) ? WatermarkContent : null;
-        }
     }
 
     public class RadComboBox : ComboBox
@@ -93,6 +74,7 @@ namespace Telerik.Windows.Controls
             set => IsChecked = value;
         }
 
-        protected override System.Collections.IEnumerator LogicalChildren => new object[] { popup, Content }.GetEnumerator();
+        protected override System.Collections.IEnumerator LogicalChildren =>
+            (Content == null ? new object[] { popup } : new[] { popup, Content }).GetEnumerator();
     }
 }

@@ -8,10 +8,6 @@ namespace Telerik.Windows.Controls
 {
     public class RadRoutedEventArgs : RoutedEventArgs
     {
-        public RadRoutedEventArgs()
-        {
-        }
-
         public RadRoutedEventArgs(RoutedEvent routedEvent, object source)
             : base(routedEvent, source)
         {

@@ -11,14 +11,6 @@ namespace Telerik.Windows.Data
         ListSortDirection SortDirection { get; set; }
     }
 
-    /// <summary>Sorts on a member of the items, by name.</summary>
-    public class SortDescriptor : ISortDescriptor
-    {
-        public string Member { get; set; }
-
-        public ListSortDirection SortDirection { get; set; }
-    }
-
     public class SortDescriptorCollection : ObservableCollection<ISortDescriptor>
     {
     }

@@ -6,12 +6,6 @@ using Telerik.Windows.Controls.GridView;
 
 namespace Telerik.Windows.Controls
 {
-    public enum GridViewEditAction
-    {
-        Commit,
-        Cancel,
-    }
-
     public class SelectionChangeEventArgs : EventArgs
     {
         public SelectionChangeEventArgs(IList<object> removedItems, IList<object> addedItems)
@@ -27,21 +21,16 @@ namespace Telerik.Windows.Controls
 
     public class GridViewSortingEventArgs : EventArgs
     {
-        public GridViewSortingEventArgs(GridViewColumn column, SortingState oldSortingState, SortingState newSortingState)
+        public GridViewSortingEventArgs(GridViewColumn column, SortingState newSortingState)
         {
             Column = column;
-            OldSortingState = oldSortingState;
             NewSortingState = newSortingState;
         }
 
         public GridViewColumn Column { get; }
 
-        public SortingState OldSortingState { get; }
-
+        /// <summary>The sort the click asks for; a handler may change it.</summary>
         public SortingState NewSortingState { get; set; }
-
-        /// <summary>True keeps the grid's sort as it was.</summary>
-        public bool Cancel { get; set; }
     }
 
     public class GridViewSortedEventArgs : EventArgs
@@ -56,16 +45,10 @@ namespace Telerik.Windows.Controls
 
     public class GridViewPreparingCellForEditEventArgs : EventArgs
     {
-        public GridViewPreparingCellForEditEventArgs(GridViewColumn column, GridViewRow row, FrameworkElement editingElement)
+        public GridViewPreparingCellForEditEventArgs(FrameworkElement editingElement)
         {
-            Column = column;
-            Row = row;
             EditingElement = editingElement;
         }
-
-        public GridViewColumn Column { get; }
-
-        public GridViewRow Row { get; }
 
         public FrameworkElement EditingElement { get; }
 
@@ -75,14 +58,10 @@ namespace Telerik.Windows.Controls
 
     public class GridViewRowEditEndedEventArgs : EventArgs
     {
-        public GridViewRow Row { get; set; }
-
         public object NewData { get; set; }
 
         /// <summary>The item's property values from before the edit, by property name.</summary>
         public IDictionary<string, object> OldValues { get; set; }
-
-        public GridViewEditAction EditAction { get; set; }
 
         public GridViewEditOperationType EditOperationType { get; set; }
 
@@ -120,30 +99,15 @@ namespace Telerik.Windows.Controls.GridView
 
     public class GridViewCellEditEndedEventArgs : EventArgs
     {
-        public GridViewCellEditEndedEventArgs(GridViewColumn column, object item, GridViewEditAction editAction)
-        {
-            Column = column;
-            Item = item;
-            EditAction = editAction;
-        }
-
-        public GridViewColumn Column { get; }
-
-        public object Item { get; }
-
-        public GridViewEditAction EditAction { get; }
     }
 
     public class GridViewSelectedCellsChangedEventArgs : EventArgs
     {
-        public GridViewSelectedCellsChangedEventArgs(IList<GridViewCellInfo> addedCells, IList<GridViewCellInfo> removedCells)
+        public GridViewSelectedCellsChangedEventArgs(IList<GridViewCellInfo> addedCells)
         {
             AddedCells = addedCells;
-            RemovedCells = removedCells;
         }
 
         public IList<GridViewCellInfo> AddedCells { get; }
-
-        public IList<GridViewCellInfo> RemovedCells { get; }
     }
 }

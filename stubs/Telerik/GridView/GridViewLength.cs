@@ -7,17 +7,10 @@ namespace Telerik.Windows.Controls
     {
         private readonly DataGridLength length;
 
-        public GridViewLength(double pixels)
-        {
-            length = new DataGridLength(pixels);
-        }
-
         private GridViewLength(DataGridLength length)
         {
             this.length = length;
         }
-
-        public double Value => length.Value;
 
         public static implicit operator GridViewLength(DataGridLength length)
         {
@@ -27,11 +20,6 @@ namespace Telerik.Windows.Controls
         public static implicit operator DataGridLength(GridViewLength length)
         {
             return length.length;
-        }
-
-        public override string ToString()
-        {
-            return length.ToString();
         }
     }
 }

@@ -307,7 +307,7 @@ namespace Telerik.Windows.Controls
         protected override void OnPreparingCellForEdit(DataGridPreparingCellForEditEventArgs e)
         {
             base.OnPreparingCellForEdit(e);
-            var args = new GridViewPreparingCellForEditEventArgs(e.Column as GridViewColumn, e.Row as GridViewRow, e.EditingElement);
+            var args = new GridViewPreparingCellForEditEventArgs(e.EditingElement);
             PreparingCellForEdit?.Invoke(this, args);
             if (args.Cancel)
             {
@@ -320,9 +320,7 @@ namespace Telerik.Windows.Controls
             base.OnCellEditEnding(e);
             if (!e.Cancel)
             {
-                var args = new GridViewCellEditEndedEventArgs(e.Column as GridViewColumn, e.Row.Item,
-                    e.EditAction == DataGridEditAction.Commit ? GridViewEditAction.Commit : GridViewEditAction.Cancel);
-                Dispatcher.BeginInvoke(new Action(() => CellEditEnded?.Invoke(this, args)));
+                Dispatcher.BeginInvoke(new Action(() => CellEditEnded?.Invoke(this, new GridViewCellEditEndedEventArgs())));
             }
         }
 
@@ -344,10 +342,8 @@ namespace Telerik.Windows.Controls
             oldValues.Remove(item);
             var args = new GridViewRowEditEndedEventArgs
             {
-                Row = row,
                 NewData = item,
                 OldValues = old ?? new Dictionary<string, object>(),
-                EditAction = e.EditAction == DataGridEditAction.Commit ? GridViewEditAction.Commit : GridViewEditAction.Cancel,
                 EditOperationType = e.Row.IsNewItem ? GridViewEditOperationType.Insert : GridViewEditOperationType.Edit,
             };
             RowEditEnded?.Invoke(this, args);
@@ -378,10 +374,10 @@ namespace Telerik.Windows.Controls
             var oldState = ToSortingState(eventArgs.Column.SortDirection);
             var newState = oldState == SortingState.None ? SortingState.Ascending
                 : oldState == SortingState.Ascending ? SortingState.Descending : SortingState.None;
-            var args = new GridViewSortingEventArgs(column, oldState, newState);
+            var args = new GridViewSortingEventArgs(column, newState);
             Sorting?.Invoke(this, args);
             eventArgs.Handled = true;
-            if (args.Cancel || column == null)
+            if (column == null)
             {
                 return;
             }
@@ -425,10 +421,6 @@ namespace Telerik.Windows.Controls
                         columnSort.Column.SortDirection = columnSort.SortDirection;
                         member = columnSort.Column.SortMemberPath;
                     }
-                    else if (descriptor is SortDescriptor memberSort)
-                    {
-                        member = memberSort.Member;
-                    }
                     if (!string.IsNullOrEmpty(member))
                     {
                         Items.SortDescriptions.Add(new SortDescription(member, descriptor.SortDirection));
@@ -452,8 +444,7 @@ namespace Telerik.Windows.Controls
         private void OnBaseSelectedCellsChanged(object sender, SelectedCellsChangedEventArgs e)
         {
             SelectedCellsChanged?.Invoke(this, new GridViewSelectedCellsChangedEventArgs(
-                e.AddedCells.Select(c => new GridViewCellInfo(c.Item, c.Column as GridViewColumn)).ToList(),
-                e.RemovedCells.Select(c => new GridViewCellInfo(c.Item, c.Column as GridViewColumn)).ToList()));
+                e.AddedCells.Select(c => new GridViewCellInfo(c.Item, c.Column as GridViewColumn)).ToList()));
         }
     }
 
