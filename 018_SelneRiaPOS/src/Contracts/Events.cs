@@ -1,6 +1,5 @@
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

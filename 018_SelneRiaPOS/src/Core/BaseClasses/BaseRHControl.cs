@@ -2,8 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
-using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.Shared.Base;
+using SelneRia.POS.Core.Shared.BaseDialogs;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
@@ -11,7 +10,7 @@ using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Services;
 
-namespace SelneRia.POS.Core.BaseClasses
+namespace SelneRia.POS.Core.Shared.BaseClasses
 {
     /// <summary>
     /// Base for dialog content. It builds its view model in Init, wires handlers on every load and
@@ -99,7 +98,8 @@ namespace SelneRia.POS.Core.BaseClasses
 
         public void ShowDialog()
         {
-            var dialog = new RHDialog();
+            // RHDialog lives in SelneRia.POS.Core, which builds on this assembly.
+            var dialog = (IRHDialog)Activator.CreateInstance(Type.GetType("SelneRia.POS.Core.BaseDialogs.RHDialog, SelneRia.POS.Core", true));
 
             dialog.DialogType = this.dialogType;
             dialog.ShowDialog(this);

@@ -5,7 +5,7 @@ using System.Windows.Input;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 
-namespace SelneRia.POS.Core.BaseClasses
+namespace SelneRia.POS.Core.Shared.BaseClasses
 {
     /// <summary>
     /// Lookup screen: navigation keys drive the result grid, and other keys send focus to the

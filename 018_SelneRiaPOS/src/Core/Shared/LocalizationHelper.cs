@@ -5,7 +5,6 @@ namespace SelneRia.POS.Core.Shared
     using System.Threading;
     using System.Globalization;
     using Newtonsoft.Json;
-    using SelneRia.POS.Core.Domain;
 
     public static class LocalizationHelper
     {

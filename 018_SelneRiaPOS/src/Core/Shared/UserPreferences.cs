@@ -417,7 +417,7 @@ namespace SelneRia.POS.Core.Shared
             }
             if (nodeAttribute != null)
             {
-                varValue = Shared.Utilities.MyEncryption64.Decrypt(nodeAttribute.Value, ENCRYPTION_KEY);
+                varValue = Helpers.RHSettingsBase.Decrypt(nodeAttribute.Value, ENCRYPTION_KEY);
             }
 
             if (string.IsNullOrEmpty(varValue))
@@ -565,7 +565,7 @@ namespace SelneRia.POS.Core.Shared
             }
 
             if (varNameNode != null)
-                varNameNode.Value = Shared.Utilities.MyEncryption64.Encrypt(varValue, ENCRYPTION_KEY);
+                varNameNode.Value = Helpers.RHSettingsBase.Encrypt(varValue, ENCRYPTION_KEY);
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 
-namespace SelneRia.POS.Core.Shared.Base
+namespace SelneRia.POS.Core.Shared.BaseClasses
 {
     /// <summary>
     /// Validation model with per-property errors. Nothing is reported until some property has

@@ -8,7 +8,7 @@ using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Resources;
 
-namespace SelneRia.POS.Core.Shared.Base
+namespace SelneRia.POS.Core.Shared.BaseClasses
 {
     public abstract class BaseViewModel : UIBase, IViewModel
     {

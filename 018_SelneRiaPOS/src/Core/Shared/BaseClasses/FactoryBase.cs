@@ -583,7 +583,7 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
                         var successInfo = new StringBuilder();
                         successInfo.AppendLine("ExecuteScalar completed:");
                         successInfo.AppendLine(commandText);
-                        Logger.WriteMessage(successInfo.ToString(), leaveHeader: false);
+                        Logger.WriteMessage(successInfo.ToString(), false);
 
                         return result;
                     }
@@ -617,7 +617,7 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
                         var successInfo = new StringBuilder();
                         successInfo.AppendLine("ExecuteScalar completed:");
                         successInfo.AppendLine(commandText);
-                        Logger.WriteMessage(successInfo.ToString(), leaveHeader: false);
+                        Logger.WriteMessage(successInfo.ToString(), false);
 
                         return result;
                     }
@@ -687,6 +687,17 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
         protected virtual T? OnExecuteScalar<T>(string query) where T : struct
         {
             return this.OnExecuteScalar<T>(new SqlCommand(query));
+        }
+
+        protected virtual T? OnExecuteScalar<T>(SqlCommand sqlCommand) where T : struct
+        {
+            var result = this.OnExecuteScalar(sqlCommand);
+            if (result == null || result is DBNull)
+            {
+                return null;
+            }
+
+            return (T)Convert.ChangeType(result, typeof(T));
         }
 
         /// <summary>

@@ -54,4 +54,8 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
         /// </summary>
         bool IsLazyLoading { get; set; }
     }
+
+    public interface ICacheableFactory<Tinterface> : ICacheableFactory, IFactory<Tinterface>, IReadOnlyFactory<Tinterface> where Tinterface : ICacheableModel
+    {
+    }
 }

@@ -28,4 +28,20 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
         /// <returns></returns>
         Tinterface Create();
     }
+
+    /// <summary>
+    /// Any factory, whatever model it serves.
+    /// </summary>
+    public interface IFactory
+    {
+    }
+
+    /// <summary>
+    /// A factory that builds its Tinterface models as Tmodel.
+    /// </summary>
+    public interface IFactory<Tinterface, Tmodel> : IFactory<Tinterface>
+        where Tinterface : IModel
+        where Tmodel : Tinterface
+    {
+    }
 }

@@ -8,6 +8,8 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
 
     using SelneRia.POS.Core.Shared.Extensions;
     using SelneRia.POS.Core.Shared.Helpers;
+    using DeferRefresh = SelneRia.POS.Core.Shared.Helpers.DeferRefresh;
+    using SuppressiblePropertyChanged = SelneRia.POS.Core.Shared.Helpers.SuppressiblePropertyChanged;
 
     #endregion
 

@@ -5,7 +5,6 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
 
     using SelneRia.POS.Core.Shared.Commands;
     using SelneRia.POS.Core.Shared.Contracts.Arguments;
-    using SelneRia.POS.Core.Shared.Contracts.Enumerations;
 
     #endregion
 

@@ -7,6 +7,10 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         /// </summary>
         NormalDialog = 0,
         LoginDialog = 1,
-        LicenseDialog = 2
+        LicenseDialog = 2,
+        ModalDialog = 3,
+        Modal = ModalDialog,
+        NotificationDialog = 4,
+        OkOrAbortDialog = 5
     }
 }

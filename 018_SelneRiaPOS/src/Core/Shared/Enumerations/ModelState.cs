@@ -10,6 +10,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Inserted,
         Updated,
         Deleted,
-        Deleting
+        Deleting,
+        None = Unchange
     }
 }

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Enumerations;
 
-using SelneRia.POS.Core.Shared.Contracts.Caching;
 
 using System.Linq;
 
@@ -117,7 +116,7 @@ namespace SelneRia.POS.Core.Shared.Extensions
         /// <summary>
         /// Non-generic form of the method above, with the same null rules.
         /// </summary>
-        public static object ChangeType(object value, Type conversion)
+        public static object ChangeType(this object value, Type conversion)
         {
             var conversion1 = conversion;
             if (conversion1.IsGenericType && conversion1.GetGenericTypeDefinition().Equals(typeof(Nullable<>)))

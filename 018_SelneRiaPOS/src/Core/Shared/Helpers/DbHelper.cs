@@ -1,4 +1,3 @@
-using SelneRia.POS.Core.Configuration;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Utilities;
 using System;

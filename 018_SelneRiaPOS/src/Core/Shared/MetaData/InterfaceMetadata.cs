@@ -7,14 +7,18 @@ namespace SelneRia.POS.Core.Shared.MetaData
     [MetadataAttribute]
     public class InterfaceMetadata : Attribute, IInterfaceMetadata
     {
-        public InterfaceMetadata(string _name, string _description, string _guid, bool _isMultiInstance, bool _isManadatory, string _role)
+        /// <summary>
+        /// The parameter names are the ones the contracts that pass their values by name use:
+        /// Singleton is IsMultiInstance, DoSortProperties IsManadatory and CategoryName the role.
+        /// </summary>
+        public InterfaceMetadata(string Name, string DisplayName, string ID, bool Singleton, bool DoSortProperties, string CategoryName)
         {
-            Name = _name;
-            Description = _description;
-            GUID = _guid;
-            IsMultiInstance = _isMultiInstance;
-            IsManadatory = _isManadatory;
-            Role = _role;
+            this.Name = Name;
+            Description = DisplayName;
+            GUID = ID;
+            IsMultiInstance = Singleton;
+            IsManadatory = DoSortProperties;
+            Role = CategoryName;
         }
         public string Name { get; set; }
         public string Description { get; set; }

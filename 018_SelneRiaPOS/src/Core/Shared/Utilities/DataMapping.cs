@@ -48,7 +48,7 @@ namespace SelneRia.POS.Core.Shared.Utilities
                 bool isCacheableModel = modelType.GetInterfaces().Contains(typeof(ICacheableModel));
                 // For cacheable models the key property name is also read as a column name, so the
                 // result set must contain that column or the indexer throws.
-                var keyPropertyName = isCacheableModel ? GetAttributeHelper.GetKeyPropertyName(modelType) : string.Empty;
+                var keyPropertyName = isCacheableModel ? CacheableExtension.GetKeyPropertyName(modelType) : string.Empty;
 
                 while (dataReader.Read())
                 {
@@ -158,7 +158,7 @@ namespace SelneRia.POS.Core.Shared.Utilities
 
                 // Get key from model
                 bool isCacheableModel = modelType.GetInterfaces().Contains(typeof(ICacheableModel));
-                var keyPropertyName = isCacheableModel ? GetAttributeHelper.GetKeyPropertyName(modelType) : string.Empty;
+                var keyPropertyName = isCacheableModel ? CacheableExtension.GetKeyPropertyName(modelType) : string.Empty;
 
                 while (dataReader.Read())
                 {
@@ -273,7 +273,7 @@ namespace SelneRia.POS.Core.Shared.Utilities
             var columnDictionary = GetColumnMapping(conn, type, tableName, new List<string> { ignoreColumn }, shouldInsertKey);
 
             // Setup IdentityColumn to return result from destination table
-            var keyColumName = shouldInsertKey ? string.Empty : GetAttributeHelper.GetKeyPropertyName(type);
+            var keyColumName = shouldInsertKey ? string.Empty : CacheableExtension.GetKeyPropertyName(type);
             var identityPropertyInfo = string.IsNullOrWhiteSpace(keyColumName)
               ? null
               : type.GetProperty(keyColumName);
@@ -544,7 +544,7 @@ SELECT * FROM @tempTableInsertedResult
             var columnDictionary = GetColumnMapping(conn, type, tableName, new List<string> { ignoreColumn }, shouldInsertKey);
 
             // Setup IdentityColumn to return result from destination table
-            var keyColumName = shouldInsertKey ? string.Empty : GetAttributeHelper.GetKeyPropertyName(type);
+            var keyColumName = shouldInsertKey ? string.Empty : CacheableExtension.GetKeyPropertyName(type);
             var identityPropertyInfo = string.IsNullOrWhiteSpace(keyColumName)
               ? null
               : type.GetProperty(keyColumName);
@@ -641,7 +641,7 @@ SELECT * FROM @tempTableInsertedResult
 
             // With shouldInsertKey the key name is empty, so no id is written back and 0 is
             // returned.
-            var keyColumName = shouldInsertKey ? string.Empty : GetAttributeHelper.GetKeyPropertyName(type);
+            var keyColumName = shouldInsertKey ? string.Empty : CacheableExtension.GetKeyPropertyName(type);
 
             using (var insertCommand = GetInsertCommand(columnDictionary, sourceModel, tableName))
             {
@@ -908,7 +908,7 @@ SELECT * FROM @tempTableInsertedResult
             var columnDictionary = GetColumnMapping(conn, type, tableName, ignoreColumns, true);
 
             // Setup IdentityColumn to return result from destination table
-            var keyColumName = GetAttributeHelper.GetKeyPropertyName(type);
+            var keyColumName = CacheableExtension.GetKeyPropertyName(type);
             if (string.IsNullOrWhiteSpace(keyColumName))
             {
                 return false;
@@ -972,7 +972,7 @@ SELECT * FROM @tempTableInsertedResult
             var type = sourceModel.GetType();
             var columnDictionary = GetColumnMapping(conn, type, tableName, ignoreColumns, true);
 
-            var keyColumName = GetAttributeHelper.GetKeyPropertyName(type);
+            var keyColumName = CacheableExtension.GetKeyPropertyName(type);
 
             if (string.IsNullOrWhiteSpace(keyColumName))
             {
@@ -1148,7 +1148,7 @@ SELECT * FROM @tempTableInsertedResult
                 conn.Open();
             }
 
-            var entityKeyColumn = GetAttributeHelper.GetKeyPropertyName(type);
+            var entityKeyColumn = CacheableExtension.GetKeyPropertyName(type);
             // The entity key goes in as an ignored column, so it is neither set nor inserted, and
             // the row is matched on the unique key alone.
             var columnDictionary = GetColumnMapping(conn, type, tableName, new List<string>() { entityKeyColumn }, true);
@@ -1223,7 +1223,7 @@ SELECT * FROM @tempTableInsertedResult
             // of the INSERT column list.
             var columnDictionary = GetColumnMapping(conn, type, tableName, new List<string> { ignoreColumn }, true);
 
-            var keyColumName = GetAttributeHelper.GetKeyPropertyName(type);
+            var keyColumName = CacheableExtension.GetKeyPropertyName(type);
 
             using (var insertOrUpdateCommand = GetInsertOrUpdateCommand(columnDictionary, sourceModel, tableName, keyColumName, shouldInsertKey))
             {
@@ -1293,7 +1293,7 @@ SELECT * FROM @tempTableInsertedResult
             var columnDictionary = GetColumnMapping(conn, type, tableName, new List<string> { ignoreColumn }, true);
 
             // Setup IdentityColumn to return result from destination table
-            var keyColumName = GetAttributeHelper.GetKeyPropertyName(typeof(T));
+            var keyColumName = CacheableExtension.GetKeyPropertyName(typeof(T));
             var identityPropertyInfo = string.IsNullOrWhiteSpace(keyColumName)
               ? null
               : type.GetProperty(keyColumName);
@@ -1487,7 +1487,7 @@ SELECT * FROM @tempTableInsertedResult
             var type = sourceModel.GetType();
             var properties = type.GetProperties();
 
-            var keyPropertyName = GetAttributeHelper.GetKeyPropertyName(type);
+            var keyPropertyName = CacheableExtension.GetKeyPropertyName(type);
             var primaryKeyPropertyInfo = properties.FirstOrDefault(o => keyPropertyName == o.Name);
 
             if (primaryKeyPropertyInfo == null)
@@ -1599,7 +1599,7 @@ SELECT * FROM @tempTableInsertedResult
             var modelProperties = modelType.GetProperties();
             var columnDictionary = new Dictionary<PropertyInfo, DataMappingColumn>();
 
-            var primaryKeyColumnName = GetAttributeHelper.GetKeyPropertyName(modelType);
+            var primaryKeyColumnName = CacheableExtension.GetKeyPropertyName(modelType);
 
             foreach (var pInfo in modelProperties)
             {

@@ -20,7 +20,6 @@ using System.Security.Cryptography;
 
 using System.Collections.Generic;
 using System.Linq;
-using SelneRia.POS.Resources.Languages;
 using System.Globalization;
 using SelneRia.POS.Core.Shared.Utilities.JsonModel;
 using SelneRia.POS.Core.Shared.Services;
@@ -687,7 +686,7 @@ namespace SelneRia.POS.Core.Shared.Utilities
                     senderWindow.WindowStartupLocation = WindowStartupLocation.Manual;
                     // SizeToContent is turned off so that the restored Height and Width are kept
                     // instead of the content size.
-                    senderWindow.SizeToContent = false;
+                    senderWindow.SizeToContent = SizeToContent.Manual;
                     senderWindow.Height = wsModel.WindowHeight;
                     senderWindow.Width = wsModel.WindowWidth;
                 }

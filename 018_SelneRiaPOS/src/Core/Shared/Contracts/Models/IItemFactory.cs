@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Interface;
 
 namespace SelneRia.POS.Core.Shared.Contracts.Models
 {

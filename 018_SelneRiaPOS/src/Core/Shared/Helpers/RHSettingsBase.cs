@@ -14,7 +14,7 @@ using SelneRia.POS.Core.Shared.Utilities;
 
 namespace SelneRia.POS.Core.Shared.Helpers
 {
-    public class RHSettingsXML
+    public class RHSettingsBase
     {
         #region Private members
         private const string CONFIG_FILE_NAME = "SelneRia.config";
@@ -26,8 +26,10 @@ namespace SelneRia.POS.Core.Shared.Helpers
         private const string CONFIG_ITEM_ELEMENT_ATTRIBUTE_VALUE_NAME = "value";
         private const string ENCRYPTION_KEY = "ENCRYPTION_KEY_PLACEHOLDER";
         private static XmlDocument configDoc = null;
+        private static string _configFilePath;
 
         private const string STORE_CONNECTION_GROUP = "StoreDBConnection";
+        private const string OFFLINE_CONNECTION_GROUP = "OfflineDBConnection";
         private const string CONNECTION_STRING_SERVER = "server";
         private const string CONNECTION_STRING_DATABASE = "database";
         private const string CONNECTION_STRING_USER = "user";
@@ -68,8 +70,40 @@ namespace SelneRia.POS.Core.Shared.Helpers
         {
             get
             {
-                return Path.Combine(ConfigFolderName, CONFIG_FILE_NAME);
+                return _configFilePath ?? Path.Combine(ConfigFolderName, CONFIG_FILE_NAME);
             }
+            set
+            {
+                // Another file: the cached document is read again from it on the next access.
+                _configFilePath = value;
+                configDoc = null;
+            }
+        }
+
+        public static string DefaultConfigFilePath { get; set; }
+
+        /// <summary>
+        /// Points the settings at a config file and builds ConnectionString from it. An empty path
+        /// takes RMHPOS.config in ConfigFolderName, an existing file is made absolute and any other
+        /// name is taken inside ConfigFolderName.
+        /// </summary>
+        public static string LoadConfig(string configFilePath)
+        {
+            DefaultConfigFilePath = Path.Combine(ConfigFolderName, RHSettings.CONFIG_FILE_NAME);
+            if (string.IsNullOrWhiteSpace(configFilePath))
+            {
+                ConfigFilePath = DefaultConfigFilePath;
+            }
+            else if (File.Exists(configFilePath))
+            {
+                ConfigFilePath = Path.GetFullPath(configFilePath);
+            }
+            else
+            {
+                ConfigFilePath = Path.Combine(ConfigFolderName, configFilePath);
+            }
+            ConnectionString = GetPrimaryConnectionString();
+            return ConfigFilePath;
         }
 
         public static string ConfigFolderName
@@ -565,7 +599,41 @@ namespace SelneRia.POS.Core.Shared.Helpers
             }
         }
 
-        public static string ConnectionString => GetConnectionString(ServerName, DatabaseName, Timeout, UserName, Password, UseTrustedConnection.Value, AppID);
+        /// <summary>
+        /// The connection in use: LoadConfig sets it to the store database, and the offline switch
+        /// sets it to OfflineConnectionString.
+        /// </summary>
+        public static string ConnectionString { get; set; }
+
+        public static string GetPrimaryConnectionString() => GetConnectionString(ServerName, DatabaseName, Timeout, UserName, Password, UseTrustedConnection.Value, AppID);
+
+        public static bool IsOfflineMode { get; set; }
+
+        public static string OfflineConnectionString => GetConnectionString(OfflineServerName, OfflineDatabaseName, Timeout, UserName, Password, UseTrustedConnection.Value, AppID);
+
+        public static string OfflineServerName
+        {
+            get => GetValue(OFFLINE_CONNECTION_GROUP, CONNECTION_STRING_SERVER, false);
+            set => SetValue(OFFLINE_CONNECTION_GROUP, CONNECTION_STRING_SERVER, value, false);
+        }
+
+        public static string OfflineDatabaseName
+        {
+            get => GetValue(OFFLINE_CONNECTION_GROUP, CONNECTION_STRING_DATABASE, false);
+            set => SetValue(OFFLINE_CONNECTION_GROUP, CONNECTION_STRING_DATABASE, value, false);
+        }
+
+        public static string Culture
+        {
+            get => GetValue(APP_NAME, "Culture", false);
+            set => SetValue(APP_NAME, "Culture", value, false);
+        }
+
+        public static string StoreLogo
+        {
+            get => GetValue(APP_NAME, "StoreLogo", false);
+            set => SetValue(APP_NAME, "StoreLogo", value, false);
+        }
 
         //Settings
         [RequiredProperty(STORE_CONNECTION_GROUP, CONNECTION_STRING_SERVER)]
@@ -613,7 +681,7 @@ namespace SelneRia.POS.Core.Shared.Helpers
             get { return GetValueBool(STORE_CONNECTION_GROUP, CONNECTION_USE_TRUSTED); }
             set { SetValue(STORE_CONNECTION_GROUP, CONNECTION_USE_TRUSTED, value.ToString()); }
         }
-        public static int RegisterID
+        public static int RegisterNumber
         {
             get
             {
@@ -623,7 +691,7 @@ namespace SelneRia.POS.Core.Shared.Helpers
             set { SetValue(STORE_CONNECTION_GROUP, REGISTER_ID, value, false); }
         }
 
-        public static string AppID => $"{APP_NAME}{RegisterID}";
+        public static string AppID => $"{APP_NAME}{RegisterNumber}";
 
         #region #get_set_xml#
         public static string GetValue(string sectionPath,
@@ -1150,7 +1218,7 @@ namespace SelneRia.POS.Core.Shared.Helpers
 
 
         // Simple and sample encryption/decryption of a string using Microsoft classes
-        private static string Decrypt(string vsTextToDecrypt, string vsEncKey)
+        internal static string Decrypt(string vsTextToDecrypt, string vsEncKey)
         {
             if (vsTextToDecrypt == "")
             {
@@ -1173,7 +1241,7 @@ namespace SelneRia.POS.Core.Shared.Helpers
 
 
 
-        private static string Encrypt(string vsTextToExcrypt, string vsEncKey)
+        internal static string Encrypt(string vsTextToExcrypt, string vsEncKey)
         {
             DESCryptoServiceProvider cryptDES = new DESCryptoServiceProvider();
             MemoryStream msTarget = new MemoryStream();

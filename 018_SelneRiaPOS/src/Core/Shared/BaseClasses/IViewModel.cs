@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace SelneRia.POS.Core.Shared.BaseClasses
+{
+    public interface IViewModel : INotifyPropertyChanged
+    {
+    }
+}

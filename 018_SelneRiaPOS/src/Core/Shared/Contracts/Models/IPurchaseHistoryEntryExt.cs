@@ -1,0 +1,8 @@
+using SelneRia.POS.Core.Shared.BaseClasses;
+
+namespace SelneRia.POS.Core.Shared.Contracts.Models
+{
+    public interface IPurchaseHistoryEntryExt : IExtModel
+    {
+    }
+}

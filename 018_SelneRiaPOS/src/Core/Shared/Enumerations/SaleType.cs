@@ -1,0 +1,9 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum SaleType
+    {
+        NoSale = 0,
+        OnSaleAccordingToStartEndDates = 1,
+        OnSaleAccordingToRevolvingSchedule = 2
+    }
+}

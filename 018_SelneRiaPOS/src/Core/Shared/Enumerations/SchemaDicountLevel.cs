@@ -1,0 +1,12 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum SchemaDicountLevel
+    {
+        Level0 = 0,
+        Level1,
+        Level2,
+        Level3,
+        Level4,
+        Mixed,
+    }
+}

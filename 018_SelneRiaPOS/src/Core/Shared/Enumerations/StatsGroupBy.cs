@@ -1,0 +1,15 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum StatsGroupBy
+    {
+        Department,
+        Category,
+        Supplier,
+        Cashier,
+        SalesRep,
+        Register,
+        Hour,
+        HourlyCounts,
+        Count
+    }
+}

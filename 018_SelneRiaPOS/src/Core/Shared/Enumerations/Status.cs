@@ -1,0 +1,8 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum Status
+    {
+        Open = 0,
+        Closed = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum TaxBasisEnum
+    {
+        PerItem = 0,
+        PerCustomer = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum TaxSystem
+    {
+        TaxExclusive = 1,
+        VAT = 2,
+    }
+}

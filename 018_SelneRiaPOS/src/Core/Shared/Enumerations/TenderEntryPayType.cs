@@ -1,0 +1,10 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum TenderEntryPayType
+    {
+        None,
+        Paid,
+        Partial,
+        Error
+    }
+}

@@ -1,0 +1,10 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum TransactionHolderType
+    {
+        None = 0,
+        Sales = 1,
+        Order = 2,
+        NonTenderTransaction = 3
+    }
+}

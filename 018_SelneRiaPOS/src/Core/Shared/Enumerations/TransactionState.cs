@@ -1,0 +1,9 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum TransactionState
+    {
+        None,
+        Open,
+        Closed
+    }
+}

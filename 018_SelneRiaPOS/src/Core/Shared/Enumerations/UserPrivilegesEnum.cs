@@ -1,0 +1,33 @@
+namespace SelneRia.POS.Core.Shared.Enumerations
+{
+    public enum UserPrivilegesEnum
+    {
+        Administrator,
+        Supervisor,
+        AbortTransaction,
+        AccessPricing,
+        Accesspricing,
+        AllowChangeCustomer,
+        BlindCloseout,
+        DeleteEntireTransactionEntries,
+        DeleteTransactionEntries,
+        DiscountLine,
+        DropOrPayout,
+        EnterClosingAmount,
+        EnterOpeningAmount,
+        Exit,
+        GenerateZReport,
+        ModifyTaxOnItems,
+        ModuleOnlyShowCostBeforePickup,
+        NoSale,
+        PLACE_ON_HOLD,
+        POST_AND_EMPTY_TRANSACTION,
+        POS_Transaction_ZZ_Report,
+        PRINT_X_REPORT,
+        PostAnEmptyTransaction,
+        SellToEmployeeWithDiscount,
+        TransactionApplyTaxOverrideToItem,
+        VIEW_JOURNAL,
+        ViewMenu_SalesGraph
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace SelneRia.POS.Core.Shared.Extensions
+{
+    public static class ObjectExtensions
+    {
+        /// <summary>
+        /// A model key as a number: null or DBNull gives 0.
+        /// </summary>
+        public static int GetValueOrDefault(this object value)
+        {
+            return value == null || value is DBNull ? 0 : Convert.ToInt32(value);
+        }
+    }
+}

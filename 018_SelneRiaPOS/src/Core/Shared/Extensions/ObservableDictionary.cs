@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+
+namespace SelneRia.POS.Core.Shared.Extensions
+{
+    /// <summary>
+    /// Dictionary that tells bindings when entries are added, replaced or removed.
+    /// </summary>
+    public class ObservableDictionary<TKey, TValue> : Dictionary<TKey, TValue>, INotifyCollectionChanged, INotifyPropertyChanged
+    {
+        public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public new TValue this[TKey key]
+        {
+            get { return base[key]; }
+            set
+            {
+                base[key] = value;
+                OnChanged();
+            }
+        }
+
+        public new void Add(TKey key, TValue value)
+        {
+            base.Add(key, value);
+            OnChanged();
+        }
+
+        public new bool Remove(TKey key)
+        {
+            bool removed = base.Remove(key);
+            if (removed)
+            {
+                OnChanged();
+            }
+            return removed;
+        }
+
+        public new void Clear()
+        {
+            base.Clear();
+            OnChanged();
+        }
+
+        private void OnChanged()
+        {
+            CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Count"));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Item[]"));
+        }
+    }
+}

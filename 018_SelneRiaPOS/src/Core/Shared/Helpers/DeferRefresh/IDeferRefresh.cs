@@ -1,0 +1,7 @@
+namespace SelneRia.POS.Core.Shared.Helpers.DeferRefresh
+{
+    public interface IDeferRefresh
+    {
+        bool IsInDeferValidation { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelneRia.POS.Core.Shared.Providers
+{
+    public interface ITouchKeyboardProvider
+    {
+        void ShowTouchKeyboard();
+        void HideTouchKeyboard();
+    }
+}

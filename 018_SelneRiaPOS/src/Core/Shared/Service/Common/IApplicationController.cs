@@ -1,0 +1,7 @@
+namespace SelneRia.POS.Core.Shared.Service.Common
+{
+    public interface IApplicationController
+    {
+        void ShutDownApplication();
+    }
+}
