@@ -18,7 +18,6 @@ using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Utilities;
 using SelneRia.POS.Core.Shared.Services;
 using System.Windows.Input;
-using SelneRia.POS.Core.Shared.ViewModels;
 
 namespace SelneRia.POS.Core.BaseDialogs
 {

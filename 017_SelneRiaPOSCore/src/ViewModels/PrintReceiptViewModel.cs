@@ -134,10 +134,10 @@ namespace SelneRia.POS.Core.ViewModels
                     return;
                 }
             }
-            // Needed only as the ref argument. The line count written back is not used here.
+            // Needed only as the out argument. The line count written back is not used here.
             int numberOfLinesPerPage = 0;
             this._currentPage = isNextPageActon ? this._currentPage + 1 : this._currentPage - 1;
-            this.HtmlContent = this._printService.GetHtmlOnPage(this._currentPage, false, ref numberOfLinesPerPage);
+            this.HtmlContent = this._printService.GetHtmlOnPage(this._currentPage, false, out numberOfLinesPerPage);
             NotifyPropertyChanged("Page");
         }
 

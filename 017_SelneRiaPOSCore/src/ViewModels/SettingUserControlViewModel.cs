@@ -3,7 +3,6 @@ using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.Interfaces;
 using SelneRia.POS.Core.Shared.MetaData;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
-using SelneRia.POS.Core.Shared.Constants;
 using System.Data.SqlClient;
 using System.Data;
 using SelneRia.POS.Core.Shared.Service.Logging;

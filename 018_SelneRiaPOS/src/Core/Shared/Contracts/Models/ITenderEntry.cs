@@ -66,6 +66,11 @@ namespace SelneRia.POS.Core.Shared.Contracts.Models
 
         void ChangeAmountText(decimal amount);
         void ChangeAmount(decimal amount);
+
+        /// <summary>
+        /// A separate entry with the same tender and values, which the change screen negates.
+        /// </summary>
+        ITenderEntry Clone();
         string Data { get; set; }
         bool DoNotAllowEnterNegative { get; set; }
         bool DoNotAllowDuplicate { get; set; }
