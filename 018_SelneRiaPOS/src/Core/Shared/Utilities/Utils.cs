@@ -686,7 +686,7 @@ namespace SelneRia.POS.Core.Shared.Utilities
                     senderWindow.WindowStartupLocation = WindowStartupLocation.Manual;
                     // SizeToContent is turned off so that the restored Height and Width are kept
                     // instead of the content size.
-                    senderWindow.SizeToContent = SizeToContent.Manual;
+                    senderWindow.SizeToContent = false;
                     senderWindow.Height = wsModel.WindowHeight;
                     senderWindow.Width = wsModel.WindowWidth;
                 }
