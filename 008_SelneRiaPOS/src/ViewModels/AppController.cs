@@ -1,28 +1,18 @@
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.DataAccess;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.BaseDialogs;
 using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.Repositories;
-using SelneRia.POS.Core.Shared.Contracts.Service;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared.Contracts.Views;
-using SelneRia.POS.Core.Shared.Events;
-using SelneRia.POS.Core.Shared.Events.Inventory;
-using SelneRia.POS.Core.Shared.Events.Transaction;
-using SelneRia.POS.Core.Shared.Forms;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Core.Shared.Utilities.JsonModel;
 using SelneRia.POS.Core.ViewModels;
-using SelneRia.POS.Core.Views;
 using SelneRia.POS.Helpers;
 using SelneRia.POS.Models;
-using SelneRia.POS.Service.Logging;
-using SelneRia.POS.Views.Dialogs;
 using System;
 using System.Collections.ObjectModel;
 using System.Data;
@@ -39,8 +29,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using FlowDirection = System.Windows.FlowDirection;
 using MessageBox = System.Windows.MessageBox;
-using S = SelneRia.POS.Core.Properties.Resources;
-using TM = SelneRia.POS.Core.Shared.TransactionManager;
 
 namespace SelneRia.POS.ViewModels
 {
