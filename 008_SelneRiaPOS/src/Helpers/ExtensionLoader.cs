@@ -5,6 +5,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition.Primitives;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Newtonsoft.Json;
 using SelneRia.POS.Core.Shared.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Contracts.Models;
@@ -38,8 +39,18 @@ namespace SelneRia.POS.Helpers
                 .Select(file => new DirectoryCatalog(Path.GetDirectoryName(file), Path.GetFileName(file))));
             var container = new CompositionContainer(catalog);
 
-            var contracts = typeof(ICustomExtension).Assembly.GetTypes()
-                .Where(type => type.IsInterface && type.IsDefined(typeof(InterfaceMetadata), false));
+            Type[] types;
+            try
+            {
+                types = typeof(ICustomExtension).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // Where the UI framework is missing (Mono) the controls do not load; the
+                // interfaces do.
+                types = e.Types;
+            }
+            var contracts = types.Where(type => type != null && type.IsInterface && type.IsDefined(typeof(InterfaceMetadata), false));
             foreach (var contract in contracts)
             {
                 var metadata = (InterfaceMetadata)contract.GetCustomAttributes(typeof(InterfaceMetadata), false)[0];

@@ -202,7 +202,7 @@ namespace SelneRia.POS.Core.Shared
             set
             {
                 _extensionPath = value;
-                SetValue(APP_EXTENSIONS, "ExtensionPath", value, true);
+                SetValue(APP_EXTENSIONS, "ExtensionPath", value, false);
             }
         }
 

@@ -156,12 +156,14 @@ namespace SelneRia.POS.Core.Shared.Helpers
             string path = ConfigFilePath;
             if (File.Exists(path))
             {
-                FileSecurity stFile = File.GetAccessControl(path);
-                SecurityIdentifier sidNetworkService = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-                AuthorizationRuleCollection arc = stFile.GetAccessRules(true, true, typeof(NTAccount));
-
                 try
                 {
+                    // Reading the rules is part of the best effort too: where the platform keeps
+                    // no Windows ACLs (Mono) it throws, and the file is used as it is.
+                    FileSecurity stFile = File.GetAccessControl(path);
+                    SecurityIdentifier sidNetworkService = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                    AuthorizationRuleCollection arc = stFile.GetAccessRules(true, true, typeof(NTAccount));
+
                     // write new access rules
                     FileSystemAccessRule ace = new FileSystemAccessRule(sidNetworkService, FileSystemRights.FullControl, AccessControlType.Allow);
                     stFile.AddAccessRule(ace);
