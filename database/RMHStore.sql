@@ -1,0 +1,27 @@
+-- The store database RMHPOS.config names (RMHStore): the store tables that the POS's own
+-- table set-up (RHSettings.InitCustomTable -> DBManager) extends or indexes. The POS creates its
+-- own tables (CashierExt, Layout, Panel, Coupon, RegisterExt, RH0_sys ...) itself.
+CREATE TABLE [dbo].[Item] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ItemLookupCode] [nvarchar](25) NOT NULL DEFAULT '',
+    [Description] [nvarchar](30) NOT NULL DEFAULT '',
+    [Price] [money] NOT NULL DEFAULT 0,
+    [Inactive] [bit] NOT NULL DEFAULT 0,
+    [ItemCannotBeSold] [bit] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[TaskpadButtons] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Caption] [nvarchar](50) NOT NULL DEFAULT ''
+);
+CREATE TABLE [dbo].[Serial] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ItemID] [int] NOT NULL DEFAULT 0,
+    [SerialNumber] [nvarchar](50) NOT NULL DEFAULT '',
+    [SerialNumber2] [nvarchar](50) NOT NULL DEFAULT '',
+    [SerialNumber3] [nvarchar](50) NOT NULL DEFAULT ''
+);
+CREATE TABLE [dbo].[Voucher] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Number] [nvarchar](50) NOT NULL DEFAULT '',
+    [Balance] [money] NOT NULL DEFAULT 0
+);
