@@ -1,0 +1,890 @@
+// Stand-in for Microsoft SQL Server: one client's session. It runs T-SQL batches, procedures and transactions
+// on a SQLite file per database.
+using System.Data;
+using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
+
+namespace SqlServer;
+
+sealed class SqlError : Exception
+{
+    public readonly int Number;
+    public readonly byte Class;
+    public SqlError(int number, string message, byte cls = 16) : base(message) { Number = number; Class = cls; }
+}
+
+sealed class ReturnSignal : Exception { public int Status; }
+
+sealed class Session : IDisposable
+{
+    sealed class Var { public object Value; public SqlType Type; }
+
+    const ushort SELECT = 0xC1, INSERT = 0xC3, DELETE = 0xC4, UPDATE = 0xC5;
+    static long transactions;
+
+    readonly string dataDir;
+    public string Database;
+    string loginDatabase;
+    SqliteConnection db;
+    Out o;
+    bool nocount;
+    int depth, trancount;
+    byte[] transaction = new byte[8];
+    long? scopeIdentity, identity;
+    Dictionary<string, Var> vars = new(StringComparer.OrdinalIgnoreCase);
+    public readonly List<string> Errors = new();
+
+    public Session(string dataDir) { this.dataDir = dataDir; }
+
+    public void Dispose()
+    {
+        if (trancount > 0) try { Sql("ROLLBACK"); } catch (SqliteException) { }
+        db?.Dispose();
+    }
+
+    // ---- databases ----
+
+    string FileOf(string name)
+    {
+        if (name.Equals("master", StringComparison.OrdinalIgnoreCase) || name.Equals("tempdb", StringComparison.OrdinalIgnoreCase))
+            return Path.Combine(dataDir, name.ToLowerInvariant() + ".db");
+        return Directory.EnumerateFiles(dataDir, "*.db").FirstOrDefault(f => Path.GetFileNameWithoutExtension(f).Equals(name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    IEnumerable<string> DatabaseNames() =>
+        new[] { "master", "tempdb" }.Concat(Directory.EnumerateFiles(dataDir, "*.db").Select(Path.GetFileNameWithoutExtension)
+            .Where(n => n != "master" && n != "tempdb").OrderBy(n => n, StringComparer.OrdinalIgnoreCase));
+
+    public string DatabasesView() =>
+        "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, 0 AS state, 'ONLINE' AS state_desc FROM json_each('["
+        + string.Join(",", DatabaseNames().Select(n => "\"" + n.Replace("'", "''") + "\"")) + "]') )";
+
+    public void Login(string database)
+    {
+        loginDatabase = string.IsNullOrEmpty(database) ? "master" : database;
+        Open(loginDatabase, 4060, $"Cannot open database \"{loginDatabase}\" requested by the login. The login failed.");
+    }
+
+    void Open(string name, int error, string message)
+    {
+        var file = FileOf(name) ?? throw new SqlError(error, message);
+        db?.Dispose();
+        Database = Path.GetFileNameWithoutExtension(file) is var n && n is "master" or "tempdb" ? n : Path.GetFileNameWithoutExtension(file);
+        db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
+        db.Open();
+        db.CreateFunction("scope_identity", () => scopeIdentity);
+        db.CreateFunction("identity_value", () => identity);
+        db.CreateFunction("trancount", () => trancount);
+        db.CreateFunction("newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant());
+        db.CreateFunction("db_name", () => Database);
+        db.CreateFunction("db_id", (string n) => DatabaseNames().ToList().FindIndex(x => x.Equals(n, StringComparison.OrdinalIgnoreCase)) is var i && i >= 0 ? i + 1 : (int?)null);
+        db.CreateFunction("objname", (string n) => n == null ? null : TSql.Tokenize(n).LastOrDefault(t => t.IsName)?.Text);
+        db.CreateFunction("user_name", () => "dbo");
+        db.CreateFunction("suser_sname", () => "sa");
+        db.CreateFunction("serverproperty", (string p) => p?.ToLowerInvariant() switch
+        {
+            "engineedition" => 3, "productversion" => "13.0.1601.5", "productlevel" => "RTM", "edition" => "Developer Edition (64-bit)",
+            "servername" or "machinename" => Environment.MachineName, _ => (object)null,
+        });
+        Sql(Catalog);
+    }
+
+    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name <> '__procs'";
+    const string Catalog = @"
+PRAGMA journal_mode=WAL;
+CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
+CREATE TEMP VIEW IF NOT EXISTS sys_objects AS
+  SELECT m.name COLLATE NOCASE AS name, m.rowid AS object_id, 1 AS schema_id, 0 AS parent_object_id,
+    CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS type,
+    CASE m.type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc, 0 AS is_ms_shipped
+  FROM main.sqlite_master m WHERE m.type IN ('table', 'view', 'trigger') AND " + Hidden + @"
+  UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0 FROM main.__procs;
+CREATE TEMP VIEW IF NOT EXISTS sys_tables AS SELECT * FROM sys_objects WHERE type = 'U';
+CREATE TEMP VIEW IF NOT EXISTS sys_views AS SELECT * FROM sys_objects WHERE type = 'V';
+CREATE TEMP VIEW IF NOT EXISTS sys_procedures AS SELECT * FROM sys_objects WHERE type = 'P';
+CREATE TEMP VIEW IF NOT EXISTS sys_columns AS
+  SELECT m.rowid AS object_id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id, 1 - p.""notnull"" AS is_nullable,
+    p.pk AND p.type = 'INTEGER' AS is_identity
+  FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type IN ('table', 'view') AND " + Hidden + @";
+CREATE TEMP VIEW IF NOT EXISTS sys_indexes AS
+  SELECT m.name COLLATE NOCASE AS name, t.rowid AS object_id, m.rowid AS index_id, 0 AS is_primary_key
+  FROM main.sqlite_master m JOIN main.sqlite_master t ON t.name = m.tbl_name AND t.type = 'table' WHERE m.type = 'index';
+CREATE TEMP VIEW IF NOT EXISTS information_schema_tables AS
+  SELECT db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME,
+    CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE
+  FROM main.sqlite_master m WHERE m.type IN ('table', 'view') AND " + Hidden + @";
+CREATE TEMP VIEW IF NOT EXISTS information_schema_columns AS
+  SELECT db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME, p.name COLLATE NOCASE AS COLUMN_NAME,
+    p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT, CASE WHEN p.""notnull"" OR p.pk THEN 'NO' ELSE 'YES' END AS IS_NULLABLE,
+    CASE WHEN p.type = 'INTEGER' THEN 'int' WHEN instr(p.type, '(') THEN lower(trim(substr(p.type, 1, instr(p.type, '(') - 1))) ELSE lower(p.type) END AS DATA_TYPE,
+    CASE WHEN p.type LIKE '%char%' OR p.type LIKE '%binary%' THEN CAST(substr(p.type, instr(p.type, '(') + 1) AS INTEGER) END AS CHARACTER_MAXIMUM_LENGTH
+  FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type IN ('table', 'view') AND " + Hidden + @";
+CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
+  SELECT db_name() AS ROUTINE_CATALOG, 'dbo' AS ROUTINE_SCHEMA, name AS ROUTINE_NAME, 'PROCEDURE' AS ROUTINE_TYPE FROM main.__procs;";
+
+    void Use(string name)
+    {
+        var old = Database;
+        Open(name, 911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
+        o.EnvChange(1, Database, old);
+        o.Error(5701, $"Changed database context to '{Database}'.", 0, "", info: true);
+    }
+
+    public void Reset(Out output)
+    {
+        o = output;
+        if (trancount > 0) Rollback(o);
+        nocount = false;
+        vars.Clear();
+        identity = null;
+        if (!Database.Equals(loginDatabase, StringComparison.OrdinalIgnoreCase)) Use(loginDatabase);
+        o.EnvChange(18, Array.Empty<byte>(), Array.Empty<byte>());
+    }
+
+    // ---- requests ----
+
+    public void Batch(string sql, Out output)
+    {
+        o = output;
+        depth = 0;
+        scopeIdentity = null;
+        Guarded(() => Run(sql));
+        o.Done(Out.DONE, 0, 0, 0);
+    }
+
+    public void Rpc(string name, List<Param> ps, Out output, bool last)
+    {
+        o = output;
+        int status = 0;
+        var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        bool ok = Guarded(() =>
+        {
+            if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+                ExecuteSql(SqlType.ToText(ps[0].Value), ps.Count > 1 ? ps[1].Value as string : null, ps.Skip(2).ToList(), outputs);
+            else if (name.Equals("sp_reset_connection", StringComparison.OrdinalIgnoreCase)) Reset(o);
+            else status = Call(name, ps, outputs);
+        });
+        o.ReturnStatus(status);
+        for (int i = 0; i < ps.Count; i++)
+            if (ps[i].Output && outputs.TryGetValue(ps[i].Name, out var v))
+                o.ReturnValue((ushort)i, ps[i].Name, ps[i].Type.Fit(new[] { v }), v);
+        o.Done(Out.DONEPROC, (ushort)((last ? 0 : 1) | (ok ? 0 : 2)), 0, 0);
+    }
+
+    bool Guarded(Action a)
+    {
+        try
+        {
+            a();
+            return true;
+        }
+        catch (ReturnSignal) { return true; }
+        catch (SqlError e) { Error(e); }
+        catch (SqliteException e) { Error(Map(e)); }
+        catch (Exception e) when (e is FormatException or InvalidCastException or OverflowException or ArgumentException or InvalidOperationException)
+        {
+            Error(new SqlError(8114, e.Message));
+        }
+        return false;
+    }
+
+    void Error(SqlError e)
+    {
+        Errors.Add($"Msg {e.Number}: {e.Message}");
+        o.Error(e.Number, e.Message, e.Class, "");
+        o.Done(depth > 0 ? Out.DONEINPROC : Out.DONE, 3, 0, 0);
+    }
+
+    static SqlError Map(SqliteException e)
+    {
+        var m = Regex.Match(e.Message, @"'(.*)'\.?$", RegexOptions.Singleline);
+        var text = m.Success ? m.Groups[1].Value : e.Message;
+        Match x;
+        if ((x = Regex.Match(text, "^no such table: (.*)")).Success) return new SqlError(208, $"Invalid object name '{x.Groups[1].Value}'.");
+        if ((x = Regex.Match(text, "^no such column: (.*)")).Success) return new SqlError(207, $"Invalid column name '{x.Groups[1].Value}'.");
+        if ((x = Regex.Match(text, "^UNIQUE constraint failed: ([^.]*)")).Success)
+            return new SqlError(2627, $"Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key in object 'dbo.{x.Groups[1].Value}'. ({text})");
+        if ((x = Regex.Match(text, @"^NOT NULL constraint failed: ([^.]*)\.(.*)")).Success)
+            return new SqlError(515, $"Cannot insert the value NULL into column '{x.Groups[2].Value}', table '{x.Groups[1].Value}'; column does not allow nulls.");
+        if (text.StartsWith("FOREIGN KEY constraint failed")) return new SqlError(547, "The statement conflicted with a FOREIGN KEY constraint.");
+        if ((x = Regex.Match(text, "^(?:table|index|view) \"?([^\" ]*)\"? already exists")).Success)
+            return new SqlError(2714, $"There is already an object named '{x.Groups[1].Value}' in the database.");
+        if ((x = Regex.Match(text, "^near \"(.*)\": syntax error")).Success) return new SqlError(102, $"Incorrect syntax near '{x.Groups[1].Value}'.");
+        return new SqlError(50000, text);
+    }
+
+    void Run(string sql)
+    {
+        foreach (var node in TSql.Parse(TSql.Tokenize(sql))) Exec(node);
+    }
+
+    void Exec(Node n)
+    {
+        switch (n)
+        {
+            case Simple s: Statement(s.T); break;
+            case Block b: foreach (var x in b.Body) Exec(x); break;
+            case IfNode i:
+                if (Truth(i.Cond)) Exec(i.Then);
+                else if (i.Else != null) Exec(i.Else);
+                break;
+        }
+    }
+
+    /// <summary>sp_executesql: the statement runs in a scope of its own with the parameters as variables.</summary>
+    void ExecuteSql(string sql, string declared, List<Param> values, Dictionary<string, object> outputs)
+    {
+        var saved = (vars, nocount, scopeIdentity, depth);
+        vars = new(StringComparer.OrdinalIgnoreCase);
+        scopeIdentity = null;
+        depth++;
+        try
+        {
+            if (declared != null)
+                foreach (var d in Params(TSql.Tokenize(declared)))
+                    vars[d.Name] = new Var { Type = d.Type };
+            for (int i = 0; i < values.Count; i++)
+            {
+                var name = string.IsNullOrEmpty(values[i].Name) ? vars.Keys.ElementAtOrDefault(i) : values[i].Name;
+                if (name == null) throw new SqlError(8144, "Procedure or function sp_executesql has too many arguments specified.");
+                vars[name] = new Var { Value = SqlType.ToSqlite(values[i].Value), Type = vars.TryGetValue(name, out var d) && d.Type != null ? d.Type : values[i].Type };
+            }
+            try { Run(sql); } catch (ReturnSignal) { }
+            foreach (var p in values.Where(p => p.Output)) outputs[p.Name] = vars[p.Name].Value;
+        }
+        finally { (vars, nocount, scopeIdentity, depth) = saved; }
+    }
+
+    // ---- statements ----
+
+    void Statement(List<Tok> t)
+    {
+        var w = t[0].Kind == K.Word ? t[0].Text.ToUpperInvariant() : "";
+        switch (w)
+        {
+            case "SELECT" when t.Count > 2 && t[1].Kind == K.Var && !t[1].Text.StartsWith("@@") && t[2].IsOp("="):
+                AssignSelect(t);
+                break;
+            case "SET": Set(t); break;
+            case "DECLARE": Declare(t); break;
+            case "USE": Use(t[1].Text); break;
+            case "BEGIN": Begin(o); break;
+            case "COMMIT": Commit(o); break;
+            case "ROLLBACK": Rollback(o); break;
+            case "SAVE": case "PRINT": case "GO": break;
+            case "CREATE": case "ALTER": case "DROP": Ddl(t); break;
+            case "EXEC": case "EXECUTE": ExecStatement(t); break;
+            case "TRUNCATE":
+                Query(TSql.Tokenize("DELETE FROM " + TSql.Emit(t.Skip(2))));
+                break;
+            case "RETURN":
+                throw new ReturnSignal { Status = t.Count > 1 ? (int)SqlType.ToLong(Scalar(t.Skip(1).ToList())) : 0 };
+            case "RAISERROR": case "THROW":
+            {
+                var a = t.Count > 1 && t[1].IsOp("(") ? TSql.Split(t, 2, TSql.Close(t, 1)) : TSql.Split(t, 1, t.Count);
+                if (w == "THROW" && a.Count == 0) throw new SqlError(50000, "THROW without arguments is not supported by the stand-in.");
+                var msg = SqlType.ToText(Scalar(w == "THROW" ? a[1] : a[0]));
+                int severity = w == "THROW" ? 16 : (int)SqlType.ToLong(Scalar(a[1]));
+                if (severity <= 10) { o.Error(50000, msg, (byte)severity, "", info: true); break; }
+                throw new SqlError(w == "THROW" ? (int)SqlType.ToLong(Scalar(a[0])) : 50000, msg, (byte)severity);
+            }
+            default: Query(t); break;
+        }
+    }
+
+    SqliteCommand Command(string sql)
+    {
+        var cmd = db.CreateCommand();
+        cmd.CommandText = sql;
+        foreach (var (name, v) in vars)
+            if (sql.Contains(name.ToLowerInvariant()))
+                cmd.Parameters.AddWithValue(name.ToLowerInvariant(), v.Value ?? DBNull.Value);
+        return cmd;
+    }
+
+    void Sql(string sql)
+    {
+        using var cmd = Command(sql);
+        cmd.ExecuteNonQuery();
+    }
+
+    object Scalar(List<Tok> expr)
+    {
+        using var cmd = Command("SELECT " + TSql.Emit(TSql.Rewrite(expr, this)));
+        var v = cmd.ExecuteScalar();
+        return v is DBNull ? null : v;
+    }
+
+    bool Truth(List<Tok> cond) => SqlType.ToLong(Scalar(TSql.Tokenize("CASE WHEN " + TSql.Emit(cond) + " THEN 1 ELSE 0 END"))) == 1;
+
+    public SqlType VarType(string name) => vars.TryGetValue(name, out var v) ? v.Type : null;
+
+    void Done(ushort status, ushort command, long count) =>
+        o.Done(depth > 0 ? Out.DONEINPROC : Out.DONE, (ushort)(status | 1), command, count);
+
+    void Query(List<Tok> t)
+    {
+        var hints = TSql.SelectHints(t, this);
+        var first = t[0].Text.ToUpperInvariant();
+        using (var cmd = Command(TSql.Emit(TSql.Rewrite(t, this))))
+        using (var r = cmd.ExecuteReader())
+        {
+            if (r.FieldCount > 0)
+            {
+                int rows = Result(r, hints);
+                Done((ushort)(nocount ? 0 : 0x10), first == "SELECT" ? SELECT : INSERT, rows);
+            }
+            else
+            {
+                while (r.Read()) { }
+                ushort command = first switch { "INSERT" => INSERT, "UPDATE" => UPDATE, "DELETE" => DELETE, _ => 0 };
+                bool dml = command != 0 || first == "WITH" || first == "MERGE";
+                Done((ushort)(dml && !nocount ? 0x10 : 0), command, Math.Max(r.RecordsAffected, 0));
+            }
+        }
+        if (first == "INSERT")
+        {
+            int at = t.Count > 1 && t[1].Is("INTO") ? 2 : 1;
+            while (at + 2 < t.Count && t[at + 1].IsOp(".")) at += 2;
+            using var cmd = Command("SELECT changes() > 0 AND sql LIKE '%AUTOINCREMENT%', last_insert_rowid() FROM sqlite_master WHERE name = @__t COLLATE NOCASE");
+            cmd.Parameters.AddWithValue("@__t", t[at].Text);
+            using var r = cmd.ExecuteReader();
+            if (r.Read() && r.GetInt64(0) == 1) identity = scopeIdentity = r.GetInt64(1);
+        }
+    }
+
+    /// <summary>Sends a result set: the column types come from the declared types, else from the SELECT list, else from the values.</summary>
+    int Result(SqliteDataReader r, List<SqlType> hints)
+    {
+        int n = r.FieldCount;
+        var schema = r.GetSchemaTable();
+        var rows = new List<object[]>();
+        while (r.Read())
+        {
+            var a = new object[n];
+            r.GetValues(a);
+            rows.Add(a);
+        }
+        var cols = new List<Column>();
+        for (int i = 0; i < n; i++)
+        {
+            var name = r.GetName(i);
+            var table = schema.Rows[i]["BaseTableName"] as string;
+            var column = schema.Rows[i]["BaseColumnName"] as string;
+            SqlType type = null;
+            if (!string.IsNullOrEmpty(table) && !string.IsNullOrEmpty(column))
+            {
+                using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c");
+                cmd.Parameters.AddWithValue("@__t", table);
+                cmd.Parameters.AddWithValue("@__c", column);
+                type = SqlType.Parse(cmd.ExecuteScalar() as string);
+                if (name.Equals(column, StringComparison.OrdinalIgnoreCase)) name = column;
+            }
+            else if (!Regex.IsMatch(name, @"^[\p{L}_#][\p{L}\p{N}_#$@]*$")) name = "";
+            if (type == null && hints != null && hints.Count == n) type = hints[i];
+            var values = rows.Select(x => x[i]);
+            cols.Add(new Column(name, (type ?? SqlType.FromValues(values)).Fit(values)));
+        }
+        o.ColMetadata(cols);
+        foreach (var row in rows) o.Row(cols, row);
+        return rows.Count;
+    }
+
+    // ---- variables ----
+
+    void Set(List<Tok> t)
+    {
+        if (t.Count < 2) return;
+        if (t[1].Kind == K.Var)
+        {
+            var name = t[1].Text;
+            if (!vars.TryGetValue(name, out var v)) throw new SqlError(137, $"Must declare the scalar variable \"{name}\".");
+            var expr = t.Skip(3).ToList();
+            if (t[2].Text is "+=" or "-=" or "*=" or "/=") expr = TSql.Tokenize(name + " " + t[2].Text[0] + " (" + TSql.Emit(expr) + ")");
+            v.Value = Scalar(expr) ?? DBNull.Value;
+            return;
+        }
+        if (t[1].Is("NOCOUNT")) nocount = t[2].Is("ON");
+        // Other SET options (ANSI_NULLS, XACT_ABORT, IDENTITY_INSERT, TRANSACTION ISOLATION LEVEL ...) change nothing here.
+    }
+
+    void Declare(List<Tok> t)
+    {
+        foreach (var item in TSql.Split(t, 1, t.Count))
+        {
+            if (item.Count < 2 || item[0].Kind != K.Var) throw new SqlError(102, "Incorrect syntax near 'DECLARE'.");
+            int eq = item.FindIndex(x => x.IsOp("="));
+            var type = item.Skip(item[1].Is("AS") ? 2 : 1).Take((eq < 0 ? item.Count : eq) - (item[1].Is("AS") ? 2 : 1)).ToList();
+            if (type.Count > 0 && type[0].Is("TABLE") || type.Count > 0 && type[0].Is("CURSOR"))
+                throw new SqlError(40000, "Table variables and cursors are not supported by the stand-in.");
+            vars[item[0].Text] = new Var
+            {
+                Type = SqlType.Parse(TSql.Emit(type.Select(x => new Tok(K.Word, x.Text)))),
+                Value = eq < 0 ? DBNull.Value : Scalar(item.Skip(eq + 1).ToList()) ?? DBNull.Value,
+            };
+        }
+    }
+
+    /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the values of the last row.</summary>
+    void AssignSelect(List<Tok> t)
+    {
+        int end = 1, depth = 0;
+        for (; end < t.Count; end++)
+        {
+            if (t[end].IsOp("(")) depth++;
+            else if (t[end].IsOp(")")) depth--;
+            else if (depth == 0 && (t[end].Is("FROM") || t[end].Is("WHERE") || t[end].Is("GROUP") || t[end].Is("ORDER") || t[end].Is("HAVING"))) break;
+        }
+        var items = TSql.Split(t, 1, end);
+        var q = new List<Tok> { t[0] };
+        foreach (var item in items)
+        {
+            if (q.Count > 1) q.Add(new Tok(K.Op, ","));
+            q.AddRange(item.Skip(2));
+        }
+        q.AddRange(t.Skip(end));
+        using var cmd = Command(TSql.Emit(TSql.Rewrite(q, this)));
+        using var r = cmd.ExecuteReader();
+        while (r.Read())
+            for (int i = 0; i < items.Count; i++)
+            {
+                if (!vars.TryGetValue(items[i][0].Text, out var v)) throw new SqlError(137, $"Must declare the scalar variable \"{items[i][0].Text}\".");
+                v.Value = r.GetValue(i);
+            }
+    }
+
+    // ---- transactions ----
+
+    public void Begin(Out output)
+    {
+        if (trancount++ > 0) return;
+        Sql("BEGIN IMMEDIATE");
+        transaction = BitConverter.GetBytes(Interlocked.Increment(ref transactions));
+        output.EnvChange(8, transaction, Array.Empty<byte>());
+    }
+
+    public void Commit(Out output)
+    {
+        if (trancount == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+        if (--trancount > 0) return;
+        Sql("COMMIT");
+        output.EnvChange(9, Array.Empty<byte>(), transaction);
+    }
+
+    public void Rollback(Out output)
+    {
+        if (trancount == 0) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+        trancount = 0;
+        try { Sql("ROLLBACK"); } catch (SqliteException) { }
+        output.EnvChange(10, Array.Empty<byte>(), transaction);
+    }
+
+    // ---- procedures ----
+
+    sealed class Decl { public string Name; public SqlType Type; public List<Tok> Default; public bool Output; }
+
+    static List<Decl> Params(List<Tok> t)
+    {
+        if (t.Count > 0 && t[0].IsOp("(") && TSql.Close(t, 0) == t.Count - 1) t = t.GetRange(1, t.Count - 2);
+        var list = new List<Decl>();
+        foreach (var p in TSql.Split(t, 0, t.Count))
+        {
+            if (p.Count == 0) continue;
+            var d = new Decl { Name = p[0].Text };
+            int i = p.Count > 1 && p[1].Is("AS") ? 2 : 1, start = i;
+            while (i < p.Count && !p[i].IsOp("=") && !p[i].Is("OUTPUT") && !p[i].Is("OUT") && !p[i].Is("READONLY")) i++;
+            d.Type = SqlType.Parse(TSql.Emit(p.GetRange(start, i - start).Select(x => new Tok(K.Word, x.Text))));
+            if (i < p.Count && p[i].IsOp("="))
+            {
+                int j = ++i;
+                while (i < p.Count && !p[i].Is("OUTPUT") && !p[i].Is("OUT")) i++;
+                d.Default = p.GetRange(j, i - j);
+            }
+            d.Output = i < p.Count && (p[i].Is("OUTPUT") || p[i].Is("OUT"));
+            list.Add(d);
+        }
+        return list;
+    }
+
+    /// <summary>Runs a procedure made with CREATE PROC; returns its return status.</summary>
+    int Call(string name, List<Param> args, Dictionary<string, object> outputs)
+    {
+        name = TSql.Tokenize(name).Last(x => x.IsName).Text;
+        string declared, body;
+        using (var cmd = Command("SELECT params, body FROM __procs WHERE name = @__n"))
+        {
+            cmd.Parameters.AddWithValue("@__n", name);
+            using var r = cmd.ExecuteReader();
+            if (!r.Read()) throw new SqlError(2812, $"Could not find stored procedure '{name}'.");
+            (declared, body) = (r.GetString(0), r.GetString(1));
+        }
+        var decls = Params(TSql.Tokenize(declared));
+        var scope = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
+        for (int i = 0; i < args.Count; i++)
+        {
+            var a = args[i];
+            if (!string.IsNullOrEmpty(a.Name) && !decls.Any(d => d.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase)))
+                throw new SqlError(8145, $"{a.Name} is not a parameter for procedure {name}.");
+            if (string.IsNullOrEmpty(a.Name) && i >= decls.Count)
+                throw new SqlError(8144, $"Procedure or function {name} has too many arguments specified.");
+        }
+        foreach (var d in decls)
+        {
+            var a = args.FirstOrDefault(x => d.Name.Equals(x.Name, StringComparison.OrdinalIgnoreCase))
+                    ?? (decls.IndexOf(d) < args.Count && string.IsNullOrEmpty(args[decls.IndexOf(d)].Name) ? args[decls.IndexOf(d)] : null);
+            if (a == null && d.Default == null)
+                throw new SqlError(201, $"Procedure or function '{name}' expects parameter '{d.Name}', which was not supplied.");
+            scope[d.Name] = new Var { Type = d.Type, Value = a != null ? SqlType.ToSqlite(a.Value) : Scalar(d.Default) ?? DBNull.Value };
+        }
+        var saved = (vars, nocount, scopeIdentity, depth);
+        (vars, scopeIdentity) = (scope, null);
+        depth++;
+        try
+        {
+            int status = 0;
+            try { Run(body); } catch (ReturnSignal r) { status = r.Status; }
+            foreach (var a in args.Where(x => x.Output))
+            {
+                var d = string.IsNullOrEmpty(a.Name) ? decls[args.IndexOf(a)] : decls.First(x => x.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase));
+                outputs[string.IsNullOrEmpty(a.Name) ? d.Name : a.Name] = scope[d.Name].Value;
+            }
+            return status;
+        }
+        finally { (vars, nocount, scopeIdentity, depth) = saved; }
+    }
+
+    /// <summary>EXEC name [@p =] value [OUTPUT], ... ; EXEC sp_executesql ...; EXEC ('sql').</summary>
+    void ExecStatement(List<Tok> t)
+    {
+        if (t.Count > 1 && t[1].IsOp("("))
+        {
+            var sql = SqlType.ToText(Scalar(t.GetRange(2, TSql.Close(t, 1) - 2)));
+            var saved = vars;
+            vars = new(StringComparer.OrdinalIgnoreCase);
+            try { Run(sql); } finally { vars = saved; }
+            return;
+        }
+        int at = 1;
+        string returnTo = null;
+        if (t.Count > 3 && t[1].Kind == K.Var && t[2].IsOp("=")) { returnTo = t[1].Text; at = 3; }
+        int nameEnd = at + 1;
+        while (nameEnd + 1 < t.Count && t[nameEnd].IsOp(".")) nameEnd += 2;
+        var name = t[nameEnd - 1].Text;
+        var args = new List<Param>();
+        var targets = new Dictionary<Param, string>();
+        foreach (var a in TSql.Split(t, nameEnd, t.Count))
+        {
+            if (a.Count == 0) continue;
+            var p = new Param();
+            var expr = a;
+            if (a.Count > 2 && a[0].Kind == K.Var && a[1].IsOp("=")) { p.Name = a[0].Text; expr = a.Skip(2).ToList(); }
+            if (expr.Count > 1 && (expr[^1].Is("OUTPUT") || expr[^1].Is("OUT")))
+            {
+                p.Output = true;
+                expr = expr.Take(expr.Count - 1).ToList();
+                targets[p] = expr[0].Text;
+            }
+            if (expr.Count == 1 && expr[0].Is("DEFAULT")) continue;
+            p.Value = Scalar(expr);
+            p.Type = expr.Count == 1 && expr[0].Kind == K.Var ? VarType(expr[0].Text) : null;
+            p.Type ??= SqlType.FromValues(new[] { p.Value });
+            args.Add(p);
+        }
+        var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        int status = 0;
+        if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+            ExecuteSql(SqlType.ToText(args[0].Value), args.Count > 1 ? args[1].Value as string : null, args.Skip(2).ToList(), outputs);
+        else
+        {
+            for (int i = 0; i < args.Count; i++) args[i].Name ??= "";
+            status = Call(name, args, outputs);
+        }
+        foreach (var (p, target) in targets)
+        {
+            var key = string.IsNullOrEmpty(p.Name) ? outputs.Keys.ElementAtOrDefault(args.IndexOf(p)) : p.Name;
+            if (key != null && outputs.TryGetValue(key, out var v) && vars.TryGetValue(target, out var var)) var.Value = v;
+        }
+        if (returnTo != null && vars.TryGetValue(returnTo, out var ret)) ret.Value = (long)status;
+    }
+
+    // ---- definitions ----
+
+    void Ddl(List<Tok> t)
+    {
+        int i = 1;
+        bool orAlter = t.Count > 3 && t[1].Is("OR") && t[2].Is("ALTER");
+        if (orAlter) i = 3;
+        bool create = t[0].Is("CREATE"), drop = t[0].Is("DROP");
+        var what = t[i].Text.ToUpperInvariant();
+        switch (what)
+        {
+            case "DATABASE":
+            {
+                bool ifExists = drop && t[i + 1].Is("IF");
+                var name = t[ifExists ? i + 3 : i + 1].Text;
+                var file = FileOf(name);
+                if (create)
+                {
+                    if (file != null) throw new SqlError(1801, $"Database '{name}' already exists. Choose a different database name.");
+                    using var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(dataDir, name + ".db"), Pooling = false }.ToString());
+                    c.Open();
+                    using var cmd = c.CreateCommand();
+                    cmd.CommandText = "PRAGMA journal_mode=WAL; CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);";
+                    cmd.ExecuteNonQuery();
+                }
+                else if (drop)
+                {
+                    if (file == null)
+                    {
+                        if (ifExists) return;
+                        throw new SqlError(3701, $"Cannot drop the database '{name}', because it does not exist or you do not have permission.");
+                    }
+                    if (Database.Equals(name, StringComparison.OrdinalIgnoreCase)) Use("master");
+                    foreach (var f in new[] { file, file + "-wal", file + "-shm" }) File.Delete(f);
+                }
+                return; // ALTER DATABASE changes nothing here
+            }
+            case "PROC": case "PROCEDURE":
+                if (drop) { DropProcs(t, i + 1); return; }
+                DefineProc(t, i + 1, create && !orAlter, !create);
+                return;
+            case "TABLE":
+                if (create) { CreateTable(t, i + 1); return; }
+                if (t[0].Is("ALTER")) { AlterTable(t, i + 1); return; }
+                break;
+            case "VIEW":
+                if (!drop)
+                {
+                    int asAt = t.FindIndex(x => x.Is("AS"));
+                    var head = TSql.Rewrite(t.GetRange(i + 1, asAt - i - 1), this);
+                    var name = head[0].Text;
+                    if (t[0].Is("ALTER") || orAlter) Sql($"DROP VIEW IF EXISTS \"{name}\"");
+                    Sql("CREATE VIEW " + TSql.Emit(head.Where(x => !x.Is("SCHEMABINDING") && !x.Is("WITH"))) + " AS "
+                        + TSql.Emit(TSql.Rewrite(t.Skip(asAt + 1).ToList(), this)));
+                    Done(0, 0, 0);
+                    return;
+                }
+                break;
+            case "UNIQUE": case "INDEX": case "CLUSTERED": case "NONCLUSTERED":
+                if (create) { CreateIndex(t); return; }
+                if (drop)
+                {
+                    foreach (var ix in TSql.Split(t, i + 1, t.Count))
+                    {
+                        var on = ix.FindIndex(x => x.Is("ON"));
+                        var name = ix[on < 0 ? ix.Count - 1 : on - 1].Text;
+                        Sql($"DROP INDEX IF EXISTS \"{name}\"");
+                    }
+                    return;
+                }
+                break;
+            case "SCHEMA": case "USER": case "LOGIN": case "ROLE": case "STATISTICS":
+                return; // security and statistics mean nothing here
+            case "TRIGGER": case "FUNCTION": case "TYPE":
+                throw new SqlError(40000, $"{what} is not supported by the stand-in.");
+        }
+        if (drop && t.Count > i + 1)
+        {
+            bool ifExists = t[i + 1].Is("IF");
+            foreach (var obj in TSql.Split(t, ifExists ? i + 3 : i + 1, t.Count))
+                Query(TSql.Tokenize($"DROP {what} {(ifExists ? "IF EXISTS " : "")}{TSql.Emit(obj)}"));
+            return;
+        }
+        Query(t);
+    }
+
+    void DropProcs(List<Tok> t, int at)
+    {
+        bool ifExists = t.Count > at + 1 && t[at].Is("IF");
+        foreach (var p in TSql.Split(t, ifExists ? at + 2 : at, t.Count))
+        {
+            using var cmd = Command("DELETE FROM __procs WHERE name = @__n");
+            cmd.Parameters.AddWithValue("@__n", p.Last(x => x.IsName).Text);
+            if (cmd.ExecuteNonQuery() == 0 && !ifExists)
+                throw new SqlError(3701, $"Cannot drop the procedure '{p.Last(x => x.IsName).Text}', because it does not exist or you do not have permission.");
+        }
+    }
+
+    void DefineProc(List<Tok> t, int at, bool mustBeNew, bool mustExist)
+    {
+        int nameEnd = at + 1;
+        while (nameEnd + 1 < t.Count && t[nameEnd].IsOp(".")) nameEnd += 2;
+        var name = t[nameEnd - 1].Text;
+        if (nameEnd + 1 < t.Count && t[nameEnd].IsOp(";")) nameEnd += 2; // ;1
+        int asAt = nameEnd, depth = 0;
+        for (; asAt < t.Count; asAt++)
+        {
+            if (t[asAt].IsOp("(")) depth++;
+            else if (t[asAt].IsOp(")")) depth--;
+            else if (depth == 0 && t[asAt].Is("AS") && t[asAt - 1].Kind != K.Var && !t[asAt - 1].Is("EXECUTE") && !t[asAt - 1].Is("EXEC")) break;
+        }
+        if (asAt >= t.Count) throw new SqlError(156, "Incorrect syntax: CREATE PROCEDURE needs AS.");
+        int withAt = t.FindIndex(nameEnd, asAt - nameEnd, x => x.Is("WITH"));
+        var declared = t.GetRange(nameEnd, (withAt < 0 ? asAt : withAt) - nameEnd);
+        using var cmd = Command(mustBeNew ? "INSERT INTO __procs (name, params, body) VALUES (@__n, @__p, @__b)"
+            : mustExist ? "UPDATE __procs SET params = @__p, body = @__b WHERE name = @__n"
+            : "INSERT OR REPLACE INTO __procs (name, params, body) VALUES (@__n, @__p, @__b)");
+        cmd.Parameters.AddWithValue("@__n", name);
+        cmd.Parameters.AddWithValue("@__p", TSql.Emit(declared));
+        cmd.Parameters.AddWithValue("@__b", TSql.Emit(t.Skip(asAt + 1)));
+        try
+        {
+            if (cmd.ExecuteNonQuery() == 0) throw new SqlError(208, $"Invalid object name '{name}'.");
+        }
+        catch (SqliteException) when (mustBeNew)
+        {
+            throw new SqlError(2714, $"There is already an object named '{name}' in the database.");
+        }
+        Done(0, 0, 0);
+    }
+
+    static readonly HashSet<string> TextTypes = new(StringComparer.OrdinalIgnoreCase)
+        { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "uniqueidentifier", "xml" };
+
+    void CreateTable(List<Tok> t, int at)
+    {
+        int open = t.FindIndex(at, x => x.IsOp("("));
+        var name = TSql.Rewrite(t.GetRange(at, open - at), this).Last();
+        var elements = TSql.Split(t, open + 1, TSql.Close(t, open));
+        var identity = elements.FirstOrDefault(e => !IsConstraint(e) && e.Any(x => x.Is("IDENTITY")));
+        var defs = new List<string>();
+        long seed = 1;
+        foreach (var e in elements)
+        {
+            if (IsConstraint(e))
+            {
+                if (e.Any(x => x.Is("INDEX")) && !e.Any(x => x.Is("KEY"))) continue;
+                var c = Clean(e);
+                int pk = c.FindIndex(x => x.Is("PRIMARY"));
+                if (pk >= 0 && identity != null)
+                {
+                    var cols = c.Skip(pk + 2).Where(x => x.IsName && !x.Is("ASC") && !x.Is("DESC")).ToList();
+                    if (cols.Count == 1 && cols[0].Text.Equals(identity[0].Text, StringComparison.OrdinalIgnoreCase)) continue;
+                    c[pk] = new Tok(K.Word, "UNIQUE");
+                    c.RemoveAt(pk + 1);
+                }
+                defs.Add(TSql.Emit(TSql.Rewrite(c, this)));
+                continue;
+            }
+            if (e == identity)
+            {
+                int id = e.FindIndex(x => x.Is("IDENTITY"));
+                if (id + 1 < e.Count && e[id + 1].IsOp("(")) seed = SqlType.ToLong(e[id + 2].Text);
+            }
+            defs.Add(ColumnDef(e, e == identity));
+        }
+        bool temp = name.Text.StartsWith('#');
+        Sql($"CREATE {(temp ? "TEMP " : "")}TABLE {name} ({string.Join(", ", defs)})");
+        if (identity != null && seed != 1)
+        {
+            using var cmd = Command("INSERT INTO sqlite_sequence (name, seq) VALUES (@__t, @__s)");
+            cmd.Parameters.AddWithValue("@__t", name.Text);
+            cmd.Parameters.AddWithValue("@__s", seed - 1);
+            cmd.ExecuteNonQuery();
+        }
+        Done(0, 0, 0);
+    }
+
+    static bool IsConstraint(List<Tok> e) =>
+        e.Count > 0 && (e[0].Is("CONSTRAINT") || e[0].Is("PRIMARY") || e[0].Is("UNIQUE") || e[0].Is("FOREIGN") || e[0].Is("CHECK") || e[0].Is("INDEX"));
+
+    /// <summary>Drops what only steers SQL Server's storage: CLUSTERED, WITH (...), ON [PRIMARY], ROWGUIDCOL ...</summary>
+    static List<Tok> Clean(List<Tok> e)
+    {
+        var r = new List<Tok>();
+        for (int i = 0; i < e.Count; i++)
+        {
+            var k = e[i];
+            if (k.Is("CLUSTERED") || k.Is("NONCLUSTERED") || k.Is("ROWGUIDCOL") || k.Is("SPARSE") || k.Is("PERSISTED")) continue;
+            if (k.Is("NOT") && i + 2 < e.Count && e[i + 1].Is("FOR") && e[i + 2].Is("REPLICATION")) { i += 2; continue; }
+            if (k.Is("WITH") && i + 1 < e.Count && e[i + 1].IsOp("(")) { i = TSql.Close(e, i + 1); continue; }
+            if ((k.Is("ON") || k.Is("TEXTIMAGE_ON")) && i + 1 < e.Count && (e[i + 1].Is("PRIMARY") || e[i + 1].Kind == K.Quoted)) { i++; continue; }
+            r.Add(k);
+        }
+        return r;
+    }
+
+    string ColumnDef(List<Tok> e, bool identity)
+    {
+        var c = Clean(e);
+        var name = c[0];
+        if (c.Count > 1 && c[1].Is("AS")) return TSql.Emit(TSql.Rewrite(c, this)); // computed column
+        int i = 2;
+        while (i + 1 < c.Count && c[i].IsName && !IsColumnWord(c[i])) i++; // "double precision"
+        if (i < c.Count && c[i].IsOp("(")) i = TSql.Close(c, i) + 1;
+        var type = string.Join(" ", c.Skip(1).Take(i - 1).Select(x => x.Kind == K.Quoted ? x.Text : x.ToString())).Replace("max", "-1", StringComparison.OrdinalIgnoreCase);
+        var typeName = c[1].Text;
+        var rest = new List<Tok>();
+        string collate = TextTypes.Contains(typeName) ? "NOCASE" : null;
+        for (; i < c.Count; i++)
+        {
+            var k = c[i];
+            if (k.Is("IDENTITY")) { if (i + 1 < c.Count && c[i + 1].IsOp("(")) i = TSql.Close(c, i + 1); continue; }
+            if (k.Is("COLLATE")) { collate = c[++i].Text.Contains("_CS", StringComparison.OrdinalIgnoreCase) ? "BINARY" : "NOCASE"; continue; }
+            if (identity && k.Is("PRIMARY")) { i++; continue; }
+            if (k.Is("DEFAULT") && i + 2 < c.Count && c[i + 1].Kind == K.Word && c[i + 2].IsOp("("))
+            {
+                int close = TSql.Close(c, i + 2);
+                rest.Add(k);
+                rest.Add(new Tok(K.Op, "("));
+                rest.AddRange(c.GetRange(i + 1, close - i));
+                rest.Add(new Tok(K.Op, ")"));
+                i = close;
+                continue;
+            }
+            rest.Add(k);
+        }
+        var def = identity ? $"{name} INTEGER PRIMARY KEY AUTOINCREMENT" : $"{name} {type}";
+        if (!identity && collate != null) def += " COLLATE " + collate;
+        return def + " " + TSql.Emit(TSql.Rewrite(rest, this));
+    }
+
+    static bool IsColumnWord(Tok k) =>
+        k.Is("NOT") || k.Is("NULL") || k.Is("DEFAULT") || k.Is("IDENTITY") || k.Is("PRIMARY") || k.Is("UNIQUE") || k.Is("CONSTRAINT")
+        || k.Is("REFERENCES") || k.Is("CHECK") || k.Is("COLLATE") || k.Is("ROWGUIDCOL") || k.Is("FOREIGN") || k.Is("SPARSE");
+
+    void CreateIndex(List<Tok> t)
+    {
+        var c = Clean(t);
+        c.RemoveAll(x => x.Is("NONCLUSTERED") || x.Is("CLUSTERED"));
+        int inc = c.FindIndex(x => x.Is("INCLUDE"));
+        if (inc >= 0) c.RemoveRange(inc, TSql.Close(c, inc + 1) - inc + 1);
+        Sql(TSql.Emit(TSql.Rewrite(c, this)));
+        Done(0, 0, 0);
+    }
+
+    void AlterTable(List<Tok> t, int at)
+    {
+        int verb = at + 1;
+        while (verb < t.Count && (t[verb].IsOp(".") || t[verb].IsName) && !t[verb].Is("ADD") && !t[verb].Is("DROP") && !t[verb].Is("ALTER")
+               && !t[verb].Is("WITH") && !t[verb].Is("CHECK") && !t[verb].Is("NOCHECK")) verb++;
+        var table = TSql.Emit(TSql.Rewrite(t.GetRange(at, verb - at), this));
+        if (verb >= t.Count) return;
+        if (t[verb].Is("ADD"))
+        {
+            foreach (var e in TSql.Split(t, verb + 1, t.Count))
+            {
+                if (IsConstraint(e)) continue;
+                var def = ColumnDef(e, false);
+                // SQLite adds a column only with a constant default: take the value of the expression now.
+                var m = Regex.Match(def, @"DEFAULT \((.*)\)");
+                if (m.Success) def = def.Replace(m.Value, "DEFAULT " + Literal(Scalar(TSql.Tokenize(m.Groups[1].Value))));
+                Sql($"ALTER TABLE {table} ADD COLUMN {def}");
+            }
+        }
+        else if (t[verb].Is("DROP") && verb + 1 < t.Count && t[verb + 1].Is("COLUMN"))
+        {
+            foreach (var col in TSql.Split(t, verb + 2, t.Count)) Sql($"ALTER TABLE {table} DROP COLUMN {TSql.Emit(col)}");
+        }
+        // Constraints (ADD CONSTRAINT, CHECK, NOCHECK, DROP CONSTRAINT) and ALTER COLUMN change nothing here.
+        Done(0, 0, 0);
+    }
+
+    static string Literal(object v) => v switch
+    {
+        null => "NULL",
+        string s => "'" + s.Replace("'", "''") + "'",
+        byte[] b => "X'" + Convert.ToHexString(b) + "'",
+        _ => SqlType.ToText(v),
+    };
+}

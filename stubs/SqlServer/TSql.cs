@@ -1,0 +1,483 @@
+// Stand-in for Microsoft SQL Server: reads T-SQL into tokens and statements, and rewrites it for SQLite.
+using System.Text;
+
+namespace SqlServer;
+
+enum K { Word, Quoted, Str, Num, Var, Op }
+
+sealed class Tok
+{
+    public K Kind;
+    public string Text;
+    public Tok(K kind, string text) { Kind = kind; Text = text; }
+    public bool Is(string word) => Kind == K.Word && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase);
+    public bool IsOp(string op) => Kind == K.Op && Text == op;
+    public bool IsName => Kind == K.Word || Kind == K.Quoted;
+    public override string ToString() => Kind switch
+    {
+        K.Quoted => "\"" + Text.Replace("\"", "\"\"") + "\"",
+        K.Str => "'" + Text.Replace("'", "''") + "'",
+        K.Var => Text.ToLowerInvariant(),
+        _ => Text,
+    };
+}
+
+/// <summary>Statements of a batch: a plain statement, IF ... [ELSE ...], BEGIN ... END.</summary>
+abstract class Node { }
+sealed class Simple : Node { public List<Tok> T; }
+sealed class IfNode : Node { public List<Tok> Cond; public Node Then, Else; }
+sealed class Block : Node { public List<Node> Body = new(); }
+
+static class TSql
+{
+    public static List<Tok> Tokenize(string s)
+    {
+        var list = new List<Tok>();
+        int i = 0, n = s.Length;
+        while (i < n)
+        {
+            char c = s[i];
+            if (char.IsWhiteSpace(c)) { i++; continue; }
+            if (c == '-' && i + 1 < n && s[i + 1] == '-') { while (i < n && s[i] != '\n') i++; continue; }
+            if (c == '/' && i + 1 < n && s[i + 1] == '*')
+            {
+                int depth = 0;
+                do
+                {
+                    if (s[i] == '/' && i + 1 < n && s[i + 1] == '*') { depth++; i += 2; }
+                    else if (s[i] == '*' && i + 1 < n && s[i + 1] == '/') { depth--; i += 2; }
+                    else i++;
+                } while (depth > 0 && i < n);
+                continue;
+            }
+            if ((c == 'N' || c == 'n') && i + 1 < n && s[i + 1] == '\'') { i++; c = '\''; }
+            if (c == '\'' || c == '[' || c == '"')
+            {
+                char close = c == '[' ? ']' : c;
+                var sb = new StringBuilder();
+                i++;
+                while (i < n)
+                {
+                    if (s[i] == close)
+                    {
+                        if (i + 1 < n && s[i + 1] == close) { sb.Append(close); i += 2; continue; }
+                        i++;
+                        break;
+                    }
+                    sb.Append(s[i++]);
+                }
+                list.Add(new Tok(c == '\'' ? K.Str : K.Quoted, sb.ToString()));
+                continue;
+            }
+            int st = i;
+            if (c == '0' && i + 1 < n && (s[i + 1] == 'x' || s[i + 1] == 'X'))
+            {
+                i += 2;
+                while (i < n && Uri.IsHexDigit(s[i])) i++;
+                list.Add(new Tok(K.Num, "X'" + s.Substring(st + 2, i - st - 2) + "'"));
+                continue;
+            }
+            if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
+            {
+                while (i < n && (char.IsDigit(s[i]) || s[i] == '.')) i++;
+                if (i < n && (s[i] == 'e' || s[i] == 'E'))
+                {
+                    i++;
+                    if (i < n && (s[i] == '+' || s[i] == '-')) i++;
+                    while (i < n && char.IsDigit(s[i])) i++;
+                }
+                list.Add(new Tok(K.Num, s.Substring(st, i - st)));
+                continue;
+            }
+            if (char.IsLetter(c) || c == '_' || c == '#' || c == '@')
+            {
+                i++;
+                while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '#' || s[i] == '@' || s[i] == '$')) i++;
+                var w = s.Substring(st, i - st);
+                list.Add(new Tok(c == '@' ? K.Var : c == '#' ? K.Quoted : K.Word, w));
+                continue;
+            }
+            string two = i + 1 < n ? s.Substring(i, 2) : "";
+            if (two is "<=" or ">=" or "<>" or "!=" or "!<" or "!>" or "||" or "+=" or "-=" or "*=" or "/=")
+            {
+                list.Add(new Tok(K.Op, two == "!<" ? ">=" : two == "!>" ? "<=" : two));
+                i += 2;
+                continue;
+            }
+            list.Add(new Tok(K.Op, c.ToString()));
+            i++;
+        }
+        return list;
+    }
+
+    public static string Emit(IEnumerable<Tok> t) => string.Join(" ", t);
+
+    /// <summary>Index of the parenthesis that closes the one at <paramref name="open"/>.</summary>
+    public static int Close(List<Tok> t, int open)
+    {
+        int depth = 0;
+        for (int i = open; i < t.Count; i++)
+        {
+            if (t[i].IsOp("(")) depth++;
+            else if (t[i].IsOp(")") && --depth == 0) return i;
+        }
+        throw new SqlError(102, "Incorrect syntax: missing ')'.");
+    }
+
+    /// <summary>Splits t[from..to) at the commas outside parentheses.</summary>
+    public static List<List<Tok>> Split(List<Tok> t, int from, int to)
+    {
+        var parts = new List<List<Tok>>();
+        var cur = new List<Tok>();
+        int depth = 0;
+        for (int i = from; i < to; i++)
+        {
+            if (t[i].IsOp("(")) depth++;
+            else if (t[i].IsOp(")")) depth--;
+            if (depth == 0 && t[i].IsOp(",")) { parts.Add(cur); cur = new List<Tok>(); continue; }
+            cur.Add(t[i]);
+        }
+        if (cur.Count > 0 || parts.Count > 0) parts.Add(cur);
+        return parts;
+    }
+
+    // ---- statements ----
+
+    static readonly HashSet<string> Starts = new(StringComparer.OrdinalIgnoreCase)
+    {
+        "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "SET", "IF", "ELSE", "BEGIN", "END",
+        "COMMIT", "ROLLBACK", "SAVE", "USE", "DECLARE", "EXEC", "EXECUTE", "PRINT", "RETURN", "TRUNCATE",
+        "WITH", "RAISERROR", "THROW", "GO", "MERGE",
+    };
+
+    public static List<Node> Parse(List<Tok> t)
+    {
+        int p = 0;
+        var list = new List<Node>();
+        while (Skip(t, ref p)) list.Add(Statement(t, ref p));
+        return list;
+    }
+
+    static bool Skip(List<Tok> t, ref int p)
+    {
+        while (p < t.Count && t[p].IsOp(";")) p++;
+        return p < t.Count;
+    }
+
+    static Node Statement(List<Tok> t, ref int p)
+    {
+        var k = t[p];
+        if (k.Is("IF"))
+        {
+            p++;
+            var node = new IfNode { Cond = Collect(t, ref p, true) };
+            if (!Skip(t, ref p)) throw new SqlError(102, "Incorrect syntax near 'IF'.");
+            node.Then = Statement(t, ref p);
+            if (Skip(t, ref p) && t[p].Is("ELSE")) { p++; Skip(t, ref p); node.Else = Statement(t, ref p); }
+            return node;
+        }
+        if (k.Is("BEGIN") && !(p + 1 < t.Count && (t[p + 1].Is("TRAN") || t[p + 1].Is("TRANSACTION") || t[p + 1].Is("DISTRIBUTED"))))
+        {
+            p++;
+            var block = new Block();
+            while (Skip(t, ref p) && !t[p].Is("END")) block.Body.Add(Statement(t, ref p));
+            p++;
+            return block;
+        }
+        if ((k.Is("CREATE") || k.Is("ALTER")) && p + 1 < t.Count)
+        {
+            int q = p + 1;
+            if (t[q].Is("OR") && q + 2 < t.Count) q += 2;
+            if (t[q].Is("PROC") || t[q].Is("PROCEDURE") || t[q].Is("VIEW") || t[q].Is("TRIGGER") || t[q].Is("FUNCTION"))
+            {
+                var rest = t.GetRange(p, t.Count - p);
+                p = t.Count;
+                return new Simple { T = rest };
+            }
+        }
+        return new Simple { T = Collect(t, ref p, false) };
+    }
+
+    /// <summary>Takes the tokens of one statement: up to the next word that starts another one.</summary>
+    static List<Tok> Collect(List<Tok> t, ref int p, bool condition)
+    {
+        var r = new List<Tok>();
+        var first = condition ? "" : t[p].Text.ToUpperInvariant();
+        bool source = false, set = false, main = false;
+        int depth = 0, cases = 0;
+        for (; p < t.Count; p++)
+        {
+            var k = t[p];
+            if (k.IsOp("(")) depth++;
+            else if (k.IsOp(")")) depth--;
+            else if (k.IsOp(";") && depth == 0) break;
+            if (depth == 0 && r.Count > 0 && k.Kind == K.Word)
+            {
+                var w = k.Text.ToUpperInvariant();
+                var prev = r[^1].Kind == K.Word ? r[^1].Text.ToUpperInvariant() : "";
+                if (w == "CASE") cases++;
+                else if (w == "END" && cases > 0) { cases--; r.Add(k); continue; }
+                if (cases == 0 && Starts.Contains(w))
+                {
+                    bool goOn = w switch
+                    {
+                        "SELECT" => prev is "UNION" or "ALL" or "EXCEPT" or "INTERSECT" or "AS"
+                                    || (first == "INSERT" && !source) || (first == "WITH" && !main),
+                        "INSERT" or "UPDATE" or "DELETE" => prev is "ON" or "THEN" || (first == "WITH" && !main),
+                        "SET" => (first == "UPDATE" && !set) || first == "ALTER" || prev is "DELETE" or "UPDATE",
+                        "IF" => prev is "TABLE" or "VIEW" or "PROC" or "PROCEDURE" or "INDEX" or "DATABASE" or "DROP",
+                        "EXEC" or "EXECUTE" => first == "INSERT" && !source,
+                        "WITH" => !(p + 2 < t.Count && t[p + 1].IsName && (t[p + 2].Is("AS") || t[p + 2].IsOp("("))),
+                        "DROP" or "ALTER" => first == "ALTER",
+                        _ => false,
+                    };
+                    if (!goOn) break;
+                    if (w is "SELECT" or "EXEC" or "EXECUTE") source = true;
+                    if (w == "SET") set = true;
+                    if (first == "WITH" && w is "SELECT" or "INSERT" or "UPDATE" or "DELETE") main = true;
+                }
+                if (w is "VALUES" or "DEFAULT") source = true;
+            }
+            r.Add(k);
+        }
+        return r;
+    }
+
+    // ---- rewriting to SQLite ----
+
+    static readonly HashSet<string> Hints = new(StringComparer.OrdinalIgnoreCase)
+    {
+        "NOLOCK", "READUNCOMMITTED", "UPDLOCK", "ROWLOCK", "HOLDLOCK", "READPAST", "TABLOCK", "TABLOCKX",
+        "PAGLOCK", "NOWAIT", "XLOCK", "READCOMMITTED", "REPEATABLEREAD", "SERIALIZABLE", "INDEX", "FORCESEEK",
+    };
+
+    public const string Now = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
+    const string UtcNow = "strftime('%Y-%m-%d %H:%M:%f','now')";
+
+    /// <summary>Rewrites the tokens of an expression or a DML statement for SQLite.</summary>
+    public static List<Tok> Rewrite(List<Tok> t, Session s)
+    {
+        t = Names(t, s);
+        var o = new List<Tok>();
+        for (int i = 0; i < t.Count; i++)
+        {
+            var k = t[i];
+            if (k.Kind == K.Word && i + 1 < t.Count && t[i + 1].IsOp("("))
+            {
+                int c = Close(t, i + 1);
+                var name = k.Text.ToUpperInvariant();
+                switch (name)
+                {
+                    case "CONVERT":
+                    {
+                        var a = Split(t, i + 2, c);
+                        o.AddRange(Cast(Rewrite(a[1], s), a[0]));
+                        i = c;
+                        continue;
+                    }
+                    case "CAST":
+                    {
+                        var inner = t.GetRange(i + 2, c - i - 2);
+                        int depth = 0, at = -1;
+                        for (int j = 0; j < inner.Count && at < 0; j++)
+                        {
+                            if (inner[j].IsOp("(")) depth++;
+                            else if (inner[j].IsOp(")")) depth--;
+                            else if (depth == 0 && inner[j].Is("AS")) at = j;
+                        }
+                        o.AddRange(Cast(Rewrite(inner.GetRange(0, at), s), inner.GetRange(at + 1, inner.Count - at - 1)));
+                        i = c;
+                        continue;
+                    }
+                    case "OBJECT_ID":
+                    {
+                        var a = Split(t, i + 2, c);
+                        var q = "( SELECT object_id FROM sys_objects WHERE name = objname ( " + Emit(Rewrite(a[0], s)) + " )"
+                                + (a.Count > 1 ? " AND type = " + Emit(Rewrite(a[1], s)) : "") + " )";
+                        o.AddRange(Tokenize(q));
+                        i = c;
+                        continue;
+                    }
+                    case "GETDATE": case "SYSDATETIME":
+                        o.Add(new Tok(K.Word, Now)); i = c; continue;
+                    case "GETUTCDATE": case "SYSUTCDATETIME":
+                        o.Add(new Tok(K.Word, UtcNow)); i = c; continue;
+                    case "ISNULL": k = new Tok(K.Word, "ifnull"); break;
+                    case "LEN": k = new Tok(K.Word, "length"); break;
+                    case "CHARINDEX":
+                    {
+                        var a = Split(t, i + 2, c);
+                        o.AddRange(Tokenize("instr(" + Emit(Rewrite(a[1], s)) + "," + Emit(Rewrite(a[0], s)) + ")"));
+                        i = c;
+                        continue;
+                    }
+                }
+            }
+            else if (k.Is("CURRENT_TIMESTAMP")) k = new Tok(K.Word, Now);
+            else if (k.Kind == K.Var && k.Text.StartsWith("@@"))
+            {
+                var v = k.Text.ToUpperInvariant() switch
+                {
+                    "@@IDENTITY" => "identity_value()",
+                    "@@ROWCOUNT" => "changes()",
+                    "@@TRANCOUNT" => "trancount()",
+                    "@@ERROR" => "0",
+                    "@@SPID" => "51",
+                    "@@VERSION" => "'SQL Server stand-in 13.0.1601.5 on SQLite'",
+                    "@@SERVERNAME" => "'" + Environment.MachineName + "'",
+                    _ => throw new SqlError(137, $"Must declare the scalar variable \"{k.Text}\"."),
+                };
+                k = new Tok(K.Word, v);
+            }
+            o.Add(k);
+        }
+        return Top(o);
+    }
+
+    /// <summary>Drops schema and database prefixes and table hints; names the catalog views.</summary>
+    static List<Tok> Names(List<Tok> t, Session s)
+    {
+        var o = new List<Tok>();
+        for (int i = 0; i < t.Count; i++)
+        {
+            var k = t[i];
+            bool dot = i + 1 < t.Count && t[i + 1].IsOp(".");
+            if (k.IsName && dot && i + 2 < t.Count)
+            {
+                var next = t[i + 2];
+                if (k.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase)) { i++; continue; }
+                if (next.IsOp(".")) { i += 2; continue; } // db..table
+                if (i + 3 < t.Count && t[i + 3].IsOp(".") && next.IsName && !(i > 0 && t[i - 1].IsOp(".")))
+                {
+                    // db.schema.table
+                    i += 3;
+                    if (!next.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase)) i -= 2;
+                    continue;
+                }
+                var two = (k.Text + "." + next.Text).ToLowerInvariant();
+                var view = two switch
+                {
+                    "information_schema.tables" => "information_schema_tables",
+                    "information_schema.columns" => "information_schema_columns",
+                    "information_schema.routines" => "information_schema_routines",
+                    "sys.objects" or "sys.all_objects" or "sys.sysobjects" => "sys_objects",
+                    "sys.tables" => "sys_tables",
+                    "sys.views" => "sys_views",
+                    "sys.procedures" => "sys_procedures",
+                    "sys.columns" => "sys_columns",
+                    "sys.indexes" => "sys_indexes",
+                    "sys.databases" or "sys.sysdatabases" => s.DatabasesView(),
+                    _ => null,
+                };
+                if (view != null) { o.Add(new Tok(K.Word, view)); i += 2; continue; }
+            }
+            if (k.Is("sysobjects")) { o.Add(new Tok(K.Word, "sys_objects")); continue; }
+            if (k.Is("WITH") && i + 2 < t.Count && t[i + 1].IsOp("(") && Hints.Contains(t[i + 2].Text)) { i = Close(t, i + 1); continue; }
+            if (k.IsOp("(") && i + 2 < t.Count && i > 0 && t[i - 1].IsName && Hints.Contains(t[i + 1].Text) && t[i + 2].IsOp(")")) { i += 2; continue; }
+            if (k.Is("OPTION") && i + 1 < t.Count && t[i + 1].IsOp("(")) { i = Close(t, i + 1); continue; }
+            o.Add(k);
+        }
+        return o;
+    }
+
+    /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT [DISTINCT] ... LIMIT n.</summary>
+    static List<Tok> Top(List<Tok> t)
+    {
+        for (int i = t.Count - 1; i >= 0; i--)
+        {
+            if (!t[i].Is("SELECT")) continue;
+            int j = i + 1;
+            if (j < t.Count && (t[j].Is("DISTINCT") || t[j].Is("ALL"))) j++;
+            if (j >= t.Count || !t[j].Is("TOP")) continue;
+            int end = t[j + 1].IsOp("(") ? Close(t, j + 1) + 1 : j + 2;
+            var count = t.GetRange(j + 1, end - j - 1);
+            bool percent = end < t.Count && t[end].Is("PERCENT");
+            if (percent) end++;
+            if (end + 1 < t.Count && t[end].Is("WITH") && t[end + 1].Is("TIES")) end += 2;
+            t.RemoveRange(j, end - j);
+            if (percent) continue;
+            int m = j, depth = 0;
+            for (; m < t.Count; m++)
+            {
+                if (t[m].IsOp("(")) depth++;
+                else if (t[m].IsOp(")") && depth-- == 0) break;
+                else if (depth == 0 && (t[m].Is("UNION") || t[m].Is("EXCEPT") || t[m].Is("INTERSECT"))) break;
+            }
+            t.Insert(m, new Tok(K.Word, "LIMIT"));
+            t.InsertRange(m + 1, count);
+        }
+        return t;
+    }
+
+    static IEnumerable<Tok> Cast(List<Tok> expr, List<Tok> type)
+    {
+        var ty = SqlType.Parse(Emit(type.Select(x => x.Kind == K.Quoted ? new Tok(K.Word, x.Text) : x)));
+        string e = Emit(expr);
+        string r = ty?.Tds switch
+        {
+            SqlType.INTN or SqlType.BITN => $"CAST({e} AS INTEGER)",
+            SqlType.FLTN => $"CAST({e} AS REAL)",
+            SqlType.DECIMALN or SqlType.MONEYN => $"ROUND(CAST({e} AS REAL),{ty.Scale})",
+            SqlType.DATEN => $"strftime('%Y-%m-%d 00:00:00.000',{e})",
+            SqlType.DATETIMN or SqlType.DATETIME2N => $"strftime('%Y-%m-%d %H:%M:%f',{e})",
+            SqlType.GUID => $"upper(CAST({e} AS TEXT))",
+            SqlType.NVARCHAR when ty.Size > 0 => $"substr(CAST({e} AS TEXT),1,{ty.Size / 2})",
+            SqlType.NVARCHAR => $"CAST({e} AS TEXT)",
+            SqlType.VARBINARY => $"CAST({e} AS BLOB)",
+            _ => e,
+        };
+        return Tokenize(r);
+    }
+
+    /// <summary>The type each item of a SELECT list gives, where the item is an expression with a known type.</summary>
+    public static List<SqlType> SelectHints(List<Tok> t, Session s)
+    {
+        if (t.Count == 0 || !t[0].Is("SELECT")) return null;
+        int i = 1;
+        if (i < t.Count && (t[i].Is("DISTINCT") || t[i].Is("ALL"))) i++;
+        if (i < t.Count && t[i].Is("TOP"))
+        {
+            i = t[i + 1].IsOp("(") ? Close(t, i + 1) + 1 : i + 2;
+            if (i < t.Count && t[i].Is("PERCENT")) i++;
+        }
+        int end = i, depth = 0;
+        for (; end < t.Count; end++)
+        {
+            if (t[end].IsOp("(")) depth++;
+            else if (t[end].IsOp(")")) depth--;
+            else if (depth == 0 && (t[end].Is("FROM") || t[end].Is("INTO") || t[end].Is("WHERE") || t[end].Is("GROUP")
+                                    || t[end].Is("ORDER") || t[end].Is("UNION") || t[end].Is("HAVING"))) break;
+        }
+        var hints = new List<SqlType>();
+        foreach (var item in Split(t, i, end))
+        {
+            if (item.Count == 0 || item[^1].IsOp("*")) return null;
+            var f = item[0];
+            SqlType h = null;
+            if ((f.Is("CAST") || f.Is("CONVERT")) && item.Count > 2 && item[1].IsOp("("))
+            {
+                int c = Close(item, 1);
+                if (f.Is("CONVERT")) h = SqlType.Parse(Emit(Split(item, 2, c)[0].Select(x => new Tok(K.Word, x.Text))));
+                else
+                {
+                    int d = 0;
+                    for (int j = 2; j < c; j++)
+                    {
+                        if (item[j].IsOp("(")) d++;
+                        else if (item[j].IsOp(")")) d--;
+                        else if (d == 0 && item[j].Is("AS")) { h = SqlType.Parse(Emit(item.GetRange(j + 1, c - j - 1).Select(x => new Tok(K.Word, x.Text)))); break; }
+                    }
+                }
+            }
+            else if (f.Is("SCOPE_IDENTITY") || (f.Kind == K.Var && f.Text.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase))) h = SqlType.Parse("numeric(38,0)");
+            else if (f.Is("COUNT")) h = SqlType.Parse("int");
+            else if (f.Is("COUNT_BIG")) h = SqlType.Parse("bigint");
+            else if (f.Is("GETDATE") || f.Is("GETUTCDATE") || f.Is("CURRENT_TIMESTAMP")) h = SqlType.Parse("datetime");
+            else if (f.Is("SYSDATETIME") || f.Is("SYSUTCDATETIME")) h = SqlType.Parse("datetime2");
+            else if (f.Is("NEWID")) h = SqlType.Parse("uniqueidentifier");
+            else if (f.Kind == K.Var && (item.Count == 1 || item[1].Is("AS") || item[1].IsName)) h = s.VarType(f.Text);
+            hints.Add(h);
+        }
+        return hints;
+    }
+}
