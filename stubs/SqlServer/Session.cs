@@ -86,8 +86,59 @@ sealed class Session : IDisposable
             "engineedition" => 3, "productversion" => "13.0.1601.5", "productlevel" => "RTM", "edition" => "Developer Edition (64-bit)",
             "servername" or "machinename" => Environment.MachineName, _ => (object)null,
         });
+        db.CreateFunction("dateadd", (string part, object n, object d) => d == null ? null : (string)DateAdd(part, SqlType.ToDouble(n), SqlType.ToDateTime(d)).ToString(SqlType.DateFormat));
+        db.CreateFunction("datediff", (string part, object a, object b) => a == null || b == null ? null : (long?)DateDiff(part, SqlType.ToDateTime(a), SqlType.ToDateTime(b)));
+        db.CreateFunction("datepart", (string part, object d) => d == null ? null : (long?)DatePart(part, SqlType.ToDateTime(d)));
+        db.CreateFunction("datename", (string part, object d) => d == null ? null : (string)(Part(part) switch
+        {
+            "month" => SqlType.ToDateTime(d).ToString("MMMM", System.Globalization.CultureInfo.InvariantCulture),
+            "weekday" => SqlType.ToDateTime(d).DayOfWeek.ToString(),
+            _ => DatePart(part, SqlType.ToDateTime(d)).ToString(),
+        }));
+        db.CreateFunction("year", (object d) => d == null ? null : (long?)DatePart("year", SqlType.ToDateTime(d)));
+        db.CreateFunction("month", (object d) => d == null ? null : (long?)DatePart("month", SqlType.ToDateTime(d)));
+        db.CreateFunction("day", (object d) => d == null ? null : (long?)DatePart("day", SqlType.ToDateTime(d)));
         Sql(Catalog);
     }
+
+    static string Part(string p) => p.ToLowerInvariant() switch
+    {
+        "yy" or "yyyy" => "year", "qq" or "q" => "quarter", "mm" or "m" => "month", "dy" or "y" => "dayofyear", "dd" or "d" => "day",
+        "wk" or "ww" => "week", "dw" or "w" => "weekday", "hh" => "hour", "mi" or "n" => "minute", "ss" or "s" => "second", "ms" => "millisecond",
+        var x => x,
+    };
+
+    static DateTime DateAdd(string part, double n, DateTime d) => Part(part) switch
+    {
+        "year" => d.AddYears((int)n), "quarter" => d.AddMonths(3 * (int)n), "month" => d.AddMonths((int)n),
+        "week" => d.AddDays(7 * (int)n), "hour" => d.AddHours((int)n), "minute" => d.AddMinutes((int)n),
+        "second" => d.AddSeconds((int)n), "millisecond" => d.AddMilliseconds((int)n), _ => d.AddDays((int)n),
+    };
+
+    /// <summary>DATEDIFF counts the boundaries of the part crossed between the two dates.</summary>
+    static long DateDiff(string part, DateTime a, DateTime b)
+    {
+        long Ticks(long unit) => b.Ticks / unit - a.Ticks / unit;
+        return Part(part) switch
+        {
+            "year" => b.Year - a.Year,
+            "quarter" => (b.Year * 4 + (b.Month - 1) / 3) - (a.Year * 4 + (a.Month - 1) / 3),
+            "month" => (b.Year * 12 + b.Month) - (a.Year * 12 + a.Month),
+            "week" => (b.Date.AddDays(-(int)b.DayOfWeek) - a.Date.AddDays(-(int)a.DayOfWeek)).Days / 7,
+            "hour" => Ticks(TimeSpan.TicksPerHour),
+            "minute" => Ticks(TimeSpan.TicksPerMinute),
+            "second" => Ticks(TimeSpan.TicksPerSecond),
+            "millisecond" => Ticks(TimeSpan.TicksPerMillisecond),
+            _ => Ticks(TimeSpan.TicksPerDay),
+        };
+    }
+
+    static long DatePart(string part, DateTime d) => Part(part) switch
+    {
+        "year" => d.Year, "quarter" => (d.Month - 1) / 3 + 1, "month" => d.Month, "dayofyear" => d.DayOfYear,
+        "week" => (d.DayOfYear + (int)new DateTime(d.Year, 1, 1).DayOfWeek - 1) / 7 + 1, "weekday" => (int)d.DayOfWeek + 1,
+        "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second, "millisecond" => d.Millisecond, _ => d.Day,
+    };
 
     const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name <> '__procs'";
     const string Catalog = @"

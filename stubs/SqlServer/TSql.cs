@@ -302,6 +302,17 @@ static class TSql
                         o.Add(new Tok(K.Word, Now)); i = c; continue;
                     case "GETUTCDATE": case "SYSUTCDATETIME":
                         o.Add(new Tok(K.Word, UtcNow)); i = c; continue;
+                    case "IDENT_CURRENT":
+                        o.AddRange(Tokenize("( SELECT seq FROM sqlite_sequence WHERE name = objname ( " + Emit(Rewrite(t.GetRange(i + 2, c - i - 2), s)) + " ) )"));
+                        i = c;
+                        continue;
+                    case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
+                        // the date part is a word in T-SQL and a string for the functions that the session adds to SQLite
+                        o.Add(k);
+                        o.Add(t[i + 1]);
+                        o.Add(new Tok(K.Str, t[i + 2].Text));
+                        i += 2;
+                        continue;
                     case "ISNULL": k = new Tok(K.Word, "ifnull"); break;
                     case "LEN": k = new Tok(K.Word, "length"); break;
                     case "CHARINDEX":
@@ -314,6 +325,29 @@ static class TSql
                 }
             }
             else if (k.Is("CURRENT_TIMESTAMP")) k = new Tok(K.Word, Now);
+            else if (k.IsOp("+") && ((o.Count > 0 && o[^1].Kind == K.Str) || (i + 1 < t.Count && t[i + 1].Kind == K.Str))) k = new Tok(K.Op, "||");
+            else if (k.Is("OFFSET") && i + 2 < t.Count)
+            {
+                // OFFSET n ROWS [FETCH NEXT m ROWS ONLY] becomes LIMIT m OFFSET n
+                int rows = t.FindIndex(i + 1, x => x.Is("ROWS") || x.Is("ROW"));
+                if (rows > 0)
+                {
+                    var skip = Rewrite(t.GetRange(i + 1, rows - i - 1), s);
+                    var take = new List<Tok> { new(K.Num, "-1") };
+                    i = rows;
+                    if (i + 2 < t.Count && t[i + 1].Is("FETCH"))
+                    {
+                        int end = t.FindIndex(i + 3, x => x.Is("ROWS") || x.Is("ROW"));
+                        take = Rewrite(t.GetRange(i + 3, end - i - 3), s);
+                        i = end + 1; // ONLY
+                    }
+                    o.Add(new Tok(K.Word, "LIMIT"));
+                    o.AddRange(take);
+                    o.Add(new Tok(K.Word, "OFFSET"));
+                    o.AddRange(skip);
+                    continue;
+                }
+            }
             else if (k.Kind == K.Var && k.Text.StartsWith("@@"))
             {
                 var v = k.Text.ToUpperInvariant() switch
@@ -469,8 +503,9 @@ static class TSql
                     }
                 }
             }
-            else if (f.Is("SCOPE_IDENTITY") || (f.Kind == K.Var && f.Text.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase))) h = SqlType.Parse("numeric(38,0)");
-            else if (f.Is("COUNT")) h = SqlType.Parse("int");
+            else if (f.Is("SCOPE_IDENTITY") || f.Is("IDENT_CURRENT") || (f.Kind == K.Var && f.Text.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase))) h = SqlType.Parse("numeric(38,0)");
+            else if (f.Is("COUNT") || f.Is("DATEDIFF") || f.Is("DATEPART") || f.Is("YEAR") || f.Is("MONTH") || f.Is("DAY")) h = SqlType.Parse("int");
+            else if (f.Is("DATEADD")) h = SqlType.Parse("datetime");
             else if (f.Is("COUNT_BIG")) h = SqlType.Parse("bigint");
             else if (f.Is("GETDATE") || f.Is("GETUTCDATE") || f.Is("CURRENT_TIMESTAMP")) h = SqlType.Parse("datetime");
             else if (f.Is("SYSDATETIME") || f.Is("SYSUTCDATETIME")) h = SqlType.Parse("datetime2");

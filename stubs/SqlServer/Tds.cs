@@ -1,6 +1,9 @@
 // Stand-in for Microsoft SQL Server: the TDS connection (packets, PRELOGIN, LOGIN7, batches, RPC, transactions)
 // and the tokens it answers with.
 using System.Buffers.Binary;
+using System.Net.Security;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 
 namespace SqlServer;
@@ -125,7 +128,14 @@ sealed class Out
 /// <summary>One client connection: reads its requests and sends the answers in packets.</summary>
 sealed class TdsConnection
 {
-    readonly Stream s;
+    static readonly Lazy<X509Certificate2> Certificate = new(() =>
+    {
+        using var key = RSA.Create(2048);
+        var request = new CertificateRequest("CN=localhost", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        return request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(10));
+    });
+
+    Stream s;
     readonly string dataDir;
     int packetSize = 4096;
     byte packetId;
@@ -146,7 +156,19 @@ sealed class TdsConnection
                     if (session != null && (status & 0x18) != 0) session.Reset(o);
                     switch (type)
                     {
-                        case 0x12: PreLogin(o); break;
+                        case 0x12:
+                            if (PreLogin(msg, o))
+                            {
+                                // The client asks for encryption: TLS, whose handshake travels in PRELOGIN packets.
+                                Send(o);
+                                o.Ms.SetLength(0);
+                                var frames = new PreLoginFrames(s);
+                                var tls = new SslStream(frames);
+                                tls.AuthenticateAsServer(Certificate.Value, false, System.Security.Authentication.SslProtocols.Tls12, false);
+                                frames.Framing = false;
+                                s = tls;
+                            }
+                            break;
                         case 0x10: if (!Login(msg, o)) { Send(o); return; } break;
                         case 0x01: session.Batch(Encoding.Unicode.GetString(msg, Headers(msg), msg.Length - Headers(msg)), o); break;
                         case 0x03: Rpc(msg, o); break;
@@ -225,12 +247,16 @@ sealed class TdsConnection
         return n >= 4 && n <= msg.Length ? n : 0;
     }
 
-    void PreLogin(Out o)
+    /// <summary>Answers PRELOGIN; true when the client wants the connection encrypted.</summary>
+    bool PreLogin(byte[] m, Out o)
     {
-        // VERSION, ENCRYPTION (not supported), INSTOPT, THREADID, MARS (off)
+        bool encrypt = false;
+        for (int i = 0; i + 4 < m.Length && m[i] != 0xFF; i += 5)
+            if (m[i] == 1) encrypt = m[BinaryPrimitives.ReadUInt16BigEndian(m.AsSpan(i + 1))] is 1 or 3;
+        // VERSION, ENCRYPTION (on when asked for, else not supported), INSTOPT, THREADID, MARS (off)
         var options = new (byte id, byte[] data)[]
         {
-            (0, new byte[] { 13, 0, 0x06, 0x41, 0, 0 }), (1, new byte[] { 2 }), (2, new byte[] { 0 }), (3, new byte[0]), (4, new byte[] { 0 }),
+            (0, new byte[] { 13, 0, 0x06, 0x41, 0, 0 }), (1, new byte[] { (byte)(encrypt ? 1 : 2) }), (2, new byte[] { 0 }), (3, new byte[0]), (4, new byte[] { 0 }),
         };
         var w = new BinaryWriter(o.Ms);
         int offset = options.Length * 5 + 1;
@@ -243,6 +269,7 @@ sealed class TdsConnection
         }
         w.Write((byte)0xFF);
         foreach (var (_, data) in options) w.Write(data);
+        return encrypt;
     }
 
     bool Login(byte[] m, Out o)
@@ -317,4 +344,52 @@ sealed class TdsConnection
         }
         o.Done(Out.DONE, 0, 0, 0);
     }
+}
+
+/// <summary>Carries the TLS handshake inside PRELOGIN packets; after it, passes the bytes through.</summary>
+sealed class PreLoginFrames : Stream
+{
+    readonly Stream inner;
+    byte[] packet = Array.Empty<byte>();
+    int at;
+    public bool Framing = true;
+
+    public PreLoginFrames(Stream inner) { this.inner = inner; }
+
+    public override int Read(byte[] buffer, int offset, int count)
+    {
+        if (!Framing) return inner.Read(buffer, offset, count);
+        if (at == packet.Length)
+        {
+            var h = new byte[8];
+            inner.ReadExactly(h);
+            packet = new byte[BinaryPrimitives.ReadUInt16BigEndian(h.AsSpan(2)) - 8];
+            inner.ReadExactly(packet);
+            at = 0;
+        }
+        int n = Math.Min(count, packet.Length - at);
+        Array.Copy(packet, at, buffer, offset, n);
+        at += n;
+        return n;
+    }
+
+    public override void Write(byte[] buffer, int offset, int count)
+    {
+        if (!Framing) { inner.Write(buffer, offset, count); return; }
+        var h = new byte[8];
+        h[0] = 0x12;
+        h[1] = 1;
+        BinaryPrimitives.WriteUInt16BigEndian(h.AsSpan(2), (ushort)(count + 8));
+        inner.Write(h);
+        inner.Write(buffer, offset, count);
+    }
+
+    public override void Flush() => inner.Flush();
+    public override bool CanRead => true;
+    public override bool CanWrite => true;
+    public override bool CanSeek => false;
+    public override long Length => throw new NotSupportedException();
+    public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+    public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
+    public override void SetLength(long value) => throw new NotSupportedException();
 }
