@@ -42,6 +42,13 @@ sealed class Session : IDisposable
         db?.Dispose();
     }
 
+    /// <summary>Stops the statement that runs now (the client sent an attention).</summary>
+    public void Interrupt()
+    {
+        var d = db;
+        if (d?.Handle != null) SQLitePCL.raw.sqlite3_interrupt(d.Handle);
+    }
+
     // ---- databases ----
 
     string FileOf(string name)
@@ -159,7 +166,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_columns AS
   FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type IN ('table', 'view') AND " + Hidden + @";
 CREATE TEMP VIEW IF NOT EXISTS sys_indexes AS
   SELECT m.name COLLATE NOCASE AS name, t.rowid AS object_id, m.rowid AS index_id, 0 AS is_primary_key
-  FROM main.sqlite_master m JOIN main.sqlite_master t ON t.name = m.tbl_name AND t.type = 'table' WHERE m.type = 'index';
+  FROM main.sqlite_master m JOIN main.sqlite_master t ON t.name = m.tbl_name AND t.type = 'table' WHERE m.type = 'index' AND " + Hidden + @";
 CREATE TEMP VIEW IF NOT EXISTS information_schema_tables AS
   SELECT db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME,
     CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE
@@ -849,7 +856,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             if (k.Is("CLUSTERED") || k.Is("NONCLUSTERED") || k.Is("ROWGUIDCOL") || k.Is("SPARSE") || k.Is("PERSISTED")) continue;
             if (k.Is("NOT") && i + 2 < e.Count && e[i + 1].Is("FOR") && e[i + 2].Is("REPLICATION")) { i += 2; continue; }
             if (k.Is("WITH") && i + 1 < e.Count && e[i + 1].IsOp("(")) { i = TSql.Close(e, i + 1); continue; }
-            if ((k.Is("ON") || k.Is("TEXTIMAGE_ON")) && i + 1 < e.Count && (e[i + 1].Is("PRIMARY") || e[i + 1].Kind == K.Quoted)) { i++; continue; }
+            if ((k.Is("ON") || k.Is("TEXTIMAGE_ON")) && i + 1 < e.Count && e[i + 1].Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)) { i++; continue; }
             r.Add(k);
         }
         return r;

@@ -1,6 +1,7 @@
 // Stand-in for Microsoft SQL Server: the TDS connection (packets, PRELOGIN, LOGIN7, batches, RPC, transactions)
 // and the tokens it answers with.
 using System.Buffers.Binary;
+using System.Collections.Concurrent;
 using System.Net.Security;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -147,46 +148,77 @@ sealed class TdsConnection
     {
         try
         {
-            while (Read(out var type, out var status, out var msg))
+            while (session == null) // PRELOGIN, TLS and LOGIN7, one after the other
+                if (!Read(out var type, out var status, out var msg) || !Handle(type, status, msg)) return;
+            // After the login a thread of its own reads the requests, so that an attention can interrupt a running one.
+            new Thread(() =>
             {
-                var o = new Out();
-                if (type == 6) { o.Done(Out.DONE, 0x20, 0, 0); Send(o); continue; } // attention
                 try
                 {
-                    if (session != null && (status & 0x18) != 0) session.Reset(o);
-                    switch (type)
+                    while (Read(out var type, out var status, out var msg))
                     {
-                        case 0x12:
-                            if (PreLogin(msg, o))
-                            {
-                                // The client asks for encryption: TLS, whose handshake travels in PRELOGIN packets.
-                                Send(o);
-                                o.Ms.SetLength(0);
-                                var frames = new PreLoginFrames(s);
-                                var tls = new SslStream(frames);
-                                tls.AuthenticateAsServer(Certificate.Value, false, System.Security.Authentication.SslProtocols.Tls12, false);
-                                frames.Framing = false;
-                                s = tls;
-                            }
-                            break;
-                        case 0x10: if (!Login(msg, o)) { Send(o); return; } break;
-                        case 0x01: session.Batch(Encoding.Unicode.GetString(msg, Headers(msg), msg.Length - Headers(msg)), o); break;
-                        case 0x03: Rpc(msg, o); break;
-                        case 0x0E: Transaction(msg, o); break;
-                        default: throw new SqlError(40000, $"The stand-in does not take TDS requests of type {type}.");
+                        lock (requests)
+                            if (type == 6 && busy) { attention = true; session.Interrupt(); continue; }
+                        requests.Add((type, status, msg));
                     }
                 }
-                catch (SqlError e)
-                {
-                    o.Error(e.Number, e.Message, e.Class, "");
-                    o.Done(Out.DONE, 2, 0, 0);
-                }
-                if (o.Ms.Length > 0) Send(o);
-            }
+                catch (Exception e) when (e is IOException or EndOfStreamException or ObjectDisposedException) { }
+                requests.CompleteAdding();
+            }) { IsBackground = true }.Start();
+            foreach (var (type, status, msg) in requests.GetConsumingEnumerable()) Handle(type, status, msg);
         }
         catch (EndOfStreamException) { }
         catch (IOException) { }
         finally { session?.Dispose(); }
+    }
+
+    readonly BlockingCollection<(byte type, byte status, byte[] msg)> requests = new();
+    bool busy, attention;
+
+    /// <summary>Answers one request; false when the login failed and the connection ends.</summary>
+    bool Handle(byte type, byte status, byte[] msg)
+    {
+        var o = new Out();
+        if (type == 6) { o.Done(Out.DONE, 0x20, 0, 0); Send(o); return true; } // attention after the answer
+        lock (requests) busy = true;
+        try
+        {
+            if (session != null && (status & 0x18) != 0) session.Reset(o);
+            switch (type)
+            {
+                case 0x12:
+                    if (PreLogin(msg, o))
+                    {
+                        // The client asks for encryption: TLS, whose handshake travels in PRELOGIN packets.
+                        Send(o);
+                        o.Ms.SetLength(0);
+                        var frames = new PreLoginFrames(s);
+                        var tls = new SslStream(frames);
+                        tls.AuthenticateAsServer(Certificate.Value, false, System.Security.Authentication.SslProtocols.Tls12, false);
+                        frames.Framing = false;
+                        s = tls;
+                    }
+                    break;
+                case 0x10: if (!Login(msg, o)) { Send(o); return false; } break;
+                case 0x01: session.Batch(Encoding.Unicode.GetString(msg, Headers(msg), msg.Length - Headers(msg)), o); break;
+                case 0x03: Rpc(msg, o); break;
+                case 0x0E: Transaction(msg, o); break;
+                default: throw new SqlError(40000, $"The stand-in does not take TDS requests of type {type}.");
+            }
+        }
+        catch (SqlError e)
+        {
+            o.Error(e.Number, e.Message, e.Class, "");
+            o.Done(Out.DONE, 2, 0, 0);
+        }
+        lock (requests)
+        {
+            busy = false;
+            if (attention) o.Done(Out.DONE, 0x20, 0, 0);
+            attention = false;
+        }
+        if (o.Ms.Length > 0) Send(o);
+        return true;
     }
 
     bool Read(out byte type, out byte status, out byte[] msg)
