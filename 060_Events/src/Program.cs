@@ -10,7 +10,8 @@ namespace Events
 {
     class Program
     {
-        private static string connectionString = @"Server=dbhost.example\SQLEXPRESS;Initial Catalog=MELDADEXSampleTest;Persist Security Info=False;User ID=sa;Password=<PASSWORD>;";
+        private static string connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["MELDADEXSampleTest"]?.ConnectionString
+            ?? @"Server=dbhost.example\SQLEXPRESS;Initial Catalog=MELDADEXSampleTest;Persist Security Info=False;User ID=sa;Password=<PASSWORD>;";
 
         private static MELDADEXStoreEntityFramework _storeEntityFramework = null;
 

@@ -7,6 +7,8 @@ namespace MELDADEX.Store.Core.EntityFramework.DemoApp
 {
     class Program
     {
+        static void Main() => LoadTestItem(System.Configuration.ConfigurationManager.ConnectionStrings["MELDADEXSampleTest"].ConnectionString);
+
         private static void LoadTestItem(string connectionString)
         {
             Stopwatch sw = new Stopwatch();

@@ -36,8 +36,8 @@ namespace SelectItemCustomModel
             // transDate.Date keeps the window at midnight to the next midnight even if a time is
             // passed. The upper bound is exclusive, so the next day's first sales are left out.
             return _storeEntityFramework.ItemService.QueryBy<DailySalesModel>(sql, new {
-                                        fromDate = transDate.Date,
-                                        toDate = transDate.Date.AddDays(1),
+                                        __fromDate = transDate.Date,
+                                        __toDate = transDate.Date.AddDays(1),
             });
         }
     }

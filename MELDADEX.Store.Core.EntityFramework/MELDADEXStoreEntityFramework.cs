@@ -1,0 +1,20 @@
+using MELDADEX.Store.Core.EntityFramework.Services;
+
+namespace MELDADEX.Store.Core.EntityFramework
+{
+    /// <summary>
+    /// The entry point of the store data layer: one service per table, all on the same connection string.
+    /// </summary>
+    public class MELDADEXStoreEntityFramework
+    {
+        public MELDADEXStoreEntityFramework(string connectionString)
+        {
+            ItemService = new ItemService(connectionString);
+            AuditLogService = new AuditLogService(connectionString);
+        }
+
+        public ItemService ItemService { get; }
+
+        public AuditLogService AuditLogService { get; }
+    }
+}
