@@ -1,0 +1,396 @@
+// Stand-in for the Infragistics WinForms controls: the check, combo, date-time, option-set and
+// picture editors, built on CheckBox, ComboBox, DateTimePicker, RadioButton and PictureBox.
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinEditors
+{
+    public class UltraCheckEditor : CheckBox
+    {
+        public Appearance Appearance { get; set; } = new Appearance();
+        public EmbeddableElementDisplayStyle Style { get; set; }
+        public bool UseAppStyling { get; set; }
+        public bool UseOsThemes { get; set; }
+        public bool ReadOnly { get { return AutoCheck == false; } set { AutoCheck = !value; } }
+
+        [Bindable(true)]
+        public object Value
+        {
+            get { return Checked; }
+            set { Checked = value != null && value != DBNull.Value && Convert.ToBoolean(value); }
+        }
+    }
+
+    /// <summary>
+    /// A combo box over a value list: Items holds the value/text pairs, Value is the value of the
+    /// item chosen. A data source fills the items through ValueMember and DisplayMember.
+    /// </summary>
+    public class UltraComboEditor : ComboBox, ISupportInitialize
+    {
+        private object dataSource;
+        private string valueMember;
+        private string displayMember;
+        private bool filling;
+
+        public UltraComboEditor()
+        {
+            ValueList.ValueListItems.Changed += (s, e) => ShowItems();
+        }
+
+        public ValueList ValueList { get; } = new ValueList();
+        public new ValueListItemsCollection Items { get { return ValueList.ValueListItems; } }
+        public Appearance Appearance { get; set; } = new Appearance();
+        public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
+        public ButtonDisplayStyle DropDownButtonDisplayStyle { get; set; }
+        public DropDownListAlignment DropDownListAlignment { get; set; }
+        public bool UseAppStyling { get; set; }
+        public bool UseOsThemes { get; set; }
+        public string NullText { get; set; }
+        public bool ReadOnly { get { return !Enabled; } set { Enabled = !value; } }
+
+        public ValueListSortStyle SortStyle
+        {
+            get { return ValueList.SortStyle; }
+            set { ValueList.SortStyle = value; ShowItems(); }
+        }
+
+        public new DropDownStyle DropDownStyle
+        {
+            get { return base.DropDownStyle == ComboBoxStyle.DropDownList ? DropDownStyle.DropDownList : DropDownStyle.DropDown; }
+            set { base.DropDownStyle = value == DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
+        }
+
+        public new AutoCompleteMode AutoCompleteMode
+        {
+            get
+            {
+                switch (base.AutoCompleteMode)
+                {
+                    case System.Windows.Forms.AutoCompleteMode.Append: return AutoCompleteMode.Append;
+                    case System.Windows.Forms.AutoCompleteMode.Suggest: return AutoCompleteMode.Suggest;
+                    case System.Windows.Forms.AutoCompleteMode.SuggestAppend: return AutoCompleteMode.SuggestAppend;
+                    default: return AutoCompleteMode.None;
+                }
+            }
+            set
+            {
+                switch (value)
+                {
+                    case AutoCompleteMode.Append: base.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Append; break;
+                    case AutoCompleteMode.Suggest: base.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest; break;
+                    case AutoCompleteMode.SuggestAppend: base.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend; break;
+                    default: base.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None; break;
+                }
+                if (value != AutoCompleteMode.None)
+                {
+                    AutoCompleteSource = AutoCompleteSource.ListItems;
+                }
+            }
+        }
+
+        public new object DataSource
+        {
+            get { return dataSource; }
+            set { dataSource = value; FillFromDataSource(); }
+        }
+
+        public new string ValueMember
+        {
+            get { return valueMember; }
+            set { valueMember = value; FillFromDataSource(); }
+        }
+
+        public new string DisplayMember
+        {
+            get { return displayMember; }
+            set { displayMember = value; FillFromDataSource(); }
+        }
+
+        public new ValueListItem SelectedItem
+        {
+            get { return base.SelectedItem as ValueListItem; }
+            set { base.SelectedItem = value; }
+        }
+
+        /// <summary>The value of the chosen item; the typed text when no item matches it.</summary>
+        [Bindable(true)]
+        public object Value
+        {
+            get
+            {
+                ValueListItem item = SelectedItem;
+                if (item != null)
+                {
+                    return item.DataValue;
+                }
+                return string.IsNullOrEmpty(Text) || base.DropDownStyle == ComboBoxStyle.DropDownList ? null : Text;
+            }
+            set
+            {
+                ValueListItem item = value == null ? null : ValueList.FindByDataValue(value);
+                if (item != null)
+                {
+                    SelectedItem = item;
+                }
+                else
+                {
+                    SelectedIndex = -1;
+                    Text = value == null || value == DBNull.Value ? string.Empty : value.ToString();
+                }
+            }
+        }
+
+        public event EventHandler ValueChanged;
+
+        public event EventHandler SelectionChanged;
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (filling)
+            {
+                return;
+            }
+            SelectionChanged?.Invoke(this, e);
+            ValueChanged?.Invoke(this, e);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!filling && SelectedIndex < 0)
+            {
+                ValueChanged?.Invoke(this, e);
+            }
+        }
+
+        private void FillFromDataSource()
+        {
+            if (dataSource == null)
+            {
+                return;
+            }
+            IList list = ListBindingHelper.GetList(dataSource) as IList;
+            if (list == null)
+            {
+                return;
+            }
+            PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(list);
+            PropertyDescriptor value = string.IsNullOrEmpty(valueMember) ? null : props.Find(valueMember, true);
+            PropertyDescriptor display = string.IsNullOrEmpty(displayMember) ? null : props.Find(displayMember, true);
+            var items = new ValueListItem[list.Count];
+            for (int i = 0; i < list.Count; i++)
+            {
+                object row = list[i];
+                object v = value == null ? row : value.GetValue(row);
+                object d = display == null ? (value == null ? row : v) : display.GetValue(row);
+                items[i] = new ValueListItem(v, Convert.ToString(d));
+            }
+            ValueList.ValueListItems.Clear();
+            ValueList.ValueListItems.AddRange(items);
+        }
+
+        private void ShowItems()
+        {
+            object selected = SelectedItem == null ? null : SelectedItem.DataValue;
+            filling = true;
+            try
+            {
+                if (ValueList.SortStyle == ValueListSortStyle.Ascending)
+                {
+                    ValueList.ValueListItems.Sort();
+                }
+                BeginUpdate();
+                base.Items.Clear();
+                foreach (ValueListItem item in ValueList.ValueListItems)
+                {
+                    base.Items.Add(item);
+                }
+                EndUpdate();
+                ValueListItem again = selected == null ? null : ValueList.FindByDataValue(selected);
+                if (again != null)
+                {
+                    base.SelectedItem = again;
+                }
+            }
+            finally
+            {
+                filling = false;
+            }
+        }
+    }
+
+    /// <summary>A date picker whose Value may also be empty (null).</summary>
+    public class UltraDateTimeEditor : DateTimePicker
+    {
+        private bool empty;
+
+        public Appearance Appearance { get; set; } = new Appearance();
+        public string FormatString { get; set; }
+        public string MaskInput { get; set; }
+        public bool Nullable { get; set; } = true;
+        public ButtonDisplayStyle DropDownButtonDisplayStyle { get; set; }
+        public bool UseAppStyling { get; set; }
+        public bool UseOsThemes { get; set; }
+        public bool ReadOnly { get { return !Enabled; } set { Enabled = !value; } }
+
+        public DateTime DateTime
+        {
+            get { return base.Value; }
+            set { Value = value; }
+        }
+
+        [Bindable(true)]
+        public new object Value
+        {
+            get { return empty ? null : (object)base.Value; }
+            set
+            {
+                if (value == null || value == DBNull.Value)
+                {
+                    empty = true;
+                    OnValueChanged(EventArgs.Empty);
+                    return;
+                }
+                empty = false;
+                DateTime d = Convert.ToDateTime(value);
+                if (d < MinDate) d = MinDate;
+                if (d > MaxDate) d = MaxDate;
+                if (base.Value == d)
+                {
+                    OnValueChanged(EventArgs.Empty);
+                }
+                base.Value = d;
+            }
+        }
+
+        protected override void OnValueChanged(EventArgs eventargs)
+        {
+            base.OnValueChanged(eventargs);
+        }
+
+        protected override void OnCloseUp(EventArgs eventargs)
+        {
+            // A date picked by the user makes an empty editor hold a date again.
+            if (empty)
+            {
+                empty = false;
+                OnValueChanged(eventargs);
+            }
+            base.OnCloseUp(eventargs);
+        }
+    }
+
+    /// <summary>A set of radio buttons, one for each item; Value is the value of the one checked.</summary>
+    public class UltraOptionSet : UltraControlBase
+    {
+        private int checkedIndex = -1;
+        private bool showing;
+
+        public UltraOptionSet()
+        {
+            Items.Changed += (s, e) => ShowItems();
+        }
+
+        public ValueListItemsCollection Items { get; } = new ValueListItemsCollection();
+        public Appearance Appearance { get; set; } = new Appearance();
+        public UIElementBorderStyle BorderStyle { get; set; }
+        public int ItemSpacingVertical { get; set; }
+        public int ItemSpacingHorizontal { get; set; }
+        public Point ItemOrigin { get; set; }
+        public int TextIndentation { get; set; }
+        public int MinColumnWidth { get; set; }
+
+        public int CheckedIndex
+        {
+            get { return checkedIndex; }
+            set
+            {
+                if (checkedIndex == value)
+                {
+                    return;
+                }
+                checkedIndex = value;
+                showing = true;
+                for (int i = 0; i < Controls.Count; i++)
+                {
+                    ((RadioButton)Controls[i]).Checked = i == value;
+                }
+                showing = false;
+                ValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public ValueListItem CheckedItem
+        {
+            get { return checkedIndex >= 0 && checkedIndex < Items.Count ? Items[checkedIndex] : null; }
+            set { CheckedIndex = value == null ? -1 : Items.IndexOf(value); }
+        }
+
+        [Bindable(true)]
+        public object Value
+        {
+            get { return CheckedItem == null ? null : CheckedItem.DataValue; }
+            set
+            {
+                int index = -1;
+                for (int i = 0; i < Items.Count; i++)
+                {
+                    if (ValueList.SameValue(Items[i].DataValue, value))
+                    {
+                        index = i;
+                        break;
+                    }
+                }
+                CheckedIndex = index;
+            }
+        }
+
+        public event EventHandler ValueChanged;
+
+        private void ShowItems()
+        {
+            SuspendLayout();
+            Controls.Clear();
+            int y = ItemOrigin.Y;
+            for (int i = 0; i < Items.Count; i++)
+            {
+                int index = i;
+                var radio = new RadioButton
+                {
+                    Text = Items[i].DisplayText,
+                    AutoSize = true,
+                    Location = new Point(ItemOrigin.X, y),
+                    Checked = i == checkedIndex,
+                };
+                radio.CheckedChanged += (s, e) =>
+                {
+                    if (!showing && radio.Checked)
+                    {
+                        CheckedIndex = index;
+                    }
+                };
+                Controls.Add(radio);
+                y += radio.PreferredSize.Height + ItemSpacingVertical;
+            }
+            ResumeLayout();
+        }
+    }
+
+    public class UltraPictureBox : PictureBox
+    {
+        public Appearance Appearance { get; set; } = new Appearance();
+        public UIElementBorderStyle BorderStyle { get; set; }
+    }
+}

@@ -1,0 +1,181 @@
+// Stand-in for the Infragistics WinForms controls: the text, numeric, currency and masked editors,
+// built on System.Windows.Forms.TextBox. Their Value follows the text and raises ValueChanged, so
+// data bindings to "Value" work as they do to "Text".
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinEditors
+{
+    /// <summary>A text box with side buttons (ButtonsLeft, ButtonsRight) that raise EditorButtonClick.</summary>
+    public class EditorButtonControlBase : TextBox, ISupportInitialize
+    {
+        private readonly Panel leftArea = new Panel { Dock = DockStyle.Left, Width = 0 };
+        private readonly Panel rightArea = new Panel { Dock = DockStyle.Right, Width = 0 };
+
+        public EditorButtonControlBase()
+        {
+            ButtonsLeft.Changed += (s, e) => ShowButtons(leftArea, ButtonsLeft);
+            ButtonsRight.Changed += (s, e) => ShowButtons(rightArea, ButtonsRight);
+            Controls.Add(leftArea);
+            Controls.Add(rightArea);
+        }
+
+        public EditorButtonsCollection ButtonsLeft { get; } = new EditorButtonsCollection();
+        public EditorButtonsCollection ButtonsRight { get; } = new EditorButtonsCollection();
+        public Appearance Appearance { get; set; } = new Appearance();
+        public UIElementBorderStyle BorderStyle2 { get; set; }
+        public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
+        public bool UseAppStyling { get; set; }
+        public bool UseOsThemes { get; set; }
+        public string NullText { get; set; }
+
+        public event EditorButtonEventHandler EditorButtonClick;
+
+        public event EventHandler ValueChanged;
+
+        public bool IsInEditMode { get { return Focused; } }
+
+        public EmbeddableEditorBase Editor { get { return new EmbeddableEditorBase(() => Text); } }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        /// <summary>Raises EditorButtonClick as a click on the given button does.</summary>
+        public void PerformEditorButtonClick(EditorButtonBase button)
+        {
+            OnEditorButtonClick(new EditorButtonEventArgs(button, null));
+        }
+
+        protected virtual void OnEditorButtonClick(EditorButtonEventArgs e)
+        {
+            EditorButtonClick?.Invoke(this, e);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            OnValueChanged(e);
+        }
+
+        protected virtual void OnValueChanged(EventArgs e)
+        {
+            ValueChanged?.Invoke(this, e);
+        }
+
+        private void ShowButtons(Panel area, EditorButtonsCollection buttons)
+        {
+            area.Controls.Clear();
+            int width = 0;
+            foreach (EditorButtonBase b in buttons)
+            {
+                if (!b.Visible)
+                {
+                    continue;
+                }
+                EditorButtonBase button = b;
+                var view = new Button
+                {
+                    Text = string.IsNullOrEmpty(b.Text) ? "..." : b.Text,
+                    Enabled = b.Enabled,
+                    Dock = DockStyle.Left,
+                    Width = b.Width > 0 ? b.Width : 22,
+                    FlatStyle = FlatStyle.System,
+                    TabStop = false,
+                };
+                view.Click += (s, e) => OnEditorButtonClick(new EditorButtonEventArgs(button, null));
+                area.Controls.Add(view);
+                view.BringToFront();
+                width += view.Width;
+            }
+            area.Width = width;
+        }
+    }
+
+    public class TextEditorControlBase : EditorButtonControlBase
+    {
+        [Bindable(true)]
+        public object Value
+        {
+            get { return Text; }
+            set { Text = value == null || value == DBNull.Value ? string.Empty : Convert.ToString(value); }
+        }
+    }
+
+    public class UltraTextEditor : TextEditorControlBase
+    {
+        public bool AlwaysInEditMode { get; set; }
+    }
+
+    /// <summary>A text box for numbers: Value parses the text as NumericType and formats what it is given.</summary>
+    public class UltraNumericEditorBase : EditorButtonControlBase
+    {
+        public NumericType NumericType { get; set; }
+        public string MaskInput { get; set; }
+        public string FormatString { get; set; }
+        public bool Nullable { get; set; }
+        public object MinValue { get; set; }
+        public object MaxValue { get; set; }
+        public char PromptChar { get; set; } = ' ';
+        public ButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
+
+        [Bindable(true)]
+        public object Value
+        {
+            get
+            {
+                string t = Text.Trim();
+                if (t.Length == 0)
+                {
+                    return Nullable ? (object)DBNull.Value : Convert(0m);
+                }
+                decimal d;
+                if (!decimal.TryParse(t, NumberStyles.Any, CultureInfo.CurrentCulture, out d))
+                {
+                    return Nullable ? (object)DBNull.Value : Convert(0m);
+                }
+                return Convert(d);
+            }
+            set
+            {
+                if (value == null || value == DBNull.Value)
+                {
+                    Text = string.Empty;
+                    return;
+                }
+                decimal d = System.Convert.ToDecimal(value, CultureInfo.CurrentCulture);
+                Text = string.IsNullOrEmpty(FormatString) ? Convert(d).ToString() : d.ToString(FormatString, CultureInfo.CurrentCulture);
+            }
+        }
+
+        /// <summary>The number as the type that NumericType names.</summary>
+        protected virtual object Convert(decimal d)
+        {
+            switch (NumericType)
+            {
+                case NumericType.Double: return (double)d;
+                case NumericType.Decimal: return d;
+                default: return (int)Math.Round(d);
+            }
+        }
+    }
+
+    public class UltraNumericEditor : UltraNumericEditorBase
+    {
+    }
+
+    public class UltraCurrencyEditor : UltraNumericEditorBase
+    {
+        protected override object Convert(decimal d)
+        {
+            return d;
+        }
+    }
+}
