@@ -12,6 +12,8 @@ namespace Infragistics.Win.Misc
     {
         public Appearance Appearance { get; set; } = new Appearance();
         public UIElementBorderStyle BorderStyleOuter { get; set; }
+        public UIElementBorderStyle BorderStyleInner { get; set; }
+        public bool UseHotTracking { get; set; }
         public bool UseAppStyling { get; set; }
     }
 
@@ -20,6 +22,13 @@ namespace Infragistics.Win.Misc
         public Appearance Appearance { get; set; } = new Appearance();
         public UIElementButtonStyle ButtonStyle { get; set; }
         public bool ShowFocusRect { get; set; }
+
+        /// <summary>Whether the button takes the focus when clicked or tabbed to.</summary>
+        public bool AcceptsFocus
+        {
+            get { return GetStyle(ControlStyles.Selectable); }
+            set { SetStyle(ControlStyles.Selectable, value); TabStop = value; }
+        }
         public bool ShowOutline { get; set; }
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
@@ -47,6 +56,7 @@ namespace Infragistics.Win.Misc
 
     public class UltraSplitter : Splitter
     {
+        public int RestoreExtent { get; set; }
     }
 
     /// <summary>
@@ -73,6 +83,11 @@ namespace Infragistics.Win.Misc
         public void SetGridBagConstraint(Control control, GridBagConstraint constraint)
         {
             constraints[control] = constraint;
+        }
+
+        public void SetPreferredSize(Control control, System.Drawing.Size size)
+        {
+            control.Size = size;
         }
 
         public GridBagConstraint GetGridBagConstraint(Control control)

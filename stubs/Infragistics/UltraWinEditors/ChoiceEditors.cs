@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
@@ -15,6 +16,20 @@ namespace Infragistics.Win.UltraWinEditors
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
         public bool ReadOnly { get { return AutoCheck == false; } set { AutoCheck = !value; } }
+
+        public System.Drawing.Color BackColorInternal
+        {
+            get { return BackColor; }
+            set { BackColor = value; }
+        }
+
+        public event EventHandler CheckedValueChanged;
+
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            CheckedValueChanged?.Invoke(this, e);
+        }
 
         [Bindable(true)]
         public object Value
@@ -50,6 +65,74 @@ namespace Infragistics.Win.UltraWinEditors
         public bool UseOsThemes { get; set; }
         public string NullText { get; set; }
         public bool ReadOnly { get { return !Enabled; } set { Enabled = !value; } }
+        public bool AlwaysInEditMode { get; set; }
+        public bool AutoCompleteIgnoreDiacritics { get; set; }
+        public bool HasMRUList { get; set; }
+        public object[] MRUList { get; set; }
+        public int MaxMRUItems { get; set; }
+        public bool LimitToList { get; set; }
+        public bool Nullable { get; set; }
+        public EditorButtonsCollection ButtonsRight { get; } = new EditorButtonsCollection();
+
+        public event EditorButtonEventHandler EditorButtonClick;
+        public event CancelEventHandler BeforeDropDown;
+        public event EventHandler AfterCloseUp;
+
+        public int DropDownListWidth
+        {
+            get { return DropDownWidth; }
+            set { if (value > 0) DropDownWidth = value; }
+        }
+
+        /// <summary>Turns autocompletion of the typed text from the items on or off.</summary>
+        public bool AutoComplete
+        {
+            get { return AutoCompleteMode != AutoCompleteMode.None; }
+            set { AutoCompleteMode = value ? AutoCompleteMode.Append : AutoCompleteMode.None; }
+        }
+
+        /// <summary>Clears the chosen item and the text.</summary>
+        public void Clear()
+        {
+            SelectedIndex = -1;
+            Text = string.Empty;
+        }
+
+        public void SetDataBinding(object dataSource, string dataMember)
+        {
+            this.dataSource = dataMember == null || dataMember.Length == 0 ? dataSource : ListBindingHelper.GetList(dataSource, dataMember);
+            FillFromDataSource();
+        }
+
+        /// <summary>Reads the items of the data source again.</summary>
+        public void RefreshList()
+        {
+            FillFromDataSource();
+        }
+
+        /// <summary>Drops the data source and its items.</summary>
+        public void ResetDataSource()
+        {
+            dataSource = null;
+            ValueList.ValueListItems.Clear();
+        }
+
+        protected override void OnDropDown(EventArgs e)
+        {
+            var cancel = new CancelEventArgs();
+            BeforeDropDown?.Invoke(this, cancel);
+            base.OnDropDown(e);
+            if (cancel.Cancel)
+            {
+                DroppedDown = false;
+            }
+        }
+
+        protected override void OnDropDownClosed(EventArgs e)
+        {
+            base.OnDropDownClosed(e);
+            AfterCloseUp?.Invoke(this, e);
+        }
 
         public ValueListSortStyle SortStyle
         {
@@ -195,7 +278,7 @@ namespace Infragistics.Win.UltraWinEditors
                 object row = list[i];
                 object v = value == null ? row : value.GetValue(row);
                 object d = display == null ? (value == null ? row : v) : display.GetValue(row);
-                items[i] = new ValueListItem(v, Convert.ToString(d));
+                items[i] = new ValueListItem(v, Convert.ToString(d)) { ListObject = row, ListIndex = i };
             }
             ValueList.ValueListItems.Clear();
             ValueList.ValueListItems.AddRange(items);
@@ -241,9 +324,59 @@ namespace Infragistics.Win.UltraWinEditors
         public string MaskInput { get; set; }
         public bool Nullable { get; set; } = true;
         public ButtonDisplayStyle DropDownButtonDisplayStyle { get; set; }
+        public ButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
+        public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
+        public char PromptChar { get; set; }
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
         public bool ReadOnly { get { return !Enabled; } set { Enabled = !value; } }
+
+        /// <summary>
+        /// The buttons left of the date. A StateEditorButton among them is the picker's check box:
+        /// checking it gives the editor a date, unchecking it empties it.
+        /// </summary>
+        public EditorButtonsCollection ButtonsLeft
+        {
+            get
+            {
+                if (buttonsLeft == null)
+                {
+                    buttonsLeft = new EditorButtonsCollection();
+                    buttonsLeft.Changed += (s, e) => LinkCheckBox();
+                }
+                return buttonsLeft;
+            }
+        }
+        private EditorButtonsCollection buttonsLeft;
+        private StateEditorButton checkButton;
+
+        private void LinkCheckBox()
+        {
+            StateEditorButton state = buttonsLeft.OfType<StateEditorButton>().FirstOrDefault();
+            if (state == null || state == checkButton)
+            {
+                return;
+            }
+            checkButton = state;
+            ShowCheckBox = true;
+            state.Checked = Checked;
+            state.CheckStateChanged += (s, e) =>
+            {
+                if (Checked != state.Checked)
+                {
+                    Checked = state.Checked;
+                }
+            };
+        }
+
+        protected override void OnValueChanged(EventArgs eventargs)
+        {
+            if (checkButton != null && checkButton.Checked != Checked)
+            {
+                checkButton.Checked = Checked;
+            }
+            base.OnValueChanged(eventargs);
+        }
 
         public DateTime DateTime
         {
@@ -275,11 +408,6 @@ namespace Infragistics.Win.UltraWinEditors
             }
         }
 
-        protected override void OnValueChanged(EventArgs eventargs)
-        {
-            base.OnValueChanged(eventargs);
-        }
-
         protected override void OnCloseUp(EventArgs eventargs)
         {
             // A date picked by the user makes an empty editor hold a date again.
@@ -303,7 +431,8 @@ namespace Infragistics.Win.UltraWinEditors
             Items.Changed += (s, e) => ShowItems();
         }
 
-        public ValueListItemsCollection Items { get; } = new ValueListItemsCollection();
+        public ValueList ValueList { get; } = new ValueList();
+        public ValueListItemsCollection Items { get { return ValueList.ValueListItems; } }
         public Appearance Appearance { get; set; } = new Appearance();
         public UIElementBorderStyle BorderStyle { get; set; }
         public int ItemSpacingVertical { get; set; }
@@ -391,6 +520,8 @@ namespace Infragistics.Win.UltraWinEditors
     public class UltraPictureBox : PictureBox
     {
         public Appearance Appearance { get; set; } = new Appearance();
-        public UIElementBorderStyle BorderStyle { get; set; }
+        public new UIElementBorderStyle BorderStyle { get; set; }
+        public Color BorderShadowColor { get; set; }
+        public int BorderShadowDepth { get; set; }
     }
 }

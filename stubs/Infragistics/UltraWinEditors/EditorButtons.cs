@@ -27,6 +27,15 @@ namespace Infragistics.Win.UltraWinEditors
         public Appearance Appearance { get; set; } = new Appearance();
         public UIElementButtonStyle ButtonStyle { get; set; }
         public int Width { get; set; }
+        public string AccessibleName { get; set; }
+
+        /// <summary>Raised when this button is clicked, before the editor's EditorButtonClick.</summary>
+        public event EditorButtonEventHandler Click;
+
+        internal void OnClick(EditorButtonEventArgs e)
+        {
+            Click?.Invoke(this, e);
+        }
 
         public string Text
         {
@@ -70,7 +79,33 @@ namespace Infragistics.Win.UltraWinEditors
         {
         }
 
-        public bool Checked { get; set; }
+        private CheckState checkState;
+
+        public bool Checked
+        {
+            get { return CheckState == CheckState.Checked; }
+            set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
+        }
+
+        /// <summary>The state; changing it raises AfterCheckStateChanged.</summary>
+        public CheckState CheckState
+        {
+            get { return checkState; }
+            set
+            {
+                if (checkState == value)
+                {
+                    return;
+                }
+                checkState = value;
+                CheckStateChanged?.Invoke(this, EventArgs.Empty);
+                AfterCheckStateChanged?.Invoke(this, new EditorButtonEventArgs(this, null));
+            }
+        }
+
+        public event EditorButtonEventHandler AfterCheckStateChanged;
+
+        internal event EventHandler CheckStateChanged;
     }
 
     public class EditorButtonsCollection : IEnumerable<EditorButtonBase>

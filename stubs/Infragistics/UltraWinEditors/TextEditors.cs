@@ -31,6 +31,14 @@ namespace Infragistics.Win.UltraWinEditors
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
         public string NullText { get; set; }
+        public ImageList ImageList { get; set; }
+        public bool Nullable { get; set; }
+
+        public ScrollBars Scrollbars
+        {
+            get { return ScrollBars; }
+            set { ScrollBars = value; Multiline = Multiline || value != System.Windows.Forms.ScrollBars.None; }
+        }
 
         public event EditorButtonEventHandler EditorButtonClick;
 
@@ -38,7 +46,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         public bool IsInEditMode { get { return Focused; } }
 
-        public EmbeddableEditorBase Editor { get { return new EmbeddableEditorBase(() => Text); } }
+        public EmbeddableEditorBase Editor { get { return new EmbeddableEditorBase(this); } }
 
         public void BeginInit()
         {
@@ -56,6 +64,12 @@ namespace Infragistics.Win.UltraWinEditors
 
         protected virtual void OnEditorButtonClick(EditorButtonEventArgs e)
         {
+            e.Button.OnClick(e);
+            StateEditorButton state = e.Button as StateEditorButton;
+            if (state != null)
+            {
+                state.Checked = !state.Checked;
+            }
             EditorButtonClick?.Invoke(this, e);
         }
 
@@ -125,6 +139,11 @@ namespace Infragistics.Win.UltraWinEditors
         public object MaxValue { get; set; }
         public char PromptChar { get; set; } = ' ';
         public ButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
+        public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get; set; }
+        public Infragistics.Win.UltraWinMaskedEdit.MaskedEditTabNavigation TabNavigation { get; set; }
+        public object SpinIncrement { get; set; }
+        public bool SpinWrap { get; set; }
+        public IFormatProvider FormatProvider { get; set; }
 
         [Bindable(true)]
         public object Value
@@ -137,7 +156,7 @@ namespace Infragistics.Win.UltraWinEditors
                     return Nullable ? (object)DBNull.Value : Convert(0m);
                 }
                 decimal d;
-                if (!decimal.TryParse(t, NumberStyles.Any, CultureInfo.CurrentCulture, out d))
+                if (!decimal.TryParse(t, NumberStyles.Any, FormatProvider ?? CultureInfo.CurrentCulture, out d))
                 {
                     return Nullable ? (object)DBNull.Value : Convert(0m);
                 }
@@ -150,8 +169,9 @@ namespace Infragistics.Win.UltraWinEditors
                     Text = string.Empty;
                     return;
                 }
-                decimal d = System.Convert.ToDecimal(value, CultureInfo.CurrentCulture);
-                Text = string.IsNullOrEmpty(FormatString) ? Convert(d).ToString() : d.ToString(FormatString, CultureInfo.CurrentCulture);
+                IFormatProvider provider = FormatProvider ?? CultureInfo.CurrentCulture;
+                decimal d = System.Convert.ToDecimal(value, provider);
+                Text = string.IsNullOrEmpty(FormatString) ? ((IFormattable)Convert(d)).ToString(null, provider) : d.ToString(FormatString, provider);
             }
         }
 

@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public IValueList ValueListResolved { get { return ValueList ?? Column.ValueList; } }
 
-        public EmbeddableEditorBase EditorResolved { get { return new EmbeddableEditorBase(() => Row.Grid.EditText(this) ?? Text); } }
+        public EmbeddableEditorBase EditorResolved { get { return new EmbeddableEditorBase(() => Row.Grid.EditingBox(this)); } }
 
         public bool IsInEditMode { get { return Row.Grid.CellInEditMode(this); } }
 

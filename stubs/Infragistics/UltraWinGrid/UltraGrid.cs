@@ -620,6 +620,11 @@ namespace Infragistics.Win.UltraWinGrid
             return view.EditingControl == null ? null : view.EditingControl.Text;
         }
 
+        internal override TextBoxBase EditingBox(UltraGridCell cell)
+        {
+            return CellInEditMode(cell) ? view.EditingControl as TextBoxBase : null;
+        }
+
         internal override bool CellInEditMode(UltraGridCell cell)
         {
             DataGridViewCell c = view.CurrentCell;

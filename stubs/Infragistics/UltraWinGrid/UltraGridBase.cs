@@ -409,6 +409,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal virtual List<UltraGridRow> SelectedRows() { return Rows.List.Where(r => selectedRows.Contains(r)).ToList(); }
         internal virtual List<UltraGridCell> SelectedCells() { return new List<UltraGridCell>(); }
         internal virtual string EditText(UltraGridCell cell) { return null; }
+        internal virtual System.Windows.Forms.TextBoxBase EditingBox(UltraGridCell cell) { return null; }
         internal virtual bool CellInEditMode(UltraGridCell cell) { return false; }
         internal virtual void EndEdit() { }
         internal virtual void CancelEdit() { }

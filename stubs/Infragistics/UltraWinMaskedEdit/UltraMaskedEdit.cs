@@ -21,6 +21,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
     public class UltraMaskedEdit : UltraWinEditorMaskedControlBase
     {
         public EditAsType EditAs { get; set; }
+        public CultureInfo CultureInfo { get; set; }
 
         [Bindable(true)]
         public object Value
@@ -30,7 +31,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 if (EditAs == EditAsType.Currency || EditAs == EditAsType.Double)
                 {
                     decimal d;
-                    if (!decimal.TryParse(Text.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture, out d))
+                    if (!decimal.TryParse(Text.Trim(), NumberStyles.Any, CultureInfo ?? CultureInfo.CurrentCulture, out d))
                     {
                         return DBNull.Value;
                     }
@@ -38,7 +39,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 }
                 return Text;
             }
-            set { Text = value == null || value == DBNull.Value ? string.Empty : Convert.ToString(value, CultureInfo.CurrentCulture); }
+            set { Text = value == null || value == DBNull.Value ? string.Empty : Convert.ToString(value, CultureInfo ?? CultureInfo.CurrentCulture); }
         }
     }
 }

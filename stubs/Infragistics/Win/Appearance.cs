@@ -19,6 +19,10 @@ namespace Infragistics.Win
         public TextTrimming TextTrimming { get; set; }
         public Alpha ThemedElementAlpha { get; set; }
         public FontData FontData { get; } = new FontData();
+        public HAlign ImageHAlign { get; set; }
+        public Alpha BorderAlpha { get; set; }
+        public Alpha BackColorAlpha { get; set; }
+        public System.Drawing.Color BorderColor3DBase { get; set; }
 
         public string TextHAlignAsString
         {
@@ -35,6 +39,16 @@ namespace Infragistics.Win
 
     public class Appearance : AppearanceBase
     {
+        public Appearance()
+        {
+        }
+
+        public Appearance(string key)
+        {
+            Key = key;
+        }
+
+        public string Key { get; set; }
     }
 
     public class AppearanceData : AppearanceBase
@@ -46,6 +60,7 @@ namespace Infragistics.Win
         public string Name { get; set; }
         public float SizeInPoints { get; set; }
         public DefaultableBoolean Bold { get; set; }
+        public DefaultableBoolean Strikeout { get; set; }
 
         public string BoldAsString
         {

@@ -49,18 +49,50 @@ namespace Infragistics.Win
         }
     }
 
-    /// <summary>The editor that a cell or an editor control uses; it reports the text being edited.</summary>
+    /// <summary>The editor that a cell or an editor control uses: the text box being edited.</summary>
     public class EmbeddableEditorBase
     {
-        private readonly Func<string> text;
+        private readonly Func<TextBoxBase> box;
 
-        internal EmbeddableEditorBase(Func<string> text)
+        internal EmbeddableEditorBase(TextBoxBase box) : this(() => box)
         {
-            this.text = text;
+        }
+
+        internal EmbeddableEditorBase(Func<TextBoxBase> box)
+        {
+            this.box = box;
         }
 
         public bool SupportsSelectableText { get { return true; } }
-        public string CurrentEditText { get { return text() ?? string.Empty; } }
+        public string CurrentEditText { get { TextBoxBase b = box(); return b == null ? string.Empty : b.Text; } }
         public int TextLength { get { return CurrentEditText.Length; } }
+        public bool IsInEditMode { get { TextBoxBase b = box(); return b != null && b.Focused; } }
+
+        public int SelectionStart
+        {
+            get { TextBoxBase b = box(); return b == null ? 0 : b.SelectionStart; }
+            set { TextBoxBase b = box(); if (b != null) b.SelectionStart = value; }
+        }
+
+        public int SelectionLength
+        {
+            get { TextBoxBase b = box(); return b == null ? 0 : b.SelectionLength; }
+            set { TextBoxBase b = box(); if (b != null) b.SelectionLength = value; }
+        }
+
+        /// <summary>Leaves the edit: the value is taken from the text, as when the editor loses focus.</summary>
+        public bool ExitEditMode(bool forceExit, bool applyChanges)
+        {
+            TextBoxBase b = box();
+            if (b == null)
+            {
+                return false;
+            }
+            foreach (Binding binding in b.DataBindings)
+            {
+                if (applyChanges) binding.WriteValue(); else binding.ReadValue();
+            }
+            return true;
+        }
     }
 }

@@ -9,6 +9,8 @@ namespace Infragistics.Win
     public interface IValueList
     {
         string GetText(object dataValue, ref int index);
+        object GetValue(int index);
+        int SelectedItemIndex { get; set; }
     }
 
     public class ValueListItem
@@ -32,6 +34,14 @@ namespace Infragistics.Win
         public string DisplayText { get; set; }
         public object Tag { get; set; }
         public Appearance Appearance { get; set; }
+        public System.Windows.Forms.CheckState CheckState { get; set; }
+
+        /// <summary>The object of the bound list that this item stands for; null for an item added by hand.</summary>
+        public object ListObject { get; internal set; }
+
+        /// <summary>The position of ListObject in the bound list.</summary>
+        public int ListIndex { get; internal set; } = -1;
+
         public int Index { get { return List == null ? -1 : List.IndexOf(this); } }
         internal ValueListItemsCollection List;
 
@@ -44,6 +54,13 @@ namespace Infragistics.Win
     public class ValueListItemsCollection : IEnumerable<ValueListItem>, IList
     {
         private readonly List<ValueListItem> items = new List<ValueListItem>();
+
+        internal ValueListItemsCollection(ValueList valueList)
+        {
+            ValueList = valueList;
+        }
+
+        public ValueList ValueList { get; }
 
         /// <summary>Raised after any change, so that the control showing the list can follow it.</summary>
         internal event EventHandler Changed;
@@ -150,16 +167,29 @@ namespace Infragistics.Win
     {
         public ValueList()
         {
+            ValueListItems = new ValueListItemsCollection(this);
         }
 
-        public ValueList(int key)
+        public ValueList(int key) : this()
         {
             Key = key.ToString();
         }
 
         public string Key { get; set; }
         public object Tag { get; set; }
-        public ValueListItemsCollection ValueListItems { get; } = new ValueListItemsCollection();
+        public ValueListItemsCollection ValueListItems { get; }
+        public int SelectedItemIndex { get; set; } = -1;
+
+        public ValueListItem SelectedItem
+        {
+            get { return SelectedItemIndex >= 0 && SelectedItemIndex < ValueListItems.Count ? ValueListItems[SelectedItemIndex] : null; }
+            set { SelectedItemIndex = value == null ? -1 : ValueListItems.IndexOf(value); }
+        }
+
+        public object GetValue(int index)
+        {
+            return index >= 0 && index < ValueListItems.Count ? ValueListItems[index].DataValue : null;
+        }
         public ValueListDisplayStyle DisplayStyle { get; set; }
         public ValueListSortStyle SortStyle { get; set; }
         public Appearance Appearance { get; set; }
