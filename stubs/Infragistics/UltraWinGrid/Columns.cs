@@ -86,6 +86,20 @@ namespace Infragistics.Win.UltraWinGrid
         public FilterOperandStyle FilterOperandStyle { get; set; }
         public object Tag { get; set; }
         public Appearance CellButtonAppearance { get; set; } = new Appearance();
+        public DefaultableBoolean AllowGroupBy { get; set; }
+        public AllowRowSummaries AllowRowSummaries { get; set; }
+        public AutoCompleteMode AutoCompleteMode { get; set; }
+        public CellDisplayStyle CellDisplayStyle { get; set; }
+        public int MaxLength { get; set; }
+        public object MaxValue { get; set; }
+        public object MinValue { get; set; }
+        public bool ProportionalResize { get; set; }
+
+        /// <summary>The name by which a formula refers to this column: the band and column keys.</summary>
+        public string FormulaAbsoluteName
+        {
+            get { return "//" + (Band == null ? string.Empty : Band.Key) + "/" + Key; }
+        }
 
         /// <summary>The property of the list objects that this column shows; null for an unbound column.</summary>
         internal PropertyDescriptor Property { get; set; }
@@ -171,6 +185,8 @@ namespace Infragistics.Win.UltraWinGrid
             return Key;
         }
     }
+
+    public enum CellDisplayStyle { Default, PlainText }
 
     public class ColumnEnumerator : IEnumerator<UltraGridColumn>
     {
@@ -319,6 +335,16 @@ namespace Infragistics.Win.UltraWinGrid
         public void Add(UltraGridColumn column, bool descending)
         {
             Add(column, descending, false);
+        }
+
+        public void Add(string key, bool descending)
+        {
+            Add(band.Columns[key], descending, false);
+        }
+
+        public void Add(string key, bool descending, bool groupBy)
+        {
+            Add(band.Columns[key], descending, groupBy);
         }
 
         public void Add(UltraGridColumn column, bool descending, bool groupBy)

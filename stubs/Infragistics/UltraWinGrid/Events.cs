@@ -75,11 +75,14 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridBand Band { get; }
     }
 
+    public enum ProcessMode { Synchronous, Lazy }
+
     public class BeforeSortChangeEventArgs : CancelEventArgs
     {
         public BeforeSortChangeEventArgs(UltraGridBand band, SortedColumnsCollection sortedColumns) { Band = band; SortedColumns = sortedColumns; }
         public UltraGridBand Band { get; }
         public SortedColumnsCollection SortedColumns { get; }
+        public ProcessMode ProcessMode { get; set; }
     }
 
     public class AfterSelectChangeEventArgs : EventArgs
@@ -95,11 +98,29 @@ namespace Infragistics.Win.UltraWinGrid
         public bool DisplayPromptMsg { get; set; }
     }
 
+    public enum ErrorType { Generic, Data }
+
+    public class DataErrorInfo
+    {
+        public DataErrorInfo(UltraGridCell cell, object invalidValue) { Cell = cell; InvalidValue = invalidValue; }
+        public UltraGridCell Cell { get; }
+        public object InvalidValue { get; }
+    }
+
     public class ErrorEventArgs : CancelEventArgs
     {
-        public ErrorEventArgs(string errorText, Exception exception) { ErrorText = errorText; Exception = exception; }
+        public ErrorEventArgs(string errorText, Exception exception, DataErrorInfo dataErrorInfo)
+        {
+            ErrorText = errorText;
+            Exception = exception;
+            DataErrorInfo = dataErrorInfo;
+            ErrorType = dataErrorInfo == null ? ErrorType.Generic : ErrorType.Data;
+        }
+
         public string ErrorText { get; set; }
         public Exception Exception { get; }
+        public DataErrorInfo DataErrorInfo { get; }
+        public ErrorType ErrorType { get; }
     }
 
     public class CellDataErrorEventArgs : EventArgs

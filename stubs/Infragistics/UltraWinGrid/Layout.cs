@@ -63,6 +63,16 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The designer's copy of the bands; the bands it holds come into the layout.</summary>
         public BandsSerializer BandsSerializer { get { return new BandsSerializer(this); } }
 
+        /// <summary>Puts the layout's own settings back to their defaults; the bands and columns stay.</summary>
+        public void Reset()
+        {
+            ViewStyle = default(ViewStyle);
+            ViewStyleBand = default(ViewStyleBand);
+            autoFitStyle = default(AutoFitStyle);
+            scrollbars = default(Scrollbars);
+            Changed();
+        }
+
         public void ClearGroupByColumns()
         {
             foreach (UltraGridBand band in Bands)
@@ -205,7 +215,13 @@ namespace Infragistics.Win.UltraWinGrid
         public FilterOperandStyle FilterOperandStyle { get; set; }
         public FilterClearButtonLocation FilterClearButtonLocation { get; set; }
         public DefaultableBoolean AllowRowFiltering { get; set; }
-        public RowSelectorStyle RowSelectorStyle { get; set; }
+        public HeaderStyle RowSelectorStyle { get; set; }
+        public int DefaultRowHeight { get; set; }
+        public AllowRowSummaries AllowRowSummaries { get; set; }
+        public FixedRowIndicator FixedRowIndicator { get; set; }
+        public GroupBySummaryDisplayStyle GroupBySummaryDisplayStyle { get; set; }
+        public SummaryDisplayAreas SummaryDisplayArea { get; set; }
+        public Appearance ReadOnlyCellAppearance { get; set; } = new Appearance();
         public InvalidValueBehavior InvalidValueBehavior { get; set; }
         public AllowColSizing AllowColSizing { get; set; }
         public AllowColMoving AllowColMoving { get; set; }
@@ -233,7 +249,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
     }
 
-    public enum RowSelectorStyle { Default }
+    public enum FixedRowIndicator { Default, None, Button }
 
     public class BandsCollection : IEnumerable<UltraGridBand>
     {
@@ -333,6 +349,23 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance SummaryFooterCaptionAppearance { get; set; } = new Appearance();
         public bool SummaryFooterCaptionVisible { get; set; }
         public string SummaryFooterCaption { get; set; }
+        public int MaxRows { get; set; }
+
+        public void ClearGroupByColumns()
+        {
+            foreach (UltraGridColumn c in Columns)
+            {
+                c.IsGroupByColumn = false;
+            }
+        }
+
+        public void UnfixAllHeaders()
+        {
+            foreach (UltraGridColumn c in Columns)
+            {
+                c.Header.Fixed = false;
+            }
+        }
 
         /// <summary>The rows of this band: the grid's rows for band 0, the child rows under them for the others.</summary>
         public IEnumerable<UltraGridRow> GetRowEnumerator(GridRowType rowType)

@@ -11,6 +11,8 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public enum SiblingRow { First, Last, Next, Previous }
 
+    public enum ChildRow { First, Last }
+
     public enum RefreshRow { FireInitializeRow, ReloadData, RefreshDisplay }
 
     public class UltraGridRow
@@ -43,6 +45,26 @@ namespace Infragistics.Win.UltraWinGrid
         public bool IsFilterRow { get { return false; } }
         public UltraGridRow ParentRow { get { return null; } }
         public bool DataChanged { get; internal set; }
+        public Appearance CellAppearance { get; set; } = new Appearance();
+        public ShowExpansionIndicator ExpansionIndicator { get; set; }
+        public bool IsActiveRow { get { return Grid.ActiveRow == this; } }
+        public bool IsFilteredOut { get { return false; } }
+
+        public bool HasNextSibling(bool spanBands)
+        {
+            return GetSibling(SiblingRow.Next) != null;
+        }
+
+        public UltraGridRow GetSibling(SiblingRow sibling, bool spanBands)
+        {
+            return GetSibling(sibling);
+        }
+
+        /// <summary>The first or last child row; rows here have none.</summary>
+        public UltraGridRow GetChild(ChildRow child)
+        {
+            return null;
+        }
 
         public Appearance Appearance
         {
@@ -225,6 +247,13 @@ namespace Infragistics.Win.UltraWinGrid
         public object EditorComponent { get; set; }
         public Appearance ButtonAppearance { get; set; } = new Appearance();
         public bool Hidden { get; set; }
+        public bool IsActiveCell { get { return Row.Grid.ActiveCell == this; } }
+        public bool Activated { get { return IsActiveCell; } }
+
+        public void SetValue(object value, bool storeInUndoStatck)
+        {
+            Value = value;
+        }
 
         /// <summary>The value before the edit that is going on, or the value now when none is.</summary>
         public object OriginalValue { get; internal set; }

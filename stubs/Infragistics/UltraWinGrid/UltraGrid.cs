@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinGrid
             view.CellDoubleClick += OnCellDoubleClick;
             view.CurrentCellChanged += OnCurrentCellChanged;
             view.CurrentCellDirtyStateChanged += OnCurrentCellDirtyStateChanged;
-            view.SelectionChanged += (s, e) => { if (!showing) AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow))); };
+            view.SelectionChanged += (s, e) => { if (!showing && EventManager.IsEnabled(GridEventIds.AfterSelectChange)) AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow))); };
             view.ColumnHeaderMouseClick += OnColumnHeaderMouseClick;
             view.ColumnWidthChanged += (s, e) => { if (!showing && e.Column.Index < viewColumns.Count) viewColumns[e.Column.Index].Width = e.Column.Width; };
             view.DataError += OnDataError;
@@ -59,7 +59,6 @@ namespace Infragistics.Win.UltraWinGrid
         public event CellEventHandler ClickCellButton;
         public event EventHandler AfterCellActivate;
         public event AfterSelectChangeEventHandler AfterSelectChange;
-        public event BeforeSortChangeEventHandler BeforeSortChange;
         public event BandEventHandler AfterSortChange;
         public event CancelEventHandler BeforeEnterEditMode;
         public event EventHandler AfterEnterEditMode;
@@ -71,6 +70,32 @@ namespace Infragistics.Win.UltraWinGrid
         public event BeforeHeaderCheckStateChangedEventHandler BeforeHeaderCheckStateChanged;
         public event CancelableRowEventHandler BeforeRowUpdate;
         public event RowEventHandler AfterRowUpdate;
+        public event RowEventHandler AfterRowInsert;
+        public event CancelableCellEventHandler BeforeCellActivate;
+        public event CancelEventHandler BeforeCellDeactivate;
+        public event CellEventHandler CellListSelect;
+        public event CellEventHandler AfterCellListCloseUp;
+        public event EventHandler AfterHeaderCheckStateChanged;
+        public event Infragistics.Win.UltraWinGrid.CancelablePrintEventHandler InitializePrint;
+
+        public RowUpdateCancelAction RowUpdateCancelAction { get; set; }
+
+        /// <summary>The rows' scroll region: it scrolls the DataGridView.</summary>
+        public RowScrollRegion ActiveRowScrollRegion { get { return new RowScrollRegion(this); } }
+
+        internal void ScrollRowIntoView(UltraGridRow row)
+        {
+            int i = viewRows.IndexOf(row);
+            if (i >= 0 && i < view.RowCount && (i < view.FirstDisplayedScrollingRowIndex || i >= view.FirstDisplayedScrollingRowIndex + view.DisplayedRowCount(false)))
+            {
+                view.FirstDisplayedScrollingRowIndex = i;
+            }
+        }
+
+        internal void OnInitializePrint(CancelablePrintEventArgs e)
+        {
+            InitializePrint?.Invoke(this, e);
+        }
 
         public override UltraGridRow ActiveRow
         {
@@ -476,7 +501,7 @@ namespace Infragistics.Win.UltraWinGrid
                 view.CommitEdit(DataGridViewDataErrorContexts.Commit);
             }
             UltraGridCell cell = CellAt(view.CurrentCell.RowIndex, view.CurrentCell.ColumnIndex);
-            if (cell != null)
+            if (cell != null && EventManager.IsEnabled(GridEventIds.CellChange))
             {
                 CellChange?.Invoke(this, new CellEventArgs(cell));
             }
@@ -491,9 +516,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             UltraGridColumn column = viewColumns[e.ColumnIndex];
             UltraGridBand band = column.Band;
-            var before = new BeforeSortChangeEventArgs(band, band.SortedColumns);
-            BeforeSortChange?.Invoke(this, before);
-            if (before.Cancel)
+            if (!OnBeforeSortChange(band))
             {
                 return;
             }

@@ -32,6 +32,7 @@ namespace Infragistics.Win.UltraWinGrid
         public RowsCollection Rows { get; }
         public Selected Selected { get; }
         public UpdateMode UpdateMode { get; set; }
+        public GridEventManager EventManager { get; } = new GridEventManager();
         public bool SyncWithCurrencyManager { get; set; } = true;
 
         public event InitializeLayoutEventHandler InitializeLayout;
@@ -42,6 +43,19 @@ namespace Infragistics.Win.UltraWinGrid
         public event BeforeRowsDeletedEventHandler BeforeRowsDeleted;
         public event EventHandler AfterRowsDeleted;
         public event ErrorEventHandler Error;
+        public event BeforeSortChangeEventHandler BeforeSortChange;
+
+        internal bool OnBeforeSortChange(UltraGridBand band)
+        {
+            var before = new BeforeSortChangeEventArgs(band, band.SortedColumns);
+            BeforeSortChange?.Invoke(this, before);
+            return !before.Cancel;
+        }
+
+        public void SetDataBinding(object dataSource, string dataMember, bool hideNewColumns)
+        {
+            SetDataBinding(dataSource, dataMember);
+        }
 
         public object DataSource
         {
@@ -250,7 +264,10 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal void FireInitializeRow(UltraGridRow row, bool reInitialize)
         {
-            InitializeRow?.Invoke(this, new InitializeRowEventArgs(row, reInitialize));
+            if (EventManager.IsEnabled(GridEventIds.InitializeRow))
+            {
+                InitializeRow?.Invoke(this, new InitializeRowEventArgs(row, reInitialize));
+            }
         }
 
         /// <summary>Orders the rows by the sorted columns of band 0, keeping the list order among equals.</summary>
@@ -303,7 +320,10 @@ namespace Infragistics.Win.UltraWinGrid
         internal bool SetCellValue(UltraGridCell cell, object value, bool fromUser)
         {
             var before = new BeforeCellUpdateEventArgs(cell, value);
-            BeforeCellUpdate?.Invoke(this, before);
+            if (EventManager.IsEnabled(GridEventIds.BeforeCellUpdate))
+            {
+                BeforeCellUpdate?.Invoke(this, before);
+            }
             if (before.Cancel)
             {
                 return false;
@@ -319,7 +339,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     throw;
                 }
-                var error = new ErrorEventArgs(ex.Message, ex);
+                var error = new ErrorEventArgs(ex.Message, ex, new DataErrorInfo(cell, value));
                 Error?.Invoke(this, error);
                 if (!error.Cancel)
                 {
@@ -327,7 +347,10 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 return false;
             }
-            AfterCellUpdate?.Invoke(this, new CellEventArgs(cell));
+            if (EventManager.IsEnabled(GridEventIds.AfterCellUpdate))
+            {
+                AfterCellUpdate?.Invoke(this, new CellEventArgs(cell));
+            }
             RefreshView();
             return true;
         }
@@ -395,7 +418,10 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                 }
             }
-            AfterRowActivate?.Invoke(this, EventArgs.Empty);
+            if (EventManager.IsEnabled(GridEventIds.AfterRowActivate))
+            {
+                AfterRowActivate?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         // What the control showing the rows provides.
