@@ -644,6 +644,13 @@ namespace Infragistics.Win.UltraWinToolbars
             Width = 0;
         }
 
+        public UltraToolbarsDockArea(DockedPosition position) : this()
+        {
+            DockedPosition = position;
+        }
+
+        public int InitialResizeAreaExtent { get; set; }
+
         public DockedPosition DockedPosition
         {
             get { return position; }
