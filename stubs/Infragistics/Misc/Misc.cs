@@ -45,6 +45,13 @@ namespace Infragistics.Win.Misc
 
         public Panel ClientArea { get; }
         public Appearance Appearance { get; set; } = new Appearance();
+
+        public new UIElementBorderStyle BorderStyle
+        {
+            get { return borderStyle; }
+            set { borderStyle = value; base.BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+        private UIElementBorderStyle borderStyle;
         public bool UseAppStyling { get; set; }
     }
 

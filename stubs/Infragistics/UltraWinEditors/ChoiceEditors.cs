@@ -52,10 +52,23 @@ namespace Infragistics.Win.UltraWinEditors
 
         public UltraComboEditor()
         {
-            ValueList.ValueListItems.Changed += (s, e) => ShowItems();
+            ValueList = new ValueList();
         }
 
-        public ValueList ValueList { get; } = new ValueList();
+        private ValueList valueList;
+
+        /// <summary>The list of items; giving the editor another list shows that list's items.</summary>
+        public ValueList ValueList
+        {
+            get { return valueList; }
+            set
+            {
+                valueList = value ?? new ValueList();
+                valueList.ValueListItems.Changed += (s, e) => { if (valueList.ValueListItems == s) ShowItems(); };
+                ShowItems();
+            }
+        }
+
         public new ValueListItemsCollection Items { get { return ValueList.ValueListItems; } }
         public Appearance Appearance { get; set; } = new Appearance();
         public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
@@ -426,12 +439,23 @@ namespace Infragistics.Win.UltraWinEditors
         private int checkedIndex = -1;
         private bool showing;
 
+        private ValueList valueList;
+
         public UltraOptionSet()
         {
-            Items.Changed += (s, e) => ShowItems();
+            ValueList = new ValueList();
         }
 
-        public ValueList ValueList { get; } = new ValueList();
+        public ValueList ValueList
+        {
+            get { return valueList; }
+            set
+            {
+                valueList = value ?? new ValueList();
+                valueList.ValueListItems.Changed += (s, e) => { if (valueList.ValueListItems == s) ShowItems(); };
+                ShowItems();
+            }
+        }
         public ValueListItemsCollection Items { get { return ValueList.ValueListItems; } }
         public Appearance Appearance { get; set; } = new Appearance();
         public UIElementBorderStyle BorderStyle { get; set; }

@@ -29,6 +29,9 @@ namespace Infragistics.Win.UltraWinEditors
         public int Width { get; set; }
         public string AccessibleName { get; set; }
 
+        /// <summary>The state of a state button; other buttons have none and keep false.</summary>
+        public virtual bool Checked { get; set; }
+
         /// <summary>Raised when this button is clicked, before the editor's EditorButtonClick.</summary>
         public event EditorButtonEventHandler Click;
 
@@ -81,7 +84,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         private CheckState checkState;
 
-        public bool Checked
+        public override bool Checked
         {
             get { return CheckState == CheckState.Checked; }
             set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; }

@@ -193,6 +193,14 @@ namespace Infragistics.Win.UltraWinEditors
 
     public class UltraCurrencyEditor : UltraNumericEditorBase
     {
+        /// <summary>The amount; an empty editor holds 0.</summary>
+        [Bindable(true)]
+        public new decimal Value
+        {
+            get { object v = base.Value; return v == null || v == DBNull.Value ? 0m : (decimal)v; }
+            set { base.Value = value; }
+        }
+
         protected override object Convert(decimal d)
         {
             return d;

@@ -263,6 +263,17 @@ namespace Infragistics.Win.UltraWinGrid
             return c;
         }
 
+        /// <summary>Adds the columns the designer made; a data source later binds those whose key is a property.</summary>
+        public void AddRange(object[] range)
+        {
+            foreach (UltraGridColumn c in range.OfType<UltraGridColumn>())
+            {
+                c.Band = band;
+                columns.Add(c);
+            }
+            band.Changed();
+        }
+
         public void Remove(UltraGridColumn column)
         {
             columns.Remove(column);

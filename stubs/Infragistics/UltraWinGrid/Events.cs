@@ -100,12 +100,28 @@ namespace Infragistics.Win.UltraWinGrid
 
     public enum ErrorType { Generic, Data }
 
+    public enum DataErrorSource { CellUpdate, RowUpdate, RowAdd, RowDelete }
+
     public class DataErrorInfo
     {
-        public DataErrorInfo(UltraGridCell cell, object invalidValue) { Cell = cell; InvalidValue = invalidValue; }
+        public DataErrorInfo(UltraGridCell cell, object invalidValue, Exception exception)
+        {
+            Cell = cell;
+            InvalidValue = invalidValue;
+            Exception = exception;
+        }
+
         public UltraGridCell Cell { get; }
         public object InvalidValue { get; }
+        public Exception Exception { get; }
+        public DataErrorSource Source { get { return DataErrorSource.CellUpdate; } }
     }
+
+    public class RowScrollRegionEventArgs : EventArgs
+    {
+    }
+
+    public delegate void RowScrollRegionEventHandler(object sender, RowScrollRegionEventArgs e);
 
     public class ErrorEventArgs : CancelEventArgs
     {

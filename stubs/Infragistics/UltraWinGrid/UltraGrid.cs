@@ -48,6 +48,7 @@ namespace Infragistics.Win.UltraWinGrid
             view.KeyDown += OnViewKeyDown;
             view.CellMouseEnter += (s, e) => lastEntered = ElementAt(e.RowIndex, e.ColumnIndex);
             view.CellEndEdit += (s, e) => AfterExitEditMode?.Invoke(this, EventArgs.Empty);
+            view.Scroll += (s, e) => { if (e.ScrollOrientation == ScrollOrientation.VerticalScroll) AfterRowRegionScroll?.Invoke(this, new RowScrollRegionEventArgs()); };
             ForwardEvents(view);
             Controls.Add(view);
         }
@@ -74,6 +75,7 @@ namespace Infragistics.Win.UltraWinGrid
         public event CancelableCellEventHandler BeforeCellActivate;
         public event CancelEventHandler BeforeCellDeactivate;
         public event CellEventHandler CellListSelect;
+        public event RowScrollRegionEventHandler AfterRowRegionScroll;
         public event CellEventHandler AfterCellListCloseUp;
         public event EventHandler AfterHeaderCheckStateChanged;
         public event Infragistics.Win.UltraWinGrid.CancelablePrintEventHandler InitializePrint;

@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     throw;
                 }
-                var error = new ErrorEventArgs(ex.Message, ex, new DataErrorInfo(cell, value));
+                var error = new ErrorEventArgs(ex.Message, ex, new DataErrorInfo(cell, value, ex));
                 Error?.Invoke(this, error);
                 if (!error.Cancel)
                 {

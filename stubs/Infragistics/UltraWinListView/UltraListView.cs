@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinListView
 {
-    public class UltraListViewItem
+    public class UltraListViewItem : Infragistics.Shared.IKeyedSubObject
     {
         private object value;
         private CheckState checkState;
@@ -139,6 +139,11 @@ namespace Infragistics.Win.UltraWinListView
         public int Count { get { return view.BaseSelectedItems.Count; } }
         public UltraListViewItem this[int index] { get { return Items[index]; } }
 
+        public void Add(UltraListViewItem item)
+        {
+            item.IsSelected = true;
+        }
+
         public void Clear()
         {
             foreach (UltraListViewItem i in Items)
@@ -241,6 +246,7 @@ namespace Infragistics.Win.UltraWinListView
         public ItemSettings ItemSettings { get; }
         public Appearance Appearance { get; set; } = new Appearance();
         public UIElementBorderStyle BorderStyle2 { get; set; }
+        public int ScrollbarSmallChangeHorizontal { get; set; }
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
 

@@ -6,18 +6,21 @@ using System.ComponentModel;
 using System.Globalization;
 using Infragistics.Win.UltraWinEditors;
 
-namespace Infragistics.Win.UltraWinMaskedEdit
+namespace Infragistics.Win.UltraWinEditors
 {
     public class UltraWinEditorMaskedControlBase : EditorButtonControlBase
     {
         public string InputMask { get; set; }
-        public MaskMode DataMode { get; set; }
-        public MaskMode DisplayMode { get; set; }
-        public MaskMode ClipMode { get; set; }
-        public MaskedEditTabNavigation TabNavigation { get; set; }
+        public Infragistics.Win.UltraWinMaskedEdit.MaskMode DataMode { get; set; }
+        public Infragistics.Win.UltraWinMaskedEdit.MaskMode DisplayMode { get; set; }
+        public Infragistics.Win.UltraWinMaskedEdit.MaskMode ClipMode { get; set; }
+        public Infragistics.Win.UltraWinMaskedEdit.MaskedEditTabNavigation TabNavigation { get; set; }
         public char PromptChar { get; set; } = '_';
     }
+}
 
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
     public class UltraMaskedEdit : UltraWinEditorMaskedControlBase
     {
         public EditAsType EditAs { get; set; }

@@ -30,6 +30,13 @@ namespace Infragistics.Win.UltraWinStatusBar
         public Appearance Appearance { get; set; } = new Appearance();
         public object Tag { get; set; }
         public int MinWidth { get; set; }
+        public DefaultableBoolean WrapText { get; set; }
+
+        public string ToolTipText
+        {
+            get { return Label.ToolTipText; }
+            set { Label.ToolTipText = value; }
+        }
         internal ToolStripStatusLabel Label { get; } = new ToolStripStatusLabel();
 
         public string Text { get { return text; } set { text = value; Show(); } }

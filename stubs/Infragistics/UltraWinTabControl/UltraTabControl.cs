@@ -22,6 +22,36 @@ namespace Infragistics.Win.UltraWinTabControl
     {
     }
 
+    /// <summary>The controls that every tab shows: they move onto the page of the tab selected.</summary>
+    public class SharedControlsCollection : IEnumerable<Control>
+    {
+        private readonly UltraTabControl owner;
+        private readonly List<Control> controls = new List<Control>();
+
+        internal SharedControlsCollection(UltraTabControl owner)
+        {
+            this.owner = owner;
+        }
+
+        public int Count { get { return controls.Count; } }
+        public Control this[int index] { get { return controls[index]; } }
+
+        public void Add(Control control)
+        {
+            controls.Add(control);
+            owner.ShowShared();
+        }
+
+        public void AddRange(Control[] range)
+        {
+            controls.AddRange(range);
+            owner.ShowShared();
+        }
+
+        public IEnumerator<Control> GetEnumerator() { return controls.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
     public class UltraTab
     {
         private string text;
@@ -97,6 +127,11 @@ namespace Infragistics.Win.UltraWinTabControl
             return this[key] != null;
         }
 
+        public UltraTab Add(string key)
+        {
+            return Add(key, key);
+        }
+
         public UltraTab Add(string key, string text)
         {
             var tab = new UltraTab(key) { TabPage = new UltraTabPageControl() };
@@ -150,7 +185,11 @@ namespace Infragistics.Win.UltraWinTabControl
         public UltraTabControl()
         {
             Tabs = new UltraTabsCollection(this);
+            SharedControls = new SharedControlsCollection(this);
         }
+
+        public int TabsPerRow { get; set; }
+        public DefaultableBoolean ShowTabListButton { get; set; }
 
         public UltraTabsCollection Tabs { get; }
         public UltraTabSharedControlsPage SharedControlsPage { get; set; }
@@ -162,7 +201,24 @@ namespace Infragistics.Win.UltraWinTabControl
         public Appearance ClientAreaAppearance { get; set; } = new Appearance();
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
-        public UltraTabSharedControlsPage SharedControls { get { return SharedControlsPage; } }
+        public SharedControlsCollection SharedControls { get; }
+
+        internal void ShowShared()
+        {
+            TabPage page = base.SelectedTab;
+            if (page == null)
+            {
+                return;
+            }
+            foreach (Control c in SharedControls)
+            {
+                if (c.Parent != page)
+                {
+                    page.Controls.Add(c);
+                    c.BringToFront();
+                }
+            }
+        }
 
         public event SelectedTabChangedEventHandler SelectedTabChanged;
         public event ActiveTabChangedEventHandler ActiveTabChanged;
@@ -265,6 +321,7 @@ namespace Infragistics.Win.UltraWinTabControl
             }
             UltraTab previous = selected;
             selected = tab;
+            ShowShared();
             SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(tab, previous));
             ActiveTabChanged?.Invoke(this, new ActiveTabChangedEventArgs(tab, previous));
         }

@@ -40,6 +40,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         }
 
         public event MdiTabEventHandler TabActivated;
+        public event MdiTabEventHandler TabClosed;
+        public bool AllowHorizontalTabGroups { get; set; }
+        public bool AllowVerticalTabGroups { get; set; }
 
         public Form MdiParent
         {
@@ -66,11 +69,18 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         {
         }
 
+        private void OnChildClosed(object sender, FormClosedEventArgs e)
+        {
+            TabClosed?.Invoke(this, new MdiTabEventArgs(new MdiTab((Form)sender)));
+        }
+
         private void OnMdiChildActivate(object sender, EventArgs e)
         {
             Form child = mdiParent.ActiveMdiChild;
             if (child != null)
             {
+                child.FormClosed -= OnChildClosed;
+                child.FormClosed += OnChildClosed;
                 TabActivated?.Invoke(this, new MdiTabEventArgs(new MdiTab(child)));
             }
         }

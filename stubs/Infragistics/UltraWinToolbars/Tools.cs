@@ -13,13 +13,11 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         private string caption;
         private bool enabled = true;
-        private bool visible = true;
 
         internal event EventHandler Changed;
 
         public string Caption { get { return caption; } set { caption = value; OnChanged(); } }
         public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
-        public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
         public AppearancesHolder AppearancesSmall { get; } = new AppearancesHolder();
         public AppearancesHolder AppearancesLarge { get; } = new AppearancesHolder();
         public ToolDisplayStyle DisplayStyle { get; set; }
@@ -29,7 +27,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal bool CaptionSet { get { return caption != null; } }
 
-        private void OnChanged()
+        internal void OnChanged()
         {
             Changed?.Invoke(this, EventArgs.Empty);
         }
@@ -38,15 +36,23 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>The appearance of a tool at one size.</summary>
     public class AppearancesHolder
     {
-        public Appearance Appearance { get; set; } = new Appearance();
+        public AppearanceBase Appearance { get; set; } = new Appearance();
     }
 
     public class SharedProps : ToolPropsBase
     {
+        private bool visible = true;
+
+        public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
+        public int MergeOrder { get; set; }
+        public string CustomizerCaption { get; set; }
     }
 
     public class ToolInstanceProps : ToolPropsBase
     {
+        private DefaultableBoolean visible;
+
+        public DefaultableBoolean Visible { get { return visible; } set { visible = value; OnChanged(); } }
         public RibbonToolSize PreferredSizeOnRibbon { get; set; }
         public RibbonToolSize MinimumSizeOnRibbon { get; set; }
         public bool IsFirstInGroup { get; set; }
@@ -98,7 +104,27 @@ namespace Infragistics.Win.UltraWinToolbars
             get { return InstanceProps.CaptionSet ? InstanceProps.Caption : (SharedProps.Caption ?? Key); }
         }
 
-        internal bool VisibleResolved { get { return SharedProps.Visible && InstanceProps.Visible; } }
+        internal bool VisibleResolved { get { return SharedProps.Visible && InstanceProps.Visible != DefaultableBoolean.False && CustomizedVisible != DefaultableBoolean.False; } }
+
+        /// <summary>Whether the user's customization shows the tool; False hides it.</summary>
+        public DefaultableBoolean CustomizedVisible
+        {
+            get { return customizedVisible; }
+            set { customizedVisible = value; Manager?.ToolChanged(Key); }
+        }
+        private DefaultableBoolean customizedVisible;
+
+        /// <summary>Raised when this tool (or an instance of it) is clicked, before the manager's ToolClick.</summary>
+        public event ToolClickEventHandler ToolClick;
+
+        internal void OnToolClick(ToolClickEventArgs e)
+        {
+            ToolClick?.Invoke(this, e);
+            if (Root != this)
+            {
+                Root.OnToolClick(e);
+            }
+        }
 
         internal abstract ToolBase MakeInstance();
 
@@ -177,7 +203,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 root.selectedIndex = value;
                 Manager?.ToolChanged(Key);
                 Manager?.OnToolValueChanged(this);
-                root.ToolValueChanged?.Invoke(this, EventArgs.Empty);
+                root.ToolValueChanged?.Invoke(this, new ToolEventArgs(this));
             }
         }
 
@@ -199,7 +225,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         public string Text { get { return SelectedItem == null ? string.Empty : SelectedItem.DisplayText; } }
 
-        public event EventHandler ToolValueChanged;
+        public event ToolEventHandler ToolValueChanged;
 
         internal override ToolBase MakeInstance() { return new ComboBoxTool(Key); }
     }

@@ -67,6 +67,25 @@ namespace Infragistics.Win.UltraWinToolbars
             return g;
         }
 
+        public RibbonGroup Add(RibbonGroup group)
+        {
+            AddRange(new[] { group });
+            return group;
+        }
+
+        public void Insert(int index, RibbonGroup group)
+        {
+            group.Tab = tab;
+            groups.Insert(Math.Max(0, Math.Min(index, groups.Count)), group);
+            tab.Manager?.StructureChanged();
+        }
+
+        public void RemoveAt(int index)
+        {
+            groups.RemoveAt(index);
+            tab.Manager?.StructureChanged();
+        }
+
         public void AddRange(RibbonGroup[] range)
         {
             foreach (RibbonGroup g in range)
@@ -178,6 +197,24 @@ namespace Infragistics.Win.UltraWinToolbars
         public ApplicationMenuArea FooterToolbar { get; }
     }
 
+    public class ApplicationMenu2010AreaSettings
+    {
+        public AppearanceBase Appearance { get; set; } = new Appearance();
+    }
+
+    public class ApplicationMenu2010Area
+    {
+        public ApplicationMenu2010AreaSettings Settings { get; } = new ApplicationMenu2010AreaSettings();
+    }
+
+    /// <summary>The look of the backstage application menu; it only styles the menu.</summary>
+    public class ApplicationMenu2010
+    {
+        public ApplicationMenu2010Area ContentArea { get; } = new ApplicationMenu2010Area();
+        public ApplicationMenu2010Area HeaderArea { get; } = new ApplicationMenu2010Area();
+        public AppearanceBase HeaderAppearance { get; set; } = new Appearance();
+    }
+
     public class Ribbon
     {
         private bool visible;
@@ -194,6 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public RibbonTabsCollection Tabs { get; }
         public RibbonTabsCollection NonInheritedRibbonTabs { get { return Tabs; } }
         public ApplicationMenu ApplicationMenu { get; }
+        public ApplicationMenu2010 ApplicationMenu2010 { get; } = new ApplicationMenu2010();
         public FileMenuStyle FileMenuStyle { get; set; }
         public string Caption { get; set; }
 
@@ -215,6 +253,25 @@ namespace Infragistics.Win.UltraWinToolbars
         public DefaultableBoolean AllowDockLeft { get; set; }
         public DefaultableBoolean AllowDockRight { get; set; }
         public DefaultableBoolean AllowCustomize { get; set; }
+        public bool ForceSerialization { get; set; }
+        public ToolOrientation ToolOrientation { get; set; }
+    }
+
+    public enum ToolOrientation { Horizontal, Vertical }
+
+    public class RibbonTabAreaUIElement : UIElement
+    {
+        public RibbonTabAreaUIElement(UIElement parent, Rectangle rect) : base(parent, rect) { }
+    }
+
+    public class ScenicApplicationMenuButtonUIElement : UIElement
+    {
+        public ScenicApplicationMenuButtonUIElement(UIElement parent, Rectangle rect) : base(parent, rect) { }
+    }
+
+    public class RibbonPagerAreaUIElement : UIElement
+    {
+        public RibbonPagerAreaUIElement(UIElement parent, Rectangle rect) : base(parent, rect) { }
     }
 
     public class UltraToolbar
@@ -311,6 +368,31 @@ namespace Infragistics.Win.UltraWinToolbars
         public ToolbarSettings ToolbarSettings { get; } = new ToolbarSettings();
         public ToolbarSettings MenuSettings { get; } = new ToolbarSettings();
         public bool UseAppStyling { get; set; }
+        public bool Office2007UICompatibility { get; set; }
+        public bool LockToolbars { get; set; }
+        public Cursor Cursor { get; set; }
+
+        /// <summary>Whether the tools respond; false disables every strip the manager shows.</summary>
+        public bool Enabled
+        {
+            get { return enabled; }
+            set { enabled = value; StructureChanged(); }
+        }
+        private bool enabled = true;
+
+        /// <summary>Whether the ribbon and toolbars show.</summary>
+        public bool Visible
+        {
+            get { return visible; }
+            set { visible = value; StructureChanged(); }
+        }
+        private bool visible = true;
+
+        public bool HideToolbars
+        {
+            get { return !Visible; }
+            set { Visible = !value; }
+        }
 
         public event ToolClickEventHandler ToolClick;
         public event BeforeToolDropdownEventHandler BeforeToolDropdown;
@@ -429,9 +511,14 @@ namespace Infragistics.Win.UltraWinToolbars
                     strip.Items.AddRange(StripItems(toolbar.Tools).ToArray());
                     strips.Add(strip);
                 }
+                if (!visible)
+                {
+                    strips.Clear();
+                }
                 int height = 0;
                 for (int i = strips.Count - 1; i >= 0; i--)
                 {
+                    strips[i].Enabled = enabled;
                     strips[i].Dock = DockStyle.Top;
                     top.Controls.Add(strips[i]);
                     height += strips[i].PreferredSize.Height;
@@ -584,7 +671,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     state.Checked = item is ToolStripButton ? ((ToolStripButton)item).Checked : ((ToolStripMenuItem)item).Checked;
                 }
-                ToolClick?.Invoke(this, new ToolClickEventArgs(tool, null));
+                var args = new ToolClickEventArgs(tool, null);
+                tool.OnToolClick(args);
+                ToolClick?.Invoke(this, args);
             };
         }
 

@@ -23,6 +23,7 @@ namespace Infragistics.Win
         public Alpha BorderAlpha { get; set; }
         public Alpha BackColorAlpha { get; set; }
         public System.Drawing.Color BorderColor3DBase { get; set; }
+        public ImageBackgroundStyle ImageBackgroundStyle { get; set; }
 
         public string TextHAlignAsString
         {
@@ -61,6 +62,7 @@ namespace Infragistics.Win
         public float SizeInPoints { get; set; }
         public DefaultableBoolean Bold { get; set; }
         public DefaultableBoolean Strikeout { get; set; }
+        public DefaultableBoolean Italic { get; set; }
 
         public string BoldAsString
         {

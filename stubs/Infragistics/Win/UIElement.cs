@@ -55,6 +55,11 @@ namespace Infragistics.Win
         }
     }
 
+    public class OptionSetEmbeddableUIElement : UIElement
+    {
+        public OptionSetEmbeddableUIElement(UIElement parent, Rectangle rect) : base(parent, rect) { }
+    }
+
     public class CheckBoxUIElement : UIElement
     {
         public CheckBoxUIElement(UIElement parent, Rectangle rect) : base(parent, rect) { }

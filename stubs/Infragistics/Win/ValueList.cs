@@ -110,6 +110,11 @@ namespace Infragistics.Win
             OnChanged();
         }
 
+        public void Remove(int index)
+        {
+            RemoveAt(index);
+        }
+
         public void RemoveAt(int index)
         {
             items.RemoveAt(index);
