@@ -1,6 +1,6 @@
-// Stand-in for the Infragistics WinForms controls: the explorer bar, built on
-// System.Windows.Forms.TreeView: each group is a root node, its items the nodes under it.
-// Clicking an item raises ItemClick.
+// Stand-in for the Infragistics WinForms controls: the explorer bar, built on a
+// System.Windows.Forms Panel: each group is a header button over its item links or its container
+// control. Clicking an item raises ItemClick.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,7 +34,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
     {
         public UltraExplorerBarItem()
         {
-            Node.Tag = this;
             Settings = new ItemSettings(Show);
         }
 
@@ -43,21 +42,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
             Key = key;
         }
 
-        internal TreeNode Node { get; } = new TreeNode();
         public string Key { get; set; }
         public object Tag { get; set; }
         public ItemSettings Settings { get; }
         public UltraExplorerBarGroup Group { get; internal set; }
-
-        public string Text { get { return Node.Text; } set { Node.Text = value; } }
-
+        public string Text { get; set; }
         public bool Visible { get; set; } = true;
 
         internal bool IsEnabled { get { return Settings.Enabled != DefaultableBoolean.False && (Group == null || Group.Enabled); } }
 
         internal void Show()
         {
-            Node.ForeColor = IsEnabled ? Color.Empty : SystemColors.GrayText;
+            Group?.Show();
         }
     }
 
@@ -75,6 +71,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
         public UltraExplorerBarItem this[int index] { get { return items[index]; } }
         public UltraExplorerBarItem this[string key] { get { return items.FirstOrDefault(i => string.Equals(i.Key, key, StringComparison.OrdinalIgnoreCase)); } }
 
+        public UltraExplorerBarItem Add(string key)
+        {
+            return Add(key, key);
+        }
+
         public UltraExplorerBarItem Add(string key, string text)
         {
             var item = new UltraExplorerBarItem(key) { Text = text };
@@ -88,9 +89,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
             {
                 i.Group = group;
                 items.Add(i);
-                group.Node.Nodes.Add(i.Node);
-                i.Show();
             }
+            group.Show();
         }
 
         public bool Exists(string key)
@@ -106,15 +106,21 @@ namespace Infragistics.Win.UltraWinExplorerBar
     {
         public GroupStyle Style { get; set; }
         public Appearance AppearancesSmall { get; set; } = new Appearance();
+        public Appearance AppearancesLarge { get; set; } = new Appearance();
+        public string NavigationPaneCollapsedGroupAreaText { get; set; }
     }
 
     public class UltraExplorerBarGroup
     {
         private bool enabled = true;
 
+        private bool expanded = true;
+        private bool visible = true;
+        private string text;
+        private FlowLayoutPanel links;
+
         public UltraExplorerBarGroup()
         {
-            Node.Tag = this;
             Items = new UltraExplorerBarItemsCollection(this);
         }
 
@@ -123,19 +129,50 @@ namespace Infragistics.Win.UltraWinExplorerBar
             Key = key;
         }
 
-        internal TreeNode Node { get; } = new TreeNode();
         public string Key { get; set; }
         public object Tag { get; set; }
         public UltraExplorerBarItemsCollection Items { get; }
         public GroupSettings Settings { get; } = new GroupSettings();
-        public UltraExplorerBarContainerControl Container { get; set; }
+        internal UltraExplorerBar Bar { get; set; }
 
-        public string Text { get { return Node.Text; } set { Node.Text = value; } }
-
-        public bool Expanded
+        public UltraExplorerBarContainerControl Container
         {
-            get { return Node.IsExpanded; }
-            set { if (value) Node.Expand(); else Node.Collapse(); }
+            get { return container; }
+            set { container = value; Bar?.ShowGroups(); }
+        }
+        private UltraExplorerBarContainerControl container;
+
+        public string Text { get { return text; } set { text = value; Bar?.ShowGroups(); } }
+        public bool Expanded { get { return expanded; } set { expanded = value; Bar?.ShowGroups(); } }
+        public bool Visible { get { return visible; } set { visible = value; Bar?.ShowGroups(); } }
+
+        public bool Selected
+        {
+            get { return Expanded; }
+            set { if (value) Expanded = true; }
+        }
+
+        /// <summary>What shows under the header: the container control, or a link for each item.</summary>
+        internal Control Body(UltraExplorerBar bar)
+        {
+            if (container != null)
+            {
+                return container;
+            }
+            links = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Padding = new Padding(12, 2, 2, 2) };
+            foreach (UltraExplorerBarItem item in Items.Where(i => i.Visible))
+            {
+                UltraExplorerBarItem target = item;
+                var link = new LinkLabel { Text = item.Text ?? item.Key, AutoSize = true, Enabled = item.IsEnabled };
+                link.LinkClicked += (s, e) => bar.OnItemClick(target);
+                links.Controls.Add(link);
+            }
+            return links;
+        }
+
+        internal void Show()
+        {
+            Bar?.ShowGroups();
         }
 
         /// <summary>A disabled group shows its items greyed and they raise no ItemClick.</summary>
@@ -145,11 +182,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             set
             {
                 enabled = value;
-                Node.ForeColor = value ? Color.Empty : SystemColors.GrayText;
-                foreach (UltraExplorerBarItem i in Items)
-                {
-                    i.Show();
-                }
+                Bar?.ShowGroups();
             }
         }
     }
@@ -168,6 +201,17 @@ namespace Infragistics.Win.UltraWinExplorerBar
         public UltraExplorerBarGroup this[int index] { get { return groups[index]; } }
         public UltraExplorerBarGroup this[string key] { get { return groups.FirstOrDefault(g => string.Equals(g.Key, key, StringComparison.OrdinalIgnoreCase)); } }
 
+        public UltraExplorerBarGroup Add(string key)
+        {
+            return Add(key, key);
+        }
+
+        public UltraExplorerBarGroup Add(UltraExplorerBarGroup group)
+        {
+            AddRange(new[] { group });
+            return group;
+        }
+
         public UltraExplorerBarGroup Add(string key, string text)
         {
             var g = new UltraExplorerBarGroup(key) { Text = text };
@@ -179,10 +223,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
         {
             foreach (UltraExplorerBarGroup g in range)
             {
+                g.Bar = bar;
                 groups.Add(g);
-                bar.Nodes.Add(g.Node);
-                g.Node.Expand();
             }
+            bar.ShowGroups();
         }
 
         public bool Exists(string key)
@@ -206,14 +250,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
     public delegate void ItemClickEventHandler(object sender, ItemEventArgs e);
 
-    public class UltraExplorerBar : TreeView, ISupportInitialize
+    /// <summary>
+    /// The groups one under another: a header button for each (a click opens or closes it), then
+    /// its items as links, or its container control. Clicking an item raises ItemClick.
+    /// </summary>
+    public class UltraExplorerBar : Panel, ISupportInitialize
     {
+        private bool initializing;
+
         public UltraExplorerBar()
         {
             Groups = new UltraExplorerBarGroupsCollection(this);
-            FullRowSelect = true;
-            ShowLines = false;
-            HideSelection = false;
+            AutoScroll = true;
         }
 
         public UltraExplorerBarGroupsCollection Groups { get; }
@@ -222,6 +270,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
         public GroupSettings GroupSettings { get; } = new GroupSettings();
         public ItemSettings ItemSettings { get; } = new ItemSettings(() => { });
         public NavigationPaneExpansionMode NavigationPaneExpansionMode { get; set; }
+        public Size NavigationPaneFlyoutSize { get; set; }
+        public DefaultableBoolean NavigationOverflowButtonAreaVisible { get; set; }
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
 
@@ -229,20 +279,63 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
         public void BeginInit()
         {
+            initializing = true;
         }
 
         public void EndInit()
         {
+            initializing = false;
+            ShowGroups();
         }
 
-        protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
+        internal void OnItemClick(UltraExplorerBarItem item)
         {
-            base.OnNodeMouseClick(e);
-            UltraExplorerBarItem item = e.Node == null ? null : e.Node.Tag as UltraExplorerBarItem;
-            if (item != null && item.IsEnabled)
+            if (item.IsEnabled)
             {
                 ItemClick?.Invoke(this, new ItemEventArgs(item));
             }
+        }
+
+        /// <summary>Lays the groups out again after groups, items or their state changed.</summary>
+        internal void ShowGroups()
+        {
+            if (initializing)
+            {
+                return;
+            }
+            SuspendLayout();
+            foreach (Control c in Controls.Cast<Control>().ToList())
+            {
+                if (!(c is UltraExplorerBarContainerControl))
+                {
+                    c.Dispose();
+                }
+                else
+                {
+                    c.Visible = false;
+                }
+            }
+            foreach (UltraExplorerBarGroup group in Groups.Reverse())
+            {
+                if (!group.Visible)
+                {
+                    continue;
+                }
+                Control body = group.Body(this);
+                if (body != null)
+                {
+                    body.Dock = DockStyle.Top;
+                    body.Visible = group.Expanded;
+                    if (body.Parent != this) Controls.Add(body);
+                    body.BringToFront();
+                }
+                UltraExplorerBarGroup target = group;
+                var header = new Button { Text = group.Text, Dock = DockStyle.Top, Enabled = group.Enabled, TextAlign = ContentAlignment.MiddleLeft, Height = 26 };
+                header.Click += (s, e) => { target.Expanded = !target.Expanded; };
+                Controls.Add(header);
+                header.BringToFront();
+            }
+            ResumeLayout();
         }
     }
 }

@@ -24,6 +24,7 @@ namespace Infragistics.Win.UltraWinTree
         public DefaultableBoolean HotTracking { get; set; }
         public UIElementBorderStyle BorderStyleNode { get; set; }
         public DefaultableBoolean LabelEdit { get; set; }
+        public int NodeSpacingBefore { get; set; }
     }
 
     public class UltraTreeNode
@@ -88,6 +89,15 @@ namespace Infragistics.Win.UltraWinTree
         }
 
         public bool Visible { get; set; } = true;
+        public bool HasNodes { get { return Node.Nodes.Count > 0; } }
+
+        public void ResetSelected()
+        {
+            if (Node.TreeView != null && Node.TreeView.SelectedNode == Node)
+            {
+                Node.TreeView.SelectedNode = null;
+            }
+        }
 
         /// <summary>The check state; setting it checks the node's box and raises the tree's AfterCheck.</summary>
         public CheckState CheckedState
@@ -186,7 +196,39 @@ namespace Infragistics.Win.UltraWinTree
         public UltraTreeNode TreeNode { get; }
     }
 
+    public class CancelableNodeEventArgs : CancelEventArgs
+    {
+        public CancelableNodeEventArgs(UltraTreeNode node) { TreeNode = node; }
+        public UltraTreeNode TreeNode { get; }
+    }
+
+    public class SelectedNodesCollection
+    {
+        private readonly UltraTreeNode[] nodes;
+
+        internal SelectedNodesCollection(params UltraTreeNode[] nodes)
+        {
+            this.nodes = nodes;
+        }
+
+        public int Count { get { return nodes.Length; } }
+        public UltraTreeNode this[int index] { get { return nodes[index]; } }
+
+        public UltraTreeNode GetItem(int index)
+        {
+            return nodes[index];
+        }
+    }
+
+    public class SelectEventArgs : EventArgs
+    {
+        public SelectEventArgs(SelectedNodesCollection newSelections) { NewSelections = newSelections; }
+        public SelectedNodesCollection NewSelections { get; }
+    }
+
     public delegate void BeforeCheckEventHandler(object sender, BeforeCheckEventArgs e);
+    public delegate void BeforeNodeChangedEventHandler(object sender, CancelableNodeEventArgs e);
+    public delegate void AfterNodeSelectEventHandler(object sender, SelectEventArgs e);
     public delegate void AfterNodeChangedEventHandler(object sender, NodeEventArgs e);
 
     /// <summary>Turns single tree events off and on; an event turned off is not raised.</summary>
@@ -222,7 +264,49 @@ namespace Infragistics.Win.UltraWinTree
         }
 
         public new TreeNodesCollection Nodes { get; }
-        public Override Override { get; } = new Override();
+        public Override Override { get; set; } = new Override();
+        public System.Drawing.Color ImageTransparentColor { get; set; }
+        public System.Drawing.Color NodeConnectorColor { get; set; }
+
+        public new UltraTreeNode TopNode
+        {
+            get { return base.TopNode == null ? null : (UltraTreeNode)base.TopNode.Tag; }
+        }
+
+        /// <summary>The node of this key anywhere in the tree, or null.</summary>
+        public UltraTreeNode GetNodeByKey(string key)
+        {
+            TreeNode[] found = base.Nodes.Find(key, true);
+            return found.Length == 0 ? null : (UltraTreeNode)found[0].Tag;
+        }
+
+        public event BeforeNodeChangedEventHandler BeforeActivate;
+        public event BeforeNodeChangedEventHandler BeforeNodeUpdate;
+        public event BeforeNodeChangedEventHandler BeforeCellEnterEditMode;
+        public new event AfterNodeSelectEventHandler AfterSelect;
+
+        protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
+        {
+            base.OnBeforeSelect(e);
+            if (e.Node != null && !e.Cancel)
+            {
+                var args = new CancelableNodeEventArgs((UltraTreeNode)e.Node.Tag);
+                BeforeActivate?.Invoke(this, args);
+                e.Cancel = args.Cancel;
+            }
+        }
+
+        protected override void OnBeforeLabelEdit(NodeLabelEditEventArgs e)
+        {
+            base.OnBeforeLabelEdit(e);
+            if (e.Node != null)
+            {
+                var args = new CancelableNodeEventArgs((UltraTreeNode)e.Node.Tag);
+                BeforeNodeUpdate?.Invoke(this, args);
+                BeforeCellEnterEditMode?.Invoke(this, args);
+                e.CancelEdit = args.Cancel;
+            }
+        }
         public TreeEventManager EventManager { get; } = new TreeEventManager();
         public Appearance Appearance { get; set; } = new Appearance();
         public UltraTreeDisplayStyle DisplayStyle { get; set; }
@@ -324,6 +408,10 @@ namespace Infragistics.Win.UltraWinTree
             if (e.Node != null && EventManager.IsEnabled(TreeEventIds.AfterActivate))
             {
                 AfterActivate?.Invoke(this, new NodeEventArgs((UltraTreeNode)e.Node.Tag));
+            }
+            if (e.Node != null)
+            {
+                AfterSelect?.Invoke(this, new SelectEventArgs(new SelectedNodesCollection((UltraTreeNode)e.Node.Tag)));
             }
         }
     }
