@@ -13,7 +13,7 @@ namespace Infragistics.Win.Misc
         public Appearance Appearance { get; set; } = new Appearance();
         public UIElementBorderStyle BorderStyleOuter { get; set; }
         public UIElementBorderStyle BorderStyleInner { get; set; }
-        public bool UseHotTracking { get; set; }
+        public DefaultableBoolean UseHotTracking { get; set; }
         public bool UseAppStyling { get; set; }
     }
 
@@ -31,7 +31,7 @@ namespace Infragistics.Win.Misc
         }
         public bool ShowOutline { get; set; }
         public bool UseAppStyling { get; set; }
-        public bool UseOsThemes { get; set; }
+        public DefaultableBoolean UseOsThemes { get; set; }
     }
 
     /// <summary>A panel whose children stand in its client area, a panel that fills it.</summary>

@@ -14,6 +14,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
     public enum ItemHotTrackStyle { Colorful, Highlight, Underline }
     public enum NavigationPaneExpansionMode { OnButtonClick }
 
+    /// <summary>The appearance of a group or an item at one size.</summary>
+    public class AppearancesHolder
+    {
+        public AppearanceBase Appearance { get; set; } = new Appearance();
+    }
+
     public class ItemSettings
     {
         private readonly Action changed;
@@ -25,7 +31,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
 
         public DefaultableBoolean Enabled { get { return enabled; } set { enabled = value; changed(); } }
-        public Appearance AppearancesSmall { get; set; } = new Appearance();
+        public AppearancesHolder AppearancesSmall { get; } = new AppearancesHolder();
         public ItemHotTrackStyle HotTrackStyle { get; set; }
         public GroupStyle Style { get; set; }
     }
@@ -76,6 +82,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
             return Add(key, key);
         }
 
+        public UltraExplorerBarItem Add(UltraExplorerBarItem item)
+        {
+            AddRange(new[] { item });
+            return item;
+        }
+
         public UltraExplorerBarItem Add(string key, string text)
         {
             var item = new UltraExplorerBarItem(key) { Text = text };
@@ -105,8 +117,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
     public class GroupSettings
     {
         public GroupStyle Style { get; set; }
-        public Appearance AppearancesSmall { get; set; } = new Appearance();
-        public Appearance AppearancesLarge { get; set; } = new Appearance();
+        public AppearancesHolder AppearancesSmall { get; } = new AppearancesHolder();
+        public AppearancesHolder AppearancesLarge { get; } = new AppearancesHolder();
         public string NavigationPaneCollapsedGroupAreaText { get; set; }
     }
 
@@ -271,7 +283,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         public ItemSettings ItemSettings { get; } = new ItemSettings(() => { });
         public NavigationPaneExpansionMode NavigationPaneExpansionMode { get; set; }
         public Size NavigationPaneFlyoutSize { get; set; }
-        public DefaultableBoolean NavigationOverflowButtonAreaVisible { get; set; }
+        public bool NavigationOverflowButtonAreaVisible { get; set; }
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
 

@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridOverride Override { get; }
         public ValueListsCollection ValueLists { get; } = new ValueListsCollection();
         public GroupByBox GroupByBox { get; } = new GroupByBox();
-        public Appearance Appearance { get; set; } = new Appearance();
+        public AppearanceBase Appearance { get; set; } = new Appearance();
         public ViewStyle ViewStyle { get; set; }
         public ViewStyleBand ViewStyleBand { get; set; }
         public ScrollBounds ScrollBounds { get; set; }
@@ -38,7 +38,7 @@ namespace Infragistics.Win.UltraWinGrid
         public TabNavigation TabNavigation { get; set; }
         public RowConnectorStyle RowConnectorStyle { get; set; }
         public bool UseFixedHeaders { get; set; }
-        public bool ColumnChooserEnabled { get; set; }
+        public DefaultableBoolean ColumnChooserEnabled { get; set; }
         public System.Drawing.Color DefaultSelectedBackColor { get; set; }
         public System.Drawing.Color DefaultSelectedForeColor { get; set; }
 
@@ -119,9 +119,9 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class GroupByBox
     {
-        public Appearance Appearance { get; set; } = new Appearance();
-        public Appearance BandLabelAppearance { get; set; } = new Appearance();
-        public Appearance PromptAppearance { get; set; } = new Appearance();
+        public AppearanceBase Appearance { get; set; } = new Appearance();
+        public AppearanceBase BandLabelAppearance { get; set; } = new Appearance();
+        public AppearanceBase PromptAppearance { get; set; } = new Appearance();
         public UIElementBorderStyle BorderStyle { get; set; }
         public bool Hidden { get; set; }
         public string Prompt { get; set; }
@@ -192,17 +192,17 @@ namespace Infragistics.Win.UltraWinGrid
         public SelectType SelectTypeCol { get; set; }
         public SelectType SelectTypeCell { get; set; }
         public HeaderClickAction HeaderClickAction { get; set; }
-        public Appearance RowAppearance { get; set; } = new Appearance();
-        public Appearance CardAreaAppearance { get; set; } = new Appearance();
-        public Appearance HeaderAppearance { get; set; } = new Appearance();
-        public Appearance ActiveRowAppearance { get; set; } = new Appearance();
-        public Appearance ActiveCellAppearance { get; set; } = new Appearance();
-        public Appearance TemplateAddRowAppearance { get; set; } = new Appearance();
-        public Appearance AddRowAppearance { get; set; } = new Appearance();
-        public Appearance CellAppearance { get; set; } = new Appearance();
-        public Appearance GroupByRowAppearance { get; set; } = new Appearance();
-        public Appearance SelectedRowAppearance { get; set; } = new Appearance();
-        public Appearance RowSelectorAppearance { get; set; } = new Appearance();
+        public AppearanceBase RowAppearance { get; set; } = new Appearance();
+        public AppearanceBase CardAreaAppearance { get; set; } = new Appearance();
+        public AppearanceBase HeaderAppearance { get; set; } = new Appearance();
+        public AppearanceBase ActiveRowAppearance { get; set; } = new Appearance();
+        public AppearanceBase ActiveCellAppearance { get; set; } = new Appearance();
+        public AppearanceBase TemplateAddRowAppearance { get; set; } = new Appearance();
+        public AppearanceBase AddRowAppearance { get; set; } = new Appearance();
+        public AppearanceBase CellAppearance { get; set; } = new Appearance();
+        public AppearanceBase GroupByRowAppearance { get; set; } = new Appearance();
+        public AppearanceBase SelectedRowAppearance { get; set; } = new Appearance();
+        public AppearanceBase RowSelectorAppearance { get; set; } = new Appearance();
         public int CellPadding { get; set; }
         public UIElementBorderStyle BorderStyleCell { get; set; }
         public UIElementBorderStyle BorderStyleRow { get; set; }
@@ -221,7 +221,7 @@ namespace Infragistics.Win.UltraWinGrid
         public FixedRowIndicator FixedRowIndicator { get; set; }
         public GroupBySummaryDisplayStyle GroupBySummaryDisplayStyle { get; set; }
         public SummaryDisplayAreas SummaryDisplayArea { get; set; }
-        public Appearance ReadOnlyCellAppearance { get; set; } = new Appearance();
+        public AppearanceBase ReadOnlyCellAppearance { get; set; } = new Appearance();
         public InvalidValueBehavior InvalidValueBehavior { get; set; }
         public AllowColSizing AllowColSizing { get; set; }
         public AllowColMoving AllowColMoving { get; set; }
@@ -233,7 +233,7 @@ namespace Infragistics.Win.UltraWinGrid
         public FixedRowStyle FixedRowStyle { get; set; }
         public FixedHeaderIndicator FixedHeaderIndicator { get; set; }
         public DefaultableBoolean CellMultiLine { get; set; }
-        public bool ActiveAppearancesEnabled { get; set; }
+        public DefaultableBoolean ActiveAppearancesEnabled { get; set; }
 
         public void ResetRowSelectorWidth()
         {
@@ -346,7 +346,7 @@ namespace Infragistics.Win.UltraWinGrid
         public bool HeaderVisible { get; set; }
         public bool Hidden { get; set; }
         public SummarySettingsCollection Summaries { get; } = new SummarySettingsCollection();
-        public Appearance SummaryFooterCaptionAppearance { get; set; } = new Appearance();
+        public AppearanceBase SummaryFooterCaptionAppearance { get; set; } = new Appearance();
         public bool SummaryFooterCaptionVisible { get; set; }
         public string SummaryFooterCaption { get; set; }
         public int MaxRows { get; set; }
@@ -424,6 +424,6 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridColumn SourceColumn { get; set; }
         public string DisplayFormat { get; set; }
         public SummaryDisplayAreas SummaryDisplayArea { get; set; }
-        public Appearance Appearance { get; set; } = new Appearance();
+        public AppearanceBase Appearance { get; set; } = new Appearance();
     }
 }

@@ -119,6 +119,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public List<ComboKeyActionMapping> KeyActionMappings { get; } = new List<ComboKeyActionMapping>();
         public UltraComboStyle DropDownStyle { get; set; }
+        public bool LimitToList { get; set; }
         public bool IsDroppedDown { get { return view.DroppedDown; } }
         public UltraGridRow SelectedRow { get { return ActiveRow; } set { ActiveRow = value; } }
 

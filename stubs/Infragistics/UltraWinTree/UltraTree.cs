@@ -91,6 +91,11 @@ namespace Infragistics.Win.UltraWinTree
         public bool Visible { get; set; } = true;
         public bool HasNodes { get { return Node.Nodes.Count > 0; } }
 
+        public void Toggle()
+        {
+            Node.Toggle();
+        }
+
         public void ResetSelected()
         {
             if (Node.TreeView != null && Node.TreeView.SelectedNode == Node)
@@ -310,7 +315,12 @@ namespace Infragistics.Win.UltraWinTree
         public TreeEventManager EventManager { get; } = new TreeEventManager();
         public Appearance Appearance { get; set; } = new Appearance();
         public UltraTreeDisplayStyle DisplayStyle { get; set; }
-        public UIElementBorderStyle BorderStyle2 { get; set; }
+        public new UIElementBorderStyle BorderStyle
+        {
+            get { return borderStyle; }
+            set { borderStyle = value; base.BorderStyle = value == UIElementBorderStyle.None ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+        private UIElementBorderStyle borderStyle;
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
 
