@@ -146,7 +146,8 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 if (newSource || band.Columns.Count == 0)
                 {
-                    PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(dataSource, dataMember, null);
+                    // The list's own properties; Mono has no overload that takes the data member.
+                    PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(list);
                     var shown = new PropertyDescriptorCollection(null);
                     foreach (PropertyDescriptor p in properties)
                     {
