@@ -20,7 +20,6 @@ using System.Security.Cryptography;
 
 using System.Collections.Generic;
 using System.Linq;
-using SelneRia.POS.Resources.Languages;
 using System.Globalization;
 using SelneRia.POS.Core.Shared.Utilities.JsonModel;
 using SelneRia.POS.Core.Shared.Services;
