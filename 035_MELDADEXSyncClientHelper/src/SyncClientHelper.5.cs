@@ -14,6 +14,7 @@ using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
 using MELDADEX.Communication.Core.Models.Field;
 using MELDADEX.Communication.Core.Models.Jobs;
+using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.SyncClientHelper.Helpers;
 using MELDADEX.SyncClientHelper.Models;
 

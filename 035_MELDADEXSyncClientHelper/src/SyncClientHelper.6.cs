@@ -18,6 +18,7 @@ using MELDADEX.Communication.Core.Models.Field;
 using MELDADEX.Communication.Core.Models.Filters;
 using MELDADEX.Communication.Core.Models.Jobs;
 using MELDADEX.Framework;
+using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.SyncClientHelper.Helpers;
 using MELDADEX.SyncClientHelper.Properties;
 using MELDADEX.SyncClientHelper.Models;

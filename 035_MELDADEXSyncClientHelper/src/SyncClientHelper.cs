@@ -12,6 +12,7 @@ using System.Xml.Linq;
 using MELDADEX.Communication.Core.Models.Jobs;
 using MELDADEX.Communication.Core.Models.Field;
 using MELDADEX.SyncClientHelper.Models;
+using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.SyncClientHelper.Helpers;
 using MELDADEX.SyncClientHelper.Models.Parameters;
 

@@ -1,5 +1,4 @@
 using CommandLine;
-using MELDADEX.Framework.Models;
 using System;
 
 namespace MELDADEX.Central.Communication.Models

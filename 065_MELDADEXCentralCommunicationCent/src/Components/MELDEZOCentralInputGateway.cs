@@ -1,6 +1,4 @@
 using MELDADEX.Central.Communication.Models;
-using MELDADEX.Communication.Core.Extensions;
-using MELDADEX.Communication.Core.Models.IntegrationModels;
 using MELDADEX.Communication.Flash.Components;
 using MELDADEX.Framework.Extensions;
 using MELDADEX.Framework.Helpers;

@@ -35,7 +35,7 @@ namespace MELDADEX.Central.Communication.Central.Managers
             config.ServiceName = "MELDADEX Central Hub";
             if (config.RuntimeConfig == null)
             {
-                config.RuntimeConfig = new Communication.Flash.Components.Services.Configurations.MELDADEXFlashRuntimeConfig();
+                config.RuntimeConfig = new MELDADEX.Communication.Flash.Components.Services.Configurations.MELDADEXFlashRuntimeConfig();
             }
             config.RuntimeConfig.BoProcessorBatchSize = 150;
             return config;

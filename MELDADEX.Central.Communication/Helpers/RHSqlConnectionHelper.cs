@@ -1,7 +1,7 @@
 using System.Data.SqlClient;
 using System.Linq;
 
-namespace MELDADEX.SyncClientHelper.Helpers
+namespace MELDADEX.Central.Communication.Helpers
 {
     public static class RHSqlConnectionHelper
     {

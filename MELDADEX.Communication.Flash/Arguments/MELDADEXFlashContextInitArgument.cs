@@ -1,0 +1,12 @@
+using MELDADEX.Communication.Flash.Components.Services.Configurations;
+using MELDADEX.Framework.Logger;
+
+namespace MELDADEX.Communication.Flash.Arguments
+{
+    public class MELDADEXFlashContextInitArgument
+    {
+        public MELDADEXFlashHubConfig Config { get; set; }
+
+        public IRMHLogger Logger { get; set; }
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Threading.Tasks;
+using MELDADEX.Communication.Flash.Arguments;
+using MELDADEX.Communication.Flash.Components.Services.Extensions;
+using MELDADEX.Communication.Flash.Models.Utilities;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace MELDADEX.Communication.Flash.Components
+{
+    /// <summary>
+    /// Loads the extension assemblies of ExtensionConfigFolder (and its sub-folders) with MEF and
+    /// serves the API extensions among them.
+    /// </summary>
+    public class MELDADEXFlashCustomService : MELDADEXFlashServiceComponent
+    {
+        public virtual string ExtensionConfigFolder => Path.Combine(AppContext.BaseDirectory, "Extensions");
+
+        public List<IRMHFlashApiExtension> ApiExtensions { get; private set; } = new List<IRMHFlashApiExtension>();
+
+        public void LoadExtensions()
+        {
+            // The folder may be written the Windows way; backslashes are separators here too.
+            var folder = ExtensionConfigFolder.Replace('\\', Path.DirectorySeparatorChar);
+            if (!Directory.Exists(folder))
+            {
+                Logger.Info($"No extension folder {folder}: no extension loaded.");
+                return;
+            }
+            var files = Directory.GetFiles(folder, "*.dll", SearchOption.AllDirectories);
+            // An extension's own dependencies are found beside it; the host's come from the host.
+            AssemblyLoadContext.Default.Resolving += (context, name) =>
+            {
+                var file = files.FirstOrDefault(o => string.Equals(Path.GetFileNameWithoutExtension(o), name.Name, StringComparison.OrdinalIgnoreCase));
+                return file == null ? null : context.LoadFromAssemblyPath(file);
+            };
+            var assemblies = files.Select(LoadAssembly).Where(o => o != null).ToList();
+            var container = new ContainerConfiguration().WithAssemblies(assemblies).CreateContainer();
+            ApiExtensions = container.GetExports<IRMHFlashApiExtension>().ToList();
+            foreach (var extension in ApiExtensions)
+            {
+                extension.Initialize(new MELDADEXFlashExtensionInitArgument { ConnectionString = Config.MainDatabaseConnectionString, Logger = Logger });
+                Logger.Info($"API extension {extension.Name} {extension.ExtensionGuid} loaded.");
+            }
+        }
+
+        /// <summary>
+        /// Runs api/extension/{name}/{action} on the API extension of that name (any case) and
+        /// writes its response.
+        /// </summary>
+        public async Task ExecuteApiAction(HttpContext context, bool isPost)
+        {
+            var name = (string)context.GetRouteValue("name");
+            var action = (string)context.GetRouteValue("action");
+            var extension = ApiExtensions.FirstOrDefault(o => string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase));
+            MELDADEXHttpResponse response;
+            try
+            {
+                response = extension == null
+                    ? new MELDADEXHttpResponse { HttpStatusCode = HttpStatusCode.NotFound, Result = $"No API extension {name}." }
+                    : isPost ? await extension.ExecutePostAction(action, context) : await extension.ExecuteGetAction(action, context);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+                response = new MELDADEXHttpResponse { HttpStatusCode = HttpStatusCode.InternalServerError, Result = ex.Message };
+            }
+            context.Response.StatusCode = (int)response.HttpStatusCode;
+            if (response.Result != null)
+            {
+                await context.Response.WriteAsync(response.Result);
+            }
+        }
+
+        private static Assembly LoadAssembly(string file)
+        {
+            try
+            {
+                // By name, so that an assembly the host already has is not loaded twice.
+                return AssemblyLoadContext.Default.LoadFromAssemblyName(AssemblyName.GetAssemblyName(file));
+            }
+            catch (BadImageFormatException)
+            {
+                return null;
+            }
+        }
+    }
+}

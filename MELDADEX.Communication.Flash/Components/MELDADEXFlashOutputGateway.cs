@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using MELDADEX.Communication.Flash.Arguments;
+using Newtonsoft.Json;
+
+namespace MELDADEX.Communication.Flash.Components
+{
+    /// <summary>
+    /// Connects this hub to the hubs its config lists under OutputGateways and shakes hands with
+    /// each of them every RuntimeConfig.HandshakeInterval seconds; the hub accepts or refuses the
+    /// answer.
+    /// </summary>
+    public class MELDADEXFlashOutputGateway : MELDADEXFlashServiceComponent
+    {
+        private MELDADEXFlashHub hub;
+        private CancellationTokenSource cancellation;
+
+        public List<MELDADEXFlashOutputWire> OutputWires { get; } = new List<MELDADEXFlashOutputWire>();
+
+        public void Initialize(MELDADEXFlashOutputGatewayInitArgument argument)
+        {
+            OnInitialize(argument);
+        }
+
+        protected virtual void OnInitialize(MELDADEXFlashOutputGatewayInitArgument argument)
+        {
+            hub = argument.Hub;
+            foreach (var gateway in Config.OutputGateways)
+            {
+                OutputWires.Add(new MELDADEXFlashOutputWire { ToService = argument.ProxyManager.GetServiceProxy(gateway) });
+            }
+        }
+
+        public void Start()
+        {
+            if (OutputWires.Count == 0)
+            {
+                return;
+            }
+            cancellation = new CancellationTokenSource();
+            var token = cancellation.Token;
+            Task.Run(async () =>
+            {
+                while (!token.IsCancellationRequested)
+                {
+                    OnWireHandshake();
+                    await Task.Delay(TimeSpan.FromSeconds(Config.RuntimeConfig.HandshakeInterval), token).ContinueWith(_ => { });
+                }
+            });
+        }
+
+        public void Stop()
+        {
+            cancellation?.Cancel();
+        }
+
+        protected virtual void OnWireHandshake()
+        {
+            foreach (var wire in OutputWires)
+            {
+                var request = hub.CreateHandshakeDTO(wire.ToService.ToDestination.StoreID);
+                var answer = wire.ToService.Handshake(JsonConvert.SerializeObject(request));
+                var package = answer == null ? null : hub.DeserializeHandshakeDTO(answer);
+                wire.IsHandshake = package != null && hub.OverseaHandshake(package).GetAwaiter().GetResult().IsSuccess;
+            }
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using MELDADEX.Communication.Core.Models;
+using MELDADEX.Communication.Flash.Components.Services.Configurations;
+using Newtonsoft.Json;
+
+namespace MELDADEX.Communication.Flash.Managers
+{
+    /// <summary>
+    /// Reads the hub's config file (JSON); where there is none, creates a config and writes it
+    /// there. The config is then validated and repaired.
+    /// </summary>
+    public abstract class MELDADEXFlashConfigManager<THubConfig> : IRMHFlashConfigManager
+        where THubConfig : MELDADEXFlashHubConfig, new()
+    {
+        public virtual string DefaultConfigFile { get; protected set; }
+
+        public string ConfigFile { get; private set; }
+
+        public THubConfig HubConfig { get; private set; }
+
+        MELDADEXFlashHubConfig IRMHFlashConfigManager.HubConfig => HubConfig;
+
+        public void Initialize(string configFile)
+        {
+            ConfigFile = string.IsNullOrWhiteSpace(configFile) ? DefaultConfigFile : configFile;
+            if (File.Exists(ConfigFile))
+            {
+                HubConfig = ReadConfig(ConfigFile);
+            }
+            else
+            {
+                HubConfig = OnCreateHubConfig();
+                File.WriteAllText(ConfigFile, JsonConvert.SerializeObject(HubConfig, Formatting.Indented));
+            }
+            OnValidateAndRepairConfigFile(HubConfig).GetAwaiter().GetResult();
+        }
+
+        protected virtual string GetDestinationName(Destination destination)
+        {
+            return destination.Equals(Destination.Central) ? "Central" : $"Store{destination.StoreID}";
+        }
+
+        protected virtual string GetDestinationFriendlyName(Destination destination)
+        {
+            return destination.Equals(Destination.Central) ? "Central" : $"Store {destination.StoreID}";
+        }
+
+        protected virtual THubConfig OnCreateHubConfig()
+        {
+            return new THubConfig { ServiceId = Guid.NewGuid(), RuntimeConfig = new MELDADEXFlashRuntimeConfig() };
+        }
+
+        protected virtual Task OnValidateAndRepairConfigFile(THubConfig hubConfig)
+        {
+            if (hubConfig.RuntimeConfig == null)
+            {
+                hubConfig.RuntimeConfig = new MELDADEXFlashRuntimeConfig();
+            }
+            return Task.CompletedTask;
+        }
+
+        protected virtual THubConfig ReadConfig(string configFile)
+        {
+            return JsonConvert.DeserializeObject<THubConfig>(File.ReadAllText(configFile));
+        }
+    }
+}
