@@ -1,0 +1,50 @@
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace CentralCommunication.Tests
+{
+    /// <summary>
+    /// The central hub as store hubs and clients reach it.
+    /// </summary>
+    [Collection("central service")]
+    public class CentralHubTests
+    {
+        private readonly CentralServiceFixture service;
+
+        public CentralHubTests(CentralServiceFixture service)
+        {
+            this.service = service;
+        }
+
+        [Theory]
+        [InlineData(false, HttpStatusCode.Forbidden)]
+        [InlineData(true, HttpStatusCode.OK)]
+        public async Task A_store_whose_handshake_says_it_is_not_active_is_refused(bool isStoreActive, HttpStatusCode expected)
+        {
+            var handshake = $"{{ \"FromDestination\": 5, \"Destination\": 0, \"Version\": \"1.0\", \"IsStoreActive\": {isStoreActive.ToString().ToLower()} }}";
+
+            var response = await service.Client.PostAsync("api/hub/handshake", new StringContent(handshake, Encoding.UTF8, "application/json"));
+
+            Assert.Equal(expected, response.StatusCode);
+            if (isStoreActive)
+            {
+                Assert.Equal(0, (int)JObject.Parse(await response.Content.ReadAsStringAsync())["FromDestination"]);
+            }
+        }
+
+        [Fact]
+        public async Task An_extension_is_found_by_its_name_in_any_case_and_an_unknown_one_is_not()
+        {
+            var known = await service.Client.GetAsync("api/extension/ReturnsAndAvailabilty/StoreAvailability?ilc=none");
+            var unknown = await service.Client.GetAsync("api/extension/nosuchextension/ping");
+
+            Assert.Equal(HttpStatusCode.OK, known.StatusCode);
+            Assert.Equal("[]", await known.Content.ReadAsStringAsync());
+            Assert.Equal(HttpStatusCode.NotFound, unknown.StatusCode);
+        }
+    }
+}
