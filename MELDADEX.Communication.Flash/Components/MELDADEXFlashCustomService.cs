@@ -41,7 +41,9 @@ namespace MELDADEX.Communication.Flash.Components
                 var file = files.FirstOrDefault(o => string.Equals(Path.GetFileNameWithoutExtension(o), name.Name, StringComparison.OrdinalIgnoreCase));
                 return file == null ? null : context.LoadFromAssemblyPath(file);
             };
-            var assemblies = files.Select(LoadAssembly).Where(o => o != null).ToList();
+            // Dependencies whose types need what this platform lacks (WPF) stay loadable for the
+            // extensions that call into them, but are not searched for exports.
+            var assemblies = files.Select(LoadAssembly).Where(o => o != null && HasLoadableTypes(o)).ToList();
             var container = new ContainerConfiguration().WithAssemblies(assemblies).CreateContainer();
             ApiExtensions = container.GetExports<IRMHFlashApiExtension>().ToList();
             foreach (var extension in ApiExtensions)
@@ -76,6 +78,18 @@ namespace MELDADEX.Communication.Flash.Components
             if (response.Result != null)
             {
                 await context.Response.WriteAsync(response.Result);
+            }
+        }
+
+        private static bool HasLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.DefinedTypes.Any();
+            }
+            catch (ReflectionTypeLoadException)
+            {
+                return false;
             }
         }
 

@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MELDADEX.Central.Communication.Central;
+using MELDADEX.Central.Communication.Central.ApiExtension.GV;
 using MELDADEX.Central.Communication.Central.ApiExtension.RA;
 using Xunit;
 
@@ -29,7 +30,7 @@ namespace CentralCommunication.Tests
         {
             var folder = Path.Combine(Path.GetTempPath(), "central-communication-tests-" + Guid.NewGuid().ToString("N"));
             var extensions = Directory.CreateDirectory(Path.Combine(folder, "Extensions")).FullName;
-            foreach (var assembly in new[] { typeof(CentralReturnsAndAvailabiltyExtension).Assembly })
+            foreach (var assembly in new[] { typeof(CentralReturnsAndAvailabiltyExtension).Assembly, typeof(CentralGVExtension).Assembly })
             {
                 File.Copy(assembly.Location, Path.Combine(extensions, Path.GetFileName(assembly.Location)));
             }

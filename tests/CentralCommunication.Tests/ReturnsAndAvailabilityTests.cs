@@ -32,10 +32,11 @@ namespace CentralCommunication.Tests
 
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             var rows = JArray.Parse(await response.Content.ReadAsStringAsync());
-            var row = Assert.Single(rows);
-            Assert.Equal(active, (int)row["storeid"]);
-            Assert.Equal(7, (double)row["quantity"]);
-            Assert.Equal("North", (string)row["NAME"]);
+            // Column names as SQL Server gives them, whatever their case.
+            var row = (JObject)Assert.Single(rows);
+            Assert.Equal(active, (int)row.GetValue("storeid", StringComparison.OrdinalIgnoreCase));
+            Assert.Equal(7, (double)row.GetValue("quantity", StringComparison.OrdinalIgnoreCase));
+            Assert.Equal("North", (string)row.GetValue("name", StringComparison.OrdinalIgnoreCase));
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.General;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using MELDADEX.Framework.SQL;
 using System.Runtime.CompilerServices;
 
 namespace MELDADEX.Central.Communication.Central.ApiExtension.GV.Helpers

@@ -1,4 +1,3 @@
-using MELDADEX.Central.Communication.Central.ApiExtension.DGBase;
 using System;
 using System.Data.SqlClient;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using MELDADEX.Central.Communication.Central.ApiExtension.DGBase;
 using System.ComponentModel.DataAnnotations;
 
 namespace MELDADEX.Central.Communication.Central.ApiExtension.GV.Models

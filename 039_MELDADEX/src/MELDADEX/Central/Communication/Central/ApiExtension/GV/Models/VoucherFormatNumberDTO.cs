@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using MELDADEX.Central.Communication.Central.ApiExtension.DGBase;
 
 namespace MELDADEX.Central.Communication.Central.ApiExtension.GV.Models
 {
