@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -18,6 +19,16 @@ namespace CentralCommunication.Tests
         public CentralHubTests(CentralServiceFixture service)
         {
             this.service = service;
+        }
+
+        [Fact]
+        public void Starting_the_hub_puts_the_central_database_in_central_mode_at_its_address()
+        {
+            var configuration = XElement.Parse((string)service.Scalar("SELECT CAST(XmlData AS NVARCHAR(MAX)) FROM ConfigurationExt"));
+
+            Assert.Equal("1", (string)configuration.Element("CentralMode"));
+            Assert.Equal(service.Client.BaseAddress.ToString(), (string)configuration.Element("ServerURL"));
+            Assert.Equal(service.Client.BaseAddress.ToString(), (string)configuration.Element("HubURL"));
         }
 
         [Theory]
