@@ -8,7 +8,7 @@ namespace MELDADEX.Framework.Helpers
     public static class ServiceHelper
     {
         /// <summary>
-        /// Lets outgoing HTTPS calls use TLS 1.2 and later and stops the client from waiting for
+        /// Lets outgoing HTTPS calls use TLS 1.2 and stops the client from waiting for
         /// "100 Continue" before it sends a request body.
         /// </summary>
         public static void ServicePointManager_Init()
@@ -16,7 +16,6 @@ namespace MELDADEX.Framework.Helpers
 #pragma warning disable SYSLIB0014
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
             ServicePointManager.Expect100Continue = false;
-            ServicePointManager.DefaultConnectionLimit = 100;
 #pragma warning restore SYSLIB0014
         }
     }
