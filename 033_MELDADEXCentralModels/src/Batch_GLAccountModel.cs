@@ -5,5 +5,6 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class Batch_GLAccountModel : SynchronizableModel
     {
+        public int HQID { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class CurrencyModel : SynchronizableModel
     {
+        public string Description { get; set; }
+        public int ID { get; set; }
     }
 }

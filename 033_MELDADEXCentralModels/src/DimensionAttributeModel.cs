@@ -5,5 +5,9 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class DimensionAttributeModel : SynchronizableModel
     {
+        public string Attribute { get; set; }
+        public string Code { get; set; }
+        public int DimensionID { get; set; }
+        public int ID { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class ICW_DimDetailModel : SynchronizableModel
     {
+        public int DimID { get; set; }
+        public int ID { get; set; }
     }
 }

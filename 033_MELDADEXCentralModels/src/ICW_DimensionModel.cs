@@ -5,5 +5,8 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class ICW_DimensionModel : SynchronizableModel
     {
+        public int ID { get; set; }
+        public string Title { get; set; }
+        public int Type { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class ItemDynamicField : SynchronizableModel
     {
+        public object Value { get; set; }
     }
 }

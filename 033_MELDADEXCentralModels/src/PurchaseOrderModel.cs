@@ -5,5 +5,7 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class PurchaseOrderModel : SynchronizableModel
     {
+        public int ID { get; set; }
+        public int StoreID { get; set; }
     }
 }

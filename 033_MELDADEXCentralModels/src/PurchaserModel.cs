@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -5,5 +6,8 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class PurchaserModel : SynchronizableModel
     {
+        public string ExtCode { get; set; }
+        public int ID { get; set; }
+        public DateTime LastUpdated { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class ShippingServiceModel : SynchronizableModel
     {
+        public int CarrierID { get; set; }
+        public int ID { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class StoreGroupModel : SynchronizableModel
     {
+        public int ID { get; set; }
+        public System.Collections.Generic.List<StoreGroupStoreListModel> dsStoreGroup { get; set; } = new System.Collections.Generic.List<StoreGroupStoreListModel>();
     }
 }

@@ -5,5 +5,9 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class StorePrices
     {
+        public decimal Cost { get; set; }
+        public int ItemTaxID { get; set; }
+        public decimal Price { get; set; }
+        public decimal ProfitMargin { get; set; }
     }
 }

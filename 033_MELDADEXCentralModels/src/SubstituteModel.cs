@@ -5,5 +5,7 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class SubstituteModel : SynchronizableModel
     {
+        public int ItemID { get; set; }
+        public int SubstituteItemID { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class SupplierItemModel : SynchronizableModel
     {
+        public int Id { get; set; }
+        public int ItemId { get; set; }
+        public int SupplierId { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -5,5 +6,8 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class TenderModel : SynchronizableModel
     {
+        public int CurrencyID { get; set; }
+        public int ID { get; set; }
+        public List<TenderDenominationsModel> tenderDenomination { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace MELDADEX.Central.Models
     public class WorksheetModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public string Title { get; set; }
     }
 }

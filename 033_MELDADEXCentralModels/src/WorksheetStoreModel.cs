@@ -5,5 +5,6 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class WorksheetStoreModel : SynchronizableModel
     {
+        public int ID { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class WorksheetUpdateItemPricesModel : SynchronizableModel
     {
+        public int ID { get; set; }
+        public decimal Price { get; set; }
+        public decimal Cost { get; set; }
     }
 }

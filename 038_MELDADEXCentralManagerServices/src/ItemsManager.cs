@@ -288,7 +288,7 @@ namespace MELDADEX.Central.Manager.Services
             await _itemCommands.UpdateItemHQAsync(context, item);
 
             var perStore = SeparateChangedFieldsPerStore(itemDynamicValues);
-            var itemGetters = _dynamicProperties.GetPropertyGetters<ItemModel>(includeAllProperties: false);
+            var itemGetters = _dynamicProperties.GetPropertyGetters<ItemModel>(canBeReadOnly: false);
             var itemDynamicSetters = _dynamicProperties.GetPropertySetters<ItemDynamicModel>();
 
             var entities = new List<Tuple<Guid, string>>();

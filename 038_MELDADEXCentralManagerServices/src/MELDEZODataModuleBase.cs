@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System;
-using MELDADEX.Central.Communication.RMSP.Jobs;
-using MELDADEX.Central.Core;
 using MELDADEX.Central.FlashBridge.Components;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;

@@ -26,7 +26,7 @@ namespace MELDADEX.Central.Manager.Services
         /// </summary>
         /// <param name="storeId">Store ID to crypt in the Guid.</param>
         /// <returns>Generated Guid.</returns>
-        public static Guid GenerateSyncGuid(ushort storeId)
+        public static Guid GenerateSyncGuid(ushort storeId = 0)
         {
             // This overload has no range check. A store ID above 0xFFF gives four hex digits and a
             // 37-character string, which Guid.Parse rejects.

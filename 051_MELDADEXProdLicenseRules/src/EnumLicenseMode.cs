@@ -9,5 +9,6 @@ namespace MELDADEX.ProdLicense.Rules
         LicenseModeRegistered = 1,
         LicenseModeUnregistered = 2,
         LicenseModeExpired = 3,
+        TRAIL = 4,
     }
 }

@@ -7,6 +7,8 @@ namespace MELDADEX.ProdLicense.Rules
     {
         None = 0,
         Perpetual = 1,
-        Subscription = 2
+        Subscription = 2,
+        STORES = 3,
+        TERMINALS = 4
     }
 }

@@ -7,5 +7,6 @@ namespace MELDADEX.ProdLicense.Rules
     {
         DatabaseSpecific = 0,
         MachineSpecific = 1,
+        Use,
     }
 }

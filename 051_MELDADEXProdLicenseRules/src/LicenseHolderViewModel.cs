@@ -5,5 +5,6 @@ namespace MELDADEX.ProdLicense.Rules
     /// </summary>
     public class LicenseHolderViewModel
     {
+        public int RecID { get; set; }
     }
 }

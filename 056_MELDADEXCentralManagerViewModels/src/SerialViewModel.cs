@@ -5,5 +5,6 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class SerialViewModel
     {
+        public int AutoID { get; set; }
     }
 }

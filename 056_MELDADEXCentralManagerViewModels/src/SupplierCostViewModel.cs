@@ -3,7 +3,7 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// <summary>
     /// A supplier's cost of an item as the purchase tab lists it.
     /// </summary>
-    public class SupplierCostViewModel
+    public class SupplierCostViewModel : MELDADEX.Central.Models.SupplierCostModel
     {
     }
 }

@@ -3,7 +3,8 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// <summary>
     /// A supplier discount as the supplier discount screen lists it.
     /// </summary>
-    public class SupplierDiscountViewModel
+    public class SupplierDiscountViewModel : MELDADEX.Central.Models.SynchronizableModel
     {
+        public int ID { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace MELDADEX.Central.Manager.Interfaces
         /// Defaults: -1 for explicitlyRequestedStoreId and null for foreignKeys and tableName.
         /// Extra arguments go into the params array.
         /// </summary>
-        Task InsertSynchronizableEntityAsyncV2<T>(IMeldadexTransactionContext context, T entity, Destination destination,
+        Task InsertSynchronizableEntityAsyncV2<T>(IMeldadexTransactionContext context, T entity, Destination destination = null,
             IDictionary<string, Guid> foreignKeys = null, int explicitlyRequestedStoreId = -1, string tableName = null,
             params object[] parameters) where T : SynchronizableModel;
 
@@ -24,7 +24,7 @@ namespace MELDADEX.Central.Manager.Interfaces
         /// gettersOfChanged has the same type that
         /// IPartialUpdateManager.GetGettersOfTheChangedFields returns.
         /// </summary>
-        Task UpdateSynchronizableEntityAsyncV2<T>(IMeldadexTransactionContext context, T entity, Destination destination,
+        Task UpdateSynchronizableEntityAsyncV2<T>(IMeldadexTransactionContext context, T entity, Destination destination = null,
             IDictionary<string, Guid> foreignKeys = null, int explicitlyRequestedStoreId = -1,
             IDictionary<string, Func<object, object>> gettersOfChanged = null, string tableName = null,
             params object[] parameters) where T : SynchronizableModel;
@@ -39,7 +39,7 @@ namespace MELDADEX.Central.Manager.Interfaces
         Task DeactiveStoreGroup(List<Tuple<Guid, string>> entities, IEnumerable<int> storesInStoreGroup,
             SqlTransaction transaction = null);
 
-        Task DeleteSynchronizableEntityAsyncV2<T>(IMeldadexTransactionContext context, T entity, Destination destination,
+        Task DeleteSynchronizableEntityAsyncV2<T>(IMeldadexTransactionContext context, T entity, Destination destination = null,
             IDictionary<string, Guid> foreignKeys = null, int explicitlyRequestedStoreId = -1, string tableName = null,
             params object[] parameters) where T : SynchronizableModel;
 

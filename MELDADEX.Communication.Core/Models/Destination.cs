@@ -14,12 +14,23 @@ namespace MELDADEX.Communication.Core.Models
         private const int GlobalDistributionID = -1;
         private const int StoreGroupID = -2;
         private const int GlobalCatalogID = -3;
+        private const int NoneID = -4;
 
         private readonly GlobalCatalogEntity globalCatalogEntity;
 
         public static Destination Central => new Destination(0);
 
         public static Destination GlobalDistribution => new Destination(GlobalDistributionID);
+
+        /// <summary>
+        /// The stores that hold the job's rows in the global catalog.
+        /// </summary>
+        public static Destination GlobalCatalog => new Destination(GlobalCatalogID);
+
+        /// <summary>
+        /// No destination given: the sender picks it (the entity's store groups, else every store).
+        /// </summary>
+        public static Destination None => new Destination(NoneID);
 
         public Destination(int storeID)
         {
@@ -68,6 +79,16 @@ namespace MELDADEX.Communication.Core.Models
         public override bool Equals(object obj)
         {
             return Equals(obj as Destination);
+        }
+
+        public static bool operator ==(Destination left, Destination right)
+        {
+            return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && left.Equals(right));
+        }
+
+        public static bool operator !=(Destination left, Destination right)
+        {
+            return !(left == right);
         }
 
         public override int GetHashCode()

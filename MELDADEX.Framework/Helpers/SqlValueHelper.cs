@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 
 namespace MELDADEX.Framework.Helpers
@@ -13,6 +14,15 @@ namespace MELDADEX.Framework.Helpers
         public static string ToSQLString(decimal value)
         {
             return value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// A date and time as ISO 8601 ("2024-05-01T13:30:00.000"), which SQL Server reads the same
+        /// way whatever its language.
+        /// </summary>
+        public static string ToSQLString(DateTime value)
+        {
+            return value.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Models.Configuration
 {
     /// <summary>
@@ -5,5 +6,6 @@ namespace MELDADEX.Central.Models.Configuration
     /// </summary>
     public class ConfigurationModel : ConfigurationSynchronizableModel
     {
+        public DateTime LastUpdated { get; set; }
     }
 }

@@ -352,5 +352,6 @@ namespace MELDADEX.Central.Models.Customer
             Zip = string.Empty;
             LastUpdated = DateTime.Now;
         }
+        public bool IsDeleted { get; set; }
     }
 }

@@ -8,5 +8,8 @@ namespace MELDADEX.Central.Models.Enums
         Success,
         ErrorEmptyDatabase,
         ErrorInvalidConnection,
+        DbCheckFailed,
+        OK,
+        SqlCheckFailed,
     }
 }

@@ -9,6 +9,7 @@ namespace MELDADEX.Central.Models.Enums
         Comment,
         Matrix,
         Item,
-        Charge
+        Charge,
+        ItemClass,
     }
 }

@@ -7,6 +7,7 @@ namespace MELDADEX.Central.Models.Enums
     {
         StoreManager,
         POS,
-        Central
+        Central,
+        User,
     }
 }

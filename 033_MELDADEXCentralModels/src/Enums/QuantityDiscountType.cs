@@ -12,6 +12,8 @@ namespace MELDADEX.Central.Models.Enums
         MixAndMatchUnitPrice = 1,
         BuyXGetYForZUnitPrice = 2,
         MixAndMatchPercentOff = 3,
-        BuyXGetYForZPercentOff = 4
+        BuyXGetYForZPercentOff = 4,
+        NA,
+        Sales,
     }
 }

@@ -7,6 +7,8 @@ namespace MELDADEX.Central.Models.Enums
     {
         NoSale = 0,
         OnSaleAccordingToStartEndDates = 1,
-        OnSaleAccordingToRevolvingSchedule = 2
+        OnSaleAccordingToRevolvingSchedule = 2,
+        DateRange,
+        ItemSales,
     }
 }

@@ -7,6 +7,8 @@ namespace MELDADEX.Central.Models.Enums
     {
         SelectedSupplier = 0,
         PrimarySupplier,
-        LowestCostSupplier
+        LowestCostSupplier,
+        Minimum,
+        Selected,
     }
 }

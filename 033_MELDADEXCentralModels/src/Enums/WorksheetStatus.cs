@@ -12,5 +12,9 @@ namespace MELDADEX.Central.Models.Enums
         CompletedWithErrors = 5,
         CompletedWithWarnings = 6,
         AckAndFiled = 7,
+        Generated,
+        Processed,
+        Processed_Failed,
+        toacknowledge,
     }
 }

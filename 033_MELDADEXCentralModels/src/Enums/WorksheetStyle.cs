@@ -20,5 +20,6 @@ namespace MELDADEX.Central.Models.Enums
         Worksheet261_DownloadItems = 261,
         Worksheet321_ChangeItemBlockSales = 321, //Not included in 'Run Without Shutting Down'
         Worksheet322_ChangeItemDiscounts = 322,  //Not included in 'Run Without Shutting Down'
+        Future,
     }
 }

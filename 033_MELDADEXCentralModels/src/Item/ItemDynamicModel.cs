@@ -91,5 +91,39 @@ namespace MELDADEX.Central.Models.Item
         public decimal BuydownPrice { get; set; }
 
         public double BuydownQuantity { get; set; }
+
+        /// <summary>
+        /// The item as this store sees it: the store's prices, costs, tax, sale and quantities
+        /// under the item's sync guid.
+        /// </summary>
+        public ItemModel CloneAsItem(Guid itemSyncGuid)
+        {
+            return new ItemModel
+            {
+                ID = ItemID,
+                SyncGuid = itemSyncGuid,
+                TaxID = TaxID,
+                Quantity = Quantity,
+                QuantityCommitted = QuantityCommitted,
+                ReorderPoint = ReorderPoint,
+                RestockLevel = RestockLevel,
+                LastReceived = LastReceived,
+                LastSold = LastSold,
+                Price = Price,
+                Cost = Cost,
+                PriceA = PriceLevelA,
+                PriceB = PriceLevelB,
+                PriceC = PriceLevelC,
+                MSRP = MSRP,
+                SalePrice = SalePrice,
+                SaleType = (Enums.SaleType)SaleType,
+                SaleStartDate = SaleStartDate,
+                SaleEndDate = SaleEndDate,
+                PriceLowerBound = LowerBound,
+                PriceUpperBound = UpperBound,
+                BuydownPrice = BuydownPrice,
+                BuydownQuantity = BuydownQuantity
+            };
+        }
     }
 }

@@ -279,5 +279,40 @@ namespace MELDADEX.Central.Models.Item
 		{
 			return (ItemModel)this.MemberwiseClone();
 		}
+
+		/// <summary>
+		/// The item's row for one store (ItemDynamic): its prices, costs, tax, sale and reorder
+		/// levels, under the given sync guid; the quantities are copied only when asked.
+		/// </summary>
+		public ItemDynamicModel CloneAsItemDynamic(int storeId, Guid syncGuid, bool copyQuantities = true)
+		{
+			return new ItemDynamicModel
+			{
+				ItemID = ID,
+				StoreID = storeId,
+				SyncGuid = syncGuid,
+				TaxID = TaxID,
+				Quantity = copyQuantities ? Quantity : 0,
+				QuantityCommitted = copyQuantities ? QuantityCommitted : 0,
+				ReorderPoint = ReorderPoint,
+				RestockLevel = RestockLevel,
+				LastReceived = LastReceived,
+				LastSold = LastSold,
+				Price = Price,
+				Cost = Cost,
+				PriceLevelA = PriceA,
+				PriceLevelB = PriceB,
+				PriceLevelC = PriceC,
+				MSRP = MSRP,
+				SalePrice = SalePrice,
+				SaleType = (int)SaleType,
+				SaleStartDate = SaleStartDate,
+				SaleEndDate = SaleEndDate,
+				LowerBound = PriceLowerBound,
+				UpperBound = PriceUpperBound,
+				BuydownPrice = BuydownPrice,
+				BuydownQuantity = BuydownQuantity
+			};
+		}
 	}
 }

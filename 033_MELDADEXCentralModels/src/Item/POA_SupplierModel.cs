@@ -22,7 +22,7 @@ namespace MELDADEX.Central.Models.Item
         public decimal MinOrderValue { get; set; }
         public bool Inactive { get; set; }
         public int HQId { get; set; }
-        Func<IEnumerable<int>> Interface.IEntityStoreGroupAssociatedStores.Stores { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
         bool Interface.IEntityStoreGroupAssociatedStores.IsPrimaryEntity => true;
     }
 }

@@ -53,11 +53,9 @@ namespace MELDADEX.Central.Models.Item
         public string Zip { get; set; }
         public bool Inactive { get; set; }
         /// <summary>
-        /// Implemented explicitly, so Stores is reachable only through an
-        /// IEntityStoreGroupAssociatedStores reference. It holds a function that callers must
-        /// invoke, and it is null until assigned.
+        /// Holds a function that callers must invoke, and it is null until assigned.
         /// </summary>
-        Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
         /// <summary>
         /// This is getter-only with an initializer, so every supplier reports itself as the primary
         /// entity and cannot change that.

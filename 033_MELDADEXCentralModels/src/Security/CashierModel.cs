@@ -73,10 +73,10 @@ namespace MELDADEX.Central.Models.Security
         public int UserPrivileges { get; set; }
 
         /// <summary>
-        /// Stores and IsPrimaryEntity are implemented explicitly, so they are reachable only
-        /// through the interface.
+        /// IsPrimaryEntity is implemented explicitly, so it is reachable only through the
+        /// interface; Stores is public.
         /// </summary>
-        Func<IEnumerable<int>> Interface.IEntityStoreGroupAssociatedStores.Stores { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
 
         bool Interface.IEntityStoreGroupAssociatedStores.IsPrimaryEntity => true;
 

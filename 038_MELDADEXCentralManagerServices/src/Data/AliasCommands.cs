@@ -82,7 +82,7 @@ SELECT Ident_current('Alias')";
             if (isSync)
             {
                 var forKeys = await GetForeignKeysAsync(context, alias.ItemID);
-                await _jobs.UpdateSynchronizableEntityAsyncV2(context, alias, Destination.None, forKeys, changedFields: changeFields);
+                await _jobs.UpdateSynchronizableEntityAsyncV2(context, alias, Destination.None, forKeys, gettersOfChanged: changeFields);
             }
         }
 

@@ -15,6 +15,7 @@ namespace MELDADEX.Central.Manager.Services.Data
     using MELDADEX.Central.Manager.Interfaces.Extensions;
     using MELDADEX.Central.Manager.Services.Extensions;
     using MELDADEX.Central.Models;
+    using MELDADEX.Communication.Core.Models;
 
     using UpdatedFieldsExtension = MELDADEX.Central.Manager.Services.Extensions.UpdatedFieldsExtension;
 
@@ -110,7 +111,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                 await context.Connection.ExecuteAsync($@"
                     UPDATE {TableName} SET {changedFields.GenerateUpdateSql()} WHERE {Key}= @{Key}", model, context.Transaction);
             }
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, model, Destination.None, foreignKeys, tableName: TableName,updatedFields: changedFields);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, model, Destination.None, foreignKeys, tableName: TableName,gettersOfChanged: changedFields);
         }
 
         /// <summary>
@@ -181,7 +182,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                 await context.Connection.ExecuteAsync($@"
                     UPDATE {TableName} SET {changedFields.GenerateUpdateSql()} WHERE {Key}= @{Key}", model, context.Transaction);
             }
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, model, Destination.None, null, -1, tableName: TableName, updatedFields: changedFields);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, model, Destination.None, null, -1, tableName: TableName, gettersOfChanged: changedFields);
         }
         
 

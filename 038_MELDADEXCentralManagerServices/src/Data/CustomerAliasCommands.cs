@@ -16,7 +16,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// The column names come from the model's property names via nameof, so renaming a property
         /// changes the column written. ID is not in the list.
         /// </summary>
-        private string[] columns = new string[] { nameof(CustomerAliasModel.AccountNumber), nameof(CustomerAliasModel.AccountAlias), nameof(CustomerAliasModel.SyncGUID) };
+        private string[] columns = new string[] { nameof(CustomerAliasModel.AccountNumber), nameof(CustomerAliasModel.AccountAlias), nameof(CustomerAliasModel.SyncGuid) };
 
         public CustomerAliasCommands(IDistributedDataOperationManager jobs, IPartialUpdateManager partialUpdateManager) : base(jobs, partialUpdateManager)
         {

@@ -314,7 +314,7 @@ VALUES        (@Title,@FirstName,@LastName,@Company,@Zip,@Country,@PhoneNumber,@
             // The non-deleted addresses and all aliases travel as parameters with the partial
             // customer change.
             await _jobs.UpdateSynchronizableEntityAsyncV2(context, customer, Destination.GlobalCatalog,
-                foreignKeys, partialFieldsAndGetters: changedFields, parameters: lParameters.ToArray());
+                foreignKeys, gettersOfChanged: changedFields, parameters: lParameters.ToArray());
         }
 
         /// <summary>

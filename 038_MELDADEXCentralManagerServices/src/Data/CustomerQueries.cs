@@ -70,7 +70,7 @@ ORDER BY [Transaction].Time DESC";
         {
             // Returns at most 2500 transaction lines, newest first. The cap counts item lines, not
             // transactions, so one large sale can use many of the rows.
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 // Dapper buffers results by default, so the rows are read before the connection is
@@ -83,7 +83,7 @@ ORDER BY [Transaction].Time DESC";
         /// <see cref="MELDADEX.Central.Manager.Interfaces.Data.ICustomerQueries.GetModelByAccountNumberAsync(string)"/>
         public async Task<CustomerModel> GetModelByAccountNumberAsync(string accountNumber)
         {
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 return await sql.QueryFirstOrDefaultAsync<CustomerModel>(SqlSelectByAccountNumber, new { AccountNumber = accountNumber });
@@ -93,7 +93,7 @@ ORDER BY [Transaction].Time DESC";
         /// <inheritdoc />
         public async Task<CustomerModel> GetFullModelByIDAsync(int id)
         {
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 var customer = await
@@ -122,7 +122,7 @@ ORDER BY [Transaction].Time DESC";
         /// <see cref="MELDADEX.Central.Manager.Interfaces.Data.ICustomerQueries.GetFullModelByAccountNumberAsync(string)"/>
         public async Task<CustomerModel> GetFullModelByAccountNumberAsync(string accountNumber)
         {
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 var customer = await
@@ -162,7 +162,7 @@ ORDER BY [Transaction].Time DESC";
             "A.CustomDate1, A.CustomDate2, A.CustomDate3, A.CustomDate4, A.CustomDate5 FROM CUSTOMER A " +
             "LEFT JOIN [CustomerExt] cExt ON A.AutoID=cExt.CustomerID";
 
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 var matchValue = string.Empty;
@@ -236,7 +236,7 @@ ORDER BY [Transaction].Time DESC";
         /// <see cref="MELDADEX.Central.Manager.Interfaces.Data.ICustomerQueries.SelectCustAccNumAliasSearch(string)"/>
         async Task<DataSet> ICustomerQueries.SelectCustAccNumAliasSearch(string Search)
         {
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 SqlCommand cmd = new SqlCommand()

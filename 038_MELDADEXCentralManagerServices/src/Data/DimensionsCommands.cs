@@ -77,7 +77,7 @@ SELECT Ident_current('DimensionAttribute')";
             // the empty change list.
             if (changed.Count > 0)
                 await context.Connection.ExecuteAsync(sqlUpdateDimension.Replace("{UPDATED_FIELDS}", changed.GenerateUpdateSql()), dimension, context.Transaction);
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, dimension, updatedFields: changed);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, dimension, gettersOfChanged: changed);
         }
 
         async Task IDimensionsCommands.UpdateDimensionAttributesAsync(IMeldadexTransactionContext context, DimensionAttributeModel dimAttribute)
@@ -88,7 +88,7 @@ SELECT Ident_current('DimensionAttribute')";
             if (changed.Count > 0)
                 await context.Connection.ExecuteAsync(sqlUpdateDimensionAttributes.Replace("{UPDATED_FIELDS}", changed.GenerateUpdateSql()), dimAttribute, context.Transaction);
             var fkeys = await GetForeignKeysAsync(context, dimAttribute.DimensionID);
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, dimAttribute, Destination.None, fkeys, updatedFields: changed);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, dimAttribute, Destination.None, fkeys, gettersOfChanged: changed);
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                     sqlUpdateQtyDiscount.Replace("{UPDATED_FIELDS}", changedFields.GenerateUpdateSql()), discount, context.Transaction);
             }
 
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, discount,updatedFields: changedFields);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, discount,gettersOfChanged: changedFields);
         }
 
     }

@@ -363,10 +363,10 @@ ELSE
         }
 
         async Task IItemCommands.InsertItemJobAsync(IMeldadexTransactionContext context, ItemModel item, int storeId, params object[] parameters) =>
-            await _jobs.InsertSynchronizableEntityAsyncV2(context, item, storeId: storeId, customData: parameters);
+            await _jobs.InsertSynchronizableEntityAsyncV2(context, item, explicitlyRequestedStoreId: storeId, parameters: parameters);
 
         async Task IItemCommands.UpdateItemJobAsync(IMeldadexTransactionContext context, ItemModel item, int storeId, params object[] parameters) =>
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, item, storeId: storeId, customData: parameters);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, item, explicitlyRequestedStoreId: storeId, parameters: parameters);
 
         /// <summary>
         /// Reads the stored row through the same transaction and compares it with item, so only
@@ -641,7 +641,7 @@ WHERE [NewStoreItemDyn].StoreID = @StoreID AND [ExistingStoreItemDyn].StoreID = 
             // With isSync true, the job is queued even when nothing changed, and it carries an
             // empty change set.
             if (isSync)
-                await _jobs.UpdateSynchronizableEntityAsyncV2(context, slEntry, tableName: "SupplierList", changedFields: changedFields);
+                await _jobs.UpdateSynchronizableEntityAsyncV2(context, slEntry, tableName: "SupplierList", gettersOfChanged: changedFields);
         }
 
         async Task IItemCommands.DeleteSupplierListAsync(IMeldadexTransactionContext context, SupplierItemModel slEntry, bool isSync = true)
@@ -687,7 +687,7 @@ SELECT Ident_current('POC_ItemPrice')";
             }
 
             if (isSync)
-                await _jobs.UpdateSynchronizableEntityAsyncV2(context, slCost, tableName: "POC_ItemPrice", changedFields: changedFields);
+                await _jobs.UpdateSynchronizableEntityAsyncV2(context, slCost, tableName: "POC_ItemPrice", gettersOfChanged: changedFields);
         }
 
         async Task IItemCommands.DeleteSupplierCostListAsync(IMeldadexTransactionContext context, SupplierCostModel slCost, bool isSync = true)
@@ -758,7 +758,7 @@ SELECT Ident_current('POC_ItemPrice')";
             // sent whether or not SupplierID changed.
             var foriegnKeys = await GetForeignKeysAsync(context, item);
 
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, item, storeId: SyncWithAllStores, globalForeignKeys: foriegnKeys, tableName: "ItemForSupplier");
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, item, explicitlyRequestedStoreId: SyncWithAllStores, foreignKeys: foriegnKeys, tableName: "ItemForSupplier");
         }
 
         /// <summary>

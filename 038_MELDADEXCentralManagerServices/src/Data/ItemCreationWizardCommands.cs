@@ -6,7 +6,6 @@ using MELDADEX.Central.Manager.Interfaces.Extensions;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Interface;
 using MELDADEX.Central.Models.Item;
-using MELDADEX.Central.Models.Stores;
 using MELDADEX.Communication.Core.Models;
 using System;
 using System.Collections.Generic;
@@ -313,7 +312,7 @@ VALUES (@MinimumOrder,@ItemID,@SupplierID,@Cost,@ReorderNumber,@MasterPackQuanti
             {
                 var idss = (await context.Connection.QueryAsync<int>(SqlInsertSupplierItem, Supp, context.Transaction)).FirstOrDefault();
                 var buffer = await GetForeignKeysAsyncForSupplierList(context, Supp);
-                await _jobs.InsertSynchronizableEntityAsyncV2(context, Supp, Destination.None, buffer, overrideBufferTableName: "SupplierList");
+                await _jobs.InsertSynchronizableEntityAsyncV2(context, Supp, Destination.None, buffer, tableName: "SupplierList");
             }catch(Exception ex)
             {
                 throw ex;

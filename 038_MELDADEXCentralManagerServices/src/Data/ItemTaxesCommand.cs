@@ -82,7 +82,7 @@ namespace MELDADEX.Central.Manager.Services.Data
             // Sync is queued even when no field changed, with changedFields empty.
             var foreignKeys = await GetForeignKeysAsync(context, itemTaxes);
 
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, itemTaxes, Destination.None, foreignKeys, syncGuidTableName:"ItemTax",lastWrittenFields: changedFields);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, itemTaxes, Destination.None, foreignKeys, tableName:"ItemTax",gettersOfChanged: changedFields);
         }
 
         /// <summary>

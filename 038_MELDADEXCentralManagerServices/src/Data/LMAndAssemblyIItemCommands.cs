@@ -171,7 +171,7 @@ namespace MELDADEX.Central.Manager.Services.Data
             IDictionary<string, Func<object, object>> changedFields = _partialUpate.GetGettersOfTheChangedFields<ItemModel>(itemRecord, itemModel);
             // The SQL runs only when user-changed fields remain. The SET list is built from all
             // changed fields, so any other differing fields are written along with them.
-            IList<string> userChangedFields = changedFields.GetUserUpdatedProperties<ItemModel>(itemModel);
+            var userChangedFields = changedFields.GetUserUpdatedProperties<ItemModel>(itemModel);
 
             if (userChangedFields.Count > 0)
             {

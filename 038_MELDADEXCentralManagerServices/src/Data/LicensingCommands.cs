@@ -6,8 +6,6 @@ using MELDADEX.ProdLicense.Rules;
 using Dapper;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Services.Extensions;
-using MELDADEX.Central.Models.Miscellaneous;
-using MELDADEX.Central.Models.PriceChange;
 using MELDADEX.Central.Manager.Interfaces.Extensions;
 using MELDADEX.Central.Manager.Interfaces;
 

@@ -54,7 +54,7 @@ SELECT Ident_current('POA_Purchaser')";
             }
             await context.Connection.ExecuteAsync(sqlUpdatePurchaser, Purchaser, context.Transaction);
             // Queued even when no row matched the ID.
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, Purchaser, updateCalendar: "POA_Purchaser");
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, Purchaser, tableName: "POA_Purchaser");
         }
 
         async Task<PurchaserModel> IPurchaserCommands.InsertPurchaserAsync(IMeldadexTransactionContext context, PurchaserModel Purchaser)
@@ -67,7 +67,7 @@ SELECT Ident_current('POA_Purchaser')";
             var ids = await context.Connection.QueryAsync<int>(sqlInsertPurchaser, Purchaser, context.Transaction);
             // Gives 0 if the SELECT returns no row.
             Purchaser.ID = ids.FirstOrDefault();
-            await _jobs.InsertSynchronizableEntityAsyncV2(context, Purchaser, updateCalendar: "POA_Purchaser");
+            await _jobs.InsertSynchronizableEntityAsyncV2(context, Purchaser, tableName: "POA_Purchaser");
             return Purchaser;
         }
     }

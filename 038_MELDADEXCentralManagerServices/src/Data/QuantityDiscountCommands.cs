@@ -61,7 +61,7 @@ SELECT Ident_current('QuantityDiscount')";
                         quantityDiscount, context.Transaction);
         }
 
-        await _dataOperationManager.UpdateSynchronizableEntityAsyncV2(context, quantityDiscount, updatedFieldsGetters: changedFieldsQtyDisc);
+        await _dataOperationManager.UpdateSynchronizableEntityAsyncV2(context, quantityDiscount, gettersOfChanged: changedFieldsQtyDisc);
       }
       return quantityDiscount.ID;
     }

@@ -67,7 +67,7 @@ SELECT Ident_current('SalesRep')";
                 await context.Connection.ExecuteAsync(queryStatement, SalesRep, context.Transaction);
             }
 
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, SalesRep, changedProperties: changedFields);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, SalesRep, gettersOfChanged: changedFields);
         }
 
         async Task<SalesRepModel> ISalesRepCommands.InsertSalesRepAsync(IMeldadexTransactionContext context, SalesRepModel SalesRep)
@@ -79,7 +79,7 @@ SELECT Ident_current('SalesRep')";
             SalesRep.ID = ids.FirstOrDefault();
             // A single job with no store ID, unlike the overload below, which queues one job per
             // store.
-            await _jobs.InsertSynchronizableEntityAsyncV2(context, SalesRep, updateCalendar: "SalesRep");
+            await _jobs.InsertSynchronizableEntityAsyncV2(context, SalesRep, tableName: "SalesRep");
             return SalesRep;
         }
 
@@ -112,7 +112,7 @@ SELECT Ident_current('SalesRep')";
             var storesids = salesRep.Stores?.Invoke();
             foreach (var i in storesids)
             {
-                await _jobs.InsertSynchronizableEntityAsyncV2(context, salesRep, storeID: i, updateCalendar: "SalesRep", parameterObjects: parameterObjects.ToArray());
+                await _jobs.InsertSynchronizableEntityAsyncV2(context, salesRep, explicitlyRequestedStoreId: i, tableName: "SalesRep", parameters: parameterObjects.ToArray());
             }
 
             return salesRep;
@@ -176,7 +176,7 @@ SELECT Ident_current('SalesRep')";
             var storesids = salesRep.Stores?.Invoke();
             foreach (var i in storesids)
             {
-                await _jobs.UpdateSynchronizableEntityAsyncV2(context, salesRep, changedProperties: changedFields, storeID: i, parameterObjects: parameterObjects.ToArray());
+                await _jobs.UpdateSynchronizableEntityAsyncV2(context, salesRep, gettersOfChanged: changedFields, explicitlyRequestedStoreId: i, parameters: parameterObjects.ToArray());
             }
 
 

@@ -33,7 +33,7 @@ A.SyncGuid
         /// </summary>
         async Task<IEnumerable<ShippingAddressModel>> IShippingAddressQueries.GetShippingAddressByAutoID(int autoID)
         {
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync().ConfigureAwait(true);
                 return await sql.QueryAsync<ShippingAddressModel>(SqlSelectShippingAddressByCustID, new { AutoID = autoID }).ConfigureAwait(true);

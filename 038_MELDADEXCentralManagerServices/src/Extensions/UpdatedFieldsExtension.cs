@@ -1,4 +1,5 @@
 using MELDADEX.Central.Models;
+using MELDADEX.Framework.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

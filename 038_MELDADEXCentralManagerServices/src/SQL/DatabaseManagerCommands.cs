@@ -11,8 +11,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Dapper;
-using MELDADEX.APP.Common.Helper;
-using MELDADEX.APP.DB;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Communication.Core.Helpers;

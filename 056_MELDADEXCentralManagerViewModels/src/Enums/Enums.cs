@@ -32,6 +32,7 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         /// <summary>
         /// Equals Active | Inactive (1 + 2).
         /// </summary>
-        All = 3
+        All = 3,
+        InActive = Inactive,
     }
 }

@@ -6,6 +6,8 @@ namespace MELDADEX.Central.Manager.Interfaces.Enums
   public enum SaveItemStatus
   {
     OK,
-    ItemWithSameCodeExists
+    ItemWithSameCodeExists,
+      ItemHasOtherItemLookupCodeError,
+      ProcessSucceed,
   }
 }

@@ -339,13 +339,13 @@ values (@ItemClassID,@Dimension,@Attribute,@Code,@DisplayOrder,@Inactive,@SyncGu
         {
             // Queues the new item class for synchronization to all stores inside the caller's
             // context.
-            await _jobs.InsertSynchronizableEntityAsyncV2(context, itemClass, Communication.Core.Models.Destination.None, null, SyncWithAllStores, "ItemClass", parameters);
+            await _jobs.InsertSynchronizableEntityAsyncV2(context, itemClass, MELDADEX.Communication.Core.Models.Destination.None, null, SyncWithAllStores, "ItemClass", parameters);
         }
         async Task Interfaces.Data.IItemClassCommand.UpdateItemClassJobAsync(IMeldadexTransactionContext context, ItemClassModel itemClass, params object[] parameters)
         {
             // Queues changes to the item class for all stores. The null comes before the entity
             // name, unlike in the insert call.
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, itemClass, Communication.Core.Models.Destination.None, null, SyncWithAllStores, null, "ItemClass", parameters);
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, itemClass, MELDADEX.Communication.Core.Models.Destination.None, null, SyncWithAllStores, null, "ItemClass", parameters);
         }
 
         #endregion
@@ -363,7 +363,7 @@ values (@ItemClassID,@Dimension,@Attribute,@Code,@DisplayOrder,@Inactive,@SyncGu
             // The local row is deleted first. The delete job is then queued with a model whose
             // only field set is SyncGuid.
             await context.Connection.ExecuteScalarAsync<Guid>(sqlDeleteItemclassComponent, new { syncGuid = itemClassComponentSyncGuid }, context.Transaction);
-            await _jobs.DeleteSynchronizableEntityAsyncV2(context, new ItemClassComponentModel() { SyncGuid = itemClassComponentSyncGuid }, Communication.Core.Models.Destination.None);
+            await _jobs.DeleteSynchronizableEntityAsyncV2(context, new ItemClassComponentModel() { SyncGuid = itemClassComponentSyncGuid }, MELDADEX.Communication.Core.Models.Destination.None);
         }
     }
 }

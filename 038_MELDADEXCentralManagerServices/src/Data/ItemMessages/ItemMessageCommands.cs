@@ -65,7 +65,7 @@ namespace MELDADEX.Central.Manager.Services.Data.ItemMessages
 			}
 
 			// This runs even when nothing changed and passes the empty change set on.
-			await _jobs.UpdateSynchronizableEntityAsyncV2(context, itemMessage, changedFields);
+			await _jobs.UpdateSynchronizableEntityAsyncV2(context, itemMessage, gettersOfChanged: changedFields);
 		}
 
 		Task IItemMessageCommands.DeleteItemMessageAsync(IMeldadexTransactionContext context, int departmentId)

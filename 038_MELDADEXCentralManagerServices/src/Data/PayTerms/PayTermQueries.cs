@@ -26,7 +26,7 @@ namespace MELDADEX.Central.Manager.Services.Data.PayTerms
 		#region Queries
 		public async Task<PayTermModel> GetPayTermByCode(string code)
 		{
-			using (var sql = new System.Data.SqlClient.SqlConnection(_csf.GetConnectionString()))
+			using (var sql = new System.Data.SqlClient.SqlConnection(_connectionStringFactory.GetConnectionString()))
 			{
 				await sql.OpenAsync();
 

@@ -90,7 +90,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Security
             // May be null when no login role row is found for the cashier; the job is then queued
             // with a null payload.
             var loginRole = await Insert_MELDADEX_LoginRoleSync(model);
-            await _jobManager.InsertSynchronizableEntityAsyncV2(context, model, Communication.Core.Models.Destination.None, null, -1, TableName, loginRole);
+            await _jobManager.InsertSynchronizableEntityAsyncV2(context, model, MELDADEX.Communication.Core.Models.Destination.None, null, -1, TableName, loginRole);
 
             // Gives the caller plaintext again. The model held ciphertext while the row and sync
             // job were written.
@@ -141,11 +141,11 @@ namespace MELDADEX.Central.Manager.Services.Data.Security
 
             if (loginRole != null)
             {
-                await _jobManager.UpdateSynchronizableEntityAsyncV2(context, model, Communication.Core.Models.Destination.None, null, -1, null, TableName, loginRole);
+                await _jobManager.UpdateSynchronizableEntityAsyncV2(context, model, MELDADEX.Communication.Core.Models.Destination.None, null, -1, null, TableName, loginRole);
             }
             else
             {
-                await _jobManager.UpdateSynchronizableEntityAsyncV2(context, model, Communication.Core.Models.Destination.None, null, -1, null, TableName);
+                await _jobManager.UpdateSynchronizableEntityAsyncV2(context, model, MELDADEX.Communication.Core.Models.Destination.None, null, -1, null, TableName);
             }
 
             model.Password = string.IsNullOrEmpty(model.Password) ? string.Empty : Cryptographer.Decrypt(model.Password);

@@ -84,7 +84,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Security
             // update.
             await
                 DistributedDataOperationManager.UpdateSynchronizableEntityAsyncV2(context, carrier, new Destination(stores),
-                    arguments:(services ?? Enumerable.Empty<ShippingServiceModel>()).ToArray());
+                    parameters:(services ?? Enumerable.Empty<ShippingServiceModel>()).ToArray());
         }
 
         #endregion

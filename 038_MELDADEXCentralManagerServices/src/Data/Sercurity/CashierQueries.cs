@@ -38,7 +38,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Sercurity
 
         async Task<IEnumerable<CashierModel>> ICashierQueries.GetAllAsync()
         {
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 // The left joins keep cashiers that have no login role; their role columns come
@@ -53,7 +53,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Sercurity
             // this AutoID.
             var sqlQuery = sqlSelectCashier + "WHERE (A.AutoID = @ID)";
 
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 return await sql.QueryFirstOrDefaultAsync<CashierModel>(sqlQuery, new { ID = id });

@@ -54,7 +54,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Sercurity
            idProperty?.SetValue(model, modelIds.FirstOrDefault());
 
             // Runs after the ID is set, so the queued model carries the new key.
-            await _jobs.InsertSynchronizableEntityAsyncV2(context, model, Destination.None, partitions: null, originPOSID: -1, sourceTable: "MELDADEX_ApplicationRole");
+            await _jobs.InsertSynchronizableEntityAsyncV2(context, model, Destination.None, foreignKeys: null, explicitlyRequestedStoreId: -1, tableName: "MELDADEX_ApplicationRole");
 
             return model;
         }
@@ -62,7 +62,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Sercurity
         protected override async Task OnUpdateAsync(IMeldadexTransactionContext context, UserRoleModel model)
         {
             await base.OnUpdateAsync(context, model);
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, model, Destination.None, partitions: null, originPOSID: -1, retryCondition: null, sourceTable: "MELDADEX_ApplicationRole");
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, model, Destination.None, foreignKeys: null, explicitlyRequestedStoreId: -1, gettersOfChanged: null, tableName: "MELDADEX_ApplicationRole");
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Sercurity
         async Task ICentralUserRolesCommand.OnUpdateAsync(IMeldadexTransactionContext context, UserRoleModel currentRole)
         {
             await base.OnUpdateAsync(context, currentRole);
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, currentRole, Destination.None, partitions: null, originPOSID: -1, retryCondition: null, sourceTable: "MELDADEX_ApplicationRole");
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, currentRole, Destination.None, foreignKeys: null, explicitlyRequestedStoreId: -1, gettersOfChanged: null, tableName: "MELDADEX_ApplicationRole");
         }
 
         /// <summary>

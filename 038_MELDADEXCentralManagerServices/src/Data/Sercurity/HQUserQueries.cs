@@ -31,7 +31,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Sercurity
 
         async Task<IEnumerable<HQUserModel>> IHQUserQueries.GetAllAsync()
         {
-            using (var sql = new SqlConnection(atd.GetConnectionString()))
+            using (var sql = new SqlConnection(_connectionStringFactory.GetConnectionString()))
             {
                 await sql.OpenAsync();
                 return await sql.QueryAsync<HQUserModel>(sqlSelectHQUser);

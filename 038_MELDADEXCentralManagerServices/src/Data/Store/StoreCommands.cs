@@ -3,11 +3,10 @@ namespace MELDADEX.Central.Manager.Services.Data.Store
     using Dapper;
     using Interfaces;
     using Interfaces.Data;
-    using Interfaces.Data.Models;
     using Models;
     using System.Linq;
     using System.Threading.Tasks;
-    using Communication.Core.Models;
+    using MELDADEX.Communication.Core.Models;
 
     /// <summary>
     /// Provide store command methods.

@@ -10,7 +10,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Suppliers
     using System.Linq;
     using System.Threading.Tasks;
     using ViewModels;
-    using Communication.Core.Models;
+    using MELDADEX.Communication.Core.Models;
 
     /// <summary>
     /// provide supplier discounts commands 
@@ -68,7 +68,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Suppliers
             // EntryType selects the table name the sync entry is queued under. A value that
             // matches none of the three branches queues nothing, though the row is already
             // inserted.
-            if (suppDiscount.EntryType == (int)SupplierDiscountModel.SupplierDiscountEntryType.Department)
+            if (suppDiscount.EntryType == (int)Models.Enums.SupplierDiscountEntryType.Department)
             {
                 var discDeptModel = new SupplierDiscount_DeptModel(suppDiscount);
 
@@ -76,7 +76,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Suppliers
 
                 await _jobs.InsertSynchronizableEntityAsyncV2(context, suppDiscount, Destination.None, null, -1, "POC_SupplierDiscount_Department", detailsModel);
             }
-            else if (suppDiscount.EntryType == (int)SupplierDiscountModel.SupplierDiscountEntryType.Category)
+            else if (suppDiscount.EntryType == (int)Models.Enums.SupplierDiscountEntryType.Category)
             {
                 var discCatModel = new SupplierDiscount_CatModel(suppDiscount);
 
@@ -84,7 +84,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Suppliers
 
                 await _jobs.InsertSynchronizableEntityAsyncV2(context, suppDiscount, Destination.None, null, -1, "POC_SupplierDiscount_Category", detailsModel);
              }
-            else if (suppDiscount.EntryType == (int)SupplierDiscountModel.SupplierDiscountEntryType.Item)
+            else if (suppDiscount.EntryType == (int)Models.Enums.SupplierDiscountEntryType.Item)
             {
                 await _jobs.InsertSynchronizableEntityAsyncV2(context, suppDiscount, Destination.None, null, -1, "POC_SupplierDiscount_Item", detailsModel);
             }
@@ -121,20 +121,20 @@ namespace MELDADEX.Central.Manager.Services.Data.Suppliers
 
             // EntryType branches the same way as on insert, so an unmatched type queues no sync
             // entry.
-            if (suppDiscount.EntryType == (int)SupplierDiscountModel.SupplierDiscountEntryType.Department)
+            if (suppDiscount.EntryType == (int)Models.Enums.SupplierDiscountEntryType.Department)
             {
                 var discDeptModel = new SupplierDiscount_DeptModel(suppDiscount);
                 detailsModel.Add(discDeptModel);
                 await _jobs.UpdateSynchronizableEntityAsyncV2(context, suppDiscount, Destination.None, referenceGuids, -1, changedSupplierDiscountData, "POC_SupplierDiscount_Department", detailsModel);
             }
-            else if (suppDiscount.EntryType == (int)SupplierDiscountModel.SupplierDiscountEntryType.Category)
+            else if (suppDiscount.EntryType == (int)Models.Enums.SupplierDiscountEntryType.Category)
             {
                 var discCatModel = new SupplierDiscount_CatModel(suppDiscount);
                 detailsModel.Add(discCatModel);
 
                 await _jobs.UpdateSynchronizableEntityAsyncV2(context, suppDiscount, Destination.None, referenceGuids, -1, changedSupplierDiscountData, "POC_SupplierDiscount_Category", detailsModel);
             }
-            else if (suppDiscount.EntryType == (int)SupplierDiscountModel.SupplierDiscountEntryType.Item)
+            else if (suppDiscount.EntryType == (int)Models.Enums.SupplierDiscountEntryType.Item)
             {
                 await _jobs.UpdateSynchronizableEntityAsyncV2(context, suppDiscount, Destination.None, referenceGuids, -1, changedSupplierDiscountData, "POC_SupplierDiscount_Item", detailsModel);
             }

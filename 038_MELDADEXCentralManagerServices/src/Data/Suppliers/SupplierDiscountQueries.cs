@@ -2,7 +2,6 @@ namespace MELDADEX.Central.Manager.Services.Data.Suppliers
 {
     using Dapper;
     using Interfaces.Data;
-    using Interfaces.Data.Models;
     using System;
     using System.Collections.Generic;
     using System.Data.SqlClient;

@@ -9,7 +9,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Tares
     using Interfaces.Data.Tares;
     using Interfaces.Extensions;
     using Models;
-    using Communication.Core.Models;
+    using MELDADEX.Communication.Core.Models;
 
     /// <summary>
     /// Provide tares command methods.

@@ -4,8 +4,6 @@ using MELDADEX.Central.Models.Taskes;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dapper;
-using MELDADEX.Central.Models.Transactions;
-using MELDADEX.Central.Models.Workstation;
 
 namespace MELDADEX.Central.Manager.Services.Data.Taskes
 {

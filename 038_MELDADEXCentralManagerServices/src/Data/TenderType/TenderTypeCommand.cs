@@ -1,14 +1,9 @@
 using Dapper;
 using Newtonsoft.Json;
-using MELDADEX.APP.Common.Helper;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
-using MELDADEX.Central.Manager.Interfaces.Data.Items;
 using MELDADEX.Central.Manager.Interfaces.Extensions;
 using MELDADEX.Central.Models;
-using MELDADEX.Central.Models.Inventory;
-using MELDADEX.Central.Models.TransactionActions;
-using MELDADEX.Central.Models.Transactions;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Framework;
 using MELDADEX.Framework.SQL;
@@ -91,7 +86,7 @@ namespace MELDADEX.Central.Manager.Services.Data.TenderType
         private async Task<IDictionary<string, Guid>> GetForeignKeysAsync(IMeldadexTransactionContext context, TenderModel tenderType)
         {
             var dict = new Dictionary<string, Guid>(StringComparer.InvariantCultureIgnoreCase);
-            dict[nameof(tenderType.CurrencyID)] = await _tenderTypeQueries.GetSyncGuidAsync(context, nameof(Currency), tenderType.CurrencyID);
+            dict[nameof(tenderType.CurrencyID)] = await _tenderTypeQueries.GetSyncGuidAsync(context, "Currency", tenderType.CurrencyID);
             return dict;
         }
 

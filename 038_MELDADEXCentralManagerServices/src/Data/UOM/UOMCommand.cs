@@ -4,8 +4,6 @@ using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.UOM;
 using MELDADEX.Central.Manager.Interfaces.Extensions;
 using MELDADEX.Central.Models;
-using MELDADEX.Central.Models.HotStandbys;
-using MELDADEX.Central.Models.Transactions;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Framework;
 using MELDADEX.Framework.SQL;
@@ -65,7 +63,7 @@ namespace MELDADEX.Central.Manager.Services.Data.UOM
                 await context.Connection.ExecuteAsync(sqlUpdateTax, _POA_UOMModel, context.Transaction);
             }
 
-            await _jobs.UpdateSynchronizableEntityAsyncV2(context, _POA_UOMModel, Destination.None, changedFields: changedFields, tableName: "POA_UOM");
+            await _jobs.UpdateSynchronizableEntityAsyncV2(context, _POA_UOMModel, Destination.None, gettersOfChanged: changedFields, tableName: "POA_UOM");
         }
     }
 }

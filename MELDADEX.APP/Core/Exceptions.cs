@@ -1,4 +1,4 @@
-namespace CYVANO.MultiLicensingManager.Helper
+namespace MELDADEX.APP.Core
 {
     using System;
     using System.Runtime.Serialization;

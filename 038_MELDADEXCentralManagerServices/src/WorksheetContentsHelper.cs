@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+using MELDADEX.Central.Manager.Interfaces.Data;
+using MELDADEX.Central.Models.Item;
+
+namespace MELDADEX.Central.Manager.Services
+{
+    /// <summary>
+    /// Puts the items a worksheet works on into a temporary table (one ID column) on the given
+    /// connection, and gives its name for the worksheet queries to join with.
+    /// </summary>
+    public static class WorksheetContentsHelper
+    {
+        public static Task<string> PrepareItemsForWorksheet(ItemModel[] items, SqlConnection connection, IMeldadexTransactionContext context)
+        {
+            var table = new DataTable();
+            table.Columns.Add("ID", typeof(int));
+            foreach (var item in items ?? new ItemModel[0])
+                table.Rows.Add(item.ID);
+            return PrepareItemsForWorksheet(connection, table, context?.Transaction);
+        }
+
+        /// <summary>
+        /// The ID of each row comes from the column mapped to ID, else from the first column.
+        /// </summary>
+        public static async Task<string> PrepareItemsForWorksheet(SqlConnection connection, DataTable items,
+            SqlTransaction transaction = null, IEnumerable<SqlBulkCopyColumnMapping> mappings = null)
+        {
+            var tableName = "#WorksheetItems" + Guid.NewGuid().ToString("N");
+            var source = mappings?.FirstOrDefault(m => string.Equals(m.DestinationColumn, "ID", StringComparison.OrdinalIgnoreCase))?.SourceColumn;
+            var column = source != null ? items.Columns[source] : items.Columns[0];
+            using (var command = new SqlCommand($"CREATE TABLE [{tableName}] ([ID] int NOT NULL)", connection, transaction))
+                await command.ExecuteNonQueryAsync();
+            foreach (DataRow row in items.Rows)
+            {
+                using (var command = new SqlCommand($"INSERT INTO [{tableName}] ([ID]) VALUES (@ID)", connection, transaction))
+                {
+                    command.Parameters.AddWithValue("@ID", row[column]);
+                    await command.ExecuteNonQueryAsync();
+                }
+            }
+            return tableName;
+        }
+    }
+}

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using MELDADEX.Central.FlashBridge.Arguments;
+using MELDADEX.Communication.Core.Helpers;
+using MELDADEX.Communication.Core.Models;
+using Newtonsoft.Json;
+
+namespace MELDADEX.Central.FlashBridge.Components
+{
+    /// <summary>
+    /// The job holder of central: a business object handed to it is queued, then written on its
+    /// own connection, compressed, as one CentralHolderUpstream row for each store of its
+    /// destination, where the communication service picks it up for that store. The writing waits
+    /// (up to 30 seconds) until the database is free, so a job handed in inside a transaction is
+    /// written once that transaction ends.
+    /// </summary>
+    public sealed class MELDADEXFlashBridge
+    {
+        private const string SqlInsertHolder =
+            "INSERT INTO [CentralHolderUpstream] ([StoreID], [Date], [Job], [SyncGuid]) VALUES (@StoreID, GETDATE(), @Job, @SyncGuid)";
+
+        private readonly ConcurrentQueue<Tuple<BusinessObject, Destination>> queue = new ConcurrentQueue<Tuple<BusinessObject, Destination>>();
+        private const int WriteAttempts = 150;
+
+        private int writing;
+
+        public static MELDADEXFlashBridge Instance { get; } = new MELDADEXFlashBridge();
+
+        private MELDADEXFlashBridge()
+        {
+        }
+
+        public string ConnectionString { get; private set; }
+
+        public int StoreID { get; private set; }
+
+        /// <summary>
+        /// Where the jobs made here come from.
+        /// </summary>
+        public Destination OriginalSource => new Destination(StoreID);
+
+        public void Initialize(MELDADEXFlashBridgeInitArgument argument)
+        {
+            ConnectionString = argument.ConnectionString;
+            StoreID = argument.StoreID;
+        }
+
+        public Task AddJobToHolder(BusinessObject businessObject, Destination destination)
+        {
+            queue.Enqueue(Tuple.Create(businessObject, destination));
+            if (Interlocked.CompareExchange(ref writing, 1, 0) == 0)
+                Task.Run(() => WriteQueue());
+            return Task.CompletedTask;
+        }
+
+        private void WriteQueue()
+        {
+            try
+            {
+                int attempt = 0;
+                while (queue.TryPeek(out var entry))
+                {
+                    try
+                    {
+                        Write(entry.Item1, entry.Item2);
+                    }
+                    catch (SqlException) when (++attempt < WriteAttempts)
+                    {
+                        // The database is busy (a transaction still holds it): try again shortly.
+                        Thread.Sleep(200);
+                        continue;
+                    }
+                    catch (SqlException)
+                    {
+                    }
+                    attempt = 0;
+                    queue.TryDequeue(out _);
+                }
+            }
+            finally
+            {
+                writing = 0;
+                if (!queue.IsEmpty && Interlocked.CompareExchange(ref writing, 1, 0) == 0)
+                    Task.Run(() => WriteQueue());
+            }
+        }
+
+        private void Write(BusinessObject businessObject, Destination destination)
+        {
+            var job = DataStringHelper.Compress(JsonConvert.SerializeObject(businessObject));
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                using (var transaction = connection.BeginTransaction())
+                {
+                    foreach (var storeId in GetStores(connection, transaction, businessObject, destination))
+                    {
+                        using (var command = new SqlCommand(SqlInsertHolder, connection, transaction))
+                        {
+                            command.Parameters.AddWithValue("@StoreID", storeId);
+                            command.Parameters.AddWithValue("@Job", job);
+                            command.Parameters.AddWithValue("@SyncGuid", businessObject.SyncGuid);
+                            command.ExecuteNonQuery();
+                        }
+                    }
+                    transaction.Commit();
+                }
+            }
+        }
+
+        /// <summary>
+        /// One store, the listed stores, every store, or the stores whose global catalog holds the
+        /// job's rows.
+        /// </summary>
+        private static IEnumerable<int> GetStores(SqlConnection connection, SqlTransaction transaction, BusinessObject businessObject, Destination destination)
+        {
+            if (destination.IsSingleDestination)
+                return new[] { destination.StoreID };
+            if (destination.IsStoreGroup)
+                return destination.StoreList.Distinct().ToList();
+            if (destination.IsGlobalDistribution)
+                return ReadIds(new SqlCommand("SELECT [ID] FROM [Store]", connection, transaction));
+            if (destination.IsGlobalCatalog)
+            {
+                var stores = new List<int>();
+                foreach (var job in businessObject.Jobs)
+                {
+                    var command = new SqlCommand("SELECT [StoreId] FROM [GlobalCatalog] WHERE [SyncGuid] = @SyncGuid AND [TableName] = @TableName AND [IsActive] = 1", connection, transaction);
+                    command.Parameters.AddWithValue("@SyncGuid", job.SyncGuid);
+                    command.Parameters.AddWithValue("@TableName", job.Table);
+                    stores.AddRange(ReadIds(command));
+                }
+                return stores.Distinct().ToList();
+            }
+            return new int[0];
+        }
+
+        private static List<int> ReadIds(SqlCommand command)
+        {
+            var ids = new List<int>();
+            using (command)
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                    ids.Add(Convert.ToInt32(reader.GetValue(0)));
+            }
+            return ids;
+        }
+    }
+}
