@@ -3,7 +3,8 @@ namespace MELDADEX.Central.Manager.IoC
 	using System;
 	using System.Configuration;
 	using System.Linq;
-	using Microsoft.Practices.Unity;
+	using Unity;
+	using Unity.Lifetime;
 	using MELDADEX.Central.Manager.Interfaces;
 	using MELDADEX.Central.Manager.Interfaces.Data;
 	using MELDADEX.Central.Manager.Services;
@@ -135,6 +136,9 @@ namespace MELDADEX.Central.Manager.IoC
 
 		private void ApplyConfiguration(IUnityContainer container)
 		{
+#if UNITY_CONFIGURATION
+			// The <unity> section needs Unity.Configuration, which no registry serves for Unity 5; built
+			// without it (UNITY_CONFIGURATION unset), the section is not read.
 			var unityConfiguration = ConfigurationManager.GetSection("unity") as Microsoft.Practices.Unity.Configuration.UnityConfigurationSection;
 			if (unityConfiguration != null)
 			{
@@ -146,6 +150,7 @@ namespace MELDADEX.Central.Manager.IoC
 						unityConfiguration.Configure(container, containerElement.Name);
 				}
 			}
+#endif
 
 			_isConfigured = true;
 		}
@@ -158,7 +163,7 @@ namespace MELDADEX.Central.Manager.IoC
         /// A lifetime manager can't be shared between registrations, so each access returns a new
         /// one.
         /// </summary>
-        private static LifetimeManager ReuseWithinContainer
+        private static ITypeLifetimeManager ReuseWithinContainer
         {
             get { return new ContainerControlledLifetimeManager(); }
         }
@@ -166,7 +171,7 @@ namespace MELDADEX.Central.Manager.IoC
         /// <summary>
         /// One instance per Resolve call, shared within that call's object graph.
         /// </summary>
-        private static LifetimeManager NewEachTime
+        private static ITypeLifetimeManager NewEachTime
         {
             get { return new PerResolveLifetimeManager(); }
         }

@@ -2,9 +2,9 @@ using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
-using CYVANO.MultiLicensingManager.Interfaces;
+using MELDADEX.Central.Manager.Interfaces;
 
-namespace CYVANO.MultiLicensingManager.Services
+namespace MELDADEX.Central.Manager.Services
 {
     /// <summary>
     /// The GUID is also the key source for DataKey. Changing it makes every value encrypted so far

@@ -1,0 +1,9 @@
+namespace MELDADEX.APP.DB
+{
+    /// <summary>
+    /// The table a list shows.
+    /// </summary>
+    public class rrTable
+    {
+    }
+}
