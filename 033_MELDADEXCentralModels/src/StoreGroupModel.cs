@@ -6,6 +6,8 @@ namespace MELDADEX.Central.Models
     public class StoreGroupModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public string Code { get; set; }
+        public string Description { get; set; }
         public System.Collections.Generic.List<StoreGroupStoreListModel> dsStoreGroup { get; set; } = new System.Collections.Generic.List<StoreGroupStoreListModel>();
     }
 }

@@ -12,6 +12,7 @@ namespace MELDADEX.Central.Models {
     public int ID { get; set; }    
     public string Name { get; set; }
     public string StoreCode { get; set; }
+    public string StoreKey { get; set; }
     public string Region { get; set; }
     public string Address1 { get; set; }
     public string Address2 { get; set; }

@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -7,5 +8,10 @@ namespace MELDADEX.Central.Models
     {
         public int ID { get; set; }
         public string Title { get; set; }
+        public Enums.WorksheetStyle Style { get; set; }
+        public DateTime EffectiveDate { get; set; }
+        public Enums.WorksheetStatus Status { get; set; }
+        public string Notes { get; set; }
+        public DateTime? FromDate { get; set; }
     }
 }

@@ -21,5 +21,6 @@ namespace MELDADEX.Central.Models
         public decimal TaxPercent { get; set; }
         public double TaxRate { get; set; }
         public int WorksheetID { get; set; }
+        public int DetailID { get; set; }
     }
 }

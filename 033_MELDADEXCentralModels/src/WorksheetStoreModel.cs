@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -6,5 +7,10 @@ namespace MELDADEX.Central.Models
     public class WorksheetStoreModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public int WorksheetID { get; set; }
+        public int StoreID { get; set; }
+        public int Status { get; set; }
+        public DateTime? DateProcessed { get; set; }
+        public int Originator { get; set; }
     }
 }

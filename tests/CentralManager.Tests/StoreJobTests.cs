@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using MELDADEX.Central.Manager.Interfaces.Data;
+using MELDADEX.Central.Models;
+using Xunit;
+
+namespace CentralManager.Tests
+{
+    [Collection("central manager")]
+    public class StoreJobTests
+    {
+        private readonly CentralManagerFixture fixture;
+
+        public StoreJobTests(CentralManagerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public async Task AStoreIsSavedAndPutIntoAStoreGroup()
+        {
+            StoreGroupModel group;
+            using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
+            {
+                await fixture.Resolve<IStoreCommands>().InsertStoreAsync(context,
+                    new StoreModel { ID = 7, Name = "Harbour", StoreCode = "S7", SyncGuid = Guid.NewGuid() });
+                var groups = fixture.Resolve<IStoreGroupCommands>();
+                group = await groups.InsertStoreGroupAsync(context, new StoreGroupModel { Code = "COAST", Description = "Coast", SyncGuid = Guid.NewGuid() });
+                group.dsStoreGroup = new List<StoreGroupStoreListModel> { new StoreGroupStoreListModel { StoreID = 7, Status = true } };
+                await groups.InsertStoreGroupListAsync(context, group);
+                await context.EndTransactionAsync();
+            }
+
+            Assert.Equal("Harbour", (await fixture.Resolve<IStoreQueries>().GetStoreByIdAsync(7)).Name);
+            var queries = fixture.Resolve<IStoreGroupQueries>();
+            Assert.Equal("Coast", (await queries.GetStoreGroupByIdAsync(group.ID)).Description);
+            Assert.Contains(7, await queries.GetStoresSameGroupWithStoreIdAsync(7));
+        }
+    }
+}
