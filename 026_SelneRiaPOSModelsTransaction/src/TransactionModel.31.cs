@@ -38,6 +38,7 @@ using SelneRia.POS.Repository.PurchaseHIstoryEntries;
 using SelneRia.POS.Repository.PurchaseHistory;
 using SelneRia.POS.Repository.Reconciliations;
 using SelneRia.POS.Resources;
+using ExtendedXmlSerializer = SelneRia.POS.Core.Shared.Helpers.ExtendedXmlSerializer;
 
 #endregion
 

@@ -139,7 +139,7 @@ namespace SelneRia.POS.WAM.US
                             PosCommon scaleInstance = posExplorer.CreateInstance(scaleDevice);
                             if (scaleInstance != null)
                             {
-                                this.scale = scaleInstance;
+                                this.scale = (Scale)(object)scaleInstance;
                                 // The steps run in device order: open, then claim exclusive
                                 // access, then enable, then turn on data events. Claiming or
                                 // enabling before the earlier step fails.

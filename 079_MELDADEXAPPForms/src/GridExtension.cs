@@ -32,19 +32,19 @@ namespace MELDADEX.APP.Forms
 
         #region Public Methods
 
-        public static void ExportExcel(UltraGrid grid)
+        public static void ExportExcel(this UltraGrid grid)
         {
             // Excel
             Manager.ExportExcel(grid);
         }
 
-        public static void ExportPDF(UltraGrid grid, bool portrait)
+        public static void ExportPDF(this UltraGrid grid, bool portrait)
         {
             // PDF
             Manager.ExportPDF(grid, portrait);
         }
 
-        public static void Print(UltraGrid grid, bool portrait, int pages)
+        public static void Print(this UltraGrid grid, bool portrait, int pages)
         {
             // Print
             Manager.Print(grid, portrait, pages);

@@ -6,6 +6,7 @@ using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.BO;
 using MELDADEX.APP.Common;
 using MELDADEX.APP.Resources;
+using Nullable = Infragistics.Win.UltraWinGrid.Nullable;
 
 namespace MELDADEX.APP.Forms
 {

@@ -14,6 +14,7 @@ using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.WinUI.Forms.UserControls;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers

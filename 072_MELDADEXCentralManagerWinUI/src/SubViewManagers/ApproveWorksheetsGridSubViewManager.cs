@@ -14,6 +14,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
     using System.Collections.Generic;
     using System.Threading.Tasks;
     using System.Windows.Forms;
+    using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
     /// <summary>
     /// Worksheet approval grid. Rows are only ticked and then approved from a ribbon button, so the

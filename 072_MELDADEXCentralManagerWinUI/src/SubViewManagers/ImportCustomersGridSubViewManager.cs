@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.APP.BO;
@@ -19,6 +20,7 @@ using MELDADEX.AR.DB;
 using MELDADEX.RMS.AR.BO;
 using MELDADEX.RMS.AR.Forms;
 using MELDADEX.APP.Resources;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

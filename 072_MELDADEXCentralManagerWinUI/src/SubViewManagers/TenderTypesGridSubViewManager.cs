@@ -9,6 +9,7 @@ using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 using MELDADEX.Central.Manager.WinUI.WinServices;
 using MELDADEX.Central.Manager.WinUI.WinServices.FormNavigation;
 using MELDADEX.APP.Resources;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

@@ -23,6 +23,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms  ;
 using MELDADEX.Central.WinUI.Shared.Extensions;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

@@ -11,6 +11,7 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Properties;
+using Appearance = Infragistics.Win.Appearance;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

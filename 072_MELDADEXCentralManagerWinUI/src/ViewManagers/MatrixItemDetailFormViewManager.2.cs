@@ -22,6 +22,7 @@ using MELDADEX.APP.Common;
 using MELDADEX.APP.Forms;
 using MELDADEX.APP.Resources;
 using MELDADEX.APP.Resources.Properties;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {
     public sealed partial class MatrixItemDetailFormViewManager : IViewManager<MatrixItemDetailForm>, IMatrixItemDetailViewModel

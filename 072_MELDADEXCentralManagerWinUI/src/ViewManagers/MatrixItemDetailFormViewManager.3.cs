@@ -30,6 +30,7 @@ using MELDADEX.APP.Common.Managers;
 using MELDADEX.APP.Data;
 using MELDADEX.Framework.Services;
 using MELDADEX.Central.Manager.Managers;
+using ColumnStyle = System.Windows.Forms.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

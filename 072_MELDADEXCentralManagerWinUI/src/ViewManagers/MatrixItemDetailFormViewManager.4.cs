@@ -22,6 +22,7 @@ using MELDADEX.Central.Manager.WinUI.UIFormatters;
 using MELDADEX.Central.Models;
 using System.Threading.Tasks;
 using AppResource = MELDADEX.APP.Resources.AppResource;
+using Appearance = Infragistics.Win.Appearance;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

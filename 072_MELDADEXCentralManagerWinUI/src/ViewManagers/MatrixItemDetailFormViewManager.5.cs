@@ -18,6 +18,7 @@ using MELDADEX.Central.Models.Item;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.APP.Forms;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

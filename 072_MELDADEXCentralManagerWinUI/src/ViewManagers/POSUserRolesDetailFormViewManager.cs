@@ -17,6 +17,7 @@ using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Security;
 using MELDADEX.APP.Core.Shared.Contracts;
 using MELDADEX.APP.Resources;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

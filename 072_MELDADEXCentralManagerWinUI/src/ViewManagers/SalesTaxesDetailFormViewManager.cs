@@ -17,6 +17,7 @@ using MELDADEX.Central.Manager.WinUI.Helper;
 using MELDADEX.Central.Manager.WinUI.Properties;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Models.Item;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

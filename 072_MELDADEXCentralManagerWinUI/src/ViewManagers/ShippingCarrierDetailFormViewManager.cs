@@ -17,6 +17,8 @@ using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Properties;
 using MELDADEX.Central.Models;
+using Appearance = Infragistics.Win.Appearance;
+using ViewStyle = Infragistics.Win.UltraWinGrid.ViewStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

@@ -21,6 +21,7 @@ using MELDADEX.APP.Core;
 using MELDADEX.APP.Forms;
 using MELDADEX.APP.Common;
 using MELDADEX.RMSPOP.Common;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

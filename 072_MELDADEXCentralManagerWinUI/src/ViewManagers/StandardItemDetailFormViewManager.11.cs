@@ -25,6 +25,7 @@ using MELDADEX.Central.Models;
 using MELDADEX.Central.WinUI.Shared.Extensions;
 using MELDADEX.RMSPOP.Forms;
 using MELDADEX.Reports.Core;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {
     public sealed partial class StandardItemDetailFormViewManager : IViewManager<StandardItemDetailForm>, IStandardItemDetailViewModel

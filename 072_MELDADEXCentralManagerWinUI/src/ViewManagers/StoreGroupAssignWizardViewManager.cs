@@ -29,6 +29,7 @@ using MELDADEX.APP.DB;
 using _CentralResource = MELDADEX.APP.Resources.CentralResource;
 using AppResource = MELDADEX.APP.Resources.AppResource;
 using MELDADEX.Central.Manager.WinBase;
+using ViewStyle = Infragistics.Win.UltraWinGrid.ViewStyle;
 
     #endregion USING DIRECTIVES
 

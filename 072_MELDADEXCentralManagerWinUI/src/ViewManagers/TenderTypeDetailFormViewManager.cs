@@ -24,6 +24,7 @@ using MELDADEX.Central.Manager.WinUI.Helper;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Item;
 using MELDADEX.Central.Manager.Services.Extensions;
+using ViewStyle = Infragistics.Win.UltraWinGrid.ViewStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

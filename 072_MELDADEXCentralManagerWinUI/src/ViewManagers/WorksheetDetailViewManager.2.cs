@@ -21,6 +21,7 @@ using MELDADEX.Central.WinUI.Shared;
 using MELDADEX.RMS.AR.BO;
 using LS = MELDADEX.Central.Services.MsgResources.LogStatements;
 using Model = MELDADEX.Central.Manager.ViewModels;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers

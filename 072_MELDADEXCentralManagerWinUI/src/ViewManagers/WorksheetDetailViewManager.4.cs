@@ -41,6 +41,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
     using MELDADEX.App.Reports.Shared.Constants;
     using MELDADEX.RMSPOP.Common;
     using MELDADEX.APP.Core.Commands;
+    using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
     /// <summary>
     /// The WorksheetDetailViewManager.

@@ -44,6 +44,7 @@ using Rule = MELDADEX.Central.Manager.Services.Verification.WorksheetHeader.Shar
 using ValueList = Infragistics.Win.ValueList;
 using UltraComboEditor = Infragistics.Win.UltraWinEditors.UltraComboEditor;
 using UltraTextEditor = Infragistics.Win.UltraWinEditors.UltraTextEditor;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {
