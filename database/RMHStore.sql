@@ -1,13 +1,20 @@
 -- The store database RMHPOS.config names (RMHStore): the store tables that the POS's own
 -- table set-up (RHSettings.InitCustomTable -> DBManager) extends or indexes. The POS creates its
--- own tables (CashierExt, Layout, Panel, Coupon, RegisterExt, RH0_sys ...) itself.
+-- own tables (CashierExt, Layout, Panel, Coupon, RegisterExt, RH0_sys ...) itself; the store tables
+-- below hold the columns that code and the factories read and write.
 CREATE TABLE [dbo].[Item] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ItemLookupCode] [nvarchar](25) NOT NULL DEFAULT '',
     [Description] [nvarchar](30) NOT NULL DEFAULT '',
     [Price] [money] NOT NULL DEFAULT 0,
     [Inactive] [bit] NOT NULL DEFAULT 0,
-    [ItemCannotBeSold] [bit] NOT NULL DEFAULT 0
+    [ItemCannotBeSold] [bit] NOT NULL DEFAULT 0,
+    [QuantityCommitted] [float] NOT NULL DEFAULT 0,
+    [DepartmentID] [int] NOT NULL DEFAULT 0,
+    [CategoryID] [int] NOT NULL DEFAULT 0,
+    [ItemType] [int] NOT NULL DEFAULT 0,
+    [Quantity] [float] NOT NULL DEFAULT 0,
+    [PictureName] [nvarchar](50) NOT NULL DEFAULT ''
 );
 CREATE TABLE [dbo].[TaskpadButtons] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -24,4 +31,13 @@ CREATE TABLE [dbo].[Voucher] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Number] [nvarchar](50) NOT NULL DEFAULT '',
     [Balance] [money] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[TransactionHoldEntry] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[CustomCaption] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [HQID] [int] NOT NULL DEFAULT 0,
+    [Style] [int] NOT NULL DEFAULT 0,
+    [Caption] [nvarchar](50) NOT NULL DEFAULT ''
 );

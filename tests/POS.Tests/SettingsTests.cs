@@ -6,6 +6,7 @@ using Xunit;
 
 namespace POS.Tests
 {
+    [Collection("RHSettings")]
     public class SettingsTests
     {
         [Fact]

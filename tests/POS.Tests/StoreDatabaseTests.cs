@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using SelneRia.POS.Core.Shared;
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Models;
+using SelneRia.POS.Core.Shared.Enumerations;
+using SelneRia.POS.Core.Shared.Helpers;
+using SelneRia.POS.Core.Shared.Service.Logging;
+using SelneRia.POS.Core.Shared.Services;
+using Xunit;
+
+namespace POS.Tests
+{
+    // The custom caption model and factory as the POS engine (026) writes them.
+    public class CustomCaptionModel : BaseModel, ICustomCaption
+    {
+        [Key]
+        public int ID { get; set; }
+        public int HQID { get; set; }
+        public CustomCaptionStyle Style { get; set; }
+        public string Caption { get; set; }
+    }
+
+    public class CustomCaptionFactory : FactoryBase<ICustomCaption, CustomCaptionModel>
+    {
+        protected override string TableName
+        {
+            get { return "CustomCaption"; }
+        }
+    }
+
+    /// <summary>
+    /// Each test runs on its own store database, made on the SQL Server stand-in from
+    /// database/RMHStore.sql and named in a copy of the shipped RMHPOS.config, and drops it after.
+    /// </summary>
+    [Collection("RHSettings")]
+    public class StoreDatabaseTests : IDisposable
+    {
+        private readonly string database = "RMHStore" + Guid.NewGuid().ToString("N");
+        private readonly string configFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".config");
+        private readonly ErrorLog log = new ErrorLog();
+
+        public StoreDatabaseTests()
+        {
+            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMHPOS.config"));
+            File.WriteAllText(configFile, shipped.Replace("value=\"RMHStore\"", "value=\"" + database + "\""));
+            RHSettingsBase.LoadConfig(configFile);
+            Run("master", "CREATE DATABASE [" + database + "]");
+            Run(database, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMHStore.sql")));
+            ServiceProvider.Instance.RegisterService(typeof(ILogger), log);
+        }
+
+        public void Dispose()
+        {
+            ServiceProvider.Instance.UnRegisterService(typeof(ILogger));
+            SqlConnection.ClearAllPools();
+            Run("master", "DROP DATABASE [" + database + "]");
+            File.Delete(configFile);
+        }
+
+        [Fact]
+        public void InitCustomTableCreatesThePosTablesInTheStoreDatabase()
+        {
+            RHSettings.InitCustomTable(RHSettingsBase.ConnectionString);
+
+            var connection = new SqlConnection(RHSettingsBase.ConnectionString);
+            var tables = new[] { "CashierExt", "JournalExt", "POA_Charge", "Layout", "Panel", "RegisterExt", "ConfigurationExt" };
+            Assert.Empty(tables.Where(table => DbHelper.CheckIfTableExist(connection, table) != true));
+            Assert.True(DbHelper.CheckIfColumnInTableExist(connection, "Command", "TaskpadButtons"));
+        }
+
+        [Fact]
+        public void AModelSavedThroughItsFactoryIsReadBackByID()
+        {
+            var factory = new CustomCaptionFactory();
+            var caption = factory.Create();
+            caption.HQID = 7;
+            caption.Style = CustomCaptionStyle.CustomerText2;
+            caption.Caption = "Loyalty card";
+
+            Assert.True(factory.Save(caption));
+
+            var read = factory.GetByID(caption.ID);
+            Assert.Equal(new object[] { 7, CustomCaptionStyle.CustomerText2, "Loyalty card" }, new object[] { read.HQID, read.Style, read.Caption });
+        }
+
+        [Fact]
+        public void SavingAModelReadBackUpdatesItsRow()
+        {
+            var factory = new CustomCaptionFactory();
+            var caption = factory.Create();
+            caption.Caption = "Loyalty card";
+            factory.Save(caption);
+
+            var read = factory.GetByID(caption.ID);
+            read.Caption = "Club card";
+            Assert.True(factory.Save(read));
+
+            Assert.Equal(new[] { "Club card" }, factory.GetAll().Select(model => model.Caption));
+        }
+
+        private void Run(string catalog, string sql)
+        {
+            var builder = new SqlConnectionStringBuilder(RHSettingsBase.ConnectionString) { InitialCatalog = catalog };
+            using (var connection = new SqlConnection(builder.ConnectionString))
+            {
+                connection.Open();
+                new SqlCommand(sql, connection).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>The POS logs what its database set-up and factories catch (App.OnStartup registers a logger).</summary>
+        private class ErrorLog : ILogger
+        {
+            public readonly List<string> Errors = new List<string>();
+
+            public void Debug(string message) { }
+            public void Info(string message) { }
+            public void Warn(string message) { }
+            public void Error(string message) { Errors.Add(message); }
+            public void Error(Exception ex) { Errors.Add(ex.Message); }
+            public void Fatal(string message) { Errors.Add(message); }
+            public void Fatal(Exception ex) { Errors.Add(ex.Message); }
+        }
+    }
+}
