@@ -1,7 +1,7 @@
 -- The store database RMHPOS.config names (RMHStore): the store tables that the POS's own
 -- table set-up (RHSettings.InitCustomTable -> DBManager) extends or indexes. The POS creates its
--- own tables (CashierExt, Layout, Panel, Coupon, RegisterExt, RH0_sys ...) itself; the store tables
--- below hold the columns that code and the factories read and write.
+-- own tables (CashierExt, Layout, Panel, Coupon, RegisterExt, RH0_sys ...) itself. Each store table
+-- holds the columns that this set-up and the POS factories use.
 CREATE TABLE [dbo].[Item] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ItemLookupCode] [nvarchar](25) NOT NULL DEFAULT '',

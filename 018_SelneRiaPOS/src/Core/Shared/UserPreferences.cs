@@ -115,11 +115,19 @@ namespace SelneRia.POS.Core.Shared
             // else ignore...
             using (FileStream fsStream = File.Create(configFileName))
             {
-                var fileSecurity = File.GetAccessControl(configFileName);
-                var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                try
+                {
+                    // Best effort, as in UpdateConfigSecurity: where the platform keeps no Windows
+                    // ACLs (Mono) this throws, and the file is written without them.
+                    var fileSecurity = File.GetAccessControl(configFileName);
+                    var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
 
-                fileSecurity.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow));
-                File.SetAccessControl(configFileName, fileSecurity);
+                    fileSecurity.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow));
+                    File.SetAccessControl(configFileName, fileSecurity);
+                }
+                catch (Exception)
+                {
+                }
 
                 var xmlBaseDoc = string.Format("<?xml version=\"1.0\" encoding=\"utf-8\" ?><{0} />", CONFIG_ROOT);
                 var contents = System.Text.Encoding.UTF8.GetBytes(xmlBaseDoc);
@@ -135,11 +143,12 @@ namespace SelneRia.POS.Core.Shared
             var fullConfigFilePath = ConfigFilePath;
             if (File.Exists(fullConfigFilePath))
             {
-                var fileSecurity = File.GetAccessControl(fullConfigFilePath);
-                var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-                fileSecurity.GetAccessRules(true, true, typeof(NTAccount));
                 try
                 {
+                    // Reading the rules is part of the best effort too (it throws on Mono).
+                    var fileSecurity = File.GetAccessControl(fullConfigFilePath);
+                    var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                    fileSecurity.GetAccessRules(true, true, typeof(NTAccount));
                     fileSecurity.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow));
                     File.SetAccessControl(fullConfigFilePath, fileSecurity);
                     // Change security on existing file
