@@ -16,6 +16,7 @@ namespace POS.Tests
     {
     }
 
+    [Collection("POS static state")]
     public class ExtensionLoaderTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());

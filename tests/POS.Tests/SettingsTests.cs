@@ -6,7 +6,7 @@ using Xunit;
 
 namespace POS.Tests
 {
-    [Collection("RHSettings")]
+    [Collection("POS static state")]
     public class SettingsTests
     {
         [Fact]

@@ -36,7 +36,7 @@ namespace POS.Tests
     /// Each test runs on its own store database, made on the SQL Server stand-in from
     /// database/RMHStore.sql and named in a copy of the shipped RMHPOS.config, and drops it after.
     /// </summary>
-    [Collection("RHSettings")]
+    [Collection("POS static state")]
     public class StoreDatabaseTests : IDisposable
     {
         private readonly string database = "RMHStore" + Guid.NewGuid().ToString("N");
