@@ -6,6 +6,7 @@ using Xunit;
 
 namespace POS.Tests
 {
+    [Collection("POS static state")]
     public class SettingsTests
     {
         [Fact]

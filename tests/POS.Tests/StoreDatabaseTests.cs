@@ -1,0 +1,130 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using SelneRia.POS.Core.Shared;
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Models;
+using SelneRia.POS.Core.Shared.Enumerations;
+using SelneRia.POS.Core.Shared.Helpers;
+using SelneRia.POS.Core.Shared.Service.Logging;
+using SelneRia.POS.Core.Shared.Services;
+using Xunit;
+
+namespace POS.Tests
+{
+    // The custom caption model and factory as the POS engine (026) writes them.
+    public class CustomCaptionModel : BaseModel, ICustomCaption
+    {
+        [Key]
+        public int ID { get; set; }
+        public int HQID { get; set; }
+        public CustomCaptionStyle Style { get; set; }
+        public string Caption { get; set; }
+    }
+
+    public class CustomCaptionFactory : FactoryBase<ICustomCaption, CustomCaptionModel>
+    {
+        protected override string TableName
+        {
+            get { return "CustomCaption"; }
+        }
+    }
+
+    /// <summary>
+    /// Each test runs on its own store database, made on the SQL Server stand-in from
+    /// database/RMHStore.sql and named in a copy of the shipped RMHPOS.config, and drops it after.
+    /// </summary>
+    [Collection("POS static state")]
+    public class StoreDatabaseTests : IDisposable
+    {
+        private readonly string database = "RMHStore" + Guid.NewGuid().ToString("N");
+        private readonly string configFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".config");
+
+        public StoreDatabaseTests()
+        {
+            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMHPOS.config"));
+            File.WriteAllText(configFile, shipped.Replace("value=\"RMHStore\"", "value=\"" + database + "\""));
+            RHSettingsBase.LoadConfig(configFile);
+            Run("master", "CREATE DATABASE [" + database + "]");
+            Run(database, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMHStore.sql")));
+            ServiceProvider.Instance.RegisterService(typeof(ILogger), new Log());
+        }
+
+        public void Dispose()
+        {
+            ServiceProvider.Instance.UnRegisterService(typeof(ILogger));
+            SqlConnection.ClearAllPools();
+            Run("master", "DROP DATABASE [" + database + "]");
+            File.Delete(configFile);
+        }
+
+        [Fact]
+        public void InitCustomTableCreatesThePosTablesInTheStoreDatabase()
+        {
+            RHSettings.InitCustomTable(RHSettingsBase.ConnectionString);
+
+            // Its other tables (MELDADEX_POSProfile, CustomerAlias, Coupon, the Ext tables of
+            // ExtTableInit and EntryExtTableInit, CustomerPolicy, SalesRepExt) need T-SQL that the
+            // SQL Server stand-in does not run yet (README, POS core).
+            var connection = new SqlConnection(RHSettingsBase.ConnectionString);
+            var tables = new[] { "CashierExt", "JournalExt", "POA_Charge", "Layout", "Panel", "RegisterExt", "ConfigurationExt" };
+            Assert.Empty(tables.Where(table => DbHelper.CheckIfTableExist(connection, table) != true));
+            Assert.True(DbHelper.CheckIfColumnInTableExist(connection, "Command", "TaskpadButtons"));
+        }
+
+        [Fact]
+        public void AStoreRowIsReadBackThroughItsFactory()
+        {
+            var id = Run(database, "INSERT INTO [CustomCaption] ([HQID], [Style], [Caption]) VALUES (@HQID, @Style, @Caption); SELECT SCOPE_IDENTITY();",
+                new SqlParameter("@HQID", 7), new SqlParameter("@Style", (int)CustomCaptionStyle.CustomerText2), new SqlParameter("@Caption", "Loyalty card"));
+
+            var read = new CustomCaptionFactory().GetByID(Convert.ToInt32(id));
+
+            Assert.Equal(new object[] { 7, CustomCaptionStyle.CustomerText2, "Loyalty card" }, new object[] { read.HQID, read.Style, read.Caption });
+        }
+
+        [Fact(Skip = "The SQL Server stand-in lacks sys.sp_columns_managed, which SqlConnection.GetSchema(\"Columns\") runs for every FactoryBase save")]
+        public void AModelSavedThroughItsFactoryIsReadBackByID()
+        {
+            var factory = new CustomCaptionFactory();
+            var caption = factory.Create();
+            caption.HQID = 7;
+            caption.Style = CustomCaptionStyle.CustomerText2;
+            caption.Caption = "Loyalty card";
+
+            Assert.True(factory.Save(caption));
+
+            var read = factory.GetByID(caption.ID);
+            Assert.Equal(new object[] { 7, CustomCaptionStyle.CustomerText2, "Loyalty card" }, new object[] { read.HQID, read.Style, read.Caption });
+        }
+
+        private object Run(string catalog, string sql, params SqlParameter[] parameters)
+        {
+            var builder = new SqlConnectionStringBuilder(RHSettingsBase.ConnectionString) { InitialCatalog = catalog };
+            using (var connection = new SqlConnection(builder.ConnectionString))
+            {
+                connection.Open();
+                var command = new SqlCommand(sql, connection);
+                command.Parameters.AddRange(parameters);
+                return command.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
+        /// The POS logs what its table set-up catches and goes on (App.OnStartup registers a
+        /// logger); without one the first failing statement would stop InitCustomTable.
+        /// </summary>
+        private class Log : ILogger
+        {
+            public void Debug(string message) { }
+            public void Info(string message) { }
+            public void Warn(string message) { }
+            public void Error(string message) { }
+            public void Error(Exception ex) { }
+            public void Fatal(string message) { }
+            public void Fatal(Exception ex) { }
+        }
+    }
+}
