@@ -27,7 +27,7 @@ sealed class Session : IDisposable
     string loginDatabase;
     SqliteConnection db;
     Out o;
-    bool nocount;
+    bool nocount, fmtonly;
     int depth, trancount;
     byte[] transaction = new byte[8];
     long? scopeIdentity, identity;
@@ -346,8 +346,67 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 if (severity <= 10) { o.Error(50000, msg, (byte)severity, "", info: true); break; }
                 throw new SqlError(w == "THROW" ? (int)SqlType.ToLong(Scalar(a[0])) : 50000, msg, (byte)severity);
             }
-            default: Query(t); break;
+            case "INSERT" when t.Count > 1 && t[1].Is("BULK"):
+            {
+                // SqlBulkCopy: "insert bulk table (columns)"; the rows follow in a bulk load request.
+                int open = t.FindIndex(x => x.IsOp("("));
+                bulkTable = TSql.Emit(TSql.Rewrite(t.GetRange(2, open - 2), this));
+                bulkColumns = TSql.Split(t, open + 1, TSql.Close(t, open)).Select(c => c[0].ToString()).ToList();
+                Done(0, 0, 0);
+                break;
+            }
+            default:
+                if (fmtonly && w != "SELECT") break;
+                Query(t);
+                break;
         }
+    }
+
+    string bulkTable;
+    List<string> bulkColumns;
+
+    /// <summary>The rows of SqlBulkCopy: COLMETADATA, ROW tokens, DONE.</summary>
+    public void BulkLoad(byte[] m, Out output)
+    {
+        o = output;
+        depth = 0;
+        long count = 0;
+        bool ok = Guarded(() =>
+        {
+            if (bulkTable == null) throw new SqlError(4022, "Bulk load data was expected but not sent.");
+            var r = new BinaryReader(new MemoryStream(m));
+            if (r.ReadByte() != 0x81) throw new SqlError(4022, "Bulk load data lacks its column metadata.");
+            var wires = new List<SqlType.Wire>();
+            for (int i = r.ReadUInt16(); i > 0 && i != 0xFFFF; i--)
+            {
+                r.ReadUInt32();
+                r.ReadUInt16();
+                wires.Add(SqlType.ReadInfo(r));
+                r.ReadBytes(r.ReadByte() * 2);
+            }
+            bool own = trancount == 0;
+            if (own) Sql("BEGIN IMMEDIATE");
+            try
+            {
+                using var cmd = Command($"INSERT INTO {bulkTable} ({string.Join(", ", bulkColumns)}) VALUES ({string.Join(", ", bulkColumns.Select((_, i) => "@__" + i))})");
+                for (int i = 0; i < wires.Count; i++) cmd.Parameters.Add(new SqliteParameter("@__" + i, DBNull.Value));
+                while (r.ReadByte() == 0xD1)
+                {
+                    for (int i = 0; i < wires.Count; i++) cmd.Parameters[i].Value = SqlType.ToSqlite(SqlType.ReadValue(r, wires[i]));
+                    cmd.ExecuteNonQuery();
+                    count++;
+                }
+                if (own) Sql("COMMIT");
+            }
+            catch
+            {
+                if (own) Sql("ROLLBACK");
+                throw;
+            }
+        });
+        bulkTable = null;
+        if (ok) Done(0x10, INSERT, count);
+        o.Done(Out.DONE, 0, 0, 0);
     }
 
     SqliteCommand Command(string sql)
@@ -374,6 +433,23 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
     }
 
     bool Truth(List<Tok> cond) => SqlType.ToLong(Scalar(TSql.Tokenize("CASE WHEN " + TSql.Emit(cond) + " THEN 1 ELSE 0 END"))) == 1;
+
+    /// <summary>The declared type of a column of the tables that a statement names after FROM or JOIN.</summary>
+    public SqlType ColumnType(List<Tok> t, string column)
+    {
+        for (int i = 0; i + 1 < t.Count; i++)
+        {
+            if (!t[i].Is("FROM") && !t[i].Is("JOIN")) continue;
+            int j = i + 1;
+            while (j + 2 < t.Count && t[j + 1].IsOp(".")) j += 2;
+            if (!t[j].IsName) continue;
+            using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c COLLATE NOCASE");
+            cmd.Parameters.AddWithValue("@__t", t[j].Text);
+            cmd.Parameters.AddWithValue("@__c", column);
+            if (SqlType.Parse(cmd.ExecuteScalar() as string) is { } type) return type;
+        }
+        return null;
+    }
 
     public SqlType VarType(string name) => vars.TryGetValue(name, out var v) ? v.Type : null;
 
@@ -417,7 +493,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         int n = r.FieldCount;
         var schema = r.GetSchemaTable();
         var rows = new List<object[]>();
-        while (r.Read())
+        while (!fmtonly && r.Read())
         {
             var a = new object[n];
             r.GetValues(a);
@@ -430,18 +506,24 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             var table = schema.Rows[i]["BaseTableName"] as string;
             var column = schema.Rows[i]["BaseColumnName"] as string;
             SqlType type = null;
+            bool identity = false;
             if (!string.IsNullOrEmpty(table) && !string.IsNullOrEmpty(column))
             {
-                using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c");
+                using var cmd = Command("SELECT type, pk FROM pragma_table_info(@__t) WHERE name = @__c");
                 cmd.Parameters.AddWithValue("@__t", table);
                 cmd.Parameters.AddWithValue("@__c", column);
-                type = SqlType.Parse(cmd.ExecuteScalar() as string);
+                using var info = cmd.ExecuteReader();
+                if (info.Read())
+                {
+                    type = SqlType.Parse(info.GetString(0));
+                    identity = info.GetString(0) == "INTEGER" && info.GetInt64(1) == 1;
+                }
                 if (name.Equals(column, StringComparison.OrdinalIgnoreCase)) name = column;
             }
             else if (!Regex.IsMatch(name, @"^[\p{L}_#][\p{L}\p{N}_#$@]*$")) name = "";
             if (type == null && hints != null && hints.Count == n) type = hints[i];
             var values = rows.Select(x => x[i]);
-            cols.Add(new Column(name, (type ?? SqlType.FromValues(values)).Fit(values)));
+            cols.Add(new Column(name, (type ?? SqlType.FromValues(values)).Fit(values), identity));
         }
         o.ColMetadata(cols);
         foreach (var row in rows) o.Row(cols, row);
@@ -463,6 +545,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             return;
         }
         if (t[1].Is("NOCOUNT")) nocount = t[2].Is("ON");
+        if (t[1].Is("FMTONLY")) fmtonly = t[2].Is("ON"); // only the columns of results, as SchemaOnly and SqlBulkCopy ask
         // Other SET options (ANSI_NULLS, XACT_ABORT, IDENTITY_INSERT, TRANSACTION ISOLATION LEVEL ...) change nothing here.
     }
 
@@ -625,9 +708,20 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         int at = 1;
         string returnTo = null;
         if (t.Count > 3 && t[1].Kind == K.Var && t[2].IsOp("=")) { returnTo = t[1].Text; at = 3; }
-        int nameEnd = at + 1;
-        while (nameEnd + 1 < t.Count && t[nameEnd].IsOp(".")) nameEnd += 2;
+        int nameEnd = at;
+        while (nameEnd < t.Count && (t[nameEnd].IsOp(".") || (t[nameEnd].IsName && (nameEnd == at || t[nameEnd - 1].IsOp("."))))) nameEnd++;
         var name = t[nameEnd - 1].Text;
+        if (name.StartsWith("sp_tablecollations", StringComparison.OrdinalIgnoreCase))
+        {
+            // SqlBulkCopy asks for the collation of each column of the table it fills.
+            var table = TSql.Tokenize(SqlType.ToText(Scalar(t.GetRange(nameEnd, t.Count - nameEnd)))).Last(x => x.IsName).Text;
+            using var cmd = Command("SELECT cid + 1 AS colid, name, CASE WHEN type LIKE '%char%' OR type LIKE '%text%' THEN X'0904D00034' END AS tds_collation, "
+                                    + "CASE WHEN type LIKE '%char%' OR type LIKE '%text%' THEN 'SQL_Latin1_General_CP1_CI_AS' END AS collation FROM pragma_table_info(@__t)");
+            cmd.Parameters.AddWithValue("@__t", table);
+            using var r = cmd.ExecuteReader();
+            Done(0x10, SELECT, Result(r, null));
+            return;
+        }
         var args = new List<Param>();
         var targets = new Dictionary<Param, string>();
         foreach (var a in TSql.Split(t, nameEnd, t.Count))

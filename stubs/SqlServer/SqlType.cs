@@ -100,7 +100,7 @@ sealed class SqlType
         }
     }
 
-    byte DecimalLength => (byte)(Prec <= 9 ? 5 : Prec <= 19 ? 9 : Prec <= 28 ? 13 : 17);
+    const byte DecimalLength = 17; // sign and 16 bytes, as SqlClient writes them
 
     public void WriteValue(BinaryWriter w, object v)
     {
@@ -245,109 +245,133 @@ sealed class SqlType
 
     // ---- parameters of RPC requests ----
 
+    /// <summary>A TYPE_INFO as the client sends it, and the type the stand-in answers with.</summary>
+    public sealed class Wire
+    {
+        public byte Tds, Prec, Scale;
+        public int Max;
+        public SqlType Answer;
+    }
+
     /// <summary>Reads a TYPE_INFO and the value after it; the type is the one the stand-in answers with.</summary>
     public static SqlType Read(BinaryReader r, out object value)
     {
-        byte tds = r.ReadByte();
-        value = null;
-        switch (tds)
+        var w = ReadInfo(r);
+        value = ReadValue(r, w);
+        return w.Answer;
+    }
+
+    public static Wire ReadInfo(BinaryReader r)
+    {
+        var w = new Wire { Tds = r.ReadByte() };
+        switch (w.Tds)
         {
-            case 0x30: value = (long)r.ReadByte(); return new(INTN, 1);
-            case 0x34: value = (long)r.ReadInt16(); return new(INTN, 2);
-            case 0x38: value = (long)r.ReadInt32(); return new(INTN, 4);
-            case 0x7F: value = r.ReadInt64(); return new(INTN, 8);
-            case 0x32: value = r.ReadByte() != 0; return new(BITN, 1);
-            case 0x3B: value = (double)r.ReadSingle(); return new(FLTN, 4);
-            case 0x3E: value = r.ReadDouble(); return new(FLTN, 8);
-            case 0x3C: value = ReadMoney(r, 8); return new(MONEYN, 8, 19, 4);
-            case 0x7A: value = ReadMoney(r, 4); return new(MONEYN, 8, 19, 4);
-            case 0x3D: value = ReadDateTime(r, 8); return new(DATETIMN, 8);
-            case 0x3A: value = ReadDateTime(r, 4); return new(DATETIMN, 8);
-            case 0x1F: return new(INTN, 4);
+            case 0x30: w.Answer = new(INTN, 1); break;
+            case 0x34: w.Answer = new(INTN, 2); break;
+            case 0x38: case 0x1F: w.Answer = new(INTN, 4); break;
+            case 0x7F: w.Answer = new(INTN, 8); break;
+            case 0x32: w.Answer = new(BITN, 1); break;
+            case 0x3B: w.Answer = new(FLTN, 4); break;
+            case 0x3E: w.Answer = new(FLTN, 8); break;
+            case 0x3C: case 0x7A: w.Answer = new(MONEYN, 8, 19, 4); break;
+            case 0x3D: case 0x3A: w.Answer = new(DATETIMN, 8); break;
             case INTN: case BITN: case FLTN: case MONEYN: case DATETIMN: case GUID:
+                w.Max = r.ReadByte();
+                w.Answer = w.Tds switch { MONEYN => new(MONEYN, 8, 19, 4), DATETIMN => new(DATETIMN, 8), FLTN => new(FLTN, 8), _ => new(w.Tds, w.Max) };
+                break;
+            case DECIMALN: case 0x6C:
+                w.Max = r.ReadByte();
+                w.Prec = r.ReadByte();
+                w.Scale = r.ReadByte();
+                w.Answer = new(DECIMALN, 17, w.Prec, w.Scale);
+                break;
+            case DATEN: w.Answer = new(DATEN, 3); break;
+            case TIMEN: case DATETIME2N: case 0x2B:
+                w.Scale = r.ReadByte();
+                w.Answer = w.Tds == 0x2B ? Parse("datetimeoffset") : new(w.Tds, w.Tds == TIMEN ? 5 : 8, 0, 7);
+                break;
+            case 0xA7: case 0xAF: case NVARCHAR: case 0xEF: case 0xA5: case 0xAD:
             {
-                byte max = r.ReadByte();
-                byte len = r.ReadByte();
-                if (len > 0)
-                {
-                    value = tds switch
-                    {
-                        INTN => len == 1 ? r.ReadByte() : len == 2 ? r.ReadInt16() : len == 4 ? r.ReadInt32() : (object)r.ReadInt64(),
-                        BITN => r.ReadByte() != 0,
-                        FLTN => len == 4 ? (double)r.ReadSingle() : r.ReadDouble(),
-                        MONEYN => ReadMoney(r, len),
-                        DATETIMN => ReadDateTime(r, len),
-                        _ => new Guid(r.ReadBytes(16)),
-                    };
-                }
-                return tds == MONEYN ? new(MONEYN, 8, 19, 4) : tds == DATETIMN ? new(DATETIMN, 8) : new(tds, tds == FLTN ? 8 : max);
+                w.Max = r.ReadUInt16();
+                bool chars = w.Tds is not (0xA5 or 0xAD), wide = w.Tds is NVARCHAR or 0xEF;
+                if (chars) r.ReadBytes(5);
+                w.Answer = new(chars ? NVARCHAR : VARBINARY, w.Max == 0xFFFF ? -1 : chars && !wide ? Math.Min(w.Max * 2, 8000) : w.Max);
+                break;
             }
+            case 0x23: case 0x63: case 0x22:
+                w.Max = r.ReadInt32();
+                if (w.Tds != 0x22) r.ReadBytes(5);
+                w.Answer = new(w.Tds == 0x22 ? VARBINARY : NVARCHAR, -1);
+                break;
+            case 0xF1:
+                if (r.ReadByte() != 0) throw new SqlError(8016, "XML schema collections are not supported by the stand-in.");
+                w.Answer = new(NVARCHAR, -1);
+                break;
+            default:
+                throw new SqlError(8016, $"The stand-in does not take values of TDS type 0x{w.Tds:X2}.");
+        }
+        return w;
+    }
+
+    public static object ReadValue(BinaryReader r, Wire w)
+    {
+        switch (w.Tds)
+        {
+            case 0x30: return (long)r.ReadByte();
+            case 0x34: return (long)r.ReadInt16();
+            case 0x38: return (long)r.ReadInt32();
+            case 0x7F: return r.ReadInt64();
+            case 0x32: return r.ReadByte() != 0;
+            case 0x3B: return (double)r.ReadSingle();
+            case 0x3E: return r.ReadDouble();
+            case 0x3C: case 0x7A: return ReadMoney(r, w.Tds == 0x3C ? 8 : 4);
+            case 0x3D: case 0x3A: return ReadDateTime(r, w.Tds == 0x3D ? 8 : 4);
+            case 0x1F: return null;
+        }
+        if (w.Tds is 0xA7 or 0xAF or NVARCHAR or 0xEF or 0xA5 or 0xAD or 0x23 or 0x63 or 0x22 or 0xF1)
+        {
+            byte[] data;
+            if (w.Tds == 0xF1 || w.Max == 0xFFFF) data = ReadPlp(r);
+            else if (w.Tds is 0x23 or 0x63 or 0x22) { int n = r.ReadInt32(); data = n < 0 ? null : r.ReadBytes(n); }
+            else { int n = r.ReadUInt16(); data = n == 0xFFFF ? null : r.ReadBytes(n); }
+            if (data == null) return null;
+            return w.Tds switch
+            {
+                0xA5 or 0xAD or 0x22 => data,
+                NVARCHAR or 0xEF or 0x63 or 0xF1 => Encoding.Unicode.GetString(data),
+                _ => Encoding.Latin1.GetString(data),
+            };
+        }
+        int len = r.ReadByte();
+        if (len == 0) return null;
+        switch (w.Tds)
+        {
+            case INTN: return len == 1 ? r.ReadByte() : len == 2 ? r.ReadInt16() : len == 4 ? r.ReadInt32() : (object)r.ReadInt64();
+            case BITN: return r.ReadByte() != 0;
+            case FLTN: return len == 4 ? (double)r.ReadSingle() : r.ReadDouble();
+            case MONEYN: return ReadMoney(r, len);
+            case DATETIMN: return ReadDateTime(r, len);
+            case GUID: return new Guid(r.ReadBytes(16));
             case DECIMALN: case 0x6C:
             {
-                r.ReadByte();
-                byte prec = r.ReadByte(), scale = r.ReadByte();
-                byte len = r.ReadByte();
-                if (len > 0)
-                {
-                    bool positive = r.ReadByte() == 1;
-                    var mag = new BigInteger(r.ReadBytes(len - 1), isUnsigned: true);
-                    var d = (decimal)mag / (decimal)BigInteger.Pow(10, scale);
-                    value = positive ? d : -d;
-                }
-                return new(DECIMALN, 17, prec, scale);
+                bool positive = r.ReadByte() == 1;
+                var d = (decimal)new BigInteger(r.ReadBytes(len - 1), isUnsigned: true) / (decimal)BigInteger.Pow(10, w.Scale);
+                return positive ? d : -d;
             }
-            case DATEN:
+            case DATEN: return ReadDate(r);
+            default:
             {
-                byte len = r.ReadByte();
-                if (len > 0) value = ReadDate(r);
-                return new(DATEN, 3);
-            }
-            case TIMEN: case DATETIME2N: case 0x2B:
-            {
-                byte scale = r.ReadByte();
-                byte len = r.ReadByte();
-                if (len == 0) return tds == 0x2B ? Parse("datetimeoffset") : new(tds, 8, 0, 7);
-                int tlen = tds == TIMEN ? len : len - (tds == 0x2B ? 5 : 3);
+                int tlen = w.Tds == TIMEN ? len : len - (w.Tds == 0x2B ? 5 : 3);
                 var tb = r.ReadBytes(tlen);
                 long t = 0;
                 for (int i = tlen - 1; i >= 0; i--) t = t << 8 | tb[i];
-                for (int i = scale; i < 7; i++) t *= 10;
-                if (tds == TIMEN) { value = new TimeSpan(t); return new(TIMEN, 5, 0, 7); }
+                for (int i = w.Scale; i < 7; i++) t *= 10;
+                if (w.Tds == TIMEN) return new TimeSpan(t);
                 var dt = ReadDate(r).AddTicks(t);
-                if (tds == DATETIME2N) { value = dt; return new(DATETIME2N, 8, 0, 7); }
+                if (w.Tds == DATETIME2N) return dt;
                 var off = TimeSpan.FromMinutes(r.ReadInt16());
-                value = new DateTimeOffset(dt.Add(off), off);
-                return Parse("datetimeoffset");
+                return new DateTimeOffset(dt.Add(off), off);
             }
-            case 0xA7: case 0xAF: case NVARCHAR: case 0xEF: case 0xA5: case 0xAD:
-            {
-                bool chars = tds != 0xA5 && tds != 0xAD;
-                bool wide = tds == NVARCHAR || tds == 0xEF;
-                int max = r.ReadUInt16();
-                if (chars) r.ReadBytes(5);
-                byte[] data;
-                if (max == 0xFFFF) data = ReadPlp(r);
-                else
-                {
-                    int len = r.ReadUInt16();
-                    data = len == 0xFFFF ? null : r.ReadBytes(len);
-                }
-                if (data != null) value = !chars ? data : wide ? Encoding.Unicode.GetString(data) : Encoding.Latin1.GetString(data);
-                int size = max == 0xFFFF ? -1 : chars && !wide ? Math.Min(max * 2, 8000) : max;
-                return new(chars ? NVARCHAR : VARBINARY, size);
-            }
-            case 0x23: case 0x63: case 0x22: case 0xF1:
-            {
-                if (tds == 0xF1) { if (r.ReadByte() != 0) throw new SqlError(8016, "XML schema collections are not supported by the stand-in."); }
-                else { r.ReadInt32(); if (tds != 0x22) r.ReadBytes(5); }
-                byte[] data;
-                if (tds == 0xF1) data = ReadPlp(r);
-                else { int len = r.ReadInt32(); data = len < 0 ? null : r.ReadBytes(len); }
-                if (data != null) value = tds == 0x22 ? data : tds == 0x23 ? Encoding.Latin1.GetString(data) : Encoding.Unicode.GetString(data);
-                return new(tds == 0x22 ? VARBINARY : NVARCHAR, -1);
-            }
-            default:
-                throw new SqlError(8016, $"The stand-in does not take parameters of TDS type 0x{tds:X2}.");
         }
     }
 

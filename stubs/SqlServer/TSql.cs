@@ -258,6 +258,8 @@ static class TSql
     public static List<Tok> Rewrite(List<Tok> t, Session s)
     {
         t = Names(t, s);
+        if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
+        if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok(K.Word, "FROM"));
         var o = new List<Tok>();
         for (int i = 0; i < t.Count; i++)
         {
@@ -510,6 +512,9 @@ static class TSql
             else if (f.Is("GETDATE") || f.Is("GETUTCDATE") || f.Is("CURRENT_TIMESTAMP")) h = SqlType.Parse("datetime");
             else if (f.Is("SYSDATETIME") || f.Is("SYSUTCDATETIME")) h = SqlType.Parse("datetime2");
             else if (f.Is("NEWID")) h = SqlType.Parse("uniqueidentifier");
+            else if ((f.Is("SUM") || f.Is("MIN") || f.Is("MAX") || f.Is("AVG") || f.Is("ISNULL") || f.Is("COALESCE")) && item.Count > 3
+                     && item[1].IsOp("(") && item[2].IsName && (item[3].IsOp(")") || item[3].IsOp(",") || (item[3].IsOp(".") && item.Count > 5 && item[4].IsName)))
+                h = s.ColumnType(t, item[3].IsOp(".") ? item[4].Text : item[2].Text);
             else if (f.Kind == K.Var && (item.Count == 1 || item[1].Is("AS") || item[1].IsName)) h = s.VarType(f.Text);
             hints.Add(h);
         }

@@ -9,7 +9,7 @@ using System.Text;
 
 namespace SqlServer;
 
-sealed record Column(string Name, SqlType Type);
+sealed record Column(string Name, SqlType Type, bool Identity = false);
 
 sealed class Param
 {
@@ -51,7 +51,7 @@ sealed class Out
         foreach (var c in cols)
         {
             w.Write(0);              // user type
-            w.Write((ushort)0x0009); // nullable, updatable unknown
+            w.Write((ushort)(c.Identity ? 0x0019 : 0x0009)); // [identity,] nullable, updatable unknown
             c.Type.WriteInfo(w);
             BVarchar(w, c.Name);
         }
@@ -203,6 +203,7 @@ sealed class TdsConnection
                 case 0x01: session.Batch(Encoding.Unicode.GetString(msg, Headers(msg), msg.Length - Headers(msg)), o); break;
                 case 0x03: Rpc(msg, o); break;
                 case 0x0E: Transaction(msg, o); break;
+                case 0x07: session.BulkLoad(msg, o); break;
                 default: throw new SqlError(40000, $"The stand-in does not take TDS requests of type {type}.");
             }
         }
@@ -260,14 +261,14 @@ sealed class TdsConnection
         do
         {
             int n = Math.Min(chunk, data.Length - pos);
-            var h = new byte[8];
-            h[0] = 4;
-            h[1] = (byte)(pos + n >= data.Length ? 1 : 0);
-            BinaryPrimitives.WriteUInt16BigEndian(h.AsSpan(2), (ushort)(n + 8));
-            h[5] = 51;
-            h[6] = ++packetId;
-            s.Write(h);
-            s.Write(data, pos, n);
+            var p = new byte[n + 8]; // one write a packet: under TLS, one record
+            p[0] = 4;
+            p[1] = (byte)(pos + n >= data.Length ? 1 : 0);
+            BinaryPrimitives.WriteUInt16BigEndian(p.AsSpan(2), (ushort)(n + 8));
+            p[5] = 51;
+            p[6] = ++packetId;
+            Array.Copy(data, pos, p, 8, n);
+            s.Write(p);
             pos += n;
         } while (pos < data.Length);
         s.Flush();
