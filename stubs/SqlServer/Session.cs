@@ -15,6 +15,8 @@ sealed class SqlError : Exception
 
 sealed class ReturnSignal : Exception { public int Status; }
 
+sealed class LoopSignal : Exception { public bool Break; }
+
 sealed class Session : IDisposable
 {
     sealed class Var { public object Value; public SqlType Type; }
@@ -87,6 +89,22 @@ sealed class Session : IDisposable
         db.CreateFunction("db_id", (string n) => DatabaseNames().ToList().FindIndex(x => x.Equals(n, StringComparison.OrdinalIgnoreCase)) is var i && i >= 0 ? i + 1 : (int?)null);
         db.CreateFunction("objname", (string n) => n == null ? null : TSql.Tokenize(n).LastOrDefault(t => t.IsName)?.Text);
         db.CreateFunction("user_name", () => "dbo");
+        db.CreateFunction("is_rolemember", (string r) => 1);
+        db.CreateFunction("is_member", (string r) => 1);
+        db.CreateFunction("db_id", () => DatabaseNames().ToList().FindIndex(x => x.Equals(Database, StringComparison.OrdinalIgnoreCase)) + 1);
+        db.CreateFunction("host_name", () => Environment.MachineName);
+        db.CreateFunction("host_id", () => Environment.ProcessId.ToString());
+        db.CreateFunction("quotename", (string n) => n == null ? null : "[" + n.Replace("]", "]]") + "]");
+        db.CreateFunction("stuff", (string v, long start, long length, string with) =>
+            v == null || start < 1 || start > v.Length ? null : v.Remove((int)start - 1, (int)Math.Min(length, v.Length - start + 1)).Insert((int)start - 1, with ?? ""));
+        db.CreateFunction("str", (object n) => n == null ? null : Math.Round(SqlType.ToDouble(n)).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(10));
+        db.CreateFunction("col_length", (string t, string c) =>
+        {
+            using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c COLLATE NOCASE");
+            cmd.Parameters.AddWithValue("@__t", TSql.Tokenize(t ?? "").LastOrDefault(x => x.IsName)?.Text ?? "");
+            cmd.Parameters.AddWithValue("@__c", c ?? "");
+            return cmd.ExecuteScalar() is string type ? SqlType.Parse(type) is { } st ? st.Size : 4 : (int?)null;
+        });
         db.CreateFunction("suser_sname", () => "sa");
         db.CreateFunction("serverproperty", (string p) => p?.ToLowerInvariant() switch
         {
@@ -207,6 +225,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         depth = 0;
         scopeIdentity = null;
         Guarded(() => Run(sql));
+        DropTableVariables();
         o.Done(Out.DONE, 0, 0, 0);
     }
 
@@ -222,6 +241,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             else if (name.Equals("sp_reset_connection", StringComparison.OrdinalIgnoreCase)) Reset(o);
             else status = Call(name, ps, outputs);
         });
+        DropTableVariables();
         o.ReturnStatus(status);
         for (int i = 0; i < ps.Count; i++)
             if (ps[i].Output && outputs.TryGetValue(ps[i].Name, out var v))
@@ -282,6 +302,14 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         {
             case Simple s: Statement(s.T); break;
             case Block b: foreach (var x in b.Body) Exec(x); break;
+            case WhileNode w:
+                while (Truth(w.Cond))
+                {
+                    try { Exec(w.Body); }
+                    catch (LoopSignal l) when (l.Break) { break; }
+                    catch (LoopSignal) { }
+                }
+                break;
             case IfNode i:
                 if (Truth(i.Cond)) Exec(i.Then);
                 else if (i.Else != null) Exec(i.Else);
@@ -324,7 +352,24 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 AssignSelect(t);
                 break;
             case "SET": Set(t); break;
+            case "DECLARE" when t.Count > 3 && t[1].Kind == K.Var && (t[2].Is("TABLE") || (t[2].Is("AS") && t[3].Is("TABLE"))):
+            {
+                // a table variable is a temporary table named after it, dropped at the end of the request
+                tableVariables.Add(t[1].Text.ToLowerInvariant());
+                CreateTable(new[] { new Tok(K.Word, "CREATE"), new Tok(K.Word, "TABLE"), new Tok(K.Quoted, t[1].Text.ToLowerInvariant()) }.Concat(t.Skip(t[2].Is("AS") ? 4 : 3)).ToList(), 2);
+                break;
+            }
             case "DECLARE": Declare(t); break;
+            case "BREAK": case "CONTINUE": throw new LoopSignal { Break = w == "BREAK" };
+            case "SELECT" when TSql.ListEnd(t, 1) is var e && e < t.Count && t[e].Is("INTO"):
+            {
+                // SELECT ... INTO table FROM ... makes the table
+                var name = TSql.Rewrite(t.GetRange(e + 1, 1), this)[0];
+                var select = t.Take(e).Concat(t.Skip(e + 2)).ToList();
+                Sql($"CREATE {(name.Text.StartsWith('#') || name.Text.StartsWith('@') ? "TEMP " : "")}TABLE {name} AS {TSql.Emit(TSql.Rewrite(select, this))}");
+                using (var cmd = Command("SELECT changes()")) Done((ushort)(nocount ? 0 : 0x10), SELECT, (long)cmd.ExecuteScalar());
+                break;
+            }
             case "USE": Use(t[1].Text); break;
             case "BEGIN": Begin(o); break;
             case "COMMIT": Commit(o); break;
@@ -360,6 +405,17 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 Query(t);
                 break;
         }
+    }
+
+    readonly HashSet<string> tableVariables = new();
+
+    public bool IsTableVariable(string name) => tableVariables.Contains(name.ToLowerInvariant());
+
+    void DropTableVariables()
+    {
+        foreach (var v in tableVariables)
+            try { Sql($"DROP TABLE IF EXISTS temp.\"{v}\""); } catch (SqliteException) { }
+        tableVariables.Clear();
     }
 
     string bulkTable;
@@ -925,7 +981,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             }
             defs.Add(ColumnDef(e, e == identity));
         }
-        bool temp = name.Text.StartsWith('#');
+        bool temp = name.Text.StartsWith('#') || name.Text.StartsWith('@');
         Sql($"CREATE {(temp ? "TEMP " : "")}TABLE {name} ({string.Join(", ", defs)})");
         if (identity != null && seed != 1)
         {

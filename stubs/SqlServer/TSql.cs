@@ -27,6 +27,7 @@ abstract class Node { }
 sealed class Simple : Node { public List<Tok> T; }
 sealed class IfNode : Node { public List<Tok> Cond; public Node Then, Else; }
 sealed class Block : Node { public List<Node> Body = new(); }
+sealed class WhileNode : Node { public List<Tok> Cond; public Node Body; }
 
 static class TSql
 {
@@ -147,7 +148,7 @@ static class TSql
     {
         "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "SET", "IF", "ELSE", "BEGIN", "END",
         "COMMIT", "ROLLBACK", "SAVE", "USE", "DECLARE", "EXEC", "EXECUTE", "PRINT", "RETURN", "TRUNCATE",
-        "WITH", "RAISERROR", "THROW", "GO", "MERGE",
+        "WITH", "RAISERROR", "THROW", "GO", "MERGE", "WHILE", "BREAK", "CONTINUE",
     };
 
     public static List<Node> Parse(List<Tok> t)
@@ -174,6 +175,14 @@ static class TSql
             if (!Skip(t, ref p)) throw new SqlError(102, "Incorrect syntax near 'IF'.");
             node.Then = Statement(t, ref p);
             if (Skip(t, ref p) && t[p].Is("ELSE")) { p++; Skip(t, ref p); node.Else = Statement(t, ref p); }
+            return node;
+        }
+        if (k.Is("WHILE"))
+        {
+            p++;
+            var node = new WhileNode { Cond = Collect(t, ref p, true) };
+            if (!Skip(t, ref p)) throw new SqlError(102, "Incorrect syntax near 'WHILE'.");
+            node.Body = Statement(t, ref p);
             return node;
         }
         if (k.Is("BEGIN") && !(p + 1 < t.Count && (t[p + 1].Is("TRAN") || t[p + 1].Is("TRANSACTION") || t[p + 1].Is("DISTRIBUTED"))))
@@ -257,9 +266,9 @@ static class TSql
     /// <summary>Rewrites the tokens of an expression or a DML statement for SQLite.</summary>
     public static List<Tok> Rewrite(List<Tok> t, Session s)
     {
-        t = Names(t, s);
+        t = XmlPath(Aliases(Names(t, s)));
         if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
-        if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok(K.Word, "FROM"));
+        if (t.Count > 1 && (t[0].Is("UPDATE") || t[0].Is("DELETE"))) t = JoinedDml(t);
         var o = new List<Tok>();
         for (int i = 0; i < t.Count; i++)
         {
@@ -315,6 +324,15 @@ static class TSql
                         o.Add(new Tok(K.Str, t[i + 2].Text));
                         i += 2;
                         continue;
+                    case "OBJECTPROPERTY":
+                    {
+                        var a = Split(t, i + 2, c);
+                        o.AddRange(Tokenize("( SELECT CASE lower(" + Emit(Rewrite(a[1], s)) + ") WHEN 'tablehasidentity' THEN sql LIKE '%AUTOINCREMENT%' "
+                                            + "WHEN 'isusertable' THEN type = 'table' WHEN 'isview' THEN type = 'view' END FROM sqlite_master WHERE rowid = "
+                                            + Emit(Rewrite(a[0], s)) + " )"));
+                        i = c;
+                        continue;
+                    }
                     case "ISNULL": k = new Tok(K.Word, "ifnull"); break;
                     case "LEN": k = new Tok(K.Word, "length"); break;
                     case "CHARINDEX":
@@ -328,6 +346,22 @@ static class TSql
             }
             else if (k.Is("CURRENT_TIMESTAMP")) k = new Tok(K.Word, Now);
             else if (k.IsOp("+") && ((o.Count > 0 && o[^1].Kind == K.Str) || (i + 1 < t.Count && t[i + 1].Kind == K.Str))) k = new Tok(K.Op, "||");
+            else if (k.Kind == K.Op && k.Text is "+=" or "-=" or "*=" or "/=" && o.Count > 0 && o[^1].IsName)
+            {
+                // UPDATE ... SET col += expr
+                int end = i + 1, depth = 0;
+                for (; end < t.Count; end++)
+                {
+                    if (t[end].IsOp("(")) depth++;
+                    else if (t[end].IsOp(")")) depth--;
+                    else if (depth == 0 && (t[end].IsOp(",") || t[end].Is("WHERE") || t[end].Is("FROM") || t[end].Is("OUTPUT"))) break;
+                }
+                o.AddRange(new[] { new Tok(K.Op, "="), o[^1], new Tok(K.Op, k.Text.Substring(0, 1)), new Tok(K.Op, "(") });
+                o.AddRange(Rewrite(t.GetRange(i + 1, end - i - 1), s));
+                o.Add(new Tok(K.Op, ")"));
+                i = end - 1;
+                continue;
+            }
             else if (k.Is("OFFSET") && i + 2 < t.Count)
             {
                 // OFFSET n ROWS [FETCH NEXT m ROWS ONLY] becomes LIMIT m OFFSET n
@@ -408,12 +442,166 @@ static class TSql
                 if (view != null) { o.Add(new Tok(K.Word, view)); i += 2; continue; }
             }
             if (k.Is("sysobjects")) { o.Add(new Tok(K.Word, "sys_objects")); continue; }
+            if (k.Kind == K.Var && s.IsTableVariable(k.Text)) { o.Add(new Tok(K.Quoted, k.Text.ToLowerInvariant())); continue; }
             if (k.Is("WITH") && i + 2 < t.Count && t[i + 1].IsOp("(") && Hints.Contains(t[i + 2].Text)) { i = Close(t, i + 1); continue; }
             if (k.IsOp("(") && i + 2 < t.Count && i > 0 && t[i - 1].IsName && Hints.Contains(t[i + 1].Text) && t[i + 2].IsOp(")")) { i += 2; continue; }
             if (k.Is("OPTION") && i + 1 < t.Count && t[i + 1].IsOp("(")) { i = Close(t, i + 1); continue; }
             o.Add(k);
         }
         return o;
+    }
+
+    /// <summary>End of the SELECT list that starts at <paramref name="i"/>: FROM, INTO, WHERE ... or the closing parenthesis.</summary>
+    public static int ListEnd(List<Tok> t, int i)
+    {
+        int depth = 0;
+        for (; i < t.Count; i++)
+        {
+            if (t[i].IsOp("(")) depth++;
+            else if (t[i].IsOp(")") && depth-- == 0) break;
+            else if (depth == 0 && (t[i].Is("FROM") || t[i].Is("INTO") || t[i].Is("WHERE") || t[i].Is("GROUP") || t[i].Is("ORDER")
+                                    || t[i].Is("UNION") || t[i].Is("HAVING") || t[i].Is("EXCEPT") || t[i].Is("INTERSECT") || t[i].Is("FOR"))) break;
+        }
+        return i;
+    }
+
+    static int TopLevel(List<Tok> t, int from, string word)
+    {
+        int depth = 0;
+        for (int i = from; i < t.Count; i++)
+        {
+            if (t[i].IsOp("(")) depth++;
+            else if (t[i].IsOp(")")) depth--;
+            else if (depth == 0 && t[i].Is(word)) return i;
+        }
+        return -1;
+    }
+
+    /// <summary>The table that a name of a FROM clause stands for: itself, or the table it is the alias of; null when not there.</summary>
+    static Tok TableOf(List<Tok> from, string name)
+    {
+        for (int i = 0; i < from.Count; i++)
+        {
+            if (!from[i].IsName || !(i == 0 || from[i - 1].Is("JOIN") || from[i - 1].IsOp(","))) continue;
+            int a = i + 1 < from.Count && from[i + 1].Is("AS") ? i + 2 : i + 1;
+            bool aliased = a < from.Count && from[a].IsName && !Join.Contains(from[a].Text);
+            if (from[i].Text.Equals(name, StringComparison.OrdinalIgnoreCase) && !aliased) return from[i];
+            if (aliased && from[a].Text.Equals(name, StringComparison.OrdinalIgnoreCase)) return from[i];
+        }
+        return null;
+    }
+
+    static readonly HashSet<string> Join = new(StringComparer.OrdinalIgnoreCase)
+        { "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "OUTER", "JOIN", "ON", "WHERE", "GROUP", "ORDER", "OPTION" };
+
+    /// <summary>
+    /// T-SQL's DELETE t FROM ... JOIN ... and UPDATE t SET ... FROM ... JOIN ...: the rows are picked by rowid through
+    /// the FROM clause, and each new value comes from it.
+    /// </summary>
+    static List<Tok> JoinedDml(List<Tok> t)
+    {
+        var rowid = new Tok(K.Word, "rowid");
+        var dot = new Tok(K.Op, ".");
+        if (t[0].Is("DELETE"))
+        {
+            int at = t[1].Is("FROM") ? 2 : 1;
+            if (at + 1 >= t.Count || !t[at + 1].Is("FROM"))
+                return at == 1 ? t.Take(1).Append(new Tok(K.Word, "FROM")).Concat(t.Skip(1)).ToList() : t;
+            var target = t[at];
+            var from = t.Skip(at + 2).ToList();
+            var real = TableOf(from, target.Text) ?? target;
+            return Tokenize($"DELETE FROM {real} WHERE rowid IN ( SELECT {target} . rowid FROM").Concat(from).Append(new Tok(K.Op, ")")).ToList();
+        }
+        int set = TopLevel(t, 1, "SET");
+        if (set < 0) return t;
+        int fromAt = TopLevel(t, set + 1, "FROM");
+        var assigns = Split(t, set + 1, fromAt < 0 ? (TopLevel(t, set + 1, "WHERE") is var w && w >= 0 ? w : t.Count) : fromAt);
+        foreach (var a in assigns)
+            while (a.Count > 2 && a[1].IsOp(".")) a.RemoveRange(0, 2); // SET t.col = ...
+        var head = t.Take(set + 1).ToList();
+        List<Tok> Assigned(Func<List<Tok>, IEnumerable<Tok>> value) =>
+            assigns.SelectMany((a, i) => (i > 0 ? new[] { new Tok(K.Op, ",") } : Array.Empty<Tok>()).Append(a[0]).Append(a[1]).Concat(value(a.Skip(2).ToList()))).ToList();
+        if (fromAt < 0) return head.Concat(Assigned(v => v)).Concat(t.Skip(head.Count + assigns.Sum(a => a.Count) + assigns.Count - 1)).ToList();
+        var rest = t.Skip(fromAt + 1).ToList();
+        var targetName = t[set - 1];
+        var table = TableOf(rest, targetName.Text);
+        if (table == null) return head.Concat(Assigned(v => v)).Concat(t.Skip(fromAt)).ToList(); // SQLite's own UPDATE ... FROM
+        int where = TopLevel(rest, 0, "WHERE");
+        var fromPart = where < 0 ? rest : rest.Take(where).ToList();
+        var cond = where < 0 ? new List<Tok>() : rest.Skip(where + 1).ToList();
+        var u = new Tok(K.Quoted, "__u");
+        var match = new List<Tok> { targetName, dot, rowid, new Tok(K.Op, "="), u, dot, rowid };
+        var filter = cond.Count == 0 ? match : new[] { new Tok(K.Op, "(") }.Concat(cond).Append(new Tok(K.Op, ")")).Append(new Tok(K.Word, "AND")).Concat(match).ToList();
+        var r = Tokenize($"UPDATE {table} AS \"__u\" SET").ToList();
+        r.AddRange(Assigned(v => new[] { new Tok(K.Op, "("), new Tok(K.Word, "SELECT") }.Concat(v).Append(new Tok(K.Word, "FROM")).Concat(fromPart)
+            .Append(new Tok(K.Word, "WHERE")).Concat(filter).Append(new Tok(K.Op, ")"))));
+        r.AddRange(Tokenize($"WHERE \"__u\" . rowid IN ( SELECT {targetName} . rowid FROM"));
+        r.AddRange(rest);
+        r.Add(new Tok(K.Op, ")"));
+        return r;
+    }
+
+    /// <summary>(SELECT x FROM ... [ORDER BY ...] FOR XML PATH('')) concatenates x over the rows: group_concat.</summary>
+    static List<Tok> XmlPath(List<Tok> t)
+    {
+        for (int i = t.Count - 4; i > 0; i--)
+        {
+            if (!(t[i].Is("FOR") && t[i + 1].Is("XML") && t[i + 2].Is("PATH") && t[i + 3].IsOp("("))) continue;
+            int end = Close(t, i + 3) + 1;
+            if (end + 1 < t.Count && t[end].IsOp(",") && t[end + 1].Is("TYPE")) end += 2;
+            int sel = i - 1, depth = 0;
+            for (; sel >= 0; sel--)
+            {
+                if (t[sel].IsOp(")")) depth++;
+                else if (t[sel].IsOp("(") && depth-- == 0) break;
+                else if (depth == 0 && t[sel].Is("SELECT")) break;
+            }
+            if (sel < 0 || !t[sel].Is("SELECT")) continue;
+            int listEnd = ListEnd(t, sel + 1);
+            var item = t.GetRange(sel + 1, listEnd - sel - 1);
+            if (item.Count > 1 && item[^1].Kind == K.Quoted && item[^1].Text.EndsWith("()")) item.RemoveRange(item.Count - (item[^2].Is("AS") ? 2 : 1), item[^2].Is("AS") ? 2 : 1);
+            int order = TopLevel(t.GetRange(0, i), listEnd, "ORDER");
+            var concat = new List<Tok> { new(K.Word, "group_concat"), new(K.Op, "(") };
+            concat.AddRange(item);
+            concat.Add(new Tok(K.Op, ","));
+            concat.Add(new Tok(K.Str, ""));
+            if (order >= 0) concat.AddRange(t.GetRange(order, i - order));
+            concat.Add(new Tok(K.Op, ")"));
+            var r = t.Take(sel + 1).Concat(concat).Concat(t.GetRange(listEnd, (order >= 0 ? order : i) - listEnd)).ToList();
+            int close = r.Count;
+            r.AddRange(t.Skip(end));
+            // (...).value('.', 'nvarchar(max)') after FOR XML PATH(''), TYPE
+            if (close + 2 < r.Count && r[close].IsOp(")") && r[close + 1].IsOp(".") && r[close + 2].Is("value") && r[close + 3].IsOp("("))
+                r.RemoveRange(close + 1, Close(r, close + 3) - close);
+            t = r;
+        }
+        return t;
+    }
+
+    /// <summary>SELECT name = expr becomes SELECT expr AS name.</summary>
+    static List<Tok> Aliases(List<Tok> t)
+    {
+        for (int i = t.Count - 1; i >= 0; i--)
+        {
+            if (!t[i].Is("SELECT")) continue;
+            int end = ListEnd(t, i + 1);
+            var items = Split(t, i + 1, end);
+            if (!items.Any(x => x.Count > 2 && x[0].IsName && x[1].IsOp("="))) continue;
+            var list = new List<Tok>();
+            foreach (var item in items)
+            {
+                if (list.Count > 0) list.Add(new Tok(K.Op, ","));
+                if (item.Count > 2 && item[0].IsName && item[1].IsOp("="))
+                {
+                    list.AddRange(item.Skip(2));
+                    list.Add(new Tok(K.Word, "AS"));
+                    list.Add(new Tok(K.Quoted, item[0].Text));
+                }
+                else list.AddRange(item);
+            }
+            t = t.Take(i + 1).Concat(list).Concat(t.Skip(end)).ToList();
+        }
+        return t;
     }
 
     /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT [DISTINCT] ... LIMIT n.</summary>
@@ -485,10 +673,12 @@ static class TSql
                                     || t[end].Is("ORDER") || t[end].Is("UNION") || t[end].Is("HAVING"))) break;
         }
         var hints = new List<SqlType>();
-        foreach (var item in Split(t, i, end))
+        foreach (var whole in Split(t, i, end))
         {
+            var item = whole;
             if (item.Count == 0 || item[^1].IsOp("*")) return null;
             var f = item[0];
+            if (item.Count > 2 && f.IsName && item[1].IsOp("=")) f = (item = item.Skip(2).ToList())[0];
             SqlType h = null;
             if ((f.Is("CAST") || f.Is("CONVERT")) && item.Count > 2 && item[1].IsOp("("))
             {
