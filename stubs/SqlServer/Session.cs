@@ -98,6 +98,9 @@ sealed class Session : IDisposable
         db.CreateFunction("stuff", (string v, long start, long length, string with) =>
             v == null || start < 1 || start > v.Length ? null : v.Remove((int)start - 1, (int)Math.Min(length, v.Length - start + 1)).Insert((int)start - 1, with ?? ""));
         db.CreateFunction("str", (object n) => n == null ? null : Math.Round(SqlType.ToDouble(n)).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(10));
+        db.CreateFunction("xml_value", (string xml, string path, string type) => xml == null ? null : XmlValue(Xml(xml, path)?.Value, SqlType.Parse(type)));
+        db.CreateFunction("xml_query", (string xml, string path) => xml == null ? null : XmlAll(xml, path));
+        db.CreateFunction("xml_exist", (string xml, string path) => xml == null ? (long?)null : Xml(xml, path) != null ? 1 : 0);
         db.CreateFunction("col_length", (string t, string c) =>
         {
             using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c COLLATE NOCASE");
@@ -124,6 +127,35 @@ sealed class Session : IDisposable
         db.CreateFunction("month", (object d) => d == null ? null : (long?)DatePart("month", SqlType.ToDateTime(d)));
         db.CreateFunction("day", (object d) => d == null ? null : (long?)DatePart("day", SqlType.ToDateTime(d)));
         Sql(Catalog);
+    }
+
+    /// <summary>The first node an XPath selects in an xml value; what SQL Server's xml methods read.</summary>
+    static System.Xml.XPath.XPathNavigator Xml(string xml, string path)
+    {
+        var doc = new System.Xml.XmlDocument();
+        doc.LoadXml(xml);
+        var it = doc.CreateNavigator().Select(path.Replace("data(.)", "."));
+        return it.MoveNext() ? it.Current : null;
+    }
+
+    static object XmlValue(string v, SqlType type) => v == null ? null : type?.Tds switch
+    {
+        SqlType.BITN => v.Trim() is "1" or "true" ? 1L : 0L,
+        SqlType.INTN => long.TryParse(v, out var l) ? l : null,
+        SqlType.FLTN or SqlType.DECIMALN or SqlType.MONEYN =>
+            double.TryParse(v, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var d) ? d : null,
+        SqlType.GUID => Guid.TryParse(v, out var g) ? SqlType.ToSqlite(g) : null,
+        _ => v,
+    };
+
+    static string XmlAll(string xml, string path)
+    {
+        var doc = new System.Xml.XmlDocument();
+        doc.LoadXml(xml);
+        var r = new System.Text.StringBuilder();
+        foreach (System.Xml.XPath.XPathNavigator n in doc.CreateNavigator().Select(path))
+            r.Append(n.NodeType == System.Xml.XPath.XPathNodeType.Element ? n.OuterXml : System.Security.SecurityElement.Escape(n.Value));
+        return r.ToString();
     }
 
     static string Part(string p) => p.ToLowerInvariant() switch
@@ -172,9 +204,10 @@ CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params
 CREATE TEMP VIEW IF NOT EXISTS sys_objects AS
   SELECT m.name COLLATE NOCASE AS name, m.rowid AS object_id, 1 AS schema_id, 0 AS parent_object_id,
     CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS type,
-    CASE m.type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc, 0 AS is_ms_shipped
+    CASE m.type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc, 0 AS is_ms_shipped,
+    m.rowid AS id, CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS xtype
   FROM main.sqlite_master m WHERE m.type IN ('table', 'view', 'trigger') AND " + Hidden + @"
-  UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0 FROM main.__procs;
+  UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0, 1000000 + rowid, 'P' FROM main.__procs;
 CREATE TEMP VIEW IF NOT EXISTS sys_tables AS SELECT * FROM sys_objects WHERE type = 'U';
 CREATE TEMP VIEW IF NOT EXISTS sys_views AS SELECT * FROM sys_objects WHERE type = 'V';
 CREATE TEMP VIEW IF NOT EXISTS sys_procedures AS SELECT * FROM sys_objects WHERE type = 'P';
@@ -343,8 +376,12 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
 
     // ---- statements ----
 
+    /// <summary>The statement that runs now, whose tables tell the types of its columns.</summary>
+    public List<Tok> Current = new();
+
     void Statement(List<Tok> t)
     {
+        Current = t;
         var w = t[0].Kind == K.Word ? t[0].Text.ToUpperInvariant() : "";
         switch (w)
         {
@@ -488,11 +525,12 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         return v is DBNull ? null : v;
     }
 
-    bool Truth(List<Tok> cond) => SqlType.ToLong(Scalar(TSql.Tokenize("CASE WHEN " + TSql.Emit(cond) + " THEN 1 ELSE 0 END"))) == 1;
+    bool Truth(List<Tok> cond) => (Current = cond) != null && SqlType.ToLong(Scalar(TSql.Tokenize("CASE WHEN " + TSql.Emit(cond) + " THEN 1 ELSE 0 END"))) == 1;
 
     /// <summary>The declared type of a column of the tables that a statement names after FROM or JOIN.</summary>
     public SqlType ColumnType(List<Tok> t, string column)
     {
+        if (column.StartsWith('@') || column.StartsWith('"')) return null;
         for (int i = 0; i + 1 < t.Count; i++)
         {
             if (!t[i].Is("FROM") && !t[i].Is("JOIN")) continue;

@@ -333,6 +333,10 @@ static class TSql
                         i = c;
                         continue;
                     }
+                    case "EXISTS" when i + 3 < t.Count && t[i + 2].IsOp("(") && t[i + 3].Is("SELECT") && Close(t, i + 2) + 1 == c:
+                        // EXISTS ((SELECT ...))
+                        t = t.Take(i + 1).Concat(t.GetRange(i + 2, Close(t, i + 2) - i - 1)).Concat(t.Skip(c + 1)).ToList();
+                        break;
                     case "ISNULL": k = new Tok(K.Word, "ifnull"); break;
                     case "LEN": k = new Tok(K.Word, "length"); break;
                     case "CHARINDEX":
@@ -345,7 +349,24 @@ static class TSql
                 }
             }
             else if (k.Is("CURRENT_TIMESTAMP")) k = new Tok(K.Word, Now);
-            else if (k.IsOp("+") && ((o.Count > 0 && o[^1].Kind == K.Str) || (i + 1 < t.Count && t[i + 1].Kind == K.Str))) k = new Tok(K.Op, "||");
+            else if (k.IsOp(".") && i + 2 < t.Count && t[i + 2].IsOp("(") && (t[i + 1].Is("value") || t[i + 1].Is("query") || t[i + 1].Is("exist"))
+                     && o.Count > 0 && o[^1].IsName)
+            {
+                // xml column methods: col.value('xpath', 'type'), col.query('xpath'), col.exist('xpath')
+                int start = o.Count - 1;
+                while (start >= 2 && o[start - 1].IsOp(".") && o[start - 2].IsName) start -= 2;
+                var column = o.GetRange(start, o.Count - start);
+                o.RemoveRange(start, o.Count - start);
+                int c = Close(t, i + 2);
+                o.Add(new Tok(K.Word, "xml_" + t[i + 1].Text.ToLowerInvariant()));
+                o.Add(new Tok(K.Op, "("));
+                o.AddRange(column);
+                o.Add(new Tok(K.Op, ","));
+                o.AddRange(Rewrite(t.GetRange(i + 3, c - i - 3), s));
+                o.Add(new Tok(K.Op, ")"));
+                i = c;
+                continue;
+            }
             else if (k.Kind == K.Op && k.Text is "+=" or "-=" or "*=" or "/=" && o.Count > 0 && o[^1].IsName)
             {
                 // UPDATE ... SET col += expr
@@ -401,7 +422,7 @@ static class TSql
             }
             o.Add(k);
         }
-        return Top(o);
+        return Top(Concatenation(o, s));
     }
 
     /// <summary>Drops schema and database prefixes and table hints; names the catalog views.</summary>
@@ -560,6 +581,12 @@ static class TSql
             int listEnd = ListEnd(t, sel + 1);
             var item = t.GetRange(sel + 1, listEnd - sel - 1);
             if (item.Count > 1 && item[^1].Kind == K.Quoted && item[^1].Text.EndsWith("()")) item.RemoveRange(item.Count - (item[^2].Is("AS") ? 2 : 1), item[^2].Is("AS") ? 2 : 1);
+            else if (item.Count > 0 && item[^1].IsName && item.Take(item.Count - 1).All(x => x.IsName || x.IsOp(".")))
+            {
+                // a named column gives an element of its name for each row
+                var tag = item[^1].Text;
+                item = Tokenize($"'<{tag}>' ||").Concat(item).Concat(Tokenize($"|| '</{tag}>'")).ToList();
+            }
             int order = TopLevel(t.GetRange(0, i), listEnd, "ORDER");
             var concat = new List<Tok> { new(K.Word, "group_concat"), new(K.Op, "(") };
             concat.AddRange(item);
@@ -602,6 +629,67 @@ static class TSql
             t = t.Take(i + 1).Concat(list).Concat(t.Skip(end)).ToList();
         }
         return t;
+    }
+
+    static readonly HashSet<string> StringFunctions = new(StringComparer.OrdinalIgnoreCase)
+    {
+        "substr", "substring", "left", "right", "upper", "lower", "ltrim", "rtrim", "trim", "replace", "quotename", "str", "stuff",
+        "replicate", "space", "char", "nchar", "concat", "format", "db_name", "host_name", "datename", "group_concat", "newid",
+    };
+
+    static readonly HashSet<string> ChainEnds = new(StringComparer.OrdinalIgnoreCase)
+    {
+        "AND", "OR", "NOT", "WHEN", "THEN", "ELSE", "END", "AS", "FROM", "WHERE", "SELECT", "ON", "IS", "LIKE", "IN", "BETWEEN",
+        "SET", "VALUES", "CASE", "ORDER", "GROUP", "BY", "HAVING", "UNION", "LIMIT", "ESCAPE",
+    };
+
+    /// <summary>T-SQL's + joins strings: where an operand of a chain of + is a string, the chain uses ||.</summary>
+    static List<Tok> Concatenation(List<Tok> o, Session s)
+    {
+        bool Text(int at, bool left)
+        {
+            if (at < 0 || at >= o.Count) return false;
+            var k = o[at];
+            if (k.Kind == K.Str) return true;
+            if (k.Kind == K.Var) return s.VarType(k.Text)?.Tds == SqlType.NVARCHAR;
+            if (left && k.IsOp(")"))
+            {
+                int depth = 0, open = at;
+                for (; open >= 0; open--)
+                {
+                    if (o[open].IsOp(")")) depth++;
+                    else if (o[open].IsOp("(") && --depth == 0) break;
+                }
+                if (open <= 0) return false;
+                var f = o[open - 1];
+                return f.IsName ? StringFunctions.Contains(f.Text) || (f.Is("CAST") && o[at - 1].Is("TEXT")) : Text(open + 1, false);
+            }
+            if (!left && k.IsOp("(")) return Text(at + 1, false);
+            if (!left && k.IsName && at + 1 < o.Count && o[at + 1].IsOp("("))
+                return StringFunctions.Contains(k.Text) || (k.Is("CAST") && o[Close(o, at + 1) - 1].Is("TEXT"));
+            if (k.IsName && !ChainEnds.Contains(k.Text))
+            {
+                if (!left && at + 2 < o.Count && o[at + 1].IsOp(".")) k = o[at + 2];
+                return s.ColumnType(s.Current, k.Text)?.Tds == SqlType.NVARCHAR;
+            }
+            return false;
+        }
+        for (int j = 0; j < o.Count; j++)
+        {
+            if (!o[j].IsOp("+") || !(Text(j - 1, true) || Text(j + 1, false))) continue;
+            foreach (int step in new[] { -1, 1 })
+            {
+                for (int m = j, depth = 0; m >= 0 && m < o.Count; m += step)
+                {
+                    var k = o[m];
+                    if (k.IsOp(step > 0 ? "(" : ")")) depth++;
+                    else if (k.IsOp(step > 0 ? ")" : "(") && depth-- == 0) break;
+                    else if (depth == 0 && (k.Kind == K.Op && k.Text is "," or "=" or "<" or ">" or "<=" or ">=" or "<>" or "!=" || k.Kind == K.Word && ChainEnds.Contains(k.Text))) break;
+                    if (depth == 0 && k.IsOp("+")) o[m] = new Tok(K.Op, "||");
+                }
+            }
+        }
+        return o;
     }
 
     /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT [DISTINCT] ... LIMIT n.</summary>
@@ -705,6 +793,9 @@ static class TSql
             else if ((f.Is("SUM") || f.Is("MIN") || f.Is("MAX") || f.Is("AVG") || f.Is("ISNULL") || f.Is("COALESCE")) && item.Count > 3
                      && item[1].IsOp("(") && item[2].IsName && (item[3].IsOp(")") || item[3].IsOp(",") || (item[3].IsOp(".") && item.Count > 5 && item[4].IsName)))
                 h = s.ColumnType(t, item[3].IsOp(".") ? item[4].Text : item[2].Text);
+            else if (item.Count > 5 && item.FindIndex(x => x.Is("value")) is var v && v > 1 && item[v - 1].IsOp(".") && item[v + 1].IsOp("(")
+                     && item.Skip(v).LastOrDefault(x => x.Kind == K.Str) is { } xmlType)
+                h = SqlType.Parse(xmlType.Text); // xml .value('path', 'type')
             else if (f.Kind == K.Var && (item.Count == 1 || item[1].Is("AS") || item[1].IsName)) h = s.VarType(f.Text);
             hints.Add(h);
         }
