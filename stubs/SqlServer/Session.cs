@@ -197,7 +197,7 @@ sealed class Session : IDisposable
         "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second, "millisecond" => d.Millisecond, _ => d.Day,
     };
 
-    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name <> '__procs'";
+    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT IN ('__procs', '__rowversion') AND m.name NOT LIKE '!_!_rv!_%' ESCAPE '!'";
     const string Catalog = @"
 PRAGMA journal_mode=WAL;
 CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
@@ -1021,6 +1021,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         }
         bool temp = name.Text.StartsWith('#') || name.Text.StartsWith('@');
         Sql($"CREATE {(temp ? "TEMP " : "")}TABLE {name} ({string.Join(", ", defs)})");
+        foreach (var e in elements.Where(e => !temp && e.Count > 1 && e[1].Text.ToLowerInvariant() is "timestamp" or "rowversion")) RowVersion(name.Text, e[0].Text);
         if (identity != null && seed != 1)
         {
             using var cmd = Command("INSERT INTO sqlite_sequence (name, seq) VALUES (@__t, @__s)");
@@ -1029,6 +1030,15 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             cmd.ExecuteNonQuery();
         }
         Done(0, 0, 0);
+    }
+
+    /// <summary>A timestamp (rowversion) column takes a number from a counter of the database at each insert and update.</summary>
+    void RowVersion(string table, string column)
+    {
+        Sql("CREATE TABLE IF NOT EXISTS __rowversion (v INTEGER); INSERT INTO __rowversion SELECT 0 WHERE NOT EXISTS (SELECT 1 FROM __rowversion)");
+        var next = $"BEGIN UPDATE __rowversion SET v = v + 1; UPDATE \"{table}\" SET \"{column}\" = (SELECT v FROM __rowversion) WHERE rowid = NEW.rowid; END";
+        Sql($"CREATE TRIGGER \"__rv_{table}_i\" AFTER INSERT ON \"{table}\" {next}");
+        Sql($"CREATE TRIGGER \"__rv_{table}_u\" AFTER UPDATE ON \"{table}\" WHEN NEW.\"{column}\" IS OLD.\"{column}\" {next}");
     }
 
     static bool IsConstraint(List<Tok> e) =>
@@ -1116,6 +1126,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 var m = Regex.Match(def, @"DEFAULT \((.*)\)");
                 if (m.Success) def = def.Replace(m.Value, "DEFAULT " + Literal(Scalar(TSql.Tokenize(m.Groups[1].Value))));
                 Sql($"ALTER TABLE {table} ADD COLUMN {def}");
+                if (e.Count > 1 && e[1].Text.ToLowerInvariant() is "timestamp" or "rowversion") RowVersion(TSql.Rewrite(t.GetRange(at, verb - at), this).Last().Text, e[0].Text);
             }
         }
         else if (t[verb].Is("DROP") && verb + 1 < t.Count && t[verb + 1].Is("COLUMN"))

@@ -1,4 +1,5 @@
 // Stand-in for Microsoft SQL Server: the TDS types of columns and parameters, and their values on the wire.
+using System.Buffers.Binary;
 using System.Globalization;
 using System.Numerics;
 using System.Text;
@@ -163,7 +164,15 @@ sealed class SqlType
                 break;
             case GUID: w.Write((byte)16); w.Write(ToGuid(v).ToByteArray()); break;
             case NVARCHAR: WriteBytes(w, Encoding.Unicode.GetBytes(ToText(v))); break;
-            case VARBINARY: WriteBytes(w, v is byte[] b ? b : v is Guid g ? g.ToByteArray() : Encoding.UTF8.GetBytes(ToText(v))); break;
+            case VARBINARY:
+                WriteBytes(w, v switch
+                {
+                    byte[] b => b,
+                    Guid g => g.ToByteArray(),
+                    long version => BitConverter.GetBytes(BinaryPrimitives.ReverseEndianness(version)), // a rowversion
+                    _ => Encoding.UTF8.GetBytes(ToText(v)),
+                });
+                break;
         }
     }
 
@@ -258,6 +267,7 @@ sealed class SqlType
     {
         var w = ReadInfo(r);
         value = ReadValue(r, w);
+        if (w.Tds == 0xAD && value is byte[] { Length: 8 } b) value = BinaryPrimitives.ReadInt64BigEndian(b); // a rowversion
         return w.Answer;
     }
 

@@ -75,7 +75,8 @@ static class TSql
             {
                 i += 2;
                 while (i < n && Uri.IsHexDigit(s[i])) i++;
-                list.Add(new Tok(K.Num, "X'" + s.Substring(st + 2, i - st - 2) + "'"));
+                // eight bytes are a rowversion, which the stand-in keeps as a number
+                list.Add(new Tok(K.Num, i - st == 18 ? s.Substring(st, i - st) : "X'" + s.Substring(st + 2, i - st - 2) + "'"));
                 continue;
             }
             if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
