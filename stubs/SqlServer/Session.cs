@@ -40,6 +40,7 @@ sealed class Session : IDisposable
 
     public void Dispose()
     {
+        Logins.TryRemove(this, out _);
         if (trancount > 0) try { Sql("ROLLBACK"); } catch (SqliteException) { }
         db?.Dispose();
     }
@@ -67,6 +68,20 @@ sealed class Session : IDisposable
     public string DatabasesView() =>
         "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, 0 AS state, 'ONLINE' AS state_desc FROM json_each('["
         + string.Join(",", DatabaseNames().Select(n => "\"" + n.Replace("'", "''") + "\"")) + "]') )";
+
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<Session, (string Host, string Program)> Logins = new();
+
+    /// <summary>The sessions connected now, as sysprocesses lists them.</summary>
+    public static string ProcessesView() =>
+        "( SELECT key + 51 AS spid, json_extract(value, '$[0]') AS hostname, json_extract(value, '$[1]') AS program_name, "
+        + "json_extract(value, '$[2]') AS dbname, 'sa' AS loginame, 'runnable' AS status FROM json_each('"
+        + System.Text.Json.JsonSerializer.Serialize(Logins.Select(l => new[] { l.Value.Host, l.Value.Program, l.Key.Database })).Replace("'", "''") + "') )";
+
+    public void Login(string database, string host, string program)
+    {
+        Logins[this] = (host, program);
+        Login(database);
+    }
 
     public void Login(string database)
     {

@@ -459,11 +459,13 @@ static class TSql
                     "sys.columns" => "sys_columns",
                     "sys.indexes" => "sys_indexes",
                     "sys.databases" or "sys.sysdatabases" => s.DatabasesView(),
+                    "sys.sysprocesses" or "sys.dm_exec_sessions" => Session.ProcessesView(),
                     _ => null,
                 };
                 if (view != null) { o.Add(new Tok(K.Word, view)); i += 2; continue; }
             }
             if (k.Is("sysobjects")) { o.Add(new Tok(K.Word, "sys_objects")); continue; }
+            if (k.Is("sysprocesses") || k.Is("dm_exec_sessions")) { o.Add(new Tok(K.Word, Session.ProcessesView())); continue; }
             if (k.Kind == K.Var && s.IsTableVariable(k.Text)) { o.Add(new Tok(K.Quoted, k.Text.ToLowerInvariant())); continue; }
             if (k.Is("WITH") && i + 2 < t.Count && t[i + 1].IsOp("(") && Hints.Contains(t[i + 2].Text)) { i = Close(t, i + 1); continue; }
             if (k.IsOp("(") && i + 2 < t.Count && i > 0 && t[i - 1].IsName && Hints.Contains(t[i + 1].Text) && t[i + 2].IsOp(")")) { i += 2; continue; }

@@ -312,7 +312,7 @@ sealed class TdsConnection
         session = new Session(dataDir);
         try
         {
-            session.Login(Str(68));
+            session.Login(Str(68), Str(36), Str(48));
         }
         catch (SqlError e)
         {
