@@ -142,6 +142,12 @@ sealed class Session : IDisposable
         db.CreateFunction("month", (object d) => d == null ? null : (long?)DatePart("month", SqlType.ToDateTime(d)));
         db.CreateFunction("day", (object d) => d == null ? null : (long?)DatePart("day", SqlType.ToDateTime(d)));
         Sql(Catalog);
+        db.CreateFunction("rowcount_big", () => rowcount);
+        triggered.Clear();
+        using (var cmd = Command("SELECT DISTINCT tbl FROM __triggers"))
+        using (var r = cmd.ExecuteReader())
+            while (r.Read()) triggered.Add(r.GetString(0));
+        foreach (var table in triggered.ToList()) Capture(table);
     }
 
     /// <summary>The first node an XPath selects in an xml value; what SQL Server's xml methods read.</summary>
@@ -212,17 +218,20 @@ sealed class Session : IDisposable
         "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second, "millisecond" => d.Millisecond, _ => d.Day,
     };
 
-    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT IN ('__procs', '__rowversion') AND m.name NOT LIKE '!_!_rv!_%' ESCAPE '!'";
+    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT IN ('__procs', '__triggers', '__rowversion') AND m.name NOT LIKE '!_!_rv!_%' ESCAPE '!'";
     const string Catalog = @"
 PRAGMA journal_mode=WAL;
 CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
+CREATE TABLE IF NOT EXISTS __triggers (name TEXT PRIMARY KEY COLLATE NOCASE, tbl TEXT COLLATE NOCASE, events TEXT, body TEXT);
 CREATE TEMP VIEW IF NOT EXISTS sys_objects AS
   SELECT m.name COLLATE NOCASE AS name, m.rowid AS object_id, 1 AS schema_id, 0 AS parent_object_id,
     CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS type,
     CASE m.type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc, 0 AS is_ms_shipped,
     m.rowid AS id, CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS xtype
   FROM main.sqlite_master m WHERE m.type IN ('table', 'view', 'trigger') AND " + Hidden + @"
-  UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0, 1000000 + rowid, 'P' FROM main.__procs;
+  UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0, 1000000 + rowid, 'P' FROM main.__procs
+  UNION ALL SELECT name, 2000000 + rowid, 1, 0, 'TR', 'SQL_TRIGGER', 0, 2000000 + rowid, 'TR' FROM main.__triggers
+  UNION ALL SELECT name, -rowid, 1, 0, 'U', 'USER_TABLE', 0, -rowid, 'U' FROM temp.sqlite_master WHERE type = 'table' AND name LIKE '#%';
 CREATE TEMP VIEW IF NOT EXISTS sys_tables AS SELECT * FROM sys_objects WHERE type = 'U';
 CREATE TEMP VIEW IF NOT EXISTS sys_views AS SELECT * FROM sys_objects WHERE type = 'V';
 CREATE TEMP VIEW IF NOT EXISTS sys_procedures AS SELECT * FROM sys_objects WHERE type = 'P';
@@ -594,6 +603,97 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             using var r = cmd.ExecuteReader();
             if (r.Read() && r.GetInt64(0) == 1) identity = scopeIdentity = r.GetInt64(1);
         }
+        if (triggered.Count > 0 && first is "INSERT" or "UPDATE" or "DELETE") Fire(first);
+    }
+
+    // ---- triggers: AFTER triggers of T-SQL, run with the rows of the statement in inserted and deleted ----
+
+    readonly HashSet<string> triggered = new(StringComparer.OrdinalIgnoreCase), firing = new(StringComparer.OrdinalIgnoreCase);
+    long rowcount;
+
+    /// <summary>The table that "inserted" or "deleted" stands for in the trigger that runs now.</summary>
+    public string TriggerTable(string name) =>
+        firing.Count > 0 && name.ToLowerInvariant() is "inserted" or "deleted" ? $"__{name.Substring(0, 3).ToLowerInvariant()}_{firing.Last()}" : null;
+
+    /// <summary>Temporary tables and SQLite triggers of this connection that keep the rows a statement changes.</summary>
+    void Capture(string table)
+    {
+        var cols = new List<string>();
+        using (var cmd = Command("SELECT name FROM pragma_table_info(@__t)"))
+        {
+            cmd.Parameters.AddWithValue("@__t", table);
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) cols.Add("\"" + r.GetString(0) + "\"");
+        }
+        string Row(string prefix) => string.Join(", ", cols.Select(c => prefix + c));
+        Sql($@"CREATE TEMP TABLE IF NOT EXISTS ""__ins_{table}"" AS SELECT * FROM main.""{table}"" WHERE 0;
+CREATE TEMP TABLE IF NOT EXISTS ""__del_{table}"" AS SELECT * FROM main.""{table}"" WHERE 0;
+CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_i"" AFTER INSERT ON main.""{table}"" BEGIN INSERT INTO ""__ins_{table}"" VALUES ({Row("NEW.")}); END;
+CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_d"" AFTER DELETE ON main.""{table}"" BEGIN INSERT INTO ""__del_{table}"" VALUES ({Row("OLD.")}); END;
+CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{table}"" BEGIN
+  INSERT INTO ""__del_{table}"" VALUES ({Row("OLD.")}); INSERT INTO ""__ins_{table}"" VALUES ({Row("NEW.")}); END;");
+        triggered.Add(table);
+    }
+
+    void DefineTrigger(List<Tok> t, int at, bool replace)
+    {
+        int on = t.FindIndex(at, x => x.Is("ON"));
+        var name = t[on - 1].Text;
+        var table = TSql.Rewrite(t.GetRange(on + 1, t.FindIndex(on, x => x.Is("FOR") || x.Is("AFTER") || x.Is("INSTEAD")) - on - 1), this).Last().Text;
+        int asAt = t.FindIndex(on, x => x.Is("AS"));
+        if (t.Skip(on).Take(asAt - on).Any(x => x.Is("INSTEAD"))) throw new SqlError(40000, "INSTEAD OF triggers are not supported by the stand-in.");
+        using (var cmd = Command((replace ? "INSERT OR REPLACE" : "INSERT") + " INTO __triggers (name, tbl, events, body) VALUES (@__n, @__t, @__e, @__b)"))
+        {
+            cmd.Parameters.AddWithValue("@__n", name);
+            cmd.Parameters.AddWithValue("@__t", table);
+            cmd.Parameters.AddWithValue("@__e", string.Join(",", t.Skip(on).Take(asAt - on).Where(x => x.Is("INSERT") || x.Is("UPDATE") || x.Is("DELETE")).Select(x => x.Text.ToUpperInvariant())));
+            cmd.Parameters.AddWithValue("@__b", TSql.Emit(t.Skip(asAt + 1)));
+            try { cmd.ExecuteNonQuery(); }
+            catch (SqliteException) { throw new SqlError(2714, $"There is already an object named '{name}' in the database."); }
+        }
+        Capture(table);
+        Done(0, 0, 0);
+    }
+
+    void Fire(string action)
+    {
+        foreach (var table in triggered.Where(x => !firing.Contains(x)).ToList())
+        {
+            long inserted, deleted;
+            using (var cmd = Command($"SELECT (SELECT count(*) FROM \"__ins_{table}\"), (SELECT count(*) FROM \"__del_{table}\")"))
+            using (var r = cmd.ExecuteReader())
+            {
+                r.Read();
+                (inserted, deleted) = (r.GetInt64(0), r.GetInt64(1));
+            }
+            if (inserted + deleted == 0) continue;
+            var bodies = new List<string>();
+            using (var cmd = Command("SELECT body FROM __triggers WHERE tbl = @__t AND ',' || events || ',' LIKE '%,' || @__e || ',%'"))
+            {
+                cmd.Parameters.AddWithValue("@__t", table);
+                cmd.Parameters.AddWithValue("@__e", action);
+                using var r = cmd.ExecuteReader();
+                while (r.Read()) bodies.Add(r.GetString(0));
+            }
+            var saved = (vars, nocount, scopeIdentity, depth, rowcount);
+            firing.Add(table);
+            try
+            {
+                foreach (var body in bodies)
+                {
+                    (vars, scopeIdentity, rowcount) = (new(StringComparer.OrdinalIgnoreCase), null, action == "DELETE" ? deleted : inserted);
+                    depth++;
+                    try { Run(body); } catch (ReturnSignal) { }
+                    depth--;
+                }
+            }
+            finally
+            {
+                firing.Remove(table);
+                (vars, nocount, scopeIdentity, depth, rowcount) = saved;
+                Sql($"DELETE FROM \"__ins_{table}\"; DELETE FROM \"__del_{table}\"");
+            }
+        }
     }
 
     /// <summary>Sends a result set: the column types come from the declared types, else from the SELECT list, else from the values.</summary>
@@ -941,7 +1041,20 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 break;
             case "SCHEMA": case "USER": case "LOGIN": case "ROLE": case "STATISTICS":
                 return; // security and statistics mean nothing here
-            case "TRIGGER": case "FUNCTION": case "TYPE":
+            case "TRIGGER":
+                if (drop)
+                {
+                    foreach (var n in TSql.Split(t, t[i + 1].Is("IF") ? i + 3 : i + 1, t.Count))
+                    {
+                        using var cmd = Command("DELETE FROM __triggers WHERE name = @__n");
+                        cmd.Parameters.AddWithValue("@__n", n.Last(x => x.IsName).Text);
+                        cmd.ExecuteNonQuery();
+                    }
+                    return;
+                }
+                DefineTrigger(t, i + 1, !create || orAlter);
+                return;
+            case "FUNCTION": case "TYPE":
                 throw new SqlError(40000, $"{what} is not supported by the stand-in.");
         }
         if (drop && t.Count > i + 1)
