@@ -13,7 +13,7 @@ sealed class SqlError : Exception
     public SqlError(int number, string message, byte cls = 16) : base(message) { Number = number; Class = cls; }
 }
 
-sealed class ReturnSignal : Exception { public int Status; }
+sealed class ReturnSignal : Exception { public object Value; public int Status => Value == null ? 0 : (int)SqlType.ToLong(Value); }
 
 sealed class LoopSignal : Exception { public bool Break; }
 
@@ -148,6 +148,16 @@ sealed class Session : IDisposable
         using (var r = cmd.ExecuteReader())
             while (r.Read()) triggered.Add(r.GetString(0));
         foreach (var table in triggered.ToList()) Capture(table);
+        using (var cmd = Command("SELECT name FROM __functions"))
+        using (var r = cmd.ExecuteReader())
+            while (r.Read()) Register(r.GetString(0));
+        db.CreateFunction("format", (object v, string f) => v switch
+        {
+            null => null,
+            long l => l.ToString(f, System.Globalization.CultureInfo.InvariantCulture),
+            double d => d.ToString(f, System.Globalization.CultureInfo.InvariantCulture),
+            _ => SqlType.ToDateTime(v).ToString(f, System.Globalization.CultureInfo.InvariantCulture),
+        });
     }
 
     /// <summary>The first node an XPath selects in an xml value; what SQL Server's xml methods read.</summary>
@@ -218,11 +228,12 @@ sealed class Session : IDisposable
         "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second, "millisecond" => d.Millisecond, _ => d.Day,
     };
 
-    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT IN ('__procs', '__triggers', '__rowversion') AND m.name NOT LIKE '!_!_rv!_%' ESCAPE '!'";
+    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT IN ('__procs', '__triggers', '__functions', '__rowversion') AND m.name NOT LIKE '!_!_rv!_%' ESCAPE '!'";
     const string Catalog = @"
 PRAGMA journal_mode=WAL;
 CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
 CREATE TABLE IF NOT EXISTS __triggers (name TEXT PRIMARY KEY COLLATE NOCASE, tbl TEXT COLLATE NOCASE, events TEXT, body TEXT);
+CREATE TABLE IF NOT EXISTS __functions (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
 CREATE TEMP VIEW IF NOT EXISTS sys_objects AS
   SELECT m.name COLLATE NOCASE AS name, m.rowid AS object_id, 1 AS schema_id, 0 AS parent_object_id,
     CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS type,
@@ -231,6 +242,7 @@ CREATE TEMP VIEW IF NOT EXISTS sys_objects AS
   FROM main.sqlite_master m WHERE m.type IN ('table', 'view', 'trigger') AND " + Hidden + @"
   UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0, 1000000 + rowid, 'P' FROM main.__procs
   UNION ALL SELECT name, 2000000 + rowid, 1, 0, 'TR', 'SQL_TRIGGER', 0, 2000000 + rowid, 'TR' FROM main.__triggers
+  UNION ALL SELECT name, 3000000 + rowid, 1, 0, 'FN', 'SQL_SCALAR_FUNCTION', 0, 3000000 + rowid, 'FN' FROM main.__functions
   UNION ALL SELECT name, -rowid, 1, 0, 'U', 'USER_TABLE', 0, -rowid, 'U' FROM temp.sqlite_master WHERE type = 'table' AND name LIKE '#%';
 CREATE TEMP VIEW IF NOT EXISTS sys_tables AS SELECT * FROM sys_objects WHERE type = 'U';
 CREATE TEMP VIEW IF NOT EXISTS sys_views AS SELECT * FROM sys_objects WHERE type = 'V';
@@ -442,7 +454,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 Query(TSql.Tokenize("DELETE FROM " + TSql.Emit(t.Skip(2))));
                 break;
             case "RETURN":
-                throw new ReturnSignal { Status = t.Count > 1 ? (int)SqlType.ToLong(Scalar(t.Skip(1).ToList())) : 0 };
+                throw new ReturnSignal { Value = t.Count > 1 ? Scalar(t.Skip(1).ToList()) : null };
             case "RAISERROR": case "THROW":
             {
                 var a = t.Count > 1 && t[1].IsOp("(") ? TSql.Split(t, 2, TSql.Close(t, 1)) : TSql.Split(t, 1, t.Count);
@@ -653,6 +665,55 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         }
         Capture(table);
         Done(0, 0, 0);
+    }
+
+    // ---- scalar functions of T-SQL, which SQLite calls as its own ----
+
+    void DefineFunction(List<Tok> t, int at, bool replace)
+    {
+        int nameEnd = at + 1;
+        while (nameEnd + 1 < t.Count && t[nameEnd].IsOp(".")) nameEnd += 2;
+        var name = t[nameEnd - 1].Text;
+        int returns = t.FindIndex(nameEnd, x => x.Is("RETURNS"));
+        if (returns < 0 || t[returns + 1].Is("TABLE") || t[returns + 1].Kind == K.Var)
+            throw new SqlError(40000, "Only scalar functions are supported by the stand-in.");
+        int asAt = t.FindIndex(returns, x => x.Is("AS") || x.Is("BEGIN"));
+        using (var cmd = Command((replace ? "INSERT OR REPLACE" : "INSERT") + " INTO __functions (name, params, body) VALUES (@__n, @__p, @__b)"))
+        {
+            cmd.Parameters.AddWithValue("@__n", name);
+            cmd.Parameters.AddWithValue("@__p", TSql.Emit(t.GetRange(nameEnd, returns - nameEnd)));
+            cmd.Parameters.AddWithValue("@__b", TSql.Emit(t.Skip(t[asAt].Is("AS") ? asAt + 1 : asAt)));
+            try { cmd.ExecuteNonQuery(); }
+            catch (SqliteException) { throw new SqlError(2714, $"There is already an object named '{name}' in the database."); }
+        }
+        Register(name);
+        Done(0, 0, 0);
+    }
+
+    void Register(string name) => db.CreateFunction(name, (object[] args) => CallFunction(name, args));
+
+    object CallFunction(string name, object[] args)
+    {
+        string declared, body;
+        using (var cmd = Command("SELECT params, body FROM __functions WHERE name = @__n"))
+        {
+            cmd.Parameters.AddWithValue("@__n", name);
+            using var r = cmd.ExecuteReader();
+            if (!r.Read()) throw new SqlError(4121, $"Cannot find either column \"dbo\" or the user-defined function \"{name}\".");
+            (declared, body) = (r.GetString(0), r.GetString(1));
+        }
+        var decls = Params(TSql.Tokenize(declared));
+        var saved = (vars, nocount, scopeIdentity, depth, Current);
+        vars = new(StringComparer.OrdinalIgnoreCase);
+        for (int i = 0; i < decls.Count; i++)
+            vars[decls[i].Name] = new Var { Type = decls[i].Type, Value = i < args.Length ? args[i] ?? DBNull.Value : DBNull.Value };
+        try
+        {
+            Run(body);
+            return null;
+        }
+        catch (ReturnSignal r) { return r.Value; }
+        finally { (vars, nocount, scopeIdentity, depth, Current) = saved; }
     }
 
     void Fire(string action)
@@ -1054,7 +1115,20 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
                 }
                 DefineTrigger(t, i + 1, !create || orAlter);
                 return;
-            case "FUNCTION": case "TYPE":
+            case "FUNCTION":
+                if (drop)
+                {
+                    foreach (var n in TSql.Split(t, t[i + 1].Is("IF") ? i + 3 : i + 1, t.Count))
+                    {
+                        using var cmd = Command("DELETE FROM __functions WHERE name = @__n");
+                        cmd.Parameters.AddWithValue("@__n", n.Last(x => x.IsName).Text);
+                        cmd.ExecuteNonQuery();
+                    }
+                    return;
+                }
+                DefineFunction(t, i + 1, !create || orAlter);
+                return;
+            case "TYPE":
                 throw new SqlError(40000, $"{what} is not supported by the stand-in.");
         }
         if (drop && t.Count > i + 1)
@@ -1250,10 +1324,21 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
             {
                 if (IsConstraint(e)) continue;
                 var def = ColumnDef(e, false);
-                // SQLite adds a column only with a constant default: take the value of the expression now.
+                // SQLite adds a column only with a constant default. A constant is taken as its value; a call
+                // (GETDATE(), NEWID(), a function) fills the rows there are, and a trigger fills the rows to come.
                 var m = Regex.Match(def, @"DEFAULT \((.*)\)");
-                if (m.Success) def = def.Replace(m.Value, "DEFAULT " + Literal(Scalar(TSql.Tokenize(m.Groups[1].Value))));
+                bool call = m.Success && Regex.IsMatch(m.Groups[1].Value, @"[A-Za-z_""]\s*\(");
+                if (m.Success && !call) def = def.Replace(m.Value, "DEFAULT " + Literal(Scalar(TSql.Tokenize(m.Groups[1].Value))));
+                if (call) def = def.Replace(m.Value, "").Replace("NOT NULL", "");
                 Sql($"ALTER TABLE {table} ADD COLUMN {def}");
+                if (call)
+                {
+                    var column = TSql.Tokenize(def)[0];
+                    var name = TSql.Rewrite(t.GetRange(at, verb - at), this).Last().Text;
+                    Sql($"UPDATE {table} SET {column} = ({m.Groups[1].Value})");
+                    Sql($"CREATE TRIGGER \"__rv_{name}_{column.Text}\" AFTER INSERT ON {table} WHEN NEW.{column} IS NULL "
+                        + $"BEGIN UPDATE {table} SET {column} = ({m.Groups[1].Value}) WHERE rowid = NEW.rowid; END");
+                }
                 if (e.Count > 1 && e[1].Text.ToLowerInvariant() is "timestamp" or "rowversion") RowVersion(TSql.Rewrite(t.GetRange(at, verb - at), this).Last().Text, e[0].Text);
             }
         }
