@@ -66,7 +66,7 @@ sealed class Session : IDisposable
             .Where(n => n != "master" && n != "tempdb").OrderBy(n => n, StringComparer.OrdinalIgnoreCase));
 
     public string DatabasesView() =>
-        "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, 0 AS state, 'ONLINE' AS state_desc FROM json_each('["
+        "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, 0 AS state, 'ONLINE' AS state_desc, 130 AS compatibility_level FROM json_each('["
         + string.Join(",", DatabaseNames().Select(n => "\"" + n.Replace("'", "''") + "\"")) + "]') )";
 
     static readonly System.Collections.Concurrent.ConcurrentDictionary<Session, (string Host, string Program)> Logins = new();
@@ -447,7 +447,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             case "BEGIN": Begin(o); break;
             case "COMMIT": Commit(o); break;
             case "ROLLBACK": Rollback(o); break;
-            case "SAVE": case "PRINT": case "GO": break;
+            case "SAVE": case "PRINT": case "GO": case "DISABLE": case "ENABLE": break; // DISABLE/ENABLE TRIGGER are taken and ignored
             case "CREATE": case "ALTER": case "DROP": Ddl(t); break;
             case "EXEC": case "EXECUTE": ExecStatement(t); break;
             case "TRUNCATE":
@@ -921,6 +921,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
     int Call(string name, List<Param> args, Dictionary<string, object> outputs)
     {
         name = TSql.Tokenize(name).Last(x => x.IsName).Text;
+        if (name.StartsWith("sp_", StringComparison.OrdinalIgnoreCase) && SystemProcedure(name.ToLowerInvariant(), args) is int done) return done;
         string declared, body;
         using (var cmd = Command("SELECT params, body FROM __procs WHERE name = @__n"))
         {
@@ -962,6 +963,66 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
             return status;
         }
         finally { (vars, nocount, scopeIdentity, depth) = saved; }
+    }
+
+    static readonly Dictionary<string, Session> AppLocks = new(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>The system procedures that the code calls; null for a name that is none of them.</summary>
+    int? SystemProcedure(string name, List<Param> args)
+    {
+        string Arg(int position, string param) =>
+            SqlType.ToText(args.FirstOrDefault(a => string.Equals(a.Name, param, StringComparison.OrdinalIgnoreCase))?.Value
+                           ?? (position < args.Count && string.IsNullOrEmpty(args[position].Name) ? args[position].Value : null));
+        switch (name)
+        {
+            case "sp_getapplock": case "sp_releaseapplock":
+            {
+                // application locks of the session, by database and resource name
+                var key = Database + "/" + Arg(0, "@Resource");
+                lock (AppLocks)
+                {
+                    AppLocks.TryGetValue(key, out var owner);
+                    if (name == "sp_releaseapplock")
+                    {
+                        if (owner != this) return -999;
+                        AppLocks.Remove(key);
+                        return 0;
+                    }
+                    if (owner != null && owner != this && Logins.ContainsKey(owner)) return -1;
+                    AppLocks[key] = this;
+                    return 0;
+                }
+            }
+            case "sp_columns":
+            {
+                using var cmd = Command("SELECT db_name() AS TABLE_QUALIFIER, 'dbo' AS TABLE_OWNER, @__t AS TABLE_NAME, name AS COLUMN_NAME, "
+                                        + "type AS TYPE_NAME, 1 - \"notnull\" AS NULLABLE, cid + 1 AS ORDINAL_POSITION FROM pragma_table_info(@__t)");
+                cmd.Parameters.AddWithValue("@__t", Arg(0, "@table_name"));
+                using var r = cmd.ExecuteReader();
+                Done(0x10, SELECT, Result(r, null));
+                return 0;
+            }
+            case "sp_msforeachtable":
+            {
+                var tables = new List<string>();
+                using (var cmd = Command("SELECT TABLE_NAME FROM information_schema_tables WHERE TABLE_TYPE = 'BASE TABLE' ORDER BY 1"))
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read()) tables.Add(r.GetString(0));
+                foreach (var table in tables) Run(Arg(0, "@command1").Replace("?", "[dbo].[" + table + "]"));
+                return 0;
+            }
+            case "sp_rename":
+            {
+                var from = TSql.Tokenize(Arg(0, "@objname")).Where(x => x.IsName).Select(x => x.Text).ToList();
+                var to = Arg(1, "@newname");
+                if (Arg(2, "@objtype")?.Equals("COLUMN", StringComparison.OrdinalIgnoreCase) == true)
+                    Sql($"ALTER TABLE \"{from[^2]}\" RENAME COLUMN \"{from[^1]}\" TO \"{to}\"");
+                else Sql($"ALTER TABLE \"{from[^1]}\" RENAME TO \"{to}\"");
+                return 0;
+            }
+            case "sp_dbcmptlevel": return 0;
+            default: return null;
+        }
     }
 
     /// <summary>EXEC name [@p =] value [OUTPUT], ... ; EXEC sp_executesql ...; EXEC ('sql').</summary>

@@ -149,7 +149,7 @@ static class TSql
     {
         "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "SET", "IF", "ELSE", "BEGIN", "END",
         "COMMIT", "ROLLBACK", "SAVE", "USE", "DECLARE", "EXEC", "EXECUTE", "PRINT", "RETURN", "TRUNCATE",
-        "WITH", "RAISERROR", "THROW", "GO", "MERGE", "WHILE", "BREAK", "CONTINUE",
+        "WITH", "RAISERROR", "THROW", "GO", "MERGE", "WHILE", "BREAK", "CONTINUE", "DISABLE", "ENABLE",
     };
 
     public static List<Node> Parse(List<Tok> t)
