@@ -66,7 +66,8 @@ sealed class Session : IDisposable
             .Where(n => n != "master" && n != "tempdb").OrderBy(n => n, StringComparer.OrdinalIgnoreCase));
 
     public string DatabasesView() =>
-        "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, 0 AS state, 'ONLINE' AS state_desc, 130 AS compatibility_level FROM json_each('["
+        "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, key + 1 AS dbid, '2024-01-01 00:00:00.000' AS crdate, "
+        + "'2024-01-01 00:00:00.000' AS create_date, 0 AS state, 'ONLINE' AS state_desc, 130 AS compatibility_level FROM json_each('["
         + string.Join(",", DatabaseNames().Select(n => "\"" + n.Replace("'", "''") + "\"")) + "]') )";
 
     static readonly System.Collections.Concurrent.ConcurrentDictionary<Session, (string Host, string Program)> Logins = new();
@@ -971,8 +972,8 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
     int? SystemProcedure(string name, List<Param> args)
     {
         string Arg(int position, string param) =>
-            SqlType.ToText(args.FirstOrDefault(a => string.Equals(a.Name, param, StringComparison.OrdinalIgnoreCase))?.Value
-                           ?? (position < args.Count && string.IsNullOrEmpty(args[position].Name) ? args[position].Value : null));
+            (args.FirstOrDefault(a => string.Equals(a.Name, param, StringComparison.OrdinalIgnoreCase))?.Value
+             ?? (position < args.Count && string.IsNullOrEmpty(args[position].Name) ? args[position].Value : null)) is { } v and not DBNull ? SqlType.ToText(v) : null;
         switch (name)
         {
             case "sp_getapplock": case "sp_releaseapplock":
@@ -1018,6 +1019,22 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
                 if (Arg(2, "@objtype")?.Equals("COLUMN", StringComparison.OrdinalIgnoreCase) == true)
                     Sql($"ALTER TABLE \"{from[^2]}\" RENAME COLUMN \"{from[^1]}\" TO \"{to}\"");
                 else Sql($"ALTER TABLE \"{from[^1]}\" RENAME TO \"{to}\"");
+                return 0;
+            }
+            case "sp_columns_managed":
+            {
+                // what SqlConnection.GetSchema("Columns") runs: @Catalog, @Owner, @Table, @Column
+                using var cmd = Command("SELECT TABLE_CATALOG, TABLE_SCHEMA, TABLE_NAME, COLUMN_NAME, ORDINAL_POSITION, COLUMN_DEFAULT, IS_NULLABLE, DATA_TYPE, "
+                    + "CHARACTER_MAXIMUM_LENGTH, CASE WHEN CHARACTER_MAXIMUM_LENGTH > 0 AND DATA_TYPE LIKE 'n%' THEN 2 * CHARACTER_MAXIMUM_LENGTH ELSE CHARACTER_MAXIMUM_LENGTH END "
+                    + "AS CHARACTER_OCTET_LENGTH, NULL AS NUMERIC_PRECISION, NULL AS NUMERIC_PRECISION_RADIX, NULL AS NUMERIC_SCALE, NULL AS DATETIME_PRECISION, "
+                    + "NULL AS CHARACTER_SET_CATALOG, NULL AS CHARACTER_SET_SCHEMA, NULL AS CHARACTER_SET_NAME, NULL AS COLLATION_CATALOG, 0 AS IS_SPARSE, "
+                    + "0 AS IS_COLUMN_SET, 0 AS IS_FILESTREAM FROM information_schema_columns WHERE (@__a IS NULL OR TABLE_CATALOG = @__a) "
+                    + "AND (@__b IS NULL OR TABLE_SCHEMA = @__b) AND (@__c IS NULL OR TABLE_NAME = @__c) AND (@__d IS NULL OR COLUMN_NAME = @__d) "
+                    + "ORDER BY TABLE_NAME, ORDINAL_POSITION");
+                foreach (var (p, i) in new[] { ("@__a", 0), ("@__b", 1), ("@__c", 2), ("@__d", 3) })
+                    cmd.Parameters.AddWithValue(p, (object)Arg(i, new[] { "@Catalog", "@Owner", "@Table", "@Column" }[i]) ?? DBNull.Value);
+                using var r = cmd.ExecuteReader();
+                Done(0x10, SELECT, Result(r, null));
                 return 0;
             }
             case "sp_dbcmptlevel": return 0;
@@ -1254,7 +1271,19 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
     {
         int open = t.FindIndex(at, x => x.IsOp("("));
         var name = TSql.Rewrite(t.GetRange(at, open - at), this).Last();
-        var elements = TSql.Split(t, open + 1, TSql.Close(t, open));
+        var elements = new List<List<Tok>>();
+        foreach (var e in TSql.Split(t, open + 1, TSql.Close(t, open)))
+        {
+            // T-SQL takes a table constraint after the last column without a comma: "... NOT NULL CONSTRAINT PK PRIMARY KEY (ID)"
+            int k = IsConstraint(e) ? -1 : e.FindIndex(2, x => x.Is("CONSTRAINT") || x.Is("PRIMARY") || x.Is("UNIQUE") || x.Is("FOREIGN"));
+            int list = k < 0 ? -1 : e.FindIndex(k, x => x.IsOp("(") || x.Is("DEFAULT") || x.Is("CHECK") || x.Is("REFERENCES"));
+            if (list > 0 && e[list].IsOp("(") && e.Skip(k).Take(list - k).Any(x => x.Is("KEY") || x.Is("UNIQUE")))
+            {
+                elements.Add(e.Take(k).ToList());
+                elements.Add(e.Skip(k).ToList());
+            }
+            else elements.Add(e);
+        }
         var identity = elements.FirstOrDefault(e => !IsConstraint(e) && e.Any(x => x.Is("IDENTITY")));
         var defs = new List<string>();
         long seed = 1;

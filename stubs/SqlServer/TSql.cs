@@ -465,6 +465,7 @@ static class TSql
                 if (view != null) { o.Add(new Tok(K.Word, view)); i += 2; continue; }
             }
             if (k.Is("sysobjects")) { o.Add(new Tok(K.Word, "sys_objects")); continue; }
+            if (k.Is("sysdatabases")) { o.Add(new Tok(K.Word, s.DatabasesView())); continue; }
             if (k.Kind == K.Quoted && i + 1 < t.Count && t[i + 1].IsOp("(")) { o.Add(new Tok(K.Word, k.Text)); continue; } // dbo.[f]()
             if (k.IsName && s.TriggerTable(k.Text) is { } captured) { o.Add(new Tok(K.Quoted, captured)); continue; }
             if (k.Is("sysprocesses") || k.Is("dm_exec_sessions")) { o.Add(new Tok(K.Word, Session.ProcessesView())); continue; }
