@@ -589,6 +589,11 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
 
     void Query(List<Tok> t)
     {
+        if (t[0].Is("SELECT") && t.FindIndex(x => x.Is("FOR")) is var forAt && forAt > 0 && forAt + 2 < t.Count && t[forAt + 1].Is("XML") && t[forAt + 2].Is("AUTO"))
+        {
+            XmlAuto(t, forAt);
+            return;
+        }
         var hints = TSql.SelectHints(t, this);
         var first = t[0].Text.ToUpperInvariant();
         using (var cmd = Command(TSql.Emit(TSql.Rewrite(t, this))))
@@ -761,6 +766,14 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
     /// <summary>Sends a result set: the column types come from the declared types, else from the SELECT list, else from the values.</summary>
     int Result(SqliteDataReader r, List<SqlType> hints)
     {
+        var (cols, rows) = Read(r, hints);
+        o.ColMetadata(cols);
+        foreach (var row in rows) o.Row(cols, row);
+        return rows.Count;
+    }
+
+    (List<Column>, List<object[]>) Read(SqliteDataReader r, List<SqlType> hints)
+    {
         int n = r.FieldCount;
         var schema = r.GetSchemaTable();
         var rows = new List<object[]>();
@@ -796,10 +809,70 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
             var values = rows.Select(x => x[i]);
             cols.Add(new Column(name, (type ?? SqlType.FromValues(values)).Fit(values), identity));
         }
-        o.ColMetadata(cols);
-        foreach (var row in rows) o.Row(cols, row);
-        return rows.Count;
+        return (cols, rows);
     }
+
+    /// <summary>
+    /// SELECT ... FOR XML AUTO [, ELEMENTS]: one xml value, an element for each table of the SELECT list in the order
+    /// they come, nested, rows that repeat a table's values sharing its element.
+    /// </summary>
+    void XmlAuto(List<Tok> t, int forAt)
+    {
+        bool elements = t.Skip(forAt).Any(x => x.Is("ELEMENTS"));
+        t = t.Take(forAt).ToList();
+        int end = TSql.ListEnd(t, 1), from = TSql.ListEnd(t, 1);
+        var items = TSql.Split(t, 1, end);
+        var tables = new List<string>();
+        var level = new List<int>();
+        string current = from < t.Count && t[from].Is("FROM") ? t[from + 1].Text : "row";
+        foreach (var item in items)
+        {
+            if (item.Count >= 3 && item[0].IsName && item[1].IsOp(".") && item[2].IsName) current = item[0].Text;
+            if (!tables.Contains(current, StringComparer.OrdinalIgnoreCase)) tables.Add(current);
+            level.Add(tables.FindIndex(x => x.Equals(current, StringComparison.OrdinalIgnoreCase)));
+        }
+        List<Column> cols;
+        List<object[]> rows;
+        using (var cmd = Command(TSql.Emit(TSql.Rewrite(t, this))))
+        using (var r = cmd.ExecuteReader())
+            (cols, rows) = Read(r, TSql.SelectHints(t, this));
+        var xml = new System.Text.StringBuilder();
+        var open = new List<object[]>();
+        foreach (var row in rows)
+        {
+            object[] Key(int l) => Enumerable.Range(0, cols.Count).Where(i => level[i] == l).Select(i => row[i]).ToArray();
+            int same = 0;
+            while (same < open.Count && open[same].SequenceEqual(Key(same))) same++;
+            for (int l = open.Count - 1; l >= same; l--) xml.Append($"</{tables[l]}>");
+            open.RemoveRange(same, open.Count - same);
+            for (int l = same; l < tables.Count; l++)
+            {
+                var fields = Enumerable.Range(0, cols.Count).Where(i => level[i] == l && row[i] is not (null or DBNull)).ToList();
+                string Text(int i) => System.Security.SecurityElement.Escape(XmlText(cols[i].Type, row[i]));
+                xml.Append('<').Append(tables[l]);
+                if (!elements) foreach (var i in fields) xml.Append($" {cols[i].Name}=\"{Text(i)}\"");
+                xml.Append('>');
+                if (elements) foreach (var i in fields) xml.Append($"<{cols[i].Name}>{Text(i)}</{cols[i].Name}>");
+                open.Add(Key(l));
+            }
+        }
+        for (int l = open.Count - 1; l >= 0; l--) xml.Append($"</{tables[l]}>");
+        var column = new List<Column> { new("XML_F52E2B61-18A1-11d1-B105-00805F49916B", SqlType.Xml) };
+        o.ColMetadata(column);
+        if (rows.Count > 0) o.Row(column, new object[] { xml.ToString() });
+        Done((ushort)(nocount ? 0 : 0x10), SELECT, rows.Count > 0 ? 1 : 0);
+    }
+
+    /// <summary>A value as FOR XML writes it.</summary>
+    static string XmlText(SqlType type, object v) => type.Tds switch
+    {
+        SqlType.DECIMALN or SqlType.MONEYN => Math.Round(SqlType.ToDecimal(v), type.Scale).ToString("F" + type.Scale, System.Globalization.CultureInfo.InvariantCulture),
+        SqlType.DATETIMN or SqlType.DATETIME2N => SqlType.ToDateTime(v).ToString("yyyy-MM-ddTHH:mm:ss.FFF", System.Globalization.CultureInfo.InvariantCulture),
+        SqlType.DATEN => SqlType.ToDateTime(v).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture),
+        SqlType.BITN => SqlType.ToLong(v) != 0 ? "1" : "0",
+        SqlType.GUID => SqlType.ToGuid(v).ToString("D").ToUpperInvariant(),
+        _ => SqlType.ToText(v),
+    };
 
     // ---- variables ----
 

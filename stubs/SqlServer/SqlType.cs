@@ -9,7 +9,10 @@ namespace SqlServer;
 sealed class SqlType
 {
     public const byte INTN = 0x26, BITN = 0x68, FLTN = 0x6D, MONEYN = 0x6E, DECIMALN = 0x6A, DATETIMN = 0x6F,
-        DATEN = 0x28, TIMEN = 0x29, DATETIME2N = 0x2A, GUID = 0x24, NVARCHAR = 0xE7, VARBINARY = 0xA5;
+        DATEN = 0x28, TIMEN = 0x29, DATETIME2N = 0x2A, GUID = 0x24, NVARCHAR = 0xE7, VARBINARY = 0xA5, XML = 0xF1;
+
+    /// <summary>The xml type, which FOR XML answers with.</summary>
+    public static SqlType Xml => new(XML, -1);
 
     public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
     static readonly DateTime Epoch1900 = new(1900, 1, 1);
@@ -97,6 +100,7 @@ sealed class SqlType
             case DECIMALN: w.Write(DecimalLength); w.Write(Prec); w.Write(Scale); break;
             case NVARCHAR: w.Write((ushort)(Size < 0 ? 0xFFFF : Size)); w.Write(Collation); break;
             case VARBINARY: w.Write((ushort)(Size < 0 ? 0xFFFF : Size)); break;
+            case XML: w.Write((byte)0); break; // no schema
             default: w.Write((byte)Size); break;
         }
     }
@@ -107,7 +111,7 @@ sealed class SqlType
     {
         if (v == null || v is DBNull)
         {
-            if (Tds == NVARCHAR || Tds == VARBINARY)
+            if (Tds == NVARCHAR || Tds == VARBINARY || Tds == XML)
             {
                 if (Size < 0) w.Write(ulong.MaxValue); else w.Write((ushort)0xFFFF);
             }
@@ -163,7 +167,7 @@ sealed class SqlType
                 Write5(w, v is TimeSpan ts ? ts.Ticks : TimeSpan.TryParse(Convert.ToString(v, Inv), Inv, out var t) ? t.Ticks : ToDateTime(v).TimeOfDay.Ticks);
                 break;
             case GUID: w.Write((byte)16); w.Write(ToGuid(v).ToByteArray()); break;
-            case NVARCHAR: WriteBytes(w, Encoding.Unicode.GetBytes(ToText(v))); break;
+            case NVARCHAR: case XML: WriteBytes(w, Encoding.Unicode.GetBytes(ToText(v))); break;
             case VARBINARY:
                 WriteBytes(w, v switch
                 {
