@@ -145,6 +145,7 @@ sealed class Session : IDisposable
         Sql(Catalog);
         db.CreateFunction("rowcount_big", () => rowcount);
         triggered.Clear();
+        functions.Clear();
         using (var cmd = Command("SELECT DISTINCT tbl FROM __triggers"))
         using (var r = cmd.ExecuteReader())
             while (r.Read()) triggered.Add(r.GetString(0));
@@ -601,7 +602,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         {
             if (r.FieldCount > 0)
             {
-                int rows = Result(r, hints);
+                int rows = Result(r, hints, TSql.SelectNames(t));
                 Done((ushort)(nocount ? 0 : 0x10), first == "SELECT" ? SELECT : INSERT, rows);
             }
             else
@@ -696,7 +697,15 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         Done(0, 0, 0);
     }
 
-    void Register(string name) => db.CreateFunction(name, (object[] args) => CallFunction(name, args));
+    readonly HashSet<string> functions = new(StringComparer.OrdinalIgnoreCase);
+
+    public bool IsFunction(string name) => functions.Contains(name);
+
+    void Register(string name)
+    {
+        functions.Add(name);
+        db.CreateFunction(name, (object[] args) => CallFunction(name, args));
+    }
 
     object CallFunction(string name, object[] args)
     {
@@ -764,15 +773,15 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
     }
 
     /// <summary>Sends a result set: the column types come from the declared types, else from the SELECT list, else from the values.</summary>
-    int Result(SqliteDataReader r, List<SqlType> hints)
+    int Result(SqliteDataReader r, List<SqlType> hints, List<string> names = null)
     {
-        var (cols, rows) = Read(r, hints);
+        var (cols, rows) = Read(r, hints, names);
         o.ColMetadata(cols);
         foreach (var row in rows) o.Row(cols, row);
         return rows.Count;
     }
 
-    (List<Column>, List<object[]>) Read(SqliteDataReader r, List<SqlType> hints)
+    (List<Column>, List<object[]>) Read(SqliteDataReader r, List<SqlType> hints, List<string> names = null)
     {
         int n = r.FieldCount;
         var schema = r.GetSchemaTable();
@@ -786,7 +795,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         var cols = new List<Column>();
         for (int i = 0; i < n; i++)
         {
-            var name = r.GetName(i);
+            var name = names != null && names.Count == n && names[i] != null ? names[i] : r.GetName(i); // a column as the SELECT writes it
             var table = schema.Rows[i]["BaseTableName"] as string;
             var column = schema.Rows[i]["BaseColumnName"] as string;
             SqlType type = null;
@@ -802,7 +811,6 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
                     type = SqlType.Parse(info.GetString(0));
                     identity = info.GetString(0) == "INTEGER" && info.GetInt64(1) == 1;
                 }
-                if (name.Equals(column, StringComparison.OrdinalIgnoreCase)) name = column;
             }
             else if (!Regex.IsMatch(name, @"^[\p{L}_#][\p{L}\p{N}_#$@]*$")) name = "";
             if (type == null && hints != null && hints.Count == n) type = hints[i];
@@ -835,7 +843,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         List<object[]> rows;
         using (var cmd = Command(TSql.Emit(TSql.Rewrite(t, this))))
         using (var r = cmd.ExecuteReader())
-            (cols, rows) = Read(r, TSql.SelectHints(t, this));
+            (cols, rows) = Read(r, TSql.SelectHints(t, this), TSql.SelectNames(t));
         var xml = new System.Text.StringBuilder();
         var open = new List<object[]>();
         foreach (var row in rows)

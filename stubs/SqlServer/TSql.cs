@@ -466,7 +466,7 @@ static class TSql
             }
             if (k.Is("sysobjects")) { o.Add(new Tok(K.Word, "sys_objects")); continue; }
             if (k.Is("sysdatabases")) { o.Add(new Tok(K.Word, s.DatabasesView())); continue; }
-            if (k.Kind == K.Quoted && i + 1 < t.Count && t[i + 1].IsOp("(")) { o.Add(new Tok(K.Word, k.Text)); continue; } // dbo.[f]()
+            if (k.Kind == K.Quoted && i + 1 < t.Count && t[i + 1].IsOp("(") && s.IsFunction(k.Text)) { o.Add(new Tok(K.Word, k.Text)); continue; } // dbo.[f]()
             if (k.IsName && s.TriggerTable(k.Text) is { } captured) { o.Add(new Tok(K.Quoted, captured)); continue; }
             if (k.Is("sysprocesses") || k.Is("dm_exec_sessions")) { o.Add(new Tok(K.Word, Session.ProcessesView())); continue; }
             if (k.Kind == K.Var && s.IsTableVariable(k.Text)) { o.Add(new Tok(K.Quoted, k.Text.ToLowerInvariant())); continue; }
@@ -745,6 +745,23 @@ static class TSql
             _ => e,
         };
         return Tokenize(r);
+    }
+
+    /// <summary>The name of each item of a SELECT list that is a column without an alias, as the list writes it.</summary>
+    public static List<string> SelectNames(List<Tok> t)
+    {
+        if (t.Count == 0 || !t[0].Is("SELECT")) return null;
+        int i = 1;
+        if (i < t.Count && (t[i].Is("DISTINCT") || t[i].Is("ALL"))) i++;
+        if (i < t.Count && t[i].Is("TOP")) i = t[i + 1].IsOp("(") ? Close(t, i + 1) + 1 : i + 2;
+        var names = new List<string>();
+        foreach (var item in Split(t, i, ListEnd(t, i)))
+        {
+            if (item.Count == 0 || item[^1].IsOp("*")) return null;
+            bool column = item.Count % 2 == 1 && item.Where((x, k) => k % 2 == 0 ? x.IsName : x.IsOp(".")).Count() == item.Count;
+            names.Add(column ? item[^1].Text : null);
+        }
+        return names;
     }
 
     /// <summary>The type each item of a SELECT list gives, where the item is an expression with a known type.</summary>
