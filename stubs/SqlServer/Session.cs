@@ -144,6 +144,7 @@ sealed class Session : IDisposable
         db.CreateFunction("day", (object d) => d == null ? null : (long?)DatePart("day", SqlType.ToDateTime(d)));
         Sql(Catalog);
         db.CreateFunction("rowcount_big", () => rowcount);
+        db.CreateFunction("fetch_status", () => fetchStatus);
         triggered.Clear();
         functions.Clear();
         using (var cmd = Command("SELECT DISTINCT tbl FROM __triggers"))
@@ -434,6 +435,45 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 CreateTable(new[] { new Tok(K.Word, "CREATE"), new Tok(K.Word, "TABLE"), new Tok(K.Quoted, t[1].Text.ToLowerInvariant()) }.Concat(t.Skip(t[2].Is("AS") ? 4 : 3)).ToList(), 2);
                 break;
             }
+            case "DECLARE" when t.Count > 3 && t[1].Kind != K.Var && t.Any(x => x.Is("CURSOR")):
+            {
+                // DECLARE c CURSOR [options] FOR SELECT ...: the rows are read at OPEN
+                var select = t.Skip(t.FindIndex(x => x.Is("FOR")) + 1).ToList();
+                if (select[0].IsOp("(") && TSql.Close(select, 0) == select.Count - 1) select = select.GetRange(1, select.Count - 2);
+                cursors[t[1].Text] = (select, null, 0);
+                break;
+            }
+            case "OPEN":
+            {
+                if (!cursors.TryGetValue(t[^1].Text, out var c)) throw new SqlError(16916, $"A cursor with the name '{t[^1].Text}' does not exist.");
+                var rows = new List<object[]>();
+                using (var cmd = Command(TSql.Emit(TSql.Rewrite(c.Select, this))))
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read())
+                    {
+                        var row = new object[r.FieldCount];
+                        r.GetValues(row);
+                        rows.Add(row);
+                    }
+                cursors[t[^1].Text] = (c.Select, rows, 0);
+                break;
+            }
+            case "FETCH":
+            {
+                int into = t.FindIndex(x => x.Is("INTO"));
+                var name = t[(into < 0 ? t.Count : into) - 1].Text;
+                if (!cursors.TryGetValue(name, out var c) || c.Rows == null) throw new SqlError(16917, $"Cursor '{name}' is not open.");
+                fetchStatus = c.At < c.Rows.Count ? 0 : -1;
+                if (fetchStatus == 0 && into > 0)
+                    foreach (var (target, i) in TSql.Split(t, into + 1, t.Count).Select((x, i) => (x[0].Text, i)))
+                        if (vars.TryGetValue(target, out var v)) v.Value = c.Rows[c.At][i];
+                cursors[name] = (c.Select, c.Rows, c.At + 1);
+                break;
+            }
+            case "CLOSE": case "DEALLOCATE":
+                if (cursors.TryGetValue(t[^1].Text, out var closing))
+                    if (w == "CLOSE") cursors[t[^1].Text] = (closing.Select, null, 0); else cursors.Remove(t[^1].Text);
+                break;
             case "DECLARE": Declare(t); break;
             case "BREAK": case "CONTINUE": throw new LoopSignal { Break = w == "BREAK" };
             case "SELECT" when TSql.ListEnd(t, 1) is var e && e < t.Count && t[e].Is("INTO"):
@@ -481,6 +521,9 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 break;
         }
     }
+
+    readonly Dictionary<string, (List<Tok> Select, List<object[]> Rows, int At)> cursors = new(StringComparer.OrdinalIgnoreCase);
+    long fetchStatus = -1;
 
     readonly HashSet<string> tableVariables = new();
 

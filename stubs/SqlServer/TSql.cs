@@ -149,7 +149,7 @@ static class TSql
     {
         "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "SET", "IF", "ELSE", "BEGIN", "END",
         "COMMIT", "ROLLBACK", "SAVE", "USE", "DECLARE", "EXEC", "EXECUTE", "PRINT", "RETURN", "TRUNCATE",
-        "WITH", "RAISERROR", "THROW", "GO", "MERGE", "WHILE", "BREAK", "CONTINUE", "DISABLE", "ENABLE",
+        "WITH", "RAISERROR", "THROW", "GO", "MERGE", "WHILE", "BREAK", "CONTINUE", "DISABLE", "ENABLE", "OPEN", "FETCH", "CLOSE", "DEALLOCATE",
     };
 
     public static List<Node> Parse(List<Tok> t)
@@ -231,7 +231,7 @@ static class TSql
                 {
                     bool goOn = w switch
                     {
-                        "SELECT" => prev is "UNION" or "ALL" or "EXCEPT" or "INTERSECT" or "AS"
+                        "SELECT" => prev is "UNION" or "ALL" or "EXCEPT" or "INTERSECT" or "AS" or "FOR"
                                     || (first == "INSERT" && !source) || (first == "WITH" && !main),
                         "INSERT" or "UPDATE" or "DELETE" => prev is "ON" or "THEN" || (first == "WITH" && !main),
                         "SET" => (first == "UPDATE" && !set) || first == "ALTER" || prev is "DELETE" or "UPDATE",
@@ -414,6 +414,7 @@ static class TSql
                     "@@ROWCOUNT" => "changes()",
                     "@@TRANCOUNT" => "trancount()",
                     "@@ERROR" => "0",
+                    "@@FETCH_STATUS" => "fetch_status()",
                     "@@SPID" => "51",
                     "@@VERSION" => "'SQL Server stand-in 13.0.1601.5 on SQLite'",
                     "@@SERVERNAME" => "'" + Environment.MachineName + "'",
