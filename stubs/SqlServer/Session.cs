@@ -116,6 +116,7 @@ sealed class Session : IDisposable
         db.CreateFunction("str", (object n) => n == null ? null : Math.Round(SqlType.ToDouble(n)).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(10));
         db.CreateFunction("xml_value", (string xml, string path, string type) => xml == null ? null : XmlValue(Xml(xml, path)?.Value, SqlType.Parse(type)));
         db.CreateFunction("xml_query", (string xml, string path) => xml == null ? null : XmlAll(xml, path));
+        db.CreateFunction("xml_nodes", (string xml, string path) => xml == null ? "[]" : System.Text.Json.JsonSerializer.Serialize(XmlNodes(xml, path)));
         db.CreateFunction("xml_exist", (string xml, string path) => xml == null ? (long?)null : Xml(xml, path) != null ? 1 : 0);
         db.CreateFunction("col_length", (string t, string c) =>
         {
@@ -168,8 +169,18 @@ sealed class Session : IDisposable
     {
         var doc = new System.Xml.XmlDocument();
         doc.LoadXml(xml);
-        var it = doc.CreateNavigator().Select(path.Replace("data(.)", "."));
+        path = path.Replace("data(.)", ".");
+        // a relative path starts at the element, as for a node of nodes()
+        var at = path.StartsWith('.') ? doc.DocumentElement.CreateNavigator() : doc.CreateNavigator();
+        var it = at.Select(path);
         return it.MoveNext() ? it.Current : null;
+    }
+
+    static List<string> XmlNodes(string xml, string path)
+    {
+        var doc = new System.Xml.XmlDocument();
+        doc.LoadXml(xml);
+        return doc.CreateNavigator().Select(path).Cast<System.Xml.XPath.XPathNavigator>().Select(n => n.OuterXml).ToList();
     }
 
     static object XmlValue(string v, SqlType type) => v == null ? null : type?.Tds switch

@@ -430,6 +430,7 @@ static class TSql
     /// <summary>Drops schema and database prefixes and table hints; names the catalog views.</summary>
     static List<Tok> Names(List<Tok> t, Session s)
     {
+        t = Apply(t);
         var o = new List<Tok>();
         for (int i = 0; i < t.Count; i++)
         {
@@ -697,6 +698,37 @@ static class TSql
             }
         }
         return o;
+    }
+
+    /// <summary>
+    /// CROSS|OUTER APPLY x.nodes('path') [AS] T(N): a join with the nodes, kept as a JSON array of their xml, whose
+    /// value T.N then stands for.
+    /// </summary>
+    static List<Tok> Apply(List<Tok> t)
+    {
+        for (int i = 1; i + 1 < t.Count; i++)
+        {
+            if (!t[i].Is("APPLY") || !(t[i - 1].Is("CROSS") || t[i - 1].Is("OUTER"))) continue;
+            int nodes = t.FindIndex(i, x => x.Is("nodes"));
+            if (nodes < 0 || !t[nodes - 1].IsOp(".") || !t[nodes + 1].IsOp("(")) continue;
+            int close = Close(t, nodes + 1), at = close + 1;
+            if (at < t.Count && t[at].Is("AS")) at++;
+            if (at + 3 >= t.Count || !t[at + 1].IsOp("(")) continue;
+            var alias = t[at];
+            var column = t[at + 2].Text;
+            var join = new List<Tok> { new(K.Word, t[i - 1].Is("OUTER") ? "LEFT JOIN" : "JOIN"), new(K.Word, "json_each"), new(K.Op, "("), new(K.Word, "xml_nodes"), new(K.Op, "(") };
+            join.AddRange(t.GetRange(i + 1, nodes - i - 2));
+            join.Add(new Tok(K.Op, ","));
+            join.AddRange(t.GetRange(nodes + 2, close - nodes - 2));
+            join.AddRange(new[] { new Tok(K.Op, ")"), new Tok(K.Op, ")"), new Tok(K.Word, "AS"), alias });
+            if (t[i - 1].Is("OUTER")) join.AddRange(Tokenize("ON 1 = 1"));
+            t = t.Take(i - 1).Concat(join).Concat(t.Skip(Close(t, at + 1) + 1)).ToList();
+            for (int j = 0; j + 2 < t.Count; j++)
+                if (t[j].IsName && t[j].Text.Equals(alias.Text, StringComparison.OrdinalIgnoreCase) && t[j + 1].IsOp(".") && t[j + 2].IsName
+                    && t[j + 2].Text.Equals(column, StringComparison.OrdinalIgnoreCase))
+                    t[j + 2] = new Tok(K.Word, "value");
+        }
+        return t;
     }
 
     /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT [DISTINCT] ... LIMIT n.</summary>
