@@ -342,9 +342,9 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         catch (ReturnSignal) { return true; }
         catch (SqlError e) { Error(e); }
         catch (SqliteException e) { Error(Map(e)); }
-        catch (Exception e) when (e is FormatException or InvalidCastException or OverflowException or ArgumentException or InvalidOperationException)
+        catch (Exception e) when (e is not LoopSignal)
         {
-            Error(new SqlError(8114, e.Message));
+            Error(new SqlError(8114, e.Message)); // a value that does not convert, or T-SQL that the stand-in does not follow
         }
         return false;
     }

@@ -15,6 +15,9 @@ sealed class SqlType
     public static SqlType Xml => new(XML, -1);
 
     public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
+
+    /// <summary>The code page of that collation, in which clients send varchar values.</summary>
+    static readonly Encoding Ansi = CodePagesEncodingProvider.Instance.GetEncoding(1252);
     static readonly DateTime Epoch1900 = new(1900, 1, 1);
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
@@ -353,7 +356,7 @@ sealed class SqlType
             {
                 0xA5 or 0xAD or 0x22 => data,
                 NVARCHAR or 0xEF or 0x63 or 0xF1 => Encoding.Unicode.GetString(data),
-                _ => Encoding.Latin1.GetString(data),
+                _ => Ansi.GetString(data),
             };
         }
         int len = r.ReadByte();

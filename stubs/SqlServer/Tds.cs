@@ -162,13 +162,12 @@ sealed class TdsConnection
                         requests.Add((type, status, msg));
                     }
                 }
-                catch (Exception e) when (e is IOException or EndOfStreamException or ObjectDisposedException) { }
+                catch (Exception) { } // the client went away, or sent what is no TDS
                 requests.CompleteAdding();
             }) { IsBackground = true }.Start();
             foreach (var (type, status, msg) in requests.GetConsumingEnumerable()) Handle(type, status, msg);
         }
-        catch (EndOfStreamException) { }
-        catch (IOException) { }
+        catch (Exception) { } // the connection ends; the server goes on
         finally { session?.Dispose(); }
     }
 
@@ -207,9 +206,10 @@ sealed class TdsConnection
                 default: throw new SqlError(40000, $"The stand-in does not take TDS requests of type {type}.");
             }
         }
-        catch (SqlError e)
+        catch (Exception e) when (e is not IOException)
         {
-            o.Error(e.Number, e.Message, e.Class, "");
+            var error = e as SqlError ?? new SqlError(40000, e.Message);
+            o.Error(error.Number, error.Message, error.Class, "");
             o.Done(Out.DONE, 2, 0, 0);
         }
         lock (requests)
