@@ -475,6 +475,11 @@ static class TSql
             if (k.Is("WITH") && i + 2 < t.Count && t[i + 1].IsOp("(") && Hints.Contains(t[i + 2].Text)) { i = Close(t, i + 1); continue; }
             if (k.IsOp("(") && i + 2 < t.Count && i > 0 && t[i - 1].IsName && Hints.Contains(t[i + 1].Text) && t[i + 2].IsOp(")")) { i += 2; continue; }
             if (k.Is("OPTION") && i + 1 < t.Count && t[i + 1].IsOp("(")) { i = Close(t, i + 1); continue; }
+            if (k.Is("IN") && i + 3 < t.Count && t[i + 1].IsOp("(") && t[i + 2].IsOp("(") && !t[i + 3].Is("SELECT") && Close(t, i + 2) + 1 == Close(t, i + 1))
+            {
+                // IN ((a, b)), as Dapper writes a list parameter inside parentheses
+                t = t.Take(i + 2).Concat(t.GetRange(i + 3, Close(t, i + 2) - i - 3)).Concat(t.Skip(Close(t, i + 1))).ToList();
+            }
             o.Add(k);
         }
         return o;
