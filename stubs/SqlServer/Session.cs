@@ -13,7 +13,9 @@ sealed class SqlError : Exception
     public SqlError(int number, string message, byte cls = 16) : base(message) { Number = number; Class = cls; }
 }
 
-sealed class ReturnSignal : Exception { public int Status; }
+sealed class ReturnSignal : Exception { public object Value; public int Status => Value == null ? 0 : (int)SqlType.ToLong(Value); }
+
+sealed class LoopSignal : Exception { public bool Break; }
 
 sealed class Session : IDisposable
 {
@@ -27,7 +29,7 @@ sealed class Session : IDisposable
     string loginDatabase;
     SqliteConnection db;
     Out o;
-    bool nocount;
+    bool nocount, fmtonly;
     int depth, trancount;
     byte[] transaction = new byte[8];
     long? scopeIdentity, identity;
@@ -38,6 +40,7 @@ sealed class Session : IDisposable
 
     public void Dispose()
     {
+        Logins.TryRemove(this, out _);
         if (trancount > 0) try { Sql("ROLLBACK"); } catch (SqliteException) { }
         db?.Dispose();
     }
@@ -63,8 +66,23 @@ sealed class Session : IDisposable
             .Where(n => n != "master" && n != "tempdb").OrderBy(n => n, StringComparer.OrdinalIgnoreCase));
 
     public string DatabasesView() =>
-        "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, 0 AS state, 'ONLINE' AS state_desc FROM json_each('["
+        "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, key + 1 AS dbid, '2024-01-01 00:00:00.000' AS crdate, "
+        + "'2024-01-01 00:00:00.000' AS create_date, 0 AS state, 'ONLINE' AS state_desc, 130 AS compatibility_level FROM json_each('["
         + string.Join(",", DatabaseNames().Select(n => "\"" + n.Replace("'", "''") + "\"")) + "]') )";
+
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<Session, (string Host, string Program)> Logins = new();
+
+    /// <summary>The sessions connected now, as sysprocesses lists them.</summary>
+    public static string ProcessesView() =>
+        "( SELECT key + 51 AS spid, json_extract(value, '$[0]') AS hostname, json_extract(value, '$[1]') AS program_name, "
+        + "json_extract(value, '$[2]') AS dbname, 'sa' AS loginame, 'runnable' AS status FROM json_each('"
+        + System.Text.Json.JsonSerializer.Serialize(Logins.Select(l => new[] { l.Value.Host, l.Value.Program, l.Key.Database })).Replace("'", "''") + "') )";
+
+    public void Login(string database, string host, string program)
+    {
+        Logins[this] = (host, program);
+        Login(database);
+    }
 
     public void Login(string database)
     {
@@ -87,6 +105,26 @@ sealed class Session : IDisposable
         db.CreateFunction("db_id", (string n) => DatabaseNames().ToList().FindIndex(x => x.Equals(n, StringComparison.OrdinalIgnoreCase)) is var i && i >= 0 ? i + 1 : (int?)null);
         db.CreateFunction("objname", (string n) => n == null ? null : TSql.Tokenize(n).LastOrDefault(t => t.IsName)?.Text);
         db.CreateFunction("user_name", () => "dbo");
+        db.CreateFunction("is_rolemember", (string r) => 1);
+        db.CreateFunction("is_member", (string r) => 1);
+        db.CreateFunction("db_id", () => DatabaseNames().ToList().FindIndex(x => x.Equals(Database, StringComparison.OrdinalIgnoreCase)) + 1);
+        db.CreateFunction("host_name", () => Environment.MachineName);
+        db.CreateFunction("host_id", () => Environment.ProcessId.ToString());
+        db.CreateFunction("quotename", (string n) => n == null ? null : "[" + n.Replace("]", "]]") + "]");
+        db.CreateFunction("stuff", (string v, long start, long length, string with) =>
+            v == null || start < 1 || start > v.Length ? null : v.Remove((int)start - 1, (int)Math.Min(length, v.Length - start + 1)).Insert((int)start - 1, with ?? ""));
+        db.CreateFunction("str", (object n) => n == null ? null : Math.Round(SqlType.ToDouble(n)).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(10));
+        db.CreateFunction("xml_value", (string xml, string path, string type) => xml == null ? null : XmlValue(Xml(xml, path)?.Value, SqlType.Parse(type)));
+        db.CreateFunction("xml_query", (string xml, string path) => xml == null ? null : XmlAll(xml, path));
+        db.CreateFunction("xml_nodes", (string xml, string path) => xml == null ? "[]" : System.Text.Json.JsonSerializer.Serialize(XmlNodes(xml, path)));
+        db.CreateFunction("xml_exist", (string xml, string path) => xml == null ? (long?)null : Xml(xml, path) != null ? 1 : 0);
+        db.CreateFunction("col_length", (string t, string c) =>
+        {
+            using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c COLLATE NOCASE");
+            cmd.Parameters.AddWithValue("@__t", TSql.Tokenize(t ?? "").LastOrDefault(x => x.IsName)?.Text ?? "");
+            cmd.Parameters.AddWithValue("@__c", c ?? "");
+            return cmd.ExecuteScalar() is string type ? SqlType.Parse(type) is { } st ? st.Size : 4 : (int?)null;
+        });
         db.CreateFunction("suser_sname", () => "sa");
         db.CreateFunction("serverproperty", (string p) => p?.ToLowerInvariant() switch
         {
@@ -106,6 +144,63 @@ sealed class Session : IDisposable
         db.CreateFunction("month", (object d) => d == null ? null : (long?)DatePart("month", SqlType.ToDateTime(d)));
         db.CreateFunction("day", (object d) => d == null ? null : (long?)DatePart("day", SqlType.ToDateTime(d)));
         Sql(Catalog);
+        db.CreateFunction("rowcount_big", () => rowcount);
+        db.CreateFunction("fetch_status", () => fetchStatus);
+        triggered.Clear();
+        functions.Clear();
+        using (var cmd = Command("SELECT DISTINCT tbl FROM __triggers"))
+        using (var r = cmd.ExecuteReader())
+            while (r.Read()) triggered.Add(r.GetString(0));
+        foreach (var table in triggered.ToList()) Capture(table);
+        using (var cmd = Command("SELECT name FROM __functions"))
+        using (var r = cmd.ExecuteReader())
+            while (r.Read()) Register(r.GetString(0));
+        db.CreateFunction("format", (object v, string f) => v switch
+        {
+            null => null,
+            long l => l.ToString(f, System.Globalization.CultureInfo.InvariantCulture),
+            double d => d.ToString(f, System.Globalization.CultureInfo.InvariantCulture),
+            _ => SqlType.ToDateTime(v).ToString(f, System.Globalization.CultureInfo.InvariantCulture),
+        });
+    }
+
+    /// <summary>The first node an XPath selects in an xml value; what SQL Server's xml methods read.</summary>
+    static System.Xml.XPath.XPathNavigator Xml(string xml, string path)
+    {
+        var doc = new System.Xml.XmlDocument();
+        doc.LoadXml(xml);
+        path = path.Replace("data(.)", ".");
+        // a relative path starts at the element, as for a node of nodes()
+        var at = path.StartsWith('.') ? doc.DocumentElement.CreateNavigator() : doc.CreateNavigator();
+        var it = at.Select(path);
+        return it.MoveNext() ? it.Current : null;
+    }
+
+    static List<string> XmlNodes(string xml, string path)
+    {
+        var doc = new System.Xml.XmlDocument();
+        doc.LoadXml(xml);
+        return doc.CreateNavigator().Select(path).Cast<System.Xml.XPath.XPathNavigator>().Select(n => n.OuterXml).ToList();
+    }
+
+    static object XmlValue(string v, SqlType type) => v == null ? null : type?.Tds switch
+    {
+        SqlType.BITN => v.Trim() is "1" or "true" ? 1L : 0L,
+        SqlType.INTN => long.TryParse(v, out var l) ? l : null,
+        SqlType.FLTN or SqlType.DECIMALN or SqlType.MONEYN =>
+            double.TryParse(v, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var d) ? d : null,
+        SqlType.GUID => Guid.TryParse(v, out var g) ? SqlType.ToSqlite(g) : null,
+        _ => v,
+    };
+
+    static string XmlAll(string xml, string path)
+    {
+        var doc = new System.Xml.XmlDocument();
+        doc.LoadXml(xml);
+        var r = new System.Text.StringBuilder();
+        foreach (System.Xml.XPath.XPathNavigator n in doc.CreateNavigator().Select(path))
+            r.Append(n.NodeType == System.Xml.XPath.XPathNodeType.Element ? n.OuterXml : System.Security.SecurityElement.Escape(n.Value));
+        return r.ToString();
     }
 
     static string Part(string p) => p.ToLowerInvariant() switch
@@ -147,16 +242,22 @@ sealed class Session : IDisposable
         "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second, "millisecond" => d.Millisecond, _ => d.Day,
     };
 
-    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name <> '__procs'";
+    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT IN ('__procs', '__triggers', '__functions', '__rowversion') AND m.name NOT LIKE '!_!_rv!_%' ESCAPE '!'";
     const string Catalog = @"
 PRAGMA journal_mode=WAL;
 CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
+CREATE TABLE IF NOT EXISTS __triggers (name TEXT PRIMARY KEY COLLATE NOCASE, tbl TEXT COLLATE NOCASE, events TEXT, body TEXT);
+CREATE TABLE IF NOT EXISTS __functions (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
 CREATE TEMP VIEW IF NOT EXISTS sys_objects AS
   SELECT m.name COLLATE NOCASE AS name, m.rowid AS object_id, 1 AS schema_id, 0 AS parent_object_id,
     CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS type,
-    CASE m.type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc, 0 AS is_ms_shipped
+    CASE m.type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc, 0 AS is_ms_shipped,
+    m.rowid AS id, CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS xtype
   FROM main.sqlite_master m WHERE m.type IN ('table', 'view', 'trigger') AND " + Hidden + @"
-  UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0 FROM main.__procs;
+  UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0, 1000000 + rowid, 'P' FROM main.__procs
+  UNION ALL SELECT name, 2000000 + rowid, 1, 0, 'TR', 'SQL_TRIGGER', 0, 2000000 + rowid, 'TR' FROM main.__triggers
+  UNION ALL SELECT name, 3000000 + rowid, 1, 0, 'FN', 'SQL_SCALAR_FUNCTION', 0, 3000000 + rowid, 'FN' FROM main.__functions
+  UNION ALL SELECT name, -rowid, 1, 0, 'U', 'USER_TABLE', 0, -rowid, 'U' FROM temp.sqlite_master WHERE type = 'table' AND name LIKE '#%';
 CREATE TEMP VIEW IF NOT EXISTS sys_tables AS SELECT * FROM sys_objects WHERE type = 'U';
 CREATE TEMP VIEW IF NOT EXISTS sys_views AS SELECT * FROM sys_objects WHERE type = 'V';
 CREATE TEMP VIEW IF NOT EXISTS sys_procedures AS SELECT * FROM sys_objects WHERE type = 'P';
@@ -207,6 +308,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         depth = 0;
         scopeIdentity = null;
         Guarded(() => Run(sql));
+        DropTableVariables();
         o.Done(Out.DONE, 0, 0, 0);
     }
 
@@ -222,6 +324,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             else if (name.Equals("sp_reset_connection", StringComparison.OrdinalIgnoreCase)) Reset(o);
             else status = Call(name, ps, outputs);
         });
+        DropTableVariables();
         o.ReturnStatus(status);
         for (int i = 0; i < ps.Count; i++)
             if (ps[i].Output && outputs.TryGetValue(ps[i].Name, out var v))
@@ -239,9 +342,9 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         catch (ReturnSignal) { return true; }
         catch (SqlError e) { Error(e); }
         catch (SqliteException e) { Error(Map(e)); }
-        catch (Exception e) when (e is FormatException or InvalidCastException or OverflowException or ArgumentException or InvalidOperationException)
+        catch (Exception e) when (e is not LoopSignal)
         {
-            Error(new SqlError(8114, e.Message));
+            Error(new SqlError(8114, e.Message)); // a value that does not convert, or T-SQL that the stand-in does not follow
         }
         return false;
     }
@@ -282,6 +385,14 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         {
             case Simple s: Statement(s.T); break;
             case Block b: foreach (var x in b.Body) Exec(x); break;
+            case WhileNode w:
+                while (Truth(w.Cond))
+                {
+                    try { Exec(w.Body); }
+                    catch (LoopSignal l) when (l.Break) { break; }
+                    catch (LoopSignal) { }
+                }
+                break;
             case IfNode i:
                 if (Truth(i.Cond)) Exec(i.Then);
                 else if (i.Else != null) Exec(i.Else);
@@ -315,8 +426,12 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
 
     // ---- statements ----
 
+    /// <summary>The statement that runs now, whose tables tell the types of its columns.</summary>
+    public List<Tok> Current = new();
+
     void Statement(List<Tok> t)
     {
+        Current = t;
         var w = t[0].Kind == K.Word ? t[0].Text.ToUpperInvariant() : "";
         switch (w)
         {
@@ -324,19 +439,75 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 AssignSelect(t);
                 break;
             case "SET": Set(t); break;
+            case "DECLARE" when t.Count > 3 && t[1].Kind == K.Var && (t[2].Is("TABLE") || (t[2].Is("AS") && t[3].Is("TABLE"))):
+            {
+                // a table variable is a temporary table named after it, dropped at the end of the request
+                tableVariables.Add(t[1].Text.ToLowerInvariant());
+                CreateTable(new[] { new Tok(K.Word, "CREATE"), new Tok(K.Word, "TABLE"), new Tok(K.Quoted, t[1].Text.ToLowerInvariant()) }.Concat(t.Skip(t[2].Is("AS") ? 4 : 3)).ToList(), 2);
+                break;
+            }
+            case "DECLARE" when t.Count > 3 && t[1].Kind != K.Var && t.Any(x => x.Is("CURSOR")):
+            {
+                // DECLARE c CURSOR [options] FOR SELECT ...: the rows are read at OPEN
+                var select = t.Skip(t.FindIndex(x => x.Is("FOR")) + 1).ToList();
+                if (select[0].IsOp("(") && TSql.Close(select, 0) == select.Count - 1) select = select.GetRange(1, select.Count - 2);
+                cursors[t[1].Text] = (select, null, 0);
+                break;
+            }
+            case "OPEN":
+            {
+                if (!cursors.TryGetValue(t[^1].Text, out var c)) throw new SqlError(16916, $"A cursor with the name '{t[^1].Text}' does not exist.");
+                var rows = new List<object[]>();
+                using (var cmd = Command(TSql.Emit(TSql.Rewrite(c.Select, this))))
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read())
+                    {
+                        var row = new object[r.FieldCount];
+                        r.GetValues(row);
+                        rows.Add(row);
+                    }
+                cursors[t[^1].Text] = (c.Select, rows, 0);
+                break;
+            }
+            case "FETCH":
+            {
+                int into = t.FindIndex(x => x.Is("INTO"));
+                var name = t[(into < 0 ? t.Count : into) - 1].Text;
+                if (!cursors.TryGetValue(name, out var c) || c.Rows == null) throw new SqlError(16917, $"Cursor '{name}' is not open.");
+                fetchStatus = c.At < c.Rows.Count ? 0 : -1;
+                if (fetchStatus == 0 && into > 0)
+                    foreach (var (target, i) in TSql.Split(t, into + 1, t.Count).Select((x, i) => (x[0].Text, i)))
+                        if (vars.TryGetValue(target, out var v)) v.Value = c.Rows[c.At][i];
+                cursors[name] = (c.Select, c.Rows, c.At + 1);
+                break;
+            }
+            case "CLOSE": case "DEALLOCATE":
+                if (cursors.TryGetValue(t[^1].Text, out var closing))
+                    if (w == "CLOSE") cursors[t[^1].Text] = (closing.Select, null, 0); else cursors.Remove(t[^1].Text);
+                break;
             case "DECLARE": Declare(t); break;
+            case "BREAK": case "CONTINUE": throw new LoopSignal { Break = w == "BREAK" };
+            case "SELECT" when TSql.ListEnd(t, 1) is var e && e < t.Count && t[e].Is("INTO"):
+            {
+                // SELECT ... INTO table FROM ... makes the table
+                var name = TSql.Rewrite(t.GetRange(e + 1, 1), this)[0];
+                var select = t.Take(e).Concat(t.Skip(e + 2)).ToList();
+                Sql($"CREATE {(name.Text.StartsWith('#') || name.Text.StartsWith('@') ? "TEMP " : "")}TABLE {name} AS {TSql.Emit(TSql.Rewrite(select, this))}");
+                using (var cmd = Command("SELECT changes()")) Done((ushort)(nocount ? 0 : 0x10), SELECT, (long)cmd.ExecuteScalar());
+                break;
+            }
             case "USE": Use(t[1].Text); break;
             case "BEGIN": Begin(o); break;
             case "COMMIT": Commit(o); break;
             case "ROLLBACK": Rollback(o); break;
-            case "SAVE": case "PRINT": case "GO": break;
+            case "SAVE": case "PRINT": case "GO": case "DISABLE": case "ENABLE": break; // DISABLE/ENABLE TRIGGER are taken and ignored
             case "CREATE": case "ALTER": case "DROP": Ddl(t); break;
             case "EXEC": case "EXECUTE": ExecStatement(t); break;
             case "TRUNCATE":
                 Query(TSql.Tokenize("DELETE FROM " + TSql.Emit(t.Skip(2))));
                 break;
             case "RETURN":
-                throw new ReturnSignal { Status = t.Count > 1 ? (int)SqlType.ToLong(Scalar(t.Skip(1).ToList())) : 0 };
+                throw new ReturnSignal { Value = t.Count > 1 ? Scalar(t.Skip(1).ToList()) : null };
             case "RAISERROR": case "THROW":
             {
                 var a = t.Count > 1 && t[1].IsOp("(") ? TSql.Split(t, 2, TSql.Close(t, 1)) : TSql.Split(t, 1, t.Count);
@@ -346,8 +517,81 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 if (severity <= 10) { o.Error(50000, msg, (byte)severity, "", info: true); break; }
                 throw new SqlError(w == "THROW" ? (int)SqlType.ToLong(Scalar(a[0])) : 50000, msg, (byte)severity);
             }
-            default: Query(t); break;
+            case "INSERT" when t.Count > 1 && t[1].Is("BULK"):
+            {
+                // SqlBulkCopy: "insert bulk table (columns)"; the rows follow in a bulk load request.
+                int open = t.FindIndex(x => x.IsOp("("));
+                bulkTable = TSql.Emit(TSql.Rewrite(t.GetRange(2, open - 2), this));
+                bulkColumns = TSql.Split(t, open + 1, TSql.Close(t, open)).Select(c => c[0].ToString()).ToList();
+                Done(0, 0, 0);
+                break;
+            }
+            default:
+                if (fmtonly && w != "SELECT") break;
+                Query(t);
+                break;
         }
+    }
+
+    readonly Dictionary<string, (List<Tok> Select, List<object[]> Rows, int At)> cursors = new(StringComparer.OrdinalIgnoreCase);
+    long fetchStatus = -1;
+
+    readonly HashSet<string> tableVariables = new();
+
+    public bool IsTableVariable(string name) => tableVariables.Contains(name.ToLowerInvariant());
+
+    void DropTableVariables()
+    {
+        foreach (var v in tableVariables)
+            try { Sql($"DROP TABLE IF EXISTS temp.\"{v}\""); } catch (SqliteException) { }
+        tableVariables.Clear();
+    }
+
+    string bulkTable;
+    List<string> bulkColumns;
+
+    /// <summary>The rows of SqlBulkCopy: COLMETADATA, ROW tokens, DONE.</summary>
+    public void BulkLoad(byte[] m, Out output)
+    {
+        o = output;
+        depth = 0;
+        long count = 0;
+        bool ok = Guarded(() =>
+        {
+            if (bulkTable == null) throw new SqlError(4022, "Bulk load data was expected but not sent.");
+            var r = new BinaryReader(new MemoryStream(m));
+            if (r.ReadByte() != 0x81) throw new SqlError(4022, "Bulk load data lacks its column metadata.");
+            var wires = new List<SqlType.Wire>();
+            for (int i = r.ReadUInt16(); i > 0 && i != 0xFFFF; i--)
+            {
+                r.ReadUInt32();
+                r.ReadUInt16();
+                wires.Add(SqlType.ReadInfo(r));
+                r.ReadBytes(r.ReadByte() * 2);
+            }
+            bool own = trancount == 0;
+            if (own) Sql("BEGIN IMMEDIATE");
+            try
+            {
+                using var cmd = Command($"INSERT INTO {bulkTable} ({string.Join(", ", bulkColumns)}) VALUES ({string.Join(", ", bulkColumns.Select((_, i) => "@__" + i))})");
+                for (int i = 0; i < wires.Count; i++) cmd.Parameters.Add(new SqliteParameter("@__" + i, DBNull.Value));
+                while (r.ReadByte() == 0xD1)
+                {
+                    for (int i = 0; i < wires.Count; i++) cmd.Parameters[i].Value = SqlType.ToSqlite(SqlType.ReadValue(r, wires[i]));
+                    cmd.ExecuteNonQuery();
+                    count++;
+                }
+                if (own) Sql("COMMIT");
+            }
+            catch
+            {
+                if (own) Sql("ROLLBACK");
+                throw;
+            }
+        });
+        bulkTable = null;
+        if (ok) Done(0x10, INSERT, count);
+        o.Done(Out.DONE, 0, 0, 0);
     }
 
     SqliteCommand Command(string sql)
@@ -373,7 +617,25 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         return v is DBNull ? null : v;
     }
 
-    bool Truth(List<Tok> cond) => SqlType.ToLong(Scalar(TSql.Tokenize("CASE WHEN " + TSql.Emit(cond) + " THEN 1 ELSE 0 END"))) == 1;
+    bool Truth(List<Tok> cond) => (Current = cond) != null && SqlType.ToLong(Scalar(TSql.Tokenize("CASE WHEN " + TSql.Emit(cond) + " THEN 1 ELSE 0 END"))) == 1;
+
+    /// <summary>The declared type of a column of the tables that a statement names after FROM or JOIN.</summary>
+    public SqlType ColumnType(List<Tok> t, string column)
+    {
+        if (column.StartsWith('@') || column.StartsWith('"')) return null;
+        for (int i = 0; i + 1 < t.Count; i++)
+        {
+            if (!t[i].Is("FROM") && !t[i].Is("JOIN")) continue;
+            int j = i + 1;
+            while (j + 2 < t.Count && t[j + 1].IsOp(".")) j += 2;
+            if (!t[j].IsName) continue;
+            using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c COLLATE NOCASE");
+            cmd.Parameters.AddWithValue("@__t", t[j].Text);
+            cmd.Parameters.AddWithValue("@__c", column);
+            if (SqlType.Parse(cmd.ExecuteScalar() as string) is { } type) return type;
+        }
+        return null;
+    }
 
     public SqlType VarType(string name) => vars.TryGetValue(name, out var v) ? v.Type : null;
 
@@ -382,6 +644,11 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
 
     void Query(List<Tok> t)
     {
+        if (t[0].Is("SELECT") && t.FindIndex(x => x.Is("FOR")) is var forAt && forAt > 0 && forAt + 2 < t.Count && t[forAt + 1].Is("XML") && t[forAt + 2].Is("AUTO"))
+        {
+            XmlAuto(t, forAt);
+            return;
+        }
         var hints = TSql.SelectHints(t, this);
         var first = t[0].Text.ToUpperInvariant();
         using (var cmd = Command(TSql.Emit(TSql.Rewrite(t, this))))
@@ -389,7 +656,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         {
             if (r.FieldCount > 0)
             {
-                int rows = Result(r, hints);
+                int rows = Result(r, hints, TSql.SelectNames(t));
                 Done((ushort)(nocount ? 0 : 0x10), first == "SELECT" ? SELECT : INSERT, rows);
             }
             else
@@ -409,15 +676,171 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             using var r = cmd.ExecuteReader();
             if (r.Read() && r.GetInt64(0) == 1) identity = scopeIdentity = r.GetInt64(1);
         }
+        if (triggered.Count > 0 && first is "INSERT" or "UPDATE" or "DELETE") Fire(first);
+    }
+
+    // ---- triggers: AFTER triggers of T-SQL, run with the rows of the statement in inserted and deleted ----
+
+    readonly HashSet<string> triggered = new(StringComparer.OrdinalIgnoreCase), firing = new(StringComparer.OrdinalIgnoreCase);
+    long rowcount;
+
+    /// <summary>The table that "inserted" or "deleted" stands for in the trigger that runs now.</summary>
+    public string TriggerTable(string name) =>
+        firing.Count > 0 && name.ToLowerInvariant() is "inserted" or "deleted" ? $"__{name.Substring(0, 3).ToLowerInvariant()}_{firing.Last()}" : null;
+
+    /// <summary>Temporary tables and SQLite triggers of this connection that keep the rows a statement changes.</summary>
+    void Capture(string table)
+    {
+        var cols = new List<string>();
+        using (var cmd = Command("SELECT name FROM pragma_table_info(@__t)"))
+        {
+            cmd.Parameters.AddWithValue("@__t", table);
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) cols.Add("\"" + r.GetString(0) + "\"");
+        }
+        string Row(string prefix) => string.Join(", ", cols.Select(c => prefix + c));
+        Sql($@"CREATE TEMP TABLE IF NOT EXISTS ""__ins_{table}"" AS SELECT * FROM main.""{table}"" WHERE 0;
+CREATE TEMP TABLE IF NOT EXISTS ""__del_{table}"" AS SELECT * FROM main.""{table}"" WHERE 0;
+CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_i"" AFTER INSERT ON main.""{table}"" BEGIN INSERT INTO ""__ins_{table}"" VALUES ({Row("NEW.")}); END;
+CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_d"" AFTER DELETE ON main.""{table}"" BEGIN INSERT INTO ""__del_{table}"" VALUES ({Row("OLD.")}); END;
+CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{table}"" BEGIN
+  INSERT INTO ""__del_{table}"" VALUES ({Row("OLD.")}); INSERT INTO ""__ins_{table}"" VALUES ({Row("NEW.")}); END;");
+        triggered.Add(table);
+    }
+
+    void DefineTrigger(List<Tok> t, int at, bool replace)
+    {
+        int on = t.FindIndex(at, x => x.Is("ON"));
+        var name = t[on - 1].Text;
+        var table = TSql.Rewrite(t.GetRange(on + 1, t.FindIndex(on, x => x.Is("FOR") || x.Is("AFTER") || x.Is("INSTEAD")) - on - 1), this).Last().Text;
+        int asAt = t.FindIndex(on, x => x.Is("AS"));
+        if (t.Skip(on).Take(asAt - on).Any(x => x.Is("INSTEAD"))) throw new SqlError(40000, "INSTEAD OF triggers are not supported by the stand-in.");
+        using (var cmd = Command((replace ? "INSERT OR REPLACE" : "INSERT") + " INTO __triggers (name, tbl, events, body) VALUES (@__n, @__t, @__e, @__b)"))
+        {
+            cmd.Parameters.AddWithValue("@__n", name);
+            cmd.Parameters.AddWithValue("@__t", table);
+            cmd.Parameters.AddWithValue("@__e", string.Join(",", t.Skip(on).Take(asAt - on).Where(x => x.Is("INSERT") || x.Is("UPDATE") || x.Is("DELETE")).Select(x => x.Text.ToUpperInvariant())));
+            cmd.Parameters.AddWithValue("@__b", TSql.Emit(t.Skip(asAt + 1)));
+            try { cmd.ExecuteNonQuery(); }
+            catch (SqliteException) { throw new SqlError(2714, $"There is already an object named '{name}' in the database."); }
+        }
+        Capture(table);
+        Done(0, 0, 0);
+    }
+
+    // ---- scalar functions of T-SQL, which SQLite calls as its own ----
+
+    void DefineFunction(List<Tok> t, int at, bool replace)
+    {
+        int nameEnd = at + 1;
+        while (nameEnd + 1 < t.Count && t[nameEnd].IsOp(".")) nameEnd += 2;
+        var name = t[nameEnd - 1].Text;
+        int returns = t.FindIndex(nameEnd, x => x.Is("RETURNS"));
+        if (returns < 0 || t[returns + 1].Is("TABLE") || t[returns + 1].Kind == K.Var)
+            throw new SqlError(40000, "Only scalar functions are supported by the stand-in.");
+        int asAt = t.FindIndex(returns, x => x.Is("AS") || x.Is("BEGIN"));
+        using (var cmd = Command((replace ? "INSERT OR REPLACE" : "INSERT") + " INTO __functions (name, params, body) VALUES (@__n, @__p, @__b)"))
+        {
+            cmd.Parameters.AddWithValue("@__n", name);
+            cmd.Parameters.AddWithValue("@__p", TSql.Emit(t.GetRange(nameEnd, returns - nameEnd)));
+            cmd.Parameters.AddWithValue("@__b", TSql.Emit(t.Skip(t[asAt].Is("AS") ? asAt + 1 : asAt)));
+            try { cmd.ExecuteNonQuery(); }
+            catch (SqliteException) { throw new SqlError(2714, $"There is already an object named '{name}' in the database."); }
+        }
+        Register(name);
+        Done(0, 0, 0);
+    }
+
+    readonly HashSet<string> functions = new(StringComparer.OrdinalIgnoreCase);
+
+    public bool IsFunction(string name) => functions.Contains(name);
+
+    void Register(string name)
+    {
+        functions.Add(name);
+        db.CreateFunction(name, (object[] args) => CallFunction(name, args));
+    }
+
+    object CallFunction(string name, object[] args)
+    {
+        string declared, body;
+        using (var cmd = Command("SELECT params, body FROM __functions WHERE name = @__n"))
+        {
+            cmd.Parameters.AddWithValue("@__n", name);
+            using var r = cmd.ExecuteReader();
+            if (!r.Read()) throw new SqlError(4121, $"Cannot find either column \"dbo\" or the user-defined function \"{name}\".");
+            (declared, body) = (r.GetString(0), r.GetString(1));
+        }
+        var decls = Params(TSql.Tokenize(declared));
+        var saved = (vars, nocount, scopeIdentity, depth, Current);
+        vars = new(StringComparer.OrdinalIgnoreCase);
+        for (int i = 0; i < decls.Count; i++)
+            vars[decls[i].Name] = new Var { Type = decls[i].Type, Value = i < args.Length ? args[i] ?? DBNull.Value : DBNull.Value };
+        try
+        {
+            Run(body);
+            return null;
+        }
+        catch (ReturnSignal r) { return r.Value; }
+        finally { (vars, nocount, scopeIdentity, depth, Current) = saved; }
+    }
+
+    void Fire(string action)
+    {
+        foreach (var table in triggered.Where(x => !firing.Contains(x)).ToList())
+        {
+            long inserted, deleted;
+            using (var cmd = Command($"SELECT (SELECT count(*) FROM \"__ins_{table}\"), (SELECT count(*) FROM \"__del_{table}\")"))
+            using (var r = cmd.ExecuteReader())
+            {
+                r.Read();
+                (inserted, deleted) = (r.GetInt64(0), r.GetInt64(1));
+            }
+            if (inserted + deleted == 0) continue;
+            var bodies = new List<string>();
+            using (var cmd = Command("SELECT body FROM __triggers WHERE tbl = @__t AND ',' || events || ',' LIKE '%,' || @__e || ',%'"))
+            {
+                cmd.Parameters.AddWithValue("@__t", table);
+                cmd.Parameters.AddWithValue("@__e", action);
+                using var r = cmd.ExecuteReader();
+                while (r.Read()) bodies.Add(r.GetString(0));
+            }
+            var saved = (vars, nocount, scopeIdentity, depth, rowcount);
+            firing.Add(table);
+            try
+            {
+                foreach (var body in bodies)
+                {
+                    (vars, scopeIdentity, rowcount) = (new(StringComparer.OrdinalIgnoreCase), null, action == "DELETE" ? deleted : inserted);
+                    depth++;
+                    try { Run(body); } catch (ReturnSignal) { }
+                    depth--;
+                }
+            }
+            finally
+            {
+                firing.Remove(table);
+                (vars, nocount, scopeIdentity, depth, rowcount) = saved;
+                Sql($"DELETE FROM \"__ins_{table}\"; DELETE FROM \"__del_{table}\"");
+            }
+        }
     }
 
     /// <summary>Sends a result set: the column types come from the declared types, else from the SELECT list, else from the values.</summary>
-    int Result(SqliteDataReader r, List<SqlType> hints)
+    int Result(SqliteDataReader r, List<SqlType> hints, List<string> names = null)
+    {
+        var (cols, rows) = Read(r, hints, names);
+        o.ColMetadata(cols);
+        foreach (var row in rows) o.Row(cols, row);
+        return rows.Count;
+    }
+
+    (List<Column>, List<object[]>) Read(SqliteDataReader r, List<SqlType> hints, List<string> names = null)
     {
         int n = r.FieldCount;
         var schema = r.GetSchemaTable();
         var rows = new List<object[]>();
-        while (r.Read())
+        while (!fmtonly && r.Read())
         {
             var a = new object[n];
             r.GetValues(a);
@@ -426,27 +849,92 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         var cols = new List<Column>();
         for (int i = 0; i < n; i++)
         {
-            var name = r.GetName(i);
+            var name = names != null && names.Count == n && names[i] != null ? names[i] : r.GetName(i); // a column as the SELECT writes it
             var table = schema.Rows[i]["BaseTableName"] as string;
             var column = schema.Rows[i]["BaseColumnName"] as string;
             SqlType type = null;
+            bool identity = false;
             if (!string.IsNullOrEmpty(table) && !string.IsNullOrEmpty(column))
             {
-                using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c");
+                using var cmd = Command("SELECT type, pk FROM pragma_table_info(@__t) WHERE name = @__c");
                 cmd.Parameters.AddWithValue("@__t", table);
                 cmd.Parameters.AddWithValue("@__c", column);
-                type = SqlType.Parse(cmd.ExecuteScalar() as string);
-                if (name.Equals(column, StringComparison.OrdinalIgnoreCase)) name = column;
+                using var info = cmd.ExecuteReader();
+                if (info.Read())
+                {
+                    type = SqlType.Parse(info.GetString(0));
+                    identity = info.GetString(0) == "INTEGER" && info.GetInt64(1) == 1;
+                }
             }
             else if (!Regex.IsMatch(name, @"^[\p{L}_#][\p{L}\p{N}_#$@]*$")) name = "";
             if (type == null && hints != null && hints.Count == n) type = hints[i];
             var values = rows.Select(x => x[i]);
-            cols.Add(new Column(name, (type ?? SqlType.FromValues(values)).Fit(values)));
+            cols.Add(new Column(name, (type ?? SqlType.FromValues(values)).Fit(values), identity));
         }
-        o.ColMetadata(cols);
-        foreach (var row in rows) o.Row(cols, row);
-        return rows.Count;
+        return (cols, rows);
     }
+
+    /// <summary>
+    /// SELECT ... FOR XML AUTO [, ELEMENTS]: one xml value, an element for each table of the SELECT list in the order
+    /// they come, nested, rows that repeat a table's values sharing its element.
+    /// </summary>
+    void XmlAuto(List<Tok> t, int forAt)
+    {
+        bool elements = t.Skip(forAt).Any(x => x.Is("ELEMENTS"));
+        t = t.Take(forAt).ToList();
+        int end = TSql.ListEnd(t, 1), from = TSql.ListEnd(t, 1);
+        var items = TSql.Split(t, 1, end);
+        var tables = new List<string>();
+        var level = new List<int>();
+        string current = from < t.Count && t[from].Is("FROM") ? t[from + 1].Text : "row";
+        foreach (var item in items)
+        {
+            if (item.Count >= 3 && item[0].IsName && item[1].IsOp(".") && item[2].IsName) current = item[0].Text;
+            if (!tables.Contains(current, StringComparer.OrdinalIgnoreCase)) tables.Add(current);
+            level.Add(tables.FindIndex(x => x.Equals(current, StringComparison.OrdinalIgnoreCase)));
+        }
+        List<Column> cols;
+        List<object[]> rows;
+        using (var cmd = Command(TSql.Emit(TSql.Rewrite(t, this))))
+        using (var r = cmd.ExecuteReader())
+            (cols, rows) = Read(r, TSql.SelectHints(t, this), TSql.SelectNames(t));
+        var xml = new System.Text.StringBuilder();
+        var open = new List<object[]>();
+        foreach (var row in rows)
+        {
+            object[] Key(int l) => Enumerable.Range(0, cols.Count).Where(i => level[i] == l).Select(i => row[i]).ToArray();
+            int same = 0;
+            while (same < open.Count && open[same].SequenceEqual(Key(same))) same++;
+            for (int l = open.Count - 1; l >= same; l--) xml.Append($"</{tables[l]}>");
+            open.RemoveRange(same, open.Count - same);
+            for (int l = same; l < tables.Count; l++)
+            {
+                var fields = Enumerable.Range(0, cols.Count).Where(i => level[i] == l && row[i] is not (null or DBNull)).ToList();
+                string Text(int i) => System.Security.SecurityElement.Escape(XmlText(cols[i].Type, row[i]));
+                xml.Append('<').Append(tables[l]);
+                if (!elements) foreach (var i in fields) xml.Append($" {cols[i].Name}=\"{Text(i)}\"");
+                xml.Append('>');
+                if (elements) foreach (var i in fields) xml.Append($"<{cols[i].Name}>{Text(i)}</{cols[i].Name}>");
+                open.Add(Key(l));
+            }
+        }
+        for (int l = open.Count - 1; l >= 0; l--) xml.Append($"</{tables[l]}>");
+        var column = new List<Column> { new("XML_F52E2B61-18A1-11d1-B105-00805F49916B", SqlType.Xml) };
+        o.ColMetadata(column);
+        if (rows.Count > 0) o.Row(column, new object[] { xml.ToString() });
+        Done((ushort)(nocount ? 0 : 0x10), SELECT, rows.Count > 0 ? 1 : 0);
+    }
+
+    /// <summary>A value as FOR XML writes it.</summary>
+    static string XmlText(SqlType type, object v) => type.Tds switch
+    {
+        SqlType.DECIMALN or SqlType.MONEYN => Math.Round(SqlType.ToDecimal(v), type.Scale).ToString("F" + type.Scale, System.Globalization.CultureInfo.InvariantCulture),
+        SqlType.DATETIMN or SqlType.DATETIME2N => SqlType.ToDateTime(v).ToString("yyyy-MM-ddTHH:mm:ss.FFF", System.Globalization.CultureInfo.InvariantCulture),
+        SqlType.DATEN => SqlType.ToDateTime(v).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture),
+        SqlType.BITN => SqlType.ToLong(v) != 0 ? "1" : "0",
+        SqlType.GUID => SqlType.ToGuid(v).ToString("D").ToUpperInvariant(),
+        _ => SqlType.ToText(v),
+    };
 
     // ---- variables ----
 
@@ -463,6 +951,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             return;
         }
         if (t[1].Is("NOCOUNT")) nocount = t[2].Is("ON");
+        if (t[1].Is("FMTONLY")) fmtonly = t[2].Is("ON"); // only the columns of results, as SchemaOnly and SqlBulkCopy ask
         // Other SET options (ANSI_NULLS, XACT_ABORT, IDENTITY_INSERT, TRANSACTION ISOLATION LEVEL ...) change nothing here.
     }
 
@@ -568,6 +1057,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
     int Call(string name, List<Param> args, Dictionary<string, object> outputs)
     {
         name = TSql.Tokenize(name).Last(x => x.IsName).Text;
+        if (name.StartsWith("sp_", StringComparison.OrdinalIgnoreCase) && SystemProcedure(name.ToLowerInvariant(), args) is int done) return done;
         string declared, body;
         using (var cmd = Command("SELECT params, body FROM __procs WHERE name = @__n"))
         {
@@ -611,6 +1101,82 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         finally { (vars, nocount, scopeIdentity, depth) = saved; }
     }
 
+    static readonly Dictionary<string, Session> AppLocks = new(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>The system procedures that the code calls; null for a name that is none of them.</summary>
+    int? SystemProcedure(string name, List<Param> args)
+    {
+        string Arg(int position, string param) =>
+            (args.FirstOrDefault(a => string.Equals(a.Name, param, StringComparison.OrdinalIgnoreCase))?.Value
+             ?? (position < args.Count && string.IsNullOrEmpty(args[position].Name) ? args[position].Value : null)) is { } v and not DBNull ? SqlType.ToText(v) : null;
+        switch (name)
+        {
+            case "sp_getapplock": case "sp_releaseapplock":
+            {
+                // application locks of the session, by database and resource name
+                var key = Database + "/" + Arg(0, "@Resource");
+                lock (AppLocks)
+                {
+                    AppLocks.TryGetValue(key, out var owner);
+                    if (name == "sp_releaseapplock")
+                    {
+                        if (owner != this) return -999;
+                        AppLocks.Remove(key);
+                        return 0;
+                    }
+                    if (owner != null && owner != this && Logins.ContainsKey(owner)) return -1;
+                    AppLocks[key] = this;
+                    return 0;
+                }
+            }
+            case "sp_columns":
+            {
+                using var cmd = Command("SELECT db_name() AS TABLE_QUALIFIER, 'dbo' AS TABLE_OWNER, @__t AS TABLE_NAME, name AS COLUMN_NAME, "
+                                        + "type AS TYPE_NAME, 1 - \"notnull\" AS NULLABLE, cid + 1 AS ORDINAL_POSITION FROM pragma_table_info(@__t)");
+                cmd.Parameters.AddWithValue("@__t", Arg(0, "@table_name"));
+                using var r = cmd.ExecuteReader();
+                Done(0x10, SELECT, Result(r, null));
+                return 0;
+            }
+            case "sp_msforeachtable":
+            {
+                var tables = new List<string>();
+                using (var cmd = Command("SELECT TABLE_NAME FROM information_schema_tables WHERE TABLE_TYPE = 'BASE TABLE' ORDER BY 1"))
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read()) tables.Add(r.GetString(0));
+                foreach (var table in tables) Run(Arg(0, "@command1").Replace("?", "[dbo].[" + table + "]"));
+                return 0;
+            }
+            case "sp_rename":
+            {
+                var from = TSql.Tokenize(Arg(0, "@objname")).Where(x => x.IsName).Select(x => x.Text).ToList();
+                var to = Arg(1, "@newname");
+                if (Arg(2, "@objtype")?.Equals("COLUMN", StringComparison.OrdinalIgnoreCase) == true)
+                    Sql($"ALTER TABLE \"{from[^2]}\" RENAME COLUMN \"{from[^1]}\" TO \"{to}\"");
+                else Sql($"ALTER TABLE \"{from[^1]}\" RENAME TO \"{to}\"");
+                return 0;
+            }
+            case "sp_columns_managed":
+            {
+                // what SqlConnection.GetSchema("Columns") runs: @Catalog, @Owner, @Table, @Column
+                using var cmd = Command("SELECT TABLE_CATALOG, TABLE_SCHEMA, TABLE_NAME, COLUMN_NAME, ORDINAL_POSITION, COLUMN_DEFAULT, IS_NULLABLE, DATA_TYPE, "
+                    + "CHARACTER_MAXIMUM_LENGTH, CASE WHEN CHARACTER_MAXIMUM_LENGTH > 0 AND DATA_TYPE LIKE 'n%' THEN 2 * CHARACTER_MAXIMUM_LENGTH ELSE CHARACTER_MAXIMUM_LENGTH END "
+                    + "AS CHARACTER_OCTET_LENGTH, NULL AS NUMERIC_PRECISION, NULL AS NUMERIC_PRECISION_RADIX, NULL AS NUMERIC_SCALE, NULL AS DATETIME_PRECISION, "
+                    + "NULL AS CHARACTER_SET_CATALOG, NULL AS CHARACTER_SET_SCHEMA, NULL AS CHARACTER_SET_NAME, NULL AS COLLATION_CATALOG, 0 AS IS_SPARSE, "
+                    + "0 AS IS_COLUMN_SET, 0 AS IS_FILESTREAM FROM information_schema_columns WHERE (@__a IS NULL OR TABLE_CATALOG = @__a) "
+                    + "AND (@__b IS NULL OR TABLE_SCHEMA = @__b) AND (@__c IS NULL OR TABLE_NAME = @__c) AND (@__d IS NULL OR COLUMN_NAME = @__d) "
+                    + "ORDER BY TABLE_NAME, ORDINAL_POSITION");
+                foreach (var (p, i) in new[] { ("@__a", 0), ("@__b", 1), ("@__c", 2), ("@__d", 3) })
+                    cmd.Parameters.AddWithValue(p, (object)Arg(i, new[] { "@Catalog", "@Owner", "@Table", "@Column" }[i]) ?? DBNull.Value);
+                using var r = cmd.ExecuteReader();
+                Done(0x10, SELECT, Result(r, null));
+                return 0;
+            }
+            case "sp_dbcmptlevel": return 0;
+            default: return null;
+        }
+    }
+
     /// <summary>EXEC name [@p =] value [OUTPUT], ... ; EXEC sp_executesql ...; EXEC ('sql').</summary>
     void ExecStatement(List<Tok> t)
     {
@@ -625,9 +1191,20 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         int at = 1;
         string returnTo = null;
         if (t.Count > 3 && t[1].Kind == K.Var && t[2].IsOp("=")) { returnTo = t[1].Text; at = 3; }
-        int nameEnd = at + 1;
-        while (nameEnd + 1 < t.Count && t[nameEnd].IsOp(".")) nameEnd += 2;
+        int nameEnd = at;
+        while (nameEnd < t.Count && (t[nameEnd].IsOp(".") || (t[nameEnd].IsName && (nameEnd == at || t[nameEnd - 1].IsOp("."))))) nameEnd++;
         var name = t[nameEnd - 1].Text;
+        if (name.StartsWith("sp_tablecollations", StringComparison.OrdinalIgnoreCase))
+        {
+            // SqlBulkCopy asks for the collation of each column of the table it fills.
+            var table = TSql.Tokenize(SqlType.ToText(Scalar(t.GetRange(nameEnd, t.Count - nameEnd)))).Last(x => x.IsName).Text;
+            using var cmd = Command("SELECT cid + 1 AS colid, name, CASE WHEN type LIKE '%char%' OR type LIKE '%text%' THEN X'0904D00034' END AS tds_collation, "
+                                    + "CASE WHEN type LIKE '%char%' OR type LIKE '%text%' THEN 'SQL_Latin1_General_CP1_CI_AS' END AS collation FROM pragma_table_info(@__t)");
+            cmd.Parameters.AddWithValue("@__t", table);
+            using var r = cmd.ExecuteReader();
+            Done(0x10, SELECT, Result(r, null));
+            return;
+        }
         var args = new List<Param>();
         var targets = new Dictionary<Param, string>();
         foreach (var a in TSql.Split(t, nameEnd, t.Count))
@@ -738,7 +1315,33 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 break;
             case "SCHEMA": case "USER": case "LOGIN": case "ROLE": case "STATISTICS":
                 return; // security and statistics mean nothing here
-            case "TRIGGER": case "FUNCTION": case "TYPE":
+            case "TRIGGER":
+                if (drop)
+                {
+                    foreach (var n in TSql.Split(t, t[i + 1].Is("IF") ? i + 3 : i + 1, t.Count))
+                    {
+                        using var cmd = Command("DELETE FROM __triggers WHERE name = @__n");
+                        cmd.Parameters.AddWithValue("@__n", n.Last(x => x.IsName).Text);
+                        cmd.ExecuteNonQuery();
+                    }
+                    return;
+                }
+                DefineTrigger(t, i + 1, !create || orAlter);
+                return;
+            case "FUNCTION":
+                if (drop)
+                {
+                    foreach (var n in TSql.Split(t, t[i + 1].Is("IF") ? i + 3 : i + 1, t.Count))
+                    {
+                        using var cmd = Command("DELETE FROM __functions WHERE name = @__n");
+                        cmd.Parameters.AddWithValue("@__n", n.Last(x => x.IsName).Text);
+                        cmd.ExecuteNonQuery();
+                    }
+                    return;
+                }
+                DefineFunction(t, i + 1, !create || orAlter);
+                return;
+            case "TYPE":
                 throw new SqlError(40000, $"{what} is not supported by the stand-in.");
         }
         if (drop && t.Count > i + 1)
@@ -803,7 +1406,19 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
     {
         int open = t.FindIndex(at, x => x.IsOp("("));
         var name = TSql.Rewrite(t.GetRange(at, open - at), this).Last();
-        var elements = TSql.Split(t, open + 1, TSql.Close(t, open));
+        var elements = new List<List<Tok>>();
+        foreach (var e in TSql.Split(t, open + 1, TSql.Close(t, open)))
+        {
+            // T-SQL takes a table constraint after the last column without a comma: "... NOT NULL CONSTRAINT PK PRIMARY KEY (ID)"
+            int k = IsConstraint(e) ? -1 : e.FindIndex(2, x => x.Is("CONSTRAINT") || x.Is("PRIMARY") || x.Is("UNIQUE") || x.Is("FOREIGN"));
+            int list = k < 0 ? -1 : e.FindIndex(k, x => x.IsOp("(") || x.Is("DEFAULT") || x.Is("CHECK") || x.Is("REFERENCES"));
+            if (list > 0 && e[list].IsOp("(") && e.Skip(k).Take(list - k).Any(x => x.Is("KEY") || x.Is("UNIQUE")))
+            {
+                elements.Add(e.Take(k).ToList());
+                elements.Add(e.Skip(k).ToList());
+            }
+            else elements.Add(e);
+        }
         var identity = elements.FirstOrDefault(e => !IsConstraint(e) && e.Any(x => x.Is("IDENTITY")));
         var defs = new List<string>();
         long seed = 1;
@@ -831,8 +1446,9 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             }
             defs.Add(ColumnDef(e, e == identity));
         }
-        bool temp = name.Text.StartsWith('#');
+        bool temp = name.Text.StartsWith('#') || name.Text.StartsWith('@');
         Sql($"CREATE {(temp ? "TEMP " : "")}TABLE {name} ({string.Join(", ", defs)})");
+        foreach (var e in elements.Where(e => !temp && e.Count > 1 && e[1].Text.ToLowerInvariant() is "timestamp" or "rowversion")) RowVersion(name.Text, e[0].Text);
         if (identity != null && seed != 1)
         {
             using var cmd = Command("INSERT INTO sqlite_sequence (name, seq) VALUES (@__t, @__s)");
@@ -841,6 +1457,15 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             cmd.ExecuteNonQuery();
         }
         Done(0, 0, 0);
+    }
+
+    /// <summary>A timestamp (rowversion) column takes a number from a counter of the database at each insert and update.</summary>
+    void RowVersion(string table, string column)
+    {
+        Sql("CREATE TABLE IF NOT EXISTS __rowversion (v INTEGER); INSERT INTO __rowversion SELECT 0 WHERE NOT EXISTS (SELECT 1 FROM __rowversion)");
+        var next = $"BEGIN UPDATE __rowversion SET v = v + 1; UPDATE \"{table}\" SET \"{column}\" = (SELECT v FROM __rowversion) WHERE rowid = NEW.rowid; END";
+        Sql($"CREATE TRIGGER \"__rv_{table}_i\" AFTER INSERT ON \"{table}\" {next}");
+        Sql($"CREATE TRIGGER \"__rv_{table}_u\" AFTER UPDATE ON \"{table}\" WHEN NEW.\"{column}\" IS OLD.\"{column}\" {next}");
     }
 
     static bool IsConstraint(List<Tok> e) =>
@@ -924,10 +1549,22 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             {
                 if (IsConstraint(e)) continue;
                 var def = ColumnDef(e, false);
-                // SQLite adds a column only with a constant default: take the value of the expression now.
+                // SQLite adds a column only with a constant default. A constant is taken as its value; a call
+                // (GETDATE(), NEWID(), a function) fills the rows there are, and a trigger fills the rows to come.
                 var m = Regex.Match(def, @"DEFAULT \((.*)\)");
-                if (m.Success) def = def.Replace(m.Value, "DEFAULT " + Literal(Scalar(TSql.Tokenize(m.Groups[1].Value))));
+                bool call = m.Success && Regex.IsMatch(m.Groups[1].Value, @"[A-Za-z_""]\s*\(");
+                if (m.Success && !call) def = def.Replace(m.Value, "DEFAULT " + Literal(Scalar(TSql.Tokenize(m.Groups[1].Value))));
+                if (call) def = def.Replace(m.Value, "").Replace("NOT NULL", "");
                 Sql($"ALTER TABLE {table} ADD COLUMN {def}");
+                if (call)
+                {
+                    var column = TSql.Tokenize(def)[0];
+                    var name = TSql.Rewrite(t.GetRange(at, verb - at), this).Last().Text;
+                    Sql($"UPDATE {table} SET {column} = ({m.Groups[1].Value})");
+                    Sql($"CREATE TRIGGER \"__rv_{name}_{column.Text}\" AFTER INSERT ON {table} WHEN NEW.{column} IS NULL "
+                        + $"BEGIN UPDATE {table} SET {column} = ({m.Groups[1].Value}) WHERE rowid = NEW.rowid; END");
+                }
+                if (e.Count > 1 && e[1].Text.ToLowerInvariant() is "timestamp" or "rowversion") RowVersion(TSql.Rewrite(t.GetRange(at, verb - at), this).Last().Text, e[0].Text);
             }
         }
         else if (t[verb].Is("DROP") && verb + 1 < t.Count && t[verb + 1].Is("COLUMN"))

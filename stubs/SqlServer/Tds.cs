@@ -9,7 +9,7 @@ using System.Text;
 
 namespace SqlServer;
 
-sealed record Column(string Name, SqlType Type);
+sealed record Column(string Name, SqlType Type, bool Identity = false);
 
 sealed class Param
 {
@@ -51,7 +51,7 @@ sealed class Out
         foreach (var c in cols)
         {
             w.Write(0);              // user type
-            w.Write((ushort)0x0009); // nullable, updatable unknown
+            w.Write((ushort)(c.Identity ? 0x0019 : 0x0009)); // [identity,] nullable, updatable unknown
             c.Type.WriteInfo(w);
             BVarchar(w, c.Name);
         }
@@ -162,13 +162,12 @@ sealed class TdsConnection
                         requests.Add((type, status, msg));
                     }
                 }
-                catch (Exception e) when (e is IOException or EndOfStreamException or ObjectDisposedException) { }
+                catch (Exception) { } // the client went away, or sent what is no TDS
                 requests.CompleteAdding();
             }) { IsBackground = true }.Start();
             foreach (var (type, status, msg) in requests.GetConsumingEnumerable()) Handle(type, status, msg);
         }
-        catch (EndOfStreamException) { }
-        catch (IOException) { }
+        catch (Exception) { } // the connection ends; the server goes on
         finally { session?.Dispose(); }
     }
 
@@ -203,12 +202,14 @@ sealed class TdsConnection
                 case 0x01: session.Batch(Encoding.Unicode.GetString(msg, Headers(msg), msg.Length - Headers(msg)), o); break;
                 case 0x03: Rpc(msg, o); break;
                 case 0x0E: Transaction(msg, o); break;
+                case 0x07: session.BulkLoad(msg, o); break;
                 default: throw new SqlError(40000, $"The stand-in does not take TDS requests of type {type}.");
             }
         }
-        catch (SqlError e)
+        catch (Exception e) when (e is not IOException)
         {
-            o.Error(e.Number, e.Message, e.Class, "");
+            var error = e as SqlError ?? new SqlError(40000, e.Message);
+            o.Error(error.Number, error.Message, error.Class, "");
             o.Done(Out.DONE, 2, 0, 0);
         }
         lock (requests)
@@ -260,14 +261,14 @@ sealed class TdsConnection
         do
         {
             int n = Math.Min(chunk, data.Length - pos);
-            var h = new byte[8];
-            h[0] = 4;
-            h[1] = (byte)(pos + n >= data.Length ? 1 : 0);
-            BinaryPrimitives.WriteUInt16BigEndian(h.AsSpan(2), (ushort)(n + 8));
-            h[5] = 51;
-            h[6] = ++packetId;
-            s.Write(h);
-            s.Write(data, pos, n);
+            var p = new byte[n + 8]; // one write a packet: under TLS, one record
+            p[0] = 4;
+            p[1] = (byte)(pos + n >= data.Length ? 1 : 0);
+            BinaryPrimitives.WriteUInt16BigEndian(p.AsSpan(2), (ushort)(n + 8));
+            p[5] = 51;
+            p[6] = ++packetId;
+            Array.Copy(data, pos, p, 8, n);
+            s.Write(p);
             pos += n;
         } while (pos < data.Length);
         s.Flush();
@@ -311,7 +312,7 @@ sealed class TdsConnection
         session = new Session(dataDir);
         try
         {
-            session.Login(Str(68));
+            session.Login(Str(68), Str(36), Str(48));
         }
         catch (SqlError e)
         {
