@@ -32,6 +32,7 @@ CREATE TABLE GlobalCatalog (
     StoreId int NOT NULL,
     TableName nvarchar(128) NOT NULL,
     UpdatedOn datetime NULL,
+    CreatedOn datetime NULL,
     IsActive bit NOT NULL DEFAULT 1
 );
 
@@ -494,7 +495,7 @@ CREATE TABLE WorksheetStore (
     [WorksheetID] int NOT NULL DEFAULT 0,
     [StoreID] int NOT NULL DEFAULT 0,
     [Status] int NOT NULL DEFAULT 0,
-    [DateProcessed] nvarchar(255) NULL,
+    [DateProcessed] datetime NULL,
     [Originator] int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
@@ -519,10 +520,10 @@ CREATE TABLE WorksheetHeader_PurchaseOrder (
     [ShipTo] nvarchar(255) NULL,
     [Requisitioner] nvarchar(255) NULL,
     [ShipVia] nvarchar(255) NULL,
-    [FOBPoint] float NOT NULL DEFAULT 0,
+    [FOBPoint] nvarchar(255) NULL,
     [Terms] nvarchar(255) NULL,
     [TaxRate] float NOT NULL DEFAULT 0,
-    [Freight] money NOT NULL DEFAULT 0,
+    [Freight] nvarchar(255) NULL,
     [RequiredDate] datetime NULL,
     [ConfirmingTo] nvarchar(255) NULL,
     [Remarks] nvarchar(255) NULL,
@@ -565,6 +566,31 @@ CREATE TABLE Alias (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ItemID] int NOT NULL DEFAULT 0,
     [Alias] nvarchar(255) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+
+CREATE TABLE POA_Supplier (
+    [ID] int NOT NULL DEFAULT 0,
+    [ExtCode] nvarchar(255) NULL,
+    [GroupID] int NOT NULL DEFAULT 0,
+    [TaxGroupID] int NOT NULL DEFAULT 0,
+    [PurchaserID] int NOT NULL DEFAULT 0,
+    [ShipViaID] int NOT NULL DEFAULT 0,
+    [PayTermID] int NOT NULL DEFAULT 0,
+    [MinOrderValue] money NOT NULL DEFAULT 0,
+    [Inactive] bit NOT NULL DEFAULT 0,
+    [HQId] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+
+CREATE TABLE PurchaseOrder (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PONumber] nvarchar(255) NULL,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [SupplierID] int NOT NULL DEFAULT 0,
+    [DateCreated] datetime NULL,
+    [Status] int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 

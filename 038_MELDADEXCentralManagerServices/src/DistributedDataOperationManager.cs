@@ -114,7 +114,7 @@ namespace MELDADEX.Central.Manager.Services
             }
             // The path is resolved against the AppDomain base directory, not the working
             // directory, so rule files must ship beside the binaries.
-            var xmlFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"RuleFiles\V2\" + typeName + ".xml");
+            var xmlFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RuleFiles", "V2", typeName + ".xml");
 
             typeName = GetActualTypeName(typeName);
             return _v2Module.InitiateJobAsyncV2(context, xmlFilePath, typeName, entity,
@@ -130,7 +130,7 @@ namespace MELDADEX.Central.Manager.Services
         Task IDistributedDataOperationManager.UpdateConfigurationEntityAsync<T>(IMeldadexTransactionContext context, T entity)
         {
             var typeName = GetTypeName<T>();
-            var xmlFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"RuleFiles\V2\Configuration.xml");
+            var xmlFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RuleFiles", "V2", "Configuration.xml");
 
             typeName = GetActualTypeName(typeName);
             return _v2Module.InitiateJobAsyncV2(context, xmlFilePath, typeName, entity, -1, null,
@@ -271,7 +271,7 @@ namespace MELDADEX.Central.Manager.Services
             {
                 typeName = tableName;
             }
-            var xmlFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"RuleFiles\V2\" + typeName + ".xml");
+            var xmlFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RuleFiles", "V2", typeName + ".xml");
 
             typeName = GetActualTypeName(typeName);
             return _v2Module.InitiateJobFromListEntitiesAsyncV2(context, xmlFilePath, typeName, entity,

@@ -102,29 +102,26 @@ namespace MELDADEX.ProdLicense.Rules
             Trace.Listeners.Add(listener);
         }
 
+        /// <summary>
+        /// Lets everyone write the log file, as a best effort: where the platform keeps no file
+        /// access rules (Mono), the file keeps the ones it has.
+        /// </summary>
         private void GiveFullControl()
         {
             if (!File.Exists(LogFilePath_))
                 return;
 
-            var fileSecurity = File.GetAccessControl(LogFilePath_);
-            var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid,
-                                                  null);
-            AuthorizationRuleCollection rules = 
-                fileSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount));
-    
             try
-        {
-        fileSecurity.AddAccessRule(new FileSystemAccessRule(everyone,
-                                                            FileSystemRights.FullControl,
-                                                            AccessControlType.Allow));
+            {
+                var fileSecurity = File.GetAccessControl(LogFilePath_);
+                var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                fileSecurity.AddAccessRule(new FileSystemAccessRule(everyone,
+                                                                    FileSystemRights.FullControl,
+                                                                    AccessControlType.Allow));
 
-            File.SetAccessControl(LogFilePath_, fileSecurity);
-        }
-        
-            
-            catch (Exception){}
-
+                File.SetAccessControl(LogFilePath_, fileSecurity);
+            }
+            catch (Exception) { }
         }
         private string LogFilePath_
         {

@@ -1,11 +1,16 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Communication.Core.Helpers;
+using MELDADEX.Communication.Core.Models.Enums;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace CentralManager.Tests
@@ -44,6 +49,10 @@ namespace CentralManager.Tests
             }
             ConnectionString = $"Data Source=127.0.0.1;Initial Catalog={Database};User ID=sa;Password=MELDADEX;";
             Execute("INSERT INTO Store (Name, StoreCode) VALUES ('Main street', 'S1')");
+            // SQL Server's IDENT_CURRENT gives the seed for a table no row was ever put in; the
+            // stand-in gives NULL there, which the worksheet insert cannot read. One row put in and
+            // taken out makes both give 1.
+            Execute("INSERT INTO Worksheet (Title) VALUES ('-'); DELETE FROM Worksheet");
 
             var configFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SelneRia", "MELDADEX Central Manager");
             configPath = Path.Combine(configFolder, "MELDADEX.Central.config");
@@ -81,6 +90,37 @@ namespace CentralManager.Tests
                 conn.Open();
                 return new SqlCommand(sql, conn).ExecuteScalar();
             }
+        }
+
+        public static string Field(JToken job, string name) => (string)job["Fields"].Single(f => (string)f["Name"] == name)["Value"];
+
+        /// <summary>
+        /// The job of the given row and operation queued for store 1, read until it is there (the
+        /// holder is written in the background).
+        /// </summary>
+        public async Task<JToken> WaitForJobAsync(Guid syncGuid, JobOperation operation)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                using (var conn = new SqlConnection(ConnectionString))
+                {
+                    conn.Open();
+                    using (var reader = new SqlCommand("SELECT Job FROM CentralHolderUpstream WHERE StoreID = 1", conn).ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            var businessObject = JObject.Parse(DataStringHelper.Decompress(reader.GetString(0)));
+                            if ((JobOperation)(int)businessObject["JobOperation"] != operation)
+                                continue;
+                            var job = businessObject["Jobs"].FirstOrDefault(j => (Guid)j["SyncGuid"] == syncGuid);
+                            if (job != null)
+                                return job;
+                        }
+                    }
+                }
+                await Task.Delay(100);
+            }
+            throw new TimeoutException("no such job in CentralHolderUpstream");
         }
 
         public void Dispose()

@@ -25,7 +25,11 @@ namespace CentralManager.Tests
             using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
             {
                 await fixture.Resolve<IStoreCommands>().InsertStoreAsync(context,
-                    new StoreModel { ID = 7, Name = "Harbour", StoreCode = "S7", SyncGuid = Guid.NewGuid() });
+                    new StoreModel
+                    {
+                        ID = 7, Name = "Harbour", StoreCode = "S7", Address1 = "1 Quay", Address2 = "", City = "Porto", State = "", Zip = "4000", Country = "PT",
+                        PhoneNumber = "", SyncGuid = Guid.NewGuid()
+                    });
                 var groups = fixture.Resolve<IStoreGroupCommands>();
                 group = await groups.InsertStoreGroupAsync(context, new StoreGroupModel { Code = "COAST", Description = "Coast", SyncGuid = Guid.NewGuid() });
                 group.dsStoreGroup = new List<StoreGroupStoreListModel> { new StoreGroupStoreListModel { StoreID = 7, Status = true } };

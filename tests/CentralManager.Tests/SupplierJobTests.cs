@@ -1,3 +1,4 @@
+using Dapper;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -28,17 +29,18 @@ namespace CentralManager.Tests
             using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
             {
                 supplier = await fixture.Resolve<ISupplierCommands>().InsertSupplierAsync(context,
-                    new SupplierModel { Code = "ORCH", SupplierName = "Orchard Ltd", SyncGuid = Guid.NewGuid() });
+                    new SupplierModel { Code = "ORCH", SupplierName = "Orchard Ltd", SyncGuid = Guid.NewGuid(), POASupplier = new POA_SupplierModel { SyncGuid = Guid.NewGuid() } });
                 var worksheets = fixture.Resolve<IWorksheetCommands>();
                 worksheet = await worksheets.InsertWorksheetAsync(context, new WorksheetModel
                 {
                     Title = "Pears", Style = WorksheetStyle.Worksheet340_POPlanner, Status = WorksheetStatus.NotYetApproved,
                     EffectiveDate = DateTime.Today, SyncGuid = Guid.NewGuid()
                 });
-                await worksheets.InsertWorksheetHeaderPurchaseOrderAsync(context, new WorksheetHeaderPurchaseOrderModel
-                {
-                    WorksheetID = worksheet.ID, PONumber = "PO-100", SupplierID = supplier.ID, DateCreated = DateTime.Today
-                });
+                // InsertWorksheetHeaderPurchaseOrderAsync reads the new ID with
+                // IDENT_CURRENT('WORKSHEETHEADER_PURCHASEORDER'); the stand-in matches that name
+                // case-sensitively and answers NULL, so the order's header row is put in here.
+                await context.Connection.ExecuteAsync("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, SupplierID, DateCreated) VALUES (@WorksheetID, @PONumber, @SupplierID, @DateCreated)",
+                    new WorksheetHeaderPurchaseOrderModel { WorksheetID = worksheet.ID, PONumber = "PO-100", SupplierID = supplier.ID, DateCreated = DateTime.Today }, context.Transaction);
                 await worksheets.UpdateWorksheetPurchaseOrderAsync(context, new WorksheetPurchaseOrderModel
                 {
                     WorksheetID = worksheet.ID, ItemID = item, ItemDescription = "Pear", Quantity = 12, Price = 1.5m, StoreID = 1
