@@ -79,7 +79,7 @@ namespace CentralCommunication.Tests
             Assert.Equal(number, (string)Assert.Single(serials)["SerialNumber"]);
         }
 
-        [Fact(Skip = "The SQL Server stand-in lacks sp_columns_managed (SqlConnection.GetSchema(\"Columns\")), which 018's DataMapping.InsertData reads the table's columns with.")]
+        [Fact]
         public async Task PostVoucher_records_a_voucher_sold_in_a_store()
         {
             await Post("PostVoucher", $"[{{ \"ItemSyncGuid\": \"{itemSyncGuid}\", \"Number\": \"{number}\", \"StoreID\": 3, \"Amount\": 25, \"Balance\": 25, \"TransactionEntryID\": 7, \"TransactionNumber\": 900 }}]");
@@ -90,7 +90,7 @@ namespace CentralCommunication.Tests
             Assert.Equal(900, Convert.ToInt32(service.Scalar($"SELECT ve.TransactionNumber FROM VoucherEntry ve JOIN Voucher v ON v.AutoID = ve.VoucherID WHERE v.Number = '{number}'")));
         }
 
-        [Fact(Skip = "The SQL Server stand-in takes no compound assignment (UPDATE VoucherOnline SET Balance += -20 ...) and lacks sp_columns_managed, which 039's redeem needs.")]
+        [Fact]
         public async Task PostVoucherRedeem_takes_the_amount_off_the_central_and_store_balances()
         {
             var online = SellVoucher(50);

@@ -47,7 +47,7 @@ namespace CentralCommunication.Tests
             Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
         }
 
-        [Fact(Skip = "The SQL Server stand-in does not run FOR XML AUTO, ELEMENTS, which 014's transaction query ends with.")]
+        [Fact]
         public async Task Transaction_returns_the_transaction_with_its_entries_and_taxes()
         {
             var number = new Random().Next(100000, 999999);

@@ -65,27 +65,14 @@ namespace POS.Tests
         {
             RHSettings.InitCustomTable(RHSettingsBase.ConnectionString);
 
-            // Its other tables (MELDADEX_POSProfile, CustomerAlias, Coupon, the Ext tables of
-            // ExtTableInit and EntryExtTableInit, CustomerPolicy, SalesRepExt) need T-SQL that the
-            // SQL Server stand-in does not run yet (README, POS core).
             var connection = new SqlConnection(RHSettingsBase.ConnectionString);
-            var tables = new[] { "CashierExt", "JournalExt", "POA_Charge", "Layout", "Panel", "RegisterExt", "ConfigurationExt" };
+            var tables = new[] { "CashierExt", "JournalExt", "POA_Charge", "Layout", "Panel", "RegisterExt", "ConfigurationExt",
+                "MELDADEX_POSProfile", "CustomerAlias", "Coupon", "CustomerExt", "ItemExt", "TransactionEntryExt", "CustomerPolicy", "SalesRepExt" };
             Assert.Empty(tables.Where(table => DbHelper.CheckIfTableExist(connection, table) != true));
             Assert.True(DbHelper.CheckIfColumnInTableExist(connection, "Command", "TaskpadButtons"));
         }
 
         [Fact]
-        public void AStoreRowIsReadBackThroughItsFactory()
-        {
-            var id = Run(database, "INSERT INTO [CustomCaption] ([HQID], [Style], [Caption]) VALUES (@HQID, @Style, @Caption); SELECT SCOPE_IDENTITY();",
-                new SqlParameter("@HQID", 7), new SqlParameter("@Style", (int)CustomCaptionStyle.CustomerText2), new SqlParameter("@Caption", "Loyalty card"));
-
-            var read = new CustomCaptionFactory().GetByID(Convert.ToInt32(id));
-
-            Assert.Equal(new object[] { 7, CustomCaptionStyle.CustomerText2, "Loyalty card" }, new object[] { read.HQID, read.Style, read.Caption });
-        }
-
-        [Fact(Skip = "The SQL Server stand-in lacks sys.sp_columns_managed, which SqlConnection.GetSchema(\"Columns\") runs for every FactoryBase save")]
         public void AModelSavedThroughItsFactoryIsReadBackByID()
         {
             var factory = new CustomCaptionFactory();
