@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 
 namespace MELDADEX.Central.Manager.ViewModels
 {

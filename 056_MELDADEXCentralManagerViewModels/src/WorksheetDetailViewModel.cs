@@ -4,7 +4,7 @@ using System.Data;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using MELDADEX.APP.DB;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using MELDADEX.RMSPOP.Forms;
 using MELDADEX.APP.Common;
 using Infragistics.Win.UltraWinGrid;

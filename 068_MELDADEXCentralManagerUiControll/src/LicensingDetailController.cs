@@ -10,7 +10,7 @@ using MELDADEX.APP.Common;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.APP.Resources;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

@@ -25,7 +25,7 @@ using MELDADEX.Central.Models.Definitions;
 using MELDADEX.Central.Models.View;
 using MELDADEX.RMS.AR.BO;
 using MELDADEX.RMS.BO;
-using RR.ProdLicense.Rules.Rules;
+using MELDADEX.ProdLicense.Rules.Rules;
 
 #endregion
 

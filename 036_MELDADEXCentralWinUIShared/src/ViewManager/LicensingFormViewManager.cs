@@ -16,8 +16,8 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.WinUI.Shared.Forms;
 using MELDADEX.Central.WinUI.Shared.Properties;
-using RR.ProdLicense.Rules;
-using RR.ProdLicense.Rules.Global;
+using MELDADEX.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules.Global;
 namespace MELDADEX.Central.WinUI.Shared.ViewManager
 {
     // ReSharper disable once ClassNeverInstantiated.Global

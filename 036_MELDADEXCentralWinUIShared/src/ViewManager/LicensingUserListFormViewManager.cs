@@ -9,7 +9,7 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.WinUI.Shared.Forms;
 using MELDADEX.Central.WinUI.Shared.Properties;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
