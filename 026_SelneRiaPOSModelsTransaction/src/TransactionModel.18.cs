@@ -10,7 +10,7 @@ using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.Events;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using SelneRia.POS.Resources;
 using System.Windows;
 using SelneRia.POS.Core.Shared.MessageControlData;

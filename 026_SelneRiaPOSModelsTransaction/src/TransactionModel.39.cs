@@ -26,7 +26,7 @@ using MELDADEX.Framework.Structural;
 using MELDADEX.Framework.Arguments;
 using MELDADEXLicense;
 using Newtonsoft.Json;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 
 namespace SelneRia.POS.Models.Transaction
 {

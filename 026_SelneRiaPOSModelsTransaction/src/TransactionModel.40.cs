@@ -359,7 +359,7 @@ namespace SelneRia.POS.Models.Transaction
                     {
                         if (IsInternetConnected())
                         {
-                            this.License_CustomerNumber = RR.ProdLicense.Rules.Global.GetCustomerNumber(licenseKeyRetrievedByServerLicenseSpring);
+                            this.License_CustomerNumber = MELDADEX.ProdLicense.Rules.Global.GetCustomerNumber(licenseKeyRetrievedByServerLicenseSpring);
                             // A lookup result of 0 is treated the same as a failed lookup.
                             if (this.License_CustomerNumber == 0)
                             {

@@ -1,5 +1,5 @@
 using System;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System.Net;
 using System.IO;
 using System.Data.SqlClient;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Quartz;
 using Quartz.Impl;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 
 namespace MELDADEX.MLMWinService
 {

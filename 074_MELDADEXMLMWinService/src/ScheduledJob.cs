@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Quartz;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense;
 using System.Threading;
 

@@ -1,4 +1,4 @@
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 
 namespace SelneRia.POS.Models

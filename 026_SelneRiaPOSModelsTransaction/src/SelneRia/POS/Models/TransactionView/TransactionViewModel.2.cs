@@ -46,7 +46,7 @@ using SelneRia.POS.Resources.StringTables;
 using MELDADEX.Framework.License;
 using MELDADEX.Framework.Serialization;
 using MELDADEXLicense;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.DataAnnotations;

@@ -12,7 +12,7 @@ using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core;
 using System.ComponentModel;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 
 namespace SelneRia.POS.Models.TransactionView
 {

@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Linq;
-using RR.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
