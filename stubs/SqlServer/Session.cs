@@ -242,22 +242,29 @@ sealed class Session : IDisposable
         "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second, "millisecond" => d.Millisecond, _ => d.Day,
     };
 
-    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT IN ('__procs', '__triggers', '__functions', '__rowversion') AND m.name NOT LIKE '!_!_rv!_%' ESCAPE '!'";
+    const string Hidden = "m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT IN ('__procs', '__triggers', '__functions', '__objects', '__rowversion') AND m.name NOT LIKE '!_!_rv!_%' ESCAPE '!'";
     const string Catalog = @"
 PRAGMA journal_mode=WAL;
 CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
 CREATE TABLE IF NOT EXISTS __triggers (name TEXT PRIMARY KEY COLLATE NOCASE, tbl TEXT COLLATE NOCASE, events TEXT, body TEXT);
 CREATE TABLE IF NOT EXISTS __functions (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);
+CREATE TABLE IF NOT EXISTS __objects (name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, parent TEXT COLLATE NOCASE, created DATETIME);
 CREATE TEMP VIEW IF NOT EXISTS sys_objects AS
   SELECT m.name COLLATE NOCASE AS name, m.rowid AS object_id, 1 AS schema_id, 0 AS parent_object_id,
     CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS type,
-    CASE m.type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc, 0 AS is_ms_shipped,
-    m.rowid AS id, CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS xtype
-  FROM main.sqlite_master m WHERE m.type IN ('table', 'view', 'trigger') AND " + Hidden + @"
-  UNION ALL SELECT name, 1000000 + rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0, 1000000 + rowid, 'P' FROM main.__procs
-  UNION ALL SELECT name, 2000000 + rowid, 1, 0, 'TR', 'SQL_TRIGGER', 0, 2000000 + rowid, 'TR' FROM main.__triggers
-  UNION ALL SELECT name, 3000000 + rowid, 1, 0, 'FN', 'SQL_SCALAR_FUNCTION', 0, 3000000 + rowid, 'FN' FROM main.__functions
-  UNION ALL SELECT name, -rowid, 1, 0, 'U', 'USER_TABLE', 0, -rowid, 'U' FROM temp.sqlite_master WHERE type = 'table' AND name LIKE '#%';
+    CASE m.type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc, 0 AS is_ms_shipped, o.created AS create_date,
+    m.rowid AS id, CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS xtype, o.created AS crdate
+  FROM main.sqlite_master m LEFT JOIN main.__objects o ON o.name = m.name WHERE m.type IN ('table', 'view', 'trigger') AND " + Hidden + @"
+  UNION ALL SELECT p.name, 1000000 + p.rowid, 1, 0, 'P', 'SQL_STORED_PROCEDURE', 0, o.created, 1000000 + p.rowid, 'P', o.created
+    FROM main.__procs p LEFT JOIN main.__objects o ON o.name = p.name
+  UNION ALL SELECT r.name, 2000000 + r.rowid, 1, ifnull((SELECT rowid FROM main.sqlite_master WHERE name = r.tbl AND type IN ('table', 'view')), 0),
+    'TR', 'SQL_TRIGGER', 0, o.created, 2000000 + r.rowid, 'TR', o.created FROM main.__triggers r LEFT JOIN main.__objects o ON o.name = r.name
+  UNION ALL SELECT f.name, 3000000 + f.rowid, 1, 0, 'FN', 'SQL_SCALAR_FUNCTION', 0, o.created, 3000000 + f.rowid, 'FN', o.created
+    FROM main.__functions f LEFT JOIN main.__objects o ON o.name = f.name
+  UNION ALL SELECT name, -rowid, 1, 0, 'U', 'USER_TABLE', 0, NULL, -rowid, 'U', NULL FROM temp.sqlite_master WHERE type = 'table' AND name LIKE '#%'
+  UNION ALL SELECT o.name, 4000000 + o.rowid, 1, m.rowid, o.type, CASE o.type WHEN 'PK' THEN 'PRIMARY_KEY_CONSTRAINT' WHEN 'UQ' THEN 'UNIQUE_CONSTRAINT'
+    WHEN 'F' THEN 'FOREIGN_KEY_CONSTRAINT' WHEN 'C' THEN 'CHECK_CONSTRAINT' ELSE 'DEFAULT_CONSTRAINT' END, 0, o.created, 4000000 + o.rowid, o.type, o.created
+    FROM main.__objects o JOIN main.sqlite_master m ON m.name = o.parent AND m.type = 'table';
 CREATE TEMP VIEW IF NOT EXISTS sys_tables AS SELECT * FROM sys_objects WHERE type = 'U';
 CREATE TEMP VIEW IF NOT EXISTS sys_views AS SELECT * FROM sys_objects WHERE type = 'V';
 CREATE TEMP VIEW IF NOT EXISTS sys_procedures AS SELECT * FROM sys_objects WHERE type = 'P';
@@ -724,6 +731,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
             try { cmd.ExecuteNonQuery(); }
             catch (SqliteException) { throw new SqlError(2714, $"There is already an object named '{name}' in the database."); }
         }
+        Created(name, "TR", replace);
         Capture(table);
         Done(0, 0, 0);
     }
@@ -747,6 +755,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
             try { cmd.ExecuteNonQuery(); }
             catch (SqliteException) { throw new SqlError(2714, $"There is already an object named '{name}' in the database."); }
         }
+        Created(name, "FN", replace);
         Register(name);
         Done(0, 0, 0);
     }
@@ -1296,6 +1305,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
                     if (t[0].Is("ALTER") || orAlter) Sql($"DROP VIEW IF EXISTS \"{name}\"");
                     Sql("CREATE VIEW " + TSql.Emit(head.Where(x => !x.Is("SCHEMABINDING") && !x.Is("WITH"))) + " AS "
                         + TSql.Emit(TSql.Rewrite(t.Skip(asAt + 1).ToList(), this)));
+                    Created(name, "V", !create || orAlter);
                     Done(0, 0, 0);
                     return;
                 }
@@ -1396,8 +1406,25 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         {
             throw new SqlError(2714, $"There is already an object named '{name}' in the database.");
         }
+        Created(name, "P", !mustBeNew);
         Done(0, 0, 0);
     }
+
+    /// <summary>
+    /// Keeps the time an object is made (sys.objects.create_date), and a named constraint with the table it belongs to; an
+    /// ALTER keeps the first time. A new table starts without the constraints of one that had its name before.
+    /// </summary>
+    void Created(string name, string type, bool keep, string parent = null)
+    {
+        using var cmd = Command((type == "U" ? "DELETE FROM __objects WHERE parent = @__n; " : "") + (keep ? "INSERT OR IGNORE" : "INSERT OR REPLACE")
+                                + " INTO __objects (name, type, parent, created) VALUES (@__n, @__t, @__p, " + TSql.Now + ")");
+        cmd.Parameters.AddWithValue("@__n", name);
+        cmd.Parameters.AddWithValue("@__t", type);
+        cmd.Parameters.AddWithValue("@__p", (object)parent ?? DBNull.Value);
+        cmd.ExecuteNonQuery();
+    }
+
+    static string ConstraintType(Tok k) => k.Text.ToUpperInvariant() switch { "PRIMARY" => "PK", "UNIQUE" => "UQ", "CHECK" => "C", "DEFAULT" => "D", _ => "F" };
 
     static readonly HashSet<string> TextTypes = new(StringComparer.OrdinalIgnoreCase)
         { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "uniqueidentifier", "xml" };
@@ -1448,6 +1475,12 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         }
         bool temp = name.Text.StartsWith('#') || name.Text.StartsWith('@');
         Sql($"CREATE {(temp ? "TEMP " : "")}TABLE {name} ({string.Join(", ", defs)})");
+        if (!temp)
+        {
+            Created(name.Text, "U", false);
+            for (int j = open; j + 2 < t.Count; j++)
+                if (t[j].Is("CONSTRAINT")) Created(t[j + 1].Text, ConstraintType(t[j + 2]), false, name.Text);
+        }
         foreach (var e in elements.Where(e => !temp && e.Count > 1 && e[1].Text.ToLowerInvariant() is "timestamp" or "rowversion")) RowVersion(name.Text, e[0].Text);
         if (identity != null && seed != 1)
         {
@@ -1571,7 +1604,21 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         {
             foreach (var col in TSql.Split(t, verb + 2, t.Count)) Sql($"ALTER TABLE {table} DROP COLUMN {TSql.Emit(col)}");
         }
-        // Constraints (ADD CONSTRAINT, CHECK, NOCHECK, DROP CONSTRAINT) and ALTER COLUMN change nothing here.
+        // Constraints (ADD CONSTRAINT, CHECK, NOCHECK, DROP CONSTRAINT) and ALTER COLUMN change nothing here but the named
+        // constraints that sys.objects lists.
+        var tableName = TSql.Rewrite(t.GetRange(at, verb - at), this).Last().Text;
+        for (int j = verb + 1; j + 1 < t.Count; j++)
+        {
+            if (!t[j].Is("CONSTRAINT") || t[j - 1].Is("CHECK") || t[j - 1].Is("NOCHECK")) continue;
+            if (t[j - 1].Is("DROP"))
+            {
+                using var cmd = Command("DELETE FROM __objects WHERE name = @__n AND parent = @__p");
+                cmd.Parameters.AddWithValue("@__n", t[j + 1].Text);
+                cmd.Parameters.AddWithValue("@__p", tableName);
+                cmd.ExecuteNonQuery();
+            }
+            else if (j + 2 < t.Count) Created(t[j + 1].Text, ConstraintType(t[j + 2]), false, tableName);
+        }
         Done(0, 0, 0);
     }
 

@@ -315,7 +315,9 @@ static class TSql
                     case "GETUTCDATE": case "SYSUTCDATETIME":
                         o.Add(new Tok(K.Word, UtcNow)); i = c; continue;
                     case "IDENT_CURRENT":
-                        o.AddRange(Tokenize("( SELECT seq FROM sqlite_sequence WHERE name = objname ( " + Emit(Rewrite(t.GetRange(i + 2, c - i - 2), s)) + " ) )"));
+                        // the last identity value of the table, or the seed 1 before its first row; the name in any case
+                        o.AddRange(Tokenize("( SELECT ifnull(q.seq, 1) FROM main.sqlite_master m LEFT JOIN main.sqlite_sequence q ON q.name = m.name COLLATE NOCASE "
+                                            + "WHERE m.type = 'table' AND m.sql LIKE '%AUTOINCREMENT%' AND m.name = objname ( " + Emit(Rewrite(t.GetRange(i + 2, c - i - 2), s)) + " ) COLLATE NOCASE )"));
                         i = c;
                         continue;
                     case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
