@@ -50,10 +50,6 @@ namespace CentralManager.Tests
             ConnectionString = $"Data Source=127.0.0.1;Initial Catalog={Database};User ID=sa;Password=MELDADEX;";
             Execute("INSERT INTO Store (Name, StoreCode) VALUES ('Main street', 'S1')");
             Execute("INSERT INTO HQConfiguration (HQName, HQCity, NextNumber) VALUES ('Head office', 'Porto', '1000;1')");
-            // SQL Server's IDENT_CURRENT gives the seed for a table no row was ever put in; the
-            // stand-in gives NULL there, which the worksheet insert cannot read. One row put in and
-            // taken out makes both give 1.
-            Execute("INSERT INTO Worksheet (Title) VALUES ('-'); DELETE FROM Worksheet");
 
             var configFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SelneRia", "MELDADEX Central Manager");
             configPath = Path.Combine(configFolder, "MELDADEX.Central.config");

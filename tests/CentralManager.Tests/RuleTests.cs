@@ -75,7 +75,7 @@ namespace CentralManager.Tests
         /// A stores licence key in the database that the licence server did not make leaves the
         /// stores licence unregistered.
         /// </summary>
-        [Fact(Skip = "The SQL Server stand-in's sys.objects has no create_date, which the account key is built from (KeyDB.ReadKeyRecord).")]
+        [Fact]
         public void ALicenceKeyNotMadeByTheLicenceServerIsRefused()
         {
             fixture.Execute(new SQL().CreateTableRR_AppKey());

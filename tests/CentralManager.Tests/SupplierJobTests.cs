@@ -1,4 +1,3 @@
-using Dapper;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -36,11 +35,8 @@ namespace CentralManager.Tests
                     Title = "Pears", Style = WorksheetStyle.Worksheet340_POPlanner, Status = WorksheetStatus.NotYetApproved,
                     EffectiveDate = DateTime.Today, SyncGuid = Guid.NewGuid()
                 });
-                // InsertWorksheetHeaderPurchaseOrderAsync reads the new ID with
-                // IDENT_CURRENT('WORKSHEETHEADER_PURCHASEORDER'); the stand-in matches that name
-                // case-sensitively and answers NULL, so the order's header row is put in here.
-                await context.Connection.ExecuteAsync("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, SupplierID, DateCreated) VALUES (@WorksheetID, @PONumber, @SupplierID, @DateCreated)",
-                    new WorksheetHeaderPurchaseOrderModel { WorksheetID = worksheet.ID, PONumber = "PO-100", SupplierID = supplier.ID, DateCreated = DateTime.Today }, context.Transaction);
+                await worksheets.InsertWorksheetHeaderPurchaseOrderAsync(context,
+                    new WorksheetHeaderPurchaseOrderModel { WorksheetID = worksheet.ID, PONumber = "PO-100", SupplierID = supplier.ID, DateCreated = DateTime.Today });
                 await worksheets.UpdateWorksheetPurchaseOrderAsync(context, new WorksheetPurchaseOrderModel
                 {
                     WorksheetID = worksheet.ID, ItemID = item, ItemDescription = "Pear", Quantity = 12, Price = 1.5m, StoreID = 1
