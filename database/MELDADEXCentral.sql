@@ -8,7 +8,7 @@ CREATE TABLE ConfigurationExt (
 );
 
 CREATE TABLE Store (
-    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ID int NOT NULL,
     Name nvarchar(50) NOT NULL DEFAULT '',
     Address1 nvarchar(50) NOT NULL DEFAULT '',
     Address2 nvarchar(50) NOT NULL DEFAULT '',
@@ -24,7 +24,7 @@ CREATE TABLE Store (
     [LastUpdated] datetime NULL,
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
     [StoreKey] nvarchar(255) NULL,
-    [AutoID] int NOT NULL DEFAULT 0
+    [AutoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 
 CREATE TABLE GlobalCatalog (

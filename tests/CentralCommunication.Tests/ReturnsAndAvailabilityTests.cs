@@ -23,8 +23,8 @@ namespace CentralCommunication.Tests
         public async Task StoreAvailability_lists_the_item_in_each_active_store_only()
         {
             var ilc = "RA-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var active = Convert.ToInt32(service.Scalar("INSERT INTO Store (Name, City) VALUES ('North', 'Oslo'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
-            var inactive = Convert.ToInt32(service.Scalar("INSERT INTO Store (Name, Inactive) VALUES ('Closed', 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            const int active = 1, inactive = 2;
+            service.Execute($"INSERT INTO Store (ID, Name, City) VALUES ({active}, 'North', 'Oslo'); INSERT INTO Store (ID, Name, Inactive) VALUES ({inactive}, 'Closed', 1)");
             var item = Convert.ToInt32(service.Scalar($"INSERT INTO Item (ItemLookupCode, Description, Price) VALUES ('{ilc}', 'Lamp', 20); SELECT CAST(SCOPE_IDENTITY() AS int)"));
             service.Execute($"INSERT INTO ItemDynamic (ItemID, StoreID, Quantity, Price) VALUES ({item}, {active}, 7, 19.5), ({item}, {inactive}, 3, 18)");
 

@@ -48,7 +48,7 @@ namespace CentralManager.Tests
                 }
             }
             ConnectionString = $"Data Source=127.0.0.1;Initial Catalog={Database};User ID=sa;Password=MELDADEX;";
-            Execute("INSERT INTO Store (Name, StoreCode) VALUES ('Main street', 'S1')");
+            Execute("INSERT INTO Store (ID, Name, StoreCode) VALUES (1, 'Main street', 'S1')");
             Execute("INSERT INTO HQConfiguration (HQName, HQCity, NextNumber) VALUES ('Head office', 'Porto', '1000;1')");
 
             var configFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SelneRia", "MELDADEX Central Manager");

@@ -22,9 +22,10 @@ namespace CentralManager.Tests
         public async Task AStoreIsSavedAndPutIntoAStoreGroup()
         {
             StoreGroupModel group;
+            StoreModel store;
             using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
             {
-                await fixture.Resolve<IStoreCommands>().InsertStoreAsync(context,
+                store = await fixture.Resolve<IStoreCommands>().InsertStoreAsync(context,
                     new StoreModel
                     {
                         ID = 7, Name = "Harbour", StoreCode = "S7", Address1 = "1 Quay", Address2 = "", City = "Porto", State = "", Zip = "4000", Country = "PT",
@@ -38,6 +39,7 @@ namespace CentralManager.Tests
             }
 
             Assert.Equal("Harbour", (await fixture.Resolve<IStoreQueries>().GetStoreByIdAsync(7)).Name);
+            Assert.Equal(7, (await fixture.Resolve<IStoreQueries>().GetStoreByAutoIdAsync(store.AutoID)).ID);
             var queries = fixture.Resolve<IStoreGroupQueries>();
             Assert.Equal("Coast", (await queries.GetStoreGroupByIdAsync(group.ID)).Description);
             Assert.Contains(7, await queries.GetStoresSameGroupWithStoreIdAsync(7));
