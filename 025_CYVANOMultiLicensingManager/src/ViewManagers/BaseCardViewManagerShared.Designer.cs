@@ -11,6 +11,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
     using Infragistics.Win.UltraWinToolbars;
     using Extensions;
     using IoC;
+    using Appearance = Infragistics.Win.Appearance;
 
     public class BaseCardViewManagerShared : WinBase.IViewManager<Form>
     {

@@ -23,6 +23,7 @@ using System.Linq;
 using System.Windows.Forms;
 using StyleSetName = CYVANO.MultiLicensingManager.Models.License.StyleSetName;
 using Stores = CYVANO.MultiLicensingManager.ViewModels.Stores;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 namespace CYVANO.MultiLicensingManager.ViewManagers
 {
     public sealed class LicensingStoreListFormViewManager : IViewManager<LicensingStoreListDetailForm>, ILicensingStoreResetHolderViewModel
