@@ -26,9 +26,11 @@ namespace CentralCommunication.Tests
 
         public string ConnectionString { get; private set; }
 
+        private string folder;
+
         public async Task InitializeAsync()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "central-communication-tests-" + Guid.NewGuid().ToString("N"));
+            folder = Path.Combine(Path.GetTempPath(), "central-communication-tests-" + Guid.NewGuid().ToString("N"));
             var extensions = Directory.CreateDirectory(Path.Combine(folder, "Extensions")).FullName;
             foreach (var assembly in new[] { typeof(CentralReturnsAndAvailabiltyExtension).Assembly, typeof(CentralGVExtension).Assembly })
             {
@@ -65,6 +67,7 @@ namespace CentralCommunication.Tests
 
         public Task DisposeAsync()
         {
+            Directory.Delete(folder, true);
             return Task.CompletedTask;
         }
 
