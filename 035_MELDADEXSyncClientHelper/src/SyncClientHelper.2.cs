@@ -34,7 +34,7 @@ namespace MELDADEX.SyncClientHelper
 
             if (newOrderType == null)
             {
-                newOrderType = orderHeader.DocType;
+                newOrderType = (OrderType)orderHeader.DocType;
             }
             if (newStoreID == 0)
             {

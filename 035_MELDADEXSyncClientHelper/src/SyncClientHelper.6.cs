@@ -6,24 +6,17 @@ using System.Linq;
 using System.Xml.Linq;
 
 using MELDADEX.APP.Core.Shared.Contracts;
-using MELDADEX.APP.Core.Shared.Helpers;
 using MELDADEX.Central.Communication.Generators;
 using MELDADEX.Central.Communication.Models;
-using MELDADEX.Central.FlashBridge.Communication.Models;
 using MELDADEX.Central.FlashBridge.Components;
-using MELDADEX.Communication.Base.Consts;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
 using MELDADEX.Communication.Core.Models.Field;
-using MELDADEX.Communication.Core.Models.Filters;
 using MELDADEX.Communication.Core.Models.Jobs;
 using MELDADEX.Framework;
 using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.SyncClientHelper.Helpers;
-using MELDADEX.SyncClientHelper.Properties;
 using MELDADEX.SyncClientHelper.Models;
-using SelneRia.POS.Core.Shared.Helpers.BO;
-using BOErrors = MELDADEX.SyncClientHelper.Consts.BOErrors;
 
 namespace MELDADEX.SyncClientHelper
 {

@@ -13,7 +13,7 @@ using Newtonsoft.Json;
 namespace MELDADEX.Central.FlashBridge.Components
 {
     /// <summary>
-    /// The job holder of central: a business object handed to it is queued, then written on its
+    /// The job holder of central: a business object (or business command) handed to it is queued, then written on its
     /// own connection, compressed, as one CentralHolderUpstream row for each store of its
     /// destination, where the communication service picks it up for that store. The writing waits
     /// (up to 30 seconds) until the database is free, so a job handed in inside a transaction is
@@ -24,7 +24,7 @@ namespace MELDADEX.Central.FlashBridge.Components
         private const string SqlInsertHolder =
             "INSERT INTO [CentralHolderUpstream] ([StoreID], [Date], [Job], [SyncGuid]) VALUES (@StoreID, GETDATE(), @Job, @SyncGuid)";
 
-        private readonly ConcurrentQueue<Tuple<BusinessObject, Destination>> queue = new ConcurrentQueue<Tuple<BusinessObject, Destination>>();
+        private readonly ConcurrentQueue<Tuple<object, Guid, Destination>> queue = new ConcurrentQueue<Tuple<object, Guid, Destination>>();
         private const int WriteAttempts = 150;
 
         private int writing;
@@ -52,7 +52,17 @@ namespace MELDADEX.Central.FlashBridge.Components
 
         public Task AddJobToHolder(BusinessObject businessObject, Destination destination)
         {
-            queue.Enqueue(Tuple.Create(businessObject, destination));
+            return Enqueue(businessObject, businessObject.SyncGuid, destination);
+        }
+
+        public Task AddCommandToHolder(string commandName, BusinessCommandParameter parameter, Destination destination, Guid syncGuid)
+        {
+            return Enqueue(new BusinessCommand { SyncGuid = syncGuid, Name = commandName, Parameter = parameter }, syncGuid, destination);
+        }
+
+        private Task Enqueue(object payload, Guid syncGuid, Destination destination)
+        {
+            queue.Enqueue(Tuple.Create(payload, syncGuid, destination));
             if (Interlocked.CompareExchange(ref writing, 1, 0) == 0)
                 Task.Run(() => WriteQueue());
             return Task.CompletedTask;
@@ -67,7 +77,7 @@ namespace MELDADEX.Central.FlashBridge.Components
                 {
                     try
                     {
-                        Write(entry.Item1, entry.Item2);
+                        Write(entry.Item1, entry.Item2, entry.Item3);
                     }
                     catch (SqlException) when (++attempt < WriteAttempts)
                     {
@@ -90,21 +100,21 @@ namespace MELDADEX.Central.FlashBridge.Components
             }
         }
 
-        private void Write(BusinessObject businessObject, Destination destination)
+        private void Write(object payload, Guid syncGuid, Destination destination)
         {
-            var job = DataStringHelper.Compress(JsonConvert.SerializeObject(businessObject));
+            var job = DataStringHelper.Compress(JsonConvert.SerializeObject(payload));
             using (var connection = new SqlConnection(ConnectionString))
             {
                 connection.Open();
                 using (var transaction = connection.BeginTransaction())
                 {
-                    foreach (var storeId in GetStores(connection, transaction, businessObject, destination))
+                    foreach (var storeId in GetStores(connection, transaction, payload as BusinessObject, destination))
                     {
                         using (var command = new SqlCommand(SqlInsertHolder, connection, transaction))
                         {
                             command.Parameters.AddWithValue("@StoreID", storeId);
                             command.Parameters.AddWithValue("@Job", job);
-                            command.Parameters.AddWithValue("@SyncGuid", businessObject.SyncGuid);
+                            command.Parameters.AddWithValue("@SyncGuid", syncGuid);
                             command.ExecuteNonQuery();
                         }
                     }
@@ -125,7 +135,7 @@ namespace MELDADEX.Central.FlashBridge.Components
                 return destination.StoreList.Distinct().ToList();
             if (destination.IsGlobalDistribution)
                 return ReadIds(new SqlCommand("SELECT [ID] FROM [Store]", connection, transaction));
-            if (destination.IsGlobalCatalog)
+            if (destination.IsGlobalCatalog && businessObject != null)
             {
                 var stores = new List<int>();
                 foreach (var job in businessObject.Jobs)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json;
 
 namespace MELDADEX.Communication.Core.Models
 {
@@ -32,6 +33,7 @@ namespace MELDADEX.Communication.Core.Models
         /// </summary>
         public static Destination None => new Destination(NoneID);
 
+        [JsonConstructor]
         public Destination(int storeID)
         {
             StoreID = storeID;
@@ -68,6 +70,22 @@ namespace MELDADEX.Communication.Core.Models
         public static explicit operator int(Destination destination)
         {
             return destination.StoreID;
+        }
+
+        public static implicit operator Destination(int storeID)
+        {
+            return new Destination(storeID);
+        }
+
+        /// <summary>
+        /// Whether the store is among those the destination names: the store itself, one of the
+        /// group, or any store for the other kinds.
+        /// </summary>
+        public bool Contains(int storeID)
+        {
+            if (IsSingleDestination)
+                return StoreID == storeID;
+            return !IsStoreGroup || StoreList.Contains(storeID);
         }
 
         public bool Equals(Destination other)

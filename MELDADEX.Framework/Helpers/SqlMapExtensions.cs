@@ -33,6 +33,16 @@ namespace MELDADEX.Framework.Helpers
             }
         }
 
+        public static Task<List<T>> Map<T>(this string connectionString, string query)
+        {
+            return DataHelpers.Map<T>(connectionString, query);
+        }
+
+        public static Task<List<T>> Map<T>(this SqlConnection connection, string query)
+        {
+            return DataHelpers.Map<T>(connection, query);
+        }
+
         public static IEnumerable<T> ExecuteQuery<T>(this string connectionString, SqlCommand command)
         {
             using (var connection = new SqlConnection(connectionString))
@@ -44,7 +54,7 @@ namespace MELDADEX.Framework.Helpers
             }
         }
 
-        private static List<T> Read<T>(SqlDataReader reader)
+        internal static List<T> Read<T>(SqlDataReader reader)
         {
             var type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             bool simple = type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)

@@ -1,4 +1,3 @@
-using MELDADEX.Central.Data.CentralDataAccess;
 using MELDADEX.Central.Data.Managers;
 using MELDADEX.Framework.Helpers;
 using System;
@@ -62,6 +61,8 @@ namespace MELDADEX.SyncClientHelper.Helpers
             // Blocks the caller until the async lookup finishes. Running it via Task.Run keeps the
             // continuation off the caller's synchronization context. The model is fetched again on
             // every call.
+            // The data manager reads the central-mode settings from the store database.
+            MELDEZODataManager.Instance.ConnectionString = ConnectionString;
             rcModel = Task.Run(async () => { return await MELDEZODataManager.Instance.GetMELDADEXCentralModel(false); }).GetAwaiter().GetResult(); // set false to not call central for POD file process etc.
             
             if(rcModel != null)

@@ -1,4 +1,6 @@
 using MELDADEX.APP.Core.Shared.Contracts;
+using MELDADEX.Central.Models.Enums;
+using PurchaseOrderType = MELDADEX.APP.Core.Shared.Contracts.PurchaseOrderType;
 using System;
 
 namespace MELDADEX.SyncClientHelper.Models

@@ -3,8 +3,10 @@ using System;
 namespace MELDADEX.Communication.Core.Models.Enums
 {
     /// <summary>
-    /// What a job does with its row at the receiving side; Insert | Update inserts the row or
-    /// updates the one with the same sync key.
+    /// What a job does with its row at the receiving side; Insert | Update (InsertOrUpdate)
+    /// inserts the row or updates the one with the same sync key. Replace writes the row as
+    /// InsertOrUpdate does and replaces its linked rows; Change updates only the fields the job
+    /// carries, of a row that exists.
     /// </summary>
     [Flags]
     public enum JobOperation
@@ -12,6 +14,9 @@ namespace MELDADEX.Communication.Core.Models.Enums
         None = 0,
         Insert = 1,
         Update = 2,
-        Delete = 4
+        Delete = 4,
+        InsertOrUpdate = Insert | Update,
+        Replace = 8,
+        Change = 16
     }
 }
