@@ -655,3 +655,116 @@ CREATE TABLE CentralHolderUpstream (
     [ProcessedByClientDate] datetime NULL,
     [SyncGuid] uniqueidentifier NULL
 );
+
+-- The central communication service's background extensions: the worksheet processor's store jobs
+-- and price worksheet (057), the purchase and transfer orders with their order documents and
+-- serial numbers (003, 028, 035), and the store number a store database names (035, 028).
+CREATE TABLE WorksheetStoreJob (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetStoreID] int NOT NULL DEFAULT 0,
+    [WorksheetRecordID] int NOT NULL DEFAULT 0,
+    [WorksheetRecordID2] int NOT NULL DEFAULT 0,
+    [WorksheetStyle] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [JobSyncGuid] uniqueidentifier NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
+    [Status] int NOT NULL DEFAULT 0
+);
+CREATE TABLE WorksheetUpdateItemPrices (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [Price] money NOT NULL DEFAULT 0,
+    [Cost] money NOT NULL DEFAULT 0,
+    [PriceLevelA] money NOT NULL DEFAULT 0,
+    [PriceLevelB] money NOT NULL DEFAULT 0,
+    [PriceLevelC] money NOT NULL DEFAULT 0,
+    [MSRP] money NOT NULL DEFAULT 0,
+    [SalePrice] money NOT NULL DEFAULT 0,
+    [SaleStartDate] datetime NULL,
+    [SaleEndDate] datetime NULL,
+    [LowerBound] money NOT NULL DEFAULT 0,
+    [UpperBound] money NOT NULL DEFAULT 0,
+    [BuydownPrice] money NOT NULL DEFAULT 0,
+    [BuydownQuantity] float NOT NULL DEFAULT 0,
+    [LastUpdated] datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemUpdate (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE PurchaseOrder ADD [POType] int NOT NULL DEFAULT 0;
+ALTER TABLE PurchaseOrder ADD [OtherStoreID] int NOT NULL DEFAULT 0;
+ALTER TABLE PurchaseOrder ADD [OtherPOId] int NOT NULL DEFAULT 0;
+ALTER TABLE PurchaseOrder ADD [IsPlaced] bit NOT NULL DEFAULT 0;
+ALTER TABLE PurchaseOrder ADD [DatePlaced] datetime NULL;
+ALTER TABLE PurchaseOrder ADD [LastUpdated] datetime NULL;
+CREATE TABLE PurchaseOrderEntry (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PurchaseOrderID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [QuantityOrdered] float NOT NULL DEFAULT 0,
+    [QuantityReceived] float NOT NULL DEFAULT 0,
+    [QuantityReceivedToDate] float NOT NULL DEFAULT 0,
+    [LastQuantityReceived] float NOT NULL DEFAULT 0,
+    [Price] money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_Order (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Number] nvarchar(255) NULL,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [RmsID] int NOT NULL DEFAULT 0,
+    [DocType] int NOT NULL DEFAULT 0,
+    [Status] int NOT NULL DEFAULT 0,
+    [DelStatus] int NOT NULL DEFAULT 0,
+    [InvStatus] int NOT NULL DEFAULT 0,
+    [TotalAmount] money NOT NULL DEFAULT 0,
+    [TotalTax] money NOT NULL DEFAULT 0,
+    [InvDiscMode] int NOT NULL DEFAULT 0,
+    [InvDiscValue] money NOT NULL DEFAULT 0,
+    [DatePlaced] datetime NULL,
+    [LastUpdated] datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_OrderEntry (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [RmsID] int NOT NULL DEFAULT 0,
+    [EntryID] int NOT NULL DEFAULT 0,
+    [EntryType] int NOT NULL DEFAULT 0,
+    [Quantity] float NOT NULL DEFAULT 0,
+    [QtyReceived] float NOT NULL DEFAULT 0,
+    [UnitCost] money NOT NULL DEFAULT 0,
+    [LineDiscRate] money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_OrderExt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [POD_OrderID] int NOT NULL DEFAULT 0,
+    [XmlData] xml NULL
+);
+CREATE TABLE POD_OrderEntryExt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [POD_OrderEntryID] int NOT NULL DEFAULT 0,
+    [XmlData] xml NULL
+);
+CREATE TABLE POD_SerialNumber (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SerialID] int NOT NULL DEFAULT 0,
+    [EntryID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Source] int NOT NULL DEFAULT 0,
+    [SerialNumber1] nvarchar(255) NULL,
+    [SerialNumber2] nvarchar(255) NULL,
+    [SerialNumber3] nvarchar(255) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Configuration (
+    [StoreID] int NOT NULL DEFAULT 0
+);

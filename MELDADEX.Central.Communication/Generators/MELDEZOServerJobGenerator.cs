@@ -44,7 +44,7 @@ namespace MELDADEX.Central.Communication.Generators
             ForeignKeyHolder = SqlBOGenerator;
         }
 
-        protected ForeignKeyHolder ForeignKeyHolder { get; }
+        public ForeignKeyHolder ForeignKeyHolder { get; }
 
         protected MELDEZOServerSqlBOGenerator SqlBOGenerator { get; }
 

@@ -8,6 +8,7 @@ using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
 using MELDADEX.Communication.Core.Models.Field;
 using MELDADEX.Communication.Core.Models.Jobs;
+using MELDADEX.Framework.Extensions;
 
 namespace MELDADEX.Communication.Core.Generators
 {
@@ -79,6 +80,9 @@ namespace MELDADEX.Communication.Core.Generators
         {
             if (string.IsNullOrEmpty(value) || value == "0")
                 return null;
+            var given = base.GetForeignKey(foreignField, value);
+            if (given != null)
+                return given;
             using (var command = new SqlCommand($"SELECT [{Quote(foreignField.ReferenceColumn)}] FROM [{Quote(foreignField.ReferenceTable)}] WHERE [{Quote(foreignField.ReferenceReturn)}] = @Value", connection, transaction))
             {
                 command.Parameters.AddWithValue("@Value", value);
@@ -126,22 +130,7 @@ namespace MELDADEX.Communication.Core.Generators
         /// </summary>
         public static string ToText(object value)
         {
-            switch (value)
-            {
-                case null:
-                case DBNull _:
-                    return null;
-                case DateTime date:
-                    return date.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture);
-                case bool flag:
-                    return flag ? "1" : "0";
-                case Enum enumValue:
-                    return Convert.ToInt64(enumValue, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-                case byte[] bytes:
-                    return Convert.ToBase64String(bytes);
-                default:
-                    return Convert.ToString(value, CultureInfo.InvariantCulture);
-            }
+            return value.GetStringValue();
         }
 
         protected List<IDictionary<string, object>> ReadRows(string sql, IEnumerable<KeyValuePair<string, object>> parameters = null)

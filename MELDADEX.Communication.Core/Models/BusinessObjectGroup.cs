@@ -22,6 +22,11 @@ namespace MELDADEX.Communication.Core.Models
         public string FeedbackPath { get; set; }
 
         /// <summary>
+        /// What the sender gives the group, handed back to it with the feedback.
+        /// </summary>
+        public string Data { get; set; }
+
+        /// <summary>
         /// "destination/serviceID/moduleName", e.g. "0/5b1f...-.../MELDEZO Worksheet".
         /// </summary>
         public static string BuildFeedbackPath(Destination destination, Guid serviceID, string moduleName)

@@ -54,12 +54,19 @@ namespace MELDADEX.Communication.Core.Models
 
         public List<int> StoreList { get; }
 
+        [JsonIgnore]
         public bool IsSingleDestination => StoreID >= 0;
 
+        [JsonIgnore]
+        public bool IsToCentral => StoreID == 0;
+
+        [JsonIgnore]
         public bool IsGlobalDistribution => StoreID == GlobalDistributionID;
 
+        [JsonIgnore]
         public bool IsStoreGroup => StoreID == StoreGroupID;
 
+        [JsonIgnore]
         public bool IsGlobalCatalog => StoreID == GlobalCatalogID;
 
         public GlobalCatalogEntity GetGlobalCatalogEntity()

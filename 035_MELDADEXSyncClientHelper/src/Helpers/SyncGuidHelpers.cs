@@ -45,6 +45,14 @@ namespace MELDADEX.SyncClientHelper.Helpers
         }
 
         /// <summary>
+        /// A new Guid that begins with the current StoreId, as GenerateSyncGuidFromCurrentSettings.
+        /// </summary>
+        public static Guid GenerateSyncGuid()
+        {
+            return GenerateSyncGuidFromCurrentSettings();
+        }
+
+        /// <summary>
         /// Gets a SyncGuid from a given table name, primary key column name and primary key id value.
         /// </summary>
         /// <param name="tableName"></param>

@@ -1,8 +1,6 @@
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Flash.Arguments;
 using MELDADEX.Communication.Flash.Models.DTOPackages;
-using MELDADEX.Central.Communication.Base;
-using MELDADEX.Central.Communication.Central.Models;
 using MELDADEX.Central.Communication.Central.Worksheet;
 using MELDADEX.Central.Communication.Central.Worksheet.Processors;
 using MELDADEX.Central.Communication.Central.Worksheet.Processors.Arguments;
@@ -10,7 +8,6 @@ using MELDADEX.Central.Communication.Central.Extension.Worksheet.Models;
 using MELDADEX.Communication.Flash.Components.BaseClasses;
 using MELDADEX.Communication.Flash.Components.Services.Extensions;
 using MELDADEX.Framework.Helpers;
-using MELDADEX.Framework.Implementation;
 using MELDADEX.Framework.SQL;
 using MELDADEX.Framework.Structural;
 using System.Collections.Concurrent;

@@ -74,7 +74,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
             return GetAttribue(typeof(T));
         }
 
-        public static List<JobTableMappingAttribute> GetAttribue(IWorksheetModel model)
+        public static List<JobTableMappingAttribute> GetAttribue(this IWorksheetModel model)
         {
             return GetAttribue(model.GetType());
         }
@@ -101,7 +101,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
             return GetFieldMapping(typeof(T)) ;
         }
 
-        public static Dictionary<string, JobTable> GetFieldMapping(IWorksheetModel model)
+        public static Dictionary<string, JobTable> GetFieldMapping(this IWorksheetModel model)
         {
             return GetFieldMapping(model.GetType());
         }

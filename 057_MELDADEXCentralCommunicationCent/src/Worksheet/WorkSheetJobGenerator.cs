@@ -1,6 +1,4 @@
-using MELDADEX.Central.Communication.Base;
 using MELDADEX.Central.Communication.Central.Components;
-using MELDADEX.Central.Communication.General.Models;
 using MELDADEX.Central.Communication.Generators;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;

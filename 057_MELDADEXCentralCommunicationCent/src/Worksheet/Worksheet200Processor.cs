@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using MELDADEX.Central.Communication.Central.Worksheet;
-using MELDADEX.Central.Communication.Interfaces;
 using MELDADEX.Framework.Helpers;
 
 namespace MELDADEX.Central.Communication.Central.Worksheet

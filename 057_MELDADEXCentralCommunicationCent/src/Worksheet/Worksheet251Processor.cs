@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using MELDADEX.Central.Communication.Central.Worksheet;
 using MELDADEX.Central.Communication.Central.Extension.Worksheet.Models;
-using MELDADEX.Central.Communication.Interfaces;
 using MELDADEX.Framework.Helpers;
 
 namespace MELDADEX.Central.Communication.Central.Worksheet

@@ -9,7 +9,6 @@ using MELDADEX.Central.Communication.Helpers;
 using System;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using MELDADEX.Central.Communication.Configuration;
 
 namespace MELDADEX.Central.Communication.Central.Worksheet
 {

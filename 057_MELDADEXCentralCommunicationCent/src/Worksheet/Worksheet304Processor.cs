@@ -1,11 +1,12 @@
 using System.Threading.Tasks;
+using MELDADEX.Central.Communication.Configuration;
+using MELDADEX.Central.Models.Configuration;
 using System.Collections.Generic;
 using System.Linq;
 using MELDADEX.Central.Communication.Central.Extension.Worksheet.Models;
 using System.Data.SqlClient;
 using MELDADEX.Framework.Helpers;
 using System.Data;
-using MELDADEX.Central.Communication.Configuration;
 using MELDADEX.Central.Communication.Helpers;
 
 namespace MELDADEX.Central.Communication.Central.Worksheet

@@ -1,4 +1,6 @@
 using System;
+using MELDADEX.Central.Communication.Configuration;
+using MELDADEX.Central.Models.Configuration;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +8,6 @@ using MELDADEX.Central.Communication.Central.Extension.Worksheet.Models;
 using System.Data.SqlClient;
 using MELDADEX.Framework.Helpers;
 using System.Data;
-using MELDADEX.Central.Communication.Configuration;
 
 namespace MELDADEX.Central.Communication.Central.Worksheet
 {

@@ -1,8 +1,6 @@
-using MELDADEX.Central.Communication.Central.Worksheet.Interface;
 using MELDADEX.Central.Communication.Components;
 using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.Communication.Core.Base.Generators;
-using MELDADEX.Communication.Core.Business_Classes.Tables;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
 using MELDADEX.Communication.Core.Models.Field;

@@ -1,15 +1,12 @@
-using MELDADEX.Central.Communication.Central.Worksheet.Interface;
 using MELDADEX.Central.Communication.Components;
 using MELDADEX.Central.Communication.Generators;
 using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.Communication.Core.Base.Generators;
-using MELDADEX.Communication.Core.Business_Classes.Tables;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
 using MELDADEX.Communication.Core.Models.Field;
 using MELDADEX.Communication.Core.Models.Jobs;
 using MELDADEX.Framework.Helpers;
-using MELDADEX.Framework.Logger.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data;

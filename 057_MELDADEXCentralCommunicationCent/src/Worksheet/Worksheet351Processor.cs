@@ -1,12 +1,9 @@
 using Newtonsoft.Json;
-using MELDADEX.Central.Communication.Central.BusinessCore;
-using MELDADEX.Central.Communication.Central.Extension.Worksheet.Models;
 using MELDADEX.Central.Communication.Configuration;
-using MELDADEX.Central.Communication.Constant;
+using MELDADEX.Central.Models.Configuration;
+using MELDADEX.Central.Communication.Central.Extension.Worksheet.Models;
 using MELDADEX.Central.Communication.Helpers;
-using MELDADEX.Central.Communication.Helpers.BatchPackaging;
 using MELDADEX.Central.Communication.Models;
-using MELDADEX.Central.Communication.Models.Tools;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Field;
 using MELDADEX.Communication.Core.Models.Jobs;

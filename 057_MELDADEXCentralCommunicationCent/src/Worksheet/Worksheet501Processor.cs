@@ -1,13 +1,8 @@
 using Newtonsoft.Json;
-using MELDADEX.Central.Communication.Central.BusinessCore;
-using MELDADEX.Central.Communication.Central.Extension.Worksheet.Models;
-using MELDADEX.Central.Communication.Configuration;
-using MELDADEX.Central.Communication.Constant;
-using MELDADEX.Central.Communication.Helpers;
-using MELDADEX.Central.Communication.Helpers.BatchPackaging;
-using MELDADEX.Central.Communication.Models;
 using MELDADEX.Central.Communication.Models.Parameters;
-using MELDADEX.Central.Communication.Models.Tools;
+using MELDADEX.Central.Communication.Central.Extension.Worksheet.Models;
+using MELDADEX.Central.Communication.Helpers;
+using MELDADEX.Central.Communication.Models;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Jobs;
 using MELDADEX.Framework.Logger;

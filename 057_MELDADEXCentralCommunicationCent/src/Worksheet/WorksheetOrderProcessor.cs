@@ -394,7 +394,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
 					INNER JOIN [WorksheetStore] ON [WorksheetStore].[ID] = [WorksheetStoreJob].[WorksheetStoreID]
 					INNER JOIN [Worksheet] ON [WorksheetStore].[WorksheetID] = [Worksheet].[ID]
 				WHERE [WorksheetStoreJob].[Status] = '{3}' AND [WorksheetStore].[StoreID] = '{4}'  AND [Worksheet].[Style] = '{5}' {6}",
-			   header ? "TOP(1)" : string.Empty, source, header ? "[WorksheetRecordID2]" : "[WorksheetRecordID]", (int)WorksheetStatus.todo, storeId, this.WorksheetStyle, worksheetID != 0 ? string.Format(" AND [WorksheetStore].WorksheetID ='{0}'", worksheetID) : "");
+			   header ? "TOP(1)" : string.Empty, source, header ? "[WorksheetRecordID2]" : "[WorksheetRecordID]", (int)JobStatus.Pending, storeId, this.WorksheetStyle, worksheetID != 0 ? string.Format(" AND [WorksheetStore].WorksheetID ='{0}'", worksheetID) : "");
 		}
 
 		protected override async Task<bool> OnProcess(WorksheetStoreJob worksheetStoreJob)
@@ -460,7 +460,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
 							}
 							catch (Exception ex)
 							{
-								await DataHelpers.ExecuteNonQueryAsync(transaction, $@"UPDATE [WorksheetStoreJob] SET [Status] = {(int)WorksheetJobStatus.Error} WHERE [ID] = {headerModel.StoreJobID}");
+								await DataHelpers.ExecuteNonQueryAsync(transaction, $@"UPDATE [WorksheetStoreJob] SET [Status] = {(int)JobStatus.Error} WHERE [ID] = {headerModel.StoreJobID}");
 								MELDEZOLogger.Instance.Error($"WS: can't process {headerModel.StoreJobID}\t Exception: \t {ex.ToString()}");
 								return false;
 							}
@@ -486,9 +486,9 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
 				{
 					using (SqlTransaction transaction = connection.BeginTransaction())
 					{
-						string query = $@"UPDATE wsj SET wsj.[STATUS]={((int)WorksheetJobStatus.Error)} FROM [WorksheetStoreJob] wsj
+						string query = $@"UPDATE wsj SET wsj.[STATUS]={((int)JobStatus.Error)} FROM [WorksheetStoreJob] wsj
                             INNER JOIN WorksheetStore ws ON wsj.WorksheetStoreID= ws.ID
-                            WHERE wsj.WorksheetStyle={this.WorksheetStyle} AND wsj.[Status]={((int)WorksheetJobStatus.Todo)} AND ws.WorksheetID={worksheetID} AND wsj.StoreID={worksheetStoreJob.StoreID}";
+                            WHERE wsj.WorksheetStyle={this.WorksheetStyle} AND wsj.[Status]={((int)JobStatus.Pending)} AND ws.WorksheetID={worksheetID} AND wsj.StoreID={worksheetStoreJob.StoreID}";
 						int response = await DataHelpers.ExecuteNonQueryAsync(transaction, query);
 						transaction.Commit();
 						if (response > 0)
@@ -788,7 +788,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
 				{
 					// The Error status is written in the batch transaction and commits with the
 					// rest of the batch.
-					await DataHelpers.ExecuteNonQueryAsync(transaction, $@"UPDATE [WorksheetStoreJob] SET [Status] = {(int)WorksheetJobStatus.Error} WHERE [ID] = ({entry.StoreJobID})");
+					await DataHelpers.ExecuteNonQueryAsync(transaction, $@"UPDATE [WorksheetStoreJob] SET [Status] = {(int)JobStatus.Error} WHERE [ID] = ({entry.StoreJobID})");
 					MELDEZOLogger.Instance.Error($"WS: can't process {entry.StoreJobID}\t Exception: \t {ex.ToString()}");
 				}
 				finally

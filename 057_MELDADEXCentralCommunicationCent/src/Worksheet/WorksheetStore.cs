@@ -1,4 +1,3 @@
-using MELDADEX.Framework.Interfaces;
 using System;
 using System.Data.SqlClient;
 

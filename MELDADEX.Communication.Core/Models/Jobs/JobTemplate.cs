@@ -10,10 +10,10 @@ namespace MELDADEX.Communication.Core.Models.Jobs
     /// <summary>
     /// The rule for one table of a rule file: the fields a job of it carries. A rule file is
     /// &lt;rules&gt;&lt;jobs&gt;&lt;job tablename="T" [name="N"] [model="TypeName"]&gt;&lt;field name="F"
-    /// type="sqltype" [foreigntable="T2"] [issynckey="true"] [mandatory="true"] [default="V"]
+    /// type="sqltype" [foreigntable="T2" [fetch="Column"]] [issynckey="true"] [mandatory="true"] [default="V"]
     /// [ignoreforupdate="true"]/&gt;...&lt;/job&gt;&lt;/jobs&gt;&lt;/rules&gt;. The field named SyncGuid is the sync
     /// key unless another is marked; a field with a foreign table carries the sync key of the row
-    /// its value names. A job element inside a job is a linked job: its rows are those whose
+    /// whose column fetch (ID by default) holds its value. A job element inside a job is a linked job: its rows are those whose
     /// column link holds the parent row's parentfield (ID by default). A job takes the parameters
     /// of the named model type, else those of the first parameter's type. A rule file is a path
     /// (backslashes taken as separators) or "pack:\Assembly;path\File.xml", a resource of that
@@ -74,7 +74,7 @@ namespace MELDADEX.Communication.Core.Models.Jobs
             foreach (var element in job.Elements("field"))
             {
                 var foreignTable = (string)element.Attribute("foreigntable");
-                var field = string.IsNullOrEmpty(foreignTable) ? new Field.Field() : new ForeignField { ReferenceTable = foreignTable };
+                var field = string.IsNullOrEmpty(foreignTable) ? new Field.Field() : new ForeignField { ReferenceTable = foreignTable, ReferenceReturn = (string)element.Attribute("fetch") ?? "ID" };
                 field.Name = (string)element.Attribute("name");
                 field.Type = Field.Field.ParseType((string)element.Attribute("type"));
                 field.IsMandatory = (bool?)element.Attribute("mandatory") ?? false;
