@@ -67,7 +67,8 @@ static class TSql
                     }
                     sb.Append(s[i++]);
                 }
-                list.Add(new Tok(c == '\'' ? K.Str : K.Quoted, sb.ToString()));
+                // SQL Server compares names without their trailing spaces: [Name ] is [Name].
+                list.Add(new Tok(c == '\'' ? K.Str : K.Quoted, c == '[' ? sb.ToString().TrimEnd() : sb.ToString()));
                 continue;
             }
             int st = i;
