@@ -206,7 +206,72 @@ static class TSql
                 return new Simple { T = rest };
             }
         }
+        if (k.Is("MERGE")) return Merge(Collect(t, ref p, false));
         return new Simple { T = Collect(t, ref p, false) };
+    }
+
+    /// <summary>
+    /// MERGE [INTO] target [AS] t USING source [AS] s ON cond WHEN ... as the statements that do
+    /// the same, in SQL Server's order: the matched rows updated or deleted, the target rows the
+    /// source does not match, then the source rows the target does not match inserted.
+    /// </summary>
+    static Node Merge(List<Tok> t)
+    {
+        int i = t.Count > 1 && t[1].Is("INTO") ? 2 : 1;
+        int usingAt = TopLevel(t, i, "USING"), onAt = TopLevel(t, usingAt + 1, "ON"), whenAt = TopLevel(t, onAt + 1, "WHEN");
+        if (usingAt < 0 || onAt < 0 || whenAt < 0) throw new SqlError(102, "Incorrect syntax near 'MERGE'.");
+        var (target, ta) = Aliased(t.GetRange(i, usingAt - i));
+        var (source, sa) = Aliased(t.GetRange(usingAt + 1, onAt - usingAt - 1));
+        var cond = t.GetRange(onAt + 1, whenAt - onAt - 1);
+        List<Tok> L(string sql) => Tokenize(sql);
+        List<Tok> Paren(List<Tok> x) => L("(").Concat(x).Concat(L(")")).ToList();
+        List<Tok> From(List<Tok> name, Tok alias) => name.Concat(L("AS")).Append(alias).ToList();
+        List<Tok> NotIn(List<Tok> name, Tok alias) => L("NOT EXISTS").Concat(Paren(L("SELECT 1 FROM").Concat(From(name, alias)).Concat(L("WHERE")).Concat(Paren(cond)).ToList())).ToList();
+        var matched = new List<List<Tok>>(); var bySource = new List<List<Tok>>(); var insert = new List<List<Tok>>();
+        var clauses = new List<List<Tok>>();
+        for (int w = whenAt; w >= 0;)
+        {
+            int next = TopLevel(t, w + 1, "WHEN");
+            clauses.Add(t.GetRange(w + 1, (next < 0 ? t.Count : next) - w - 1));
+            w = next;
+        }
+        foreach (var c in clauses)
+        {
+            int then = TopLevel(c, 0, "THEN");
+            var head = c.GetRange(0, then);
+            var action = c.GetRange(then + 1, c.Count - then - 1);
+            int and = TopLevel(head, 0, "AND");
+            var extra = and < 0 ? new List<Tok>() : L("AND").Concat(Paren(head.GetRange(and + 1, head.Count - and - 1))).ToList();
+            bool notMatched = head[0].Is("NOT"), bySrc = notMatched && head.Count > 3 && head[2].Is("BY") && head[3].Is("SOURCE");
+            if (!notMatched || bySrc)
+            {
+                var join = bySrc ? From(target, ta).Concat(L("WHERE")).Concat(NotIn(source, sa)).Concat(extra).ToList()
+                    : From(target, ta).Concat(L("INNER JOIN")).Concat(From(source, sa)).Concat(L("ON")).Concat(Paren(cond)).Concat(extra.Count > 0 ? L("WHERE 1 = 1").Concat(extra) : extra).ToList();
+                var st = action[0].Is("DELETE") ? L("DELETE").Append(ta).Concat(L("FROM")).Concat(join).ToList()
+                    : L("UPDATE").Append(ta).Concat(action.Skip(1)).Concat(L("FROM")).Concat(join).ToList();
+                (bySrc ? bySource : matched).Add(st);
+                continue;
+            }
+            int values = TopLevel(action, 0, "VALUES");
+            var cols = action.GetRange(1, values - 1);
+            var vals = action.GetRange(values + 2, action.Count - values - 3);
+            insert.Add(L("INSERT INTO").Concat(target).Concat(cols).Concat(L("SELECT")).Concat(vals).Concat(L("FROM")).Concat(From(source, sa))
+                .Concat(L("WHERE")).Concat(NotIn(target, ta)).Concat(extra).ToList());
+        }
+        var block = new Block();
+        foreach (var st in matched.Concat(bySource).Concat(insert)) block.Body.Add(new Simple { T = st });
+        return block;
+    }
+
+    /// <summary>A table or (query) with its alias, [AS] alias; the table's own name when there is none.</summary>
+    static (List<Tok> Name, Tok Alias) Aliased(List<Tok> part)
+    {
+        if (part.Count >= 2 && part[^1].IsName && !part[^2].IsOp("."))
+        {
+            var name = part.GetRange(0, part.Count - (part[^2].Is("AS") ? 2 : 1));
+            return (name, part[^1]);
+        }
+        return (part, part[^1]);
     }
 
     /// <summary>Takes the tokens of one statement: up to the next word that starts another one.</summary>
@@ -717,6 +782,7 @@ static class TSql
         for (int i = 1; i + 1 < t.Count; i++)
         {
             if (!t[i].Is("APPLY") || !(t[i - 1].Is("CROSS") || t[i - 1].Is("OUTER"))) continue;
+            if (t[i + 1].IsOp("(") && i + 2 < t.Count && t[i + 2].Is("SELECT") && ApplyValues(ref t, i)) continue;
             int nodes = t.FindIndex(i, x => x.Is("nodes"));
             if (nodes < 0 || !t[nodes - 1].IsOp(".") || !t[nodes + 1].IsOp("(")) continue;
             int close = Close(t, nodes + 1), at = close + 1;
@@ -737,6 +803,49 @@ static class TSql
                     t[j + 2] = new Tok(K.Word, "value");
         }
         return t;
+    }
+
+    /// <summary>
+    /// CROSS|OUTER APPLY (SELECT * FROM (VALUES (a1, b1), (a2, b2) ...) [AS] V(c1, c2)) [AS] X: a join with as
+    /// many rows as there are values, numbered X.__v, and X.c1 ... the CASE over that number that picks the row's value.
+    /// </summary>
+    static bool ApplyValues(ref List<Tok> t, int i)
+    {
+        int close = Close(t, i + 1);
+        var inner = t.GetRange(i + 2, close - i - 2);
+        int j = inner.FindIndex(x => x.Is("VALUES"));
+        if (j < 0) return false;
+        var rows = new List<List<List<Tok>>>();
+        for (j++; j < inner.Count && inner[j].IsOp("(");)
+        {
+            int c = Close(inner, j);
+            rows.Add(Split(inner, j + 1, c));
+            j = c + 1;
+            if (j < inner.Count && inner[j].IsOp(",")) j++;
+        }
+        j++;
+        if (j < inner.Count && inner[j].Is("AS")) j++;
+        if (j + 1 >= inner.Count || !inner[j + 1].IsOp("(")) return false;
+        var columns = Split(inner, j + 2, Close(inner, j + 1)).Select(o => o[0].Text).ToList();
+        int at = close + 1;
+        if (at < t.Count && t[at].Is("AS")) at++;
+        if (at >= t.Count || !t[at].IsName) return false;
+        var alias = t[at];
+        var join = Tokenize((t[i - 1].Is("OUTER") ? "LEFT JOIN" : "JOIN") + " ( " + string.Join(" UNION ALL ", rows.Select((_, n) => $"SELECT {n + 1} AS \"__v\"")) + " ) AS").Append(alias).Concat(Tokenize("ON 1 = 1")).ToList();
+        t = t.Take(i - 1).Concat(join).Concat(t.Skip(at + 1)).ToList();
+        for (int k = 0; k + 2 < t.Count; k++)
+        {
+            if (!(t[k].IsName && t[k].Text.Equals(alias.Text, StringComparison.OrdinalIgnoreCase) && t[k + 1].IsOp(".") && t[k + 2].IsName)) continue;
+            var name = t[k + 2].Text;
+            int col = columns.FindIndex(o => o.Equals(name, StringComparison.OrdinalIgnoreCase));
+            if (col < 0) continue;
+            var pick = Tokenize("( CASE").Append(alias).Concat(Tokenize(". \"__v\""));
+            pick = rows.Select((r, n) => (r, n)).Aggregate(pick, (a, x) => a.Concat(Tokenize($"WHEN {x.n + 1} THEN")).Concat(x.r[col]));
+            var replacement = pick.Concat(Tokenize("END )")).ToList();
+            t = t.Take(k).Concat(replacement).Concat(t.Skip(k + 3)).ToList();
+            k += replacement.Count - 1;
+        }
+        return true;
     }
 
     /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT [DISTINCT] ... LIMIT n.</summary>

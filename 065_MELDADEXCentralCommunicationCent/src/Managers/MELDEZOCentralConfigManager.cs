@@ -63,6 +63,7 @@ namespace MELDADEX.Central.Communication.Central.Managers
             {
                 hubConfig.AdditionalSettings = new MELDEZOCentralSetting();
             }
+            MELDEZOCentralSetting.Instance = hubConfig.AdditionalSettings;
             return hubConfig;
         }
     }

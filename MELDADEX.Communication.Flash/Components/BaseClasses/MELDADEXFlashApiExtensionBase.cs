@@ -64,7 +64,7 @@ namespace MELDADEX.Communication.Flash.Components.BaseClasses
 
         protected MELDADEXHttpResponse CreateResponse(HttpStatusCode statusCode, string result = null)
         {
-            return new MELDADEXHttpResponse { HttpStatusCode = statusCode, Result = result };
+            return new MELDADEXHttpResponse { HttpStatusCode = (int)statusCode, Result = result };
         }
 
         protected IEnumerable<KeyValuePair<string, StringValues>> GetQueryNameValuePairs(HttpRequest request)

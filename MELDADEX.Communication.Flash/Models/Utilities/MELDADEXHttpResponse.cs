@@ -1,13 +1,11 @@
-using System.Net;
-
 namespace MELDADEX.Communication.Flash.Models.Utilities
 {
     /// <summary>
-    /// What an API extension answers: the status code and the body text.
+    /// What an API extension answers: the HTTP status code and the body text.
     /// </summary>
     public class MELDADEXHttpResponse
     {
-        public HttpStatusCode HttpStatusCode { get; set; }
+        public int HttpStatusCode { get; set; }
 
         public string Result { get; set; }
     }

@@ -1,0 +1,6 @@
+namespace MELDADEX.Central.Tool.InitialSync.Common.DTO
+{
+    public class SendFeedbackResponse
+    {
+    }
+}
