@@ -41,3 +41,12 @@ CREATE TABLE [dbo].[CustomCaption] (
     [Style] [int] NOT NULL DEFAULT 0,
     [Caption] [nvarchar](50) NOT NULL DEFAULT ''
 );
+-- The audit log the POS audit-log extension (004) writes: one row per audited operation.
+CREATE TABLE [dbo].[AuditLog] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [UserID] [int] NOT NULL DEFAULT 0,
+    [Operation] [int] NOT NULL DEFAULT 0,
+    [RecordID] [int] NULL,
+    [AdditionalInfo] [nvarchar](255) NULL,
+    [DBDateTime] [datetime] NOT NULL DEFAULT GETDATE()
+);

@@ -5,15 +5,12 @@ using System.ComponentModel.Composition;
 using System.Linq;
 
 using SelneRia.POS.Core.Shared.MetaData;
-using SelneRia.POS.Core.Shared.Models;
 using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Views;
-using SelneRia.POS.Core.Shared.MVVMC;
-using SelneRia.POS.Core.Shared.MVVMC.Filters;
 using SelneRia.POS.Core.Shared.Contracts.Extensions;
 
 //namespaces of objects needed that are not already added
@@ -157,7 +154,7 @@ namespace SelneRia.POS.Extensions.EReceipt
                 myReceiptScreen.Init();
 
                 ((IRHDialog)myReceiptDialog).ShowDialog((IRHControl)myReceiptScreen);
-                bool? dialogShown = ((IRHDialog)myReceiptDialog).DialogResult;
+                bool? dialogShown = (bool?)((IRHDialog)myReceiptDialog).DialogResult;
 
             }
 

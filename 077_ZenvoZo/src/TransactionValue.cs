@@ -3,7 +3,6 @@ using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Extensions;
 using System.Linq;
-using SelneRia.POS.Core.Shared.Configuration;
 
 namespace ZenvoZo
 {

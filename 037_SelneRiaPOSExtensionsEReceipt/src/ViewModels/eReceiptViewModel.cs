@@ -8,8 +8,6 @@ using SelneRia.POS.Core.Shared.Commands;
 using System.Reflection;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.Controls;
-using SelneRia.POS.Core.Shared.Models;
 using System.Windows.Media.Animation;
 using System.Text.RegularExpressions;
 using SelneRia.POS.Core.BaseDialogs;
@@ -127,7 +125,7 @@ namespace SelneRia.POS.Extensions.EReceipt.ViewModels
             if (this.Transaction != null)
             {
 
-                this.Transaction.EReceiptPrintTypeResult = EReceiptPrintType.OK;
+                this.Transaction.EReceiptPrintTypeResult = EReceiptPrintType.EReceipt;
                 this.EmailReceipt();
 
             }
@@ -238,7 +236,7 @@ namespace SelneRia.POS.Extensions.EReceipt.ViewModels
         {
             if (this.Transaction != null)
             {
-                this.Transaction.EReceiptPrintTypeResult = EReceiptPrintType.EmailPrintReceipt;
+                this.Transaction.EReceiptPrintTypeResult = EReceiptPrintType.EReceiptPrintReceipt;
 
                 this.EmailReceipt();
 
@@ -286,7 +284,7 @@ namespace SelneRia.POS.Extensions.EReceipt.ViewModels
         private void OnCancel(object parameter)
         {
 
-            this.Transaction.EReceiptPrintTypeResult = EReceiptPrintType.Cancel;
+            this.Transaction.EReceiptPrintTypeResult = EReceiptPrintType.None;
             
 
             //Close the dialog after selecting cancel
@@ -326,7 +324,7 @@ namespace SelneRia.POS.Extensions.EReceipt.ViewModels
         {
             get
             {
-                if (Transaction.Configuration.Register.Printer1OptionsEnum == PrinterOptions.Off)
+                if (Transaction.Configuration.Register.Printer1OptionsEnum == PrinterOptions.DoNotPrintReceipt)
                 {
                     return false;
                 }
@@ -351,7 +349,7 @@ namespace SelneRia.POS.Extensions.EReceipt.ViewModels
 
             get
             {
-                if (Transaction.Configuration.Register.Printer2OptionsEnum == PrinterOptions.Off)
+                if (Transaction.Configuration.Register.Printer2OptionsEnum == PrinterOptions.DoNotPrintReceipt)
                 {
                     return false;
                 }
@@ -407,7 +405,7 @@ namespace SelneRia.POS.Extensions.EReceipt.ViewModels
             int transID= Transaction.Transaction_Number;
             // The events below still pass Transaction_Number, which is 0 in this case, not the
             // recalled order ID.
-            if (Transaction.Transaction_Number == 0 && Transaction.OrderSaveType == OrderSaveType.SavedOrder && Transaction.Order_RecbraneNiader != null)
+            if (Transaction.Transaction_Number == 0 && Transaction.OrderSaveType == OrderSaveType.Save && Transaction.Order_RecbraneNiader != null)
             {
                 transID = Transaction.Order_RecbraneNiader.ID;
             }

@@ -5,13 +5,11 @@ using System.Windows.Controls;
 
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Views;
-using SelneRia.POS.Core.Shared.Data;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Core.Shared.Service.Logging;
 
 using Telerik.Windows.Controls;
-using SelneRia.POS.Core.Shared.Controls;
 using SelneRia.POS.Extensions.EReceipt.ViewModels;
 
 namespace SelneRia.POS.Extensions.EReceipt.Views

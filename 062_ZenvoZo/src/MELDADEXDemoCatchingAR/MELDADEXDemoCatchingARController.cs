@@ -12,8 +12,6 @@ using SelneRia.POS.Core.Shared.Services;
 
 using SelneRia.POS.Core.Shared.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.ViewModels;
-using SelneRia.POS.Core.Shared.Views;
 using SelneRia.POS.Core.Shared.MetaData;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Helpers.ExtendedXmlSerializer;

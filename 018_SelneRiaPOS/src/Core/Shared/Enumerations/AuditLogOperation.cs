@@ -28,7 +28,34 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         InvalidLoginAttemptInSOManager = 151,
         InvalidLoginAttemptInSOPOS = 152,
         LockedCashierLoginAttemptInSOManager = 161,
-        LockedCashierLoginAttemptInSOPOS = 162
+        LockedCashierLoginAttemptInSOPOS = 162,
+        /// <summary>
+        /// The operations the POS audit-log extension (004) writes, counting on from 163.
+        /// </summary>
+        Login,
+        Logout,
+        LogoutAndExit,
+        NoSaleDrawerCount,
+        Preview,
+        SaleOnClose,
+        SaleOnBlind,
+        ZeroReceipt,
+        TickEntry,
+        ItemEntry,
+        SalesRepEntry,
+        CustomerEntry,
+        XReportDisplayed,
+        ZReportDisplayed,
+        ViewReceipt,
+        PrintReceipt,
+        Password,
+        AccessCode,
+        Supervisor,
+        LoginError,
+        LogoutError,
+        LockAccount,
+        EmployeeLocked,
+        InvalidPassword
 
 	}
 
