@@ -9,7 +9,8 @@ namespace ZenvoZo
     /// <summary>
     /// Plain holder for one sale's values, with no logic. No constructor or initializer sets the
     /// get-only properties, so they always keep their defaults (false, null, zero). PropertyCopier
-    /// skips them because CanWrite is false.
+    /// skips them because CanWrite is false. The number and totals that PelvoRio compares from one
+    /// sale to the next can be set.
     /// </summary>
     public class TransactionValue
     {
@@ -70,16 +71,16 @@ namespace ZenvoZo
         public decimal Transaction_Change { get; set; }
         public ITender Transaction_TenderChange { get; set; }
 
-        public decimal Transaction_Total { get; }
+        public decimal Transaction_Total { get; set; }
 
         /// <summary>
         /// Gets/sets the RoundingError from performing tender on a tender basis.
         /// </summary>
         public decimal Transaction_TenderRoundingError { get; set; }
 
-        public decimal Transaction_SubTotal { get; }
+        public decimal Transaction_SubTotal { get; set; }
         public decimal Transaction_Commission { get; }
-        public decimal Transaction_TotalTendered { get; }
+        public decimal Transaction_TotalTendered { get; set; }
 
         public decimal Transaction_RoundingError { get; }
         public decimal Transaction_DebitSurcharge { get; }
@@ -147,10 +148,7 @@ namespace ZenvoZo
         public double Item_QuantityMultiply { get; set; }
         public bool CanPrintReceipt { get; set; }
         public bool Transaction_IsReturnMode { get; set; }
-        /// <summary>
-        /// Get-only and separate from the settable Transaction_Number, so it always reads zero.
-        /// </summary>
-        public int Number { get; }
+        public int Number { get; set; }
 
         public bool IsCashierOverride { get; set; }
         public decimal Order_TotalPurchased { get; }

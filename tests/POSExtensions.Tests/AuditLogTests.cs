@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using Moq;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Helpers;
@@ -20,16 +21,16 @@ namespace POSExtensions.Tests
         public void TheFiveAuditedEventsEachWriteTheirAuditLogRow()
         {
             database.Run(database.Name, "DELETE FROM AuditLog");
-            Transaction.Set("Cashier", new Fake<ICashier>().Set("ID", 5).Object);
-            Transaction.Set("BatchCurrent", new Fake<IBatch>().Set("BatchNumber", 42).Object);
-            var cashier = new Fake<ICashier>().Set("ID", 7).Set("FailedLoginCounter", 3).Object;
+            Transaction.Setup(t => t.Cashier.ID).Returns(5);
+            Transaction.Setup(t => t.BatchCurrent.BatchNumber).Returns(42);
+            var cashier = Mock.Of<ICashier>(c => c.ID == 7 && c.FailedLoginCounter == 3);
             Load("SelneRia.POS.Extensions.AuditLog");
 
-            Transaction.Raise("ReceiptEvent_Printed", 1523);
-            Transaction.Raise("ReceiptEvent_InvokeJournalViewed", 1524);
-            Transaction.Raise("SecurityEvent_LoginFailed", cashier);
-            Transaction.Raise("SecurityEvent_LockedAccount", cashier);
-            Transaction.Raise("SecurityEvent_InvalidLogin", "bob");
+            Transaction.Raise(t => t.ReceiptEvent_Printed += null, 1523);
+            Transaction.Raise(t => t.ReceiptEvent_InvokeJournalViewed += null, 1524);
+            Transaction.Raise(t => t.SecurityEvent_LoginFailed += null, cashier);
+            Transaction.Raise(t => t.SecurityEvent_LockedAccount += null, cashier);
+            Transaction.Raise(t => t.SecurityEvent_InvalidLogin += null, "bob");
 
             Assert.Equal(new[]
             {

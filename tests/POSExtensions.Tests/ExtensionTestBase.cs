@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using Moq;
 using SelneRia.POS.Core.Shared.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Helpers;
@@ -60,7 +64,46 @@ namespace POSExtensions.Tests
     [Collection("Store")]
     public abstract class ExtensionTestBase : IDisposable
     {
-        protected readonly Fake<ITransaction> Transaction = new Fake<ITransaction>();
+        protected readonly Mock<ITransaction> Transaction = new Mock<ITransaction>();
+
+        /// <summary>
+        /// Mono has no WPF. The POS contracts and the extensions name a few of its types:
+        /// ITransaction.LicenseStatusVisibility is a System.Windows.Visibility, without which no
+        /// object of the contract can be made, and the extensions' logs end in a message box. Here
+        /// PresentationCore and PresentationFramework resolve to assemblies holding these types
+        /// alone; the message box answers OK at once, as the cashier would.
+        /// </summary>
+        static ExtensionTestBase()
+        {
+            var wpf = new Dictionary<string, Assembly>();
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                string name = e.Name.Split(',')[0];
+                if (name != "PresentationCore" && name != "PresentationFramework")
+                    return null;
+                if (!wpf.TryGetValue(name, out var assembly))
+                {
+                    var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(e.Name), AssemblyBuilderAccess.Run);
+                    var module = builder.DefineDynamicModule(name);
+                    if (name == "PresentationCore")
+                    {
+                        module.DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte)).CreateType();
+                    }
+                    else
+                    {
+                        var types = new[] { "MessageBoxButton", "MessageBoxImage", "MessageBoxResult" }
+                            .Select(type => module.DefineEnum("System.Windows." + type, TypeAttributes.Public, typeof(int)).CreateType()).ToArray();
+                        var messageBox = module.DefineType("System.Windows.MessageBox", TypeAttributes.Public | TypeAttributes.Sealed);
+                        var il = messageBox.DefineMethod("Show", MethodAttributes.Public | MethodAttributes.Static, types[2], new[] { typeof(string), typeof(string), types[0], types[1] }).GetILGenerator();
+                        il.Emit(OpCodes.Ldc_I4_1);
+                        il.Emit(OpCodes.Ret);
+                        messageBox.CreateType();
+                    }
+                    wpf[name] = assembly = builder;
+                }
+                return assembly;
+            };
+        }
 
         protected ICustomExtension Load(string folder)
         {
