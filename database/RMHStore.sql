@@ -50,3 +50,30 @@ CREATE TABLE [dbo].[AuditLog] (
     [AdditionalInfo] [nvarchar](255) NULL,
     [DBDateTime] [datetime] NOT NULL DEFAULT GETDATE()
 );
+-- The AR add-in's (030) account transactions: a sale charged to an account or a payment on account.
+CREATE TABLE [dbo].[AR_Transaction] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [UserID] [int] NOT NULL DEFAULT 0,
+    [CustomerID] [int] NOT NULL DEFAULT 0,
+    [OrderID] [int] NOT NULL DEFAULT 0,
+    [DocumentType] [int] NOT NULL DEFAULT 0,
+    [DocumentID] [int] NOT NULL DEFAULT 0,
+    [Amount] [money] NOT NULL DEFAULT 0,
+    [Balance] [money] NOT NULL DEFAULT 0,
+    [BatchNumber] [int] NOT NULL DEFAULT 0,
+    [CashierID] [int] NOT NULL DEFAULT 0,
+    [TenderID] [int] NOT NULL DEFAULT 0,
+    [ReceivableID] [int] NOT NULL DEFAULT 0,
+    [Reference] [nvarchar](50) NULL,
+    [Status] [int] NOT NULL DEFAULT 0,
+    [PostingDate] [datetime] NULL,
+    [PostedDate] [datetime] NULL,
+    [SyncGuid] [uniqueidentifier] NOT NULL DEFAULT NEWID()
+);
+-- The holder of the jobs the store sends to central (MELDADEX.Central.FlashBridge writes them; StoreID 0 is central).
+CREATE TABLE [dbo].[CentralHolderUpstream] (
+    [StoreID] [int] NOT NULL,
+    [Date] [datetime] NULL,
+    [Job] [nvarchar](max) NULL,
+    [SyncGuid] [uniqueidentifier] NULL
+);
