@@ -24,5 +24,13 @@ namespace MELDADEX.Framework.Helpers
         {
             return value.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// Text to put between single quotes in a statement: each quote doubled.
+        /// </summary>
+        public static string QualifyStringValueForQuery(string value)
+        {
+            return value?.Replace("'", "''");
+        }
     }
 }

@@ -4,7 +4,6 @@ using SelneRia.Loyalty.Common.Models;
 using System;
 using SelneRia.Loyalty.Resources;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Sql.DataContracts;
 using System.Collections.ObjectModel;
 
 namespace SelneRia.Loyalty.Common.Factories {

@@ -2,7 +2,6 @@ using System.Net;
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.Loyalty.Common.Models;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Sql.DataContracts;
 using System;
 using System.Linq;
 using SelneRia.Loyalty.Resources;

@@ -1,11 +1,8 @@
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.Loyalty.Common.PosModels;
-using SelneRia.POS.Core.Shared.Sql.DataContracts;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using SelneRia.CustomExtension.Framework.Shared.Data.Models;
-using SelneRia.POS.Core.Shared.Sql.SqlBuilder;
 using MELDADEX.Framework.Helpers;
 
 namespace SelneRia.Loyalty.Common.Factories {
@@ -77,6 +74,16 @@ namespace SelneRia.Loyalty.Common.Factories {
                 return sql;
 
             return string.Format("{0} WHERE {1}", sql, whereClause);
+        }
+
+        /// <summary>
+        /// Keeps the items read one by one, for the next look-up by code or ID.
+        /// </summary>
+        private void FillUpItems(IEnumerable<ItemModel> models) {
+            foreach (var model in models) {
+                lookupCodes[model.ItemLookupCode] = model;
+                if (!InternalModels.Any(o => o.ID == model.ID)) InternalModels.Add(model);
+            }
         }
 
         Dictionary<string, ItemModel> lookupCodes = new Dictionary<string, ItemModel>();

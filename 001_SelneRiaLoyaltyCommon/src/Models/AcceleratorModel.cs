@@ -139,8 +139,8 @@ namespace SelneRia.Loyalty.Common.Models
                     break;
 
                 case AcceleratorTypeProperty:
-                    // pApplicationError is treated as "nothing selected" and is rejected.
-                    if (AcceleratorType == AcceleratorType.pApplicationError)
+                    // None ("nothing selected") is rejected.
+                    if (AcceleratorType == AcceleratorType.None)
                         result = Strings.ModelValidation_NotSelectAcceleratorType;
                     break;
             }

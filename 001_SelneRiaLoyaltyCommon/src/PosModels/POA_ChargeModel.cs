@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.Loyalty.Common.Factories;
 using SelneRia.Loyalty.Common.Validations;
-using SelneRia.POS.Core.Shared.Components.POA.Types;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 
 namespace SelneRia.Loyalty.Common.PosModels

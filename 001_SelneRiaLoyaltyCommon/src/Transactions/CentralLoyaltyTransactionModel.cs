@@ -1,5 +1,5 @@
 using SelneRia.CustomExtension.Framework.Data;
-using SelneRia.CustomExtension.Framework.Helpers.Central;
+using MELDADEX.SyncClientHelper.Helpers;
 using SelneRia.Loyalty.Common.Helpers.Central;
 using MELDADEX.Central.FlashBridge.Arguments;
 using MELDADEX.Central.FlashBridge.Components;

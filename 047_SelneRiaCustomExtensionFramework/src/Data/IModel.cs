@@ -12,7 +12,9 @@ namespace SelneRia.CustomExtension.Framework.Data
         None,
         Inserted,
         Updated,
-        Deleted
+        Deleted,
+        New = Inserted,
+        Delete = Deleted
     }
     /// <summary>
     /// Combines change notification, IDataErrorInfo validation and change tracking.

@@ -1,8 +1,7 @@
 using SelneRia.CustomExtension.Framework.Helpers;
-using SelneRia.CustomExtension.Framework.Helpers.Central;
+using MELDADEX.SyncClientHelper.Helpers;
 using SelneRia.CustomExtension.Framework.MVVM;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

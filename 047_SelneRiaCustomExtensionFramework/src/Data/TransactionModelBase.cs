@@ -1,4 +1,3 @@
-using SelneRia.POS.Core.Shared.Exceptions;
 using SelneRia.POS.Core.Shared.Helpers;
 using System;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System.Windows.Controls;
 using SelneRia.CustomExtension.Framework.MVVM;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
+using IView = SelneRia.CustomExtension.Framework.MVVM.IView;
 using System.Windows;
 
 namespace SelneRia.Loyalty.BusinessLogic.Views

@@ -47,6 +47,14 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [Description("Club")]
         [LocalizedDescription("Club_Description")]
         [Rule(Types = new[] { (int)AcceleratorType.Club }, ValueType = typeof(Club), DefaultValue = "00000000-0000-0000-0000-000000000000/0", IsMultiple = true, IsMandatory = true)]
-        Club = 4
+        Club = 4,
+
+        // Members the loyalty engine and managers use.
+        ClubIncentive,
+        Customer,
+        Promotional,
+        Recurring,
+        SalesIncentive,
+        SpendLevel
     }
 }

@@ -43,6 +43,12 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         /// </summary>
         [Description("Club")]
         [LocalizedDescription("Club_Description")]
-        Club = 4
+        Club = 4,
+
+        // Members the loyalty engine and managers use.
+        Customer,
+        Promotional,
+        Recurring,
+        SpendLevel
     }
 }

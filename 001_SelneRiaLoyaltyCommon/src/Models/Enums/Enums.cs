@@ -31,7 +31,19 @@ namespace SelneRia.Loyalty.Common.Models.Enums
 
         [Description("Quantiy Points")]
         [LocalizedDescription("QuantityPoints_Description")]
-        QuantityPoints
+        QuantityPoints,
+
+        // Members the loyalty engine and managers use.
+        Cash,
+        Items,
+        Visits,
+        Percentual,
+        BasketPercentual,
+        FixedQuantity,
+        Action,
+        Complex,
+        Default,
+        PurchaseIncentive
     }
 
     /// <summary>
@@ -176,6 +188,46 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [LocalizedDescription("PointsPerBasketValue_Description")]
         [Rule(ValueType = typeof(PointsPerBasketValue), Types = new[] { (int)PointCollectionType.BasketPoints }, IsMandatory = true, IsMultiple = true, DefaultValue = "10/1")]
         PointsPerBasketValue,
+
+        // Members the loyalty engine and managers use.
+        Accelerator,
+        ActionIncentiveGroup,
+        BasketRule,
+        BeverageSubTotalInTicket,
+        CustomerGroup,
+        CustomerPriceLevelZero,
+        DetailShown,
+        DynamicReward,
+        ExceptCustomerGroup,
+        ExceptIncentiveGroup,
+        ExcludeBackOrders,
+        ExcludeCoupon,
+        ExcludeCustomersEmployees,
+        ExcludeDiscounted,
+        ExcludeEmployee,
+        ExcludeLayaways,
+        ExcludeLoyaltyReward,
+        ExcludeManualPriceItem,
+        ExcludeMixAndMatch,
+        ExcludeNoninventory,
+        ExcludeNotPriced,
+        ExcludeRedemption,
+        ExcludeVouchers,
+        ExcnclusdeOnDiscount,
+        FoodSubTotalInTicket,
+        FullPriceOnly,
+        IncentiveGroup,
+        IncentiveGroupExclusion,
+        IncentiveGroupId,
+        MinimumPurchaseAmount,
+        PercentValue,
+        Point,
+        PointsRounding,
+        Return,
+        SalesInvoice,
+        SalesTransaction,
+        SummaryShown,
+        WelcomeBonusPoints
     }
 
     /// <summary>
@@ -216,6 +268,27 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [Description("Reward Item")]
         [LocalizedDescription("RewardItem_Description")]
         RewardItem,
+
+        // Members the loyalty engine and managers use.
+        Buy,
+        DiscountRuleDiscount,
+        ItemDiscountAmount,
+        ItemDiscountPercent,
+        LineItem,
+        Mixed,
+        Percent,
+        PointToImmediateDiscount,
+        PointToImmediateFreeCoupon,
+        PointToItemDiscount,
+        PointToItemDiscountOffset,
+        PointToNextVisitFreeCoupon,
+        Points,
+        SaleDiscountAmount,
+        SaleDiscountPercent,
+        SaleDiscountPercentByLine,
+        Serving,
+        SpendGet,
+        Value
     }
 
     /// <summary>
@@ -342,6 +415,35 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [LocalizedDescription("OffsetItemChargeCode_Description")]
         [Rule(ValueType = typeof(ItemCharge), Types = new[] { (int)RedemptionType.Offset, (int)RedemptionType.OffsetCoupon }, IsMandatory = true)]
         OffsetItemChargeCode,
+
+        // Members the loyalty engine and managers use, numbered on from OptionalReasonCode (18).
+        ApplyBeverageSubTotalInTicket = 19,
+        ApplyFoodSubTotalInTicket = 20,
+        ApplyPointForRemainingAmount = 21,
+        BillingOffsetDiscountItem = 22,
+        CashRewardToPithRatio = 23,
+        CouponUseTimeLimit = 24,
+        Discount = 25,
+        DiscountEntry = 26,
+        EarnOnRedeem = 27,
+        ExcludeReturnItem = 28,
+        ExcludeReturnTransaction = 29,
+        ExcludeSaleInvoiceTransaction = 30,
+        ExcludeSalesTransaction = 31,
+        ItemCode = 32,
+        ItemMaxDiscount = 33,
+        ItemRewardToPointRatio = 34,
+        PercentageRewardToPointRatio = 35,
+        ReasonCodeQuantity = 36,
+        RedeemOnBackOrders = 37,
+        RedeemOnCollectionItems = 38,
+        RedemptionLimitPercent = 39,
+        ReportItemDiscountToReasonCode = 40,
+        ReportTransactionDiscountToReasonCode = 41,
+        SameTransactionFlag = 42,
+        System = 43,
+        ValidCustomerGroup = 44,
+        ValidIncentiveGroup = 45
     }
 
     /// <summary>
@@ -365,5 +467,8 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [Description("Up")]
         [LocalizedDescription("Up_Description")]
         Up,
+
+        // Members the loyalty engine and managers use.
+        Normal
     }
 }

@@ -23,6 +23,10 @@ namespace SelneRia.Loyalty.Common.Models.Enums
 		/// <summary>
 		/// The dropped option
 		/// </summary>
-		Dropped
+		Dropped,
+
+		// Members the loyalty engine and managers use.
+		Close,
+		Opened
 	}
 }

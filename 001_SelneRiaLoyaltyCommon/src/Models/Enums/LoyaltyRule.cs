@@ -48,6 +48,18 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [Description("Require Confirmation")]
         [LocalizedDescription("RequireConfirmation_Description")]
         [Rule(ValueType = typeof(Boolean))]
-        RequireConfirmation = 4
+        RequireConfirmation = 4,
+
+        // Members the loyalty engine and managers use.
+        Collection,
+        CollectionScheduleId,
+        GroupName,
+        POINT_COLLECTION,
+        ProgramPeriod,
+        RedeemScheduleId,
+        Redemption,
+        RedemptionScheduleId,
+        RequiredConfirm,
+        Schedule
     }
 }

@@ -1,6 +1,7 @@
 using SelneRia.CustomExtension.Framework.UI;
 using SelneRia.Loyalty.Common.Helpers;
 using SelneRia.Loyalty.Resources;
+using SelneRia.POS.Core.Shared.Commands;
 using System;
 using System.ComponentModel;
 using System.Windows;

@@ -11,5 +11,6 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Department,
         Category,
         Manufacturer,
+        Transaction = EntireTransaction
     }
 }

@@ -13,6 +13,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     
         ConvertToWorkOrder,
 
-        CancelOrder
+        CancelOrder,
+        Pickup,
+        Order
     }
 }

@@ -8,6 +8,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
             Standard,
             LevelA,
             LevelB,
-            LevelC
+            LevelC,
+            None
         }
 }

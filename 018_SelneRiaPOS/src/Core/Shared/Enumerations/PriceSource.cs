@@ -25,5 +25,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         DiscountFromCurrentPrice,
         MarkupFromCost,
         SetProfitMargin,
+        Loyalty,
+        Manual
     }
 }

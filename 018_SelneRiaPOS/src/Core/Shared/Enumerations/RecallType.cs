@@ -12,5 +12,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         VoidATransaction = 3,
         WorkOrderLayawayQuotationBackOrder=4,
         TransactionOnHold= 5,
+        CompleteReturn,
+        ImportRetailTransaction
     }
 }

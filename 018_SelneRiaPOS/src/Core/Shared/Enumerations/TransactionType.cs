@@ -22,6 +22,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         EnterCloseAmounts = 23,
         CollectCash = 24,
         CreateGiftCard = 25,
-        Payment = 26
+        Payment = 26,
+        Invoices,
+        Return,
+        Sale = Sales
     }
 }
