@@ -20,6 +20,12 @@ namespace MELDADEX.Framework.Helpers
                 return command.ExecuteScalar();
         }
 
+        public static object ExecuteScalar(string connectionString, string query)
+        {
+            using (var connection = new SqlConnection(connectionString))
+                return ExecuteScalar(connection, query);
+        }
+
         public static async Task<object> ExecuteScalarAsync(string connectionString, string query)
         {
             using (var connection = new SqlConnection(connectionString))
