@@ -41,3 +41,132 @@ CREATE TABLE [dbo].[CustomCaption] (
     [Style] [int] NOT NULL DEFAULT 0,
     [Caption] [nvarchar](50) NOT NULL DEFAULT ''
 );
+-- The store tables that the offline database (088) copies from the store, merges back (ID and
+-- LastUpdated) or clears, beside those above and those the POS set-up makes. The offline database
+-- is made from this same script.
+CREATE TABLE [dbo].[ItemClassComponent] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastUpdated] [datetime] NOT NULL DEFAULT GETDATE()
+);
+CREATE TABLE [dbo].[Category] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Tender] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Department] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[ReasonCode] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Customer] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Cashier] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Number] [nvarchar](9) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [LastUpdated] [datetime] NOT NULL DEFAULT GETDATE()
+);
+CREATE TABLE [dbo].[Currency] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[ItemClass] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Kit] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[PoleDisplayMessage] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Receipt] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[SalesRep] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastUpdated] [datetime] NOT NULL DEFAULT GETDATE()
+);
+CREATE TABLE [dbo].[Tax] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Configuration] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[ItemTax] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Register] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Alias] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[ShipTo] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastUpdated] [datetime] NOT NULL DEFAULT GETDATE()
+);
+CREATE TABLE [dbo].[CustomButtons] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TaskPad] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TaskpadLayout] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[QuantityDiscount] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TenderEntry] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TaxEntry] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Transaction] (
+    [TransactionNumber] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TransactionEntry] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Journal] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TimeCard] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TimeClock] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[Batch] (
+    [BatchNumber] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TenderTotals] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[TaxTotals] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[MELDADEX_WAM_TareConfig] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Weight] [float] NOT NULL DEFAULT 0,
+    [Percent] [float] NOT NULL DEFAULT 0,
+    [Label] [varchar](200) NOT NULL DEFAULT '',
+    [LastUpdated] [datetime] NOT NULL DEFAULT GETDATE()
+);
+CREATE TABLE [dbo].[MELDADEX_WAM_PresetTare] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [BaseType] [smallint] NOT NULL DEFAULT 0,
+    [BaseID] [int] NOT NULL DEFAULT 0,
+    [AllowOpenTare] [smallint] NOT NULL DEFAULT 0,
+    [Rounding] [smallint] NOT NULL DEFAULT 0,
+    [LastUpdated] [datetime] NOT NULL DEFAULT GETDATE()
+);
+CREATE TABLE [dbo].[MELDADEX_WAM_PresetTareDetails] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PresetTareID] [int] NOT NULL DEFAULT 0,
+    [TareConfigID] [int] NOT NULL DEFAULT 0,
+    [LastUpdated] [datetime] NOT NULL DEFAULT GETDATE()
+);

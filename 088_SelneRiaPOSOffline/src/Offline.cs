@@ -4,7 +4,6 @@ using SelneRia.POS.Core.Shared.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.MetaData;
-using SelneRia.POS.Core.Shared.Models.Transaction;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Core.Shared.Utilities;
@@ -210,7 +209,7 @@ namespace SelneRia.POS.Offline
                     dicMapingTransactionNumber.Add(purchaseHistory.TransactionNumber, nextTransactionNumber.Value);
                     purchaseHistory.TransactionNumber = nextTransactionNumber.Value;
 
-                    transaction.Offline_PostTransaction(currentNotClosedBatchNumber, purchaseHistory, oldTransactionNum, ref xmlLog);
+                    transaction.Offline_PostTransaction(currentNotClosedBatchNumber, purchaseHistory, oldTransactionNum, out xmlLog);
                     // A non-empty xmlLog marks a failed posting. It is only logged, the loop
                     // carries on, and the number still advances.
                     if (!string.IsNullOrEmpty(xmlLog))
@@ -402,10 +401,6 @@ IF OBJECTPROPERTY(OBJECT_ID('dbo.{tableName}'), 'TableHasIdentity') = 1
 SET IDENTITY_INSERT dbo.{tableName} ON";
                             new SqlCommand(cmd, offlineConn).ExecuteNonQuery();
 
-                            SqlCommand selectCmd = new SqlCommand("SELECT * FROM  " + tableName, conn);
-
-                            SqlDataReader dataReader = selectCmd.ExecuteReader();
-
                             // KeepIdentity copies the main IDs unchanged. SyncDatabase later
                             // matches offline rows to main rows by ID.
                             using (var bc = new SqlBulkCopy(offlineConn, SqlBulkCopyOptions.KeepIdentity, null))
@@ -440,6 +435,11 @@ SET IDENTITY_INSERT dbo.{tableName} ON";
                                         bc.ColumnMappings.Add(new SqlBulkCopyColumnMapping(item, item));
                                     }
                                 }
+                                // The rows are read after the column lookup above, which
+                                // runs on the same main connection.
+                                SqlCommand selectCmd = new SqlCommand("SELECT * FROM  " + tableName, conn);
+
+                                SqlDataReader dataReader = selectCmd.ExecuteReader();
                                 bc.WriteToServer(dataReader);
                             }
                         }
