@@ -1,6 +1,10 @@
 namespace SelneRia.POS.WAM.US
 {
     using System;
+    using System.Windows.Threading;
+    using Microsoft.PointOfService;
+    using SelneRia.POS.Core.Shared.Contracts.ViewModels;
+    using SelneRia.POS.Core.Shared.Services;
 
     using Scale = Microsoft.PointOfService.Scale;
 
@@ -16,11 +20,11 @@ namespace SelneRia.POS.WAM.US
 
         /// <summary>Holds the service provider used to resolve the POS interfaces.
         /// </summary>
-        private ServiceProvider _serviceProvider;
+        private ServiceProvider _serviceProvider = ServiceProvider.Instance;
 
         /// <summary>This interface is for getting data around the header of the transaction.
         /// </summary>
-        private ITransaction Transaction = null;
+        private Core.Shared.Contracts.Models.ITransaction Transaction = null;
 
         /// <summary>This interface is for getting data or acting on the GUI data elements.
         /// </summary>
@@ -28,7 +32,7 @@ namespace SelneRia.POS.WAM.US
 
         /// <summary>This interface is for getting the POS runtime configuration.
         /// </summary>
-        private IConfiguration Configuration = null;
+        private Core.Shared.Contracts.Models.IConfiguration Configuration = null;
 
         /// <summary>Holds the device connection status
         /// </summary>
@@ -100,9 +104,9 @@ namespace SelneRia.POS.WAM.US
         public void InitWAM()
         {
             // Each service is resolved only when it is registered. Otherwise its field stays null.
-            if (this._serviceProvider.IsRegistered(typeof(ITransaction)))
+            if (this._serviceProvider.IsRegistered(typeof(Core.Shared.Contracts.Models.ITransaction)))
             {
-                this.Transaction = (ITransaction)this._serviceProvider.GetService(typeof(ITransaction));
+                this.Transaction = (Core.Shared.Contracts.Models.ITransaction)this._serviceProvider.GetService(typeof(Core.Shared.Contracts.Models.ITransaction));
             }
 
             if (this._serviceProvider.IsRegistered(typeof(ITransactionViewModel)))
@@ -110,9 +114,9 @@ namespace SelneRia.POS.WAM.US
                 this.TransactionViewModel = (ITransactionViewModel)this._serviceProvider.GetService(typeof(ITransactionViewModel));
             }
 
-            if (this._serviceProvider.IsRegistered(typeof(IConfiguration)))
+            if (this._serviceProvider.IsRegistered(typeof(Core.Shared.Contracts.Models.IConfiguration)))
             {
-                this.Configuration = (IConfiguration)this._serviceProvider.GetService(typeof(IConfiguration));
+                this.Configuration = (Core.Shared.Contracts.Models.IConfiguration)this._serviceProvider.GetService(typeof(Core.Shared.Contracts.Models.IConfiguration));
             }
 
             // An exception at any step ends setup there. Later steps, including starting the

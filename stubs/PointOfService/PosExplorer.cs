@@ -62,6 +62,19 @@ namespace Microsoft.PointOfService
             new DeviceInfo(DeviceType.Scanner)
         };
 
+        public DeviceCollection GetDevices()
+        {
+            return new DeviceCollection(installed.ToList());
+        }
+
+        /// <summary>
+        /// The default device of a kind: here the one simulated device of that kind, or null.
+        /// </summary>
+        public DeviceInfo GetDevice(string type)
+        {
+            return installed.FirstOrDefault(d => d.Type == type);
+        }
+
         public DeviceCollection GetDevices(DeviceCompatibilities compatibility)
         {
             return new DeviceCollection(installed.ToList());

@@ -1,5 +1,9 @@
-// Stand-in for Microsoft.PointOfService (POS for .NET): a simulated scale with nothing on it. A read
-// gives zero where zero weights are valid, and otherwise times out as a scale does that waits for goods.
+// Stand-in for Microsoft.PointOfService (POS for .NET): a simulated scale. The weight on its platter, in
+// kilograms, is the value of the environment variable POINTOFSERVICE_SCALE_WEIGHT (unset: nothing on
+// it). A read gives that weight; an empty platter gives zero where zero weights are valid, and otherwise
+// times out as a scale does that waits for goods.
+using System;
+using System.Globalization;
 using System.Threading;
 
 namespace Microsoft.PointOfService
@@ -32,21 +36,23 @@ namespace Microsoft.PointOfService
         public decimal ReadWeight(int timeout)
         {
             CheckEnabled();
+            string platter = Environment.GetEnvironmentVariable("POINTOFSERVICE_SCALE_WEIGHT");
+            decimal weight = string.IsNullOrEmpty(platter) ? 0m : decimal.Parse(platter, CultureInfo.InvariantCulture);
             if (AsyncMode)
             {
-                if (ZeroValid)
-                    QueueEvent(new DataEventArgs(0));
+                if (weight != 0m || ZeroValid)
+                    QueueEvent(new DataEventArgs((int)(weight * 1000)));
                 else
                     QueueEvent(new DeviceErrorEventArgs(ErrorCode.Timeout, 0));
                 return 0m;
             }
 
-            if (!ZeroValid)
+            if (weight == 0m && !ZeroValid)
             {
                 Thread.Sleep(timeout);
                 throw new PosControlException("No stable weight within " + timeout + " ms.", ErrorCode.Timeout);
             }
-            return 0m;
+            return weight;
         }
     }
 }
