@@ -3,11 +3,10 @@ using System.ComponentModel.Composition;
 using System.Windows.Input;
 
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Utility;
 using SelneRia.POS.Contracts;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Controls.TouchKeyboard.Models;
+using SelneRia.POS.Core.Shared.Commands;
 
 namespace SelneRia.POS.Views.InfoPanel.ViewModels
 {
@@ -121,7 +120,7 @@ namespace SelneRia.POS.Views.InfoPanel.ViewModels
                 catch (System.Exception ex)
                 {
                     // The error is shown to the user and not rethrown.
-                    Core.BaseDialogs.SelvaRel.Show(ex.Message, Core.Shared.SharedConstants.GLOBAL_SYSANIA_TITLE, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand, false);
+                    Core.BaseDialogs.SelvaRel.Show(ex.Message, Core.Shared.SharedConstants.GLOBAL_RMHPOS_TITLE, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand, false);
                 }
                 finally
                 {
