@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.PosDao;
 using SelneRia.POS.Core.Shared.Utilities;
 using SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter;
 

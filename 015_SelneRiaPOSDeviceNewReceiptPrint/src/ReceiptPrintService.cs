@@ -87,6 +87,15 @@ namespace SelneRia.POS.Device.NewReceiptPrinter
             ReceiptPrinterManager.Instance.InitPrintSession(batch, printer, isGiftReceipt);
         }
 
+        /// <summary>
+        /// Starts a report session (X, Z or ZZ report) on printer one for the batch of the given
+        /// number; GetXmlReceipt then gives the report.
+        /// </summary>
+        public void Init(string connectionString, int registerNumber, int batchNumber, int cashierID, TransactionType transactionType)
+        {
+            ReceiptPrinterManager.Instance.InitPrintSession(connectionString, registerNumber, batchNumber, cashierID, transactionType);
+        }
+
         public void ClearSession()
         {
             ReceiptPrinterManager.Instance.ClearPrintSession();
@@ -484,7 +493,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter
                     string kindOfReceipt = isGift ? SharedConstants.RECEIPT_ACTION_PRINTAGIFT_MESSAGE : SharedConstants.RECEIPT_ACTION_PRINTARECEIPT_MESSAGE;
                     // The prompt is the four parts joined by spaces, with the printer number at
                     // the end, e.g. "... 2?" for printer two.
-                    if (SelvaRel.ShowChangeDialog(String.Format("{0} {1} {2} {3}?", SharedConstants.GLOBAL_ACTION_WOULDYOULIKETO_MESSAGE, kindOfReceipt, SharedConstants.RECEIPT_ACTION_ONPRINTER_MESSAGE, printer.ToString()), SharedConstants.GLOBAL_RMHPOS_TITLE, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                    if (SelvaRel.Show(String.Format("{0} {1} {2} {3}?", SharedConstants.GLOBAL_ACTION_WOULDYOULIKETO_MESSAGE, kindOfReceipt, SharedConstants.RECEIPT_ACTION_ONPRINTER_MESSAGE, printer.ToString()), SharedConstants.GLOBAL_RMHPOS_TITLE, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                     {
                         return true;
                     }

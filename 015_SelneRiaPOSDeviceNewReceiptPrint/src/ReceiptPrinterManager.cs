@@ -18,7 +18,6 @@ using SelneRia.POS.Receipt.Framework;
 using SelneRia.POS.Receipt.Framework.Models.ReceiptNode;
 using SelneRia.POS.Receipt.Framework.Printer;
 using SelneRia.POS.Receipt.Printers;
-using GlobalResources = SelneRia.POS.Resources.GlobalResources;
 using SharedConstants = SelneRia.POS.Core.Shared.SharedConstants;
 
 namespace SelneRia.POS.Device.NewReceiptPrinter
@@ -101,12 +100,12 @@ namespace SelneRia.POS.Device.NewReceiptPrinter
             if (Transaction?.Configuration?.ConfigurationOptions
                 ?.POS_ShareTheOPOSPrinterWithOtherApplications == false)
             {
-                // Only printers 1 and 2 consult the register options. A missing register counts as
-                // Client, which never opens, and any other printer number is never opened here.
+                // Only printers 1 and 2 consult the register's printer types. A missing register
+                // counts as Client, which never opens, and any other printer number is never opened here.
                 var isOpened = printerNumber == 1
-                    ? (Transaction.Configuration.Register?.Printer1OptionsEnum ?? PrinterType.Client) != PrinterType.Client
+                    ? (Transaction.Configuration.Register?.Printer1Type ?? PrinterType.Client) != PrinterType.Client
                     : printerNumber == 2
-                        ? (Transaction.Configuration.Register?.Printer2OptionsEnum ?? PrinterType.Client) != PrinterType.Client
+                        ? (Transaction.Configuration.Register?.Printer2Type ?? PrinterType.Client) != PrinterType.Client
                         : false;
 
                 if (isOpened)
@@ -121,6 +120,17 @@ namespace SelneRia.POS.Device.NewReceiptPrinter
             {
                 printer.ReceiptPrinter.Close();
             }
+        }
+
+        /// <summary>
+        /// A report session for the batch of the given number, on printer one and never as a gift
+        /// receipt. The register's transaction takes the report's type, which the report data and
+        /// the template choice read; the batch, register and configuration are the register's own.
+        /// </summary>
+        public void InitPrintSession(string connectionString, int registerNumber, int batchNumber, int cashierID, TransactionType transactionType)
+        {
+            Transaction.Transaction_TransactionType = transactionType;
+            InitPrintSession(Transaction.Batch_GetByBatchNumber(batchNumber), 1, false);
         }
 
         public void InitPrintSession(Int32 printerNumber, Boolean isGift)

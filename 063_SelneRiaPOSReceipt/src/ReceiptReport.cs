@@ -1,3 +1,5 @@
+using SelneRia.POS.Device.NewReceiptPrinter;
+
 namespace SelneRia.POS.Receipt
 {
     /// <summary>

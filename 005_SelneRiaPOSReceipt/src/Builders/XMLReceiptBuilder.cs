@@ -5,7 +5,6 @@ using SelneRia.POS.Receipt.Framework;
 using SelneRia.POS.Receipt.Framework.Models.ReceiptNode;
 using SelneRia.POS.Receipt.Helpers;
 using SelneRia.POS.Receipt.Models.ReceiptNode;
-using SelneRia.POS.Receipt.Models.ReceiptNode.OPOS.Args;
 
 namespace SelneRia.POS.Receipt.Builders
 {

@@ -95,7 +95,7 @@ namespace SelneRia.POS.Receipt.Helpers
             }
             return null;
         }
-        public static double? ToDouble(string value)
+        public static double? ToDouble(this string value)
         {
             double dbl = 0;
             if (double.TryParse(value, System.Globalization.NumberStyles.Any, DataSavingCulture, out dbl))
@@ -104,7 +104,7 @@ namespace SelneRia.POS.Receipt.Helpers
             }
             return null;
         }
-        public static int? ToInt(string value)
+        public static int? ToInt(this string value)
         {
             int integer = 0;
             // A zero fraction such as "12.0" parses as 12, while "12.5" fails and gives null.
@@ -157,7 +157,7 @@ namespace SelneRia.POS.Receipt.Helpers
             catch { }
             return null;
         }
-        public static BarCodeSymbology ToBarCodeSymbology(BarCodeStyles barCodeStyles)
+        public static BarCodeSymbology ToBarCodeSymbology(this BarCodeStyles barCodeStyles)
         {
             switch (barCodeStyles)
             {

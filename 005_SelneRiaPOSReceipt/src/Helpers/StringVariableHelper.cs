@@ -3,13 +3,13 @@ using System.Web;
 
 namespace SelneRia.POS.Receipt.Helpers
 {
-    public class StringVariableHelper
+    public static class StringVariableHelper
     {
         /// <summary>
         /// "(a|b)" becomes "&amp;#40;a&amp;amp;#124;b&amp;#41;", and "A&amp;B" comes back as
         /// "A&amp;B".
         /// </summary>
-        public static string FormatString(string value)
+        public static string FormatString(this string value)
         {
             string str = HttpUtility.HtmlDecode(value);
             // Ampersands are doubled first so the later "&amp;" to "&" step turns them back into

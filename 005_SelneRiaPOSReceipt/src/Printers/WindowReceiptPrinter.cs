@@ -21,6 +21,7 @@ using SelneRia.POS.Receipt.Printers.Window;
 using Colors = SelneRia.POS.Receipt.Models.ReceiptNode.Helpers.Colors;
 using TelerikBarcode = Telerik.Windows.Controls.Barcode;
 using TelerikControls = Telerik.Windows.Controls;
+using VerticalAlignment = System.Windows.VerticalAlignment;
 
 namespace SelneRia.POS.Receipt.Printers
 {

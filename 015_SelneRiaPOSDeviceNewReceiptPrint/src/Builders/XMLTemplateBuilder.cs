@@ -85,7 +85,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Builders
             {
                 if (isQualifiedString)
                 {
-                    result += GetStringValue(ProcessValue(valueItem.Trim()));
+                    result += GetStringValue(ProcessValue(valueItem.Trim(), null));
                 }
                 else
                 {

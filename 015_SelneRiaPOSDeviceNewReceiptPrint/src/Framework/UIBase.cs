@@ -2,7 +2,6 @@ using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Services;
-using SelneRia.POS.Device.NewReceiptPrinter.Services;
 
 namespace SelneRia.POS.Device.NewReceiptPrinter.Framework
 {

@@ -5,7 +5,6 @@ using SelneRia.POS.Receipt.Models.ReceiptNode.Helpers;
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
-using SelneRia.POS.Receipt.Framework.Language;
 using SelneRia.POS.Receipt.Builders;
 
 namespace SelneRia.POS.Receipt.Models.ReceiptNode

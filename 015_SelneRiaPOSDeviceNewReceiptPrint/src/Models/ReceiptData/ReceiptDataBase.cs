@@ -1,8 +1,6 @@
-using Retail.Framework.Contracts.Models.Variables;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Device.NewReceiptPrinter.Framework;
-using SelneRia.POS.Device.NewReceiptPrinter.Framework.Constants;
 using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData;
 using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData.Parameter;
 using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.Variables;

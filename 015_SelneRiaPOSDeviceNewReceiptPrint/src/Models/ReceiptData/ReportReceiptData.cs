@@ -1,4 +1,3 @@
-using Retail.Framework.Contracts.MVC.Models;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData.Parameter;

@@ -7,7 +7,6 @@ using SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter;
 using SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter.Reprint;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using SelneRia.POS.Configuration;
 using System.Linq;
 using System.Xml.Linq;
 using System.Globalization;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelneRia.POS.Device.NewReceiptPrinter.Enumerations;
 using SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.Contracts.Models;
+using TransactionViewSource = SelneRia.POS.Core.Shared.TransactionViewSource;
 namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData
 {
     public class TransactionReceiptData : ReceiptDataBase

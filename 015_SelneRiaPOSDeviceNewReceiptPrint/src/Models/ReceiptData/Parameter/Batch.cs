@@ -1,7 +1,6 @@
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData.Parameter;
 using SelneRia.POS.Device.NewReceiptPrinter.Helpers;
-using SelneRia.POS.Device.NewReceiptPrinter.Models.Containers;
 
 namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
 {

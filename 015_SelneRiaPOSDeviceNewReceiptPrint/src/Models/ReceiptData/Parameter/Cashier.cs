@@ -3,7 +3,6 @@ using System.Linq;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData.Parameter;
 using SelneRia.POS.Device.NewReceiptPrinter.Helpers;
-using SelneRia.POS.Device.NewReceiptPrinter.Models.Containers;
 
 namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
 {

@@ -11,7 +11,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
     public class Receipt : ParameterBase
     {
         [ParameterValue]
-        public TaxSystemEnum TaxSystem { get; set; }
+        public TaxSystem TaxSystem { get; set; }
 
         [ParameterValue]
         public int Count { get; set; }

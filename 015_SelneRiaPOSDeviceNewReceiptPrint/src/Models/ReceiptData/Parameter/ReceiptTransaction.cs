@@ -4,7 +4,6 @@ using SelneRia.POS.Device.NewReceiptPrinter.Helpers;
 using SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter.Enums;
 using System;
 using System.Linq;
-using SelneRia.POS.Device.NewReceiptPrinter.Service;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Contracts.Models;

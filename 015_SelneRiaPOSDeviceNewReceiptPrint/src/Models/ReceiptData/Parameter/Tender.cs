@@ -81,7 +81,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
         [ParameterValue]
         public int LocaleID { get; set; }
         [ParameterValue]
-        public TenderType TenderType { get; set; }  
+        public AdditionalDetailType TenderType { get; set; }  
         #endregion
 
         #region -> OPERATOR PROPERTIES <-
@@ -301,7 +301,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
                     this.VoucherNumber = this.tenderItem.Voucher.Number;
                     // A voucher always prints as a Voucher tender, whatever type the mapping
                     // copied.
-                    this.TenderType = Core.Shared.Enumerations.TenderType.Voucher;
+                    this.TenderType = Core.Shared.Enumerations.AdditionalDetailType.Voucher;
                 }
 
                 // Rounding is printed only for tenders that round. Its sign follows the

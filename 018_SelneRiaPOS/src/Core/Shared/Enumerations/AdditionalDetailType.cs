@@ -14,5 +14,6 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         ECCashCard,
         Voucher,
         DebitCard,
+        STORE_ACCT_TENDER = Account,
     }
 }

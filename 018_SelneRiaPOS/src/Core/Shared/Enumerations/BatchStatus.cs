@@ -38,8 +38,12 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         BatchIsClosed_BlindClosed_Exported = 25,
         BatchIsClosed_BlindClosed_OpeningAmountsEntered_Exported = 27,
         BatchIsClosed_BlindClosed_ClosingAmountsEntered_Exported = 29,
-        BatchIsClosed_BlindClosed_OpeningAndClosingAmountsEntered_Exported = 31
-
+        BatchIsClosed_BlindClosed_OpeningAndClosingAmountsEntered_Exported = 31,
+        Open,
+        OpenNoAuthToPark,
+        SuspensionPending,
+        BatchTransferPending,
+        ExpiredSubOptimal,
     }
 
 }

@@ -16,5 +16,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Assembly,
         Voucher,
         Charge,
+        ApnRelationship,
+        Weight,
     }
 }

@@ -13,6 +13,17 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     
         ConvertToWorkOrder,
 
-        CancelOrder
+        CancelOrder,
+        Normal,
+        Order,
+        PickUp,
+        Pickup,
+        Delivery,
+        Shipping,
+        RecallReceipt,
+        PickUpReceipt,
+        Reprint,
+        Cancel,
+        Deposit,
     }
 }

@@ -7,5 +7,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         /// </summary>
         OPOS,
         Windows,
+        Opos = OPOS,
+        Client = Windows,
+        OS = Windows,
     }
 }

@@ -12,5 +12,13 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         VoidATransaction = 3,
         WorkOrderLayawayQuotationBackOrder=4,
         TransactionOnHold= 5,
+        NoRecall,
+        Normal,
+        PickUp,
+        RecallByOrderDelivery,
+        RecallByPickUp,
+        Refund,
+        Void,
+        WorkOrder,
     }
 }

@@ -4,5 +4,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     {
         TaxExclusive = 1,
         VAT = 2,
+        Inclusive,
+        Exclusive,
+        UsTax,
+        EuropeTax,
     }
 }

@@ -11,5 +11,13 @@ namespace SelneRia.POS.Core.Shared.Extensions
         {
             return value == null || value is DBNull ? 0 : Convert.ToInt32(value);
         }
+
+        /// <summary>
+        /// The value of the named public property, read by reflection.
+        /// </summary>
+        public static object GetPropertyValue(this object value, string propertyName)
+        {
+            return value.GetType().GetProperty(propertyName).GetValue(value);
+        }
     }
 }

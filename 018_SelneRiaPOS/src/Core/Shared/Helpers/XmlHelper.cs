@@ -14,6 +14,24 @@ namespace SelneRia.POS.Core.Shared.Helpers
         }
 
         /// <summary>
+        /// True when the text is a well-formed XML document.
+        /// </summary>
+        public static bool ValidateXML(string text)
+        {
+            if (string.IsNullOrWhiteSpace(text))
+                return false;
+            try
+            {
+                new XmlDocument().LoadXml(text);
+                return true;
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// The attribute of /root/node, or null when the node or the attribute is missing.
         /// </summary>
         public static string GetAttributeValue(XmlDocument document, string root, string node, string attribute)

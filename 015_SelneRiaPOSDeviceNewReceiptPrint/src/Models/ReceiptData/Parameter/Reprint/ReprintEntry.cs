@@ -274,8 +274,8 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter.Rep
             ExtendedBasePrice = PurchaseHistoryEntry.BasePrice * (decimal) PurchaseHistoryEntry.Quantity;
             WeightFromScale = 0;
             Taxable = (double) PurchaseHistoryEntry.SalesTax;
-            QuantityOnOrder = PurchaseHistoryEntry.QuantityOnOrder;
-            QuantityRTD = PurchaseHistoryEntry.QuantityRTD;
+            QuantityOnOrder = (double)PurchaseHistoryEntry.QuantityOnOrder;
+            QuantityRTD = (double)PurchaseHistoryEntry.QuantityRTD;
             QuantityPurchased = PurchaseHistoryEntry.Quantity;
             Tax = PurchaseHistoryEntry.SalesTax;
             TaxRate = $"{Transaction.ItemTax_GetTotalTaxRateByItemTaxId(PurchaseHistoryEntry.Item.TaxID)}";

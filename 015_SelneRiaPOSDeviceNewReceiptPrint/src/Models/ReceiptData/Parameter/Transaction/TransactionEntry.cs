@@ -239,7 +239,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter.Tra
             }
 
             NetTextInReceipt = transactionItem.IsTared ? " NET" : "";
-            Item.ItemType = transactionItem.Item.ItemType;
+            Item.ItemType = (ItemTypeEnum)transactionItem.Item.ItemType;
 
             if (transactionItem.Voucher != null)
             {

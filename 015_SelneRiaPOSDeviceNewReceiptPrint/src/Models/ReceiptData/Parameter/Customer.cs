@@ -1,22 +1,23 @@
-namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
+namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
 {
-    using SelneRia.POS.Receipt.Framework.Models.ReceiptData.Parameter;
-    using SelneRia.POS.Receipt.Helpers;
+    using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData.Parameter;
+    using SelneRia.POS.Device.NewReceiptPrinter.Helpers;
 
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using Core.Shared.Contracts.Models;
-    using SelneRia.POS.Receipt.Models.ReceiptData.Parameter.Enums;
+    using SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter.Enums;
 
     /// <summary>
     /// Receipt parameters for one customer. When built with an ICustomer, OnGetParameterValue
     /// copies its values in; when built without one, only empty addresses and receivable objects
     /// are created.
     /// </summary>
-    internal class Customer : ParameterBase
+    public class Customer : ParameterBase
     {
         private ICustomer _customer;
+        private IShippingAddress _shipToAddress;
 
         /// <summary>
         /// Leaves _customer null, so OnGetParameterValue takes the empty branch.
@@ -28,6 +29,14 @@ namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
         public Customer(ICustomer customer)
         {
             _customer = customer;
+        }
+
+        /// <summary>
+        /// Ships to the given address (the order's or the sale's); null keeps the customer's own.
+        /// </summary>
+        public Customer(ICustomer customer, IShippingAddress shipToAddress) : this(customer)
+        {
+            _shipToAddress = shipToAddress;
         }
 
         [ParameterValue]
@@ -320,6 +329,10 @@ namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
                 else
                 {
                     ShipToAddress = new Address();
+                }
+                if (_shipToAddress != null)
+                {
+                    ShipToAddress = new Address(_shipToAddress);
                 }
 
                 TaxExempt = _customer.TaxExempt;

@@ -1,14 +1,14 @@
-namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
+namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
 {
-    using SelneRia.POS.Receipt.Framework.Models.ReceiptData.Parameter;
-    using SelneRia.POS.Receipt.Helpers;
+    using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData.Parameter;
+    using SelneRia.POS.Device.NewReceiptPrinter.Helpers;
     using SelneRia.POS.Core.Shared.Contracts.Models;
 
     /// <summary>
     /// One receivable line, or just the payment and credit totals. With an IAccountReceivable the
     /// values are filled from it; without one, the values set directly by the caller are kept.
     /// </summary>
-    internal class CustomerAccountReceivable : ParameterBase
+    public class CustomerAccountReceivable : ParameterBase
     {
         private IAccountReceivable _accountReceivable;
 

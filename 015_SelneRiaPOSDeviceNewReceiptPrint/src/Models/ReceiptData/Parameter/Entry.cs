@@ -1,15 +1,13 @@
-namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
+namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
 {
-    using SelneRia.POS.Receipt.Framework.Models.ReceiptData.Parameter;
-    using SelneRia.POS.Receipt.Models.ReceiptData.Parameter.Collection;
-    using SelneRia.POS.Receipt.Models.ReceiptData.ReceiptData;
+    using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData.Parameter;
 
 
     /// <summary>
     /// One sale line on the receipt. The gift flag is fixed when the object is created and can only
     /// be read by derived types through IsGift.
     /// </summary>
-    internal class Entry : ParameterBase
+    public class Entry : ParameterBase
     {
         private readonly bool isGift;
 

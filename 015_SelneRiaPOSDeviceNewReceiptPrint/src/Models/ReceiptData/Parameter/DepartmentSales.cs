@@ -1,12 +1,12 @@
-namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
+namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
 {
-    using SelneRia.POS.Receipt.Framework.Models.ReceiptData.Parameter;
+    using SelneRia.POS.Device.NewReceiptPrinter.Framework.Models.ReceiptData.Parameter;
 
     /// <summary>
     /// A plain holder whose values are set by the caller. The percentage is kept both as text and
     /// as a decimal.
     /// </summary>
-    internal class DepartmentSales : ParameterBase
+    public class DepartmentSales : ParameterBase
     {
         [ParameterValue]
         public string Name { get; set; }
