@@ -15,6 +15,15 @@ namespace SelneRia.POS.Core.Shared.Enumerations
 
         CancelOrder,
         Pickup,
-        Order
+        Order,
+        Normal,
+        PickUp,
+        Delivery,
+        Shipping,
+        RecallReceipt,
+        PickUpReceipt,
+        Reprint,
+        Cancel,
+        Deposit,
     }
 }

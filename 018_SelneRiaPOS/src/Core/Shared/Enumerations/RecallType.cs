@@ -32,6 +32,13 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         VOID = VoidATransaction,
         OpenQuoteSale = WorkOrder + 1,
         CompleteReturn,
-        ImportRetailTransaction
+        ImportRetailTransaction,
+        NoRecall,
+        Normal,
+        PickUp,
+        RecallByOrderDelivery,
+        RecallByPickUp,
+        Refund,
+        Void,
     }
 }
