@@ -57,3 +57,92 @@ create table dbo.AuditLog (
     AdditionalInfo nvarchar(255) null,
     DBDateTime datetime not null
 )
+
+-- Physical inventory (092): the item columns that counts read and write, the items' aliases, the
+-- movements since a count (sales and returns, stock transfers), and the counts themselves.
+alter table dbo.Item add LastCounted datetime null
+alter table dbo.Item add Cost money not null default 0
+alter table dbo.Item add BinLocation nvarchar(20) null
+alter table dbo.Item add Inactive bit not null default 0
+alter table dbo.Item add SupplierID int null
+alter table dbo.Item add DBTimeStamp timestamp
+alter table dbo.TransactionEntry add Quantity float not null default 0
+alter table dbo.TransactionEntry add ReturnReasonCodeID int not null default 0
+
+create table dbo.Alias (
+    ID int identity(1,1) not null primary key,
+    ItemID int not null references dbo.Item (ID),
+    Alias nvarchar(25) not null,
+    DBTimeStamp timestamp
+)
+
+create table dbo.ReasonCode (
+    ID int identity(1,1) not null primary key,
+    Code nvarchar(17) not null,
+    Description nvarchar(30) null,
+    Type int not null default 0
+)
+
+create table dbo.Supplier (
+    ID int identity(1,1) not null primary key,
+    Code nvarchar(17) not null,
+    SupplierName nvarchar(30) null
+)
+
+create table dbo.SupplierList (
+    ID int identity(1,1) not null primary key,
+    ItemID int not null references dbo.Item (ID),
+    SupplierID int not null references dbo.Supplier (ID)
+)
+
+create table dbo.Configuration (
+    StoreID int not null
+)
+
+create table dbo.PhysicalInventory (
+    ID int identity(1,1) not null primary key,
+    Code nvarchar(20) not null,
+    Description nvarchar(50) null,
+    Status int not null default 0,
+    OpenTime datetime not null,
+    LastRefresh datetime null,
+    CloseTime datetime null
+)
+
+create table dbo.PhysicalInventoryEntry (
+    ID int identity(1,1) not null primary key,
+    PhysicalInventoryID int not null references dbo.PhysicalInventory (ID),
+    ItemID int not null references dbo.Item (ID),
+    StoreID int not null default 0,
+    CountTime datetime null,
+    QuantityCounted float not null default 0,
+    QuantityRefreshed float not null default 0,
+    QuantitySold float not null default 0,
+    QuantityReturned float not null default 0,
+    QuantityXferIn float not null default 0,
+    QuantityXferOut float not null default 0,
+    QuantityAdjusted float not null default 0,
+    QuantityToOffline float not null default 0,
+    QuantityFromOffline float not null default 0,
+    BinLocation nvarchar(20) null,
+    Price money not null default 0,
+    Cost money not null default 0,
+    ReasonCodeID int not null default 0
+)
+
+create table dbo.InventoryTransferLog (
+    ID int identity(1,1) not null primary key,
+    ItemID int not null,
+    DetailID int not null default 0,
+    StoreID int not null default 0,
+    CashierID int not null default 0,
+    ReasonCodeID int not null default 0,
+    ReferenceID int not null default 0,
+    ReferenceEntryID int not null default 0,
+    Quantity float not null default 0,
+    ComputedQuantity float not null default 0,
+    DateTransferred datetime not null,
+    Type int not null default 0,
+    Cost money not null default 0,
+    SyncGuid uniqueidentifier null
+)

@@ -16,7 +16,7 @@ namespace MELDADEX.Store.Core.EntityFramework.Models
     /// Kits are filled when they are asked for (RelatedItem), and a Department with no Id is created
     /// when the item is saved.
     /// </summary>
-    public class ItemModel
+    public partial class ItemModel
     {
         public int Id { get; set; }
         public string ItemLookupCode { get; set; }

@@ -58,6 +58,24 @@ namespace MELDADEX.Store.Core.EntityFramework.Services
             }
         }
 
+        /// <summary>
+        /// Runs a statement or procedure with SqlParameters (none when null); rows mapped as by ExecuteReader.
+        /// </summary>
+        public IList<T> QueryBy<T>(string commandText, CommandType commandType, SqlParameter[] parameters) =>
+            ExecuteReader<T>(commandText, commandType, parameters);
+
+        /// <summary>
+        /// Runs a statement whose row holds five records one after the other, each starting at a column
+        /// named splitOn; map joins the five into the result of the row.
+        /// </summary>
+        public IList<TReturn> Query<TFirst, TSecond, TThird, TFourth, TFifth, TReturn>(string sql, System.Func<TFirst, TSecond, TThird, TFourth, TFifth, TReturn> map, object anonParams, string splitOn)
+        {
+            using (var connection = OpenConnectionAsync().GetAwaiter().GetResult())
+            {
+                return connection.Query(sql, map, anonParams, splitOn: splitOn).ToList();
+            }
+        }
+
         public IList<T> ExecuteReader<T>(string commandText, CommandType commandType, SqlParameter[] parameters) =>
             ExecuteReaderAsync<T>(commandText, commandType, parameters).GetAwaiter().GetResult();
 

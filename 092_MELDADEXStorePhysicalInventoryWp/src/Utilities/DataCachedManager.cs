@@ -1,6 +1,7 @@
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Services;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.Base;
+using SelneRia.POS.Core.Shared.BaseClasses;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels;
 using System;
 using System.Collections.Generic;

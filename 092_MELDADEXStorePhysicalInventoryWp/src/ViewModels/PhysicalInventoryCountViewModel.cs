@@ -34,6 +34,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
     using System.Windows.Input;
     using System.Windows.Media;
     using System.Windows.Threading;
+    using PhysicalInventoryStatus = MELDADEX.Store.Core.EntityFramework.Enums.PhysicalInventoryStatus;
 
     public partial class PhysicalInventoryCountViewModel : BaseViewModel<PhysicalInventoryExtendedModel>
     {
@@ -1190,7 +1191,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
             // Per-item form of the commit. Each item is read, updated and logged one at a time,
             // and one event is raised per item.
             this.ExecuteOkCommand();
-            var appSession = (ApplicationSession)ServiceProvider.Instance.GetObject(typeof(ApplicationSession));
+            var appSession = (ApplicationSession)ServiceProvider.GetService(typeof(ApplicationSession));
             var invLogSavedList = new List<MELDADEX.APP.Core.Shared.Contracts.IInventoryTransferLog>();
             var updatedItemQuantityList = new List<CalculateModel>();
 
@@ -1244,7 +1245,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
             // Saves the header and entries first, so the entries stored in the database match the
             // sheet being committed.
             ExecuteOkCommand();
-            var appSession = (ApplicationSession)ServiceProvider.Instance.GetObject(typeof(ApplicationSession));
+            var appSession = (ApplicationSession)ServiceProvider.GetService(typeof(ApplicationSession));
             var invLogSavedList = new List<MELDADEX.APP.Core.Shared.Contracts.IInventoryTransferLog>();
             var updatedItemQuantityList = new List<CalculateModel>();
 

@@ -1,7 +1,3 @@
-using SelneRia.POS.Core.Shared.Base.Interface;
-using SelneRia.POS.Core.Shared.BOContracts;
-using SelneRia.POS.Core.Shared.BOObjects;
-using SelneRia.POS.Core.Shared.CoreProcess;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

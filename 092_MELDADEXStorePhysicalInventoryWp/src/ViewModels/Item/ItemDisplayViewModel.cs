@@ -1,5 +1,6 @@
 using SelneRia.POS.Core.Shared.Commands;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.Base;
+using SelneRia.POS.Core.Shared.BaseClasses;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.Factories;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.Models;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels.PhysicalInventory;

@@ -15,6 +15,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels.PhysicalInventory
     using MELDADEX.Store.Core.EntityFramework.Models;
     using MELDADEX.Store.PhysicalInventoryWpfDemo.DataAccess.Enums;
     using MELDADEX.Store.PhysicalInventoryWpfDemo.Factories;
+    using MELDADEX.Store.PhysicalInventoryWpfDemo.Models;
     using MELDADEX.Store.PhysicalInventoryWpfDemo.Models.PhysicalInventory;
 
     public class FileImportWizardViewModel : BaseViewModel

@@ -139,6 +139,11 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
 
         public bool IsLazyLoading { get; set; }
 
+        /// <summary>
+        /// The models that the last update of the cache read.
+        /// </summary>
+        public IList<Tinterface> UpdatedCachedModels { get; private set; } = new List<Tinterface>();
+
         #endregion
 
         #region Public Methods and Operators
@@ -219,13 +224,13 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
                 // The stamp is written as 16 hex digits so it compares as an 8-byte binary
                 // literal. For example, 255 becomes 0x00000000000000ff. Only rows with a newer
                 // stamp are fetched.
-                this.OnExecuteQuery(string.Format("SELECT * FROM {0} WHERE DBTimeStamp > 0x{1:x16}", this.TableName, this.LatestTimeStamp));
+                this.UpdatedCachedModels = this.OnExecuteQuery(string.Format("SELECT * FROM {0} WHERE DBTimeStamp > 0x{1:x16}", this.TableName, this.LatestTimeStamp))?.ToList() ?? new List<Tinterface>();
             }
             else
             {
                 // Without a timestamp column there is no way to tell which rows changed, so all
                 // rows are read.
-                this.OnExecuteQuery(string.Format("SELECT * FROM {0}", this.TableName));
+                this.UpdatedCachedModels = this.OnExecuteQuery(string.Format("SELECT * FROM {0}", this.TableName))?.ToList() ?? new List<Tinterface>();
             }
         }
 

@@ -57,5 +57,9 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
 
     public interface ICacheableFactory<Tinterface> : ICacheableFactory, IFactory<Tinterface>, IReadOnlyFactory<Tinterface> where Tinterface : ICacheableModel
     {
+        /// <summary>
+        /// The models that the last update of the cache (UpdateCached) read.
+        /// </summary>
+        System.Collections.Generic.IList<Tinterface> UpdatedCachedModels { get; }
     }
 }

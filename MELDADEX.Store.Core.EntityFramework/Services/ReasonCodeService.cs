@@ -1,0 +1,12 @@
+namespace MELDADEX.Store.Core.EntityFramework.Services
+{
+    /// <summary>
+    /// Reads dbo.ReasonCode.
+    /// </summary>
+    public class ReasonCodeService : BaseService
+    {
+        public ReasonCodeService(string connectionString) : base(connectionString)
+        {
+        }
+    }
+}
