@@ -11,7 +11,7 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using MELDADEX.Central.Communication.ObjectFactory;
 using MELDADEX.Central.Communication.Helpers;
-using MELDADEX.Central.Communications.Common.Helpers;
+using MELDADEX.SyncClientHelper.Helpers;
 
 namespace MELDADEXDemoCentralARSync
 {
@@ -54,7 +54,7 @@ namespace MELDADEXDemoCentralARSync
                     IAccountTranBase arTran = (IAccountTranBase)SelneRia.POS.Core.Shared.Services.ServiceProvider.Instance.GetService(typeof(IAccountTranBase));
                     if (arTran != null)
                     {
-                        string _rootPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Extensions\\MELDADEXDemoCentralARSync\\RuleFiles\\");
+                        string _rootPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Extensions", "MELDADEXDemoCentralARSync", "RuleFiles");
                         string ruleFile = string.Empty;
                         // Selects the one AR_Transaction row for the pending account transaction,
                         // which becomes the job's filter. For example, ID 42 gives "... WHERE [ID]
@@ -62,7 +62,7 @@ namespace MELDADEXDemoCentralARSync
                         string whereString = string.Format("SELECT TOP(1) * FROM [AR_Transaction] WHERE [ID] = {0}", arTran.ARTransactionID);
                     // Only PaymentOnAccount uses AR_Payment.xml. Every other transaction type uses
                     // the PaidOnAccount rule file.
-                    if (Transaction.Transaction_TransactionType == TransactionType.PaymentOnAccount)
+                    if (Transaction.Transaction_TransactionType == TransactionType.AccountPayment)
                     {
                         ruleFile = System.IO.Path.Combine(_rootPath, "PaymentOnAccount", "AR_Payment.xml");
                     }

@@ -107,6 +107,7 @@ namespace POSExtensions.Tests
 
         protected ICustomExtension Load(string folder)
         {
+            ServiceProvider.Instance.UnRegisterService(typeof(ITransaction));
             ServiceProvider.Instance.RegisterService(typeof(ITransaction), Transaction.Object);
             var loaded = ExtensionLoader.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Extensions", folder), null, ServiceProvider.Instance);
             return loaded.OfType<ICustomExtension>().Single();

@@ -324,7 +324,7 @@ namespace SelneRia.POS.Extensions.EReceipt.ViewModels
         {
             get
             {
-                if (Transaction.Configuration.Register.Printer1OptionsEnum == PrinterOptions.DoNotPrintReceipt)
+                if (Transaction.Configuration.Register.Printer1OptionsEnum == PrinterOptions.None)
                 {
                     return false;
                 }
@@ -349,7 +349,7 @@ namespace SelneRia.POS.Extensions.EReceipt.ViewModels
 
             get
             {
-                if (Transaction.Configuration.Register.Printer2OptionsEnum == PrinterOptions.DoNotPrintReceipt)
+                if (Transaction.Configuration.Register.Printer2OptionsEnum == PrinterOptions.None)
                 {
                     return false;
                 }

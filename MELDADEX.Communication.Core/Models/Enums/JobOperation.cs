@@ -17,6 +17,10 @@ namespace MELDADEX.Communication.Core.Models.Enums
         Delete = 4,
         InsertOrUpdate = Insert | Update,
         Replace = 8,
-        Change = 16
+        Change = 16,
+        /// <summary>
+        /// A job made of the rows that a query selects (a store's AR postings sent to central).
+        /// </summary>
+        Select = 32
     }
 }
