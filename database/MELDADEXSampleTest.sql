@@ -26,7 +26,13 @@ create table dbo.Item (
     Quantity float not null default 0,
     Price money not null default 0,
     DepartmentID int null references dbo.Department (ID),
-    CategoryID int null references dbo.Category (ID)
+    CategoryID int null references dbo.Category (ID),
+    LastCounted datetime null,
+    Cost money not null default 0,
+    BinLocation nvarchar(20) null,
+    Inactive bit not null default 0,
+    SupplierID int null,
+    DBTimeStamp timestamp
 )
 
 -- One component (ItemID) of a kit item (KitItemID).
@@ -46,7 +52,9 @@ create table dbo.TransactionEntry (
     ID int identity(1,1) not null primary key,
     TransactionNumber int not null references dbo.[Transaction] (TransactionNumber),
     ItemID int not null references dbo.Item (ID),
-    TransactionTime datetime not null
+    TransactionTime datetime not null,
+    Quantity float not null default 0,
+    ReturnReasonCodeID int not null default 0
 )
 
 create table dbo.AuditLog (
@@ -58,16 +66,8 @@ create table dbo.AuditLog (
     DBDateTime datetime not null
 )
 
--- Physical inventory (092): the item columns that counts read and write, the items' aliases, the
+-- Physical inventory (092; its item columns are above): the items' aliases, the
 -- movements since a count (sales and returns, stock transfers), and the counts themselves.
-alter table dbo.Item add LastCounted datetime null
-alter table dbo.Item add Cost money not null default 0
-alter table dbo.Item add BinLocation nvarchar(20) null
-alter table dbo.Item add Inactive bit not null default 0
-alter table dbo.Item add SupplierID int null
-alter table dbo.Item add DBTimeStamp timestamp
-alter table dbo.TransactionEntry add Quantity float not null default 0
-alter table dbo.TransactionEntry add ReturnReasonCodeID int not null default 0
 
 create table dbo.Alias (
     ID int identity(1,1) not null primary key,
