@@ -60,14 +60,14 @@ create table dbo.AuditLog (
 
 -- Physical inventory (092): the item columns that counts read and write, the items' aliases, the
 -- movements since a count (sales and returns, stock transfers), and the counts themselves.
-alter table dbo.Item add LastCounted datetime null
-alter table dbo.Item add Cost money not null default 0
-alter table dbo.Item add BinLocation nvarchar(20) null
-alter table dbo.Item add Inactive bit not null default 0
-alter table dbo.Item add SupplierID int null
-alter table dbo.Item add DBTimeStamp timestamp
-alter table dbo.TransactionEntry add Quantity float not null default 0
-alter table dbo.TransactionEntry add ReturnReasonCodeID int not null default 0
+alter table dbo.Item add LastCounted datetime null;
+alter table dbo.Item add Cost money not null default 0;
+alter table dbo.Item add BinLocation nvarchar(20) null;
+alter table dbo.Item add Inactive bit not null default 0;
+alter table dbo.Item add SupplierID int null;
+alter table dbo.Item add DBTimeStamp timestamp;
+alter table dbo.TransactionEntry add Quantity float not null default 0;
+alter table dbo.TransactionEntry add ReturnReasonCodeID int not null default 0;
 
 create table dbo.Alias (
     ID int identity(1,1) not null primary key,

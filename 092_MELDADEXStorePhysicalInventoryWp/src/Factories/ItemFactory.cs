@@ -73,8 +73,8 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.Factories
         /// </summary>
         protected override void OnUpdateCached()
         {
-            var query = HasDBTimestampColumn ? "SELECT * FROM Item WHERE DBTimeStamp > @LatestTimeStamp" : "SELECT * FROM Item";
-            AddModelsToCache(Read(query, new { LatestTimeStamp = BitConverter.GetBytes(LatestTimeStamp).Reverse().ToArray() }));
+            var query = HasDBTimestampColumn ? "SELECT * FROM Item WHERE CAST(DBTimeStamp AS bigint) > @LatestTimeStamp" : "SELECT * FROM Item";
+            AddModelsToCache(Read(query, new { LatestTimeStamp = (long)LatestTimeStamp }));
         }
 
         protected override IEnumerable<IItemDisplayModel> OnExecuteCacheQuery(string query = null)
