@@ -19,9 +19,29 @@ namespace MELDADEX.Store.Core.EntityFramework.Services
         }
 
         /// <summary>
-        /// The counts whose code is like the pattern (% and _ as in SQL LIKE).
+        /// The counts whose code is like the pattern (% and _ as in SQL LIKE), each with its entries, and
+        /// each entry with its item and the item's aliases.
         /// </summary>
-        public IList<PhysicalInventoryModel> GetMulti(string codePattern) => FindBy<PhysicalInventoryModel>("Code like @codePattern", new { codePattern });
+        public IList<PhysicalInventoryModel> GetMulti(string codePattern)
+        {
+            const string EntriesOfTheCounts = "PhysicalInventoryID in (select ID from dbo.PhysicalInventory where Code like @codePattern)";
+            const string ItemsOfTheCounts = "(select ItemID from dbo.PhysicalInventoryEntry where " + EntriesOfTheCounts + ")";
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                var counts = connection.Query<PhysicalInventoryModel>("select * from dbo.PhysicalInventory where Code like @codePattern", new { codePattern }).ToList();
+                var entries = connection.Query<PhysicalInventoryEntryModel>("select * from dbo.PhysicalInventoryEntry where " + EntriesOfTheCounts, new { codePattern }).ToList();
+                var items = connection.Query<ItemModel>("select * from dbo.Item where ID in " + ItemsOfTheCounts, new { codePattern }).ToDictionary(x => x.Id);
+                var aliases = connection.Query<ItemModel.AliasModel>("select * from dbo.Alias where ItemID in " + ItemsOfTheCounts, new { codePattern }).ToLookup(x => x.ItemId);
+                foreach (var item in items.Values)
+                {
+                    item.Aliases = aliases[item.Id].ToList();
+                }
+                entries.ForEach(entry => entry.Item = items.TryGetValue(entry.ItemId, out var item) ? item : null);
+                var entriesOfCount = entries.ToLookup(entry => entry.PhysicalInventoryId);
+                counts.ForEach(count => count.PhysicalInventoryEntries = entriesOfCount[count.Id].ToList());
+                return counts;
+            }
+        }
 
         /// <summary>
         /// The count with that id, without its entries; null when there is none.

@@ -102,6 +102,11 @@ namespace SmallPrograms.Tests
             Assert.All(entries, x => Assert.Equal("Garden", x.Item.Department.Name));
             Assert.Equal(12.0, first.QuantityRefreshed);
 
+            // The list's row of the count holds what the sheet opens for Edit: the entries and their items.
+            var listed = MainFactory.Instance.SearchPhysicalInventory(count.Code).Single().PhysicalInventoryEntries;
+            Assert.Equal(new[] { 4.0, 4.0 }, listed.Select(x => x.QuantityCounted));
+            Assert.Equal(2, listed.Single(x => x.ItemId == withAliases.Id).Item.Aliases.Count);
+
             var row = new PhysicalInventoryCountModel(first);
             Assert.Equal(4.0, row.QuantityCounted);
             Assert.Equal(withAliases.Id, row.Item.Id);

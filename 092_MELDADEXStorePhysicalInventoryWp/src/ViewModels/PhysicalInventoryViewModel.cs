@@ -472,7 +472,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
 
                     // One query loads the entries of all selected counts. Each count then gets its
                     // own subset by PhysicalInventoryId.
-                    IList<PhysicalInventoryEntryModel> allPhysicalInventoryEntries = MainFactory.Instance.StoreEntityFramework.PhysicalInventoryEntryService.FindBy<PhysicalInventoryEntryModel>("PhysicalInventoryID IN (" + string.Join(",", ids) + ")", null);
+                    IList<PhysicalInventoryEntryModel> allPhysicalInventoryEntries = MainFactory.Instance.GetPhysicalInventoryEntries(ids);
 
                     SelectedItems.Each(x => x.PhysicalInventoryModel.PhysicalInventoryEntries = allPhysicalInventoryEntries.Where(e => e.PhysicalInventoryId == x.PhysicalInventoryModel.Id).ToList());
                 }
