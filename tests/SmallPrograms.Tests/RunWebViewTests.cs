@@ -28,12 +28,12 @@ namespace SmallPrograms.Tests
         public RunWebViewTests()
         {
             Directory.CreateDirectory(_dir);
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(RuntimeKey, false);
         }
 
         public void Dispose()
         {
             Directory.Delete(_dir, true);
-            Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(RuntimeKey, false);
         }
 
         private static string Run(params string[] args)
