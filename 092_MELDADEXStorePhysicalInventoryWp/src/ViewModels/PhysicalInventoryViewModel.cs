@@ -1,19 +1,12 @@
-using SelneRia.POS.Core.Shared.Base.Interface;
 using SelneRia.POS.Core.Shared.Behaviors;
-using SelneRia.POS.Core.Shared.BOContracts;
-using SelneRia.POS.Core.Shared.BOObjects;
-using SelneRia.POS.Core.Shared.BOReports;
 using SelneRia.POS.Core.Shared.Commands;
-using SelneRia.POS.Core.Shared.CoreProcess;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Utilities;
 using MELDADEX.Store.Core.EntityFramework.Enums;
 using MELDADEX.Store.Core.EntityFramework.Extensions;
 using MELDADEX.Store.Core.EntityFramework.Models;
-using MELDADEX.Store.Core.EntityFramework.Queriable;
 using MELDADEX.Store.Core.EntityFramework.Services;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.Base;
-using MELDADEX.Store.PhysicalInventoryWpfDemo.BE;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.DataAccess.Enums;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.Models;
 using MELDADEX.Store.PhysicalInventoryWpfDemo.Utilities;
@@ -479,7 +472,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
 
                     // One query loads the entries of all selected counts. Each count then gets its
                     // own subset by PhysicalInventoryId.
-                    IList<PhysicalInventoryEntryModel> allPhysicalInventoryEntries = MainFactory.Instance.StoreEntityFramework.PhysicalInventoryEntryService.FindBy<PhysicalInventoryEntryModel>("PhysicalInventoryID IN (" + string.Join(",", ids) + ")", null);
+                    IList<PhysicalInventoryEntryModel> allPhysicalInventoryEntries = MainFactory.Instance.GetPhysicalInventoryEntries(ids);
 
                     SelectedItems.Each(x => x.PhysicalInventoryModel.PhysicalInventoryEntries = allPhysicalInventoryEntries.Where(e => e.PhysicalInventoryId == x.PhysicalInventoryModel.Id).ToList());
                 }

@@ -18,6 +18,10 @@ namespace MELDADEX.Communication.Core.Models.Enums
         InsertOrUpdate = Insert | Update,
         Replace = 8,
         Change = 16,
+        /// <summary>
+        /// A job made of the rows that a query selects (a store's AR postings sent to central).
+        /// </summary>
+        Select = 32,
         Added = Insert,
         Modified = Update
     }

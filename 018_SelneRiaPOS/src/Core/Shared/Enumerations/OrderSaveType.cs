@@ -13,6 +13,17 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     
         ConvertToWorkOrder,
 
-        CancelOrder
+        CancelOrder,
+        Pickup,
+        Order,
+        Normal,
+        PickUp,
+        Delivery,
+        Shipping,
+        RecallReceipt,
+        PickUpReceipt,
+        Reprint,
+        Cancel,
+        Deposit,
     }
 }
