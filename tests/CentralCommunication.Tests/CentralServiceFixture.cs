@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -9,18 +11,35 @@ using System.Threading.Tasks;
 using MELDADEX.Central.Communication.Central;
 using MELDADEX.Central.Communication.Central.ApiExtension.GV;
 using MELDADEX.Central.Communication.Central.ApiExtension.RA;
+using MELDADEX.Communication.Core.Helpers;
+using MELDADEX.Communication.Core.Models;
+using MELDADEX.Communication.Flash.Components;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace CentralCommunication.Tests
 {
     /// <summary>
     /// Starts the central communication service once, in this process, through its Main: a fresh
-    /// central database on the SQL Server stand-in, a config file with a free port, and an
-    /// extension folder holding the API extensions.
+    /// central database on the SQL Server stand-in with the stores its hub keeps vaults for (11,
+    /// 12, 14 and 15; 13 is inactive; 14 is not upgraded from the classic central), a config file
+    /// with a free port, and an extension folder holding the API and background extensions, each
+    /// background one in a folder of its own as its build leaves it.
     /// </summary>
     public sealed class CentralServiceFixture : IAsyncLifetime
     {
         public const string ServiceId = "5b1f7c2e-8d4a-4c4e-9a57-2f0e6c1d3a90";
+
+        /// <summary>
+        /// The background extensions' projects, by the folder their build goes to.
+        /// </summary>
+        private static readonly string[] BackgroundExtensions =
+        {
+            "057_MELDADEXCentralCommunicationCent", "003_MELDEZOCommunicationExtensionInt", "099_MELDADEXCentralCommunicationCent",
+            "045_MELDADEXCentralToolInitialSyncSe", "090_MELDADEXCentralToolConsistencyCh",
+        };
+
+        public string VaultFolder { get; private set; }
 
         public HttpClient Client { get; private set; }
 
@@ -36,11 +55,29 @@ namespace CentralCommunication.Tests
             {
                 File.Copy(assembly.Location, Path.Combine(extensions, Path.GetFileName(assembly.Location)));
             }
+            var root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", ".."));
+            foreach (var part in BackgroundExtensions)
+            {
+                var output = Path.Combine(root, part, "bin", "Debug", "net10.0");
+                foreach (var file in Directory.GetFiles(output, "*", SearchOption.AllDirectories))
+                {
+                    var target = Path.Combine(extensions, part, Path.GetRelativePath(output, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    File.Copy(file, target);
+                }
+            }
+            // The backward compatibility extension's settings: store 14 still takes its jobs from the
+            // classic holder; a round each second.
+            File.WriteAllText(Path.Combine(extensions, "521b9848-f964-4d0f-9e21-4a2f1fadb067.json"),
+                @"{ ""StoreConfigs"": [ { ""StoreId"": 14, ""Upgraded"": false } ], ""JobProcessInterval"": 1 }");
             Constants.ExtensionConfigFolder = extensions;
+            VaultFolder = Path.Combine(folder, "Vault");
+            Constants.VaultFolder = VaultFolder;
 
             var database = "MELDADEXCentral_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             CreateDatabase(database);
             ConnectionString = $"Data Source=127.0.0.1;Initial Catalog={database};User ID=sa;Password=MELDADEX;";
+            Execute("INSERT INTO Store (ID, Name) VALUES (11, 'North'), (12, 'South'), (14, 'Classic'), (15, 'Busy'); INSERT INTO Store (ID, Name, Inactive) VALUES (13, 'Closed', 1)");
 
             var port = FreePort();
             var config = Path.Combine(folder, "MELDEZOCentralHub.config");
@@ -89,6 +126,32 @@ namespace CentralCommunication.Tests
                 conn.Open();
                 return cmd.ExecuteScalar();
             }
+        }
+
+        /// <summary>
+        /// The business objects waiting in the hub's vault of a store, oldest first.
+        /// </summary>
+        public List<BusinessObject> Jobs(int storeId)
+        {
+            var vault = new MELDADEXFlashVault(new Destination(storeId), Path.Combine(VaultFolder, storeId.ToString()));
+            return vault.GetTopAvailableBO(int.MaxValue).Select(o => JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress(o.Data))).ToList();
+        }
+
+        /// <summary>
+        /// The probe's result once it has one (not null or false), tried for up to 20 seconds.
+        /// </summary>
+        public static async Task<T> WaitFor<T>(Func<T> probe)
+        {
+            for (var i = 0; i < 200; i++)
+            {
+                var result = probe();
+                if (result != null && !Equals(result, false))
+                {
+                    return result;
+                }
+                await Task.Delay(100);
+            }
+            throw new TimeoutException("The service did not get there.");
         }
 
         private static void CreateDatabase(string database)

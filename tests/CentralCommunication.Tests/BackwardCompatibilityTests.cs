@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using MELDADEX.Communication.Core.Helpers;
+using MELDADEX.Communication.Core.Models;
+using MELDADEX.Communication.Flash.Components;
+using MELDADEX.Communication.Flash.Models.VaultEntries;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace CentralCommunication.Tests
+{
+    /// <summary>
+    /// The backward compatibility extension (099) as the service runs it: a store not yet upgraded
+    /// (14) takes its jobs from the classic holder, dbo.CentralHolderUpstream, and an upgraded one
+    /// (11) from its vault.
+    /// </summary>
+    [Collection("central service")]
+    public class BackwardCompatibilityTests
+    {
+        private readonly CentralServiceFixture service;
+
+        public BackwardCompatibilityTests(CentralServiceFixture service)
+        {
+            this.service = service;
+        }
+
+        [Fact]
+        public async Task Jobs_go_to_the_classic_holder_for_a_classic_store_and_back_to_the_vault_for_an_upgraded_one()
+        {
+            var toClassic = Guid.NewGuid();
+            var vault = new MELDADEXFlashVault(new Destination(14), Path.Combine(service.VaultFolder, "14"));
+            vault.Insert(new BusinessObjectHolder { SyncGuid = toClassic, Destination = new Destination(14) }.Assign(new BusinessObject { SyncGuid = toClassic, Name = "To the classic store" }));
+            var toFlash = Guid.NewGuid();
+            var classic = JsonConvert.SerializeObject(new DataRootObject { Data = JsonConvert.SerializeObject(new BusinessObject { SyncGuid = toFlash, Name = "From the classic central" }), Version = 2 });
+            service.Execute($"INSERT INTO CentralHolderUpstream (StoreID, Date, Job, SyncGuid) VALUES (11, GETDATE(), '{DataStringHelper.Compress(classic)}', '{toFlash}')");
+
+            var job = (string)await CentralServiceFixture.WaitFor(() => service.Scalar($"SELECT Job FROM CentralHolderUpstream WHERE SyncGuid = '{toClassic}' AND StoreID = 14") as string);
+            await CentralServiceFixture.WaitFor(() => service.Jobs(11).FirstOrDefault(o => o.SyncGuid == toFlash));
+
+            Assert.Equal("To the classic store", JsonConvert.DeserializeObject<BusinessObject>(job).Name);
+            Assert.Empty(vault.GetTopAvailableBO(10));
+            Assert.Equal(0, Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM CentralHolderUpstream WHERE SyncGuid = '{toFlash}'")));
+        }
+    }
+}
