@@ -1,6 +1,5 @@
 namespace SelneRia.POS.Models.Transaction
 {
-    using SelneRia.POS.Core.GlobalModels;
     using SelneRia.POS.Core.Shared.BaseClasses;
     using SelneRia.POS.Core.Shared.Contracts.Models;
 

@@ -1,4 +1,3 @@
-using SelneRia.POS.Core.Shared.Configuration;
 using MELDADEX.Framework.Structural;
 
 namespace SelneRia.POS.Models.Transaction

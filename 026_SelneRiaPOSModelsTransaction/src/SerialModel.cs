@@ -1,6 +1,5 @@
 namespace SelneRia.POS.Models.Transaction
 {
-    using SelneRia.POS.Core.GlobalModels;
 
     /// <summary>
     /// Summary description for SerialModel.

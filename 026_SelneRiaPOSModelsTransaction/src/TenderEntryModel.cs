@@ -733,6 +733,11 @@ namespace SelneRia.POS.Models.Transaction
             }
         }
 
+        public ITenderEntry Clone()
+        {
+            return (ITenderEntry)MemberwiseClone();
+        }
+
         [Obsolete("Not used, remains for compatibility only")]
         public void NotifyAll()
         {

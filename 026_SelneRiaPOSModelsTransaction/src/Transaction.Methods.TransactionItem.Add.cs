@@ -4,16 +4,10 @@ using System.Linq;
 using System.Windows;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Helpers;
-using SelneRia.POS.Core.Services;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Contracts.Base.Domain;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Views;
-using SelneRia.POS.Core.Views.Dialogs.Security;
-using SelneRia.POS.Models.Transaction.Discount;
-using SelneRia.POS.Models.Transaction.Discount.Tools;
 using SelneRia.POS.Models.Transaction.Factories;
 
 namespace SelneRia.POS.Models.Transaction
@@ -157,7 +151,7 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         /// <param name="item">the item</param>
         /// <param name="quantity">the quantity</param>
-        public ITransactionItem TransactionItem_Add(IItem item, double quantity = 1, bool isCheckOutOfStockItem = true, bool isIgnoreRollUp = true)
+        public ITransactionItem TransactionItem_Add(IItem item, double quantity, bool isCheckOutOfStockItem = true, bool isIgnoreRollUp = true)
         {
             if (isCheckOutOfStockItem)
             {

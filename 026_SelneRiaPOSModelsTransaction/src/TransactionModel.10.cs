@@ -14,7 +14,6 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Helper;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Models.Transaction.Factories;

@@ -3,23 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
-using SelneRia.POS.Core.Shared.Configurations.Constant;
-using SelneRia.POS.Core.Shared.Configurations.Enums.Config;
-using SelneRia.POS.Core.Shared.Configurations.Interfaces.Messages;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.Models.Button;
-using SelneRia.POS.Core.Shared.Contracts.Models.History;
-using SelneRia.POS.Core.Shared.Dto.Pos;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Service.Caching;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.Service.Pricing;
-using SelneRia.POS.Core.Shared.Service.Resource;
-using SelneRia.POS.Core.Shared.Service.Session;
-using SelneRia.POS.Models.Transaction.Factormail;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Models.Transaction.Factories.TenderMedia;
-using SelneRia.POS.Models.Transaction.Model_Input_Dialogs;
 
 namespace SelneRia.POS.Models.Transaction
 {
@@ -730,7 +717,7 @@ namespace SelneRia.POS.Models.Transaction
         private Tuple<decimal, PriceSource> Item_GetEffectivePrice_ForSchemaDicountLevel0(IItem item)
         {
             // This passes false for isEmployeeDiscountLevel and gives no default price.
-            return Item_GetEffectivePrice_Process(item, PriceCalculationRule.Undefined, null, isEmployeeDiscountLevel: false);
+            return Item_GetEffectivePrice_Process(item, PriceCalculationRule.Undefined, null);
         }
 
         #region Private member

@@ -9,21 +9,12 @@ using System.ComponentModel.Composition;
 using SelneRia.POS.Core.Shared.Extensions;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using SelneRia.POS.ThreadedDialog;
-using SelneRia.POS.Models.Transaction.Models;
 
 using SelneRia.POS.Resources;
-using SelneRia.POS.Models.Transaction.Landing;
-using SelneRia.POS.Models.Transaction.Models.Storage;
-using MELDADEX.Framework.Logging;
-using MELDADEX.Framework.CrossCutting.DateTime;
 using System.IO.Compression;
 using System.Xml.Serialization;
-using SelneRia.POS.Core.Shared.Extensions.CompilerServices;
-using SelneRia.POS.Core.Shared.Contracts.DataAccess.Managers;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Core.Shared.Enumerations;
-using MELDADEX.Framework.Data;
 using System.Windows.Threading;
 
 namespace SelneRia.POS.Models.Transaction

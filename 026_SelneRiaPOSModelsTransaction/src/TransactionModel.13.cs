@@ -10,7 +10,6 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Models.Configuration;
 using SelneRia.POS.Models.Transaction.Factories;
 using SelneRia.POS.Resources;
 
@@ -222,8 +221,8 @@ namespace SelneRia.POS.Models.Transaction
                 isIncreaseItemQuantity);
         }
 
-        public bool TransactionItem_InvokeOutOfStockDialog(IItem item, double requestedQuantity = 1.00,
-           bool isIncreaseItemQuantity = false,
+        public bool TransactionItem_InvokeOutOfStockDialog(IItem item, double requestedQuantity,
+           bool isIncreaseItemQuantity,
            ITransactionItem currentTransactionItem = null)
         {
             return TransactionItem_InvokeOutOfStockDialog(item, requestedQuantity, null, PriceSource.Database, true,

@@ -7,23 +7,10 @@ using System.Linq;
 using System.Windows.Threading;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.ValueTypes;
 using SelneRia.POS.Core.Shared.Extensions;
 using System.ComponentModel.DataAnnotations;
-using SelneRia.POS.Core.Shared.Classes;
-using SelneRia.POS.Core.Shared.Constants;
-using SelneRia.POS.Core.Shared.Contracts.Repositories;
 using SelneRia.POS.Core.Shared.Contracts.Services;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Events;
-using SelneRia.POS.Core.Shared.Extensions.ReflectionExtensions;
-using SelneRia.POS.Core.Shared.Helpers.ServiceHelpers.Printers;
-using SelneRia.POS.Core.Shared.SerializableEntities;
-using SelneRia.POS.Localization;
-using RR.ProdLicense.Rules.Extension.AgeChecking;
-using RR.ProdLicense.Rules.Extension.AgeChecking.Enum;
-using SelneRia.POS.Core.Shared.Exceptions.General;
-using SelneRia.POS.Resources.Constants;
 
 #endregion
 

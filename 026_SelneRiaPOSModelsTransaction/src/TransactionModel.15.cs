@@ -1,10 +1,6 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Constants;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.EventContractuals;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Logging;
-using SelneRia.POS.Core.Shared.Manager;
 using System;
 using System.Collections.Generic;
 using System.Linq;

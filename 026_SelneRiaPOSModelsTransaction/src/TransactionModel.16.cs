@@ -2,9 +2,7 @@ using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.EventArgs;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Models.Transaction.Validators;
 using SelneRia.POS.Resources;
 using System;
 using System.Collections.Generic;
@@ -14,13 +12,9 @@ using System.Linq;
 using System.Windows;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Structs;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core;
-using SelneRia.POS.Core.Controllers;
-using SelneRia.POS.Core.Configurations;
 using SelneRia.POS.Core.Helpers;
-using SelneRia.POS.Models.Transaction.Contexts;
 
 
 #pragma warning disable 1591
@@ -286,7 +280,7 @@ namespace SelneRia.POS.Models.Transaction
 
             foreach (var tax in transactionItem.TransactionSalesTaxCollection)
             {
-                ITransactionSalesTax newTax = new Entities.TransactionSalesTax();
+                ITransactionSalesTax newTax = new TransactionSalesTax();
                 newTax.CopyFrom(tax);
                 newTax.Amount = tax.Amount;
                 newTax.TaxableAmount = tax.TaxableAmount;

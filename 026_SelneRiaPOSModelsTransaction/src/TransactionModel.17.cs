@@ -4,13 +4,8 @@ using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.EventArguments;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Extensions;
-using SelneRia.POS.Models.Base.Extensions;
-using SelneRia.POS.Models.SmallModels;
-using SelneRia.POS.Models.Transaction.Data.Tpl.Query.Customer;
 using SelneRia.POS.Models.Transaction.Extensions;
 using SelneRia.POS.Models.Transaction.Factories;
 using SelneRia.POS.Models.Transaction.Helpers;
@@ -465,7 +460,7 @@ namespace SelneRia.POS.Models.Transaction
     public void DiscountTransaction_SetNoDiscount()
     {
       // Clearing the discount passes zero and no reason code.
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.NoDiscount, decimal.Zero, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.NoDiscount, decimal.Zero, (IReasonCode)null);
     }
 
     /*********************Discount Transaction**********************/
@@ -476,7 +471,7 @@ namespace SelneRia.POS.Models.Transaction
     /// <param name="discountPercentage">The discount percentage.</param>
     public void DiscountTransaction_SetMarkupFromCost(decimal discountPercentage)
     {
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.MarkupFromCost, discountPercentage, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.MarkupFromCost, discountPercentage, (IReasonCode)null);
     }
 
     /// <summary>
@@ -485,7 +480,7 @@ namespace SelneRia.POS.Models.Transaction
     /// <param name="discountPercentage">The discount percentage.</param>
     public void DiscountTransaction_SetPriceLevelDefault(decimal discountPercentage)
     {
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.PriceLevelDefault, discountPercentage, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.PriceLevelDefault, discountPercentage, (IReasonCode)null);
     }
 
     /// <summary>
@@ -494,7 +489,7 @@ namespace SelneRia.POS.Models.Transaction
     /// <param name="discountPercentage">The discount percentage.</param>
     public void DiscountTransaction_SetProfitMargin(decimal discountPercentage)
     {
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.ProfitMargin, discountPercentage, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.ProfitMargin, discountPercentage, (IReasonCode)null);
     }
 
     /// <summary>
@@ -503,7 +498,7 @@ namespace SelneRia.POS.Models.Transaction
     /// <param name="discountPercentage">The discount percentage.</param>
     public void DiscountTransaction_SetFromMinimumPrice(decimal discountPercentage)
     {
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.DiscountFromMinimumPrice, discountPercentage, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.DiscountFromMinimumPrice, discountPercentage, (IReasonCode)null);
     }
 
     /// <summary>
@@ -512,7 +507,7 @@ namespace SelneRia.POS.Models.Transaction
     /// <param name="discountPercentage">The discount percentage.</param>
     public void DiscountTransaction_SetFromRetailPrice(decimal discountPercentage)
     {
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.DiscountFromRetailPrice, discountPercentage, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.DiscountFromRetailPrice, discountPercentage, (IReasonCode)null);
     }
 
     /// <summary>
@@ -521,7 +516,7 @@ namespace SelneRia.POS.Models.Transaction
     public void DiscountTransaction_SetPriceLevelA()
     {
       // Price levels A to C carry no percentage, so zero is passed.
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.PriceLevelA, 0, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.PriceLevelA, 0, (IReasonCode)null);
     }
 
     /// <summary>
@@ -529,7 +524,7 @@ namespace SelneRia.POS.Models.Transaction
     /// </summary>
     public void DiscountTransaction_SetPriceLevelB()
     {
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.PriceLevelB, 0, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.PriceLevelB, 0, (IReasonCode)null);
     }
 
     /// <summary>
@@ -537,7 +532,7 @@ namespace SelneRia.POS.Models.Transaction
     /// </summary>
     public void DiscountTransaction_SetPriceLevelC()
     {
-      this.DiscountTransaction_SetDiscount(TransactionDiscountType.PriceLevelC, 0, null);
+      this.DiscountTransaction_SetDiscount(TransactionDiscountType.PriceLevelC, 0, (IReasonCode)null);
     }
 
     /// <summary>

@@ -9,18 +9,12 @@ using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Events;
 using MELDADEX.ProdLicense.Rules;
 using SelneRia.POS.Resources;
 using System.Windows;
-using SelneRia.POS.Core.Shared.MessageControlData;
-using SelneRia.POS.Core.Shared.Model;
 using MELDADEX.Framework;
 using System.Transactions;
-using SelneRia.POS.Core.Shared.Logging;
 using Newtonsoft.Json;
-using MELDADEX.Framework.License;
-using MELDADEX.Framework.License.LicenseSpring;
 using LicenseSpring;
 
 namespace SelneRia.POS.Models.Transaction

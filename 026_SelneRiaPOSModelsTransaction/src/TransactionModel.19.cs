@@ -9,22 +9,11 @@ using SelneRia.POS.Core;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Contracts.Dialogs;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.PopUpScreens;
-using SelneRia.POS.Core.Shared.Contracts.Presenters;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Gui_Framework;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.PopUpScreens;
-using SelneRia.POS.Core.Shared.PopUpScreens.ModalDialog;
-using SelneRia.POS.Core.Shared.Utilities.Notifications;
-using SelneRia.POS.Models.Shared;
-using MELDADEX.Framework.Logging;
 using SelneRia.POS.Resources;
-using SelneRia.POS.ViewInterfaces.IView;
-using SelneRia.POS.ViewInterfaces;
 
 
 namespace SelneRia.POS.Models.Transaction
@@ -655,12 +644,12 @@ namespace SelneRia.POS.Models.Transaction
 
         public void DiscountCurrentItem_PriceOverride(decimal newPrice)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByPriceOverride, newPrice, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByPriceOverride, newPrice, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetAmountFromCurrentPrice(decimal amount)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByAmountBelowPrice, amount, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByAmountBelowPrice, amount, (IReasonCode)null);
         }
 
         /// <summary>
@@ -706,37 +695,37 @@ namespace SelneRia.POS.Models.Transaction
 
         public void DiscountCurrentItem_SetPercentFromCurrentPrice(decimal discountPercent)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByPercentMarkupFromCost, discountPercent, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByPercentMarkupFromCost, discountPercent, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetRiceLevelA(decimal discountPercent)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelA, discountPercent, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelA, discountPercent, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetRiceLevelB(decimal discountPercent)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelB, discountPercent, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelB, discountPercent, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetRiceLevelC(decimal discountPercent)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelC, discountPercent, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelC, discountPercent, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetRiceLevelDefault(decimal discountPercent)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelDefault, discountPercent, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelDefault, discountPercent, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetPercentFromRetailPrice(decimal discountPercent)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByPercentBelowPrice, discountPercent, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByPercentBelowPrice, discountPercent, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetMarkupFromCost(decimal discountPercent)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByMarkupFromCost, discountPercent, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByMarkupFromCost, discountPercent, (IReasonCode)null);
         }
 
         /// <summary>
@@ -744,12 +733,12 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         public void DiscountCurrentItem_SetNoDiscount()
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.NoDiscount, 0.0m, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.NoDiscount, 0.0m, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetProfitMargin(decimal discountPercent)
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByProfitMargin, discountPercent, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ByProfitMargin, discountPercent, (IReasonCode)null);
         }
 
         /// <summary>
@@ -758,22 +747,22 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         public void DiscountCurrentItem_SetPriceLevelA()
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelA, decimal.MinusOne, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelA, decimal.MinusOne, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetPriceLevelB()
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelB, decimal.MinusOne, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelB, decimal.MinusOne, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetPriceLevelC()
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelC, decimal.MinusOne, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelC, decimal.MinusOne, (IReasonCode)null);
         }
 
         public void DiscountCurrentItem_SetPriceLevelDefault()
         {
-            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelDefault, decimal.MinusOne, null);
+            TransactionItem_SetDiscount(SelectedItem, DiscountItemMethod.ApplyPriceLevelDefault, decimal.MinusOne, (IReasonCode)null);
         }
     }
 }

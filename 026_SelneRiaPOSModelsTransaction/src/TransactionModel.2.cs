@@ -1,17 +1,13 @@
 using SelneRia.POS.Contracts;
-using SelneRia.POS.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Service.Caching;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Models.BaseClasses;
 using SelneRia.POS.Models.Transaction.Factories;
 using SelneRia.POS.Models.Transaction.TransactionEvents;
-using SelneRia.POS.Resources.Resx;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -9,7 +9,6 @@ using System.Transactions;
 using System.Windows;
 using SelneRia.POS.Core;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.Enumerations;
 using SelneRia.POS.Core.Model;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;

@@ -238,7 +238,7 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     var acceptance = this.GetCurrentTransactionItemView();
 
-                    foreach (var transactionItem in acceptance)
+                    foreach (ITransactionItem transactionItem in acceptance)
                     // Changes at 3.1.3 - Order Concurency -> Create new OrderEntryModel and save it to DB for any ItemType (include NonStock) instead of Update the current 
                     {
                         // A line already linked to an order entry reloads and updates that entry;

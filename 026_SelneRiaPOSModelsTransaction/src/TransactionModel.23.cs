@@ -9,8 +9,6 @@ using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Utilities;
 using MELDADEX.Framework.Extensions;
-using MELDADEX.Framework.License;
-using MELDADEX.Framework.License.LicenseSpring;
 using SelneRia.POS.Models.Transaction.Factories;
 using Extensions = SelneRia.POS.Models.Transaction.Extensions;
 using SelneRia.POS.Resources;

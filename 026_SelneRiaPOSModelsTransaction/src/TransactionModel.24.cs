@@ -1,18 +1,9 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Classes;
-using SelneRia.POS.Core.Shared.Contracts.Actions;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers.Database;
-using SelneRia.POS.Core.Shared.Helpers.Estimating;
-using SelneRia.POS.Core.Shared.Helpers.Logging;
-using SelneRia.POS.Core.Shared.Helpers.POS;
-using SelneRia.POS.Core.Shared.Helpers.Tax;
-using SelneRia.POS.Core.Shared.Helpers.Validation;
-using SelneRia.POS.Core.Shared.Threading;
 using SelneRia.POS.Core.Model;
-using SelneRia.POS.Core.GlobalModels;
 using SelneRia.POS.Resources;
 using SelneRia.POS.Core.Shared;
 using System;
@@ -21,8 +12,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Models.Transaction.Services;
-using SelneRia.POS.Core.Shared.Helpers.DBVersion;
 using System.Threading.Tasks;
 using System.Transactions;
 

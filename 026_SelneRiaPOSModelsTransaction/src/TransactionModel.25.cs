@@ -12,23 +12,11 @@ namespace SelneRia.POS.Models.Transaction
     using Core.Shared.Enumerations;
     using Core.Shared.Extensions;
     using Core.Shared.Helpers.Database;
-    using GlobalResources;
     using SelneRia.POS.Core.Model;
-    using SelneRia.POS.Core.GlobalModels;
-    using SelneRia.POS.Core.GlobalModels.Models;
-    using SelneRia.POS.Core.Model.PromoQuantity;
-    using SelneRia.POS.Core.Model.PromoRewardWincor;
-    using SelneRia.POS.Core.Model.PromotionDynamicScheduling;
     using SelneRia.POS.Core.Shared;
     using SelneRia.POS.Models.Transaction.Factories;
 
-    /// <summary>
-    /// CreationPolicy.Shared makes MEF hand every importer of ITransaction within a container this
-    /// single instance.
-    /// </summary>
-    [Export(typeof(ITransaction))]
-    [PartCreationPolicy(CreationPolicy.Shared)]
-    public class TransactionModel : BaseModel, ITransaction
+    public partial class TransactionModel : BaseModel, ITransaction
     {
         /// <summary>
         /// Post new order from recall for pick-up order

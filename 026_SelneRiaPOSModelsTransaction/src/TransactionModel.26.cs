@@ -5,12 +5,8 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Format;
-using SelneRia.POS.Core.Shared.Frameworks.Log;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Services;
-using SelneRia.POS.Managers;
-using SelneRia.POS.Models.INV;
 using SelneRia.POS.Models.Transaction.Factories;
 using SelneRia.POS.Resources;
 using System;
@@ -250,7 +246,7 @@ namespace SelneRia.POS.Models.Transaction
                 // tender's RoundToValue, when the tender is found and that value is positive.
                 if (tender != null && tender.RoundToValue > 0)
                 {
-                    rtotal = Helpers.POSValueHelper.RoundToNearest(rtotal, tender.RoundToValue);
+                    rtotal = POSValueHelper.RoundToNearest(rtotal, tender.RoundToValue);
                 }
                 if (amount >= rtotal)
                 {

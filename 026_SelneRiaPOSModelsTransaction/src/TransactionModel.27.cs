@@ -3,7 +3,6 @@ namespace SelneRia.POS.Models.Transaction
     using Core.Shared.Contracts.Models;
     using Core.Shared.Enumerations;
     using SelneRia.POS.Core.Shared.BaseClasses;
-    using SelneRia.POS.Core.Shared.Events;
     using SelneRia.POS.Core.Shared.Extensions;
     using SelneRia.POS.Models.Transaction.Factories;
     using System;
@@ -308,7 +307,7 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         private void ItemTax_ApplyToItem_Process(IItemTax itemTax, ITransactionItem transactionItem, IReasonCode reasonCode = null, bool canShowReasonCode = true, bool isTaxableChecking = true)
         {
-            ItemTax_ApplyItemTaxForItem(transactionItem, itemTax, isRecalculate: false, isTaxableChecking: isTaxableChecking, recalculateTax: false);
+            ItemTax_ApplyItemTaxForItem(transactionItem, itemTax, isTaxableChecking: isTaxableChecking);
             if (reasonCode != null)
             {
                 ReasonCode_ApplyReasonCodeForItem(transactionItem, reasonCode);
@@ -341,7 +340,7 @@ namespace SelneRia.POS.Models.Transaction
             for (int i = 0; i < transactionItems.Count; i++)
             {
                 ITransactionItem ti = transactionItems[i];
-                ItemTax_ApplyItemTaxForItem(ti, itemTax, isRecalculate: false, recalculateTax: false, isTaxableChecking: true);
+                ItemTax_ApplyItemTaxForItem(ti, itemTax, isTaxableChecking: true);
                 OnItemTaxEvent_Changed(ti, itemTax);
                 OnItemEvent_Changed(ti);
             }

@@ -6,33 +6,18 @@ using System.Linq;
 using System.Windows;
 using System.ComponentModel.Composition;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.BaseViews.Interfaces;
 using SelneRia.POS.Core.Model;
-using SelneRia.POS.Core.Presenters;
-using SelneRia.POS.Core.Presenters.Interfaces;
-using SelneRia.POS.Core.RuleManagement.Extensions;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Constants;
-using SelneRia.POS.Core.Shared.Contracts.CPOS.Models;
-using SelneRia.POS.Core.Shared.Contracts.CPOS.Views;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Events;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.ExtensionMethod;
 using SelneRia.POS.Models.Transaction.Factories;
 using MELDADEX.Framework;
-using SelneRia.POS.Services;
 using SelneRia.POS.Resources;
-using Order.POS.UI.Presenters;
 using System.Transactions;
-using SelneRia.POS.Services.Enumerations;
-using SelneRia.POS.Services.Manager.Connection;
-using RR.ProdLicense.Rules.Constants;
-using MELDADEX.Framework.License;
 
 namespace SelneRia.POS.Models.Transaction
 {

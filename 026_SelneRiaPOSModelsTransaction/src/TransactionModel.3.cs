@@ -701,16 +701,16 @@ namespace SelneRia.POS.Models.Transaction
         {
             if (orderNumber == null)
             {
-                OnOrderEvent_InvokeRecallDialog(orderType);
+                OnOrderEvent_InvokeRecallDialog((TransactionType)orderType);
                 return;
             }
             var order = Order_GetByID(orderNumber.Value);
             if (order == null)
             {
-                OnOrderEvent_InvokeRecallDialog(orderType);
+                OnOrderEvent_InvokeRecallDialog((TransactionType)orderType);
                 return;
             }
-            Order_SelectOrderOnRecallForTransactionType(order, orderType);
+            Order_SelectOrderOnRecallForTransactionType(order, (TransactionType)orderType);
         }
         /// <summary>
         /// Only acts on a recalled order. Any other transaction makes this a no-op.

@@ -7,22 +7,10 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Transactions;
-using SelneRia.POS.Core.GlobalModels;
-using SelneRia.POS.Core.Interface;
 using SelneRia.POS.Core.Model;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Base.Model;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Configuration;
-using SelneRia.POS.Core.Shared.Configuration.AppConfig;
-using SelneRia.POS.Core.Shared.Configuration.EnvConfig;
-using SelneRia.POS.Core.Shared.Configuration.LocalConfig;
-using SelneRia.POS.Core.Shared.Configuration.SendConfiguration;
-using SelneRia.POS.Core.Shared.Configuration.SiteDetails;
-using SelneRia.POS.Core.Shared.Configuration.TaxConfig;
-using SelneRia.POS.Core.Shared.Contracts.Command;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.Repositories;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers.Database;
@@ -241,7 +229,7 @@ namespace SelneRia.POS.Models.Transaction
                 List<ISerial> updatingSerialList = new List<ISerial>();
                 Dictionary<IItem, double> updatingOnlineItemModelCollection = new Dictionary<IItem, double>();
 
-                foreach (var transactionItem in GetCurrentTransactionItemView())
+                foreach (ITransactionItem transactionItem in GetCurrentTransactionItemView())
                 {
                     var purchaseHistoryEntry = new PurchaseHistoryEntryModel();
                     purchaseHistoryEntry.TransactionItem = transactionItem;

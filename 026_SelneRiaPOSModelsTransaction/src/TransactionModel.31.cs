@@ -15,28 +15,12 @@ using SelneRia.POS.Core.Model;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.UI;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Helpers.Database;
-using SelneRia.POS.Core.Shared.Service.CustomException;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.Statics;
-using SelneRia.POS.Models.CustomerLoyalty;
-using SelneRia.POS.Models.CustomerLoyalty.Models;
-using SelneRia.POS.Models.Main.Factories;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Models.Transaction.Forms;
-using SelneRia.POS.Models.Transaction.Helpers;
-using SelneRia.POS.Models.Transaction.Sync;
-using SelneRia.POS.Models.Transaction.Sync.Response;
-using SelneRia.POS.Repository.Helpers.Common.Helper;
-using SelneRia.POS.Repository.ItemLookUpCode;
-using SelneRia.POS.Repository.Main;
-using SelneRia.POS.Repository.PurchaseHIstoryEntries;
-using SelneRia.POS.Repository.PurchaseHistory;
-using SelneRia.POS.Repository.Reconciliations;
 using SelneRia.POS.Resources;
 using ExtendedXmlSerializer = SelneRia.POS.Core.Shared.Helpers.ExtendedXmlSerializer;
 
@@ -664,7 +648,7 @@ namespace SelneRia.POS.Models.Transaction
         }
 
 
-        private RHException CreateRHException(string message, string exception, object errorData)
+        private RHException CreateRHException(string message, string exception, object errorData = null)
         {
             RHException model = new RHException();
             model.ErrorMessage = message;

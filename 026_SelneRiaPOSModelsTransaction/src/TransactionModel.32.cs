@@ -8,10 +8,8 @@ using System.Windows;
 using System.Xml.Serialization;
 using SelneRia.POS.Core;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.BaseModels;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Contracts.Attributes;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Services;
@@ -185,7 +183,7 @@ namespace SelneRia.POS.Models.Transaction
                     }
 
                     // create voucherEntryModel
-                    IVoucherEntry voucherEntryModel = new Core.GlobalModels.VoucherEntry();
+                    IVoucherEntry voucherEntryModel = new VoucherEntry();
                     // The tendered amount is subtracted, so the entry records the redemption as a
                     // reduction of the voucher.
                     voucherEntryModel.Amount = voucherEntryModel.Amount - voucherTender.Amount;

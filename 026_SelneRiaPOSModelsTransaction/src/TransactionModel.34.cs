@@ -6,22 +6,13 @@ using System.Linq;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Service.Attributes;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Core.Shared.Service.Communications;
-using SelneRia.POS.Core.Shared.Service.Communications.ReceiptService;
-using SelneRia.POS.Core.Shared.Contracts.Messages;
 using System.Windows;
 using SelneRia.POS.Resources;
-using SelneRia.POS.Core.POS;
-using SelneRia.POS.Core.Shared.Integration.Email.Enums;
 using System.Threading.Tasks;
-using SelneRia.POS.Models.Transaction.Factories.Receipt;
-using SelneRia.POS.Models.Transaction.Factories.Receipt.Uploader;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.LookupGenericDialogs;
 
 namespace SelneRia.POS.Models.Transaction
 {
@@ -535,7 +526,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 _receiptSerivce = (IReceiptPrintService)serviceProvider.GetService(typeof(IReceiptPrintService));
 
-                _receiptSerivce.Init(batch, printer);
+                _receiptSerivce.Init(batch, printer, false);
             }
 
             if (!isOffline)
@@ -672,7 +663,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 _receiptSerivce = (IReceiptPrintService)serviceProvider.GetService(typeof(IReceiptPrintService));
 
-                _receiptSerivce.Init(batch, printer);
+                _receiptSerivce.Init(batch, printer, false);
             }
 
             receiptxml = _receiptSerivce.GetXmlReceipt();
@@ -716,7 +707,7 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         public IReceiptHtmlWrapper Receipt_GetHtml()
         {
-            var retVal = new ReceiptHtmlWrapper();
+            IReceiptHtmlWrapper retVal = new ReceiptHtmlWrapper();
 
             retVal.HtmlPages = new List<string>();
 
@@ -724,7 +715,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 var pageNumber = 0;
 
-                var pages = _receiptSerivce.GetHtmlPageCollection(false, ref pageNumber);
+                var pages = _receiptSerivce.GetHtmlPageCollection(false, out pageNumber);
 
                 foreach (var p in pages)
                 {
@@ -744,7 +735,7 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         public IReceiptHtmlWrapper Receipt_GetHtmlForEmail()
         {
-            var retVal = new ReceiptHtmlWrapper();
+            IReceiptHtmlWrapper retVal = new ReceiptHtmlWrapper();
 
             retVal.HtmlPages = new List<string>();
 
@@ -756,7 +747,7 @@ namespace SelneRia.POS.Models.Transaction
 
                 if (totalPages == 0)
                 {
-                    var pageHTML = _receiptSerivce.GetHtmlOnPage(totalPages + 1, true, ref pageWidth);
+                    var pageHTML = _receiptSerivce.GetHtmlOnPage(totalPages + 1, true, out pageWidth);
 
                     retVal.HtmlPages.Add(pageHTML);
 
@@ -766,7 +757,7 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     for (int i = 0; i < totalPages; i++)
                     {
-                        var pageHtml = _receiptSerivce.GetHtmlOnPage(i + 1, true, ref pageWidth);
+                        var pageHtml = _receiptSerivce.GetHtmlOnPage(i + 1, true, out pageWidth);
 
                         retVal.HtmlPages.Add(pageHtml);
 

@@ -19,7 +19,6 @@ using SelneRia.POS.Contracts;
 using SelneRia.POS.Models.Transaction.TransactionEvents;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Resources;
-using SelneRia.POS.Core.Shared.Controls;
 using System.Windows;
 
 namespace SelneRia.POS.Models.Transaction

@@ -9,34 +9,17 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.Models;
-using SelneRia.POS.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using System.Windows;
 using System.ComponentModel.Composition;
 using System.Collections.ObjectModel;
-using SelneRia.POS.Core.Shared.Views;
-using SelneRia.POS.Models.ItemMatrix;
-using SelneRia.POS.Models.Configuration.POS;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Models.Licensing.Configuration;
-using SelneRia.POS.Application.Service.Items;
-using SelneRia.POS.Repository.Entities.Item;
-using SelneRia.POS.Core.Shared.Enumerations.RetailItem;
 using System.Windows.Controls;
 using SelneRia.POS.Resources;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.ExtensionLibrary.Context;
-using SelneRia.POS.Core.Shared.ExtensionLibrary;
-using SelneRia.POS.Core.Shared.Contracts.Scanning;
 using SelneRia.POS.Core.Shared.Contracts;
-using SelneRia.POS.Core.Shared.Service.REST.Conversions;
-using SelneRia.POS.Core.Shared.Service.REST.Responses;
 using System.Runtime.InteropServices;
-using SelneRia.POS.Core.Shared.Service.Reports.Generic;
-using SelneRia.POS.Core.Shared.Service.PrintReceipt;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Service.Transaction.Slip.Generator;
 
 namespace SelneRia.POS.Models.Transaction
 {
@@ -738,9 +721,9 @@ namespace SelneRia.POS.Models.Transaction
                 // decimal points, a stored 0.125 reads back as 0.12, because Math.Round(double,
                 // int) rounds halves to even. With 0 or fewer decimal points the raw value is
                 // returned.
-                if (SelneRia.POS.Core.Shared.GlobalParameters.WeighedDecimalPoints > 0)
+                if (GlobalParameters.WeighedDecimalPoints > 0)
                 {
-                    return Math.Round(_weight, SelneRia.POS.Core.Shared.GlobalParameters.WeighedDecimalPoints);
+                    return Math.Round(_weight, GlobalParameters.WeighedDecimalPoints);
                 }
                 else
                 {

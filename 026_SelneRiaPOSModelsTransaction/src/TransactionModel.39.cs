@@ -6,25 +6,16 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Constants;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.DTOs;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.RelayCommand;
 using SelneRia.POS.Core.Shared.Services;
-using SelneRia.POS.Core.Shared.Types.Memento;
-using SelneRia.POS.Models.Promotions;
 using SelneRia.POS.Models.Transaction.Extensions;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Models.Transaction.Helpers;
-using SelneRia.POS.Security;
 using SelneRia.POS.Resources;
-using MELDADEX.Framework.Utilities;
 using MELDADEX.Framework.Structural;
 using MELDADEX.Framework.Arguments;
-using MELDADEXLicense;
 using Newtonsoft.Json;
 using MELDADEX.ProdLicense.Rules;
 
@@ -552,7 +543,6 @@ namespace SelneRia.POS.Models.Transaction
 
         public decimal? PaymentAmount { get; set; }
 
-        public IItemTax TransactionItemTax { get; set; }
 
         public IConfiguration Configuration
         {
@@ -584,7 +574,7 @@ namespace SelneRia.POS.Models.Transaction
                 if (_receiptSerivce != null)
                 {
                     _receiptSerivce.InitXmlPrinter();
-                    _receiptSerivce.Init(1);
+                    _receiptSerivce.Init(1, false);
                     return _receiptSerivce.GetXmlReceipt();
                 }
                 return string.Empty;
@@ -598,7 +588,7 @@ namespace SelneRia.POS.Models.Transaction
                 if (_receiptSerivce != null)
                 {
                     _receiptSerivce.InitXmlPrinter();
-                    _receiptSerivce.Init(2);
+                    _receiptSerivce.Init(2, false);
                     return _receiptSerivce.GetXmlReceipt();
                 }
                 return string.Empty;
@@ -617,7 +607,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (_receiptSerivce != null)
                 {
-                    _receiptSerivce.Init(1);
+                    _receiptSerivce.Init(1, false);
                     return Receipt_GetHtml();
                 }
                 return null;
@@ -630,7 +620,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (_receiptSerivce != null)
                 {
-                    _receiptSerivce.Init(2);
+                    _receiptSerivce.Init(2, false);
                     return Receipt_GetHtml();
                 }
                 return null;
@@ -649,7 +639,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (_receiptSerivce != null)
                 {
-                    _receiptSerivce.Init(1);
+                    _receiptSerivce.Init(1, false);
                     return Receipt_GetHtmlForEmail();
                 }
                 return null;
@@ -662,7 +652,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (_receiptSerivce != null)
                 {
-                    _receiptSerivce.Init(2);
+                    _receiptSerivce.Init(2, false);
                     return Receipt_GetHtmlForEmail();
                 }
                 return null;
@@ -706,7 +696,7 @@ namespace SelneRia.POS.Models.Transaction
                     var transType = Transaction_TransactionType;
                     Transaction_TransactionType = TransactionType.XReport;
 
-                    _receiptSerivce.Init(1);
+                    _receiptSerivce.Init(1, false);
                     var receiptHtml = Receipt_GetHtml();
 
                     Transaction_TransactionType = transType;
@@ -753,7 +743,7 @@ namespace SelneRia.POS.Models.Transaction
             var transType = Transaction_TransactionType;
 
             Transaction_TransactionType = TransactionType.ZReport;
-            _receiptSerivce.Init(1);
+            _receiptSerivce.Init(1, false);
             var receipt = _receiptSerivce.GetXmlReceipt();
 
             Transaction_TransactionType = transType;

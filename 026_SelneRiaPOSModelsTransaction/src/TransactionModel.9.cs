@@ -1,31 +1,14 @@
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.Maintenance;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Constants;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Helper;
-using SelneRia.POS.Core.Shared.Lookups;
-using SelneRia.POS.Core.Shared.Messages;
 using SelneRia.POS.Core.Shared.Service;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.Service.ProdLicense;
-using SelneRia.POS.Core.Shared.Service.Security;
-using SelneRia.POS.Core.Shared.Service.Tax;
-using SelneRia.POS.Core.Shared.Service.Transaction;
-using SelneRia.POS.Core.Shared.Service.Transaction.Discount;
-using SelneRia.POS.Core.Shared.Service.Utilities;
 using SelneRia.POS.Core.Shared.Services;
-using SelneRia.POS.Core.Shared.Sessions;
-using SelneRia.POS.Core.Shared.StaticTypes;
 using SelneRia.POS.Resources;
-using RR.ProdLicense.Rules.Common.EntityClasses;
-using RR.ProdLicense.Rules.Common.HelperClasses;
-using RR.ProdLicense.Rules.ProdLicShared.DTO;
-using RR.ProdLicense.Rules.ProdLicShared.Rules;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -127,7 +110,7 @@ namespace SelneRia.POS.Models.Transaction
                 // to -2; answering No cancels. Weight items are exempt.
                 if (SelvaRel.Show(string.Format(Strings.ITEM_NOTALLOWFRACTIONAL_MESSAGE, transactionItem.Quantity, wholeNumber), Strings.GLOBAL_RMHPOS_TITLE, MessageBoxButton.YesNo, MessageBoxImage.Warning)
                     == MessageBoxResult.Yes)
-                    transactionItem.SetItemQuantity(wholeNumber, updateTakeWeight: true);
+                    transactionItem.SetItemQuantity(wholeNumber);
                 else
                     return null;
             }
@@ -373,7 +356,7 @@ namespace SelneRia.POS.Models.Transaction
                     // quantity-discount step below requires a positive one.
                     if (Transaction_IsReturnMode && transactionItem.Quantity > 0)
                     {
-                        transactionItem.SetItemQuantity(transactionItem.Quantity * -1, updateTakeWeight: true);
+                        transactionItem.SetItemQuantity(transactionItem.Quantity * -1);
                     }
 
                     // The tag-along is added before this line reaches the collection, and a
@@ -440,7 +423,7 @@ namespace SelneRia.POS.Models.Transaction
                                     if (ti.IsOutOfStock == false)
                                     {
                                         // increment necessary quantity
-                                        ti.SetItemQuantity(ti.Quantity + transactionItem.Quantity, updateTakeWeight: true);
+                                        ti.SetItemQuantity(ti.Quantity + transactionItem.Quantity);
                                     }
                                     else
                                     {
@@ -450,7 +433,7 @@ namespace SelneRia.POS.Models.Transaction
                                 }
                                 else
                                 {
-                                    ti.SetItemQuantity(ti.Quantity + transactionItem.Quantity, updateTakeWeight: true);
+                                    ti.SetItemQuantity(ti.Quantity + transactionItem.Quantity);
                                 }
                             }
                             else if (isPartialBackOrderItem)
@@ -459,7 +442,7 @@ namespace SelneRia.POS.Models.Transaction
                                 // quantity.
                                 if (ti.PriceSource != PriceSource.SCHEMABUYDOWN)
                                 {
-                                    ti.SetItemQuantity(ti.Quantity + transactionItem.Quantity, updateTakeWeight: true);
+                                    ti.SetItemQuantity(ti.Quantity + transactionItem.Quantity);
                                 }
                                 else 
                                 {
@@ -471,7 +454,7 @@ namespace SelneRia.POS.Models.Transaction
                                     // whole quantity goes to the regular row.
                                     if (quantity > 0)
                                     {
-                                        ti.SetItemQuantity(ti.Quantity + quantity, updateTakeWeight: true);
+                                        ti.SetItemQuantity(ti.Quantity + quantity);
                                         double quan = transactionItem.Quantity - quantity;
                                         transactionItem.SetItemQuantity(quan);
                                     }
@@ -490,14 +473,14 @@ namespace SelneRia.POS.Models.Transaction
                                     }
                                     else 
                                     {
-                                        existingRegRow.SetItemQuantity(existingRegRow.Quantity + transactionItem.Quantity, updateTakeWeight: true);
+                                        existingRegRow.SetItemQuantity(existingRegRow.Quantity + transactionItem.Quantity);
                                     }
                                 }
                             }
                             else
                             {
                                 // increment necessary quantity
-                                ti.SetItemQuantity(ti.Quantity + transactionItem.Quantity, updateTakeWeight: true);
+                                ti.SetItemQuantity(ti.Quantity + transactionItem.Quantity);
                             }
 
                             // During duplication the merged row becomes the selection.
@@ -567,18 +550,18 @@ namespace SelneRia.POS.Models.Transaction
                                     if (transactionItem.Item.AvailableQuantity - transactionItem.Quantity <= 0 && isIgnoreBackOrder == false)
                                     {
                                         transactionItem.QuantityOnBackOrder = transactionItem.Quantity;
-                                        transactionItem.SetItemQuantity(0, updateTakeWeight: true);
+                                        transactionItem.SetItemQuantity(0);
                                     }
                                     else
                                     {
                                         transactionItem.QuantityOnBackOrder = 0;
-                                        transactionItem.SetItemQuantity(transactionItem.Quantity, updateTakeWeight: true);
+                                        transactionItem.SetItemQuantity(transactionItem.Quantity);
                                     }
                                 }
                             }
                             else
                             {
-                                transactionItem.SetItemQuantity(transactionItem.Quantity, updateTakeWeight: true);
+                                transactionItem.SetItemQuantity(transactionItem.Quantity);
                             }
                         }
 

@@ -32,7 +32,7 @@ namespace SelneRia.POS.Models.Transaction
             var item = TransactionItem_CreateFromCharge(charge, 1, 0M);
             item.IsCancelDiscount = true;
             item.DiscountReasonCode = new ReasonCodeModel();
-            TransactionItem_AddToTransaction(item, reCalculateNumberingAndVolumePrice: false, bypassAddToTransaction: true, publishEvent: false, checkManagerApproval: true);
+            TransactionItem_AddToTransaction(item, publishEvent: false, checkManagerApproval: true);
             OnChargeEvent_Added(charge);
         }
 
@@ -254,8 +254,8 @@ namespace SelneRia.POS.Models.Transaction
                                     var splitItem = TransactionItem_Clone(item);
                                     splitItem.Quantity = item.Quantity - totalQuantityOfItemsToApplyCoupon;
                                     item.Quantity = totalQuantityOfItemsToApplyCoupon;
-                                    TransactionItem_AddToTransaction(splitItem, true, bypassAddToTransaction: true,
-                                        publishEvent: false, checkManagerApproval: true);
+                                    TransactionItem_AddToTransaction(splitItem, true,
+                                        checkManagerApproval: true);
                                     OnItemEvent_Added(splitItem);
                                 }
 
@@ -384,7 +384,7 @@ namespace SelneRia.POS.Models.Transaction
                     {
                         foreach (var item in items)
                         {
-                            TransactionItem_SetDiscount(item, DiscountItemMethod.NoDiscount, 0M, null);
+                            TransactionItem_SetDiscount(item, DiscountItemMethod.NoDiscount, 0M, (IReasonCode)null);
                         }
                     }
                     break;

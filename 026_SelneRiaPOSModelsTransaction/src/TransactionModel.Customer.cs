@@ -152,7 +152,7 @@ namespace SelneRia.POS.Models.Transaction
             newItem.IsCancelDiscount = !discountable;
             // The charge keeps its own price rather than a customer price level. The current tax
             // is applied to it.
-            TransactionItem_AddToTransaction(newItem, isOverridePriceLevel: false, isGetCurrentTax: true, isRaiseSelectedEvent: false);
+            TransactionItem_AddToTransaction(newItem, isRaiseSelectedEvent: false);
             OnChargeEvent_Added(charge);
         }
         #endregion

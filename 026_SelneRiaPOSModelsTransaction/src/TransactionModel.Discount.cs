@@ -1,27 +1,17 @@
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Base;
-using SelneRia.POS.Core.Shared.Base.Settings;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Services;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Messages;
-using SelneRia.POS.Core.Shared.Models.Silent;
-using SelneRia.POS.Core.Shared.StringExtensionMethods;
-using SelneRia.POS.Core.Shared.Utils.Extensions;
-using SelneRia.POS.Models.Receipt.Cashier;
 using SelneRia.POS.Models.Transaction;
-using SelneRia.POS.Resources.SharedResx;
 using System;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Cryptography;
-using CustomerViewBeginTransactionEvent = SelneRia.POS.Core.Shared.Messages.CustomerViewBeginTransactionEvent;
 using TransactionType = SelneRia.POS.Core.Shared.Enumerations.TransactionType;
 using System.Windows;
 using MessageBox = SelneRia.POS.Core.BaseDialogs.SelvaRel;
-using ItemBase = SelneRia.POS.Core.Shared.BaseClasses.ItemBase;
 using Transaction = SelneRia.POS.Models.Transaction.TransactionModel;
 
 namespace SelneRia.POS.Models.Transaction
@@ -30,10 +20,7 @@ namespace SelneRia.POS.Models.Transaction
     {
         #region IDiscountManager_POSTransaction Members
 
-        public ISecurity Security { get; set; }
 
-        public IReasonCode Transaction_DiscountReasonCode { get; set; }
-		public IConfiguration Configuration { get; set; }
 		#region ItemDiscounts
 		private void Discount_ApplyTransactionDiscountForItem(ITransactionDiscountMethod transactionDiscount,
             ITransactionItem transactionItem)

@@ -80,7 +80,7 @@ namespace SelneRia.POS.Models.Transaction
         {
             if (selectedRecallTransaction != null)
             {
-                ResetTransactionProperties(set_retainCustomerInfo: true);
+                ResetTransactionProperties(true);
                 if (selectedRecallTransaction.Customer != null)
                 {
                     Customer_AddForRecalling(selectedRecallTransaction.Customer,false,selectedRecallTransaction.ShipToID);
@@ -93,7 +93,7 @@ namespace SelneRia.POS.Models.Transaction
         {
             if (selectedRecallTransaction != null)
             {
-                ResetTransactionProperties(set_retainCustomerInfo: true);
+                ResetTransactionProperties(true);
                 if (selectedRecallTransaction.Customer != null)
                 {
                     Customer_AddForRecalling(selectedRecallTransaction.Customer, false, selectedRecallTransaction.ShipToID);
@@ -109,7 +109,7 @@ namespace SelneRia.POS.Models.Transaction
             // A void recall does nothing unless IConfiguration is registered.
             if (selectedRecallTransaction != null && serviceProvider.IsRegistered(typeof(IConfiguration)))
             {
-                ResetTransactionProperties(set_retainCustomerInfo: true);
+                ResetTransactionProperties(true);
                 if (selectedRecallTransaction.Customer != null)
                 {
                     Customer_AddForRecalling(selectedRecallTransaction.Customer, false, selectedRecallTransaction.ShipToID);
@@ -126,7 +126,7 @@ namespace SelneRia.POS.Models.Transaction
         {
             if (selectedRecallOrder != null)
             {
-                ResetTransactionProperties(set_retainCustomerInfo: true);
+                ResetTransactionProperties(true);
                 // The state is reset and the customer is added before the type conversion check.
                 // If the conversion is refused, both changes stay in place.
                 Customer_AddForRecalling(selectedRecallOrder.CustomerID, false, selectedRecallOrder.ShipToID);

@@ -5,15 +5,11 @@ using System.Linq;
 using System.Transactions;
 using SelneRia.POS.Core;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.BaseWindow.Interfaces;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Repositories;
-using SelneRia.POS.Interfaces.Dialogs;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Resources.Dialogs;
 using System.Windows;
 
 namespace SelneRia.POS.Models.Transaction
@@ -545,7 +541,7 @@ namespace SelneRia.POS.Models.Transaction
             return null;
         }
 
-        private void ItemTax_ApplyToTransaction_Process(IItemTax itemTax, bool isCheckPrivileges)
+        private void ItemTax_ApplyToTransaction_Process(IItemTax itemTax, bool isCheckPrivileges = true)
         {
             // A null tax is ignored without a message.
             if (itemTax == null)

@@ -10,7 +10,6 @@ namespace SelneRia.POS.Models.Transaction
     using System.ComponentModel.Composition;
     using System.Collections.ObjectModel;
     using Core.Shared.Contracts.Models;
-    using Core.Shared.Contracts.Repositories;
     using SelneRia.POS.Core.Shared;
     using SelneRia.POS.Core.Shared.BaseClasses;
     using SelneRia.POS.Core.Shared.Enumerations;

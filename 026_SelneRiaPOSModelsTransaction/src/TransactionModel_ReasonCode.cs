@@ -150,7 +150,7 @@ namespace SelneRia.POS.Models.Transaction
 			}
 
 			// The price is set whether or not the prompt setting is on.
-			TransactionItem_SetPriceManual(item, newPrice, null);
+			TransactionItem_SetPriceManual(item, newPrice, (IReasonCode)null);
 		}
 
 		public void ReasonCode_ApplyReturnReasonCodeForTransaction(IReasonCode reasonCode)

@@ -215,8 +215,8 @@ namespace SelneRia.POS.Models.Transaction
                     // this line only.
                     newTransactionItem.ChangeBasePriceVAT(newTransactionItem.Item.Price);
                     var newTax = ItemTaxFactory.Instance.GetByID(newTransactionItem.Item.TaxID);
-                    this.ItemTax_ApplyItemTaxForItem(newTransactionItem, newTax, applyForThisItemOnly: true);
-                    this.ItemTax_ApplyItemTaxForItem(newTransactionItem, null, applyForNoneTaxableItemOnly: true);
+                    this.ItemTax_ApplyItemTaxForItem(newTransactionItem, newTax);
+                    this.ItemTax_ApplyItemTaxForItem(newTransactionItem, null);
 
                     // Both halves reduce to PriceSource not being BasePrice, whatever IsExemptTax
                     // is.
@@ -248,7 +248,7 @@ namespace SelneRia.POS.Models.Transaction
                     // The tax recorded on the entry replaces the item's default tax.
                     newTransactionItem.Item.TaxID = purchaseHistoryEntry.ItemTaxID;
                     var itemTax = ItemTaxFactory.Instance.GetByID(newTransactionItem.Item.TaxID);
-                    this.ItemTax_ApplyItemTaxForItem(newTransactionItem, itemTax, applyForThisItemOnly: true);                   
+                    this.ItemTax_ApplyItemTaxForItem(newTransactionItem, itemTax);                   
 
                     return newTransactionItem;
                 }
@@ -357,7 +357,7 @@ namespace SelneRia.POS.Models.Transaction
                 }
                 else
                 {
-                    this.TransactionItem_UpdateSalesTax(tie, forceUpdateTaxCategory: true, applyForNoneTaxableItemOnly: true);
+                    this.TransactionItem_UpdateSalesTax(tie);
                 } 
                 #endregion
 
@@ -472,8 +472,8 @@ namespace SelneRia.POS.Models.Transaction
                         // non-taxable tax are reapplied.
                         tie.ChangeBasePriceVAT(tie.Item.Price); //ChangeBasePriceVAT by this action to keep changing price (reason code)
                         var newTax = ItemTaxFactory.Instance.GetByID(tie.Item.TaxID);
-                        this.ItemTax_ApplyItemTaxForItem(tie, newTax, applyForThisItemOnly: true);
-                        this.ItemTax_ApplyItemTaxForItem(tie, null, applyForNoneTaxableItemOnly: true);
+                        this.ItemTax_ApplyItemTaxForItem(tie, newTax);
+                        this.ItemTax_ApplyItemTaxForItem(tie, null);
 
                         //In VAT always get by last tax, effective price, price because when tax exempt, extended, unit price sometimes different
                         if ((tie.IsExemptTax && tie.PriceSource != PriceSource.BasePrice) ||

@@ -1,10 +1,7 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Contracts.Broker;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Classes;
-using SelneRia.POS.Core.Shared.Service.Threading;
 using System.Data.SqlClient;
 using SelneRia.POS.Core.Shared.Service.Logging;
 

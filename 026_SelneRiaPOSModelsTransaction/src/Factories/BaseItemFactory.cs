@@ -1,4 +1,5 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Factories;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Utilities;

@@ -1,7 +1,7 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Factories;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.Logging;
 using SelneRia.POS.Core.Shared.Services;
 using System;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System.Data.SqlClient;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Helpers;
+using SelneRia.POS.Core.Shared.Helpers;
 
 namespace SelneRia.POS.Models.Transaction.Factories
 {

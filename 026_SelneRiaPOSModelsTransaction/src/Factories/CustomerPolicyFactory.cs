@@ -1,5 +1,4 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Contracts.Broker;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using System;

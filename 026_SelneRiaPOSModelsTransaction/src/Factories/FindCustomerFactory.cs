@@ -11,7 +11,6 @@ using SelneRia.POS.Core.Shared.Utilities;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
-using SelneRia.POS.Models.Transaction.Customer;
 
 namespace SelneRia.POS.Models.Transaction.Factories
 {

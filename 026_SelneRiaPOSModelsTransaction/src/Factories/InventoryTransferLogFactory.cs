@@ -1,6 +1,5 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Logging;
 using System.Data.SqlClient;
 using System.Diagnostics.CodeAnalysis;
 

@@ -118,7 +118,7 @@ WHERE ItemID = @ItemID";
         /// With isGetFromCacheVault set, a cached item is tried first. Either way, related data is
         /// loaded again on every call that finds an item.
         /// </summary>
-        public IItem GetFullByID(int id, bool isGetFromCacheVault)
+        public IItem GetFullByID(int id, bool isGetFromCacheVault = false)
         {
             IItem item = this.OnGetByID(id, isGetFromCacheVault) as IItem;
             if (item != null)

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Package;
 using System.Data.SqlClient;
 
 namespace SelneRia.POS.Models.Transaction.Factories

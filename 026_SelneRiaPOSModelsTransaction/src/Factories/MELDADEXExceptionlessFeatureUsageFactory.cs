@@ -56,7 +56,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             catch (Exception ex)
             {
                 // Errors are logged and turned into a false result rather than rethrown.
-                Logger.WriteErrorWithoutPopError(ex, useExceptionLess: true);
+                Logger.WriteErrorWithoutPopError(ex, logToExceptionless: true);
                 return false;
             }
             return false;
@@ -82,7 +82,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             }
             catch (Exception ex)
             {
-                Logger.WriteErrorWithoutPopError(ex, useExceptionLess: true);
+                Logger.WriteErrorWithoutPopError(ex, logToExceptionless: true);
                 return false;
             }
             return false;
@@ -108,7 +108,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             }
             catch (Exception ex)
             {
-                Logger.WriteErrorWithoutPopError(ex, useExceptionLess: true);
+                Logger.WriteErrorWithoutPopError(ex, logToExceptionless: true);
                 return false;
             }
             return false;
@@ -133,7 +133,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             }
             catch (Exception ex)
             {
-                Logger.WriteErrorWithoutPopError(ex, useExceptionLess: true);
+                Logger.WriteErrorWithoutPopError(ex, logToExceptionless: true);
                 return false;
             }
             return false;
@@ -160,7 +160,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             }
             catch (Exception ex)
             {
-                Logger.WriteErrorWithoutPopError(ex, useExceptionLess: true);
+                Logger.WriteErrorWithoutPopError(ex, logToExceptionless: true);
                 return false;
             }
             return false;
@@ -182,7 +182,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             }
             catch (Exception ex)
             {
-                Logger.WriteErrorWithoutPopError(ex, useExceptionLess: true);
+                Logger.WriteErrorWithoutPopError(ex, logToExceptionless: true);
                 return false;
             }
             return false;

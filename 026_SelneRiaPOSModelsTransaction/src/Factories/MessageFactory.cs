@@ -1,9 +1,7 @@
-using SelneRia.POS.AppContext;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.GlobalModels;
 using System.Data.SqlClient;
 
 namespace SelneRia.POS.Models.Transaction.Factories

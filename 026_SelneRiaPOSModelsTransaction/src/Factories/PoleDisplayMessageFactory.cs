@@ -1,8 +1,6 @@
-using SelneRia.POS.AppContext;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.GlobalModels;
 
 namespace SelneRia.POS.Models.Transaction.Factories
 {

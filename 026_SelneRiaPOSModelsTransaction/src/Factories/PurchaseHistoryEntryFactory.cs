@@ -2,7 +2,6 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.Logging;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Core.Shared.Utilities;
 using System;

@@ -4,7 +4,6 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using System.Data.SqlClient;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.Constants;
 using SelneRia.POS.Core.Shared.Utilities;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
 

@@ -2,6 +2,7 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using System.Collections.Generic;
 using System.Linq;
+using SelneRia.POS.Core.Shared.Utilities;
 
 namespace SelneRia.POS.Models.Transaction.Factories
 {

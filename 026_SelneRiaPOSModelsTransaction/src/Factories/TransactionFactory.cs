@@ -4,7 +4,6 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using System.Data.SqlClient;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Core.Shared.Utilities;
-using SelneRia.POS.Core.Shared.Constants;
 using SelneRia.POS.Core.Shared.Helpers;
 using System.Collections.ObjectModel;
 

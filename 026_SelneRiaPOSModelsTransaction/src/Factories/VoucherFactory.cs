@@ -1,7 +1,5 @@
-using SelneRia.POS.AppContext;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.GlobalModels;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Package;
 using System.Collections.ObjectModel;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
 

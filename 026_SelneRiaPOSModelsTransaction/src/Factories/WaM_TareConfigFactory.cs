@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System.Data.SqlClient;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Package;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using System.Collections.ObjectModel;
 using SelneRia.POS.Core.Shared.Contracts.Factories;

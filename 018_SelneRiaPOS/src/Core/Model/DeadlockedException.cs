@@ -2,7 +2,7 @@ using System;
 
 namespace SelneRia.POS.Core.Model
 {
-    public class DeadlockedException : Exception
+    public class DeadlockedException : RHException
     {
         public string ErrorMessage { get; set; }
 

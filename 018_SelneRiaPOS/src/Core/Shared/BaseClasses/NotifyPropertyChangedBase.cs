@@ -136,7 +136,7 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
             }
         }
 
-        protected virtual void NotifyPropertyChanged(string propertyName)
+        protected virtual void NotifyPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             // Suppression drops the notification outright; it is neither raised nor queued for
             // later.

@@ -14,5 +14,12 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         ECCashCard,
         Voucher,
         DebitCard,
+        ACIPay,
+        ALM,
+        BPR,
+        TDSAR,
+        AccountPayment = Account,
+        CashTender = Cash,
+        FoodStamps = FoodStamp
     }
 }

@@ -38,7 +38,26 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         BatchIsClosed_BlindClosed_Exported = 25,
         BatchIsClosed_BlindClosed_OpeningAmountsEntered_Exported = 27,
         BatchIsClosed_BlindClosed_ClosingAmountsEntered_Exported = 29,
-        BatchIsClosed_BlindClosed_OpeningAndClosingAmountsEntered_Exported = 31
+        BatchIsClosed_BlindClosed_OpeningAndClosingAmountsEntered_Exported = 31,
+        CloseWithoutZReport,
+        CloseOut,
+        CloseOutReOpen,
+        CloseOutReOpenCloseOut,
+        Closing,
+        ClosingAM,
+        OpenAM,
+        OpenUnclosed,
+        ReClose,
+        ReOpen,
+        UnopenedClosed,
+        UnopenedUnclosed,
+        ZReport,
+        Active = BatchIsOpen,
+        BlindClose = BatchIsBlindClose,
+        Close = BatchIsClosed,
+        Closed = BatchIsClosed,
+        Open = BatchIsOpen,
+        Opened = BatchIsOpen
 
     }
 

@@ -8,5 +8,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         NoBlock,
         BlockForASpecificPeriod,
         BlockAccordingToTheSchedule,
+        ByDate = BlockForASpecificPeriod,
+        BySchedule = BlockAccordingToTheSchedule,
+        NoBlocking = NoBlock
     }
 }

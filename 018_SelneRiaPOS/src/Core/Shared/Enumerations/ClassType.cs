@@ -8,5 +8,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         MatrixItem,
         AssemblyItem,
         LotMatrixItem,
+        MatrixKeeper,
+        WarrantyMatrixKeeper,
+        Assembly = AssemblyItem,
+        Lot = LotMatrixItem
     }
 }

@@ -8,5 +8,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         DoNotAllowCommission,
         BasedOnTheSalesRep,
         BasedOnTheSchedule,
+        None = DoNotAllowCommission,
+        SalesRep = BasedOnTheSalesRep,
+        Use_SalesRep_Commission = BasedOnTheSalesRep
     }
 }

@@ -9,5 +9,10 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         OnPriceSubstractCost,
         OnCost,
         OnItemWeight,
+        ByPrice,
+        ComputeTax,
+        FoodStamp,
+        ByCost = OnCost,
+        ByPriceCost = OnPriceSubstractCost
     }
 }

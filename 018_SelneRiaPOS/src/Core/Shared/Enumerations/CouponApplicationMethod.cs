@@ -8,5 +8,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None,
         Discount,
         Offset,
+        ApplyMethod = Discount,
+        OffsetMethod = Offset
     }
 }

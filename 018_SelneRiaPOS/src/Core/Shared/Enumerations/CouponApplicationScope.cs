@@ -11,5 +11,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Department,
         Category,
         Manufacturer,
+        Entire = EntireTransaction,
+        Item = SingleItem
     }
 }

@@ -8,5 +8,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None,
         CashDiscount,
         PercentDiscount,
+        Amount = CashDiscount,
+        Percent = PercentDiscount
     }
 }

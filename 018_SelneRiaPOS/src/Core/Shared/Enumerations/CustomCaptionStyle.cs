@@ -38,6 +38,26 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         SupplierDate2 = 30,
         SupplierDate3 = 31,
         SupplierDate4 = 32,
-        SupplierDate5 = 33
+        SupplierDate5 = 33,
+        CustomText1 = CustomerText1,
+        CustomText2 = CustomerText2,
+        CustomText3 = CustomerText3,
+        CustomText4 = CustomerText4,
+        CustomText5 = CustomerText5,
+        Date1 = CustomerDate1,
+        Date2 = CustomerDate2,
+        Date3 = CustomerDate3,
+        Date4 = CustomerDate4,
+        Date5 = CustomerDate5,
+        Number1 = CustomerNumber1,
+        Number2 = CustomerNumber2,
+        Number3 = CustomerNumber3,
+        Number4 = CustomerNumber4,
+        Number5 = CustomerNumber5,
+        Text1 = CustomerText1,
+        Text2 = CustomerText2,
+        Text3 = CustomerText3,
+        Text4 = CustomerText4,
+        Text5 = CustomerText5
     }
 }

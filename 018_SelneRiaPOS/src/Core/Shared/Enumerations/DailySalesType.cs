@@ -11,5 +11,10 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Register = 4,
         Cashier = 5,
         SalesRep = 6,
+        CashDeclaration,
+        Station,
+        StationTaxExempt,
+        StationTaxable,
+        Store
     }
 }

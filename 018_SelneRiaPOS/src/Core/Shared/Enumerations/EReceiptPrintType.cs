@@ -8,6 +8,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         EReceipt,
         EReceiptPrintReceipt,
         PrintReceipt,
-        None
+        None,
+        Print = PrintReceipt,
+        PrintAndEmail = EReceiptPrintReceipt
     }
 }

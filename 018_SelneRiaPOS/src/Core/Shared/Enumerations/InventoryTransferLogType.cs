@@ -15,5 +15,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         HQQuantityAdjustment = 8,
         ParentChildQuantityAdjustment = 9,
         KitComponentTransfer = 10,
+        KitItem,
+        ParentChild,
+        SuspendedItems
     }
 }

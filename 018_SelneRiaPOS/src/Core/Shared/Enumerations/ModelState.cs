@@ -11,6 +11,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Updated,
         Deleted,
         Deleting,
-        None = Unchange
+        None = Unchange,
+        HOLD,
+        Added = Inserted,
+        Unchanged = Unchange
     }
 }

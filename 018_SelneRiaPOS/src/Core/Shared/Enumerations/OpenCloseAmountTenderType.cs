@@ -8,5 +8,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None,
         OpenAmount,
         CloseAmount,
+        CLOSE = CloseAmount,
+        Close = CloseAmount,
+        OPEN = OpenAmount,
+        Open = OpenAmount
     }
 }

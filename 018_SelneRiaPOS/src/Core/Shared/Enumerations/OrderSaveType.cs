@@ -13,6 +13,16 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     
         ConvertToWorkOrder,
 
-        CancelOrder
+        CancelOrder,
+        Cancel,
+        Cancelled,
+        CompleteOrder,
+        ConvertQuoteToWorkOrder,
+        DepositOrder,
+        FullRecall,
+        Hold,
+        Order,
+        Quotation,
+        UpdateMode
     }
 }

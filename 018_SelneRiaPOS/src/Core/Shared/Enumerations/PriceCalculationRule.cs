@@ -8,6 +8,17 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None = -1,
         UseMinimumPrice = 0,
         UseLevelIfExistsOtherwiseMinimumPrice = 1,
-        PrioritizeInOrderOfDiscountLevelSaleBuydown = 2
+        PrioritizeInOrderOfDiscountLevelSaleBuydown = 2,
+        Undefined,
+        Default,
+        BUYXYPRICECALCRULE,
+        DefaultRule,
+        ItemPriceLevel0,
+        LowestPrice,
+        Manual_Price,
+        PreferPriceLevelOverQtyPrice,
+        PreferQtyPriceOverPriceLevel,
+        PriceAgainstDiscountedAmount,
+        T2
     }
 }

@@ -8,6 +8,16 @@ namespace SelneRia.POS.Core.Shared.Enumerations
             Standard,
             LevelA,
             LevelB,
-            LevelC
+            LevelC,
+            NONE,
+            None,
+            PriceLevel1,
+            PriceLevel2,
+            PriceLevel3,
+            Normal = Standard,
+            PriceLevelA = LevelA,
+            PriceLevelB = LevelB,
+            PriceLevelC = LevelC,
+            Retail = Standard
         }
 }

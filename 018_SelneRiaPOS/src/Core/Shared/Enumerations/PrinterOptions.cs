@@ -10,5 +10,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         DoNotPrintReceipt = 1,
         PrintReceipt,
         PrintAfterAsking,
+        None,
+        PrintForNonEmptySaleReturn,
+        OFF = DoNotPrintReceipt
     }
 }

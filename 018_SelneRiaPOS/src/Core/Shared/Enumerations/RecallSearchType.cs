@@ -7,6 +7,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         /// </summary>
         Sales,
         OnHold,
-        Order
+        Order,
+        ViewLast,
+        ViewLastForHoldTransasction
     }
 }

@@ -12,5 +12,23 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         VoidATransaction = 3,
         WorkOrderLayawayQuotationBackOrder=4,
         TransactionOnHold= 5,
+        Bill,
+        CustomerOrder,
+        DEFAULT,
+        Edit,
+        Expired,
+        InternalInvoice,
+        Invalid,
+        Order,
+        PurchaseHistoryHold,
+        SalesOrderBackOrder,
+        WorkOrder,
+        ForOrder = WorkOrderLayawayQuotationBackOrder,
+        ForReturn = ReturnType,
+        ForVoid = VoidATransaction,
+        HOLDS = TransactionOnHold,
+        Offline = FromOffline,
+        RETURN = ReturnType,
+        VOID = VoidATransaction
     }
 }

@@ -4,6 +4,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     {
         NoSale = 0,
         OnSaleAccordingToStartEndDates = 1,
-        OnSaleAccordingToRevolvingSchedule = 2
+        OnSaleAccordingToRevolvingSchedule = 2,
+        Date = OnSaleAccordingToStartEndDates,
+        EffectivePeriod = OnSaleAccordingToStartEndDates,
+        Schedule = OnSaleAccordingToRevolvingSchedule
     }
 }

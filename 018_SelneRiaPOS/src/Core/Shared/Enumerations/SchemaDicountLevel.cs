@@ -8,5 +8,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Level3,
         Level4,
         Mixed,
+        None,
+        Regular,
+        Schema5
     }
 }

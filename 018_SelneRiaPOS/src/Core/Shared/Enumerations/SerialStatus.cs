@@ -4,6 +4,17 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     {
         UnAvailable = -1,
         Available = 0,
-        Sold = 1
+        Sold = 1,
+        DEFAULT,
+        Issued,
+        Missing,
+        OK,
+        PENDING,
+        Pending,
+        RETURNED,
+        Returned,
+        AvailableToSell = Available,
+        SOLD = Sold,
+        UnavailableToSell = UnAvailable
     }
 }

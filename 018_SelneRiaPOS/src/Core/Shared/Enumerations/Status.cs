@@ -3,6 +3,10 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     public enum Status
     {
         Open = 0,
-        Closed = 1
+        Closed = 1,
+        Active,
+        New,
+        Normal,
+        WorkInProcess
     }
 }

@@ -15,6 +15,16 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         CustomerCustomField2 = 10,
         CustomerCustomField3 = 11,
         CustomerCustomField4 = 12,
-        CustomerCustomField5 = 13
+        CustomerCustomField5 = 13,
+        BillToCity = City,
+        BillToCountry = Country,
+        BillToState = State,
+        BillToZIPCode = Zipcode,
+        CustomerText1 = CustomerCustomField1,
+        CustomerText2 = CustomerCustomField2,
+        CustomerText3 = CustomerCustomField3,
+        CustomerText4 = CustomerCustomField4,
+        CustomerText5 = CustomerCustomField5,
+        ShipToZIPCode = ShipToZipcode
     }
 }

@@ -4,5 +4,24 @@ namespace SelneRia.POS.Core.Shared.Enumerations
     {
         TaxExclusive = 1,
         VAT = 2,
+        Add,
+        B,
+        CanadianHST,
+        ExcludedFromItemPrice,
+        FlatSalesTax,
+        Retail,
+        SalesTaxEmbedded,
+        Simple,
+        Tax,
+        TotalLevelTaxSystem,
+        VatAdded,
+        Exclusive = TaxExclusive,
+        Inclusive = VAT,
+        SalesTax = TaxExclusive,
+        TaxAdded = TaxExclusive,
+        TaxIncluded = VAT,
+        TaxInclusive = VAT,
+        Vat = VAT,
+        VatTax = VAT
     }
 }

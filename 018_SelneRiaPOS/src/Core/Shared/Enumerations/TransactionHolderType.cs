@@ -5,6 +5,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None = 0,
         Sales = 1,
         Order = 2,
-        NonTenderTransaction = 3
+        NonTenderTransaction = 3,
+        Inventory,
+        Retrieval,
+        Transaction = Sales
     }
 }

@@ -28,6 +28,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         SellToEmployeeWithDiscount,
         TransactionApplyTaxOverrideToItem,
         VIEW_JOURNAL,
-        ViewMenu_SalesGraph
+        ViewMenu_SalesGraph,
+        TaxRecalculation
     }
 }

@@ -17,7 +17,7 @@ namespace SelneRia.POS.Core.Shared.Contracts.Models
             Singleton: true,
             DoSortProperties: false,
             CategoryName: "Model")]
-    public interface IConfiguration : IModel
+    public interface IConfiguration : IModel, SelneRia.POS.Core.Shared.Services.IService
     {
         /// <summary>
         /// Gets or sets the default account ID.

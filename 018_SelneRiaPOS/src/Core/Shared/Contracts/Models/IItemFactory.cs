@@ -13,7 +13,7 @@ namespace SelneRia.POS.Core.Shared.Contracts.Models
 		/// The bool chooses whether the cache vault may serve the item. The other lookups take no
 		/// such choice.
 		/// </summary>
-		IItem GetFullByID(int id, bool isGetFromCacheVault);
+		IItem GetFullByID(int id, bool isGetFromCacheVault = false);
 
 		/// <summary>
 		/// GetFullByILC and GetByILC both look up by item lookup code. They differ only in the Full

@@ -12,7 +12,7 @@ namespace SelneRia.POS.Core.Shared.Contracts.Models
     /// Contract for the ReceiptPrintService entity
     /// </summary>
     [InterfaceMetadata("IReceiptPrintService", "IReceiptPrintService", "c20be3f07-7cf0-495e-ba0f-5afedcba8477", true, false, "Model")]
-    public interface IReceiptPrintService : IDisposable
+    public interface IReceiptPrintService : IDisposable, SelneRia.POS.Core.Shared.Services.IService
     {
         /// <summary>
         /// print receipt for batch

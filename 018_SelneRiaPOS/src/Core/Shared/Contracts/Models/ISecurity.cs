@@ -14,7 +14,7 @@ namespace SelneRia.POS.Core.Shared.Contracts.Models
     /// three values rather than treat the result as a plain bool.
     /// </summary>
     [InterfaceMetadata("ISecurity", "ISecurity", "E0DFF09A-8E79-40BF-BDD3-10D05B4F8DB5", true, false, "Model")]
-    public interface ISecurity : IModel, INotifyPropertyChanged
+    public interface ISecurity : IModel, INotifyPropertyChanged, SelneRia.POS.Core.Shared.Services.IService
     {
         #region Properties
 

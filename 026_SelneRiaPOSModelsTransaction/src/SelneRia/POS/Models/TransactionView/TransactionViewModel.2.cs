@@ -1,51 +1,16 @@
 using LicenseSpring;
 using Newtonsoft.Json;
 using SelneRia.POS.Core;
-using SelneRia.POS.Core.BaseClasses;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.Detectors;
-using SelneRia.POS.Core.Extensions;
-using SelneRia.POS.Core.Managers;
-using SelneRia.POS.Core.Managers.Workers;
-using SelneRia.POS.Core.Models.Configuration;
-using SelneRia.POS.Core.MP;
-using SelneRia.POS.Core.Providers;
-using SelneRia.POS.Core.Resources.StringTables;
-using SelneRia.POS.Core.Security;
-using SelneRia.POS.Core.Services.Workers.SynchronizeWorkers;
-using SelneRia.POS.Core.Settings;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Collections;
 using SelneRia.POS.Core.Shared.Contracts;
-using SelneRia.POS.Core.Shared.Contracts.Managers;
-using SelneRia.POS.Core.Shared.Contracts.Managers.Workers;
+using SelneRia.POS.Core.Shared.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.Services.Workers.SynchronizeWorkers;
-using SelneRia.POS.Core.Shared.Contracts.Services.Workers.SynchronizeWorkers.Containers;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.FileAccess;
-using SelneRia.POS.Core.Shared.FileImportExport;
-using SelneRia.POS.Core.Transactions.Contracts;
-using SelneRia.POS.Core.WAM;
-using SelneRia.POS.Core.WAM.Authentication;
-using SelneRia.POS.Core.WAM.Enumerations;
-using SelneRia.POS.Core.WAM.Managers;
-using SelneRia.POS.Core.WAM.Managers.Work;
-using SelneRia.POS.Core.WAM.Models;
-using SelneRia.POS.Core.WAM.Models.Work;
-using SelneRia.POS.Core.WAM.Models.Work.Configuration;
-using SelneRia.POS.Core.WAM.Services.Work;
-using SelneRia.POS.Models.Shared.Sandbox.Framework;
-using SelneRia.POS.Models.TransactionView.Authentication;
 using SelneRia.POS.Resources;
-using SelneRia.POS.Resources.Image;
-using SelneRia.POS.Resources.StringTables;
-using MELDADEX.Framework.License;
-using MELDADEX.Framework.Serialization;
-using MELDADEXLicense;
 using MELDADEX.ProdLicense.Rules;
 using System;
 using System.ComponentModel.Composition;
@@ -53,7 +18,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using WAMPageAccessLevel = SelneRia.POS.Core.WAM.Enumerations.PageAccessLevel;
 
 namespace SelneRia.POS.Models.TransactionView
 {
@@ -370,7 +334,7 @@ namespace SelneRia.POS.Models.TransactionView
         private bool CanExecuteApplyDestinationTax(object obj)
         {
             //Only allows drilldown menu when tax context is destination or shipping 
-            return Transaction.Configuration.TaxBasis == TaxBasisEnum.Destination && Transaction.Customer != null && Transaction.Configuration.TaxField != TaxFieldEnum.NONE;
+            return Transaction.Configuration.TaxBasis == TaxBasisEnum.Destination && Transaction.Customer != null && Transaction.Configuration.TaxField != TaxField.None;
         }
         #endregion
 

@@ -5,34 +5,13 @@ using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Behaviors;
 using SelneRia.POS.Core.Shared.Commands;
-using SelneRia.POS.Core.Shared.Configuration;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.Models.Hardware;
-using SelneRia.POS.Core.Shared.Contracts.Models.Hardware.Cash;
-using SelneRia.POS.Core.Shared.Contracts.Models.Hardware.Cash.Denomination;
-using SelneRia.POS.Core.Shared.Contracts.Models.HardwareDevices;
-using SelneRia.POS.Core.Shared.Contracts.Models.Offline;
 using SelneRia.POS.Core.Shared.Contracts.Services;
-using SelneRia.POS.Core.Shared.Contracts.Tracking;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
-using SelneRia.POS.Core.Shared.Entities.Document;
-using SelneRia.POS.Core.Shared.Entities.Hardware;
-using SelneRia.POS.Core.Shared.Entities.Hardware.Cash;
-using SelneRia.POS.Core.Shared.Entities.Hardware.Cash.Denomination;
-using SelneRia.POS.Core.Shared.Entities.Transaction;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.Method;
 using SelneRia.POS.Core.Shared.Service;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.Service.Security;
-using SelneRia.POS.Core.Shared.Transformation;
-using SelneRia.POS.Core.Shared.Transformation.Model;
-using SelneRia.POS.Core.Shared.ValueProvider.InstanceProviders;
-using SelneRia.POS.Models.RefundView;
-using SelneRia.POS.Models.TicketView;
-using SelneRia.POS.Models.TransactionView.Managers.Transaction;
-using SelneRia.POS.Models.TransactionView.Providers;
 using SelneRia.POS.Resources;
 using System;
 using System.Collections.ObjectModel;
@@ -307,7 +286,7 @@ namespace SelneRia.POS.Models.TransactionView
                     // result is meant for several items. It is recomputed on every call, so a
                     // single selection resets it to false.
                     Transaction.IsMultipleSelectedItems = Transaction.SelectedItems.ToList().Count > 1;
-                    Transaction.SalesRep_InvokeLookup(forTransaction: false);
+                    Transaction.SalesRep_InvokeLookup(false);
                 } else if (Transaction.SelectedItems.ToList().Count > 1) {
                     Transaction.SalesRep_ApplyToItems(salesRep, Transaction.SelectedItems.ToList());
                 } else {

@@ -7,11 +7,9 @@ using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Constants;
 using System.Windows;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Resources.Localization;
 using SelneRia.POS.Core;
 using SelneRia.POS.Resources;
 

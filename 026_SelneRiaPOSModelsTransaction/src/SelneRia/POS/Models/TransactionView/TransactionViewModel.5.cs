@@ -5,23 +5,17 @@ using System.Windows;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Commands;
-using SelneRia.POS.Core.Shared.Contracts.Commands;
-using SelneRia.POS.Core.Shared.Contracts.DTOs;
-using SelneRia.POS.Core.Shared.Contracts.Events;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Resources;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Events;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Models.Transaction;
 using MELDADEX.Framework;
-using MELDADEX.Framework.PrinterService.Interfaces;
 using System.Windows.Input;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
-using SelneRia.POS.Core.Shared.Contracts.Managers;
 
 namespace SelneRia.POS.Models.TransactionView
 {
@@ -942,7 +936,7 @@ namespace SelneRia.POS.Models.TransactionView
                     // This uses the Discount held by the freshly created method, and no reason
                     // code is passed.
                     Transaction.DiscountTransaction_SetDiscount(Transaction.Transaction_DiscountMethod.DiscountType,
-                        Transaction.Transaction_DiscountMethod.Discount, null);
+                        Transaction.Transaction_DiscountMethod.Discount, (IReasonCode)null);
                 }
 
             }
@@ -975,7 +969,7 @@ namespace SelneRia.POS.Models.TransactionView
                         // This branch uses Transaction.SelectedItem, while the dialog branch uses
                         // item. All callers shown pass Transaction.SelectedItem as item, so both
                         // branches target the same line.
-                        Transaction.TransactionItem_SetDiscount(Transaction.SelectedItem, currentItemDiscount, 0, null);
+                        Transaction.TransactionItem_SetDiscount(Transaction.SelectedItem, currentItemDiscount, 0, (IReasonCode)null);
                         break;
                     default:
                         Transaction.OnTransactionEvent_InvokeDiscountItemDialog(currentItemDiscount, item);
@@ -1007,7 +1001,7 @@ namespace SelneRia.POS.Models.TransactionView
                     case DiscountAllItemsMethod.PriceLevelDefault:
                         // Both the percent and the amount arguments are 0, because none of these
                         // methods reads a value.
-                        Transaction.DiscountAllItems_SetDiscount(allItemsDiscount, 0, 0, null);
+                        Transaction.DiscountAllItems_SetDiscount(allItemsDiscount, 0, 0, (IReasonCode)null);
                         break;
                     default:
                         Transaction.OnDiscountEvent_InvokeDiscountAllItemsDialog(allItemsDiscount);

@@ -12,20 +12,17 @@ using System.Collections.ObjectModel;
 using SelneRia.POS.Contracts;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared.Commands;
-using SelneRia.POS.Models.Shared;
 using SelneRia.POS.Models.Transaction;
 using SelneRia.POS.Core.Shared.Extensions;
 using System.Windows.Threading;
 using System.Windows;
 using System.Windows.Input;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.SecondaryDisplaySupport;
 using System.Security.Principal;
 using System.Threading;
 using SelneRia.POS.Resources;
 using System.Windows.Controls;
 using System.Reflection;
-using SelneRia.POS.Models.SalesAndOrders;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using System.Timers;
 
@@ -475,7 +472,6 @@ namespace SelneRia.POS.Models.TransactionView
             }
         }
 
-        bool _isCodeInputEnable = true;
 
         /// <summary>
         /// Gets or sets a grid layout settings based on configuration

@@ -154,7 +154,7 @@ namespace SelneRia.POS.Models.TransactionView
                 {
                     try
                     {
-                        CommandParserHelper.Parse(cmd, out methodName, out methodParameter);
+                        PosCommandParser.Parse(cmd, out methodName, out methodParameter);
                         // An entry whose name matches no property is skipped rather than failing
                         // the chain.
                         if(this.GetType().GetProperty(methodName) == null)
@@ -735,13 +735,6 @@ namespace SelneRia.POS.Models.TransactionView
 
         #region Customer Commands
         private RelayCommand _customerLookupCommand;
-        private RelayCommand _customerAddCommand;
-        private RelayCommand _customerClearCommand;
-        private RelayCommand _customerNewCommand;
-        private RelayCommand _customerEditCommand;
-        private RelayCommand _customerDisplayHistoryCommand;
-        private RelayCommand _customerSelectShippingAddressCommand;
-        private RelayCommand _customerClearShippingAddressCommand;
         private RelayCommand _customerPaymentOnAccountCommand;
 
         private RelayCommand customerItemSalesHistoryCommand;
@@ -756,20 +749,7 @@ namespace SelneRia.POS.Models.TransactionView
         #endregion Close Batch Commands
 
         #region Item Commands
-        private RelayCommand _itemAddCommentCommand;
-        private RelayCommand _itemDuplicateCommand;
-        private DelegateCommand<object> _itemInvokeMultiplyCommand;
-        private RelayCommand _itemAddTestItemCommand;
-        private RelayCommand _ItemAddCommand;
-        private DelegateCommand<object> _itemDeleteCommand;
-        private RelayCommand _itemIncrementQuantityCommand;
-        private RelayCommand _itemDecrementQuantityCommand;
-        private RelayCommand _item_InvokeItemActionsDialogCommand;
-        private RelayCommand _item_InvokeItemPriceCheckerDialogCommand;
 
-        private RelayCommand _itemLookupCommand;
-        private RelayCommand _itemLookupMatrixCommand;
-        private RelayCommand _itemLookupCategoryCommand;
         private RelayCommand _itemAddOrLookupCommand;
 
         private RelayCommand itemClearAllCommand;

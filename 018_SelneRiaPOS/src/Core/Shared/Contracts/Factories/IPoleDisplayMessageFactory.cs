@@ -1,0 +1,17 @@
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Models;
+using SelneRia.POS.Core.Shared.MetaData;
+
+namespace SelneRia.POS.Core.Shared.Contracts.Factories
+{
+    [InterfaceMetadata(
+        "IPoleDisplayMessageFactory",
+        "IPoleDisplayMessageFactory",
+        "3e3893e8-3510-4089-b144-f6bb443221f6",
+        true,
+        false,
+        "Factory")]
+    public interface IPoleDisplayMessageFactory : IFactory<IPoleDisplayMessage>
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel.DataAnnotations;
+using SelneRia.POS.Core.Shared.BaseClasses;
+using SelneRia.POS.Core.Shared.Contracts.Models;
+
+namespace SelneRia.POS.Models.Transaction
+{
+    public class CategoryModel : CacheableModelBase, ICategory
+    {
+        public int HQID { get; set; }
+        [Key]
+        public int ID { get; set; }
+        public int DepartmentID { get; set; }
+        public string Name { get; set; }
+        public string Code { get; set; }
+    }
+}
