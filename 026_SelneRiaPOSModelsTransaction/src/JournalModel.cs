@@ -1,3 +1,4 @@
+using SelneRia.POS.Core.Shared.Extensions;
 namespace SelneRia.POS.Models.Transaction
 {
 	using System;
@@ -18,6 +19,14 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         public JournalModel()
         {}
+
+        /// <summary>
+        /// A copy of the journal (its JournalExt row is written from it).
+        /// </summary>
+        public JournalModel(JournalModel journal)
+        {
+            this.CopyFrom(journal);
+        }
 
         [System.ComponentModel.DataAnnotations.Key]
         public int ID { get; set; }

@@ -108,7 +108,7 @@ namespace SelneRia.POS.Models.Transaction
                             return;
                         }
                     }
-                    else if (TransactionItem_InvokeOutOfStockDialog(transactionItem.Item, quantityToDuplcate))
+                    else if (TransactionItem_InvokeOutOfStockDialog(transactionItem.Item, quantityToDuplcate, false))
                     {
                         TransactionViewModel.IsBusy = false;
                         return;

@@ -31,7 +31,7 @@ namespace SelneRia.POS.Models.Transaction
         {
                 if(Transaction_TransactionType == TransactionType.Layaway)
                 {
-                    return Math.Round(Configuration.LayawayDeposit * total / 100, 2);
+                    return Math.Round((decimal)Configuration.LayawayDeposit * total / 100, 2);
                 }
                 return 0;
             }
@@ -56,14 +56,14 @@ namespace SelneRia.POS.Models.Transaction
                         {
                             refundOfRemainItems = Math.Round(TransactionItemCollection
                                 .Sum(ti => (ti.Price + ti.TaxAmountForSingleItem)
-                                           * ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
+                                           * (decimal)ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
                         }
                         break;
                     case TaxSystem.VAT:
                         {
                             refundOfRemainItems = Math.Round(TransactionItemCollection
                                 .Sum(ti => ti.Price
-                                           * ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
+                                           * (decimal)ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
                         }
                         break;
                 }
@@ -74,18 +74,18 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     case TransactionType.Workorder:
                         {
-                            refundOfRemainItems = Math.Round(Configuration.WorkOrderDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfRemainItems = Math.Round((decimal)Configuration.WorkOrderDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
                         }
                         break;
                     case TransactionType.Layaway:
                         {
-                            refundOfRemainItems = Math.Round(Configuration.LayawayDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfRemainItems = Math.Round((decimal)Configuration.LayawayDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
                         }
 
                         break;
                     case TransactionType.Backorder:
                         {
-                            refundOfRemainItems = Math.Round(Configuration.BackorderDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfRemainItems = Math.Round((decimal)Configuration.BackorderDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
                         }
 
                         break;
@@ -140,14 +140,14 @@ namespace SelneRia.POS.Models.Transaction
                             // because the tax is read from it. Under VAT every entry counts.
                             refundOfDeleteOrderEntry = Math.Round(orderEntriesToRefund.Where(ti => ti.TransactionItem != null)
                                 .Sum(ti => (ti.Price + ti.TransactionItem.TaxAmountForSingleItem )
-                                           * ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
+                                           * (decimal)ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
                         }
                         break;
                     case TaxSystem.VAT:
                         {
                             refundOfDeleteOrderEntry = Math.Round(orderEntriesToRefund
                                 .Sum(ti => ti.Price
-                                           * ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
+                                           * (decimal)ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
                         }
                         break;
                 }
@@ -156,7 +156,7 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     case TransactionType.Workorder:
                         {
-                            refundOfDeleteOrderEntry = Math.Round(Configuration.WorkOrderDeposit * refundOfDeleteOrderEntry / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfDeleteOrderEntry = Math.Round((decimal)Configuration.WorkOrderDeposit * refundOfDeleteOrderEntry / 100, GlobalParameters.PriceDecimalRound);
                         }
                         break;
                     // Deleted layaway entries never refund here. Layaway shrinkage is handled in
@@ -169,7 +169,7 @@ namespace SelneRia.POS.Models.Transaction
                         break;
                     case TransactionType.Backorder:
                         {
-                            refundOfDeleteOrderEntry = Math.Round(Configuration.BackorderDeposit * refundOfDeleteOrderEntry / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfDeleteOrderEntry = Math.Round((decimal)Configuration.BackorderDeposit * refundOfDeleteOrderEntry / 100, GlobalParameters.PriceDecimalRound);
                         }
 
                         break;
@@ -296,7 +296,7 @@ namespace SelneRia.POS.Models.Transaction
                                     {
                                         transactionTotal =
                                         Math.Round(TransactionItemCollection
-                                            .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (ti.Quantity + ti.QuantityOnBackOrder)),
+                                            .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (decimal)(ti.Quantity + ti.QuantityOnBackOrder)),
                                             GlobalParameters.PriceDecimalRound);
                                     }
                                     break;
@@ -304,7 +304,7 @@ namespace SelneRia.POS.Models.Transaction
                                     {
                                         transactionTotal =
                                         Math.Round(TransactionItemCollection
-                                            .Sum(ti => (ti.EffectivePrice) * (ti.Quantity + ti.QuantityOnBackOrder)),
+                                            .Sum(ti => (ti.EffectivePrice) * (decimal)(ti.Quantity + ti.QuantityOnBackOrder)),
                                             GlobalParameters.PriceDecimalRound);
                                     }
                                     break;
@@ -321,7 +321,7 @@ namespace SelneRia.POS.Models.Transaction
                                     {
                                         transactionTotal =
                                         Math.Round(TransactionItemCollection
-                                            .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (ti.Quantity + ti.QuantityOnBackOrder - ti.QuantityOnOrder)),
+                                            .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (decimal)(ti.Quantity + ti.QuantityOnBackOrder - ti.QuantityOnOrder)),
                                             GlobalParameters.PriceDecimalRound);
                                     }
                                     break;
@@ -329,7 +329,7 @@ namespace SelneRia.POS.Models.Transaction
                                     {
                                         transactionTotal =
                                         Math.Round(TransactionItemCollection
-                                            .Sum(ti => (ti.EffectivePrice) * (ti.Quantity + ti.QuantityOnBackOrder - ti.QuantityOnOrder)),
+                                            .Sum(ti => (ti.EffectivePrice) * (decimal)(ti.Quantity + ti.QuantityOnBackOrder - ti.QuantityOnOrder)),
                                             GlobalParameters.PriceDecimalRound);
                                     }
                                     break;
@@ -374,14 +374,14 @@ namespace SelneRia.POS.Models.Transaction
                                             {
                                                 transactionTotal =
                                                 Math.Round(TransactionItemCollection
-                                                    .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * ti.QuantityOnBackOrder), GlobalParameters.PriceDecimalRound);
+                                                    .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (decimal)ti.QuantityOnBackOrder), GlobalParameters.PriceDecimalRound);
                                             }
                                             break;
                                         case TaxSystem.VAT:
                                             {
                                                 transactionTotal =
                                                 Math.Round(TransactionItemCollection
-                                                    .Sum(ti => ti.EffectivePrice * ti.QuantityOnBackOrder), GlobalParameters.PriceDecimalRound);
+                                                    .Sum(ti => ti.EffectivePrice * (decimal)ti.QuantityOnBackOrder), GlobalParameters.PriceDecimalRound);
                                             }
                                             break;
                                     }
@@ -814,7 +814,7 @@ namespace SelneRia.POS.Models.Transaction
         {
             get
             {
-                return TransactionItemCollection.Sum(x => x.ManuallyDiscountAmount * x.Quantity);
+                return TransactionItemCollection.Sum(x => x.ManuallyDiscountAmount * (decimal)x.Quantity);
             }
         }
 

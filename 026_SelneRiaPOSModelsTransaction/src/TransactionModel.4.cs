@@ -383,7 +383,7 @@ namespace SelneRia.POS.Models.Transaction
 
                         // Daily sales only take lines that saved. They are posted in one call
                         // after tenders are saved.
-                        DailySales_Add(item, dailySales, purchaseHistory.Time);
+                        DailySales_Add((PurchaseHistoryEntryModel)item, dailySales, purchaseHistory.Time);
                     }
 
                     // add purchase history not success, break the loop

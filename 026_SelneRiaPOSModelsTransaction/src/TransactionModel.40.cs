@@ -235,7 +235,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (IsOfflineMode == false)
                 {
-                    List<SqlAppConnModel> connectedPOSList = (await SqlAppConnModelFactory.GetConnectedPOSCollection());
+                    var connectedPOSList = (await SqlAppConnModelFactory.GetConnectedPOSCollection());
 
                     // This station's own connection is counted too, so a count above one means
                     // another station uses the same register number.

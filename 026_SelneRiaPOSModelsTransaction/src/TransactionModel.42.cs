@@ -256,7 +256,7 @@ namespace SelneRia.POS.Models.Transaction
 
         public ICollectionView GetCurrentTransactionItemView()
         {
-            return TransactionViewSource.TransactionItemCollectionView.GetDefaultView(TransactionItemCollection);
+            return Core.Shared.TransactionViewSource.TransactionItemCollectionView.GetDefaultView(TransactionItemCollection);
         }
 
         public List<Tuple<string, object>> GetListCustomerPolicy()

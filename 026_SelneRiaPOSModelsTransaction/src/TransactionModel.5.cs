@@ -48,7 +48,7 @@ namespace SelneRia.POS.Models.Transaction
                     // Per-unit tax is the line tax divided by Quantity, kept to 7 places so the
                     // tax-included deduction below stays exact. A zero Quantity makes this decimal
                     // division throw, so entries reaching here must have a nonzero Quantity.
-                    var itemTax = Math.Round(purchaseEntry.SalesTax / purchaseEntry.Quantity, 7);
+                    var itemTax = Math.Round(purchaseEntry.SalesTax / (decimal)purchaseEntry.Quantity, 7);
 
                     if (Configuration.TaxSystem == TaxSystem.TaxIncluded)
                     {
@@ -98,7 +98,7 @@ namespace SelneRia.POS.Models.Transaction
                     // Rounding happens once per line, after multiplying by quantity, with midpoint
                     // away from zero. In the example, Quantity 2 gives 6. A negative quantity
                     // gives a negative commission.
-                    total = Math.Round(total * purchaseEntry.Quantity, GlobalParameters.PriceDecimalRound, MidpointRounding.AwayFromZero);
+                    total = Math.Round(total * (decimal)purchaseEntry.Quantity, GlobalParameters.PriceDecimalRound, MidpointRounding.AwayFromZero);
                 }
 
                 returnValue += total;
@@ -138,7 +138,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 // The total is gross Price times Quantity, with no tax deduction, unlike the
                 // commission base.
-                var total = transactionItem.Price * transactionItem.Quantity;
+                var total = transactionItem.Price * (decimal)transactionItem.Quantity;
 
                 if (transactionItem.Item != null && transactionItem.Item.SupplierID != 0)
                 {

@@ -25,5 +25,18 @@ namespace SelneRia.POS.Core.BaseDialogs
             }
             return result;
         }
+
+        /// <param name="defaultResult">The button chosen when the box is dismissed.</param>
+        public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, bool shutDownLoadingView = true, bool returnFocusToPOSSearch = false)
+        {
+            MessageBoxResult result = Application.Current == null
+                ? MessageBox.Show(messageBoxText, caption, button, icon, defaultResult)
+                : Application.Current.Dispatcher.Invoke(() => MessageBox.Show(messageBoxText, caption, button, icon, defaultResult));
+            if (returnFocusToPOSSearch && ServiceProvider.Instance.IsRegistered(typeof(ITransactionViewModel)))
+            {
+                ((ITransactionViewModel)ServiceProvider.Instance.GetService(typeof(ITransactionViewModel))).TransactionView_Focus();
+            }
+            return result;
+        }
     }
 }

@@ -14,6 +14,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         ECCashCard,
         Voucher,
         DebitCard,
+        STORE_ACCT_TENDER = Account,
         ACIPay,
         ALM,
         BPR,

@@ -39,6 +39,11 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         BatchIsClosed_BlindClosed_OpeningAmountsEntered_Exported = 27,
         BatchIsClosed_BlindClosed_ClosingAmountsEntered_Exported = 29,
         BatchIsClosed_BlindClosed_OpeningAndClosingAmountsEntered_Exported = 31,
+        Open,
+        OpenNoAuthToPark,
+        SuspensionPending,
+        BatchTransferPending,
+        ExpiredSubOptimal,
         CloseWithoutZReport,
         CloseOut,
         CloseOutReOpen,
@@ -56,9 +61,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         BlindClose = BatchIsBlindClose,
         Close = BatchIsClosed,
         Closed = BatchIsClosed,
-        Open = BatchIsOpen,
         Opened = BatchIsOpen
-
     }
 
 }

@@ -8,6 +8,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None,
         Discount,
         Offset,
+        Manual,
+        Barcode,
         ApplyMethod = Discount,
         OffsetMethod = Offset
     }

@@ -11,6 +11,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Department,
         Category,
         Manufacturer,
+        Transaction = EntireTransaction,
         Entire = EntireTransaction,
         Item = SingleItem
     }

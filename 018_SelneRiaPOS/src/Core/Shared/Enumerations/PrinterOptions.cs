@@ -10,7 +10,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         DoNotPrintReceipt = 1,
         PrintReceipt,
         PrintAfterAsking,
-        None,
+        None = 0,
+        EARPrint = 1,
+        EARAsk = 2,
         PrintForNonEmptySaleReturn,
         OFF = DoNotPrintReceipt
     }

@@ -40,6 +40,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Tender,
         TransactionItemDiscount,
         Void,
-        Discount = CustomerDiscount
+        Discount = Void + 2,
+        RestockReturn = Void + 1
     }
 }

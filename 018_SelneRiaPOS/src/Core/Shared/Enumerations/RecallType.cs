@@ -29,6 +29,16 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         HOLDS = TransactionOnHold,
         Offline = FromOffline,
         RETURN = ReturnType,
-        VOID = VoidATransaction
+        VOID = VoidATransaction,
+        OpenQuoteSale = WorkOrder + 1,
+        CompleteReturn,
+        ImportRetailTransaction,
+        NoRecall,
+        Normal,
+        PickUp,
+        RecallByOrderDelivery,
+        RecallByPickUp,
+        Refund,
+        Void,
     }
 }

@@ -52,12 +52,6 @@ namespace SelneRia.POS.Core.Shared.Extensions
             return (T)memberwiseClone.Invoke(source, null);
         }
 
-        public static object GetPropertyValue(this object source, string propertyName)
-        {
-            var property = source?.GetType().GetProperty(propertyName, BindingFlags.Public | BindingFlags.Instance);
-            return property?.GetValue(source, null);
-        }
-
         public static T GetPropertyValue<T>(this object source, string propertyName)
         {
             var value = source.GetPropertyValue(propertyName);

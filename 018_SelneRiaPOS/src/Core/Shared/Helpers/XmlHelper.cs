@@ -14,6 +14,36 @@ namespace SelneRia.POS.Core.Shared.Helpers
         }
 
         /// <summary>
+        /// True when the text is a well-formed XML document.
+        /// </summary>
+        public static bool ValidateXML(string text)
+        {
+            if (string.IsNullOrWhiteSpace(text))
+                return false;
+            try
+            {
+                new XmlDocument().LoadXml(text);
+                return true;
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The text as an XML document, or null when it is not well-formed XML.
+        /// </summary>
+        public static XmlDocument GetXmlDocument(string text)
+        {
+            if (!ValidateXML(text))
+                return null;
+            var document = new XmlDocument();
+            document.LoadXml(text);
+            return document;
+        }
+
+        /// <summary>
         /// The attribute of /root/node, or null when the node or the attribute is missing.
         /// </summary>
         public static string GetAttributeValue(XmlDocument document, string root, string node, string attribute)
