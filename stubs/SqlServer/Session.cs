@@ -498,8 +498,24 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             {
                 // SELECT ... INTO table FROM ... makes the table
                 var name = TSql.Rewrite(t.GetRange(e + 1, 1), this)[0];
-                var select = t.Take(e).Concat(t.Skip(e + 2)).ToList();
-                Sql($"CREATE {(name.Text.StartsWith('#') || name.Text.StartsWith('@') ? "TEMP " : "")}TABLE {name} AS {TSql.Emit(TSql.Rewrite(select, this))}");
+                var select = TSql.Rewrite(t.Take(e).Concat(t.Skip(e + 2)).ToList(), this);
+                var temp = name.Text.StartsWith('#') || name.Text.StartsWith('@') ? "TEMP " : "";
+                // SELECT * INTO from one table keeps the table's column types, as SQL Server does (CREATE TABLE AS
+                // would keep only their SQLite affinity).
+                var columns = new List<string>();
+                if (select.Count > 3 && select[1].IsOp("*") && select[2].Is("FROM") && select[3].IsName && (select.Count == 4 || select[4].Is("WHERE")))
+                {
+                    using var cmd = Command("SELECT name, type FROM pragma_table_info(@__t)");
+                    cmd.Parameters.AddWithValue("@__t", select[3].Text);
+                    using var r = cmd.ExecuteReader();
+                    while (r.Read()) columns.Add($"\"{r.GetString(0).Replace("\"", "\"\"")}\" {r.GetString(1)}");
+                }
+                if (columns.Count > 0)
+                {
+                    Sql($"CREATE {temp}TABLE {name} ({string.Join(", ", columns)})");
+                    Sql($"INSERT INTO {name} {TSql.Emit(select)}");
+                }
+                else Sql($"CREATE {temp}TABLE {name} AS {TSql.Emit(select)}");
                 using (var cmd = Command("SELECT changes()")) Done((ushort)(nocount ? 0 : 0x10), SELECT, (long)cmd.ExecuteScalar());
                 break;
             }
@@ -523,6 +539,50 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 int severity = w == "THROW" ? 16 : (int)SqlType.ToLong(Scalar(a[1]));
                 if (severity <= 10) { o.Error(50000, msg, (byte)severity, "", info: true); break; }
                 throw new SqlError(w == "THROW" ? (int)SqlType.ToLong(Scalar(a[0])) : 50000, msg, (byte)severity);
+            }
+            case "INSERT" when t.FindIndex(x => x.Is("OUTPUT")) is var outAt && outAt > 0:
+            {
+                // INSERT ... OUTPUT INSERTED.col, ... [INTO target] SELECT|VALUES ...: SQLite's RETURNING gives the rows,
+                // sent as a result set or put into the target table (variable).
+                int end = outAt + 1;
+                while (end < t.Count && !t[end].Is("INTO") && !t[end].Is("SELECT") && !t[end].Is("VALUES") && !t[end].Is("DEFAULT")) end++;
+                var returning = TSql.Split(t, outAt + 1, end).Select(c => c.Last(x => x.IsName).ToString()).ToList();
+                Tok target = null;
+                int rest = end;
+                if (end < t.Count && t[end].Is("INTO"))
+                {
+                    target = TSql.Rewrite(t.GetRange(end + 1, 1), this)[0];
+                    rest = end + 2;
+                    if (rest < t.Count && t[rest].IsOp("(")) rest = TSql.Close(t, rest) + 1;
+                }
+                var insert = t.Take(outAt).Concat(t.Skip(rest)).ToList();
+                using var cmd = Command(TSql.Emit(TSql.Rewrite(insert, this)) + " RETURNING " + string.Join(", ", returning));
+                long count;
+                if (target == null)
+                {
+                    using var r = cmd.ExecuteReader();
+                    count = Result(r, null);
+                }
+                else
+                {
+                    var rows = new List<object[]>();
+                    using (var r = cmd.ExecuteReader())
+                        while (r.Read())
+                        {
+                            var row = new object[r.FieldCount];
+                            r.GetValues(row);
+                            rows.Add(row);
+                        }
+                    foreach (var row in rows)
+                    {
+                        using var into = Command($"INSERT INTO {target} VALUES ({string.Join(", ", row.Select((_, i) => "@__" + i))})");
+                        for (int i = 0; i < row.Length; i++) into.Parameters.AddWithValue("@__" + i, row[i]);
+                        into.ExecuteNonQuery();
+                    }
+                    count = rows.Count;
+                }
+                Done((ushort)(nocount ? 0 : 0x10), INSERT, count);
+                break;
             }
             case "INSERT" when t.Count > 1 && t[1].Is("BULK"):
             {

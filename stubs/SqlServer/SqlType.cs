@@ -25,6 +25,8 @@ sealed class SqlType
     public byte Tds;
     public int Size;      // bytes of INTN, FLTN, MONEYN, DATETIMN; bytes of NVARCHAR / VARBINARY, -1 for (max)
     public byte Prec, Scale;
+    /// <summary>A timestamp (rowversion) column: sent as binary(8) of user type 80, which SqlClient names "timestamp".</summary>
+    public bool RowVersion;
 
     SqlType(byte tds, int size, byte prec = 0, byte scale = 0) { Tds = tds; Size = size; Prec = prec; Scale = scale; }
 
@@ -61,7 +63,7 @@ sealed class SqlType
                 int b = Arg(0, 1);
                 return new(VARBINARY, b < 0 || b > 8000 ? -1 : b);
             case "image": return new(VARBINARY, -1);
-            case "timestamp": case "rowversion": return new(VARBINARY, 8);
+            case "timestamp": case "rowversion": return new(VARBINARY, 8) { RowVersion = true };
             default: return null;
         }
     }
@@ -95,7 +97,7 @@ sealed class SqlType
 
     public void WriteInfo(BinaryWriter w)
     {
-        w.Write(Tds);
+        w.Write(RowVersion ? (byte)0xAD : Tds);
         switch (Tds)
         {
             case DATEN: break;

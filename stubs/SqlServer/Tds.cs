@@ -50,7 +50,7 @@ sealed class Out
         w.Write((ushort)cols.Count);
         foreach (var c in cols)
         {
-            w.Write(0);              // user type
+            w.Write(c.Type.RowVersion ? 80 : 0); // user type (80: timestamp)
             w.Write((ushort)(c.Identity ? 0x0019 : 0x0009)); // [identity,] nullable, updatable unknown
             c.Type.WriteInfo(w);
             BVarchar(w, c.Name);
