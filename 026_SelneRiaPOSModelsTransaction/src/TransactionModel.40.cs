@@ -19,12 +19,8 @@ using Factories = SelneRia.POS.Models.Transaction.Factories;
 using SelneRia.POS.Contracts;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.Helpers;
-using PermissionEnum = SelneRia.POS.Core.Shared.Enumerations.Permission;
-using ModuleNameEnum = SelneRia.POS.Core.Shared.Enumerations.ModuleName;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
-using SelneRia.POS.Core.Shared.Contracts.Gateways;
-using SelneRia.POS.Core.Shared.Exceptions;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Services;
@@ -239,7 +235,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (IsOfflineMode == false)
                 {
-                    List<SqlAppConnModel> connectedPOSList = (await SqlAppConnModelFactory.GetConnectedPOSCollection());
+                    var connectedPOSList = (await SqlAppConnModelFactory.GetConnectedPOSCollection());
 
                     // This station's own connection is counted too, so a count above one means
                     // another station uses the same register number.

@@ -1,23 +1,13 @@
 using SelneRia.POS.Contracts;
-using SelneRia.POS.Core.GlobalModels;
-using SelneRia.POS.Core.GlobalModels.Print;
-using SelneRia.POS.Core.GlobalServices.Configuration;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Constants;
-using SelneRia.POS.Core.Shared.Contracts.Database;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Models.Transaction.MigrateService;
-using SelneRia.POS.Models.Transaction.MigrateService.GlobalMigrateService;
-using SelneRia.POS.Models.Transaction.PrinterDaemonService.Contracts;
 using SelneRia.POS.Models.Transaction.TransactionEvents;
-using SelneRia.POS.Resources.Dictionary;
-using RR.ProdLicense.Rules.GlobalRuleFrameworks;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -58,7 +48,7 @@ namespace SelneRia.POS.Models.Transaction
                     // Per-unit tax is the line tax divided by Quantity, kept to 7 places so the
                     // tax-included deduction below stays exact. A zero Quantity makes this decimal
                     // division throw, so entries reaching here must have a nonzero Quantity.
-                    var itemTax = Math.Round(purchaseEntry.SalesTax / purchaseEntry.Quantity, 7);
+                    var itemTax = Math.Round(purchaseEntry.SalesTax / (decimal)purchaseEntry.Quantity, 7);
 
                     if (Configuration.TaxSystem == TaxSystem.TaxIncluded)
                     {
@@ -108,7 +98,7 @@ namespace SelneRia.POS.Models.Transaction
                     // Rounding happens once per line, after multiplying by quantity, with midpoint
                     // away from zero. In the example, Quantity 2 gives 6. A negative quantity
                     // gives a negative commission.
-                    total = Math.Round(total * purchaseEntry.Quantity, GlobalParameters.PriceDecimalRound, MidpointRounding.AwayFromZero);
+                    total = Math.Round(total * (decimal)purchaseEntry.Quantity, GlobalParameters.PriceDecimalRound, MidpointRounding.AwayFromZero);
                 }
 
                 returnValue += total;
@@ -148,7 +138,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 // The total is gross Price times Quantity, with no tax deduction, unlike the
                 // commission base.
-                var total = transactionItem.Price * transactionItem.Quantity;
+                var total = transactionItem.Price * (decimal)transactionItem.Quantity;
 
                 if (transactionItem.Item != null && transactionItem.Item.SupplierID != 0)
                 {

@@ -304,7 +304,7 @@ namespace SelneRia.POS.Models.Transaction {
             // The transaction type is set before Journal_Save so the journal is written under this
             // report's type. This line leaves it as the last report type saved.
             Transaction_TransactionType = transactionType;
-            Journal_Save(journalPurchaseHistory);
+            Journal_Save(journalPurchaseHistory, 0);
 
             // Printing needs all three conditions. The journal and posted event happen either way.
             if (isPrintReceipt && CanPrintReceipt && _receiptSerivce != null) {

@@ -9,6 +9,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         CashDiscount,
         PercentDiscount,
         Amount = CashDiscount,
-        Percentage = PercentDiscount
+        Percentage = PercentDiscount,
+        Percent = PercentDiscount
     }
 }
