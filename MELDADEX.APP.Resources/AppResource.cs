@@ -6,7 +6,7 @@ namespace MELDADEX.APP.Resources
     /// <summary>
     /// The application's shared captions, read from AppResource.resx in the current UI culture.
     /// </summary>
-    public class AppResource
+    public partial class AppResource
     {
         private static ResourceManager resourceMan;
 

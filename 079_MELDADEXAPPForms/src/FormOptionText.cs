@@ -38,6 +38,14 @@ namespace MELDADEX.APP.Forms
         }
 
         /// <summary>
+        /// Clears the list and takes every entry of the array.
+        /// </summary>
+        public static void ArrayToValueListCollection(ValueListItemsCollection list, string[] items)
+        {
+            ArrayToValueListCollection(list, items, true, 0, -1);
+        }
+
+        /// <summary>
         /// ValueListItemsCollection =  converts a delimited | string into a ValueListItemsCollection (values are integer type) (items can be null so check before use)
         /// </summary>
         public static void ArrayToValueListCollection(ValueListItemsCollection list, string[] items, bool clear, int start, int stop)

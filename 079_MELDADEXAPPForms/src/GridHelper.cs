@@ -11,6 +11,7 @@ using MELDADEX.APP.BO;
 using MELDADEX.APP.Common;
 using MELDADEX.APP.Common.Helper;
 using MELDADEX.APP.Resources;
+using ResAppText = MELDADEX.APP.Resources.ResAppText;
 
 namespace MELDADEX.APP.Forms
 {

@@ -174,7 +174,7 @@ namespace MELDADEX.APP.Forms
         #region Show Settings dialog
         public void ShowSettings()
         {
-            using (frmListSettings f = new frmListSettings(_data))
+            using (frmListSetting2 f = new frmListSetting2(_data))
             {
                 if (f.ShowDialog() == DialogResult.OK)
                 {

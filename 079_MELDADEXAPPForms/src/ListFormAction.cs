@@ -6,6 +6,8 @@ namespace MELDADEX.APP.Forms
     public enum ListFormAction
     {
         List,
-        Lookup
+        Lookup,
+        // The plain list, as the list form names it.
+        Default = List
     }
 }

@@ -134,7 +134,7 @@ namespace MELDADEX.APP.Forms
             InitializeComponent();
         }
 
-        public frmBaseList(MELDADEX.APP.Core.IModuleContext ctx) : base(ctx)
+        public frmBaseList(IModuleContext ctx) : base(ctx)
         {
             InitializeComponent();
 
@@ -1803,7 +1803,7 @@ namespace MELDADEX.APP.Forms
         private void ApplyListSorting(UltraGridLayout g)
         {
             if (g == null) return;
-            if (_gvm.Data.RecLimitType == RecordLimitType.None) return;
+            if (_gvm.Data.RecLimitType == rrListRecLimitType.None) return;
 
             var sortappear = new Infragistics.Win.Appearance();
             sortappear.ForeColor = Color.Navy;
@@ -1901,7 +1901,7 @@ namespace MELDADEX.APP.Forms
         /// </summary>
         private bool ValidateSortOrder()
         {
-            if (_gvm.Data.RecLimitType == RecordLimitType.None)
+            if (_gvm.Data.RecLimitType == rrListRecLimitType.None)
             {
                 return true;
             }
@@ -1933,7 +1933,7 @@ namespace MELDADEX.APP.Forms
         private void ApplySortOrder()
         {
             // With no record limit, the grid sorts locally and the query order is left alone.
-            if (_gvm.Data.RecLimitType == RecordLimitType.None) return;
+            if (_gvm.Data.RecLimitType == rrListRecLimitType.None) return;
 
             UltraGridBand band = ListGrid.DisplayLayout.Bands[0];
             string order = null, name = null;

@@ -10,6 +10,7 @@ using MELDADEX.APP.Common;
 using MELDADEX.APP.Core;
 using Infragistics.Win.Misc;
 using MELDADEX.APP.Resources;
+using ResAppText = MELDADEX.APP.Resources.ResAppText;
 using MELDADEX.APP.Core.Shared.Contracts;
 using MELDADEX.APP.Core.Shared;
 

@@ -20,5 +20,6 @@ namespace MELDADEX.APP.Forms
         /// The seven named bits sum to 127. All is 255, which also sets bit 128.
         /// </summary>
         All = 255,
+        EnableAll = All,
     }
 }

@@ -470,7 +470,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                     // A list of several values takes one number each: "a,b,c" with fpNumner at 0
                     // writes "(@f1,@f2,@f3)". A single value falls through to the one-parameter
                     // path.
-                    if (fs.Column.SubType == rrRichContentSubType.StringArrayCsv)
+                    if ((rrRichContentSubType)fs.Column.SubType == rrRichContentSubType.StringArrayCsv)
                     {
                         var strArr = Convert.ToString(val1).Split(',');
                         if (strArr.Length > 1)

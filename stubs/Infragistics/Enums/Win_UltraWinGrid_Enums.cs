@@ -10,6 +10,7 @@ namespace Infragistics.Win.UltraWinGrid
     public enum AutoFitStyle { None, ExtendLastColumn, ResizeAllColumns }
     public enum CellClickAction { Default, CellSelect, Edit, EditAndSelectText, RowSelect }
     public enum ColumnAutoSizeMode { AllRowsInBand }
+    public enum SupportDataErrorInfo { Default, None, RowsOnly, CellsOnly, RowsAndCells }
     public enum ColumnStyle { Default, Button, CheckBox, Currency, Date, DateTime, Double, DropDownList, DropDownValidate, EditButton, Integer, IntegerNonNegative, IntegerWithSpin, RichText, TriStateCheckBox }
     public enum ExcludeFromColumnChooser { False, True }
     public enum FilterClearButtonLocation { Cell, Row, RowAndCell }

@@ -226,7 +226,7 @@ namespace Infragistics.Win.UltraWinGrid
         public AllowColSizing AllowColSizing { get; set; }
         public AllowColMoving AllowColMoving { get; set; }
         public AllowColSwapping AllowColSwapping { get; set; }
-        public DefaultableBoolean SupportDataErrorInfo { get; set; }
+        public SupportDataErrorInfo SupportDataErrorInfo { get; set; }
         public ColumnAutoSizeMode ColumnAutoSizeMode { get; set; }
         public TipStyle TipStyleCell { get; set; }
         public int RowSelectorWidth { get; set; }

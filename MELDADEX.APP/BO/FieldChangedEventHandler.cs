@@ -1,0 +1,4 @@
+namespace MELDADEX.APP.BO
+{
+    public delegate void FieldChangedEventHandler(object sender, FieldChangedEventArgs e);
+}

@@ -1,0 +1,14 @@
+using MELDADEX.APP.Core.Shared.Contracts;
+
+namespace MELDADEX.APP.Core.Shared
+{
+    /// <summary>
+    /// The database the running application works on: its kind and connection string.
+    /// </summary>
+    public class DatabaseSettings
+    {
+        public DatabaseType DatabaseType { get; set; }
+
+        public string ConnectionString { get; set; }
+    }
+}

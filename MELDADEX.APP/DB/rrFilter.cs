@@ -1,0 +1,89 @@
+using System;
+
+namespace MELDADEX.APP.DB
+{
+	public enum rrFilterComparisionOperator
+	{
+		Equals,
+		NotEquals,
+		LessThan,
+		LessThanOrEqualTo,
+		GreaterThan,
+		GreaterThanOrEqualTo,
+		Between,
+		Blank,
+		StartsWith,
+		Contains,
+		EndsWith,
+		Match,
+		Similar,
+		// The names the list filters (Equal, NotEqual, ...) and the report filters (EqualTo, ...) give the same operators.
+		Equal = Equals,
+		NotEqual = NotEquals,
+		EqualTo = Equals,
+		NotEqualTo = NotEquals,
+		LessOrEqual = LessThanOrEqualTo,
+		GreaterOrEqual = GreaterThanOrEqualTo,
+		Like = StartsWith,
+		IsNull = Blank
+	}
+
+	public enum rrFilterLogicOperator
+	{
+		AND,
+		OR,
+		NOT
+	}
+
+	// Defines filter dataflow
+	public enum rrFilterQueryType
+	{
+		None,
+		Filter, // Filter keys
+		Select, // Select records
+		Manual,  // Manual query
+		// The names the filter forms give the same dataflows.
+		NoFilter = None,
+		AdvancedFilter = Filter,
+		SelectFilter = Select,
+		ManualEntry = Manual
+	}
+
+	/// <summary>
+	/// Same names and values as Common.rrTableColumnType but a separate type. Moving between the
+	/// two needs a cast, for example (int)Integer is 2 in both.
+	/// </summary>
+	public enum rrTableColumnType
+	{
+		Text = 0,
+		Code = 1,
+		Integer = 2,
+		Decimal = 3,
+		Option = 4,
+		Boolean = 5,
+		Date = 6,
+		Time = 7,
+		DateTime = 8,
+		// Entered as text and compared as a number (a code or number the user searches for).
+		Search = 9,
+		// Floating and money amounts, entered in a numeric editor.
+		Number = 10,
+		Money = 11,
+		Double = 12,
+		// Dates the report filters compare by day, and a checkbox.
+		RichText = 13,
+		RichMultilineText = 14,
+		RichCheckbox = 15,
+		TimeDate = DateTime
+	}
+
+	/// <summary>
+	/// Inner is 0 and is what an unset field holds.
+	/// </summary>
+	public enum rrTableRelationType
+	{
+		Inner,
+		Outer,
+		Exists
+	}
+}
