@@ -1,4 +1,5 @@
 using System;
+using MELDADEX.APP.Common;
 
 namespace CYVANO.MultiLicensingManager.Common
 {

@@ -6,6 +6,7 @@ using System.Reflection;
 using Infragistics.Win.UltraWinToolbars;
 using CYVANO.MultiLicensingManager.ViewModels;
 using CYVANO.MultiLicensingManager.Helper;
+using MELDADEX.APP.Forms.Common;
 
 namespace CYVANO.MultiLicensingManager.Forms
 {

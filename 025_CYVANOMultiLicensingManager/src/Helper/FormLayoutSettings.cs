@@ -1,3 +1,6 @@
+using MELDADEX.APP.Common;
+using MELDADEX.APP.Forms;
+
 namespace CYVANO.MultiLicensingManager.Helper
 {
     using Common;

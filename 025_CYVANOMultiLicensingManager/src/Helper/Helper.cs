@@ -1,3 +1,5 @@
+using MELDADEX.APP.DB;
+
 namespace CYVANO.MultiLicensingManager.Helper
 {
     using System;

@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Text;
+using MELDADEX.APP.DB;
 
 namespace CYVANO.MultiLicensingManager.Helper
 {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using System.Data.SqlClient;
 using System.Linq;      
+using MELDADEX.APP.DB;
 
 namespace CYVANO.MultiLicensingManager.Helper
 {

@@ -27,6 +27,8 @@ using CYVANO.MultiLicensingManager.Shared;
 using CYVANO.MultiLicensingManager.UiControllers;
 using CYVANO.MultiLicensingManager.ViewModels;
 using CYVANO.ProdLicense.Rules;
+using MELDADEX.APP.DB;
+using MELDADEX.APP.Forms;
 using Resource1 = CYVANO.MultiLicensingManager.Properties.Resource1;
 
 namespace CYVANO.MultiLicensingManager.SubViewManagers

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.APP.DB;
 
 namespace CYVANO.MultiLicensingManager.UiControllers
 {

@@ -16,6 +16,7 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using MELDADEX.APP.DB;
 #endregion
 
 namespace CYVANO.MultiLicensingManager.UiControllers
