@@ -638,7 +638,7 @@ namespace MELDADEX.APP.Forms
         private Infragistics.Win.UltraWinGrid.UltraGrid listGrid;
         private System.Windows.Forms.BindingSource listSource;
         protected System.Windows.Forms.Timer tmrSearch;
-        private System.Windows.Forms.Panel pnlSearch;
+        protected System.Windows.Forms.Panel pnlSearch;
         protected System.Windows.Forms.Label lblSearch;
         protected System.Windows.Forms.Panel pnlList0;
         protected System.Windows.Forms.Panel pnlList1;

@@ -1020,6 +1020,32 @@ namespace MELDADEX.APP.Forms
             get { return ultraTB; }
         }
 
+        // The names the resource editor (080) gives the toolbar, the grid and the grid's panels.
+        protected UltraToolbarsManager _toolBar
+        {
+            get { return ultraTB; }
+        }
+
+        protected UltraGrid _listGrid
+        {
+            get { return listGrid; }
+        }
+
+        protected UltraGrid ultraGrid
+        {
+            get { return listGrid; }
+        }
+
+        protected Panel pnlGrid
+        {
+            get { return pnlList1; }
+        }
+
+        protected Panel pnlEditCard
+        {
+            get { return pnlList2; }
+        }
+
         #endregion
 
         #region Call Events -- Base events for forms

@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
-using MELDADEX.RMSPOP.Forms.Base;
 using MELDADEX.APP.Resources;
 using MELDADEX.APP.Forms;
 
@@ -36,7 +35,7 @@ namespace MELDADEX.Central.Admin.ResMgr
         #endregion
 
         private string _culture;
-        private DorResourceEditor _resFile = null;
+        private DocResourceEditor _resFile = null;
         private bool _saveToFile;
 
         public frmResEditor()
