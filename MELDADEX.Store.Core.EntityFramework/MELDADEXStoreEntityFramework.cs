@@ -11,10 +11,19 @@ namespace MELDADEX.Store.Core.EntityFramework
         {
             ItemService = new ItemService(connectionString);
             AuditLogService = new AuditLogService(connectionString);
+            PasswordHistoryService = new PasswordHistoryService(connectionString);
         }
+
+        /// <summary>
+        /// The data layer of the store database the program works on; the program sets it once it
+        /// knows the database.
+        /// </summary>
+        public static MELDADEXStoreEntityFramework Instance { get; set; }
 
         public ItemService ItemService { get; }
 
         public AuditLogService AuditLogService { get; }
+
+        public PasswordHistoryService PasswordHistoryService { get; }
     }
 }

@@ -50,6 +50,19 @@ static class SqlScriptRunner
 		}
 	}
 
+	/// <summary>
+	/// Runs a script file of one's own (batches split at GO lines) in one transaction.
+	/// </summary>
+	public static void ExecuteFile(string fileName, SqlDatabase database)
+	{
+		using (SqlDatabaseScope scope = database.CreateScope(false))
+		using (Stream stream = File.OpenRead(fileName))
+		{
+			ExecuteScript(stream, scope);
+			scope.Commit();
+		}
+	}
+
 	static void ExecuteScript(Stream stream, SqlDatabaseScope scope)
 	{
 		if (stream != null)

@@ -10,7 +10,7 @@ namespace MELDADEX.APP.Core
     [Serializable]
     public class LicenseDescriptor
     {
-        public LicenseDescriptor(int number, string name, string serial, EnumLicenseMode licenseMode, DateTime expireDate,
+        public LicenseDescriptor(int number, string name, string serial, EnumLicenseMode licenseMode, DateTime? expireDate,
             decimal version, byte options, EnumLicenseType licenseType, int failReason, string code)
         {
             Number = number;
@@ -33,13 +33,29 @@ namespace MELDADEX.APP.Core
 
         public EnumLicenseMode LicenseMode { get; }
 
-        public DateTime ExpireDate { get; }
+        public DateTime? ExpireDate { get; }
 
         public decimal Version { get; }
 
         public byte Options { get; }
 
         public EnumLicenseType LicenseType { get; }
+
+        /// <summary>
+        /// The licence type, as the terminal list names it.
+        /// </summary>
+        public EnumLicenseType LicType
+        {
+            get { return LicenseType; }
+        }
+
+        /// <summary>
+        /// The product's serial, as the licence manager's key build names it.
+        /// </summary>
+        public string ProductCode
+        {
+            get { return Serial; }
+        }
 
         public int FailReason { get; }
 

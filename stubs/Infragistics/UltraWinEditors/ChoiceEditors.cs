@@ -544,6 +544,8 @@ namespace Infragistics.Win.UltraWinEditors
     public class UltraPictureBox : PictureBox
     {
         public Appearance Appearance { get; set; } = new Appearance();
+        /// <summary>The picture as the designer code gives it (an Image, or null).</summary>
+        public new object Image { get { return base.Image; } set { base.Image = value as System.Drawing.Image; } }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public Color BorderShadowColor { get; set; }
         public int BorderShadowDepth { get; set; }

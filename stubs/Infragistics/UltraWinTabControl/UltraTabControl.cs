@@ -68,6 +68,10 @@ namespace Infragistics.Win.UltraWinTabControl
             Key = key;
         }
 
+        public UltraTab(bool createTabPage)
+        {
+        }
+
         public string Key { get; set; }
         public object Tag { get; set; }
         public Appearance Appearance { get; set; } = new Appearance();

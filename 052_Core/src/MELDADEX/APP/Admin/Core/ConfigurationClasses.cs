@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Data.SqlClient;
 
 using MELDADEX.APP.Common;
+using MELDADEX.Central.Models.Cryptographer;
 using MELDADEX.APP.Core;
 
 namespace MELDADEX.APP.Admin.Core

@@ -65,7 +65,10 @@ namespace MELDADEX.APP.Admin.Core
         /// <summary>
         /// PrinterSettings
         /// </summary>
-        PrinterSettings = 10
+        PrinterSettings = 10,
+
+        // The store database of the POP, which ForceInstallTables reads: the database section.
+        POPDatabase = Database
     }
     #endregion
 

@@ -59,7 +59,7 @@ namespace MELDADEX.APP.Admin.Core
         {
 			InitializeComponent();
 
-			this.Text = AppAdminText.Culture("FRM_ADMIN");
+			this.Text = AppAdminText.GetText("FRM_ADMIN");
 			InitCaptions();
         }
 

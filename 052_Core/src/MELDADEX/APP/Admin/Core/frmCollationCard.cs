@@ -234,7 +234,7 @@ namespace MELDADEX.APP.Admin.Core
                     // SMO wraps the already open SqlConnection, so every statement below runs in
                     // one session. That session is the one that keeps access once single-user mode
                     // is set.
-                    ServerConnection SvrCnn = new Microsoft.SqlServer.Management.Common.ServerConnection(connection);
+                    ServerConnection SvrCnn = new Microsoft.SqlServer.Management.Common.ServerConnection(new Microsoft.Data.SqlClient.SqlConnection(connString));
                     Microsoft.SqlServer.Management.Smo.Server smoSvr = new Microsoft.SqlServer.Management.Smo.Server(SvrCnn);
                     smoSvr.ConnectionContext.ExecuteNonQuery(sql);
                     // ExecuteScalar returns null when the table is absent. Convert.ToInt64(null)

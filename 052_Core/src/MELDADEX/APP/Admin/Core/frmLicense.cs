@@ -9,6 +9,7 @@ using MELDADEX.APP.Common;
 
 using LicenseSpring;
 using MELDADEX.Framework;
+using MELDADEX.Central.Models.License;
 
 using LicenseManager = MELDADEX.APP.Common.LicenseManager;
 

@@ -17,7 +17,6 @@ using MELDADEX.APP.Common;
 using MELDADEX.APP.Resources;
 using MELDADEX.APP.Forms.Common;
 using Infragistics.Win.UltraWinToolbars;
-using Framework.License.LicenseSpring;
 using MELDADEX.Framework.License;
 using MELDADEX.Store.Core.EntityFramework;
 using MELDADEX.APP.Core.Shared;
@@ -405,7 +404,7 @@ namespace MELDADEX.APP.Admin.Core
             var appConfig = ConfigurationManagement.Read(null, rrappConfigurationType.Database);
             // Only the major part of the entry assembly version is passed, so 4.2.1 becomes 4.
             version = Assembly.GetEntryAssembly().GetName().Version.Major;
-            objS.Build(appConfig.DatabaseConfig.ConnectionString, _product.Number, _product.ProductCode, _product.Name, KeySpecific.Device, version);
+            objS.Build(appConfig.DatabaseConfig.ConnectionString, _product.Number, _product.ProductCode, _product.Name, KeySpecific.MachineSpecific, version);
         }
 
         private void GetNumberTurnON()

@@ -7,6 +7,7 @@ using System.Xml;
 using System.Data.SqlClient;
 
 using MELDADEX.APP.Common;
+using MELDADEX.Central.Models.Cryptographer;
 using MELDADEX.APP.Core;
 using MELDADEX.APP.Core.Shared.Contracts;
 

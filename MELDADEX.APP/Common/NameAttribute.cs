@@ -1,6 +1,6 @@
 using System;
 
-namespace CYVANO.MultiLicensingManager.Helper
+namespace MELDADEX.APP.Common
 {
     /// <summary>
     /// A custom attribute to form form a text property.

@@ -1,4 +1,4 @@
-namespace CYVANO.MultiLicensingManager.Interfaces
+namespace MELDADEX.APP.Admin.Core
 {
 	/// <summary>
 	/// Read-only view of a register's number, language and store images.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Net;
 
-namespace CYVANO.MultiLicensingManager.Common
+namespace MELDADEX.APP.Common
 {
 	/// <summary>
 	/// Provides interface between RR.Ui and the running context re User Authentication
