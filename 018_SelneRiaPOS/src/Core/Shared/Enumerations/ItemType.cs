@@ -16,5 +16,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Assembly,
         Voucher,
         Charge,
+        LoyaltyReward,
+        MixAndMatch,
+        ApnRelationship,
+        Weight,
     }
 }
