@@ -206,3 +206,79 @@ CREATE TABLE [dbo].[CentralHolderUpstream] (
     [Job] [nvarchar](max) NULL,
     [SyncGuid] [uniqueidentifier] NULL
 );
+-- The admin core (052) and the APP framework (079): the cashier's logon (password, failed
+-- attempts, password reset, inactive), the store's password policy, the cashiers' earlier
+-- passwords, the registers' numbers, the modules' versions and settings (RR_APPLICATION), the
+-- users' saved list layouts (RR_LoginData), the applications' roles (RR_AppRole) and the role each
+-- login holds in each (RR_LoginRole), the licence seats given to registers (RR_AppTerminal) and the
+-- licence keys (RR_AppKey), and the extended configuration (ConfigurationExt).
+ALTER TABLE [dbo].[Cashier] ADD [Password] [nvarchar](255) NOT NULL DEFAULT '';
+ALTER TABLE [dbo].[Cashier] ADD [PasswordResetFlag] [bit] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Cashier] ADD [PasswordChangedDate] [datetime] NULL;
+ALTER TABLE [dbo].[Cashier] ADD [FailedLogonAttempts] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Cashier] ADD [Inactive] [bit] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Cashier] ADD [SecurityLevel] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [StoreID] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [LastUpdated] [datetime] NOT NULL DEFAULT GETDATE();
+ALTER TABLE [dbo].[Configuration] ADD [PasswordExpireCheck] [bit] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [PasswordWillExpire] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [ReminderPeriod] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [KeepPasswordHistory] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [AccountLockedCheck] [bit] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [LockOutAttempts] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [LockOutPeriod] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [ComplexityRequired] [bit] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [PasswordLength] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [NoOfUpperCase] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [NoOfNumeric] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Configuration] ADD [NoOfSpecialChar] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Register] ADD [Number] [int] NOT NULL DEFAULT 0;
+ALTER TABLE [dbo].[Register] ADD [Description] [nvarchar](30) NOT NULL DEFAULT '';
+CREATE TABLE [dbo].[PasswordHistory] (
+    [HistoryID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ID] [int] NOT NULL,
+    [Password] [nvarchar](255) NULL,
+    [LastUpdated] [datetime] NULL
+);
+CREATE TABLE [dbo].[RR_APPLICATION] (
+    [APPID] [int] NOT NULL,
+    [ID] [int] NOT NULL,
+    [TEXT] [nvarchar](255) NULL,
+    [DATA] [nvarchar](max) NULL
+);
+CREATE TABLE [dbo].[RR_LoginData] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LoginKey] [nvarchar](50) NOT NULL,
+    [Type] [int] NOT NULL,
+    [Number] [int] NOT NULL DEFAULT 0,
+    [Text] [nvarchar](255) NULL,
+    [Data] [nvarchar](max) NULL
+);
+CREATE TABLE [dbo].[RR_AppRole] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [Code] [nvarchar](20) NOT NULL,
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Inactive] [bit] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[RR_LoginRole] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LoginID] [int] NOT NULL,
+    [AppID] [int] NOT NULL,
+    [RoleCode] [nvarchar](20) NOT NULL
+);
+CREATE TABLE [dbo].[RR_AppTerminal] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [RegisterID] [int] NOT NULL,
+    [SubscriptionID] [int] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[RR_AppKey] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [Code] [nvarchar](100) NULL
+);
+CREATE TABLE [dbo].[ConfigurationExt] (
+    [XmlData] [xml] NULL,
+    [SyncGuid] [uniqueidentifier] NULL
+);

@@ -44,7 +44,7 @@ namespace MELDADEX.Central.ForceInstallTables
 
                 WriteMessage($"forceInstallAll = {forceInstallAll}");
                 WriteMessage(AppResource.MSG_TABLES_START_CREATE);
-                var commands = new DatabaseManagerCommands();
+                var commands = new DatabaseManagerCommands(null, null);
                 await commands.ExecuteUpgradeDatabaseAsync(connectionString, forceInstallAll);
                 WriteMessage(AppResource.MSG_TABLES_UPDATED_SUCCESSFULLY);
 
