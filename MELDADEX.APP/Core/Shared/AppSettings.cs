@@ -1,7 +1,8 @@
 namespace MELDADEX.APP.Core.Shared
 {
     /// <summary>
-    /// The application's settings; Database names the database it works on.
+    /// Settings of the running application that every screen reads. The program sets the
+    /// database once it has connected.
     /// </summary>
     public static class AppSettings
     {
