@@ -18,6 +18,10 @@ namespace MELDADEX.Store.Core.EntityFramework
             AliasService = new AliasService(connectionString);
             ReasonCodeService = new ReasonCodeService(connectionString);
             ConfigurationService = new ConfigurationService(connectionString);
+            ARService = new ARService(connectionString, ignoredFields);
+            ARAccountService = new ARAccountService(connectionString);
+            ARAccountLinkService = new ARAccountLinkService(connectionString);
+            CustomerService = new CustomerService(connectionString);
         }
 
         /// <summary>
@@ -46,5 +50,24 @@ namespace MELDADEX.Store.Core.EntityFramework
         public ReasonCodeService ReasonCodeService { get; }
 
         public ConfigurationService ConfigurationService { get; }
+
+        public ARService ARService { get; }
+
+        public ARAccountService ARAccountService { get; }
+
+        public ARAccountLinkService ARAccountLinkService { get; }
+
+        public CustomerService CustomerService { get; }
+
+        private readonly System.Collections.Generic.HashSet<string> ignoredFields = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// The services leave the properties of these names out of the rows they write (columns the
+        /// database fills itself).
+        /// </summary>
+        public void IgnoreFields(params string[] fields)
+        {
+            ignoredFields.UnionWith(fields);
+        }
     }
 }

@@ -4,11 +4,7 @@ using Newtonsoft.Json.Linq;
 using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Flash.Components.BaseClasses;
-using MELDADEX.Communication.Flash.Components.Interfaces;
-using MELDADEX.Communication.Flash.Components.Managers;
 using MELDADEX.Communication.Flash.Components.Services.Extensions;
-using MELDADEX.Communication.Flash.Components.Services.Requests;
-using MELDADEX.Communication.Flash.Models.Enumerations;
 using MELDADEX.Communication.Flash.Models.Utilities;
 using MELDADEX.Store.Core.EntityFramework.Extensions;
 using MELDADEX.Store.Core.EntityFramework.Models;
@@ -23,9 +19,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json;
-using MELDADEX.Communication.Core.RequestContents;
 using MELDADEX.Store.Core.EntityFramework.Enums;
-using MELDADEX.Store.Core.EntityFramework.Helpers;
 using MELDADEX.Store.Core.EntityFramework.Services;
 
 namespace MELDADEX.Central.Communication.Central.ApiExtension.GV
