@@ -116,6 +116,7 @@ namespace MELDADEX.Store.Core.EntityFramework.Services
                 CustomDate4 = customer.CustomDate4,
                 CustomDate5 = customer.CustomDate5,
                 DateOpened = DateTime.Now,
+                LastUpdated = DateTime.Now,
                 StoreID = customer.StoreId,
             };
             using (var connection = new SqlConnection(ConnectionString))
