@@ -6,7 +6,7 @@ namespace MELDADEX.Communication.Core.Models.Enums
     /// What a job does with its row at the receiving side; Insert | Update (InsertOrUpdate)
     /// inserts the row or updates the one with the same sync key. Replace writes the row as
     /// InsertOrUpdate does and replaces its linked rows; Change updates only the fields the job
-    /// carries, of a row that exists. Added and Modified are Insert and Update.
+    /// carries, of a row that exists. Added (Add) and Modified are Insert and Update.
     /// </summary>
     [Flags]
     public enum JobOperation
@@ -23,6 +23,7 @@ namespace MELDADEX.Communication.Core.Models.Enums
         /// </summary>
         Select = 32,
         Added = Insert,
-        Modified = Update
+        Modified = Update,
+        Add = Insert
     }
 }
