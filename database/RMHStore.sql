@@ -1421,7 +1421,8 @@ ALTER TABLE [dbo].[TransactionHoldEntry] ADD
     [TransactionTime] [datetime] NULL,
     [IsAddMoney] [bit] NOT NULL DEFAULT 0,
     [VoucherID] [int] NOT NULL DEFAULT 0,
-    [ExtendedDescription] [nvarchar](255) NULL;
+    [ExtendedDescription] [nvarchar](255) NULL,
+    [DBTimeStamp] [timestamp];
 ALTER TABLE [dbo].[Voucher] ADD
     [ExpirationDate] [datetime] NULL,
     [ItemID] [int] NOT NULL DEFAULT 0,

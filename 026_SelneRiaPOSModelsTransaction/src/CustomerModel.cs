@@ -10,6 +10,14 @@ namespace SelneRia.POS.Models.Transaction
 {
     public class CustomerModel : BaseValidationModel, ICustomer
     {
+        /// <summary>
+        /// A new customer's account opens, and is last visited, now.
+        /// </summary>
+        public CustomerModel()
+        {
+            AccountOpened = LastVisit = LastUpdated = DateTime.Now;
+        }
+
         public bool IsARCustomer { get; set; }
         public int AccountID { get; set; }
         public decimal PreviousBalance { get; set; }

@@ -34,13 +34,13 @@ namespace POS.Tests
 
             // Transaction_PostExecute: the header first, then its lines, stock, tax and tenders.
             var sale = new PurchaseHistoryModel { StoreID = 1, BatchNumber = batch.BatchNumber, Time = DateTime.Now, CashierID = 1, Total = 5.50m, SalesTax = 0.50m };
-            Assert.True(EngineDatabase.Factory<IPurchaseHistoryFactory>("PurchaseHistoryFactory").Save(sale), "step 1");
+            Assert.True(EngineDatabase.Factory<IPurchaseHistoryFactory>("PurchaseHistoryFactory").Save(sale));
             var line = new PurchaseHistoryEntryModel { TransactionNumber = sale.TransactionNumber, StoreID = 1, ItemID = itemID, Price = 2.50m, FullPrice = 2.50m, Quantity = 2, SalesTax = 0.50m, TransactionTime = sale.Time };
-            Assert.True(EngineDatabase.Factory<IPurchaseHistoryEntryFactory>("PurchaseHistoryEntryFactory").InsertBulk(new[] { line }).Result.Item1, "step 2");
+            Assert.True(EngineDatabase.Factory<IPurchaseHistoryEntryFactory>("PurchaseHistoryEntryFactory").InsertBulk(new[] { line }).Result.Item1);
             var item = EngineDatabase.Factory<IItemFactory>("ItemFactory").GetFullByID(itemID);
-            Assert.True(EngineDatabase.Factory<IItemFactory>("ItemFactory").UpdateItemQuantity(new List<IUpdatingItem> { new UpdatingItemModel(item) { Quantity = 2 } }).Item1, "step 3");
-            Assert.True(EngineDatabase.Factory<ITaxEntryFactory>("TaxEntryFactory").Save(new[] { (ITaxEntry)new TaxEntryModel { TransactionNumber = sale.TransactionNumber, TransactionEntryID = line.ID, StoreID = 1, TaxID = 1, Tax = 0.50m, TaxableAmount = 5m } }), "step 4");
-            Assert.True(EngineDatabase.Factory<ITenderEntryFactory>("TenderEntryFactory").Save(new[] { (ITenderEntry)new TenderEntryModel { TransactionNumber = sale.TransactionNumber, BatchNumber = batch.BatchNumber, StoreID = 1, TenderID = 1, Description = "Cash", Amount = 5.50m } }), "step 5");
+            Assert.True(EngineDatabase.Factory<IItemFactory>("ItemFactory").UpdateItemQuantity(new List<IUpdatingItem> { new UpdatingItemModel(item) { Quantity = 2 } }).Item1);
+            Assert.True(EngineDatabase.Factory<ITaxEntryFactory>("TaxEntryFactory").Save(new[] { (ITaxEntry)new TaxEntryModel { TransactionNumber = sale.TransactionNumber, TransactionEntryID = line.ID, StoreID = 1, TaxID = 1, Tax = 0.50m, TaxableAmount = 5m } }));
+            Assert.True(EngineDatabase.Factory<ITenderEntryFactory>("TenderEntryFactory").Save(new[] { (ITenderEntry)new TenderEntryModel { TransactionNumber = sale.TransactionNumber, BatchNumber = batch.BatchNumber, StoreID = 1, TenderID = 1, Description = "Cash", Amount = 5.50m } }));
 
             var posted = EngineDatabase.Factory<IPurchaseHistoryFactory>("PurchaseHistoryFactory").GetByTransactionNumber(sale.TransactionNumber);
             Assert.Equal(5.50m, posted.Total);
@@ -48,6 +48,130 @@ namespace POS.Tests
             Assert.Equal(new[] { 0.50m }, EngineDatabase.Factory<ITaxEntryFactory>("TaxEntryFactory").GetCollectionByTransactionNumber(sale.TransactionNumber).Select(t => t.Tax));
             Assert.Equal(new[] { 5.50m }, EngineDatabase.Factory<ITenderEntryFactory>("TenderEntryFactory").GetCollectionByTransactionNumber(sale.TransactionNumber).Select(t => t.Amount));
             Assert.Equal(8.0, Convert.ToDouble(db.Scalar("SELECT Quantity FROM Item WHERE ID = @ID", new SqlParameter("@ID", itemID))));
+        }
+
+        [Fact]
+        public void ASaleHeldIsRecalledWithItsLinesAndLeavesTheHoldList()
+        {
+            int itemID = NewItem("MUG-1", 6m, 5);
+            var holds = EngineDatabase.Factory<ITransactionHoldFactory>("TransactionHoldFactory");
+
+            // Transaction_PutOnHold, then Transaction_RecallFromHold.
+            var hold = new TransactionHoldModel { StoreID = 1, TransactionType = TransactionType.Sales, HoldComment = "table 4", Taxable = true, BatchNumber = OpenBatch().BatchNumber, TransactionTime = DateTime.Now, ExpirationOrDueDate = DateTime.Now };
+            Assert.True(holds.Save(hold));
+            Assert.True(EngineDatabase.Factory<ITransactionHoldEntryFactory>("TransactionHoldEntryFactory").Save(
+                new TransactionHoldEntryModel { TransactionHoldID = hold.ID, StoreID = 1, ItemID = itemID, Description = "Mug", QuantityPurchased = 3, QuantityReserved = 3, Price = 5.50m, FullPrice = 6m }));
+            Assert.True(holds.IsOnHold());
+
+            var recalled = EngineDatabase.Factory<IPurchaseHistoryEntryFactory>("PurchaseHistoryEntryFactory").GetCollectionByTransactionNumberForHold(hold.ID).Single();
+            Assert.Equal(new object[] { itemID, 3.0, 5.50m }, new object[] { recalled.ItemID, recalled.Quantity, recalled.Price });
+            Assert.True(holds.Delete(hold.ID));
+            Assert.False(holds.IsOnHold());
+        }
+
+        [Fact]
+        public void AReturnPostsTheLineNegativeAndPutsTheItemBackInStock()
+        {
+            int itemID = NewItem("LAMP-1", 20m, 4);
+            var batch = OpenBatch();
+            var sales = EngineDatabase.Factory<IPurchaseHistoryFactory>("PurchaseHistoryFactory");
+            var entries = EngineDatabase.Factory<IPurchaseHistoryEntryFactory>("PurchaseHistoryEntryFactory");
+            var sale = new PurchaseHistoryModel { StoreID = 1, BatchNumber = batch.BatchNumber, Time = DateTime.Now, CashierID = 1, Total = 20m };
+            Assert.True(sales.Save(sale));
+            Assert.True(entries.InsertBulk(new[] { new PurchaseHistoryEntryModel { TransactionNumber = sale.TransactionNumber, StoreID = 1, ItemID = itemID, Price = 20m, Quantity = 1 } }).Result.Item1);
+
+            // Transaction_RecallForReturnOrVoid finds the sale; the return is a new transaction
+            // that recalls it, its line negative.
+            var original = sales.GetByTransactionNumber(sale.TransactionNumber);
+            var bought = entries.GetCollectionByTransactionNumber(original.TransactionNumber).Single();
+            var refund = new PurchaseHistoryModel { StoreID = 1, BatchNumber = batch.BatchNumber, Time = DateTime.Now, CashierID = 1, Total = -20m, RecallID = original.TransactionNumber, RecallType = RecallType.ReturnType };
+            Assert.True(sales.Save(refund));
+            Assert.True(entries.InsertBulk(new[] { new PurchaseHistoryEntryModel { TransactionNumber = refund.TransactionNumber, StoreID = 1, ItemID = bought.ItemID, Price = bought.Price, Quantity = -bought.Quantity } }).Result.Item1);
+            var item = EngineDatabase.Factory<IItemFactory>("ItemFactory").GetFullByID(itemID);
+            Assert.True(EngineDatabase.Factory<IItemFactory>("ItemFactory").UpdateItemQuantity(new List<IUpdatingItem> { new UpdatingItemModel(item) { Quantity = -1 } }).Item1);
+
+            Assert.Equal(new[] { refund.TransactionNumber }, sales.GetCollectionByRecallID(original.TransactionNumber).Select(t => t.TransactionNumber));
+            Assert.Equal(5.0, Convert.ToDouble(db.Scalar("SELECT Quantity FROM Item WHERE ID = @ID", new SqlParameter("@ID", itemID))));
+        }
+
+        [Fact]
+        public void ABatchOpenedAndClosedKeepsItsSalesAndTenderTotalsForTheXReport()
+        {
+            var batches = EngineDatabase.Factory<IBatchFactory>("BatchFactory");
+            var tenderTotals = EngineDatabase.Factory<ITenderTotalsFactory>("TenderTotalsFactory");
+            // Batch_CreateNewBatch: the batch with a zeroed totals row for each active tender.
+            var batch = OpenBatch(registerID: 2);
+            int cashID = Convert.ToInt32(db.Scalar("INSERT INTO Tender (Code, Description) VALUES ('CASH', 'Cash'); SELECT SCOPE_IDENTITY()"));
+            Assert.True(tenderTotals.Save(new TenderTotalsModel { BatchNumber = batch.BatchNumber, StoreID = 1, TenderID = cashID }));
+            Assert.Equal(batch.BatchNumber, batches.GetCurrentOpenBatch(2).BatchNumber);
+
+            // A sale of 11.00 with 1.00 tax, as Transaction_PostExecute adds it to the batch.
+            batch.Sales += 10m;
+            batch.Tax += 1m;
+            batch.SalesPlusTax += 11m;
+            batch.CustomerCount += 1;
+            Assert.True(batches.Save(batch));
+            var cash = tenderTotals.GetByBatchNumberAndTenderId(batch.BatchNumber, cashID);
+            cash.Shift += 11m;
+            cash.Count += 1;
+            Assert.True(tenderTotals.Save(cash));
+
+            // Closing amounts entered, then Batch_Close.
+            tenderTotals.UpdateOpenOrClose(batch.BatchNumber, cashID, 11m, false);
+            batch.Status = BatchStatus.Close;
+            batch.ClosingTime = DateTime.Now;
+            Assert.True(batches.Save(batch));
+
+            var x = batches.GetByBatchNumber(batch.BatchNumber);
+            Assert.Equal(new object[] { 10m, 1m, 11m, 1, BatchStatus.BatchIsClosed }, new object[] { x.Sales, x.Tax, x.SalesPlusTax, x.CustomerCount, x.Status });
+            var totals = tenderTotals.GetCollectionByBatchNumber(batch.BatchNumber).Single();
+            Assert.Equal(new object[] { 11m, 11m, 1 }, new object[] { totals.Shift, totals.Close, totals.Count });
+            Assert.Null(batches.GetCurrentOpenBatch(2));
+        }
+
+        [Fact]
+        public void ACustomerSavedIsFoundByAccountNumberAndName()
+        {
+            var customers = EngineDatabase.Factory<ICustomerFactory>("CustomerFactory");
+            var customer = new CustomerModel { AccountNumber = "C-1001", FirstName = "Ada", LastName = "Lovelace", City = "London", PriceLevel = PriceLevel.LevelB };
+            Assert.True(customers.Save(customer));
+
+            Assert.Equal("Lovelace", customers.GetCustomerFull("C-1001").LastName);
+            Assert.Equal(new[] { "C-1001" }, customers.GetLookupCollectionFull("Lovel").Select(c => c.AccountNumber));
+        }
+
+        [Fact]
+        public void AVoucherSoldIsRedeemedDownToItsBalance()
+        {
+            var vouchers = EngineDatabase.Factory<IVoucherFactory>("VoucherFactory");
+            var voucherEntries = EngineDatabase.Factory<IVoucherEntryFactory>("VoucherEntryFactory");
+            // Sold: the voucher with its value and a first entry of that value.
+            var voucher = new Voucher { Number = "V-5001", Balance = 25m, ItemID = NewItem("GIFT-25", 25m, 0), StoreID = 1, ExpirationDate = DateTime.Now.AddYears(1) };
+            Assert.True(vouchers.Save(voucher));
+            Assert.True(voucherEntries.Save(new VoucherEntry { VoucherID = voucher.ID, Amount = 25m, Date = DateTime.Now, StoreID = 1 }));
+
+            // Redeemed as a tender of 10.00 (Voucher_PostRedeem): the balance goes down and an entry records it.
+            var redeemed = vouchers.GetCollectionByNumber("V-5001").Single();
+            redeemed.Balance -= 10m;
+            Assert.True(vouchers.Save(redeemed));
+            Assert.True(voucherEntries.Save(new VoucherEntry { VoucherID = redeemed.ID, Amount = -10m, Date = DateTime.Now, StoreID = 1 }));
+
+            Assert.Equal(15m, vouchers.GetCollectionByNumber("V-5001").Single().Balance);
+            Assert.Equal(new[] { 25m, -10m }, voucherEntries.GetCollectionByVoucherID(voucher.ID).Select(e => e.Amount));
+        }
+
+        [Fact]
+        public void ACashierClockedInAndOutHasTheShiftRecorded()
+        {
+            var clock = EngineDatabase.Factory<ITimeClockFactory>("TimeClockFactory");
+            var shift = new TimeClockModel { CashierID = 7, StoreID = 1, TimeIn = DateTime.Now.AddHours(-8) };
+            Assert.True(clock.Save(shift));
+            var open = clock.GetCollectionByCashierID(7).Single();
+            Assert.Null(open.TimeOut);
+
+            open.TimeOut = DateTime.Now;
+            Assert.True(clock.Save(open));
+            Assert.NotNull(clock.GetCollectionByCashierID(7).Single().TimeOut);
         }
 
         private int NewItem(string lookupCode, decimal price, double quantity)
@@ -59,10 +183,10 @@ namespace POS.Tests
         /// <summary>
         /// Batch_CreateNewBatch: an open batch of register 1.
         /// </summary>
-        private IBatch OpenBatch()
+        private IBatch OpenBatch(int registerID = 1)
         {
-            var batch = new BatchModel { RegisterID = 1, StoreID = 1, Status = BatchStatus.BatchIsOpen, OpeningTime = DateTime.Now, LastUpdated = DateTime.Now };
-            Assert.True(EngineDatabase.Factory<IBatchFactory>("BatchFactory").Save(batch), "step 6");
+            var batch = new BatchModel { RegisterID = registerID, StoreID = 1, Status = BatchStatus.Active, OpeningTime = DateTime.Now, LastUpdated = DateTime.Now };
+            Assert.True(EngineDatabase.Factory<IBatchFactory>("BatchFactory").Save(batch));
             return batch;
         }
     }
