@@ -49,6 +49,16 @@ namespace POS.Tests
             return (T)type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static).GetValue(null);
         }
 
+        /// <summary>
+        /// Registers the factory with the engine's cache and loads the cache, as the
+        /// transaction's CacheData does at start.
+        /// </summary>
+        public static void Cache<TModel>(string name) where TModel : SelneRia.POS.Core.Shared.BaseClasses.ICacheableModel
+        {
+            SelneRia.POS.Core.Shared.Utilities.DataCachedManager.RegisterFactory<TModel>(Factory<SelneRia.POS.Core.Shared.BaseClasses.ICacheableFactory>(name));
+            SelneRia.POS.Core.Shared.Utilities.DataCachedManager.InitializeCacheData();
+        }
+
         public object Scalar(string sql, params SqlParameter[] parameters)
         {
             return Run(database, sql, parameters);
@@ -75,10 +85,10 @@ namespace POS.Tests
             public void Debug(string message) { }
             public void Info(string message) { }
             public void Warn(string message) { }
-            public void Error(string message) { System.IO.File.AppendAllText("/tmp/pe-test.log", Environment.NewLine + message); }
-            public void Error(Exception ex) { System.IO.File.AppendAllText("/tmp/pe-test.log", Environment.NewLine + ex); }
-            public void Fatal(string message) { System.IO.File.AppendAllText("/tmp/pe-test.log", Environment.NewLine + message); }
-            public void Fatal(Exception ex) { System.IO.File.AppendAllText("/tmp/pe-test.log", Environment.NewLine + ex); }
+            public void Error(string message) { }
+            public void Error(Exception ex) { }
+            public void Fatal(string message) { }
+            public void Fatal(Exception ex) { }
         }
     }
 }

@@ -174,9 +174,40 @@ namespace POS.Tests
             Assert.NotNull(clock.GetCollectionByCashierID(7).Single().TimeOut);
         }
 
+        [Fact]
+        public void AnItemTaxIsTheSalesTaxesOfItsFilledSlotsInSlotOrder()
+        {
+            int gst = Convert.ToInt32(db.Scalar("INSERT INTO Tax (Code, Description, Percentage) VALUES ('GST', 'GST', 5); SELECT SCOPE_IDENTITY()"));
+            int pst = Convert.ToInt32(db.Scalar("INSERT INTO Tax (Code, Description, Percentage) VALUES ('PST', 'PST', 7); SELECT SCOPE_IDENTITY()"));
+            int itemTaxID = Convert.ToInt32(db.Scalar("INSERT INTO ItemTax (Description, Options, TaxID01, TaxID02, TaxID03) VALUES ('Both', 2, @PST, 0, @GST); SELECT SCOPE_IDENTITY()",
+                new SqlParameter("@PST", pst), new SqlParameter("@GST", gst)));
+
+            EngineDatabase.Cache<SalesTaxModel>("SalesTaxFactory");
+            var itemTax = EngineDatabase.Factory<IItemTaxFactory>("ItemTaxFactory").GetByID(itemTaxID);
+
+            Assert.Equal(new[] { "PST", "GST" }, itemTax.SalesTaxCollection.Select(t => t.Code));
+            Assert.True(itemTax.ComputeTaxOnCostInsteadOfPrice);
+        }
+
+        [Fact]
+        public void AQuantityDiscountPricesEachPriceLevelFromItsOwnPriceOrTheItemsLevelPrice()
+        {
+            int discountID = Convert.ToInt32(db.Scalar("INSERT INTO QuantityDiscount (Description, Type, DiscountOddItems, Quantity1, Price1, Price1A, Price1B) VALUES ('3 for less', @Type, 1, 3, 2.00, 0, 1.80); SELECT SCOPE_IDENTITY()",
+                new SqlParameter("@Type", (int)QuantityDiscountType.UnitAmount)));
+            int itemID = NewItem("SOAP-1", 2.50m, 10);
+            db.Scalar("UPDATE Item SET PriceA = 2.20, QuantityDiscountID = @DiscountID WHERE ID = @ID", new SqlParameter("@DiscountID", discountID), new SqlParameter("@ID", itemID));
+
+            EngineDatabase.Cache<QuantityDiscountModel>("QuantityDiscountFactory");
+            var schema = EngineDatabase.Factory<IItemFactory>("ItemFactory").GetFullByID(itemID).SchemaDiscount;
+
+            // Level A has no quantity price of its own and takes the item's level-A price; level C
+            // has neither and takes the regular price.
+            Assert.Equal(new[] { 2.00m, 2.20m, 1.80m, 2.50m }, new[] { schema.Price1, schema.Price1A, schema.Price1B, schema.Price1C });
+        }
+
         private int NewItem(string lookupCode, decimal price, double quantity)
         {
-            return Convert.ToInt32(db.Scalar("INSERT INTO Item (ItemLookupCode, Description, Price, Quantity, TaxID) VALUES (@Code, @Code, @Price, @Quantity, 1); SELECT SCOPE_IDENTITY()",
+            return Convert.ToInt32(db.Scalar("INSERT INTO Item (ItemLookupCode, Description, Price, Quantity, TaxID) VALUES (@Code, @Code, @Price, @Quantity, 0); SELECT SCOPE_IDENTITY()",
                 new SqlParameter("@Code", lookupCode), new SqlParameter("@Price", price), new SqlParameter("@Quantity", quantity)));
         }
 

@@ -1,10 +1,8 @@
 using System;
-using System.ComponentModel.DataAnnotations;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Helpers;
@@ -14,24 +12,6 @@ using Xunit;
 
 namespace POS.Tests
 {
-    // The custom caption model and factory as the POS engine (026) writes them.
-    public class CustomCaptionModel : BaseModel, ICustomCaption
-    {
-        [Key]
-        public int ID { get; set; }
-        public int HQID { get; set; }
-        public CustomCaptionStyle Style { get; set; }
-        public string Caption { get; set; }
-    }
-
-    public class CustomCaptionFactory : FactoryBase<ICustomCaption, CustomCaptionModel>
-    {
-        protected override string TableName
-        {
-            get { return "CustomCaption"; }
-        }
-    }
-
     /// <summary>
     /// Each test runs on its own store database, made on the SQL Server stand-in from
     /// database/RMHStore.sql and named in a copy of the shipped RMHPOS.config, and drops it after.
@@ -75,7 +55,7 @@ namespace POS.Tests
         [Fact]
         public void AModelSavedThroughItsFactoryIsReadBackByID()
         {
-            var factory = new CustomCaptionFactory();
+            var factory = EngineDatabase.Factory<ICustomCaptionFactory>("CustomCaptionFactory");
             var caption = factory.Create();
             caption.HQID = 7;
             caption.Style = CustomCaptionStyle.CustomerText2;
