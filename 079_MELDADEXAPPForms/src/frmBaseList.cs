@@ -134,7 +134,7 @@ namespace MELDADEX.APP.Forms
             InitializeComponent();
         }
 
-        public frmBaseList(MELDADEX.APP.Core.IModuleContext ctx) : base(ctx)
+        public frmBaseList(IModuleContext ctx) : base(ctx)
         {
             InitializeComponent();
 
@@ -1020,6 +1020,32 @@ namespace MELDADEX.APP.Forms
             get { return ultraTB; }
         }
 
+        // The names the resource editor (080) gives the toolbar, the grid and the grid's panels.
+        protected UltraToolbarsManager _toolBar
+        {
+            get { return ultraTB; }
+        }
+
+        protected UltraGrid _listGrid
+        {
+            get { return listGrid; }
+        }
+
+        protected UltraGrid ultraGrid
+        {
+            get { return listGrid; }
+        }
+
+        protected Panel pnlGrid
+        {
+            get { return pnlList1; }
+        }
+
+        protected Panel pnlEditCard
+        {
+            get { return pnlList2; }
+        }
+
         #endregion
 
         #region Call Events -- Base events for forms
@@ -1803,7 +1829,7 @@ namespace MELDADEX.APP.Forms
         private void ApplyListSorting(UltraGridLayout g)
         {
             if (g == null) return;
-            if (_gvm.Data.RecLimitType == RecordLimitType.None) return;
+            if (_gvm.Data.RecLimitType == rrListRecLimitType.None) return;
 
             var sortappear = new Infragistics.Win.Appearance();
             sortappear.ForeColor = Color.Navy;
@@ -1901,7 +1927,7 @@ namespace MELDADEX.APP.Forms
         /// </summary>
         private bool ValidateSortOrder()
         {
-            if (_gvm.Data.RecLimitType == RecordLimitType.None)
+            if (_gvm.Data.RecLimitType == rrListRecLimitType.None)
             {
                 return true;
             }
@@ -1933,7 +1959,7 @@ namespace MELDADEX.APP.Forms
         private void ApplySortOrder()
         {
             // With no record limit, the grid sorts locally and the query order is left alone.
-            if (_gvm.Data.RecLimitType == RecordLimitType.None) return;
+            if (_gvm.Data.RecLimitType == rrListRecLimitType.None) return;
 
             UltraGridBand band = ListGrid.DisplayLayout.Bands[0];
             string order = null, name = null;
