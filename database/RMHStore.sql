@@ -319,7 +319,8 @@ CREATE TABLE [dbo].[NonTenderTransaction] (
     [Time] [datetime] NOT NULL DEFAULT GETDATE(),
     [CashierID] [int] NOT NULL DEFAULT 0,
     [Comment] [nvarchar](max) NULL,
-    [ReasonCodeID] [int] NOT NULL DEFAULT 0
+    [ReasonCodeID] [int] NOT NULL DEFAULT 0,
+    [ItemID] [int] NOT NULL DEFAULT 0
 );
 CREATE TABLE [dbo].[OrderEntry] (
     [Cost] [money] NOT NULL DEFAULT 0,
@@ -507,7 +508,8 @@ CREATE TABLE [dbo].[VoucherEntry] (
     [TransactionEntryID] [int] NOT NULL DEFAULT 0,
     [TransactionNumber] [int] NOT NULL DEFAULT 0,
     [VoucherID] [int] NOT NULL DEFAULT 0,
-    [voucheronlineID] [int] NOT NULL DEFAULT 0
+    [voucheronlineID] [int] NOT NULL DEFAULT 0,
+    [ItemID] [int] NOT NULL DEFAULT 0
 );
 CREATE TABLE [dbo].[VoucherFormatNumber] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -573,20 +575,7 @@ ALTER TABLE [dbo].[Cashier] ADD
     [PasswordResetFlag] [bit] NOT NULL DEFAULT 0,
     [Inactive] [bit] NOT NULL DEFAULT 0,
     [POSTaskpad] [int] NOT NULL DEFAULT 0,
-    [CashierId] [int] NOT NULL DEFAULT 0,
-    [FailedLoginCounter] [int] NOT NULL DEFAULT 0,
-    [LastAttempt] [datetime] NOT NULL DEFAULT GETDATE(),
-    [Lockout] [bit] NOT NULL DEFAULT 0,
-    [MaximumDiscountPercent] [money] NOT NULL DEFAULT 0,
-    [MaximumDiscount] [nvarchar](255) NULL,
-    [CanEditItemDescription] [bit] NULL,
-    [NotAcceptOutOfStockItem] [bit] NULL,
-    [DoNotAllowToReturnOrVoidEntriesFromTransaction] [bit] NULL,
-    [DoNotAllowToAccessTheActionButton] [bit] NULL,
-    [LoginRoleID] [int] NULL,
-    [StoreManagerRoleID] [int] NULL,
-    [StoreManagerRoleCode] [nvarchar](255) NULL,
-    [StoreManagerRolePrivileges] [nvarchar](255) NULL;
+    [MaximumDiscountPercent] [money] NOT NULL DEFAULT 0;
 ALTER TABLE [dbo].[Category] ADD
     [HQID] [int] NOT NULL DEFAULT 0,
     [DepartmentID] [int] NOT NULL DEFAULT 0,
@@ -802,7 +791,8 @@ ALTER TABLE [dbo].[ItemClass] ADD
     [SubDescription1] [nvarchar](255) NULL,
     [SubDescription2] [nvarchar](255) NULL,
     [SubDescription3] [nvarchar](255) NULL,
-    [TaxID] [int] NOT NULL DEFAULT 0;
+    [TaxID] [int] NOT NULL DEFAULT 0,
+    [DBTimeStamp] [timestamp];
 ALTER TABLE [dbo].[Item] ADD
     [Alias] [nvarchar](255) NULL,
     [AvailableQuantity] [float] NOT NULL DEFAULT 0,
@@ -1508,4 +1498,22 @@ CREATE TABLE [dbo].[RR_AppKey] (
 CREATE TABLE [dbo].[ConfigurationExt] (
     [XmlData] [xml] NULL,
     [SyncGuid] [uniqueidentifier] NULL
+);
+-- Named by the engine's queries: an item's substitutes, and the store manager roles a cashier logs in with.
+CREATE TABLE [dbo].[Substitute] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ItemID] [int] NOT NULL DEFAULT 0,
+    [SubstituteItemID] [int] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[MELDADEX_ApplicationRole] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Code] [nvarchar](50) NULL,
+    [Name] [nvarchar](255) NULL,
+    [PrivilegesType] [int] NOT NULL DEFAULT 0,
+    [Privileges] [nvarchar](max) NULL
+);
+CREATE TABLE [dbo].[MELDADEX_LoginRole] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [CashierID] [int] NOT NULL DEFAULT 0,
+    [ManagerRoleID] [int] NOT NULL DEFAULT 0
 );
