@@ -175,6 +175,24 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void ACashierSignsInWithTheirPasswordAndAWrongOneCountsAFailedAttempt()
+        {
+            // SecurityModel, as the sign-in dialog (055) calls it.
+            db.Scalar("INSERT INTO Cashier (Number, Name, Password, Privileges) VALUES ('101', 'Pat', 'secret', @Privileges)",
+                new SqlParameter("@Privileges", 1 << (int)UserPrivilegesEnum.NoSale));
+            var security = new SecurityModel();
+
+            Assert.True(security.Security_ValidatePassword("101", "secret", false));
+            Assert.Null(security.Security_ValidatePassword("101", "wrong", false));
+            security.Security_UpdateCashier(false, security.Security_GetCashierByCashierNumber("101"));
+
+            var cashier = security.Security_GetCashierByCashierNumber("101");
+            Assert.Equal(1, cashier.FailedLoginCounter);
+            Assert.True(security.Security_GetPermissionByUserPrivileges(UserPrivilegesEnum.NoSale, cashier));
+            Assert.False(security.Security_GetPermissionByUserPrivileges(UserPrivilegesEnum.Exit, cashier));
+        }
+
+        [Fact]
         public void AnItemTaxIsTheSalesTaxesOfItsFilledSlotsInSlotOrder()
         {
             int gst = Convert.ToInt32(db.Scalar("INSERT INTO Tax (Code, Description, Percentage) VALUES ('GST', 'GST', 5); SELECT SCOPE_IDENTITY()"));
