@@ -10,6 +10,9 @@ using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Services;
 using Xunit;
 
+// The tests share the service provider and the settings, which are static.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace POSViews.Tests
 {
     /// <summary>
