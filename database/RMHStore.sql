@@ -41,6 +41,14 @@ CREATE TABLE [dbo].[CustomCaption] (
     [Style] [int] NOT NULL DEFAULT 0,
     [Caption] [nvarchar](50) NOT NULL DEFAULT ''
 );
+-- The audit log the POS audit-log extension (004) writes: one row per audited operation.
+CREATE TABLE [dbo].[AuditLog] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [UserID] [int] NOT NULL DEFAULT 0,
+    [Operation] [int] NOT NULL DEFAULT 0,
+    [RecordID] [int] NULL,
+    [AdditionalInfo] [nvarchar](255) NULL,
+    [DBDateTime] [datetime] NOT NULL DEFAULT GETDATE()
 -- The store tables that the offline database (088) copies from the store, merges back (ID and
 -- LastUpdated) or clears, beside those above and those the POS set-up makes. The offline database
 -- is made from this same script.

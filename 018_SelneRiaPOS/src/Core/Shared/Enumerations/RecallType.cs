@@ -30,6 +30,15 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Offline = FromOffline,
         RETURN = ReturnType,
         VOID = VoidATransaction,
-        OpenQuoteSale = WorkOrder + 1
+        OpenQuoteSale = WorkOrder + 1,
+        CompleteReturn,
+        ImportRetailTransaction,
+        NoRecall,
+        Normal,
+        PickUp,
+        RecallByOrderDelivery,
+        RecallByPickUp,
+        Refund,
+        Void,
     }
 }
