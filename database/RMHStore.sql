@@ -49,6 +49,7 @@ CREATE TABLE [dbo].[AuditLog] (
     [RecordID] [int] NULL,
     [AdditionalInfo] [nvarchar](255) NULL,
     [DBDateTime] [datetime] NOT NULL DEFAULT GETDATE()
+);
 -- The store tables that the offline database (088) copies from the store, merges back (ID and
 -- LastUpdated) or clears, beside those above and those the POS set-up makes. The offline database
 -- is made from this same script.

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Threading;
 using Moq;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Services;
@@ -7,32 +8,54 @@ using Xunit;
 
 namespace POSViews.Tests
 {
-    public class WAMTests
+    public class WAMTests : IDisposable
     {
+        private readonly Mock<ITransaction> transaction;
+
         /// <summary>
-        /// The till hands the module its configuration through the service provider. The
-        /// transaction whose weight the poll zeroes during a return cannot be had under Mono: every
-        /// ITransaction implements a member of the WPF type Visibility.
+        /// The till hands the module its transaction and configuration through the service
+        /// provider; the scale has goods on it.
         /// </summary>
-        [Fact]
-        public void InitWAMOpensClaimsAndEnablesTheRegistersScale()
+        public WAMTests()
         {
+            MonoWpf.Resolve();
+            transaction = new Mock<ITransaction>();
+            transaction.SetupAllProperties();
             var configuration = new Mock<IConfiguration>();
             configuration.SetupGet(c => c.Register).Returns(Mock.Of<IRegister>());
+            ServiceProvider.Instance.RegisterService(typeof(ITransaction), transaction.Object);
             ServiceProvider.Instance.RegisterService(typeof(IConfiguration), configuration.Object);
             Environment.SetEnvironmentVariable("POINTOFSERVICE_SCALE_WEIGHT", "1.25");
-            try
-            {
-                var wam = new WAMModel();
-                wam.InitWAM();
+        }
 
-                Assert.True(wam.IsEnable);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("POINTOFSERVICE_SCALE_WEIGHT", null);
-                ServiceProvider.Instance.UnRegisterService(typeof(IConfiguration));
-            }
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("POINTOFSERVICE_SCALE_WEIGHT", null);
+            ServiceProvider.Instance.UnRegisterService(typeof(ITransaction));
+            ServiceProvider.Instance.UnRegisterService(typeof(IConfiguration));
+        }
+
+        [Fact]
+        public void DuringAReturnThePollZeroesTheWeightTheScaleSet()
+        {
+            var sale = transaction.Object;
+            sale.Transaction_IsReturn = true;
+            sale.Weight = 1.25;
+            sale.IsWeightAutomatic = true;
+            sale.WeightUnit = "kg";
+
+            var wam = new WAMModel();
+            wam.InitWAM();
+            Assert.True(wam.IsEnable);
+
+            // The poll runs on the dispatcher of the thread that started it, every 200 ms.
+            var frame = new DispatcherFrame();
+            var stop = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(500) };
+            stop.Tick += (sender, e) => { stop.Stop(); frame.Continue = false; };
+            stop.Start();
+            Dispatcher.PushFrame(frame);
+
+            Assert.Equal(new object[] { 0.0, false, "" }, new object[] { sale.Weight, sale.IsWeightAutomatic, sale.WeightUnit });
         }
     }
 }
