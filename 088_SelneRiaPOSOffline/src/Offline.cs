@@ -299,6 +299,9 @@ namespace SelneRia.POS.Offline
                                         }
                                     }
                                 }
+                                // An empty table's reader is closed too, before the next table is read
+                                // on the same connection.
+                                dataReader.Close();
 
                             }
                             catch (Exception ex)

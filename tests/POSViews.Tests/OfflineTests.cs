@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using SelneRia.POS.Core.Shared;
+using Moq;
 using SelneRia.POS.Core.Shared.Contracts.Extensions;
+using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Services;
@@ -91,6 +94,7 @@ namespace POSViews.Tests
         [Fact]
         public void TheOfflineDatabaseIsMadeFromTheStoreDatabaseAndEmptiedAgain()
         {
+            databases.Log.Errors.Clear();
             databases.Run(databases.Store, "INSERT INTO Item (ItemLookupCode, Description, Price) VALUES ('TEA', 'Green tea', 3.5), ('MUG', 'Mug', 6)");
             RHSettings.InitCustomTable(RHSettingsBase.ConnectionString);
             IOffline offline = new SelneRia.POS.Offline.Offline();
@@ -104,5 +108,42 @@ namespace POSViews.Tests
             Assert.True(offline.DeleteAllTablesOfOfflineDatabase());
             Assert.Equal(0, databases.Run(databases.OfflineStore, "SELECT COUNT(*) FROM Item"));
         }
-    }
+
+        /// <summary>
+        /// The engine's transaction (here a mock, handed in as the till does) posts each sale; the
+        /// offline tables are merged into the store's by ID and LastUpdated.
+        /// </summary>
+        [Fact]
+        public void AnOfflineSaleIsPostedBackAndNewerOfflineRowsAreMergedIntoTheStore()
+        {
+            MonoWpf.Resolve();
+            databases.Log.Errors.Clear();
+            databases.Run(databases.Store, "SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (ID, Number, Name, LastUpdated) VALUES (501, '7', 'Ann', '2024-05-01 10:00')");
+            databases.Run(databases.OfflineStore, "SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (ID, Number, Name, LastUpdated) VALUES (501, '7', 'Ann Lee', '2024-05-01 10:05'), (502, '8', 'Bob', '2024-05-01 09:00')");
+            var sale = new Mock<IPurchaseHistory>();
+            sale.SetupAllProperties();
+            sale.Object.TransactionNumber = 5;
+            var transaction = new Mock<ITransaction>();
+            transaction.Setup(t => t.Batch_GetCurrentOpenBatch(RHSettingsBase.OfflineConnectionString)).Returns(Mock.Of<IBatch>(b => b.BatchNumber == 3));
+            transaction.SetupSequence(t => t.Batch_GetCurrentOpenBatchNumber()).Returns(7).Returns(8).Returns(9);
+            transaction.Setup(t => t.PurchaseHistory_GetFullCollectionByBatchNumber(3, RHSettingsBase.OfflineConnectionString)).Returns(new ObservableCollection<IPurchaseHistory> { sale.Object });
+            transaction.Setup(t => t.GetNextTransactionNumber(7)).Returns(1200);
+            ServiceProvider.Instance.RegisterService(typeof(ITransaction), transaction.Object);
+            try
+            {
+                Assert.True(new SelneRia.POS.Offline.Offline().SyncDatabase());
+            }
+            finally
+            {
+                ServiceProvider.Instance.UnRegisterService(typeof(ITransaction));
+            }
+
+            string error;
+            transaction.Verify(t => t.Offline_PostTransaction(8, It.Is<IPurchaseHistory>(p => p.TransactionNumber == 1200), "5", out error));
+            transaction.Verify(t => t.Batch_CloseBlindClose(7));
+            transaction.Verify(t => t.Batch_CloseBlindClose(8));
+            Assert.True(databases.Log.Errors.Count == 0, string.Join(Environment.NewLine, databases.Log.Errors));
+            Assert.Equal(new object[] { "Ann Lee", "Bob" }, new[] { databases.Run(databases.Store, "SELECT Name FROM Cashier WHERE ID = 501"), databases.Run(databases.Store, "SELECT Name FROM Cashier WHERE ID = 502") });
+        }
+}
 }
