@@ -1,7 +1,6 @@
 using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.UI;
 using SelneRia.POS.Views.TaskPad.ViewModels;
 using System.Windows.Controls;
 namespace SelneRia.POS.Views.TaskPad.Views
