@@ -6,25 +6,16 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.Constants;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.DTOs;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.RelayCommand;
 using SelneRia.POS.Core.Shared.Services;
-using SelneRia.POS.Core.Shared.Types.Memento;
-using SelneRia.POS.Models.Promotions;
 using SelneRia.POS.Models.Transaction.Extensions;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Models.Transaction.Helpers;
-using SelneRia.POS.Security;
 using SelneRia.POS.Resources;
-using MELDADEX.Framework.Utilities;
 using MELDADEX.Framework.Structural;
 using MELDADEX.Framework.Arguments;
-using MELDADEXLicense;
 using Newtonsoft.Json;
 using MELDADEX.ProdLicense.Rules;
 
@@ -40,7 +31,7 @@ namespace SelneRia.POS.Models.Transaction
         {
                 if(Transaction_TransactionType == TransactionType.Layaway)
                 {
-                    return Math.Round(Configuration.LayawayDeposit * total / 100, 2);
+                    return Math.Round((decimal)Configuration.LayawayDeposit * total / 100, 2);
                 }
                 return 0;
             }
@@ -65,14 +56,14 @@ namespace SelneRia.POS.Models.Transaction
                         {
                             refundOfRemainItems = Math.Round(TransactionItemCollection
                                 .Sum(ti => (ti.Price + ti.TaxAmountForSingleItem)
-                                           * ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
+                                           * (decimal)ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
                         }
                         break;
                     case TaxSystem.VAT:
                         {
                             refundOfRemainItems = Math.Round(TransactionItemCollection
                                 .Sum(ti => ti.Price
-                                           * ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
+                                           * (decimal)ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
                         }
                         break;
                 }
@@ -83,18 +74,18 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     case TransactionType.Workorder:
                         {
-                            refundOfRemainItems = Math.Round(Configuration.WorkOrderDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfRemainItems = Math.Round((decimal)Configuration.WorkOrderDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
                         }
                         break;
                     case TransactionType.Layaway:
                         {
-                            refundOfRemainItems = Math.Round(Configuration.LayawayDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfRemainItems = Math.Round((decimal)Configuration.LayawayDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
                         }
 
                         break;
                     case TransactionType.Backorder:
                         {
-                            refundOfRemainItems = Math.Round(Configuration.BackorderDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfRemainItems = Math.Round((decimal)Configuration.BackorderDeposit * refundOfRemainItems / 100, GlobalParameters.PriceDecimalRound);
                         }
 
                         break;
@@ -149,14 +140,14 @@ namespace SelneRia.POS.Models.Transaction
                             // because the tax is read from it. Under VAT every entry counts.
                             refundOfDeleteOrderEntry = Math.Round(orderEntriesToRefund.Where(ti => ti.TransactionItem != null)
                                 .Sum(ti => (ti.Price + ti.TransactionItem.TaxAmountForSingleItem )
-                                           * ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
+                                           * (decimal)ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
                         }
                         break;
                     case TaxSystem.VAT:
                         {
                             refundOfDeleteOrderEntry = Math.Round(orderEntriesToRefund
                                 .Sum(ti => ti.Price
-                                           * ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
+                                           * (decimal)ti.QuantityOnOrder), GlobalParameters.PriceDecimalRound);
                         }
                         break;
                 }
@@ -165,7 +156,7 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     case TransactionType.Workorder:
                         {
-                            refundOfDeleteOrderEntry = Math.Round(Configuration.WorkOrderDeposit * refundOfDeleteOrderEntry / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfDeleteOrderEntry = Math.Round((decimal)Configuration.WorkOrderDeposit * refundOfDeleteOrderEntry / 100, GlobalParameters.PriceDecimalRound);
                         }
                         break;
                     // Deleted layaway entries never refund here. Layaway shrinkage is handled in
@@ -178,7 +169,7 @@ namespace SelneRia.POS.Models.Transaction
                         break;
                     case TransactionType.Backorder:
                         {
-                            refundOfDeleteOrderEntry = Math.Round(Configuration.BackorderDeposit * refundOfDeleteOrderEntry / 100, GlobalParameters.PriceDecimalRound);
+                            refundOfDeleteOrderEntry = Math.Round((decimal)Configuration.BackorderDeposit * refundOfDeleteOrderEntry / 100, GlobalParameters.PriceDecimalRound);
                         }
 
                         break;
@@ -305,7 +296,7 @@ namespace SelneRia.POS.Models.Transaction
                                     {
                                         transactionTotal =
                                         Math.Round(TransactionItemCollection
-                                            .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (ti.Quantity + ti.QuantityOnBackOrder)),
+                                            .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (decimal)(ti.Quantity + ti.QuantityOnBackOrder)),
                                             GlobalParameters.PriceDecimalRound);
                                     }
                                     break;
@@ -313,7 +304,7 @@ namespace SelneRia.POS.Models.Transaction
                                     {
                                         transactionTotal =
                                         Math.Round(TransactionItemCollection
-                                            .Sum(ti => (ti.EffectivePrice) * (ti.Quantity + ti.QuantityOnBackOrder)),
+                                            .Sum(ti => (ti.EffectivePrice) * (decimal)(ti.Quantity + ti.QuantityOnBackOrder)),
                                             GlobalParameters.PriceDecimalRound);
                                     }
                                     break;
@@ -330,7 +321,7 @@ namespace SelneRia.POS.Models.Transaction
                                     {
                                         transactionTotal =
                                         Math.Round(TransactionItemCollection
-                                            .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (ti.Quantity + ti.QuantityOnBackOrder - ti.QuantityOnOrder)),
+                                            .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (decimal)(ti.Quantity + ti.QuantityOnBackOrder - ti.QuantityOnOrder)),
                                             GlobalParameters.PriceDecimalRound);
                                     }
                                     break;
@@ -338,7 +329,7 @@ namespace SelneRia.POS.Models.Transaction
                                     {
                                         transactionTotal =
                                         Math.Round(TransactionItemCollection
-                                            .Sum(ti => (ti.EffectivePrice) * (ti.Quantity + ti.QuantityOnBackOrder - ti.QuantityOnOrder)),
+                                            .Sum(ti => (ti.EffectivePrice) * (decimal)(ti.Quantity + ti.QuantityOnBackOrder - ti.QuantityOnOrder)),
                                             GlobalParameters.PriceDecimalRound);
                                     }
                                     break;
@@ -383,14 +374,14 @@ namespace SelneRia.POS.Models.Transaction
                                             {
                                                 transactionTotal =
                                                 Math.Round(TransactionItemCollection
-                                                    .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * ti.QuantityOnBackOrder), GlobalParameters.PriceDecimalRound);
+                                                    .Sum(ti => (ti.EffectivePrice + ti.TaxAmountForSingleItem) * (decimal)ti.QuantityOnBackOrder), GlobalParameters.PriceDecimalRound);
                                             }
                                             break;
                                         case TaxSystem.VAT:
                                             {
                                                 transactionTotal =
                                                 Math.Round(TransactionItemCollection
-                                                    .Sum(ti => ti.EffectivePrice * ti.QuantityOnBackOrder), GlobalParameters.PriceDecimalRound);
+                                                    .Sum(ti => ti.EffectivePrice * (decimal)ti.QuantityOnBackOrder), GlobalParameters.PriceDecimalRound);
                                             }
                                             break;
                                     }
@@ -552,7 +543,6 @@ namespace SelneRia.POS.Models.Transaction
 
         public decimal? PaymentAmount { get; set; }
 
-        public IItemTax TransactionItemTax { get; set; }
 
         public IConfiguration Configuration
         {
@@ -584,7 +574,7 @@ namespace SelneRia.POS.Models.Transaction
                 if (_receiptSerivce != null)
                 {
                     _receiptSerivce.InitXmlPrinter();
-                    _receiptSerivce.Init(1);
+                    _receiptSerivce.Init(1, false);
                     return _receiptSerivce.GetXmlReceipt();
                 }
                 return string.Empty;
@@ -598,7 +588,7 @@ namespace SelneRia.POS.Models.Transaction
                 if (_receiptSerivce != null)
                 {
                     _receiptSerivce.InitXmlPrinter();
-                    _receiptSerivce.Init(2);
+                    _receiptSerivce.Init(2, false);
                     return _receiptSerivce.GetXmlReceipt();
                 }
                 return string.Empty;
@@ -617,7 +607,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (_receiptSerivce != null)
                 {
-                    _receiptSerivce.Init(1);
+                    _receiptSerivce.Init(1, false);
                     return Receipt_GetHtml();
                 }
                 return null;
@@ -630,7 +620,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (_receiptSerivce != null)
                 {
-                    _receiptSerivce.Init(2);
+                    _receiptSerivce.Init(2, false);
                     return Receipt_GetHtml();
                 }
                 return null;
@@ -649,7 +639,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (_receiptSerivce != null)
                 {
-                    _receiptSerivce.Init(1);
+                    _receiptSerivce.Init(1, false);
                     return Receipt_GetHtmlForEmail();
                 }
                 return null;
@@ -662,7 +652,7 @@ namespace SelneRia.POS.Models.Transaction
             {
                 if (_receiptSerivce != null)
                 {
-                    _receiptSerivce.Init(2);
+                    _receiptSerivce.Init(2, false);
                     return Receipt_GetHtmlForEmail();
                 }
                 return null;
@@ -706,7 +696,7 @@ namespace SelneRia.POS.Models.Transaction
                     var transType = Transaction_TransactionType;
                     Transaction_TransactionType = TransactionType.XReport;
 
-                    _receiptSerivce.Init(1);
+                    _receiptSerivce.Init(1, false);
                     var receiptHtml = Receipt_GetHtml();
 
                     Transaction_TransactionType = transType;
@@ -753,7 +743,7 @@ namespace SelneRia.POS.Models.Transaction
             var transType = Transaction_TransactionType;
 
             Transaction_TransactionType = TransactionType.ZReport;
-            _receiptSerivce.Init(1);
+            _receiptSerivce.Init(1, false);
             var receipt = _receiptSerivce.GetXmlReceipt();
 
             Transaction_TransactionType = transType;
@@ -824,7 +814,7 @@ namespace SelneRia.POS.Models.Transaction
         {
             get
             {
-                return TransactionItemCollection.Sum(x => x.ManuallyDiscountAmount * x.Quantity);
+                return TransactionItemCollection.Sum(x => x.ManuallyDiscountAmount * (decimal)x.Quantity);
             }
         }
 

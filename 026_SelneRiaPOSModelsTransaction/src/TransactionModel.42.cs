@@ -7,7 +7,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Security;
-using SelneRia.POS.Core.Shared.Service.Database;
 using System.Windows;
 using System.Windows.Documents;
 using Newtonsoft.Json;
@@ -17,23 +16,10 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Services;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Service.Core;
-using SelneRia.POS.Core.Shared.Service.Guard;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Core.Shared.Service.Tax;
-using SelneRia.POS.Core.Shared.Service.ValidationRules;
 using SelneRia.POS.Core.Shared.MetaData;
-using SelneRia.POS.Core.Shared.Adapters.LogService;
-using SelneRia.POS.Core.Shared.Interfaces;
-using SelneRia.POS.Resources.Extensions;
-using SelneRia.POS.Core.Shared.Service.Extension;
-using SelneRia.POS.Core.Shared.Factories;
-using SelneRia.POS.Core.Shared.Statics;
 using SelneRia.POS.Models.Transaction.Factories;
-using SelneRia.POS.Models.Transaction.Services.Database;
-using SelneRia.POS.Models.Transaction.Services.Database.Manager;
 using SelneRia.POS.Models.Transaction.Extensions;
-using SelneRia.POS.Models.Transaction.Config;
 using System.Reflection;
 using System.Windows.Threading;
 using SelneRia.POS.Core.Shared.Contracts.Extensions;
@@ -270,7 +256,7 @@ namespace SelneRia.POS.Models.Transaction
 
         public ICollectionView GetCurrentTransactionItemView()
         {
-            return TransactionViewSource.TransactionItemCollectionView.GetDefaultView(TransactionItemCollection);
+            return Core.Shared.TransactionViewSource.TransactionItemCollectionView.GetDefaultView(TransactionItemCollection);
         }
 
         public List<Tuple<string, object>> GetListCustomerPolicy()

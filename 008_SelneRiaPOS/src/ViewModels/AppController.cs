@@ -445,7 +445,7 @@ namespace SelneRia.POS.ViewModels
             if (Transaction.IsSuspendLicenseCheck) return;
             // The query swallows its own errors and returns an empty collection, so a database
             // failure never shuts the till down here.
-            var ConnectedPOSCollection = await GetConnectedPOSCollection();
+            var ConnectedPOSCollection = await SqlAppConnModelFactory.GetConnectedPOSCollection();
             // DISTINCT collapses rows per host and program name, so a count above one means the
             // same program name is connected from at least two different machines. This till's own
             // session is always one of them. Two instances on one machine produce a single row and

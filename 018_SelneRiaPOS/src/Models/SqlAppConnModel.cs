@@ -14,7 +14,7 @@ namespace SelneRia.POS.Models
         public string Program_Name { get; set; }
     }
 
-    internal class SqlAppConnModelFactory
+    public class SqlAppConnModelFactory
     {
         /// <summary>
         /// sysprocesses has one row per session, and DISTINCT keeps one row per host and program
@@ -22,7 +22,7 @@ namespace SelneRia.POS.Models
         /// </summary>
         const string SQL_GETCONNECTEDPOS_CMD = "SELECT DISTINCT [hostname], [Program_Name] FROM master.dbo.sysprocesses WHERE [Program_Name] LIKE 'RMHPOS%'";
 
-        internal static async Task<ObservableCollection<SqlAppConnModel>> GetConnectedPOSCollection()
+        public static async Task<ObservableCollection<SqlAppConnModel>> GetConnectedPOSCollection()
         {
             var models = new ObservableCollection<SqlAppConnModel>();
             try
