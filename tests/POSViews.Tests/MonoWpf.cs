@@ -1,26 +1,38 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Reflection.Emit;
 
 namespace POSViews.Tests
 {
     /// <summary>
-    /// Mono has no WPF. ITransaction names one of its types (LicenseStatusVisibility is a
-    /// System.Windows.Visibility), without which no object of the contract can be made; here
-    /// PresentationCore resolves to an assembly that holds that type alone.
+    /// Mono has no WPF. The POS contracts and the engine's view model name a few of its types
+    /// (ITransaction.LicenseStatusVisibility is a System.Windows.Visibility, TaskPadContent a
+    /// UIElement, FlowDirection and the dashboard a ContentControl), without which none of their objects can be
+    /// made; here PresentationCore and PresentationFramework resolve to assemblies that hold these
+    /// types alone. Called before a test method that names such a class is compiled.
     /// </summary>
     public static class MonoWpf
     {
-        private static Assembly presentationCore;
+        private static readonly Dictionary<string, Assembly> assemblies = new Dictionary<string, Assembly>();
 
         public static void Resolve()
         {
-            if (Type.GetType("Mono.Runtime") == null || presentationCore != null)
+            if (Type.GetType("Mono.Runtime") == null || assemblies.Count > 0)
                 return;
-            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35"), AssemblyBuilderAccess.Run);
-            builder.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte)).CreateType();
-            presentationCore = builder;
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => e.Name.Split(',')[0] == "PresentationCore" ? presentationCore : null;
+            var core = Define("PresentationCore");
+            core.DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte)).CreateType();
+            core.DefineEnum("System.Windows.FlowDirection", TypeAttributes.Public, typeof(int)).CreateType();
+            core.DefineType("System.Windows.UIElement", TypeAttributes.Public).CreateType();
+            Define("PresentationFramework").DefineType("System.Windows.Controls.ContentControl", TypeAttributes.Public).CreateType();
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => assemblies.TryGetValue(e.Name.Split(',')[0], out var assembly) ? assembly : null;
+        }
+
+        private static ModuleBuilder Define(string name)
+        {
+            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name + ", Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35"), AssemblyBuilderAccess.Run);
+            assemblies[name] = builder;
+            return builder.DefineDynamicModule(name);
         }
     }
 }
