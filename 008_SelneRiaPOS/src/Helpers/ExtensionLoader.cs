@@ -50,7 +50,12 @@ namespace SelneRia.POS.Helpers
                 // interfaces do.
                 types = e.Types;
             }
-            var contracts = types.Where(type => type != null && type.IsInterface && type.IsDefined(typeof(InterfaceMetadata), false));
+            // Models and factories are made first, then view models, views and the rest, as each
+            // takes the ones before it from the service provider when it is made (the engine's
+            // view model takes its transaction).
+            var order = new Dictionary<string, int> { { "Model", 0 }, { "Factory", 0 }, { "ViewModel", 1 }, { "View", 2 } };
+            var contracts = types.Where(type => type != null && type.IsInterface && type.IsDefined(typeof(InterfaceMetadata), false))
+                .OrderBy(type => order.TryGetValue(((InterfaceMetadata)type.GetCustomAttributes(typeof(InterfaceMetadata), false)[0]).Role ?? "", out int rank) ? rank : 3);
             foreach (var contract in contracts)
             {
                 var metadata = (InterfaceMetadata)contract.GetCustomAttributes(typeof(InterfaceMetadata), false)[0];
