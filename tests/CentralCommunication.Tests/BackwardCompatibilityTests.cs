@@ -40,8 +40,9 @@ namespace CentralCommunication.Tests
             await CentralServiceFixture.WaitFor(() => service.Jobs(11).FirstOrDefault(o => o.SyncGuid == toFlash));
 
             Assert.Equal("To the classic store", JsonConvert.DeserializeObject<BusinessObject>(job).Name);
-            Assert.Empty(vault.GetTopAvailableBO(10));
-            Assert.Equal(0, Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM CentralHolderUpstream WHERE SyncGuid = '{toFlash}'")));
+            // Each job leaves its first place right after it reaches the other.
+            await CentralServiceFixture.WaitFor(() => !vault.GetTopAvailableBO(10).Any());
+            await CentralServiceFixture.WaitFor(() => Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM CentralHolderUpstream WHERE SyncGuid = '{toFlash}'")) == 0);
         }
     }
 }
