@@ -20,7 +20,7 @@ namespace SelneRia.POS.Device.PoleDisplay
     /// null from being touched.
     /// </summary>
     [Export(typeof(IDevice))]
-    [ExtensionMetadata("PoleDisplayService", "PoleDisplayService", "SelneRia", "84983C02-3A32-435C-9E8A-63CCCF5FC216")]
+    [ExtensionMetadata("PoleDisplayService", "PoleDisplayService", "SelneRia", "84983C02-3A32-435C-9E8A-63CCCF5FC216", 1, 0, 0)]
     public class PoleDisplayService : IDevice
     {
         private ITransaction transactionModel;

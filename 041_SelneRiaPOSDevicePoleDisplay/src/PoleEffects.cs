@@ -1,5 +1,4 @@
 using Microsoft.PointOfService;
-using SelneRia.POS.Core.Shared.Storage;
 
 namespace SelneRia.POS.Device.PoleDisplay
 {
@@ -15,6 +14,7 @@ namespace SelneRia.POS.Device.PoleDisplay
         /// </summary>
         None = 0,
         Blink = 1,
-        Scroll = 2
+        Scroll = 2,
+        Static = None,
     }
 }

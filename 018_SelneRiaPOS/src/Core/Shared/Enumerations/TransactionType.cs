@@ -50,5 +50,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         OXReport,
         OZReport,
         AR_TENDERTRANSACTION_TYPE,
+        OpenDrawer,
+        NegativeAdjustment,
+        OrderCreation,
     }
 }
