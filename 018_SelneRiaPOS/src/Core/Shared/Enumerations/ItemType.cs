@@ -16,6 +16,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Assembly,
         Voucher,
         Charge,
+        LoyaltyReward,
+        MixAndMatch,
         ApnRelationship,
         Weight,
     }

@@ -14,10 +14,10 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         ConvertToWorkOrder,
 
         CancelOrder,
-        Normal,
-        Order,
-        PickUp,
         Pickup,
+        Order,
+        Normal,
+        PickUp,
         Delivery,
         Shipping,
         RecallReceipt,
