@@ -1,0 +1,63 @@
+using System.IO;
+using SelneRia.POS.Receipt;
+using SelneRia.POS.Receipt.Framework;
+using Xunit;
+
+namespace Receipts.Tests
+{
+    /// <summary>
+    /// 005's own jobs on a receipt document: printed on the OPOS printer of the POS for .NET
+    /// stand-in, and packed for the journal and read back.
+    /// </summary>
+    public class PrintReceiptTests
+    {
+        const string Receipt = "<XML><DOCUMENT><TEXT newline=\"true\">Corner Shop</TEXT><TABLE>" +
+            "<COLUMNHEADER><WIDTH>1.5</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Item</TEXT></COLUMNHEADER>" +
+            "<COLUMNHEADER><WIDTH>1</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Price</TEXT></COLUMNHEADER>" +
+            "<ROW>Green tea|3.50</ROW></TABLE></DOCUMENT></XML>";
+
+        static PrintReceiptTests()
+        {
+            Wpf.Resolve();
+        }
+
+        [Fact]
+        public void AReceiptPrintsOnTheOposPrinter()
+        {
+            string printed = Printed(() => PrintReceipt.PrintToOPOSPrinter("PosPrinter", Receipt));
+
+            Assert.Contains("Corner Shop", printed);
+            Assert.Matches(@"Item +Price\r?\nGreen tea +3\.50", printed);
+        }
+
+        /// <summary>
+        /// The cashier is told that the printer is missing; where that message cannot be shown (no
+        /// WPF here) the error reaches the caller, and nothing prints.
+        /// </summary>
+        [Fact]
+        public void APrinterThatIsNotInstalledIsReportedMissing()
+        {
+            string printed = Printed(() => Assert.Throws<DeviceNotFoundException>(() => PrintReceipt.PrintToOPOSPrinter("Kitchen printer", Receipt)));
+
+            Assert.Equal("", printed);
+        }
+
+        [Fact]
+        public void AReceiptWrittenForTheJournalReadsBackAsItWas()
+        {
+            string stored = PrintReceipt.WriteReceipt(Receipt);
+
+            Assert.DoesNotContain("Corner Shop", stored);
+            Assert.Equal(Receipt, PrintReceipt.ReadReceipt(stored));
+            Assert.Equal(Receipt, PrintReceipt.ReadReceipt(Receipt));
+        }
+
+        private static string Printed(System.Action print)
+        {
+            string paper = Path.Combine(Path.GetTempPath(), "Microsoft.PointOfService", "PosPrinter.txt");
+            long before = File.Exists(paper) ? new FileInfo(paper).Length : 0;
+            print();
+            return File.Exists(paper) ? File.ReadAllText(paper).Substring((int)before) : "";
+        }
+    }
+}
