@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using SelneRia.POS.Receipt;
 using SelneRia.POS.Receipt.Framework;
 using Xunit;
@@ -28,6 +30,17 @@ namespace Receipts.Tests
 
             Assert.Contains("Corner Shop", printed);
             Assert.Matches(@"Item +Price\r?\nGreen tea +3\.50", printed);
+        }
+
+        [Fact]
+        public void AReceiptCountPrintsThatManyCopiesEachOnItsOwnPage()
+        {
+            string printed = Printed(() => PrintReceipt.PrintToOPOSPrinter("PosPrinter", Receipt.Replace("<XML>", "<XML><SET name=\"ReceiptCount\">2</SET>")));
+
+            var pages = Regex.Split(printed, "-+ cut -+");
+            Assert.Equal(3, pages.Length);
+            Assert.All(pages.Take(2), page => Assert.Contains("Green tea", page));
+            Assert.DoesNotContain("Green tea", pages[2]);
         }
 
         /// <summary>
