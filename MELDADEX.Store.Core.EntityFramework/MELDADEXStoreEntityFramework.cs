@@ -11,6 +11,7 @@ namespace MELDADEX.Store.Core.EntityFramework
         {
             ItemService = new ItemService(connectionString);
             AuditLogService = new AuditLogService(connectionString);
+            PasswordHistoryService = new PasswordHistoryService(connectionString);
             PhysicalInventoryService = new PhysicalInventoryService(connectionString);
             PhysicalInventoryEntryService = new PhysicalInventoryEntryService(connectionString);
             InventoryTransferLogService = new InventoryTransferLogService(connectionString);
@@ -29,9 +30,17 @@ namespace MELDADEX.Store.Core.EntityFramework
         {
         }
 
+        /// <summary>
+        /// The data layer of the store database the program works on; the program sets it once it
+        /// knows the database.
+        /// </summary>
+        public static MELDADEXStoreEntityFramework Instance { get; set; }
+
         public ItemService ItemService { get; }
 
         public AuditLogService AuditLogService { get; }
+
+        public PasswordHistoryService PasswordHistoryService { get; }
 
         public PhysicalInventoryService PhysicalInventoryService { get; }
 

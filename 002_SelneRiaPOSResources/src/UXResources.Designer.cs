@@ -4455,5 +4455,41 @@ namespace SelneRia.POS.Resources {
                 return ResourceManager.GetString("WAM_Version", resourceCulture);
             }
         }
+        
+        public static string License_Cannot_Restore_Internet_After_Grace_Period_Msg {
+            get {
+                return ResourceManager.GetString("License_Cannot_Restore_Internet_After_Grace_Period_Msg", resourceCulture);
+            }
+        }
+        
+        public static string License_Cannot_Restore_Internet_In_Grace_Period_Msg {
+            get {
+                return ResourceManager.GetString("License_Cannot_Restore_Internet_In_Grace_Period_Msg", resourceCulture);
+            }
+        }
+        
+        public static string License_Cannot_Start_Offline_Grace_Expired {
+            get {
+                return ResourceManager.GetString("License_Cannot_Start_Offline_Grace_Expired", resourceCulture);
+            }
+        }
+        
+        public static string License_Cannot_Start_Offline_Grace_Not_Initialized {
+            get {
+                return ResourceManager.GetString("License_Cannot_Start_Offline_Grace_Not_Initialized", resourceCulture);
+            }
+        }
+        
+        public static string License_Exceeded_The_Max_Simultaneous_User {
+            get {
+                return ResourceManager.GetString("License_Exceeded_The_Max_Simultaneous_User", resourceCulture);
+            }
+        }
+        
+        public static string License_Message_Title {
+            get {
+                return ResourceManager.GetString("License_Message_Title", resourceCulture);
+            }
+        }
     }
 }

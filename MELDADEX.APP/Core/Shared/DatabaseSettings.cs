@@ -1,10 +1,14 @@
+using MELDADEX.APP.Core.Shared.Contracts;
+
 namespace MELDADEX.APP.Core.Shared
 {
     /// <summary>
-    /// The database an application works on.
+    /// The database the running application works on: its kind and connection string.
     /// </summary>
     public class DatabaseSettings
     {
+        public DatabaseType DatabaseType { get; set; }
+
         public string ConnectionString { get; set; }
     }
 }
