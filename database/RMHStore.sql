@@ -1508,3 +1508,53 @@ CREATE TABLE [dbo].[ConfigurationExt] (
     [XmlData] [xml] NULL,
     [SyncGuid] [uniqueidentifier] NULL
 );
+-- The register's receipt templates (Register.Receipt1ID/Receipt2ID name one): the sale receipt and
+-- the X/Z report, the nodes and variables the receipt printer (015) fills.
+INSERT INTO [dbo].[Receipt] ([Description], [Title], [TemplateSale], [TemplateReport]) VALUES (N'Receipt', N'Receipt',
+N'<XML>
+<DOCUMENT>
+<TEXT newline="true">Store.Name</TEXT>
+<TEXT newline="true">Store.CityStateZip</TEXT>
+<TEXT newline="true">"Receipt " Transaction.ReceiptTransactionNumber "  " Transaction.Date " " Transaction.Time</TEXT>
+<TEXT newline="true">"Cashier: " Cashier.Name</TEXT>
+<TABLE>
+<COLUMNHEADER><WIDTH>1.9</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Item</TEXT></COLUMNHEADER>
+<COLUMNHEADER><WIDTH>0.8</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Amount</TEXT></COLUMNHEADER>
+<FOR Each="Entry"><ROW>Entry.Description "|" Entry.ExtendedPrice</ROW></FOR>
+<ROW>"Tax|" Transaction.SalesTax</ROW>
+<ROW>"Total|" Transaction.Total</ROW>
+<FOR Each="Tender"><ROW>Tender.Description "|" Tender.Amount</ROW></FOR>
+<ROW>"Change|" Transaction.Change</ROW>
+</TABLE>
+<TEXT newline="true">Thank you</TEXT>
+</DOCUMENT>
+</XML>',
+N'<XML>
+<DOCUMENT>
+<TEXT newline="true">Store.Name</TEXT>
+<IF><CONDITION>Transaction.Type = 17</CONDITION><THEN><TEXT newline="true">Z Report</TEXT></THEN><ELSE><TEXT newline="true">X Report</TEXT></ELSE></IF>
+<TEXT newline="true">"Register " Report.RegisterNumber</TEXT>
+<FOR Each="ReportBatch"><TEXT newline="true">"Batch " Report.Batch.BatchNumber</TEXT></FOR>
+<TABLE>
+<COLUMNHEADER><WIDTH>1.9</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Batch total</TEXT></COLUMNHEADER>
+<COLUMNHEADER><WIDTH>0.8</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Amount</TEXT></COLUMNHEADER>
+<ROW>"Opening|" Report.OpeningTotal</ROW>
+<ROW>"Sales|" Report.Sales</ROW>
+<ROW>"Tax|" Report.Tax</ROW>
+<ROW>"Total in|" Report.TotalIn</ROW>
+<ROW>"Closing|" Report.ClosingTotal</ROW>
+<ROW>"Over/short|" Report.OverShort</ROW>
+<ROW>"Customers|" Report.CustomerCount</ROW>
+</TABLE>
+<TABLE>
+<COLUMNHEADER><WIDTH>1.9</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Department</TEXT></COLUMNHEADER>
+<COLUMNHEADER><WIDTH>0.8</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Sales</TEXT></COLUMNHEADER>
+<FOR Each="ReportDepartment"><ROW>Report.Department.Name "|" Report.Department.Sales</ROW></FOR>
+</TABLE>
+<TABLE>
+<COLUMNHEADER><WIDTH>1.9</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Payment</TEXT></COLUMNHEADER>
+<COLUMNHEADER><WIDTH>0.8</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Counted</TEXT></COLUMNHEADER>
+<FOR Each="ReportTender"><ROW>Report.Tender.Description "|" Report.Tender.CloseTotal</ROW></FOR>
+</TABLE>
+</DOCUMENT>
+</XML>');

@@ -172,8 +172,9 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter.Rep
         }
         else
         {
-          // Without a recalled order, the purchased amount is the sum of the tendered amounts.
-          totalPurchased = purchaseHistory.TenderTotalsCollection.Sum(a => a.AmountTendered);
+          // Without a recalled order, the purchased amount is the sum of the tendered amounts; a
+          // sale read back from the store database carries no tender totals, which sum to zero.
+          totalPurchased = purchaseHistory.TenderTotalsCollection?.Sum(a => a.AmountTendered) ?? 0;
         }
 
         tenderIn = purchaseHistory.TenderEntryCollection.Sum(t => t.Amount);
