@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using SelneRia.POS.Receipt;
@@ -8,8 +7,8 @@ using Xunit;
 namespace Receipts.Tests
 {
     /// <summary>
-    /// 005's own jobs on a receipt document: printed on the OPOS printer of the POS for .NET
-    /// stand-in, and packed for the journal and read back.
+    /// 005 on a receipt document: its copies on the OPOS printer of the POS for .NET stand-in, a
+    /// printer that is not installed, the receipt packed for the journal and read back.
     /// </summary>
     public class PrintReceiptTests
     {
@@ -24,18 +23,9 @@ namespace Receipts.Tests
         }
 
         [Fact]
-        public void AReceiptPrintsOnTheOposPrinter()
-        {
-            string printed = Printed(() => PrintReceipt.PrintToOPOSPrinter("PosPrinter", Receipt));
-
-            Assert.Contains("Corner Shop", printed);
-            Assert.Matches(@"Item +Price\r?\nGreen tea +3\.50", printed);
-        }
-
-        [Fact]
         public void AReceiptCountPrintsThatManyCopiesEachOnItsOwnPage()
         {
-            string printed = Printed(() => PrintReceipt.PrintToOPOSPrinter("PosPrinter", Receipt.Replace("<XML>", "<XML><SET name=\"ReceiptCount\">2</SET>")));
+            string printed = Paper.Printed(() => PrintReceipt.PrintToOPOSPrinter("PosPrinter", Receipt.Replace("<XML>", "<XML><SET name=\"ReceiptCount\">2</SET>")));
 
             var pages = Regex.Split(printed, "-+ cut -+");
             Assert.Equal(3, pages.Length);
@@ -50,7 +40,7 @@ namespace Receipts.Tests
         [Fact]
         public void APrinterThatIsNotInstalledIsReportedMissing()
         {
-            string printed = Printed(() => Assert.Throws<DeviceNotFoundException>(() => PrintReceipt.PrintToOPOSPrinter("Kitchen printer", Receipt)));
+            string printed = Paper.Printed(() => Assert.Throws<DeviceNotFoundException>(() => PrintReceipt.PrintToOPOSPrinter("Kitchen printer", Receipt)));
 
             Assert.Equal("", printed);
         }
@@ -63,14 +53,6 @@ namespace Receipts.Tests
             Assert.DoesNotContain("Corner Shop", stored);
             Assert.Equal(Receipt, PrintReceipt.ReadReceipt(stored));
             Assert.Equal(Receipt, PrintReceipt.ReadReceipt(Receipt));
-        }
-
-        private static string Printed(System.Action print)
-        {
-            string paper = Path.Combine(Path.GetTempPath(), "Microsoft.PointOfService", "PosPrinter.txt");
-            long before = File.Exists(paper) ? new FileInfo(paper).Length : 0;
-            print();
-            return File.Exists(paper) ? File.ReadAllText(paper).Substring((int)before) : "";
         }
     }
 }
