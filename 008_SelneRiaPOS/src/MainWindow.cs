@@ -1,6 +1,8 @@
 using System.IO;
 using System.Windows;
 using SelneRia.POS.Core.Shared;
+using SelneRia.POS.Core.Shared.Contracts.InfoPanels;
+using SelneRia.POS.Core.Shared.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Helpers;
@@ -12,7 +14,8 @@ namespace SelneRia.POS
     /// <summary>
     /// The till's main window. It registers itself as IPOSMainWindow, loads the extensions from
     /// RHSettings.ExtensionPath and shows the layout view that one of them supplies inside the
-    /// docking container MainDockingContainer, whose layout AppController saves and restores.
+    /// docking container MainDockingContainer, whose layout AppController saves and restores. The
+    /// info panel's contents go to the sale screen's view model.
     /// </summary>
     public class MainWindow : RadWindow, IPOSMainWindow
     {
@@ -23,6 +26,11 @@ namespace SelneRia.POS
             var serviceProvider = ServiceProvider.Instance;
             serviceProvider.RegisterService(typeof(IPOSMainWindow), this);
             ExtensionLoader.Load(RHSettings.ExtensionPath, RHSettings.ExtensionMap, serviceProvider);
+            if (serviceProvider.GetService(typeof(IInfoPanelController)) is IInfoPanelController infoPanel
+                && serviceProvider.GetService(typeof(ITransactionViewModel)) is ITransactionViewModel transactionViewModel)
+            {
+                transactionViewModel.CustomInfoPanelContents = infoPanel.LoadContents();
+            }
 
             this.Header = RHSettings.PRODUCTNAME;
             this.Content = this.docking;
