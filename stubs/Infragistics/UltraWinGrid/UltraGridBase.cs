@@ -149,11 +149,14 @@ namespace Infragistics.Win.UltraWinGrid
                     // The list's own properties; Mono has no overload that takes the data member.
                     PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(list);
                     var shown = new PropertyDescriptorCollection(null);
+                    int childIndex = 1;
                     foreach (PropertyDescriptor p in properties)
                     {
-                        // A property holding a list is a child band in the original grid; it shows no column.
+                        // A property holding a list is a child band in the original grid; it shows no column
+                        // here, and its band gets the columns of the list's items.
                         if (typeof(IList).IsAssignableFrom(p.PropertyType) && !p.PropertyType.IsArray)
                         {
+                            DisplayLayout.Bands.GetOrAdd(p.Name, childIndex++).Columns.Bind(ListBindingHelper.GetListItemProperties(p.PropertyType));
                             continue;
                         }
                         shown.Add(p);
