@@ -1,8 +1,8 @@
 using MELDADEX.APP.Admin.Core;
 
 /// <summary>
-/// The controls of the configuration form that its designer code creates and lays out, and the
-/// mail connection the test mail is sent through.
+/// The controls of the configuration form that its designer code creates and lays out, the mail
+/// connection the test mail is sent through, and the form's constructor.
 /// </summary>
 internal partial class AppConfigurationForm
 {
@@ -176,6 +176,39 @@ internal partial class AppConfigurationForm
     private System.Action<string> configSavedCallback
     {
         get { return fileNameChanged; }
+    }
+
+    /// <summary>
+    /// Lays the form out and fills its choices, as the older setup form (frmSetup) did: the
+    /// exception modes (all five), the client's transports, the mail authentication methods and the one
+    /// language; the first of each is selected.
+    /// </summary>
+    public AppConfigurationForm()
+    {
+        InitializeComponent();
+        this.toolbarsManager.CreationFilter = new MELDADEX.APP.Forms.Common.HideFileMenuCreationFilter();
+        this.Text = MELDADEX.APP.Resources.AppResource.APP_Configuration;
+
+        // Every mode, since the configuration's default (Hide) is none of the older form's three.
+        this.exceptionModeCombo.Items.Add(MELDADEX.APP.Common.ExceptionModeEnum.None, "None");
+        this.exceptionModeCombo.Items.Add(MELDADEX.APP.Common.ExceptionModeEnum.Simple, "Simple");
+        this.exceptionModeCombo.Items.Add(MELDADEX.APP.Common.ExceptionModeEnum.Hide, "Hide");
+        this.exceptionModeCombo.Items.Add(MELDADEX.APP.Common.ExceptionModeEnum.File, "File");
+        this.exceptionModeCombo.Items.Add(MELDADEX.APP.Common.ExceptionModeEnum.EventLog, "Event Log");
+        this.exceptionModeCombo.SelectedIndex = 0;
+
+        this.transportCombo.Items.Add(EndpointTransportEnum.Local, "Local");
+        this.transportCombo.Items.Add(EndpointTransportEnum.Tcp, "Tcp");
+        this.transportCombo.SelectedIndex = 0;
+
+        foreach (SmtpAuthenticationMethod method in System.Enum.GetValues(typeof(SmtpAuthenticationMethod)))
+        {
+            this.authMethodCombo.Items.Add(method, method.ToString());
+        }
+        this.authMethodCombo.Value = SmtpAuthenticationMethod.Anonymous;
+
+        this.cultureCombo.Items.Add("en-US", "English");
+        this.cultureCombo.SelectedIndex = 0;
     }
 
     // The primary database panel's test button.

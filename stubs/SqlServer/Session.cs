@@ -107,6 +107,7 @@ sealed class Session : IDisposable
         db.CreateFunction("user_name", () => "dbo");
         db.CreateFunction("is_rolemember", (string r) => 1);
         db.CreateFunction("is_member", (string r) => 1);
+        db.CreateFunction("is_srvrolemember", (string r) => 1);
         db.CreateFunction("db_id", () => DatabaseNames().ToList().FindIndex(x => x.Equals(Database, StringComparison.OrdinalIgnoreCase)) + 1);
         db.CreateFunction("host_name", () => Environment.MachineName);
         db.CreateFunction("host_id", () => Environment.ProcessId.ToString());

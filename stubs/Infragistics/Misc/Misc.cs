@@ -55,10 +55,14 @@ namespace Infragistics.Win.Misc
         public bool UseAppStyling { get; set; }
     }
 
-    public class UltraGroupBox : GroupBox
+    public class UltraGroupBox : GroupBox, ISupportInitialize
     {
         public Appearance Appearance { get; set; } = new Appearance();
         public bool UseAppStyling { get; set; }
+
+        public void BeginInit() { }
+
+        public void EndInit() { }
     }
 
     public class UltraSplitter : Splitter

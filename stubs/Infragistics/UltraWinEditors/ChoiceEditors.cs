@@ -9,8 +9,12 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {
-    public class UltraCheckEditor : CheckBox
+    public class UltraCheckEditor : CheckBox, ISupportInitialize
     {
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         public Appearance Appearance { get; set; } = new Appearance();
         public EmbeddableElementDisplayStyle Style { get; set; }
         public bool UseAppStyling { get; set; }
