@@ -15,5 +15,12 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Voucher,
         DebitCard,
         STORE_ACCT_TENDER = Account,
+        ACIPay,
+        ALM,
+        BPR,
+        TDSAR,
+        AccountPayment = Account,
+        CashTender = Cash,
+        FoodStamps = FoodStamp
     }
 }

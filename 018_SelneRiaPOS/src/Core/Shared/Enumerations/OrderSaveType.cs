@@ -25,5 +25,13 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Reprint,
         Cancel,
         Deposit,
+        Cancelled,
+        CompleteOrder,
+        ConvertQuoteToWorkOrder,
+        DepositOrder,
+        FullRecall,
+        Hold,
+        Quotation,
+        UpdateMode
     }
 }

@@ -9,6 +9,15 @@ namespace SelneRia.POS.Core.Shared.Enumerations
             LevelA,
             LevelB,
             LevelC,
-            None
+            None,
+            NONE,
+            PriceLevel1,
+            PriceLevel2,
+            PriceLevel3,
+            Normal = Standard,
+            PriceLevelA = LevelA,
+            PriceLevelB = LevelB,
+            PriceLevelC = LevelC,
+            Retail = Standard
         }
 }
