@@ -49,12 +49,19 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [Rule(Types = new[] { (int)AcceleratorType.Club }, ValueType = typeof(Club), DefaultValue = "00000000-0000-0000-0000-000000000000/0", IsMultiple = true, IsMandatory = true)]
         Club = 4,
 
-        // Members the loyalty engine and managers use.
-        ClubIncentive,
+        // The names the loyalty engine (061) and managers (075, 095) use: members of their own, then
+        // other names for members above (with their attributes, so that either name describes them).
         Customer,
         Promotional,
         Recurring,
-        SalesIncentive,
-        SpendLevel
+        SpendLevel,
+        [Description("Club")]
+        [LocalizedDescription("Club_Description")]
+        [Rule(Types = new[] { (int)AcceleratorType.Club }, ValueType = typeof(Club), DefaultValue = "00000000-0000-0000-0000-000000000000/0", IsMultiple = true, IsMandatory = true)]
+        ClubIncentive = Club,
+        [Description("Sales")]
+        [LocalizedDescription("Sales_Description")]
+        [Rule(Types = new[] { (int)AcceleratorType.Sales }, ValueType = typeof(Sales), DefaultValue = "0/0", IsMultiple = true, IsMandatory = true)]
+        SalesIncentive = Sales
     }
 }

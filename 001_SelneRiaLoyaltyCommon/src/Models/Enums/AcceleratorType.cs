@@ -45,7 +45,8 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [LocalizedDescription("Club_Description")]
         Club = 4,
 
-        // Members the loyalty engine and managers use.
+        // The names the loyalty engine (061) and managers (075, 095) use: members of their own, then
+        // other names for members above (with their attributes, so that either name describes them).
         Customer,
         Promotional,
         Recurring,

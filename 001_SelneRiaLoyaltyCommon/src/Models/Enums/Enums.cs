@@ -33,17 +33,30 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [LocalizedDescription("QuantityPoints_Description")]
         QuantityPoints,
 
-        // Members the loyalty engine and managers use.
-        Cash,
-        Items,
-        Visits,
-        Percentual,
-        BasketPercentual,
-        FixedQuantity,
+        // The names the loyalty engine (061) and managers (075, 095) use: members of their own, then
+        // other names for members above (with their attributes, so that either name describes them).
         Action,
         Complex,
         Default,
-        PurchaseIncentive
+        PurchaseIncentive,
+        [Description("Price Points")]
+        [LocalizedDescription("PricePoints_Description")]
+        Percentual = PricePoints,
+        [Description("Basket Points")]
+        [LocalizedDescription("BasketPoints_Description")]
+        BasketPercentual = BasketPoints,
+        [Description("Quantiy Points")]
+        [LocalizedDescription("QuantityPoints_Description")]
+        FixedQuantity = QuantityPoints,
+        [Description("Price Points")]
+        [LocalizedDescription("PricePoints_Description")]
+        Items = PricePoints,
+        [Description("Basket Points")]
+        [LocalizedDescription("BasketPoints_Description")]
+        Cash = BasketPoints,
+        [Description("Quantiy Points")]
+        [LocalizedDescription("QuantityPoints_Description")]
+        Visits = QuantityPoints
     }
 
     /// <summary>
@@ -189,45 +202,136 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [Rule(ValueType = typeof(PointsPerBasketValue), Types = new[] { (int)PointCollectionType.BasketPoints }, IsMandatory = true, IsMultiple = true, DefaultValue = "10/1")]
         PointsPerBasketValue,
 
-        // Members the loyalty engine and managers use.
-        Accelerator,
-        ActionIncentiveGroup,
-        BasketRule,
-        BeverageSubTotalInTicket,
-        CustomerGroup,
-        CustomerPriceLevelZero,
-        DetailShown,
-        DynamicReward,
-        ExceptCustomerGroup,
-        ExceptIncentiveGroup,
-        ExcludeBackOrders,
-        ExcludeCoupon,
-        ExcludeCustomersEmployees,
-        ExcludeDiscounted,
-        ExcludeEmployee,
-        ExcludeLayaways,
+        // The names the loyalty engine (061) and managers (075, 095) use: members of their own, then
+        // other names for members above (with their attributes, so that either name describes them).
         ExcludeLoyaltyReward,
         ExcludeManualPriceItem,
         ExcludeMixAndMatch,
-        ExcludeNoninventory,
-        ExcludeNotPriced,
-        ExcludeRedemption,
-        ExcludeVouchers,
-        ExcnclusdeOnDiscount,
-        FoodSubTotalInTicket,
-        FullPriceOnly,
-        IncentiveGroup,
-        IncentiveGroupExclusion,
-        IncentiveGroupId,
-        MinimumPurchaseAmount,
-        PercentValue,
-        Point,
-        PointsRounding,
-        Return,
-        SalesInvoice,
         SalesTransaction,
-        SummaryShown,
-        WelcomeBonusPoints
+        SalesInvoice,
+        Return,
+        FoodSubTotalInTicket,
+        BeverageSubTotalInTicket,
+        [Description("Include item incentive group(s)")]
+        [LocalizedDescription("IncludeItemIncentiveGroup_Description")]
+        [Rule(ValueType = typeof(IncentiveGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        IncentiveGroup = IncludeItemIncentiveGroup,
+        [Description("Include customer group(s)")]
+        [LocalizedDescription("IncludeCustomerGroup_Description")]
+        [Rule(ValueType = typeof(CustomerGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        CustomerGroup = IncludeCustomerGroup,
+        [Description("Exclude item incentive group(s)")]
+        [LocalizedDescription("ExcludeItemIncentiveGroup_Description")]
+        [Rule(ValueType = typeof(IncentiveGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        IncentiveGroupExclusion = ExcludeItemIncentiveGroup,
+        [Description("Points per unit")]
+        [LocalizedDescription("PointsPerUnit_Description")]
+        [Rule(ValueType = typeof(decimal), Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.QuantityPoints }, DefaultValue = "1.00", IsMandatory = true)]
+        Point = PointsPerUnit,
+        [Description("New Customer Bonus Points")]
+        [LocalizedDescription("NewCustomerBonusPoints_Description")]
+        [Rule(ValueType = typeof(decimal), Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints }, DefaultValue = "0.00")]
+        DynamicReward = NewCustomerBonusPoints,
+        [Description("Include accelerators")]
+        [LocalizedDescription("IncludeAccelerators_Description")]
+        [Rule(ValueType = typeof(AcceleratorModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true, Maximum = 4)]
+        Accelerator = IncludeAccelerators,
+        [Description("Exclude for Discounted")]
+        [LocalizedDescription("ExcludeForDiscounted_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints })]
+        ExcnclusdeOnDiscount = ExcludeForDiscounted,
+        [Description("Exclude for Charges")]
+        [LocalizedDescription("ExcludeForCharges_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints })]
+        ExcludeCoupon = ExcludeForCharges,
+        [Description("Exclude for Redemption")]
+        [LocalizedDescription("ExcludeForRedemption_Description")]
+        [Rule()]
+        ExcludeRedemption = ExcludeForRedemption,
+        [Description("Exclude customers with Discounts")]
+        [LocalizedDescription("ExcludeCustomersWithDiscounts_Description")]
+        [Rule()]
+        FullPriceOnly = ExcludeCustomersWithDiscounts,
+        [Description("Exclude customers with Price levels")]
+        [LocalizedDescription("ExcludeCustomersWithPriceLevels_Description")]
+        [Rule()]
+        CustomerPriceLevelZero = ExcludeCustomersWithPriceLevels,
+        [Description("Exclude employees")]
+        [LocalizedDescription("ExcludeEmployees_Description")]
+        [Rule()]
+        ExcludeEmployee = ExcludeEmployees,
+        [Description("Save collected points as item comment")]
+        [LocalizedDescription("SaveCollectedPointsAsItemComment_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints })]
+        DetailShown = SaveCollectedPointsAsItemComment,
+        [Description("Show collected points detail")]
+        [LocalizedDescription("ShowCollectedPointsDetail_Description")]
+        [Rule()]
+        SummaryShown = ShowCollectedPointsDetail,
+        [Description("Points per Basket Value")]
+        [LocalizedDescription("PointsPerBasketValue_Description")]
+        [Rule(ValueType = typeof(PointsPerBasketValue), Types = new[] { (int)PointCollectionType.BasketPoints }, IsMandatory = true, IsMultiple = true, DefaultValue = "10/1")]
+        BasketRule = PointsPerBasketValue,
+        [Description("Exclude customer group(s)")]
+        [LocalizedDescription("ExcludeCustomerGroup_Description")]
+        [Rule(ValueType = typeof(CustomerGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        ExceptCustomerGroup = ExcludeCustomerGroup,
+        [Description("Exclude item incentive group(s)")]
+        [LocalizedDescription("ExcludeItemIncentiveGroup_Description")]
+        [Rule(ValueType = typeof(IncentiveGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        ExceptIncentiveGroup = ExcludeItemIncentiveGroup,
+        [Description("Include item incentive group(s)")]
+        [LocalizedDescription("IncludeItemIncentiveGroup_Description")]
+        [Rule(ValueType = typeof(IncentiveGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        IncentiveGroupId = IncludeItemIncentiveGroup,
+        [Description("Include item incentive group(s)")]
+        [LocalizedDescription("IncludeItemIncentiveGroup_Description")]
+        [Rule(ValueType = typeof(IncentiveGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        ActionIncentiveGroup = IncludeItemIncentiveGroup,
+        [Description("Exclude for backorders")]
+        [LocalizedDescription("ExcludeForBackorders_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints })]
+        ExcludeBackOrders = ExcludeForBackorders,
+        [Description("Exclude employees")]
+        [LocalizedDescription("ExcludeEmployees_Description")]
+        [Rule()]
+        ExcludeCustomersEmployees = ExcludeEmployees,
+        [Description("Exclude for Discounted")]
+        [LocalizedDescription("ExcludeForDiscounted_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints })]
+        ExcludeDiscounted = ExcludeForDiscounted,
+        [Description("Exclude for layaways")]
+        [LocalizedDescription("ExcludeForLayaways_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints })]
+        ExcludeLayaways = ExcludeForLayaways,
+        [Description("Exclude for Non-inventory")]
+        [LocalizedDescription("ExcludeForNonInventory_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints })]
+        ExcludeNoninventory = ExcludeForNonInventory,
+        [Description("Exclude for not priced")]
+        [LocalizedDescription("ExcludeForNotPriced_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints })]
+        ExcludeNotPriced = ExcludeForNotPriced,
+        [Description("Exclude for vouchers")]
+        [LocalizedDescription("ExcludeForVouchers_Description")]
+        [Rule(Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints })]
+        ExcludeVouchers = ExcludeForVouchers,
+        [Description("Minimum purchase")]
+        [LocalizedDescription("MinimumPurchase_Description")]
+        [Rule(ValueType = typeof(decimal), Types = new[] { (int)PointCollectionType.PricePoints }, DefaultValue = "0.00")]
+        MinimumPurchaseAmount = MinimumPurchase,
+        [Description("Rounding")]
+        [LocalizedDescription("Rounding_Description")]
+        [Rule(ValueType = typeof(Rounding), Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints }, DefaultValue = "1.00")]
+        PointsRounding = Rounding,
+        [Description("New Customer Bonus Points")]
+        [LocalizedDescription("NewCustomerBonusPoints_Description")]
+        [Rule(ValueType = typeof(decimal), Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.BasketPoints }, DefaultValue = "0.00")]
+        WelcomeBonusPoints = NewCustomerBonusPoints,
+        [Description("Points per unit")]
+        [LocalizedDescription("PointsPerUnit_Description")]
+        [Rule(ValueType = typeof(decimal), Types = new[] { (int)PointCollectionType.PricePoints, (int)PointCollectionType.QuantityPoints }, DefaultValue = "1.00", IsMandatory = true)]
+        PercentValue = PointsPerUnit
     }
 
     /// <summary>
@@ -269,7 +373,8 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [LocalizedDescription("RewardItem_Description")]
         RewardItem,
 
-        // Members the loyalty engine and managers use.
+        // The names the loyalty engine (061) and managers (075, 095) use: members of their own, then
+        // other names for members above (with their attributes, so that either name describes them).
         Buy,
         DiscountRuleDiscount,
         ItemDiscountAmount,
@@ -416,34 +521,72 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [Rule(ValueType = typeof(ItemCharge), Types = new[] { (int)RedemptionType.Offset, (int)RedemptionType.OffsetCoupon }, IsMandatory = true)]
         OffsetItemChargeCode,
 
-        // Members the loyalty engine and managers use, numbered on from OptionalReasonCode (18).
+        // The names the loyalty engine (061) and managers (075, 095) use: members of their own, then
+        // other names for members above (with their attributes, so that either name describes them).
+        // New rules are numbered on from OptionalReasonCode (18).
         ApplyBeverageSubTotalInTicket = 19,
         ApplyFoodSubTotalInTicket = 20,
         ApplyPointForRemainingAmount = 21,
-        BillingOffsetDiscountItem = 22,
-        CashRewardToPithRatio = 23,
-        CouponUseTimeLimit = 24,
-        Discount = 25,
-        DiscountEntry = 26,
-        EarnOnRedeem = 27,
-        ExcludeReturnItem = 28,
-        ExcludeReturnTransaction = 29,
-        ExcludeSaleInvoiceTransaction = 30,
-        ExcludeSalesTransaction = 31,
-        ItemCode = 32,
-        ItemMaxDiscount = 33,
-        ItemRewardToPointRatio = 34,
-        PercentageRewardToPointRatio = 35,
-        ReasonCodeQuantity = 36,
-        RedeemOnBackOrders = 37,
-        RedeemOnCollectionItems = 38,
-        RedemptionLimitPercent = 39,
-        ReportItemDiscountToReasonCode = 40,
-        ReportTransactionDiscountToReasonCode = 41,
-        SameTransactionFlag = 42,
-        System = 43,
-        ValidCustomerGroup = 44,
-        ValidIncentiveGroup = 45
+        Discount = 22,
+        DiscountEntry = 23,
+        ExcludeReturnItem = 24,
+        ExcludeSaleInvoiceTransaction = 25,
+        ExcludeSalesTransaction = 26,
+        ItemCode = 27,
+        ReasonCodeQuantity = 28,
+        RedemptionLimitPercent = 29,
+        ReportItemDiscountToReasonCode = 30,
+        ReportTransactionDiscountToReasonCode = 31,
+        SameTransactionFlag = 32,
+        System = 33,
+        [Description("Reward value per point")]
+        [LocalizedDescription("CashRewardValuePerPoint_Description")]
+        [Rule(ValueType = typeof(CashRewardValuePerPoint), Types = new[] { (int)RedemptionType.CashDiscount, (int)RedemptionType.Offset, (int)RedemptionType.CashCoupon, (int)RedemptionType.OffsetCoupon }, DefaultValue = "10/100", IsMultiple = true, IsMandatory = true)]
+        CashRewardToPithRatio = CashRewardValuePerPoint,
+        [Description("Reward value per point")]
+        [LocalizedDescription("PercentRewardValuePerPoint_Description")]
+        [Rule(ValueType = typeof(PercentRewardValuePerPoint), Types = new[] { (int)RedemptionType.PercentDiscount, (int)RedemptionType.PercentCoupon }, DefaultValue = "0.1/100", IsMultiple = true, IsMandatory = true)]
+        PercentageRewardToPointRatio = PercentRewardValuePerPoint,
+        [Description("Reward value per point")]
+        [LocalizedDescription("ItemRewardValuePerPoint_Description")]
+        [Rule(ValueType = typeof(ItemRewardValuePerPoint), Types = new[] { (int)RedemptionType.RewardItem }, DefaultValue = "10/100", IsMultiple = true, IsMandatory = true)]
+        ItemRewardToPointRatio = ItemRewardValuePerPoint,
+        [Description("Include incentive group(s)")]
+        [LocalizedDescription("IncludeIncentiveGroup_Description")]
+        [Rule(ValueType = typeof(IncentiveGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        ValidIncentiveGroup = IncludeIncentiveGroup,
+        [Description("Include customer group(s)")]
+        [LocalizedDescription("IncludeCustomerGroup_Description")]
+        [Rule(ValueType = typeof(CustomerGroupModel), DefaultValue = "00000000-0000-0000-0000-000000000000", IsMultiple = true)]
+        ValidCustomerGroup = IncludeCustomerGroup,
+        [Description("Maximum discount")]
+        [LocalizedDescription("MaximumDiscount_Description")]
+        [Rule(ValueType = typeof(double), DefaultValue = "0.00")]
+        ItemMaxDiscount = MaximumDiscount,
+        [Description("Coupon Time Limits")]
+        [LocalizedDescription("CouponTimeLimits_Description")]
+        [Rule(ValueType = typeof(CouponTimeLimit), Types = new[] { (int)RedemptionType.CashCoupon, (int)RedemptionType.PercentCoupon, (int)RedemptionType.OffsetCoupon }, DefaultValue = "1/30", IsMandatory = true)]
+        CouponUseTimeLimit = CouponTimeLimits,
+        [Description("Offset Item / Charge Code")]
+        [LocalizedDescription("OffsetItemChargeCode_Description")]
+        [Rule(ValueType = typeof(ItemCharge), Types = new[] { (int)RedemptionType.Offset, (int)RedemptionType.OffsetCoupon }, IsMandatory = true)]
+        BillingOffsetDiscountItem = OffsetItemChargeCode,
+        [Description("Applies to the same incentive group as Collection")]
+        [LocalizedDescription("AppliesToTheSameIncentiveGroupAsCollection_Description")]
+        [Rule()]
+        RedeemOnCollectionItems = AppliesToTheSameIncentiveGroupAsCollection,
+        [Description("Redeem in the same transaction")]
+        [LocalizedDescription("RedeemInTheSameTransaction_Description")]
+        [Rule()]
+        EarnOnRedeem = RedeemInTheSameTransaction,
+        [Description("Redeem on Refunds")]
+        [LocalizedDescription("RedeemOnRefunds_Description")]
+        [Rule()]
+        ExcludeReturnTransaction = RedeemOnRefunds,
+        [Description("Redeem on Backorders")]
+        [LocalizedDescription("RedeemOnBackorders_Description")]
+        [Rule()]
+        RedeemOnBackOrders = RedeemOnBackorders
     }
 
     /// <summary>
@@ -468,7 +611,10 @@ namespace SelneRia.Loyalty.Common.Models.Enums
         [LocalizedDescription("Up_Description")]
         Up,
 
-        // Members the loyalty engine and managers use.
-        Normal
+        // The names the loyalty engine (061) and managers (075, 095) use: members of their own, then
+        // other names for members above (with their attributes, so that either name describes them).
+        [Description("Nearest")]
+        [LocalizedDescription("Nearest_Description")]
+        Normal = Nearest
     }
 }

@@ -25,8 +25,9 @@ namespace SelneRia.Loyalty.Common.Models.Enums
 		/// </summary>
 		Dropped,
 
-		// Members the loyalty engine and managers use.
-		Close,
-		Opened
+		// The names the loyalty engine (061) and managers (075, 095) use: members of their own, then
+		// other names for members above (with their attributes, so that either name describes them).
+		Close = Closed,
+		Opened = Open
 	}
 }

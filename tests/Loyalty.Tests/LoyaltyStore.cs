@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using Moq;
+using SelneRia.CustomExtension.Framework.Data;
+using SelneRia.Loyalty.Common.Models;
+using SelneRia.Loyalty.Common.Models.Enums;
+using SelneRia.Loyalty.Common.Transactions;
+using SelneRia.POS.Core.Shared;
+using SelneRia.POS.Core.Shared.Service.Logging;
+using Xunit;
+
+namespace Loyalty.Tests
+{
+    /// <summary>
+    /// A store database of its own on the SQL Server stand-in, made from database/RMHStore.sql and
+    /// the POS's table set-up, with the loyalty model registered and the loyalty tables created as
+    /// the POS extension (006) does at load.
+    /// </summary>
+    public class LoyaltyStore : IDisposable
+    {
+        public readonly string Database = "Loyalty" + Guid.NewGuid().ToString("N");
+
+        public LoyaltyStore()
+        {
+            Run("master", "CREATE DATABASE [" + Database + "]");
+            Run(Database, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMHStore.sql")));
+            if (!ModelHelper.ServiceProvider.IsRegistered(typeof(ILogger)))
+            {
+                ModelHelper.ServiceProvider.RegisterService(typeof(ILogger), new Mock<ILogger>().Object);
+            }
+            RHSettings.InitCustomTable(ConnectionString);
+            Run(Database, "INSERT INTO [Configuration] ([StoreID]) VALUES (3)");
+            ModelHelper.SetConnectionString(ConnectionString);
+
+            // As the POS extension (006) does when it is loaded.
+            var loyaltyTransaction = new LoyaltyTransactionModel();
+            Register(typeof(LoyaltyTransactionModel), loyaltyTransaction);
+            loyaltyTransaction.RegisterComponents();
+            loyaltyTransaction.CreateDataTables();
+        }
+
+        public string ConnectionString => "Server=127.0.0.1;Database=" + Database + ";User Id=sa;Password=x;";
+
+        public LoyaltyTransactionModel Model => (LoyaltyTransactionModel)ModelHelper.ServiceProvider.GetService(typeof(LoyaltyTransactionModel));
+
+        public void Dispose()
+        {
+            SqlConnection.ClearAllPools();
+            Run("master", "DROP DATABASE [" + Database + "]");
+        }
+
+        /// <summary>
+        /// A program saved through the loyalty model as the loyalty manager saves one: its
+        /// collection schedule with the given rules (rule, value), and a cash redemption schedule
+        /// whose rewards are "reward value/points".
+        /// </summary>
+        public LoyaltyModel AddProgram(string name, PointCollectionType type, IEnumerable<Tuple<PointCollectionRule, string>> collectionRules, params string[] cashRewards)
+        {
+            var schedule = Model.GetNewItemAndInsert<CollectionScheduleModel>();
+            schedule.Name = name;
+            schedule.CollectionType = type;
+            foreach (var rule in collectionRules)
+            {
+                var entry = Model.GetNewItem<CollectionScheduleEntryModel>();
+                entry.CollectionScheduleID = schedule.ID;
+                entry.CollectionRule = rule.Item1;
+                entry.Value = rule.Item2;
+                Model.InsertModel(entry);
+            }
+            var redemption = Model.GetNewItemAndInsert<RedemptionScheduleModel>();
+            redemption.Name = name;
+            redemption.RedemptionType = RedemptionType.CashDiscount;
+            foreach (var reward in cashRewards)
+            {
+                var entry = Model.GetNewItem<RedemptionScheduleEntryModel>();
+                entry.RedemptionScheduleID = redemption.ID;
+                entry.RedemptionRule = RedemptionRule.CashRewardToPithRatio;
+                entry.Value = reward;
+                Model.InsertModel(entry);
+            }
+            var program = Model.GetNewItemAndInsert<LoyaltyModel>();
+            program.Name = name;
+            foreach (var rule in new[] { Tuple.Create(LoyaltyRule.CollectionScheduleId, schedule.ID), Tuple.Create(LoyaltyRule.RedeemScheduleId, redemption.ID) })
+            {
+                var entry = Model.GetNewItem<LoyaltyEntryModel>();
+                entry.LoyaltyID = program.ID;
+                entry.LoyaltyRule = rule.Item1;
+                entry.Value = rule.Item2.ToString();
+                Model.InsertModel(entry);
+            }
+            Model.CommitData();
+            return program;
+        }
+
+        /// <summary>
+        /// Points collected by a customer in a program at a sale, as the engine books them.
+        /// </summary>
+        public PointsHistoryModel AddHistory(Guid programId, string accountNumber, double points, int transactionNumber)
+        {
+            var history = Model.GetNewItemAndInsert<PointsHistoryModel>();
+            history.LoyaltyProgramID = programId;
+            history.AccountNumber = accountNumber;
+            history.PointsCollected = points;
+            history.TransactionNumber = transactionNumber;
+            history.DateTime = DateTime.Now;
+            history.StoreNumber = 3;
+            return history;
+        }
+
+        public static Tuple<PointCollectionRule, string> Rule(PointCollectionRule rule, string value)
+        {
+            return Tuple.Create(rule, value);
+        }
+
+        public int AddItem(string lookupCode, decimal price)
+        {
+            return Convert.ToInt32(Run(Database, "INSERT INTO [Item] ([ItemLookupCode], [Description], [Price]) VALUES (@code, @code, @price) SELECT SCOPE_IDENTITY()",
+                new SqlParameter("@code", lookupCode), new SqlParameter("@price", price)));
+        }
+
+        public object Scalar(string sql, params SqlParameter[] parameters)
+        {
+            return Run(Database, sql, parameters);
+        }
+
+        private static void Register(Type type, object service)
+        {
+            ModelHelper.ServiceProvider.UnRegisterService(type);
+            ModelHelper.ServiceProvider.RegisterService(type, service);
+        }
+
+        private static object Run(string catalog, string sql, params SqlParameter[] parameters)
+        {
+            using (var connection = new SqlConnection("Server=127.0.0.1;Database=" + catalog + ";User Id=sa;Password=x;"))
+            {
+                connection.Open();
+                var command = new SqlCommand(sql, connection);
+                command.Parameters.AddRange(parameters);
+                return command.ExecuteScalar();
+            }
+        }
+    }
+
+    [CollectionDefinition("store")]
+    public class StoreCollection : ICollectionFixture<LoyaltyStore>
+    {
+    }
+}
