@@ -110,6 +110,25 @@ namespace Loyalty.Tests
             return history;
         }
 
+        /// <summary>
+        /// An accelerator with the given rules (rule, value).
+        /// </summary>
+        public AcceleratorModel AddAccelerator(params Tuple<AcceleratorRule, string>[] rules)
+        {
+            var accelerator = Model.GetNewItemAndInsert<AcceleratorModel>();
+            accelerator.Name = "Accelerator";
+            accelerator.AcceleratorType = AcceleratorType.Promo;
+            foreach (var rule in rules)
+            {
+                var entry = Model.GetNewItem<AcceleratorEntryModel>();
+                entry.AcceleratorID = accelerator.ID;
+                entry.AcceleratorRule = rule.Item1;
+                entry.Value = rule.Item2;
+                Model.InsertModel(entry);
+            }
+            return accelerator;
+        }
+
         public static Tuple<PointCollectionRule, string> Rule(PointCollectionRule rule, string value)
         {
             return Tuple.Create(rule, value);

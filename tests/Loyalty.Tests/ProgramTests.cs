@@ -3,6 +3,8 @@ using System.Data.SqlClient;
 using System.Linq;
 using SelneRia.Loyalty.Common.Models;
 using SelneRia.Loyalty.Common.Models.Enums;
+using SelneRia.Loyalty.Resources;
+using SelneRia.POS.Core.Shared;
 using Xunit;
 using static Loyalty.Tests.LoyaltyStore;
 
@@ -64,6 +66,42 @@ namespace Loyalty.Tests
             Assert.Equal(55.5, store.Scalar("SELECT [PointsRunning] FROM [RHL_PointsTotal] WHERE [AccountNumber] = 'R200' AND [LoyaltyProgramID] = @id", new SqlParameter("@id", program.ID)));
             Assert.Equal(55.5, store.Scalar("SELECT [BatchOpenedBalance] FROM [RHL_LoyaltyBatch] WHERE [AccountNumber] = 'R200' AND [BatchStatus] = 1"));
             Assert.Equal(1, store.Scalar("SELECT COUNT(*) FROM [RHL_LoyaltyBatch] WHERE [AccountNumber] = 'R200'"));
+        }
+    
+        [Fact]
+        public void RemovingACustomerFromAProgramDropsTheirPointsThereOnly()
+        {
+            var kept = store.AddProgram("Kept", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") });
+            var left = store.AddProgram("Left", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") });
+            store.AddHistory(kept.ID, "X500", 12, 701);
+            store.AddHistory(left.ID, "X500", 30, 701);
+            store.Model.CommitData();
+            store.Model.RecalculatePointData("X500");
+            store.Model.RecalculatePointData();
+
+            store.Model.RemoveCustomerPoints("X500", left.ID);
+
+            Assert.Equal(new object[] { 0, 0, 0 }, new[] { "RHL_PointsTotal", "RHL_PointsHistory", "RHL_LoyaltyBatch" }
+                .Select(table => store.Scalar($"SELECT COUNT(*) FROM [{table}] WHERE [AccountNumber] = 'X500' AND [LoyaltyProgramID] = @id", new SqlParameter("@id", left.ID))).ToArray());
+            Assert.Equal(12.0, store.Model.GetPointTotal(kept.ID, "X500").PointsRunning);
+        }
+
+        [Fact]
+        public void AManagerSignsInWithTheCashiersPasswordAndNeedsTheLoyaltyPrivilege()
+        {
+            var role = store.Scalar("INSERT INTO [MELDADEX_ApplicationRole] ([Code], [Name], [PrivilegesType], [Privileges]) VALUES ('LOY', 'Loyalty', 0, '100;992.10') SELECT SCOPE_IDENTITY()");
+            var clerkRole = store.Scalar("INSERT INTO [MELDADEX_ApplicationRole] ([Code], [Name], [PrivilegesType], [Privileges]) VALUES ('CLK', 'Clerk', 0, '100;200') SELECT SCOPE_IDENTITY()");
+            foreach (var cashier in new[] { Tuple.Create("M1", role), Tuple.Create("M2", clerkRole) })
+            {
+                var id = store.Scalar("INSERT INTO [Cashier] ([Number], [Name], [Password]) VALUES (@number, @number, @password) SELECT SCOPE_IDENTITY()",
+                    new SqlParameter("@number", cashier.Item1), new SqlParameter("@password", Cryptographer.Encrypt("secret")));
+                store.Scalar("INSERT INTO [MELDADEX_LoginRole] ([CashierID], [ManagerRoleID]) VALUES (@id, @role)", new SqlParameter("@id", id), new SqlParameter("@role", cashier.Item2));
+            }
+
+            Assert.Null(store.Model.ValidateLoginPassOrGetErrorMessage("M1", "secret"));
+            Assert.Equal(Strings.MESSAGE_INVALID_LOGIN_CREDENTIALS_OR_THE_USER_WAS_NOT_FOUND, store.Model.ValidateLoginPassOrGetErrorMessage("M1", "guess"));
+            Assert.True(store.Model.CheckAllowedToAccessTheLoyaltyProgramByUserID("M1"));
+            Assert.False(store.Model.CheckAllowedToAccessTheLoyaltyProgramByUserID("M2"));
         }
     }
 }

@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using Moq;
+using SelneRia.Loyalty.BusinessLogic;
+using SelneRia.Loyalty.BusinessLogic.Factory;
+using SelneRia.Loyalty.Common.Models;
+using SelneRia.Loyalty.Common.Models.Enums;
+using SelneRia.Loyalty.Common.Models.Helper;
+using SelneRia.Loyalty.Resources;
+using SelneRia.POS.Core.Shared.Contracts.Models;
+using Xunit;
+using static Loyalty.Tests.LoyaltyStore;
+
+namespace Loyalty.Tests
+{
+    /// <summary>
+    /// The loyalty engine (061) on the programs of the store database, where it runs without the
+    /// sale: the POS engine's ITransaction names a WPF type, so the sale-driven jobs do not load
+    /// under Mono (see README).
+    /// </summary>
+    [Collection("store")]
+    public class EngineTests
+    {
+        private readonly LoyaltyStore store;
+
+        public EngineTests(LoyaltyStore store)
+        {
+            this.store = store;
+        }
+
+        [Fact]
+        public void TheCustomersPointsShowInTheInfoPanelWithTheNextRewardAndWhetherOneIsCovered()
+        {
+            var program = store.AddProgram("Panel points", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }, "5/50", "10/100");
+            store.AddHistory(program.ID, "P300", 70, 601);
+            store.Model.CommitData();
+            store.Model.RecalculatePointData("P300");
+            store.Model.RecalculatePointData();
+            BusinessLogic.Instance.RefreshSession();
+            var customer = new Mock<ICustomer>();
+            customer.SetupGet(o => o.AccountNumber).Returns("P300");
+
+            var panel = new LoyaltyInfoFactory { Customer = customer.Object };
+            panel.ReloadData();
+
+            var row = panel.Models.Single(o => o.LoyaltyID == program.ID);
+            Assert.Equal(new object[] { "Panel points", "$pts", 70.0, 30.0, Strings.Global_Label_Yes }, new object[] { row.LoyaltyName, row.LoyaltyType, row.Points, row.RemainPoint, row.Eligible });
+        }
+
+        [Fact]
+        public void TheRewardChosenIsTheDearestTheBalanceCoversAndNoneWhenItCoversNone()
+        {
+            var program = store.AddProgram("Rewards", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }, "5/50", "10/100", "20/200");
+            BusinessLogic.Instance.RefreshSession();
+            var batch = new LoyaltyBatchModel { LoyaltyProgramID = program.ID, AccountNumber = "W400" };
+
+            var reward = BusinessLogic.Instance.GetSufficientRedemption(batch, 130, out var left);
+            var none = BusinessLogic.Instance.GetSufficientRedemption(batch, 40, out var noneLeft);
+
+            Assert.Equal("10/100", reward.Value);
+            Assert.Equal(30, left);
+            Assert.Null(none);
+            Assert.Equal(10, BusinessLogic.Instance.GetNearestRedemptionPoint(40, batch));
+        }
+
+        [Fact]
+        public void AcceleratorsDoNotStackTheLargestActiveOneWinsAndReturnedPointsAreNotMultiplied()
+        {
+            var now = DateTime.Now;
+            // Day/from/to (ticks)/multiplier, as the happy hour editor writes it (its writer names
+            // the day through a WPF value converter).
+            var happyHour = store.AddAccelerator(Tuple.Create(AcceleratorRule.HappyHour, $"{now.DayOfWeek}/0/{new TimeSpan(23, 59, 59).Ticks}/2"));
+            var promos = store.AddAccelerator(
+                Tuple.Create(AcceleratorRule.Promo, new Promo { DateFrom = now.Date.AddDays(-1), DateTo = now.Date.AddDays(1), Multiplier = 3 }.ConvertTo()),
+                Tuple.Create(AcceleratorRule.Promo, new Promo { DateFrom = now.Date.AddDays(-9), DateTo = now.Date.AddDays(-2), Multiplier = 5 }.ConvertTo()));
+            store.AddProgram("Accelerated", PointCollectionType.Percentual,
+                new[] { Rule(PointCollectionRule.Point, "1"), Rule(PointCollectionRule.Accelerator, happyHour.ID.ToString()), Rule(PointCollectionRule.Accelerator, promos.ID.ToString()) });
+            var schedule = store.Model.GetItems<CollectionScheduleModel>().Single(o => o.Name == "Accelerated");
+
+            Assert.Equal(300, BusinessLogic.Instance.ProcessAccelerator(100, schedule));
+            Assert.Equal(200, BusinessLogic.Instance.ProcessAccelerator(100, happyHour.ID.ToString()));
+            Assert.Equal(-40, BusinessLogic.Instance.ProcessAccelerator(-40, schedule));
+        }
+    }
+}
