@@ -5,83 +5,71 @@ IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_Loyalty')
     CREATE TABLE [dbo].[RHL_Loyalty] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [Name] [nvarchar](100) NOT NULL DEFAULT '',
-        [Description] [nvarchar](255) NULL,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [Description] [nvarchar](255) NULL)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_LoyaltyEntry')
     CREATE TABLE [dbo].[RHL_LoyaltyEntry] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [LoyaltyID] [uniqueidentifier] NOT NULL,
         [LoyaltyRule] [int] NOT NULL DEFAULT 0,
-        [Value] [nvarchar](max) NULL,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [Value] [nvarchar](max) NULL)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_CollectionSchedule')
     CREATE TABLE [dbo].[RHL_CollectionSchedule] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [Name] [nvarchar](100) NOT NULL DEFAULT '',
         [Description] [nvarchar](255) NULL,
-        [CollectionType] [int] NOT NULL DEFAULT 0,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [CollectionType] [int] NOT NULL DEFAULT 0)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_CollectionScheduleEntry')
     CREATE TABLE [dbo].[RHL_CollectionScheduleEntry] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [CollectionScheduleID] [uniqueidentifier] NOT NULL,
         [CollectionRule] [int] NOT NULL DEFAULT 0,
-        [Value] [nvarchar](max) NULL,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [Value] [nvarchar](max) NULL)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_RedemptionSchedule')
     CREATE TABLE [dbo].[RHL_RedemptionSchedule] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [Name] [nvarchar](100) NOT NULL DEFAULT '',
         [Description] [nvarchar](255) NULL,
-        [RedemptionType] [int] NOT NULL DEFAULT 0,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [RedemptionType] [int] NOT NULL DEFAULT 0)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_RedemptionScheduleEntry')
     CREATE TABLE [dbo].[RHL_RedemptionScheduleEntry] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [RedemptionScheduleID] [uniqueidentifier] NOT NULL,
         [RedemptionRule] [int] NOT NULL DEFAULT 0,
-        [Value] [nvarchar](max) NULL,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [Value] [nvarchar](max) NULL)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_Accelerator')
     CREATE TABLE [dbo].[RHL_Accelerator] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [Name] [nvarchar](100) NOT NULL DEFAULT '',
         [Description] [nvarchar](255) NULL,
-        [AcceleratorType] [int] NOT NULL DEFAULT 0,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [AcceleratorType] [int] NOT NULL DEFAULT 0)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_AcceleratorEntry')
     CREATE TABLE [dbo].[RHL_AcceleratorEntry] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [AcceleratorID] [uniqueidentifier] NOT NULL,
         [AcceleratorRule] [int] NOT NULL DEFAULT 0,
-        [Value] [nvarchar](max) NULL,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [Value] [nvarchar](max) NULL)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_CustomerGroup')
     CREATE TABLE [dbo].[RHL_CustomerGroup] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
-        [Name] [nvarchar](100) NOT NULL DEFAULT '',
-        [SyncGuid] [uniqueidentifier] NULL)
+        [Name] [nvarchar](100) NOT NULL DEFAULT '')
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_CustomerGroupEntry')
     CREATE TABLE [dbo].[RHL_CustomerGroupEntry] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [CustomerGroupID] [uniqueidentifier] NOT NULL,
-        [AccountNumber] [nvarchar](50) NOT NULL DEFAULT '',
-        [SyncGuid] [uniqueidentifier] NULL)
+        [AccountNumber] [nvarchar](50) NOT NULL DEFAULT '')
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_IncentiveGroup')
     CREATE TABLE [dbo].[RHL_IncentiveGroup] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [Name] [nvarchar](100) NOT NULL DEFAULT '',
         [Description] [nvarchar](255) NULL,
-        [RequirePermission] [bit] NOT NULL DEFAULT 0,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [RequirePermission] [bit] NOT NULL DEFAULT 0)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_IncentiveGroupEntry')
     CREATE TABLE [dbo].[RHL_IncentiveGroupEntry] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
         [IncentiveGroupID] [uniqueidentifier] NOT NULL,
         [ItemLookupCode] [nvarchar](25) NULL,
         [DepartmentCode] [nvarchar](17) NULL,
-        [CategoryCode] [nvarchar](17) NULL,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [CategoryCode] [nvarchar](17) NULL)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_LoyaltyBatch')
     CREATE TABLE [dbo].[RHL_LoyaltyBatch] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY DEFAULT NEWID(),
@@ -97,8 +85,7 @@ IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_LoyaltyBatch')
         [BatchClosedTransacionID] [int] NULL,
         [BatchClosedPointsHistoryID] [uniqueidentifier] NULL,
         [BatchClosedBalance] [float] NULL,
-        [BatchComment] [nvarchar](255) NULL,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [BatchComment] [nvarchar](255) NULL)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_PointsHistory')
     CREATE TABLE [dbo].[RHL_PointsHistory] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
@@ -108,8 +95,7 @@ IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_PointsHistory')
         [AccountNumber] [nvarchar](50) NOT NULL DEFAULT '',
         [StoreNumber] [int] NOT NULL DEFAULT 0,
         [DateTime] [datetime] NULL,
-        [PointsCollected] [float] NOT NULL DEFAULT 0,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [PointsCollected] [float] NOT NULL DEFAULT 0)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_PointsHistoryEntry')
     CREATE TABLE [dbo].[RHL_PointsHistoryEntry] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
@@ -118,15 +104,13 @@ IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_PointsHistoryEntry')
         [SalePrice] [money] NOT NULL DEFAULT 0,
         [Quantity] [float] NOT NULL DEFAULT 0,
         [PointsTotal] [float] NOT NULL DEFAULT 0,
-        [AppliedRuleSet] [nvarchar](max) NULL,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [AppliedRuleSet] [nvarchar](max) NULL)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_PointsTotal')
     CREATE TABLE [dbo].[RHL_PointsTotal] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY DEFAULT NEWID(),
         [AccountNumber] [nvarchar](50) NOT NULL DEFAULT '',
         [LoyaltyProgramID] [uniqueidentifier] NOT NULL,
-        [PointsRunning] [float] NOT NULL DEFAULT 0,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [PointsRunning] [float] NOT NULL DEFAULT 0)
 IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_LoyaltyReports')
     CREATE TABLE [dbo].[RHL_LoyaltyReports] (
         [ID] [uniqueidentifier] NOT NULL PRIMARY KEY,
@@ -134,5 +118,4 @@ IF NOT EXISTS (SELECT * FROM sys.tables WHERE name = 'RHL_LoyaltyReports')
         [LoyaltyProgramID] [uniqueidentifier] NOT NULL,
         [Points] [float] NOT NULL DEFAULT 0,
         [Remain] [float] NOT NULL DEFAULT 0,
-        [Eligible] [bit] NOT NULL DEFAULT 0,
-        [SyncGuid] [uniqueidentifier] NULL)
+        [Eligible] [bit] NOT NULL DEFAULT 0)

@@ -17,6 +17,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Voucher,
         Charge,
         LoyaltyReward,
-        MixAndMatch
+        MixAndMatch,
+        ApnRelationship,
+        Weight,
     }
 }
