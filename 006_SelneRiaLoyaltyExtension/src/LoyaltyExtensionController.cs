@@ -14,11 +14,8 @@ using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Contracts;
 using SelneRia.POS.Core.Shared.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.Loyalty.BusinessLogic.Helper;
 using System.Linq;
 using SelneRia.POS.Core.Shared.Extensions;
-using SelneRia.POS.Core.Shared.Contracts.Controls;
-using SelneRia.POS.Core.Shared.Security;
 
 namespace SelneRia.Loyalty.Extension
 {

@@ -23,9 +23,12 @@ namespace Loyalty.Tests
     {
         public readonly string Database = "Loyalty" + Guid.NewGuid().ToString("N");
 
+        private readonly List<string> databases = new List<string>();
+
         public LoyaltyStore()
         {
             Run("master", "CREATE DATABASE [" + Database + "]");
+            databases.Add(Database);
             Run(Database, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMHStore.sql")));
             if (!ModelHelper.ServiceProvider.IsRegistered(typeof(ILogger)))
             {
@@ -44,12 +47,25 @@ namespace Loyalty.Tests
 
         public string ConnectionString => "Server=127.0.0.1;Database=" + Database + ";User Id=sa;Password=x;";
 
+        /// <summary>
+        /// A central database of its own, made from database/MELDADEXCentral.sql with the loyalty
+        /// tables; its connection string.
+        /// </summary>
+        public string CreateCentralDatabase()
+        {
+            var central = "LoyaltyCentral" + Guid.NewGuid().ToString("N");
+            Run("master", "CREATE DATABASE [" + central + "]");
+            databases.Add(central);
+            Run(central, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MELDADEXCentral.sql")));
+            return "Server=127.0.0.1;Database=" + central + ";User Id=sa;Password=x;";
+        }
+
         public LoyaltyTransactionModel Model => (LoyaltyTransactionModel)ModelHelper.ServiceProvider.GetService(typeof(LoyaltyTransactionModel));
 
         public void Dispose()
         {
             SqlConnection.ClearAllPools();
-            Run("master", "DROP DATABASE [" + Database + "]");
+            databases.ForEach(o => Run("master", "DROP DATABASE [" + o + "]"));
         }
 
         /// <summary>
@@ -151,7 +167,7 @@ namespace Loyalty.Tests
             ModelHelper.ServiceProvider.RegisterService(type, service);
         }
 
-        private static object Run(string catalog, string sql, params SqlParameter[] parameters)
+        public static object Run(string catalog, string sql, params SqlParameter[] parameters)
         {
             using (var connection = new SqlConnection("Server=127.0.0.1;Database=" + catalog + ";User Id=sa;Password=x;"))
             {

@@ -3,7 +3,7 @@ using SelneRia.Loyalty.BusinessLogic.Factory;
 using SelneRia.Loyalty.BusinessLogic.Models;
 using SelneRia.Loyalty.Common.Helpers.Central;
 using SelneRia.Loyalty.Extension.Views;
-using SelneRia.POS.Core.Controls.TouchKeyboard.Models;
+using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Extensions;
 using System;
