@@ -69,8 +69,8 @@ namespace Loyalty.Tests
             var now = DateTime.Now;
             // Day/from/to (ticks)/multiplier, as the happy hour editor writes it (its writer names
             // the day through a WPF value converter).
-            var happyHour = store.AddAccelerator(Tuple.Create(AcceleratorRule.HappyHour, $"{now.DayOfWeek}/0/{new TimeSpan(23, 59, 59).Ticks}/2"));
-            var promos = store.AddAccelerator(
+            var happyHour = store.AddAccelerator(AcceleratorType.HappyHour, Tuple.Create(AcceleratorRule.HappyHour, $"{now.DayOfWeek}/0/{new TimeSpan(23, 59, 59).Ticks}/2"));
+            var promos = store.AddAccelerator(AcceleratorType.Promo,
                 Tuple.Create(AcceleratorRule.Promo, new Promo { DateFrom = now.Date.AddDays(-1), DateTo = now.Date.AddDays(1), Multiplier = 3 }.ConvertTo()),
                 Tuple.Create(AcceleratorRule.Promo, new Promo { DateFrom = now.Date.AddDays(-9), DateTo = now.Date.AddDays(-2), Multiplier = 5 }.ConvertTo()));
             store.AddProgram("Accelerated", PointCollectionType.Percentual,

@@ -127,13 +127,13 @@ namespace Loyalty.Tests
         }
 
         /// <summary>
-        /// An accelerator with the given rules (rule, value).
+        /// An accelerator of a type with the given rules (rule, value).
         /// </summary>
-        public AcceleratorModel AddAccelerator(params Tuple<AcceleratorRule, string>[] rules)
+        public AcceleratorModel AddAccelerator(AcceleratorType type, params Tuple<AcceleratorRule, string>[] rules)
         {
             var accelerator = Model.GetNewItemAndInsert<AcceleratorModel>();
             accelerator.Name = "Accelerator";
-            accelerator.AcceleratorType = AcceleratorType.Promo;
+            accelerator.AcceleratorType = type;
             foreach (var rule in rules)
             {
                 var entry = Model.GetNewItem<AcceleratorEntryModel>();

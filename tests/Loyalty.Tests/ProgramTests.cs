@@ -53,6 +53,28 @@ namespace Loyalty.Tests
         }
 
         [Fact]
+        public void AScheduleRefusesASecondSingleRuleAndAGroupBothIncludedAndExcluded()
+        {
+            var group = Guid.NewGuid().ToString();
+            store.AddProgram("Validated", PointCollectionType.Percentual,
+                new[] { Rule(PointCollectionRule.MinimumPurchase, "20"), Rule(PointCollectionRule.IncludeCustomerGroup, group) });
+            var schedule = store.Model.GetItems<CollectionScheduleModel>().Single(o => o.Name == "Validated");
+
+            var minimum = store.Model.GetNewItem<CollectionScheduleEntryModel>();
+            minimum.CollectionScheduleID = schedule.ID;
+            minimum.CollectionRule = PointCollectionRule.MinimumPurchase;
+            var exclude = store.Model.GetNewItem<CollectionScheduleEntryModel>();
+            exclude.CollectionScheduleID = schedule.ID;
+            exclude.CollectionRule = PointCollectionRule.ExcludeCustomerGroup;
+            exclude.Value = group;
+
+            Assert.StartsWith("Rule indentifier", minimum[CollectionScheduleEntryModel.CollectionRuleProperty]);
+            Assert.Contains("Customer group already", exclude[CollectionScheduleEntryModel.ValueProperty]);
+            exclude.Value = Guid.NewGuid().ToString();
+            Assert.Empty(exclude[CollectionScheduleEntryModel.ValueProperty]);
+        }
+
+        [Fact]
         public void RecalculationSumsTheHistoryIntoTotalsAndReopensOneBatchWithTheBalance()
         {
             var program = store.AddProgram("Recalculated", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }, "10/100");
