@@ -44,6 +44,24 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         SuspensionPending,
         BatchTransferPending,
         ExpiredSubOptimal,
+        CloseWithoutZReport,
+        CloseOut,
+        CloseOutReOpen,
+        CloseOutReOpenCloseOut,
+        Closing,
+        ClosingAM,
+        OpenAM,
+        OpenUnclosed,
+        ReClose,
+        ReOpen,
+        UnopenedClosed,
+        UnopenedUnclosed,
+        ZReport,
+        Active = BatchIsOpen,
+        BlindClose = BatchIsBlindClose,
+        Close = BatchIsClosed,
+        Closed = BatchIsClosed,
+        Opened = BatchIsOpen
     }
 
 }

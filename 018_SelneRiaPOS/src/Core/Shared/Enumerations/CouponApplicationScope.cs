@@ -11,6 +11,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Department,
         Category,
         Manufacturer,
-        Transaction = EntireTransaction
+        Transaction = EntireTransaction,
+        Entire = EntireTransaction,
+        Item = SingleItem
     }
 }
