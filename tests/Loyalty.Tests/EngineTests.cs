@@ -64,7 +64,7 @@ namespace Loyalty.Tests
         }
 
         [Fact]
-        public void AcceleratorsDoNotStackTheLargestActiveOneWinsAndReturnedPointsAreNotMultiplied()
+        public void TheLargestActiveAcceleratorWinsAmongHappyHourPromoClubAndSalesAndReturnedPointsAreNotMultiplied()
         {
             var now = DateTime.Now;
             // Day/from/to (ticks)/multiplier, as the happy hour editor writes it (its writer names
@@ -73,13 +73,30 @@ namespace Loyalty.Tests
             var promos = store.AddAccelerator(AcceleratorType.Promo,
                 Tuple.Create(AcceleratorRule.Promo, new Promo { DateFrom = now.Date.AddDays(-1), DateTo = now.Date.AddDays(1), Multiplier = 3 }.ConvertTo()),
                 Tuple.Create(AcceleratorRule.Promo, new Promo { DateFrom = now.Date.AddDays(-9), DateTo = now.Date.AddDays(-2), Multiplier = 5 }.ConvertTo()));
-            store.AddProgram("Accelerated", PointCollectionType.Percentual,
-                new[] { Rule(PointCollectionRule.Point, "1"), Rule(PointCollectionRule.Accelerator, happyHour.ID.ToString()), Rule(PointCollectionRule.Accelerator, promos.ID.ToString()) });
+            var club = store.Model.GetNewItemAndInsert<CustomerGroupModel>();
+            var member = store.Model.GetNewItem<CustomerGroupEntryModel>();
+            member.CustomerGroupID = club.ID;
+            member.AccountNumber = "A700";
+            store.Model.InsertModel(member);
+            var clubAccelerator = store.AddAccelerator(AcceleratorType.Club, Tuple.Create(AcceleratorRule.ClubIncentive, new Club { CustomerGroup = club.ID, Multiplier = 4 }.ConvertTo()));
+            var sales = store.AddAccelerator(AcceleratorType.Sales, Tuple.Create(AcceleratorRule.SalesIncentive, new Sales { TotalSales = 500, Multiplier = 6 }.ConvertTo()));
+            store.AddProgram("Accelerated", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }
+                .Concat(new[] { happyHour, promos, clubAccelerator, sales }.Select(o => Rule(PointCollectionRule.Accelerator, o.ID.ToString()))));
             var schedule = store.Model.GetItems<CollectionScheduleModel>().Single(o => o.Name == "Accelerated");
+            var points = new Func<string, decimal, double, double>((account, totalSales, point) =>
+            {
+                var customer = new Mock<ICustomer>();
+                customer.SetupGet(o => o.AccountNumber).Returns(account);
+                customer.SetupGet(o => o.TotalSales).Returns(totalSales);
+                store.Customer = customer.Object;
+                return BusinessLogic.Instance.ProcessAccelerator(point, schedule);
+            });
 
-            Assert.Equal(300, BusinessLogic.Instance.ProcessAccelerator(100, schedule));
+            Assert.Equal(300, points("N800", 499, 100));
+            Assert.Equal(400, points("a700", 499, 100));
+            Assert.Equal(600, points("N800", 500, 100));
             Assert.Equal(200, BusinessLogic.Instance.ProcessAccelerator(100, happyHour.ID.ToString()));
-            Assert.Equal(-40, BusinessLogic.Instance.ProcessAccelerator(-40, schedule));
+            Assert.Equal(-40, points("A700", 900, -40));
         }
     }
 }

@@ -4,6 +4,9 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using Moq;
+using System.Reflection;
+using System.Reflection.Emit;
+using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.Loyalty.Common.Models;
 using SelneRia.Loyalty.Common.Models.Enums;
@@ -25,6 +28,30 @@ namespace Loyalty.Tests
 
         private readonly List<string> databases = new List<string>();
 
+        /// <summary>
+        /// Mono has no WPF, and the POS engine's contract (ITransaction) names one of its types,
+        /// System.Windows.Visibility (LicenseStatusVisibility), without which no object of the
+        /// contract can be made. Here PresentationCore resolves to an assembly holding that type
+        /// alone. (What shows a dialog, the engine's collection at posting and its reward at
+        /// tender, still does not load: see README.)
+        /// </summary>
+        static LoyaltyStore()
+        {
+            Assembly presentationCore = null;
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                if (e.Name.Split(',')[0] != "PresentationCore")
+                    return null;
+                if (presentationCore == null)
+                {
+                    var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(e.Name), AssemblyBuilderAccess.Run);
+                    builder.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte)).CreateType();
+                    presentationCore = builder;
+                }
+                return presentationCore;
+            };
+        }
+
         public LoyaltyStore()
         {
             Run("master", "CREATE DATABASE [" + Database + "]");
@@ -37,6 +64,11 @@ namespace Loyalty.Tests
             RHSettings.InitCustomTable(ConnectionString);
             Run(Database, "INSERT INTO [Configuration] ([StoreID]) VALUES (3)");
             ModelHelper.SetConnectionString(ConnectionString);
+
+            // The till's sale (its customer), as the POS engine hands it to its extensions.
+            var transaction = new Mock<ITransaction>();
+            transaction.SetupGet(o => o.Customer).Returns(() => Customer);
+            Register(typeof(ITransaction), transaction.Object);
 
             // As the POS extension (006) does when it is loaded.
             var loyaltyTransaction = new LoyaltyTransactionModel();
@@ -59,6 +91,11 @@ namespace Loyalty.Tests
             Run(central, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MELDADEXCentral.sql")));
             return "Server=127.0.0.1;Database=" + central + ";User Id=sa;Password=x;";
         }
+
+        /// <summary>
+        /// The customer of the sale on the till.
+        /// </summary>
+        public ICustomer Customer { get; set; }
 
         public LoyaltyTransactionModel Model => (LoyaltyTransactionModel)ModelHelper.ServiceProvider.GetService(typeof(LoyaltyTransactionModel));
 
