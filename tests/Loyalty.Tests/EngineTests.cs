@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Linq;
 using Moq;
 using SelneRia.Loyalty.BusinessLogic;
@@ -45,6 +46,40 @@ namespace Loyalty.Tests
 
             var row = panel.Models.Single(o => o.LoyaltyID == program.ID);
             Assert.Equal(new object[] { "Panel points", "$pts", 70.0, 30.0, Strings.Global_Label_Yes }, new object[] { row.LoyaltyName, row.LoyaltyType, row.Points, row.RemainPoint, row.Eligible });
+        }
+
+        [Fact]
+        public void AnIncentiveGroupTakesAnItemByLookupCodeByCategoryOrByItsWholeDepartment()
+        {
+            var drinks = Convert.ToInt32(store.Scalar("INSERT INTO [Department] ([Code], [Name]) VALUES ('DRINK', 'Drinks') SELECT SCOPE_IDENTITY()"));
+            var teas = Convert.ToInt32(store.Scalar("INSERT INTO [Category] ([Code], [Name], [DepartmentID]) VALUES ('TEA', 'Teas', @d) SELECT SCOPE_IDENTITY()", new SqlParameter("@d", drinks)));
+            store.Scalar("INSERT INTO [Item] ([ItemLookupCode], [Description], [DepartmentID], [CategoryID]) VALUES ('IG-TEA', 'Tea', @d, @c), ('IG-COFFEE', 'Coffee', @d, 0), ('IG-SNACK', 'Snack', 0, 0)",
+                new SqlParameter("@d", drinks), new SqlParameter("@c", teas));
+            var byCode = AddIncentiveGroup("IG-SNACK", null, null);
+            var byCategory = AddIncentiveGroup(null, "DRINK", "TEA");
+            var byDepartment = AddIncentiveGroup(null, "DRINK", null);
+            store.Model.CommitData();
+            BusinessLogic.Instance.RefreshSession();
+            Func<string, ITransactionItem> line = code => Mock.Of<ITransactionItem>(o => o.ItemLookupCode == code);
+
+            Assert.Equal(new[] { byCategory, byDepartment }.OrderBy(o => o), BusinessLogic.Instance.GetIncentiveGroups(line("IG-TEA")).Select(o => o.ID).OrderBy(o => o).ToArray());
+            Assert.True(BusinessLogic.Instance.IsIncentiveGroupValid(byDepartment, line("IG-COFFEE")));
+            Assert.False(BusinessLogic.Instance.IsIncentiveGroupValid(byCategory, line("IG-COFFEE")));
+            Assert.True(BusinessLogic.Instance.IsIncentiveGroupValid(byCode, line("IG-SNACK")));
+            Assert.False(BusinessLogic.Instance.IsIncentiveGroupValid(byCode, line("IG-TEA")));
+        }
+
+        private Guid AddIncentiveGroup(string lookupCode, string departmentCode, string categoryCode)
+        {
+            var group = store.Model.GetNewItemAndInsert<IncentiveGroupModel>();
+            group.Name = lookupCode ?? categoryCode ?? departmentCode;
+            var entry = store.Model.GetNewItem<IncentiveGroupEntryModel>();
+            entry.IncentiveGroupID = group.ID;
+            entry.ItemLookupCode = lookupCode;
+            entry.DepartmentCode = departmentCode;
+            entry.CategoryCode = categoryCode;
+            store.Model.InsertModel(entry);
+            return group.ID;
         }
 
         [Fact]
