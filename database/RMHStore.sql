@@ -390,11 +390,6 @@ CREATE TABLE [dbo].[OrderHistory] (
     [TransactionNumber] [int] NOT NULL DEFAULT 0,
     [Comment] [nvarchar](max) NULL
 );
-CREATE TABLE [dbo].[PasswordHistory] (
-    [ID] [int] NOT NULL DEFAULT 0,
-    [Password] [nvarchar](255) NULL,
-    [LastUpdated] [datetime] NULL
-);
 CREATE TABLE [dbo].[Payment] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [BatchNumber] [int] NOT NULL DEFAULT 0,
@@ -1459,6 +1454,61 @@ ALTER TABLE [dbo].[Voucher] ADD
     [SerialID] [int] NOT NULL DEFAULT 0,
     [IsGlobalvoucher] [bit] NOT NULL DEFAULT 0,
     [ItemSyncGuid] [uniqueidentifier] NULL;
+-- The admin core (052) and the APP framework (079): the cashier's logon (password, failed
+-- attempts, password reset, inactive), the store's password policy, the cashiers' earlier
+-- passwords, the registers' numbers, the modules' versions and settings (RR_APPLICATION), the
+-- users' saved list layouts (RR_LoginData), the applications' roles (RR_AppRole) and the role each
+-- login holds in each (RR_LoginRole), the licence seats given to registers (RR_AppTerminal) and the
+-- licence keys (RR_AppKey), and the extended configuration (ConfigurationExt).
+CREATE TABLE [dbo].[PasswordHistory] (
+    [HistoryID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ID] [int] NOT NULL,
+    [Password] [nvarchar](255) NULL,
+    [LastUpdated] [datetime] NULL
+);
+CREATE TABLE [dbo].[RR_APPLICATION] (
+    [APPID] [int] NOT NULL,
+    [ID] [int] NOT NULL,
+    [TEXT] [nvarchar](255) NULL,
+    [DATA] [nvarchar](max) NULL
+);
+CREATE TABLE [dbo].[RR_LoginData] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LoginKey] [nvarchar](50) NOT NULL,
+    [Type] [int] NOT NULL,
+    [Number] [int] NOT NULL DEFAULT 0,
+    [Text] [nvarchar](255) NULL,
+    [Data] [nvarchar](max) NULL
+);
+CREATE TABLE [dbo].[RR_AppRole] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [Code] [nvarchar](20) NOT NULL,
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Inactive] [bit] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[RR_LoginRole] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LoginID] [int] NOT NULL,
+    [AppID] [int] NOT NULL,
+    [RoleCode] [nvarchar](20) NOT NULL
+);
+CREATE TABLE [dbo].[RR_AppTerminal] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [RegisterID] [int] NOT NULL,
+    [SubscriptionID] [int] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[RR_AppKey] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [Code] [nvarchar](100) NULL
+);
+CREATE TABLE [dbo].[ConfigurationExt] (
+    [XmlData] [xml] NULL,
+    [SyncGuid] [uniqueidentifier] NULL
+);
+
 -- The loyalty parts (001, 061, 006): the cashiers' manager roles (a loyalty manager needs privilege
 -- 992 or 992.10), and the SyncGuid by which central names a customer and an item in the loyalty
 -- jobs (the POS makes CustomerExt, ConfigurationExt, POA_Charge and Coupon itself).
