@@ -6,7 +6,8 @@ namespace MELDADEX.Communication.Core.Models.Enums
     /// What a job does with its row at the receiving side; Insert | Update (InsertOrUpdate)
     /// inserts the row or updates the one with the same sync key. Replace writes the row as
     /// InsertOrUpdate does and replaces its linked rows; Change updates only the fields the job
-    /// carries, of a row that exists. UpsertNoChanges (the central API's replies) is InsertOrUpdate.
+    /// carries, of a row that exists. Added (Add) and Modified are Insert and Update;
+    /// UpsertNoChanges (the central API's replies) is InsertOrUpdate.
     /// </summary>
     [Flags]
     public enum JobOperation
@@ -22,6 +23,9 @@ namespace MELDADEX.Communication.Core.Models.Enums
         /// <summary>
         /// A job made of the rows that a query selects (a store's AR postings sent to central).
         /// </summary>
-        Select = 32
+        Select = 32,
+        Added = Insert,
+        Modified = Update,
+        Add = Insert
     }
 }
