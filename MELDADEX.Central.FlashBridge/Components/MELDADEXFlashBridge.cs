@@ -5,6 +5,8 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using MELDADEX.Central.Data.Managers;
+using MELDADEX.Central.Data.Models;
 using MELDADEX.Central.FlashBridge.Arguments;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
@@ -43,6 +45,15 @@ namespace MELDADEX.Central.FlashBridge.Components
         /// Where the jobs made here come from.
         /// </summary>
         public Destination OriginalSource => new Destination(StoreID);
+
+        /// <summary>
+        /// The central-mode settings of the database (whether it works with a central server, and
+        /// the server's address).
+        /// </summary>
+        public static Task<MELDADEXCentralModel> GetMELDADEXCentralModel(string connectionString)
+        {
+            return new MELDEZODataManager { ConnectionString = connectionString }.GetMELDADEXCentralModel(true);
+        }
 
         public void Initialize(MELDADEXFlashBridgeInitArgument argument)
         {

@@ -1,0 +1,137 @@
+using System;
+using System.Data.SqlClient;
+using System.Linq;
+using Moq;
+using SelneRia.Loyalty.BusinessLogic;
+using SelneRia.Loyalty.BusinessLogic.Factory;
+using SelneRia.Loyalty.Common.Models;
+using SelneRia.Loyalty.Common.Models.Enums;
+using SelneRia.Loyalty.Common.Models.Helper;
+using SelneRia.Loyalty.Resources;
+using SelneRia.POS.Core.Shared.Contracts.Models;
+using Xunit;
+using static Loyalty.Tests.LoyaltyStore;
+
+namespace Loyalty.Tests
+{
+    /// <summary>
+    /// The loyalty engine (061) on the programs of the store database, where it runs without the
+    /// sale: the POS engine's ITransaction names a WPF type, so the sale-driven jobs do not load
+    /// under Mono (see README).
+    /// </summary>
+    [Collection("store")]
+    public class EngineTests
+    {
+        private readonly LoyaltyStore store;
+
+        public EngineTests(LoyaltyStore store)
+        {
+            this.store = store;
+        }
+
+        [Fact]
+        public void TheCustomersPointsShowInTheInfoPanelWithTheNextRewardAndWhetherOneIsCovered()
+        {
+            var program = store.AddProgram("Panel points", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }, "5/50", "10/100");
+            store.AddHistory(program.ID, "P300", 70, 601);
+            store.Model.CommitData();
+            store.Model.RecalculatePointData("P300");
+            store.Model.RecalculatePointData();
+            BusinessLogic.Instance.RefreshSession();
+            var customer = new Mock<ICustomer>();
+            customer.SetupGet(o => o.AccountNumber).Returns("P300");
+
+            var panel = new LoyaltyInfoFactory { Customer = customer.Object };
+            panel.ReloadData();
+
+            var row = panel.Models.Single(o => o.LoyaltyID == program.ID);
+            Assert.Equal(new object[] { "Panel points", "$pts", 70.0, 30.0, Strings.Global_Label_Yes }, new object[] { row.LoyaltyName, row.LoyaltyType, row.Points, row.RemainPoint, row.Eligible });
+        }
+
+        [Fact]
+        public void AnIncentiveGroupTakesAnItemByLookupCodeByCategoryOrByItsWholeDepartment()
+        {
+            var drinks = Convert.ToInt32(store.Scalar("INSERT INTO [Department] ([Code], [Name]) VALUES ('DRINK', 'Drinks') SELECT SCOPE_IDENTITY()"));
+            var teas = Convert.ToInt32(store.Scalar("INSERT INTO [Category] ([Code], [Name], [DepartmentID]) VALUES ('TEA', 'Teas', @d) SELECT SCOPE_IDENTITY()", new SqlParameter("@d", drinks)));
+            store.Scalar("INSERT INTO [Item] ([ItemLookupCode], [Description], [DepartmentID], [CategoryID]) VALUES ('IG-TEA', 'Tea', @d, @c), ('IG-COFFEE', 'Coffee', @d, 0), ('IG-SNACK', 'Snack', 0, 0)",
+                new SqlParameter("@d", drinks), new SqlParameter("@c", teas));
+            var byCode = AddIncentiveGroup("IG-SNACK", null, null);
+            var byCategory = AddIncentiveGroup(null, "DRINK", "TEA");
+            var byDepartment = AddIncentiveGroup(null, "DRINK", null);
+            store.Model.CommitData();
+            BusinessLogic.Instance.RefreshSession();
+            Func<string, ITransactionItem> line = code => Mock.Of<ITransactionItem>(o => o.ItemLookupCode == code);
+
+            Assert.Equal(new[] { byCategory, byDepartment }.OrderBy(o => o), BusinessLogic.Instance.GetIncentiveGroups(line("IG-TEA")).Select(o => o.ID).OrderBy(o => o).ToArray());
+            Assert.True(BusinessLogic.Instance.IsIncentiveGroupValid(byDepartment, line("IG-COFFEE")));
+            Assert.False(BusinessLogic.Instance.IsIncentiveGroupValid(byCategory, line("IG-COFFEE")));
+            Assert.True(BusinessLogic.Instance.IsIncentiveGroupValid(byCode, line("IG-SNACK")));
+            Assert.False(BusinessLogic.Instance.IsIncentiveGroupValid(byCode, line("IG-TEA")));
+        }
+
+        private Guid AddIncentiveGroup(string lookupCode, string departmentCode, string categoryCode)
+        {
+            var group = store.Model.GetNewItemAndInsert<IncentiveGroupModel>();
+            group.Name = lookupCode ?? categoryCode ?? departmentCode;
+            var entry = store.Model.GetNewItem<IncentiveGroupEntryModel>();
+            entry.IncentiveGroupID = group.ID;
+            entry.ItemLookupCode = lookupCode;
+            entry.DepartmentCode = departmentCode;
+            entry.CategoryCode = categoryCode;
+            store.Model.InsertModel(entry);
+            return group.ID;
+        }
+
+        [Fact]
+        public void TheRewardChosenIsTheDearestTheBalanceCoversAndNoneWhenItCoversNone()
+        {
+            var program = store.AddProgram("Rewards", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }, "5/50", "10/100", "20/200");
+            BusinessLogic.Instance.RefreshSession();
+            var batch = new LoyaltyBatchModel { LoyaltyProgramID = program.ID, AccountNumber = "W400" };
+
+            var reward = BusinessLogic.Instance.GetSufficientRedemption(batch, 130, out var left);
+            var none = BusinessLogic.Instance.GetSufficientRedemption(batch, 40, out var noneLeft);
+
+            Assert.Equal("10/100", reward.Value);
+            Assert.Equal(30, left);
+            Assert.Null(none);
+            Assert.Equal(10, BusinessLogic.Instance.GetNearestRedemptionPoint(40, batch));
+        }
+
+        [Fact]
+        public void TheLargestActiveAcceleratorWinsAmongHappyHourPromoClubAndSalesAndReturnedPointsAreNotMultiplied()
+        {
+            var now = DateTime.Now;
+            // Day/from/to (ticks)/multiplier, as the happy hour editor writes it (its writer names
+            // the day through a WPF value converter).
+            var happyHour = store.AddAccelerator(AcceleratorType.HappyHour, Tuple.Create(AcceleratorRule.HappyHour, $"{now.DayOfWeek}/0/{new TimeSpan(23, 59, 59).Ticks}/2"));
+            var promos = store.AddAccelerator(AcceleratorType.Promo,
+                Tuple.Create(AcceleratorRule.Promo, new Promo { DateFrom = now.Date.AddDays(-1), DateTo = now.Date.AddDays(1), Multiplier = 3 }.ConvertTo()),
+                Tuple.Create(AcceleratorRule.Promo, new Promo { DateFrom = now.Date.AddDays(-9), DateTo = now.Date.AddDays(-2), Multiplier = 5 }.ConvertTo()));
+            var club = store.Model.GetNewItemAndInsert<CustomerGroupModel>();
+            var member = store.Model.GetNewItem<CustomerGroupEntryModel>();
+            member.CustomerGroupID = club.ID;
+            member.AccountNumber = "A700";
+            store.Model.InsertModel(member);
+            var clubAccelerator = store.AddAccelerator(AcceleratorType.Club, Tuple.Create(AcceleratorRule.ClubIncentive, new Club { CustomerGroup = club.ID, Multiplier = 4 }.ConvertTo()));
+            var sales = store.AddAccelerator(AcceleratorType.Sales, Tuple.Create(AcceleratorRule.SalesIncentive, new Sales { TotalSales = 500, Multiplier = 6 }.ConvertTo()));
+            store.AddProgram("Accelerated", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }
+                .Concat(new[] { happyHour, promos, clubAccelerator, sales }.Select(o => Rule(PointCollectionRule.Accelerator, o.ID.ToString()))));
+            var schedule = store.Model.GetItems<CollectionScheduleModel>().Single(o => o.Name == "Accelerated");
+            var points = new Func<string, decimal, double, double>((account, totalSales, point) =>
+            {
+                var customer = new Mock<ICustomer>();
+                customer.SetupGet(o => o.AccountNumber).Returns(account);
+                customer.SetupGet(o => o.TotalSales).Returns(totalSales);
+                store.Customer = customer.Object;
+                return BusinessLogic.Instance.ProcessAccelerator(point, schedule);
+            });
+
+            Assert.Equal(300, points("N800", 499, 100));
+            Assert.Equal(400, points("a700", 499, 100));
+            Assert.Equal(600, points("N800", 500, 100));
+            Assert.Equal(200, BusinessLogic.Instance.ProcessAccelerator(100, happyHour.ID.ToString()));
+            Assert.Equal(-40, points("A700", 900, -40));
+        }
+    }
+}
