@@ -4491,5 +4491,53 @@ namespace SelneRia.POS.Resources {
                 return ResourceManager.GetString("License_Message_Title", resourceCulture);
             }
         }
+        
+        public static string Control_TransactionRecallControl_Watermark_Search_Customer_Name {
+            get {
+                return ResourceManager.GetString("Control_TransactionRecallControl_Watermark_Search_Customer_Name", resourceCulture);
+            }
+        }
+        
+        public static string Control_TransactionRecallControl_Watermark_Search_Customer_Number {
+            get {
+                return ResourceManager.GetString("Control_TransactionRecallControl_Watermark_Search_Customer_Number", resourceCulture);
+            }
+        }
+        
+        public static string Control_TransactionRecallControl_Watermark_Search_Transaction_Number {
+            get {
+                return ResourceManager.GetString("Control_TransactionRecallControl_Watermark_Search_Transaction_Number", resourceCulture);
+            }
+        }
+        
+        public static string Failed_Activate_License {
+            get {
+                return ResourceManager.GetString("Failed_Activate_License", resourceCulture);
+            }
+        }
+        
+        public static string Failed_Deactivate_License {
+            get {
+                return ResourceManager.GetString("Failed_Deactivate_License", resourceCulture);
+            }
+        }
+        
+        public static string License_Activated_Successfully {
+            get {
+                return ResourceManager.GetString("License_Activated_Successfully", resourceCulture);
+            }
+        }
+        
+        public static string License_Ask_For_Deactivate {
+            get {
+                return ResourceManager.GetString("License_Ask_For_Deactivate", resourceCulture);
+            }
+        }
+        
+        public static string MSG_ASK_SWITCH_TO_LS {
+            get {
+                return ResourceManager.GetString("MSG_ASK_SWITCH_TO_LS", resourceCulture);
+            }
+        }
     }
 }

@@ -14,7 +14,7 @@ using SelneRia.POS.Views.Dialogs.ViewModels;
 namespace SelneRia.POS.Views.Dialogs
 {
     [Export(typeof(ICustomerLookupControl))]
-    [ExtensionMetadataAttribute("CustomerLookupControl", "CustomerLookupControl", "SelneRia",
+    [ExtensionMetadata("CustomerLookupControl", "CustomerLookupControl", "SelneRia",
         "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class CustomerLookupControl : BaseRHLookupControl, ICustomerLookupControl
     {

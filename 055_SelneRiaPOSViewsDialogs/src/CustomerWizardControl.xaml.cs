@@ -22,7 +22,7 @@ namespace SelneRia.POS.Views.Dialogs
     /// Interaction logic for CustomerWizardControl.xaml
     /// </summary>
     [Export(typeof(ICustomerWizardControl))]
-    [ExtensionMetadataAttribute("CustomerWizardControl", "CustomerWizardControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
+    [ExtensionMetadata("CustomerWizardControl", "CustomerWizardControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class CustomerWizardControl : BaseRHControl, ICustomerWizardControl
     {
         /// <summary>

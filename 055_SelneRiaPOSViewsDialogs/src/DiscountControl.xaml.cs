@@ -11,7 +11,7 @@ using SelneRia.POS.Views.Dialogs.ViewModels;
 namespace SelneRia.POS.Views.Dialogs
 {
     [Export(typeof(IDiscountControl))]
-    [ExtensionMetadataAttribute("DiscountControl", "DiscountControl", "SelneRia",
+    [ExtensionMetadata("DiscountControl", "DiscountControl", "SelneRia",
         "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class DiscountControl : BaseRHControl, IDiscountControl
     {

@@ -11,7 +11,6 @@ using SelneRia.POS.Views.Dialogs.ViewModels;
 using Telerik.Windows.Controls;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using Telerik.Windows.Controls.GridView;
-using SelneRia.POS.Model.Transaction;
 using Telerik.Windows.Data;
 
 namespace SelneRia.POS.Views.Dialogs
@@ -69,7 +68,7 @@ namespace SelneRia.POS.Views.Dialogs
           if (this.PART_DataGrid.SelectedItems.OfType<IBaseItem>().Count() > 1)
           {
              // ToList copies the matches first because SelectedItems is modified inside the loop.
-             foreach (var item in this.PART_DataGrid.SelectedItems.OfType<IBaseItem>().Where(o => o.ItemType != ItemFunctionTypes.Regular).ToList())
+             foreach (var item in this.PART_DataGrid.SelectedItems.OfType<IBaseItem>().Where(o => o.ItemType != SelneRia.POS.Core.Shared.Enumerations.ItemType.Standard).ToList())
              {
                 // When no row exists for the item, t is null and the item is only removed from
                 // SelectedItems.

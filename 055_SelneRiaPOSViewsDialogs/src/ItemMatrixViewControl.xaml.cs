@@ -11,14 +11,7 @@ namespace SelneRia.POS.Views.Dialogs
     /// Interaction logic for ItemMatrixViewControl.xaml
     /// </summary>
     [Export(typeof(IItemMatrixViewControl))]
-    [ExtensionMetadata(
-        Id = "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00",
-        Namespace = "SelneRia",
-        DisplayName = "ItemMatrixViewControl",
-        Description = "ItemMatrixViewControl",
-        MajorVersion = Integers.One,
-        MinorVersion = Integers.Zero,
-        BuildVersion = Integers.One)]
+    [ExtensionMetadata("ItemMatrixViewControl", "ItemMatrixViewControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class ItemMatrixViewControl : BaseRHControl, IItemMatrixViewControl
     {
 

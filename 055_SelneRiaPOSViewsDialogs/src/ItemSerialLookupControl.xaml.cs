@@ -4,7 +4,6 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using SelneRia.POS.Core.Shared.MetaData;
 using SelneRia.POS.Resources;
-using SelneRia.POS.Resources.Localization;
 using SelneRia.POS.Views.Dialogs.ViewModels;
 using Telerik.Windows.Controls;
 using System.ComponentModel.Composition;

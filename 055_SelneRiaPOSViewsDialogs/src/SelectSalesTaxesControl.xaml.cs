@@ -13,7 +13,7 @@ namespace SelneRia.POS.Views.Dialogs
     /// Interaction logic for SelectSalesTaxesControl.xaml
     /// </summary>
     [Export(typeof(ISelectSalesTaxesControl))]
-    [ExtensionMetadataAttribute("ISelectSalesTaxesControl", "ISelectSalesTaxesControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
+    [ExtensionMetadata("ISelectSalesTaxesControl", "ISelectSalesTaxesControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class SelectSalesTaxesControl : BaseRHControl, ISelectSalesTaxesControl
     {
         public SelectSalesTaxesControl()

@@ -14,14 +14,7 @@ namespace SelneRia.POS.Views.Dialogs
     /// Interaction logic for SelectVoucherItemControl.xaml
     /// </summary>
     [Export(typeof(ISelectVoucherItemControl))]
-    [ExtensionMetadata(
-        Id = "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00",
-        Namespace = "SelneRia",
-        DisplayName = "SelectVoucherItemControl",
-        Description = "SelectVoucherItemControl",
-        MajorVersion = Integers.One,
-        MinorVersion = Integers.Zero,
-        BuildVersion = Integers.One)]
+    [ExtensionMetadata("SelectVoucherItemControl", "SelectVoucherItemControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class SelectVoucherItemControl : BaseRHLookupControl, ISelectVoucherItemControl
     {
 

@@ -15,7 +15,7 @@ using Telerik.Windows.Controls.GridView;
 namespace SelneRia.POS.Views.Dialogs
 {
     [Export(typeof(ITenderControl))]
-    [ExtensionMetadataAttribute("TenderControl", "TenderControl", "SelneRia",
+    [ExtensionMetadata("TenderControl", "TenderControl", "SelneRia",
         "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class TenderControl : BaseRHControl, ITenderControl
     {

@@ -22,14 +22,7 @@ namespace SelneRia.POS.Views.Dialogs
     /// Interaction logic for TenderV2Control.xaml
     /// </summary>
     [Export(typeof(ITenderV2Control))]
-    [ExtensionMetadata(
-        Id = "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00",
-        Namespace = "SelneRia",
-        DisplayName = "TenderV2Control",
-        Description = "TenderV2Control",
-        MajorVersion = Integers.One,
-        MinorVersion = Integers.Zero,
-        BuildVersion = Integers.One)]
+    [ExtensionMetadata("TenderV2Control", "TenderV2Control", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class TenderV2Control : BaseRHControl, ITenderV2Control
     {
         #region Fields
@@ -52,7 +45,7 @@ namespace SelneRia.POS.Views.Dialogs
             // InitializeComponent must run first, because it creates TenderGridView, which the
             // next line uses.
             this.InitializeComponent();
-            this.Name = ControlNames.TenderControl;
+            this.Name = "TenderControl";
             // Replaces the grid's default keyboard handling with a
             // TransactionKeyboardCommandProvider bound to this grid, so grid key commands come
             // from that class.

@@ -15,14 +15,7 @@ namespace SelneRia.POS.Views.Dialogs
     /// Interaction logic for VoucherBalanceCheckControl.xaml
     /// </summary>
     [Export(typeof(IVoucherBalanceCheckControl))]
-    [ExtensionMetadata(
-         Id = "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00",
-         Namespace = "SelneRia",
-         DisplayName = "VoucherBalanceCheckControl",
-         Description = "VoucherBalanceCheckControl",
-         MajorVersion = Integers.One,
-         MinorVersion = Integers.Zero,
-         BuildVersion = Integers.One)]
+    [ExtensionMetadata("VoucherBalanceCheckControl", "VoucherBalanceCheckControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class VoucherBalanceCheckControl : BaseRHLookupControl, IVoucherBalanceCheckControl
     {
 

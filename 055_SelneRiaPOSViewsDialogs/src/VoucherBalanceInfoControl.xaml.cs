@@ -13,14 +13,7 @@ namespace SelneRia.POS.Views.Dialogs
     /// Interaction logic for VoucherBalanceInfoControl.xaml
     /// </summary>
     [Export(typeof(IVoucherBalanceInfoControl))]
-    [ExtensionMetadata(
-        Id = "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00",
-        Namespace = "SelneRia",
-        DisplayName = "VoucherBalanceInfoControl",
-        Description = "VoucherBalanceInfoControl",
-        MajorVersion = Integers.One,
-        MinorVersion = Integers.Zero,
-        BuildVersion = Integers.One)]
+    [ExtensionMetadata("VoucherBalanceInfoControl", "VoucherBalanceInfoControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class VoucherBalanceInfoControl : BaseRHLookupControl, IVoucherBalanceInfoControl
     {
 

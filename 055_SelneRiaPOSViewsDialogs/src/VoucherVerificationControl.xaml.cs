@@ -12,14 +12,7 @@ namespace SelneRia.POS.Views.Dialogs
     /// Interaction logic for VoucherVerificationControl.xaml
     /// </summary>
     [Export(typeof(IVoucherVerificationControl))]
-    [ExtensionMetadata(
-        Id = "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00",
-        Namespace = "SelneRia",
-        DisplayName = "VoucherVerificationControl",
-        Description = "VoucherVerificationControl",
-        MajorVersion = Integers.One,
-        MinorVersion = Integers.Zero,
-        BuildVersion = Integers.One)]
+    [ExtensionMetadata("VoucherVerificationControl", "VoucherVerificationControl", "SelneRia", "1FEF1B36-9E96-4411-BAF4-319F2E5A4F00", 1, 0, 1)]
     public partial class VoucherVerificationControl : BaseRHLookupControl, IVoucherVerificationControl
     {
         public VoucherVerificationControl()

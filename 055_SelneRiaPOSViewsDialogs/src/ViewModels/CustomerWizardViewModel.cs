@@ -668,7 +668,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             // The second argument is true for a new customer, or when this is the customer already
             // on the current transaction. saveOrder comes back by reference and decides whether
             // the dialog closes.
-            Transaction.Customer_Save(Customer, Customer.IsNewCustomer || (Transaction.Customer != null && Transaction.Customer.AccountNumber == Customer.AccountNumber), true, ref saveOrder);
+            Transaction.Customer_Save(Customer, Customer.IsNewCustomer || (Transaction.Customer != null && Transaction.Customer.AccountNumber == Customer.AccountNumber), true, out saveOrder);
 
             // after save completed, save ShipTo and update relationship between Customer and ShipTo on database
             if (Customer.ShippingAddressCollection.Any())

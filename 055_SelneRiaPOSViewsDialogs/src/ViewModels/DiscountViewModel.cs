@@ -221,13 +221,13 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             {
                 // its transaction discount
                 this.Transaction.Transaction_DiscountMethod.Discount = value;
-                this.Transaction.DiscountTransaction_SetDiscount(this.Transaction.Transaction_DiscountMethod.DiscountType, this.Transaction.Transaction_DiscountMethod.Discount, null);
+                this.Transaction.DiscountTransaction_SetDiscount(this.Transaction.Transaction_DiscountMethod.DiscountType, this.Transaction.Transaction_DiscountMethod.Discount, (IReasonCode)null);
             }
 
             if (this.DiscountAllItems != DiscountAllItemsMethod.None)
             {
                 // All-items discounting receives both the percent value and the typed amount.
-                this.Transaction.DiscountAllItems_SetDiscount(this.DiscountAllItems, value, this.AmountDiscount, null);
+                this.Transaction.DiscountAllItems_SetDiscount(this.DiscountAllItems, value, this.AmountDiscount, (IReasonCode)null);
             }
 
             if (this.DiscountCurrentItem != DiscountItemMethod.None)
@@ -243,7 +243,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 // SelectedTransactionItem is not used.
                 if (!Transaction.IsMultipleSelectedItems)
                 {
-                    this.Transaction.TransactionItem_SetDiscount(this.SelectedTransactionItem, this.DiscountCurrentItem, amt, null);
+                    this.Transaction.TransactionItem_SetDiscount(this.SelectedTransactionItem, this.DiscountCurrentItem, amt, (IReasonCode)null);
                 }
                 else
                 {

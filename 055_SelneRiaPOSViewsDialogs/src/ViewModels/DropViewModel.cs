@@ -8,7 +8,6 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.Services.Logging;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.BaseDialogs;

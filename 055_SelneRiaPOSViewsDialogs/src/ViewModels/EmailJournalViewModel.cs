@@ -1,5 +1,4 @@
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.Services;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;

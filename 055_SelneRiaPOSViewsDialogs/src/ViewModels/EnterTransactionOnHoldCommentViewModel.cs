@@ -3,8 +3,6 @@ using System.Windows;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Contracts.Services.Logging;
-using SelneRia.POS.Core.Shared.Contracts.Services.Shell;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared;

@@ -5,7 +5,7 @@ using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using SelneRia.POS.Models.Transaction.Customer;
+using SelneRia.POS.Models.Transaction;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

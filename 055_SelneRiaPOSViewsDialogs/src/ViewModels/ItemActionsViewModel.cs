@@ -134,11 +134,11 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 // Gasoline prices are rounded to 3 decimals before multiplying. For example,
                 // 3.4567 x 10.5 becomes 3.457 x 10.5 = 36.2985, which is 36.30 at 2 price
                 // decimals.
-                _changedExtendedPrice = Math.Round(Math.Round(_changedPrice, 3, MidpointRounding.AwayFromZero) * (decimal)_changedQuantity, GlobalParameters.PriceDecimalPoints, MidpointRounding.AwayFromZero);
+                _changedExtendedPrice = Math.Round(Math.Round(_changedPrice, 3, MidpointRounding.AwayFromZero) * (decimal)_changedQuantity, GlobalParameters.PriceDecimalRound, MidpointRounding.AwayFromZero);
             }
             else
             {
-                _changedExtendedPrice = Math.Round(Math.Round(_changedPrice, GlobalParameters.PriceDecimalRound, MidpointRounding.AwayFromZero) * (decimal)_changedQuantity, GlobalParameters.PriceDecimalPoints, MidpointRounding.AwayFromZero);
+                _changedExtendedPrice = Math.Round(Math.Round(_changedPrice, GlobalParameters.PriceDecimalRound, MidpointRounding.AwayFromZero) * (decimal)_changedQuantity, GlobalParameters.PriceDecimalRound, MidpointRounding.AwayFromZero);
             }
             this.NotifyPropertyChanged("ChangedExtendedPrice");
         }
@@ -608,14 +608,14 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                     {
                         TransactionViewModel.IsDashboardVisible = false;
                     }
-                    Transaction.SalesRep_InvokeLookup();
+                    Transaction.SalesRep_InvokeLookup(false);
                 }
             }
             else
             {
                 // This branch leaves the dashboard visibility unchanged.
                 Close();
-                Transaction.SalesRep_InvokeLookup();
+                Transaction.SalesRep_InvokeLookup(false);
             }
         }
 
@@ -721,7 +721,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                     {
                         TransactionViewModel.IsDashboardVisible = false;
                     }
-                    Transaction.ItemTax_InvokeLookup();
+                    Transaction.ItemTax_InvokeLookup(false);
                 }
             }
             else
@@ -731,7 +731,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 {
                     TransactionViewModel.IsDashboardVisible = false;
                 }
-                Transaction.ItemTax_InvokeLookup();
+                Transaction.ItemTax_InvokeLookup(false);
             }
         }
 

@@ -11,7 +11,6 @@ using SelneRia.POS.Core.Shared.Contracts;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Events.Models;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Models.Transaction;

@@ -10,7 +10,6 @@ using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
-using SelneRia.POS.Core.Shared.Logger;
 using SelneRia.POS.Views.Dialogs.Models;
 
 namespace SelneRia.POS.Views.Dialogs.ViewModels

@@ -4,7 +4,6 @@ using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Tools;
 using System;
 using System.Windows;
 using System.Windows.Input;

@@ -822,7 +822,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             {
                 string errorMessage = "";
 
-                SecurityModel.Cashier_CreateNewCashierExt(UserName, cashier.Password, ref errorMessage);
+                SecurityModel.Cashier_CreateNewCashierExt(UserName, cashier.Password, out errorMessage);
             }
 
             return UserLoginMode.NormalLogin;
@@ -1109,7 +1109,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             string errorMessage = string.Empty;
 
             // On failure, the error text filled in by Cashier_CreateNewPassword is shown as is.
-            if (SecurityModel.Cashier_CreateNewPassword(UserName, NewPassword, ref errorMessage))
+            if (SecurityModel.Cashier_CreateNewPassword(UserName, NewPassword, out errorMessage))
             {
                 return true;
             }

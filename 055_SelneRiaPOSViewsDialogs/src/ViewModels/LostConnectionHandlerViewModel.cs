@@ -9,7 +9,6 @@ using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
-using SelneRia.POS.Core.Shared.Contracts.Helpers;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Resources;

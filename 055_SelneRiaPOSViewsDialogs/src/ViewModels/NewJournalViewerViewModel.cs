@@ -564,7 +564,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 string xml = Journal.ReceiptText;
                 // Only page 1 is rendered for the email. The page count returned by reference is
                 // not used.
-                string html = ReceiptPrintService.GetHtmlOnPage(1, ref xml, Journal.TransactionType.ToString(), IsGiftReceipt, true, ref totalPages);
+                string html = ReceiptPrintService.GetHtmlOnPage(1, ref xml, Journal.TransactionType.ToString(), IsGiftReceipt, true, out totalPages);
                 Transaction.OnTransactionEvent_InvokeEmailJournal(Journal.ID, html);
             }
         }
@@ -859,7 +859,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
                 currentTransactionType = Args.TransactionType;
 
-                string receiptHtml;
+                IReceiptHtmlWrapper receiptHtml;
                 if (Args.TransactionType == TransactionType.XReport)
                 {
                     receiptHtml = Transaction.Receipt_HtmlForXReport;

@@ -10,7 +10,6 @@ using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Services;
 using System.Runtime.InteropServices;
 using SelneRia.POS.Resources;
-using SelneRia.POS.Models.Trans;
 
 namespace SelneRia.POS.Views.Dialogs.ViewModels
 {

@@ -1,7 +1,6 @@
 using SelneRia.POS.Contracts;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
-using SelneRia.POS.Core.Shared.Contracts.BackWorkers;
 using SelneRia.POS.Core.Shared.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Service.Logging;

@@ -1,7 +1,6 @@
 namespace SelneRia.POS.Views.Dialogs.ViewModels
 {
     using Core.Shared.BaseClasses;
-	using SelneRia.POS.Core.Shared.Models.Transaction;
 	using SelneRia.POS.Core.Shared.Contracts.Arguments;
 	using SelneRia.POS.Core.Shared.Contracts.Models;
 	using System.Collections.ObjectModel;

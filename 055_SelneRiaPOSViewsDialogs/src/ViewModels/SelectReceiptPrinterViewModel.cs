@@ -5,6 +5,7 @@ using System.Linq;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
+using Enumerations = SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Services;
@@ -269,7 +270,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                                 // ReferenceID before it is handed to the print service.
                                 _newJournal.TransactionNumber = _newJournal.ReferenceID;
                                 printService.InitReprintWithTemplate(_newJournal, _printerNumber, IsGift, ReceiptTemplateContent);
-                                printService.Reprint_PrintReceiptToPrinter(_printerName, _printerType, _printerNumber);
+                                printService.Reprint_PrintReceiptToPrinter(_printerName, _printerType, _printerNumber, IsGift, false);
                             }
                             else
                             {

@@ -67,7 +67,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             switch ((DiscountItemMethod)parameter)
             {
                 case DiscountItemMethod.NoDiscount:
-                    Transaction.TransactionItem_SetDiscount(Transaction.SelectedItem, DiscountItemMethod.NoDiscount);
+                    Transaction.TransactionItem_SetDiscount(Transaction.SelectedItem, DiscountItemMethod.NoDiscount, 0m);
                     break;
 
                 case DiscountItemMethod.SetDiscount_BySubtotalAmount:
@@ -117,7 +117,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 // The discount is cleared before the dialog closes and the dashboard is hidden.
                 // The price-level and transaction no-discount handlers use the same act-then-close
                 // order.
-                Transaction.TransactionItem_SetDiscount(Transaction.SelectedItem, DiscountItemMethod.NoDiscount);
+                Transaction.TransactionItem_SetDiscount(Transaction.SelectedItem, DiscountItemMethod.NoDiscount, 0m);
                 Close(true);
                 if (this.TransactionViewModel.IsDashboardVisible)
                 {

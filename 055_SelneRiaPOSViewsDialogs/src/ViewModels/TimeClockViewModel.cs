@@ -446,7 +446,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
       if (!SecurityModel.Security_CheckIfExistsCashierExternalByCashierID(cashier.ID))
       {
         string messageError = string.Empty;
-        SecurityModel.Cashier_CreateNewCashierExt(UserName, cashier.Password, ref messageError);
+        SecurityModel.Cashier_CreateNewCashierExt(UserName, cashier.Password, out messageError);
       }
 
       bool? result = SecurityModel.Security_ValidatePassword(UserName, Password, false);

@@ -3,7 +3,6 @@ using System.Linq;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
-using SelneRia.POS.Core.Shared.Contracts.Dialogs.Signatures;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Models.Transaction;
 using SelneRia.POS.Resources;

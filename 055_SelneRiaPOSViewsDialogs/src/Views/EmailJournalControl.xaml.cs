@@ -5,8 +5,6 @@ using System.ComponentModel.Composition;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using System.Windows;
-using SelneRia.POS.Core.Shared.Enum;
-using SelneRia.POS.Core.Shared.HelperClasses;
 using SelneRia.POS.Resources;
 using SelneRia.POS.Views.Dialogs.ViewModels;
 using System.Windows.Media.Effects;

@@ -2,8 +2,6 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.MetaData;
 using System.ComponentModel.Composition;
 using SelneRia.POS.Core.Shared.Contracts.Views;
-using SelneRia.POS.Core.Shared.Enum;
-using SelneRia.POS.Core.Shared.HelperClasses;
 using SelneRia.POS.Resources;
 using SelneRia.POS.Views.Dialogs.ViewModels;
 

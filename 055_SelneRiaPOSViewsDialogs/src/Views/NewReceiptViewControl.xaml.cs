@@ -1,12 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using SelneRia.POS.Core.Shared.BaseClasses;
-using SelneRia.POS.Core.Shared.HelperClasses;
 using SelneRia.POS.Core.Shared.MetaData;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using System.ComponentModel.Composition;
 using SelneRia.POS.Core.Controls;
-using SelneRia.POS.Core.Shared.Contracts.StaticData;
 using SelneRia.POS.Resources;
 using SelneRia.POS.Views.Dialogs.ViewModels;
 

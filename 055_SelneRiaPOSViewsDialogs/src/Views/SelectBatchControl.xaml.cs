@@ -6,7 +6,6 @@ using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using SelneRia.POS.Core.Shared.MetaData;
-using SelneRia.POS.Core.Shared.ViewModelCommanding;
 using SelneRia.POS.Resources;
 using SelneRia.POS.Views.Dialogs.ViewModels;
 using System.ComponentModel.Composition;

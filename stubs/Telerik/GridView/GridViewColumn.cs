@@ -66,6 +66,9 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>The column's name; by default the path of its binding.</summary>
+        /// <summary>The column's own command bindings.</summary>
+        public System.Windows.Input.CommandBindingCollection CommandBindings { get; } = new System.Windows.Input.CommandBindingCollection();
+
         public string UniqueName
         {
             get => uniqueName ?? (Binding as Binding)?.Path?.Path;

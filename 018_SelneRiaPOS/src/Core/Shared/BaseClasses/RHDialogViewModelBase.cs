@@ -101,6 +101,14 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
         #region Public Methods and Operators
 
         /// <summary>
+        /// Raises PropertyChanged for the property the expression names (() => Property).
+        /// </summary>
+        protected void NotifyPropertyChanged<T>(System.Linq.Expressions.Expression<System.Func<T>> property)
+        {
+            this.NotifyPropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
+
+        /// <summary>
         ///     The init.
         /// </summary>
         /// <param name="argument">

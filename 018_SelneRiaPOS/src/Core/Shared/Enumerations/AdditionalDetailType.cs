@@ -21,6 +21,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         TDSAR,
         AccountPayment = Account,
         CashTender = Cash,
-        FoodStamps = FoodStamp
+        FoodStamps = FoodStamp,
+        BankCheque = Check,
+        PayCloser = 10,
     }
 }

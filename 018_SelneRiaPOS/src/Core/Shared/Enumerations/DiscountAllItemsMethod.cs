@@ -32,6 +32,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         DollarAmountFromCurrentPrice = AmountFromCurrentPrice,
         PercentageFromCurrentPrice = PercentFromCurrentPrice,
         Subtotal = SetSubtotalAmount,
-        Unset = None
+        Unset = None,
+        AmountOffEachItem = AmountFromCurrentPrice,
+        AmountOffTransaction = AmountOff,
     }
 }

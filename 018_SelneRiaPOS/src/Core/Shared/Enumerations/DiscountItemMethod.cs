@@ -63,6 +63,15 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         PriceValueLevelPriceLevelA = PriceLevelA,
         PriceValueLevelPriceLevelB = PriceLevelB,
         PriceValueLevelPriceLevelC = PriceLevelC,
-        PriceValueLevelPriceLevelDefaultOrRegularPrice = PriceLevelDefault
+        PriceValueLevelPriceLevelDefaultOrRegularPrice = PriceLevelDefault,
+        AmountOffUnitPrice = AmountFromCurrentPrice,
+        ByAmount = AmountFromCurrentPrice,
+        SetPrice = PriceOverride,
+        SetDiscount_ByDollarAmount = AmountFromCurrentPrice,
+        SetDiscount_ByMarkup_From_ItemCost = MarkupFromCost,
+        SetDiscount_ByPercent_From_RetailPrice = PercentFromRetailPrice,
+        SetDiscount_BySetProfitMargin = SetProfitMargin,
+        SetDiscount_BySubtotalAmount = SetSubtotalAmount,
+        B = 38,
     }
 }

@@ -64,6 +64,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         VoucherItem = Voucher,
         WEIGHINGITEM = Weighed,
         Weighted = Weighed,
-        WeightedItem = Weighed
+        WeightedItem = Weighed,
+        Serializable = Serialized,
+        PostedSerial = 48,
     }
 }

@@ -14,6 +14,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None = Unchange,
         HOLD,
         Added = Inserted,
-        Unchanged = Unchange
+        Unchanged = Unchange,
+        Modified = Updated,
+        ModifiedModel = Updated,
+        NewModel = New,
     }
 }

@@ -19,6 +19,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         PreferPriceLevelOverQtyPrice,
         PreferQtyPriceOverPriceLevel,
         PriceAgainstDiscountedAmount,
-        T2
+        T2,
+        DisplayPrice,
     }
 }

@@ -18,6 +18,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
             PriceLevelA = LevelA,
             PriceLevelB = LevelB,
             PriceLevelC = LevelC,
-            Retail = Standard
+            Retail = Standard,
+            Undifferentiated = 9,
         }
 }

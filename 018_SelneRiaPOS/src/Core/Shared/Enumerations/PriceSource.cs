@@ -78,6 +78,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         ItemQuantityDiscount = QuantityDiscount,
         SALE_PRICE = SalePrice,
         SPECIAL_PRICE = SalePrice,
-        SpecialPrice = SalePrice
+        SpecialPrice = SalePrice,
+        BuyDown = BuydownPrice,
     }
 }

@@ -10,5 +10,6 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Opos = OPOS,
         Client = Windows,
         OS = Windows,
+        HTML,
     }
 }

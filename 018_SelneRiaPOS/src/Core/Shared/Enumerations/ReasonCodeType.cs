@@ -41,6 +41,10 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         TransactionItemDiscount,
         Void,
         Discount = Void + 2,
-        RestockReturn = Void + 1
+        RestockReturn = Void + 1,
+        Payout = PayOut,
+        ChangeAccountAdjustment = 37,
+        CustomerDrop,
+        CustomerPayout,
     }
 }

@@ -9,6 +9,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         OnHold,
         Order,
         ViewLast,
-        ViewLastForHoldTransasction
+        ViewLastForHoldTransasction,
+        Transaction = Sales,
+        TransactionOnHold = OnHold,
     }
 }

@@ -40,5 +40,14 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         RecallByPickUp,
         Refund,
         Void,
+        New = None,
+        NotRecalling = None,
+        RecallFromHold = TransactionOnHold,
+        RecallOrder = Order,
+        ORIGINAL_TRANSACTION = 27,
+        PickUpOrderComplete,
+        Recall_TotalSuspendedTransaction,
+        Recall_Transaction,
+        Recall_TransactionHistory,
     }
 }

@@ -15,6 +15,10 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Returned,
         AvailableToSell = Available,
         SOLD = Sold,
-        UnavailableToSell = UnAvailable
+        UnavailableToSell = UnAvailable,
+        Active = Available,
+        SoldOut = Sold,
+        Unavailable = UnAvailable,
+        NotOrdered = 10,
     }
 }

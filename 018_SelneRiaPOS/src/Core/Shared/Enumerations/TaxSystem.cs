@@ -24,6 +24,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         TaxIncluded = VAT,
         TaxInclusive = VAT,
         Vat = VAT,
-        VatTax = VAT
+        VatTax = VAT,
+        ExclusiveForSalesReceipt = 18,
+        InclusiveForSingleItem,
     }
 }

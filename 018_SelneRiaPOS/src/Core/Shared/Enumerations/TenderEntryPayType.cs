@@ -5,6 +5,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None,
         Paid,
         Partial,
-        Error
+        Error,
+        Spend,
     }
 }

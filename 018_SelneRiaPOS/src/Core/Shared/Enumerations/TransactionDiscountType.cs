@@ -51,6 +51,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         PriceLevelBDiscount = PriceLevelB,
         PriceLevelCDiscount = PriceLevelC,
         PriceLevelDefaultPrice = PriceLevelDefault,
-        ProfitMargin = SetProfitMargin
+        ProfitMargin = SetProfitMargin,
+        Amount = AmountOff,
     }
 }

@@ -7,7 +7,7 @@ namespace SelneRia.POS.Core.Shared.MetaData
     [MetadataAttribute]
     public class ExtensionMetadata : Attribute, IExtensionMetadata
     {
-        public ExtensionMetadata(string name, string description, string publisher, string guid, int major, int minor, int patch)
+        public ExtensionMetadata(string name, string description, string publisher = null, string guid = null, int major = 0, int minor = 0, int patch = 0)
         {
             Name = name;
             Description = description;
@@ -21,6 +21,7 @@ namespace SelneRia.POS.Core.Shared.MetaData
         public string Description { get; set; }
         public string Publisher { get; set; }
         public string GUID { get; set; }
+        public string UniqueId { get => GUID; set => GUID = value; }
         public int Major { get; set; }
         public int Minor { get; set; }
         public int Patch { get; set; }

@@ -295,5 +295,6 @@ namespace SelneRia.POS.Core.Shared.Contracts.ViewModels
         bool IsCodeInputEnable { get; set; }
         string UrlString { get; set; }
         void ResetBusy();
+        bool CheckPermissionByUserPrivilegesForRecallTransaction();
     }
 }

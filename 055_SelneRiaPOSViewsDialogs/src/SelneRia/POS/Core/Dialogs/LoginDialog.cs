@@ -12,7 +12,6 @@ namespace SelneRia.POS.Core.Dialogs
     using Telerik.Windows.Controls;
     using SelneRia.POS.Core.Shared.BaseClasses;
     using SelneRia.POS.Core.Shared.Contracts.Arguments;
-    using SelneRia.POS.Core.Shared.Contracts.Listener;
     using SelneRia.POS.Core.Shared.Contracts.Views;
     using SelneRia.POS.Core.Shared.MetaData;
 

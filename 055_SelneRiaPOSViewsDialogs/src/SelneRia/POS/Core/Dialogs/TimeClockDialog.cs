@@ -13,7 +13,6 @@ namespace SelneRia.POS.Core.Dialogs
 
     using SelneRia.POS.Core.Shared;
     using SelneRia.POS.Core.Shared.Contracts.Arguments;
-    using SelneRia.POS.Core.Shared.Contracts.Listener;
     using SelneRia.POS.Core.Shared.Contracts.Views;
     using SelneRia.POS.Core.Shared.Services;
     using SelneRia.POS.Core.Shared.MetaData;

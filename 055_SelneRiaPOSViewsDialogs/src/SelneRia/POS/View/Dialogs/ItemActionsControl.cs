@@ -6,7 +6,6 @@ namespace SelneRia.POS.View.Dialogs
 
     using SelneRia.POS.Views.Dialogs.ViewModels;
     using SelneRia.POS.Core.Shared.BaseClasses;
-    using SelneRia.POS.Core.Shared.Contracts.Listener;
     using SelneRia.POS.Core.Shared.Contracts.Views;
     using SelneRia.POS.Core.Shared.MetaData;
     using SelneRia.POS.Core.Extensions;

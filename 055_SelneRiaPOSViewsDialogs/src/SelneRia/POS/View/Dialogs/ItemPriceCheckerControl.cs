@@ -4,7 +4,6 @@ namespace SelneRia.POS.View.Dialogs
 
     using SelneRia.POS.Views.Dialogs.ViewModels;
     using SelneRia.POS.Core.Shared.BaseClasses;
-    using SelneRia.POS.Core.Shared.Contracts.Listener;
     using System.ComponentModel.Composition;
     using SelneRia.POS.Core.Shared.Contracts.Views;
     using SelneRia.POS.Core.Shared.MetaData;

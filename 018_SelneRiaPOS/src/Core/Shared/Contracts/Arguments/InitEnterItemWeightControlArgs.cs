@@ -1,0 +1,11 @@
+namespace SelneRia.POS.Core.Shared.Contracts.Arguments
+{
+    using SelneRia.POS.Core.Shared.Contracts.Models;
+
+    public class InitEnterItemWeightControlArgs : InitRHDialogArgument
+    {
+        public ITransactionItem TransactionItem { get; set; }
+
+        public string Unit { get; set; }
+    }
+}

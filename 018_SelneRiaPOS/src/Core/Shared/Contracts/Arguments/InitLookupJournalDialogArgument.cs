@@ -1,0 +1,11 @@
+namespace SelneRia.POS.Core.Shared.Contracts.Arguments
+{
+    using System;
+
+    public class InitLookupJournalDialogArgument : InitRHDialogArgument
+    {
+        public DateTime? FromDate { get; set; }
+
+        public DateTime? ToDate { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelneRia.POS.Core.Shared.Contracts.Arguments
+{
+    public class InitSelectBatchControlArgs : InitRHDialogArgument
+    {
+        public int BatchNumber { get; set; }
+    }
+}

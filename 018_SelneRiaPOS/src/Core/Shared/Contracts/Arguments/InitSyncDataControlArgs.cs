@@ -1,0 +1,7 @@
+namespace SelneRia.POS.Core.Shared.Contracts.Arguments
+{
+    public class InitSyncDataControlArgs : InitRHDialogArgument
+    {
+        public bool IsMakeOfflineDatabase { get; set; }
+    }
+}

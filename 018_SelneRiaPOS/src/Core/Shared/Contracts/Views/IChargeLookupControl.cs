@@ -1,0 +1,8 @@
+namespace SelneRia.POS.Core.Shared.Contracts.Views
+{
+    using SelneRia.POS.Core.Shared.BaseClasses;
+
+    public interface IChargeLookupControl : IRHControl
+    {
+    }
+}
