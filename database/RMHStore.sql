@@ -319,7 +319,8 @@ CREATE TABLE [dbo].[NonTenderTransaction] (
     [Time] [datetime] NOT NULL DEFAULT GETDATE(),
     [CashierID] [int] NOT NULL DEFAULT 0,
     [Comment] [nvarchar](max) NULL,
-    [ReasonCodeID] [int] NOT NULL DEFAULT 0
+    [ReasonCodeID] [int] NOT NULL DEFAULT 0,
+    [ItemID] [int] NOT NULL DEFAULT 0
 );
 CREATE TABLE [dbo].[OrderEntry] (
     [Cost] [money] NOT NULL DEFAULT 0,
@@ -507,7 +508,8 @@ CREATE TABLE [dbo].[VoucherEntry] (
     [TransactionEntryID] [int] NOT NULL DEFAULT 0,
     [TransactionNumber] [int] NOT NULL DEFAULT 0,
     [VoucherID] [int] NOT NULL DEFAULT 0,
-    [voucheronlineID] [int] NOT NULL DEFAULT 0
+    [voucheronlineID] [int] NOT NULL DEFAULT 0,
+    [ItemID] [int] NOT NULL DEFAULT 0
 );
 CREATE TABLE [dbo].[VoucherFormatNumber] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -573,20 +575,7 @@ ALTER TABLE [dbo].[Cashier] ADD
     [PasswordResetFlag] [bit] NOT NULL DEFAULT 0,
     [Inactive] [bit] NOT NULL DEFAULT 0,
     [POSTaskpad] [int] NOT NULL DEFAULT 0,
-    [CashierId] [int] NOT NULL DEFAULT 0,
-    [FailedLoginCounter] [int] NOT NULL DEFAULT 0,
-    [LastAttempt] [datetime] NOT NULL DEFAULT GETDATE(),
-    [Lockout] [bit] NOT NULL DEFAULT 0,
-    [MaximumDiscountPercent] [money] NOT NULL DEFAULT 0,
-    [MaximumDiscount] [nvarchar](255) NULL,
-    [CanEditItemDescription] [bit] NULL,
-    [NotAcceptOutOfStockItem] [bit] NULL,
-    [DoNotAllowToReturnOrVoidEntriesFromTransaction] [bit] NULL,
-    [DoNotAllowToAccessTheActionButton] [bit] NULL,
-    [LoginRoleID] [int] NULL,
-    [StoreManagerRoleID] [int] NULL,
-    [StoreManagerRoleCode] [nvarchar](255) NULL,
-    [StoreManagerRolePrivileges] [nvarchar](255) NULL;
+    [MaximumDiscountPercent] [money] NOT NULL DEFAULT 0;
 ALTER TABLE [dbo].[Category] ADD
     [HQID] [int] NOT NULL DEFAULT 0,
     [DepartmentID] [int] NOT NULL DEFAULT 0,
@@ -802,7 +791,8 @@ ALTER TABLE [dbo].[ItemClass] ADD
     [SubDescription1] [nvarchar](255) NULL,
     [SubDescription2] [nvarchar](255) NULL,
     [SubDescription3] [nvarchar](255) NULL,
-    [TaxID] [int] NOT NULL DEFAULT 0;
+    [TaxID] [int] NOT NULL DEFAULT 0,
+    [DBTimeStamp] [timestamp];
 ALTER TABLE [dbo].[Item] ADD
     [Alias] [nvarchar](255) NULL,
     [AvailableQuantity] [float] NOT NULL DEFAULT 0,
@@ -1443,7 +1433,8 @@ ALTER TABLE [dbo].[TransactionHoldEntry] ADD
     [TransactionTime] [datetime] NULL,
     [IsAddMoney] [bit] NOT NULL DEFAULT 0,
     [VoucherID] [int] NOT NULL DEFAULT 0,
-    [ExtendedDescription] [nvarchar](255) NULL;
+    [ExtendedDescription] [nvarchar](255) NULL,
+    [DBTimeStamp] [timestamp];
 ALTER TABLE [dbo].[Voucher] ADD
     [ExpirationDate] [datetime] NULL,
     [ItemID] [int] NOT NULL DEFAULT 0,
@@ -1508,3 +1499,71 @@ CREATE TABLE [dbo].[ConfigurationExt] (
     [XmlData] [xml] NULL,
     [SyncGuid] [uniqueidentifier] NULL
 );
+-- Named by the engine's queries: an item's substitutes, and the store manager roles a cashier logs in with.
+CREATE TABLE [dbo].[Substitute] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ItemID] [int] NOT NULL DEFAULT 0,
+    [SubstituteItemID] [int] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[MELDADEX_ApplicationRole] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Code] [nvarchar](50) NULL,
+    [Name] [nvarchar](255) NULL,
+    [PrivilegesType] [int] NOT NULL DEFAULT 0,
+    [Privileges] [nvarchar](max) NULL
+);
+CREATE TABLE [dbo].[MELDADEX_LoginRole] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [CashierID] [int] NOT NULL DEFAULT 0,
+    [ManagerRoleID] [int] NOT NULL DEFAULT 0
+);
+-- The register's receipt templates (Register.Receipt1ID/Receipt2ID name one): the sale receipt and
+-- the X/Z report, the nodes and variables the receipt printer (015) fills.
+INSERT INTO [dbo].[Receipt] ([Description], [Title], [TemplateSale], [TemplateReport]) VALUES (N'Receipt', N'Receipt',
+N'<XML>
+<DOCUMENT>
+<TEXT newline="true">Store.Name</TEXT>
+<TEXT newline="true">Store.CityStateZip</TEXT>
+<TEXT newline="true">"Receipt " Transaction.ReceiptTransactionNumber "  " Transaction.Date " " Transaction.Time</TEXT>
+<TEXT newline="true">"Cashier: " Cashier.Name</TEXT>
+<TABLE>
+<COLUMNHEADER><WIDTH>1.9</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Item</TEXT></COLUMNHEADER>
+<COLUMNHEADER><WIDTH>0.8</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Amount</TEXT></COLUMNHEADER>
+<FOR Each="Entry"><ROW>Entry.Description "|" Entry.ExtendedPrice</ROW></FOR>
+<ROW>"Tax|" Transaction.SalesTax</ROW>
+<ROW>"Total|" Transaction.Total</ROW>
+<FOR Each="Tender"><ROW>Tender.Description "|" Tender.Amount</ROW></FOR>
+<ROW>"Change|" Transaction.Change</ROW>
+</TABLE>
+<TEXT newline="true">Thank you</TEXT>
+</DOCUMENT>
+</XML>',
+N'<XML>
+<DOCUMENT>
+<TEXT newline="true">Store.Name</TEXT>
+<IF><CONDITION>Transaction.Type = 17</CONDITION><THEN><TEXT newline="true">Z Report</TEXT></THEN><ELSE><TEXT newline="true">X Report</TEXT></ELSE></IF>
+<TEXT newline="true">"Register " Report.RegisterNumber</TEXT>
+<FOR Each="ReportBatch"><TEXT newline="true">"Batch " Report.Batch.BatchNumber</TEXT></FOR>
+<TABLE>
+<COLUMNHEADER><WIDTH>1.9</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Batch total</TEXT></COLUMNHEADER>
+<COLUMNHEADER><WIDTH>0.8</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Amount</TEXT></COLUMNHEADER>
+<ROW>"Opening|" Report.OpeningTotal</ROW>
+<ROW>"Sales|" Report.Sales</ROW>
+<ROW>"Tax|" Report.Tax</ROW>
+<ROW>"Total in|" Report.TotalIn</ROW>
+<ROW>"Closing|" Report.ClosingTotal</ROW>
+<ROW>"Over/short|" Report.OverShort</ROW>
+<ROW>"Customers|" Report.CustomerCount</ROW>
+</TABLE>
+<TABLE>
+<COLUMNHEADER><WIDTH>1.9</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Department</TEXT></COLUMNHEADER>
+<COLUMNHEADER><WIDTH>0.8</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Sales</TEXT></COLUMNHEADER>
+<FOR Each="ReportDepartment"><ROW>Report.Department.Name "|" Report.Department.Sales</ROW></FOR>
+</TABLE>
+<TABLE>
+<COLUMNHEADER><WIDTH>1.9</WIDTH><ALIGNMENT>&lt;</ALIGNMENT><TEXT>Payment</TEXT></COLUMNHEADER>
+<COLUMNHEADER><WIDTH>0.8</WIDTH><ALIGNMENT>&gt;</ALIGNMENT><TEXT>Counted</TEXT></COLUMNHEADER>
+<FOR Each="ReportTender"><ROW>Report.Tender.Description "|" Report.Tender.CloseTotal</ROW></FOR>
+</TABLE>
+</DOCUMENT>
+</XML>');

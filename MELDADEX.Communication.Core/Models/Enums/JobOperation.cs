@@ -6,7 +6,7 @@ namespace MELDADEX.Communication.Core.Models.Enums
     /// What a job does with its row at the receiving side; Insert | Update (InsertOrUpdate)
     /// inserts the row or updates the one with the same sync key. Replace writes the row as
     /// InsertOrUpdate does and replaces its linked rows; Change updates only the fields the job
-    /// carries, of a row that exists.
+    /// carries, of a row that exists. Added (Add) and Modified are Insert and Update.
     /// </summary>
     [Flags]
     public enum JobOperation
@@ -21,6 +21,9 @@ namespace MELDADEX.Communication.Core.Models.Enums
         /// <summary>
         /// A job made of the rows that a query selects (a store's AR postings sent to central).
         /// </summary>
-        Select = 32
+        Select = 32,
+        Added = Insert,
+        Modified = Update,
+        Add = Insert
     }
 }
