@@ -9,5 +9,10 @@ namespace MELDADEX.ProdLicense.Rules
         licExpire = 1,
         licUnregistered = 2,
         licInvalid = 3,
+        Active,
+        Expired,
+        Unregistered,
+        Invalid,
+        Valid = Active,
     }
 }

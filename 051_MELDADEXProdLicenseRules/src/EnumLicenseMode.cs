@@ -10,5 +10,8 @@ namespace MELDADEX.ProdLicense.Rules
         LicenseModeUnregistered = 2,
         LicenseModeExpired = 3,
         TRAIL = 4,
+        Normal,
+        Trial,
+        TerminalMode,
     }
 }

@@ -9,6 +9,7 @@ namespace MELDADEX.ProdLicense.Rules
         Perpetual = 1,
         Subscription = 2,
         STORES = 3,
-        TERMINALS = 4
+        TERMINALS = 4,
+        Active,
     }
 }

@@ -1,5 +1,4 @@
 using System.Data;
-using MELDADEX.Central.Models.Item.MatrixItemDetail;
 
 namespace MELDADEX.Central.Manager.ViewModels
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Threading.Tasks;
 using Infragistics.Win.UltraWinEditors;
 using MELDADEX.Central.Models;
-using MELDADEX.Central.Models.Item.MatrixItemDetail;
 
 namespace MELDADEX.Central.Manager.ViewModels
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace MELDADEX.Central.Models.Interface
+namespace MELDADEX.Central.Models
 {
     /// <summary>
     /// The supplier's own fields (the Supplier table), shared by the supplier model and the

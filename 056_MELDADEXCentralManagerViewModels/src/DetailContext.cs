@@ -1,0 +1,32 @@
+using System.Data;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// What a detail screen is opened with: the record's ID, the grid rows it can step through
+    /// and the row it stands on, the grid's controller to refresh, and whether the record is new
+    /// or a copy.
+    /// </summary>
+    public class DetailContext
+    {
+        public int ID { get; set; }
+        public DataRow[] GridRows { get; set; }
+        public int CurrentRowIndex { get; set; }
+        public IParentGridManipulator GridController { get; set; }
+        public bool IsCopy { get; set; }
+        public bool IsNew { get; set; }
+
+        /// <summary>
+        /// Takes over another context's record, rows and position.
+        /// </summary>
+        public void SetFrom(DetailContext context)
+        {
+            ID = context.ID;
+            GridRows = context.GridRows;
+            CurrentRowIndex = context.CurrentRowIndex;
+            GridController = context.GridController;
+            IsCopy = context.IsCopy;
+            IsNew = context.IsNew;
+        }
+    }
+}
