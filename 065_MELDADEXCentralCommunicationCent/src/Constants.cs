@@ -7,14 +7,20 @@ namespace MELDADEX.Central.Communication.Central
     {
         public static string AppName = "MELDADEX Central Flash Server";
 
-        public static string LogFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"SelneRia\\{AppName}\\Logs\\");
+        /// <summary>
+        /// The common application data folder on Windows; elsewhere, where that folder (/usr/share)
+        /// is the system's, the user's own (~/.local/share).
+        /// </summary>
+        private static readonly string DataFolder = Environment.GetFolderPath(OperatingSystem.IsWindows() ? Environment.SpecialFolder.CommonApplicationData : Environment.SpecialFolder.LocalApplicationData);
 
-        public static string VaultFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"SelneRia\\{AppName}\\Vault\\");
+        public static string LogFolder = Path.Combine(DataFolder, $"SelneRia\\{AppName}\\Logs\\");
 
-        public static string ExtensionConfigFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"SelneRia\\{AppName}\\Extensions\\");
+        public static string VaultFolder = Path.Combine(DataFolder, $"SelneRia\\{AppName}\\Vault\\");
 
-        public static string ConfigFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"SelneRia\\{AppName}\\MELDEZOCentralHub.config");
+        public static string ExtensionConfigFolder = Path.Combine(DataFolder, $"SelneRia\\{AppName}\\Extensions\\");
 
-        public static string SslCertFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SelneRia\\");
+        public static string ConfigFile = Path.Combine(DataFolder, $"SelneRia\\{AppName}\\MELDEZOCentralHub.config");
+
+        public static string SslCertFolder = Path.Combine(DataFolder, "SelneRia\\");
     }
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using MELDADEX.Central.Communication.Models;
+using MELDADEX.Framework.Helpers;
 
 namespace MELDADEX.Central.Communication.Helpers
 {
@@ -25,6 +27,14 @@ namespace MELDADEX.Central.Communication.Helpers
                 }
             }
             return storeList;
+        }
+    
+        /// <summary>
+        /// Every store of the central database, with its name.
+        /// </summary>
+        public static Task<List<StoreModel>> GetStoreModels(string connectionString)
+        {
+            return DataHelpers.Map<StoreModel>(connectionString, "SELECT ID, Name FROM Store ORDER BY ID");
         }
     }
 }

@@ -1,4 +1,5 @@
 using MELDADEX.Communication.Flash.Components.Services.Configurations;
+using MELDADEX.Communication.Flash.Managers;
 using MELDADEX.Framework.Logger;
 
 namespace MELDADEX.Communication.Flash.Arguments
@@ -8,5 +9,7 @@ namespace MELDADEX.Communication.Flash.Arguments
         public MELDADEXFlashHubConfig Config { get; set; }
 
         public IRMHLogger Logger { get; set; }
+
+        public IRMHFlashVaultManager VaultManager { get; set; }
     }
 }

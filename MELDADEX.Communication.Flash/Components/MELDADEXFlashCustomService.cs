@@ -6,9 +6,12 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Threading;
 using System.Threading.Tasks;
 using MELDADEX.Communication.Flash.Arguments;
+using MELDADEX.Communication.Flash.Components.Services.Configurations;
 using MELDADEX.Communication.Flash.Components.Services.Extensions;
+using MELDADEX.Communication.Flash.Models.DTOPackages;
 using MELDADEX.Communication.Flash.Models.Utilities;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
@@ -16,14 +19,20 @@ using Microsoft.AspNetCore.Routing;
 namespace MELDADEX.Communication.Flash.Components
 {
     /// <summary>
-    /// Loads the extension assemblies of ExtensionConfigFolder (and its sub-folders) with MEF and
-    /// serves the API extensions among them.
+    /// Loads the extension assemblies of ExtensionConfigFolder (and its sub-folders) with MEF,
+    /// serves the API extensions among them and runs the background extensions: each every
+    /// ProcessInterval milliseconds, and with the feedback whose path names it. An extension's own
+    /// settings are kept in the folder as {ExtensionGuid}.json.
     /// </summary>
     public class MELDADEXFlashCustomService : MELDADEXFlashServiceComponent
     {
         public virtual string ExtensionConfigFolder => Path.Combine(AppContext.BaseDirectory, "Extensions");
 
+        private readonly CancellationTokenSource cancellation = new CancellationTokenSource();
+
         public List<IRMHFlashApiExtension> ApiExtensions { get; private set; } = new List<IRMHFlashApiExtension>();
+
+        public List<IRMHFlashBackgroundExtension> BackgroundExtensions { get; private set; } = new List<IRMHFlashBackgroundExtension>();
 
         public void LoadExtensions()
         {
@@ -48,8 +57,78 @@ namespace MELDADEX.Communication.Flash.Components
             ApiExtensions = container.GetExports<IRMHFlashApiExtension>().ToList();
             foreach (var extension in ApiExtensions)
             {
-                extension.Initialize(new MELDADEXFlashExtensionInitArgument { ConnectionString = Config.MainDatabaseConnectionString, Logger = Logger });
+                extension.Initialize(CreateInitArgument(folder, extension.ExtensionGuid));
                 Logger.Info($"API extension {extension.Name} {extension.ExtensionGuid} loaded.");
+            }
+            var hubProxy = new MELDADEXFlashHubProxy { Logger = Logger, FlashContext = FlashContext, Config = Config };
+            foreach (var extension in container.GetExports<IRMHFlashBackgroundExtension>())
+            {
+                try
+                {
+                    var argument = CreateInitArgument(folder, extension.ExtensionGuid);
+                    argument.HubProxy = hubProxy;
+                    extension.Initialize(argument);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error($"Background extension {extension.Name} could not start: {ex}");
+                    continue;
+                }
+                BackgroundExtensions.Add(extension);
+                Logger.Info($"Background extension {extension.Name} {extension.ExtensionGuid} loaded.");
+                Task.Run(() => RunBackgroundExtension(extension, cancellation.Token));
+            }
+        }
+
+        public void StopExtensions()
+        {
+            cancellation.Cancel();
+        }
+
+        /// <summary>
+        /// Hands another hub's report on a group to the background extensions of the module its
+        /// feedback path names (all of them when it names none).
+        /// </summary>
+        public void FeedbackBoGroupStatus(RMHDTOFeedbackBoGroupStatusPackage package)
+        {
+            var module = package.ModuleName;
+            foreach (var extension in BackgroundExtensions.Where(o => string.IsNullOrEmpty(module) || string.Equals(o.Name, module, StringComparison.OrdinalIgnoreCase)))
+            {
+                try
+                {
+                    extension.FeedbackBoGroupStatus(package);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error(ex);
+                }
+            }
+        }
+
+        private MELDADEXFlashExtensionInitArgument CreateInitArgument(string folder, Guid extensionGuid)
+        {
+            return new MELDADEXFlashExtensionInitArgument
+            {
+                ConnectionString = Config.MainDatabaseConnectionString,
+                Logger = Logger,
+                FlashContext = FlashContext,
+                ExtensionConfig = new MELDADEXFlashExtensionConfiguration(Path.Combine(folder, $"{extensionGuid}.json"))
+            };
+        }
+
+        private async Task RunBackgroundExtension(IRMHFlashBackgroundExtension extension, CancellationToken token)
+        {
+            while (!token.IsCancellationRequested)
+            {
+                try
+                {
+                    await extension.ExecuteAsync();
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error(ex);
+                }
+                await Task.Delay(Math.Max(extension.ProcessInterval, 100), token).ContinueWith(_ => { });
             }
         }
 

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.Communication.Flash.Models.DTOPackages;
 using MELDADEX.Framework.Extensions;
 using MELDADEX.Framework.Structural.Models;
 using Microsoft.AspNetCore.Builder;
@@ -14,7 +15,8 @@ namespace MELDADEX.Communication.Flash.Components
 {
     /// <summary>
     /// The hub's HTTP side, on the addresses its config lists under InputGateways:
-    /// POST api/hub/handshake (another hub shakes hands) and GET/POST
+    /// POST api/hub/handshake (another hub shakes hands), POST api/hub/feedbackbogroupstatus
+    /// (another hub reports on a group of business objects) and GET/POST
     /// api/extension/{name}/{action} (the API extensions).
     /// </summary>
     public class MELDADEXFlashInputGateway : MELDADEXFlashServiceComponent
@@ -29,6 +31,7 @@ namespace MELDADEX.Communication.Flash.Components
             builder.WebHost.UseUrls(urls);
             app = builder.Build();
             app.MapPost("api/hub/handshake", context => Handshake(hub, context));
+            app.MapPost("api/hub/feedbackbogroupstatus", context => FeedbackBoGroupStatus(customService, context));
             app.MapGet("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, false));
             app.MapPost("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, true));
             await app.StartAsync();
@@ -48,6 +51,22 @@ namespace MELDADEX.Communication.Flash.Components
         protected virtual IRMHHandshakeDataTransferObject OnDeserializeHandshakeDTO(string content)
         {
             return MELDADEXDataTransferObjectExtensions.DeserializeDTOParam<MELDADEXHandshakeDataTransferObject>(content);
+        }
+
+        private static async Task FeedbackBoGroupStatus(MELDADEXFlashCustomService customService, HttpContext context)
+        {
+            string content;
+            using (var reader = new StreamReader(context.Request.Body))
+            {
+                content = await reader.ReadToEndAsync();
+            }
+            var package = JsonConvert.DeserializeObject<RMHDTOFeedbackBoGroupStatusPackage>(content);
+            if (package == null)
+            {
+                context.Response.StatusCode = StatusCodes.Status400BadRequest;
+                return;
+            }
+            await Task.Run(() => customService.FeedbackBoGroupStatus(package));
         }
 
         /// <summary>

@@ -55,7 +55,8 @@ namespace MELDADEX.Communication.Flash.Controllers
             Logger = argument.Logger;
             ConfigManager.Initialize(argument.ConfigFile);
             SqlDataManager.ConnectionString = ConfigManager.HubConfig.MainDatabaseConnectionString;
-            FlashContext.Initialize(new MELDADEXFlashContextInitArgument { Config = ConfigManager.HubConfig, Logger = Logger });
+            VaultManager.Initialize(argument.VaultFolder);
+            FlashContext.Initialize(new MELDADEXFlashContextInitArgument { Config = ConfigManager.HubConfig, Logger = Logger, VaultManager = VaultManager });
         }
 
         public MELDADEXFlashServiceConfig GetServiceConfig(MELDADEXFlashServiceType serviceType, Guid serviceId)
@@ -85,6 +86,7 @@ namespace MELDADEX.Communication.Flash.Controllers
             await InputGateway.Start(Hub, CustomService);
             OutputGateway.Start();
             await InputGateway.WaitForShutdown();
+            CustomService.StopExtensions();
             OutputGateway.Stop();
         }
 

@@ -42,6 +42,12 @@ namespace MELDADEX.Framework.Helpers
             return Run(transaction.Connection, transaction, new SqlCommand(query), c => c.ExecuteScalarAsync());
         }
 
+        public static async Task<object> ExecuteScalarAsync(string connectionString, SqlCommand command)
+        {
+            using (var connection = new SqlConnection(connectionString))
+                return await Run(connection, null, command, c => c.ExecuteScalarAsync());
+        }
+
         public static async Task<int> ExecuteNonQueryAsync(string connectionString, string query)
         {
             using (var connection = new SqlConnection(connectionString))
@@ -82,6 +88,11 @@ namespace MELDADEX.Framework.Helpers
         public static Task<List<T>> Map<T>(SqlTransaction transaction, string query)
         {
             return Run(transaction.Connection, transaction, new SqlCommand(query), ReadAsync<T>);
+        }
+
+        public static Task<List<T>> Map<T>(SqlTransaction transaction, SqlCommand command)
+        {
+            return Run(transaction.Connection, transaction, command, ReadAsync<T>);
         }
 
         public static Task<List<T>> QueryAsync<T>(string connectionString, string query)

@@ -1,7 +1,9 @@
 using MELDADEX.Central.Communication.Central.Components;
 using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.Communication.Core.Models;
+using MELDADEX.Communication.Flash.Components.Services.Configurations;
 using MELDADEX.Communication.Flash.Managers;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace MELDADEX.Central.Communication.Central.Managers
@@ -50,6 +52,7 @@ namespace MELDADEX.Central.Communication.Central.Managers
             {
                 storeActives.Add((int)Destination.Central);
             }
+            hubConfig.Vaults = storeActives.Select(o => new MELDADEXFlashVaultConfig { Destination = new Destination(o) }).ToList();
             await base.OnValidateAndRepairConfigFile(hubConfig);
         }
 

@@ -20,5 +20,11 @@ namespace MELDADEX.Communication.Flash.Components.Services.Configurations
 
         [JsonProperty]
         public MELDADEXFlashRuntimeConfig RuntimeConfig { get; set; }
+
+        /// <summary>
+        /// The vaults the hub keeps, one for each destination it sends jobs to; set when the
+        /// config is validated.
+        /// </summary>
+        public List<MELDADEXFlashVaultConfig> Vaults { get; set; } = new List<MELDADEXFlashVaultConfig>();
     }
 }

@@ -1,0 +1,6 @@
+namespace MELDADEX.Communication.Flash.Arguments
+{
+    public class MELDADEXFlashCommandProcessorInitArgument : MELDADEXFlashComponentInitArgument
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace MELDADEX.Communication.Flash.Models.VaultEntries
+{
+    /// <summary>
+    /// The envelope a job travels in between hubs and in the classic holder: its data (JSON,
+    /// possibly compressed), what the data is, and the job it was made from.
+    /// </summary>
+    public class DataRootObject
+    {
+        public string Data { get; set; }
+
+        public DataRootType DataRootType { get; set; }
+
+        public Guid OriginalSyncGuid { get; set; }
+
+        public int Version { get; set; }
+    }
+}
