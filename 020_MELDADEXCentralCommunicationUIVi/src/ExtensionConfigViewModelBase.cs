@@ -1,3 +1,4 @@
+using MELDADEX.Communication.Flash.Components;
 using MELDADEX.Communication.Flash.Components.Services.Configurations;
 using MELDADEX.Framework.UI.MVVM;
 
@@ -15,6 +16,7 @@ public abstract class ExtensionConfigViewModelBase<TConfig> : ViewModelBase, IEx
 	private string connectionString;
 	private MELDADEXFlashHubConfig hubConfig;
 	private MELDADEXFlashExtensionConfiguration extensionConfig;
+	private IRMHFlashContext flashContext;
 
 	#region Public Visible Properties
 
@@ -40,6 +42,12 @@ public abstract class ExtensionConfigViewModelBase<TConfig> : ViewModelBase, IEx
 	{
 		get => extensionConfig;
 		set => SetProperty(ref extensionConfig, value);
+	}
+
+	public IRMHFlashContext FlashContext
+	{
+		get => flashContext;
+		set => SetProperty(ref flashContext, value);
 	}
 
 	#endregion

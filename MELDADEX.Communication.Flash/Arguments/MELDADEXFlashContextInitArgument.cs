@@ -8,6 +8,8 @@ namespace MELDADEX.Communication.Flash.Arguments
     {
         public MELDADEXFlashHubConfig Config { get; set; }
 
+        public MELDADEXFlashHubConfig HubConfig { get => Config; set => Config = value; }
+
         public IRMHLogger Logger { get; set; }
 
         public IRMHFlashVaultManager VaultManager { get; set; }

@@ -19,5 +19,12 @@ namespace MELDADEX.Communication.Flash.Arguments
         public string VaultFolder { get; set; }
 
         public string SslCertFolder { get; set; }
+
+        /// <summary>
+        /// Whether the controller runs the service; the programs beside it (assistant, setup
+        /// wizard) only read and write its config and database, and may start with a config that
+        /// is not yet complete.
+        /// </summary>
+        public bool IsServerSide { get; set; } = true;
     }
 }

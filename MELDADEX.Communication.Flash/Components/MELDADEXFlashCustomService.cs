@@ -22,7 +22,8 @@ namespace MELDADEX.Communication.Flash.Components
     /// Loads the extension assemblies of ExtensionConfigFolder (and its sub-folders) with MEF,
     /// serves the API extensions among them and runs the background extensions: each every
     /// ProcessInterval milliseconds, and with the feedback whose path names it. An extension's own
-    /// settings are kept in the folder as {ExtensionGuid}.json.
+    /// settings are kept in the folder as {Name}.json, shared with the assistant extension of the
+    /// same name that edits them.
     /// </summary>
     public class MELDADEXFlashCustomService : MELDADEXFlashServiceComponent
     {
@@ -57,7 +58,7 @@ namespace MELDADEX.Communication.Flash.Components
             ApiExtensions = container.GetExports<IRMHFlashApiExtension>().ToList();
             foreach (var extension in ApiExtensions)
             {
-                extension.Initialize(CreateInitArgument(folder, extension.ExtensionGuid));
+                extension.Initialize(CreateInitArgument(folder, extension.Name));
                 Logger.Info($"API extension {extension.Name} {extension.ExtensionGuid} loaded.");
             }
             var hubProxy = new MELDADEXFlashHubProxy { Logger = Logger, FlashContext = FlashContext, Config = Config };
@@ -65,7 +66,7 @@ namespace MELDADEX.Communication.Flash.Components
             {
                 try
                 {
-                    var argument = CreateInitArgument(folder, extension.ExtensionGuid);
+                    var argument = CreateInitArgument(folder, extension.Name);
                     argument.HubProxy = hubProxy;
                     extension.Initialize(argument);
                 }
@@ -105,14 +106,14 @@ namespace MELDADEX.Communication.Flash.Components
             }
         }
 
-        private MELDADEXFlashExtensionInitArgument CreateInitArgument(string folder, Guid extensionGuid)
+        private MELDADEXFlashExtensionInitArgument CreateInitArgument(string folder, string extensionName)
         {
             return new MELDADEXFlashExtensionInitArgument
             {
                 ConnectionString = Config.MainDatabaseConnectionString,
                 Logger = Logger,
                 FlashContext = FlashContext,
-                ExtensionConfig = new MELDADEXFlashExtensionConfiguration(Path.Combine(folder, $"{extensionGuid}.json"))
+                ExtensionConfig = new MELDADEXFlashExtensionConfiguration(Path.Combine(folder, $"{extensionName}.json"))
             };
         }
 

@@ -1,6 +1,8 @@
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.Communication.Flash.Enums;
+using MELDADEX.Communication.Flash.Models;
 using MELDADEX.Communication.Flash.Models.DTOPackages;
 using MELDADEX.Framework.Extensions;
 using MELDADEX.Framework.Structural.Models;
@@ -16,7 +18,8 @@ namespace MELDADEX.Communication.Flash.Components
     /// <summary>
     /// The hub's HTTP side, on the addresses its config lists under InputGateways:
     /// POST api/hub/handshake (another hub shakes hands), POST api/hub/feedbackbogroupstatus
-    /// (another hub reports on a group of business objects) and GET/POST
+    /// (another hub reports on a group of business objects), GET api/hub/status (the hubs
+    /// connected to this one, for the assistant) and GET/POST
     /// api/extension/{name}/{action} (the API extensions).
     /// </summary>
     public class MELDADEXFlashInputGateway : MELDADEXFlashServiceComponent
@@ -32,6 +35,7 @@ namespace MELDADEX.Communication.Flash.Components
             app = builder.Build();
             app.MapPost("api/hub/handshake", context => Handshake(hub, context));
             app.MapPost("api/hub/feedbackbogroupstatus", context => FeedbackBoGroupStatus(customService, context));
+            app.MapGet("api/hub/status", context => context.Response.WriteAsync(JsonConvert.SerializeObject(FlashContext.OverseaHubStatuses.Select(o => new MELDADEXFlashOverseaHubStatus { Destination = o.Key.StoreID, Version = o.Value.Version, LastHandshake = o.Value.LastHandshake, CurrentState = MELDADEXFlashNodeStatusEnum.Connected }))));
             app.MapGet("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, false));
             app.MapPost("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, true));
             await app.StartAsync();

@@ -15,7 +15,7 @@ namespace MELDADEX.Communication.Flash.Controllers
     /// command line names, Run verifies, loads the extensions, opens the gateways and serves until
     /// the process is stopped.
     /// </summary>
-    public abstract class MELDADEXFlashController<THub, TInputGateway, TOutputGateway, TBOProcessor, TCustomService>
+    public abstract class MELDADEXFlashController<THub, TInputGateway, TOutputGateway, TBOProcessor, TCustomService> : IRMHFlashController
         where THub : MELDADEXFlashHub, new()
         where TInputGateway : MELDADEXFlashInputGateway, new()
         where TOutputGateway : MELDADEXFlashOutputGateway, new()
@@ -53,7 +53,14 @@ namespace MELDADEX.Communication.Flash.Controllers
             ServiceType = argument.ServiceType;
             ServiceId = argument.ServiceId;
             Logger = argument.Logger;
-            ConfigManager.Initialize(argument.ConfigFile);
+            try
+            {
+                ConfigManager.Initialize(argument.ConfigFile);
+            }
+            catch (Exception ex) when (!argument.IsServerSide)
+            {
+                Logger?.Error(ex);
+            }
             SqlDataManager.ConnectionString = ConfigManager.HubConfig.MainDatabaseConnectionString;
             VaultManager.Initialize(argument.VaultFolder);
             FlashContext.Initialize(new MELDADEXFlashContextInitArgument { Config = ConfigManager.HubConfig, Logger = Logger, VaultManager = VaultManager });
@@ -88,6 +95,11 @@ namespace MELDADEX.Communication.Flash.Controllers
             await InputGateway.WaitForShutdown();
             CustomService.StopExtensions();
             OutputGateway.Stop();
+        }
+
+        public Task<bool> Verify()
+        {
+            return OnVerify();
         }
 
         protected virtual Task<bool> OnVerify()

@@ -9,5 +9,9 @@ namespace MELDADEX.Communication.Flash.Managers
         MELDADEXFlashHubConfig HubConfig { get; }
 
         void Initialize(string configFile);
+
+        string ValidateConfigFile(string configFile, bool checkDatabase = false);
+
+        void SaveConfig();
     }
 }

@@ -37,6 +37,38 @@ namespace MELDADEX.Communication.Flash.Managers
             OnValidateAndRepairConfigFile(HubConfig).GetAwaiter().GetResult();
         }
 
+        /// <summary>
+        /// What is wrong with a config file (it is missing, unreadable, or names no service, main
+        /// database or address to listen on); with checkDatabase, also a database that does not
+        /// answer to the config's validation. Empty when nothing is.
+        /// </summary>
+        public string ValidateConfigFile(string configFile, bool checkDatabase = false)
+        {
+            try
+            {
+                if (!File.Exists(configFile))
+                    return $"The config file {configFile} does not exist";
+                var hubConfig = ReadConfig(configFile);
+                if (hubConfig == null || hubConfig.ServiceId == Guid.Empty || string.IsNullOrWhiteSpace(hubConfig.MainDatabaseConnectionString) || hubConfig.InputGateways.Count == 0)
+                    return $"The config file {configFile} is not complete";
+                if (checkDatabase)
+                    OnValidateAndRepairConfigFile(hubConfig).GetAwaiter().GetResult();
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                return $"The config file {configFile} is not valid: {ex.Message}";
+            }
+        }
+
+        /// <summary>
+        /// Writes the config, as it now stands, to the config file.
+        /// </summary>
+        public void SaveConfig()
+        {
+            File.WriteAllText(ConfigFile, JsonConvert.SerializeObject(HubConfig, Formatting.Indented));
+        }
+
         protected virtual string GetDestinationName(Destination destination)
         {
             return destination.Equals(Destination.Central) ? "Central" : $"Store{destination.StoreID}";

@@ -1,9 +1,7 @@
-using MELDADEX.Central.Communication.Assistant.Components;
 using MELDADEX.Central.Communication.Central.Managers;
 using MELDADEX.Central.Communication.Services;
 using MELDADEX.Communication.Flash.Components;
 using MELDADEX.Communication.Flash.Components.BaseClasses;
-using MELDADEX.Communication.Flash.Components.Implementations;
 using MELDADEX.Communication.Flash.Components.Services;
 using MELDADEX.Communication.Flash.Components.Services.Configurations;
 using MELDADEX.Framework;

@@ -19,7 +19,6 @@ using System.Windows;
 using System.Windows.Threading;
 using MELDADEX.Central.Communication.Central.Controllers;
 using MELDADEX.Central.Communication.Central.Assistant.Views;
-using MELDADEX.Central.Communication.Central.Services;
 using MELDADEX.Central.Communication.Central.Managers;
 
 namespace MELDADEX.Central.Communication.Central.Assistant.Controllers

@@ -1,4 +1,3 @@
-using MELDADEX.Central.Communication.Assistant.Views.Settings;
 using MELDADEX.Framework.UI.MVVM;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,0 +1,6 @@
+namespace MELDADEX.Central.Communication.Assistant.ViewModels.Wizards
+{
+    public interface IRMHCWizardFinalizeViewModel : IRMHCWizardStepViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using MELDADEX.Framework.UI.MVVM;
+
+namespace MELDADEX.Central.Communication.Assistant.Views.Wizards
+{
+    public interface IRMHCWizardServicesConfigView : IView
+    {
+    }
+}

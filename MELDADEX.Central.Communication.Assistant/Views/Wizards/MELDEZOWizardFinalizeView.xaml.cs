@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+using MELDADEX.Central.Communication.Assistant.ViewModels.Wizards;
+using MELDADEX.Framework.MVVM.Attributes;
+
+namespace MELDADEX.Central.Communication.Assistant.Views.Wizards
+{
+    [ViewModel(typeof(IRMHCWizardFinalizeViewModel))]
+    public partial class MELDEZOWizardFinalizeView : UserControl, IRMHCWizardFinalizeView
+    {
+        public MELDEZOWizardFinalizeView()
+        {
+            InitializeComponent();
+        }
+    }
+}
