@@ -45,16 +45,20 @@ namespace MELDADEX.Central.Communication.Services
         public async Task<MELDEZODashboardDataPackage> RefreshDashboardData()
         {
             var connected = await GetConnectedHubs();
-            OverseaHubStatuses.Clear();
+            var package = new MELDEZODashboardDataPackage { IsServiceRunning = connected != null };
+            package.OverseaHubStatuses.AddRange(connected ?? new List<MELDADEXFlashOverseaHubStatus>());
+            package.OverseaHubStatuses.AddRange(Config.OutputGateways.Where(o => package.OverseaHubStatuses.All(s => s.Destination != o.StoreID))
+                .Select(o => new MELDADEXFlashOverseaHubStatus { Destination = o.StoreID, CurrentState = MELDADEXFlashNodeStatusEnum.Disconnected }));
+            package.PendingJobsCount = PendingJobsCount.ToDictionary(o => o.Key.StoreID, o => o.Value);
+            // The context's own statuses (which the assistant extensions read) are the connected hubs.
+            foreach (var key in OverseaHubStatuses.Keys.Where(o => connected?.Any(s => s.Destination == o.StoreID) != true))
+            {
+                OverseaHubStatuses.TryRemove(key, out _);
+            }
             foreach (var status in connected ?? new List<MELDADEXFlashOverseaHubStatus>())
             {
                 OverseaHubStatuses[new Destination(status.Destination)] = status;
             }
-            var package = new MELDEZODashboardDataPackage { IsServiceRunning = connected != null };
-            package.OverseaHubStatuses.AddRange(OverseaHubStatuses.Values.Cast<MELDADEXFlashOverseaHubStatus>());
-            package.OverseaHubStatuses.AddRange(Config.OutputGateways.Where(o => !OverseaHubStatuses.ContainsKey(new Destination(o.StoreID)))
-                .Select(o => new MELDADEXFlashOverseaHubStatus { Destination = o.StoreID, CurrentState = MELDADEXFlashNodeStatusEnum.Disconnected }));
-            package.PendingJobsCount = PendingJobsCount.ToDictionary(o => o.Key.StoreID, o => o.Value);
             DashboardData = package;
             DashboardDataChanged?.Invoke(package);
             return package;
