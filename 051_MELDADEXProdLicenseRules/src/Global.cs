@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using System.Text;
 
@@ -102,6 +103,30 @@ namespace MELDADEX.ProdLicense.Rules
             }
             else
                 return false;
+        }
+
+        /// <summary>
+        /// The customer number that the licence server holds for a licence key (the
+        /// "customer_number" of the key's licence token), or 0 when the server gives none.
+        /// </summary>
+        public static int GetCustomerNumber(string licenseKey)
+        {
+            try
+            {
+                var request = WebRequest.Create(string.Format("{0}/api/v1/license_tokens/{1}", _apiBaseUrl, Uri.EscapeDataString(licenseKey)));
+                request.ContentType = "application/json";
+                request.Method = "GET";
+                using (var response = request.GetResponse())
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                {
+                    var values = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(reader.ReadToEnd());
+                    return values != null && values.TryGetValue("customer_number", out object number) ? Convert.ToInt32(number) : 0;
+                }
+            }
+            catch (WebException)
+            {
+                return 0;
+            }
         }
 
         public static LicenseResponse ValidateToken(StoreDetails storeObj)

@@ -9,6 +9,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Discount,
         Offset,
         Manual,
-        Barcode
+        Barcode,
+        ApplyMethod = Discount,
+        OffsetMethod = Offset
     }
 }

@@ -13,5 +13,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         None = 0,
         EARPrint = 1,
         EARAsk = 2,
+        PrintForNonEmptySaleReturn,
+        OFF = DoNotPrintReceipt
     }
 }

@@ -8,5 +8,22 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Exclusive,
         UsTax,
         EuropeTax,
+        Add,
+        B,
+        CanadianHST,
+        ExcludedFromItemPrice,
+        FlatSalesTax,
+        Retail,
+        SalesTaxEmbedded,
+        Simple,
+        Tax,
+        TotalLevelTaxSystem,
+        VatAdded,
+        SalesTax = TaxExclusive,
+        TaxAdded = TaxExclusive,
+        TaxIncluded = VAT,
+        TaxInclusive = VAT,
+        Vat = VAT,
+        VatTax = VAT
     }
 }

@@ -32,6 +32,18 @@ namespace SelneRia.POS.Core.Shared.Helpers
         }
 
         /// <summary>
+        /// The text as an XML document, or null when it is not well-formed XML.
+        /// </summary>
+        public static XmlDocument GetXmlDocument(string text)
+        {
+            if (!ValidateXML(text))
+                return null;
+            var document = new XmlDocument();
+            document.LoadXml(text);
+            return document;
+        }
+
+        /// <summary>
         /// The attribute of /root/node, or null when the node or the attribute is missing.
         /// </summary>
         public static string GetAttributeValue(XmlDocument document, string root, string node, string attribute)
