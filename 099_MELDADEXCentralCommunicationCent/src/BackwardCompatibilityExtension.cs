@@ -14,7 +14,6 @@ using MELDADEX.Communication.Flash.Components.Services.Extensions;
 using MELDADEX.Communication.Flash.Models.VaultEntries;
 using MELDADEX.Framework.Enums;
 using MELDADEX.Framework.Helpers;
-using MELDADEX.Framework.SQL.Enums.Database;
 using MELDADEX.Framework.Structural;
 using MELDADEX.Framework.Structural.BaseClasses;
 using System;

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Communication.UI.ViewModels;
 using MELDADEX.Framework.UI.MVVM;
 
 namespace MELDADEX.Central.Communication.Central.Extension.BackwardCompatibility.Views
@@ -14,6 +15,14 @@ namespace MELDADEX.Central.Communication.Central.Extension.BackwardCompatibility
         {
             // Loads the markup from SettingView.xaml; it must run before any element is used.
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Saves the stores' settings as they were edited.
+        /// </summary>
+        private void Save_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            ((IExtensionConfigViewModel)DataContext).SaveConfig();
         }
     }
 }
