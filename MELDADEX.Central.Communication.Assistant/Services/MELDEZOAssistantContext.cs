@@ -39,7 +39,7 @@ namespace MELDADEX.Central.Communication.Services
         {
             base.OnInitialize(argument);
             Logger = argument.Logger;
-            timer = new Timer(async _ => await RefreshDashboardData(), null, 0, RefreshInterval);
+            timer = new Timer(async _ => await RefreshInBackground(), null, 0, RefreshInterval);
         }
 
         public async Task<MELDEZODashboardDataPackage> RefreshDashboardData()
@@ -62,6 +62,22 @@ namespace MELDADEX.Central.Communication.Services
             DashboardData = package;
             DashboardDataChanged?.Invoke(package);
             return package;
+        }
+
+        /// <summary>
+        /// A round of the timer: what goes wrong (a widget's query on a database that does not
+        /// answer) is logged, and the next round is tried.
+        /// </summary>
+        private async Task RefreshInBackground()
+        {
+            try
+            {
+                await RefreshDashboardData();
+            }
+            catch (Exception ex)
+            {
+                Logger?.Error(ex);
+            }
         }
 
         /// <summary>

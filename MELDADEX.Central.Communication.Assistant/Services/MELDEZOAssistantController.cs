@@ -91,14 +91,7 @@ namespace MELDADEX.Central.Communication.Services
         /// </summary>
         protected bool CheckServiceInstalled()
         {
-            try
-            {
-                return ServiceController.GetServices().Any(o => string.Equals(o.ServiceName, AssistantContext.Config.ServiceName, StringComparison.OrdinalIgnoreCase));
-            }
-            catch (PlatformNotSupportedException)
-            {
-                return false;
-            }
+            return ServiceController.GetServices().Any(o => string.Equals(o.ServiceName, AssistantContext.Config.ServiceName, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>

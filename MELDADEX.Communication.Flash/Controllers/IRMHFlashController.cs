@@ -1,6 +1,4 @@
 using System.Threading.Tasks;
-using MELDADEX.Communication.Flash.Arguments;
-using MELDADEX.Communication.Flash.Managers;
 
 namespace MELDADEX.Communication.Flash.Controllers
 {
@@ -9,12 +7,6 @@ namespace MELDADEX.Communication.Flash.Controllers
     /// </summary>
     public interface IRMHFlashController
     {
-        IRMHFlashConfigManager ConfigManager { get; }
-
-        IRMHFlashVaultManager VaultManager { get; }
-
-        void Initialize(MELDADEXFlashControllerInitArgument argument);
-
         /// <summary>
         /// The checks (and settings) the service makes before it runs.
         /// </summary>
