@@ -10,8 +10,6 @@ namespace MELDADEX.Communication.Flash.Managers
 
         void Initialize(string configFile);
 
-        string ValidateConfigFile(string configFile, bool checkDatabase = false);
-
         void SaveConfig();
     }
 }
