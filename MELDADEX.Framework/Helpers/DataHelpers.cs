@@ -95,6 +95,17 @@ namespace MELDADEX.Framework.Helpers
             return Run(transaction.Connection, transaction, command, ReadAsync<T>);
         }
 
+        public static async Task<List<T>> Map<T>(string connectionString, SqlCommand command)
+        {
+            using (var connection = new SqlConnection(connectionString))
+                return await Run(connection, null, command, ReadAsync<T>);
+        }
+
+        public static Task<List<T>> QueryAsync<T>(string connectionString, SqlCommand command)
+        {
+            return Map<T>(connectionString, command);
+        }
+
         public static Task<List<T>> QueryAsync<T>(string connectionString, string query)
         {
             return Map<T>(connectionString, query);
