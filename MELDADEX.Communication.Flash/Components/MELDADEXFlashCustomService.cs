@@ -22,7 +22,8 @@ namespace MELDADEX.Communication.Flash.Components
     /// Loads the extension assemblies of ExtensionConfigFolder (and its sub-folders) with MEF,
     /// serves the API extensions among them and runs the background extensions: each every
     /// ProcessInterval milliseconds, and with the feedback whose path names it. An extension's own
-    /// settings are kept in the folder as {ExtensionGuid}.json.
+    /// settings are kept in the folder as {Name}.json, shared with the assistant extension of the
+    /// same name that edits them.
     /// </summary>
     public class MELDADEXFlashCustomService : MELDADEXFlashServiceComponent
     {
@@ -57,7 +58,7 @@ namespace MELDADEX.Communication.Flash.Components
             ApiExtensions = container.GetExports<IRMHFlashApiExtension>().ToList();
             foreach (var extension in ApiExtensions)
             {
-                extension.Initialize(CreateInitArgument(folder, extension.ExtensionGuid));
+                extension.Initialize(CreateInitArgument(folder, extension.Name));
                 Logger.Info($"API extension {extension.Name} {extension.ExtensionGuid} loaded.");
             }
             var hubProxy = new MELDADEXFlashHubProxy { Logger = Logger, FlashContext = FlashContext, Config = Config };
@@ -65,7 +66,7 @@ namespace MELDADEX.Communication.Flash.Components
             {
                 try
                 {
-                    var argument = CreateInitArgument(folder, extension.ExtensionGuid);
+                    var argument = CreateInitArgument(folder, extension.Name);
                     argument.HubProxy = hubProxy;
                     extension.Initialize(argument);
                 }
@@ -105,14 +106,14 @@ namespace MELDADEX.Communication.Flash.Components
             }
         }
 
-        private MELDADEXFlashExtensionInitArgument CreateInitArgument(string folder, Guid extensionGuid)
+        private MELDADEXFlashExtensionInitArgument CreateInitArgument(string folder, string extensionName)
         {
             return new MELDADEXFlashExtensionInitArgument
             {
                 ConnectionString = Config.MainDatabaseConnectionString,
                 Logger = Logger,
                 FlashContext = FlashContext,
-                ExtensionConfig = new MELDADEXFlashExtensionConfiguration(Path.Combine(folder, $"{extensionGuid}.json"))
+                ExtensionConfig = new MELDADEXFlashExtensionConfiguration(Path.Combine(folder, $"{extensionName}.json"))
             };
         }
 
@@ -141,21 +142,19 @@ namespace MELDADEX.Communication.Flash.Components
             var name = (string)context.GetRouteValue("name");
             var action = (string)context.GetRouteValue("action");
             var extension = ApiExtensions.FirstOrDefault(o => string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase));
-            // An extension may read the body more than once (it rewinds it first).
-            context.Request.EnableBuffering();
             MELDADEXHttpResponse response;
             try
             {
                 response = extension == null
-                    ? new MELDADEXHttpResponse { HttpStatusCode = (int)HttpStatusCode.NotFound, Result = $"No API extension {name}." }
+                    ? new MELDADEXHttpResponse { HttpStatusCode = HttpStatusCode.NotFound, Result = $"No API extension {name}." }
                     : isPost ? await extension.ExecutePostAction(action, context) : await extension.ExecuteGetAction(action, context);
             }
             catch (Exception ex)
             {
                 Logger.Error(ex);
-                response = new MELDADEXHttpResponse { HttpStatusCode = (int)HttpStatusCode.InternalServerError, Result = ex.Message };
+                response = new MELDADEXHttpResponse { HttpStatusCode = HttpStatusCode.InternalServerError, Result = ex.Message };
             }
-            context.Response.StatusCode = response.HttpStatusCode;
+            context.Response.StatusCode = (int)response.HttpStatusCode;
             if (response.Result != null)
             {
                 await context.Response.WriteAsync(response.Result);

@@ -74,7 +74,7 @@ namespace CentralCommunication.Tests
             }
             // The backward compatibility extension's settings: store 14 still takes its jobs from the
             // classic holder; a round each second.
-            File.WriteAllText(Path.Combine(extensions, "521b9848-f964-4d0f-9e21-4a2f1fadb067.json"),
+            File.WriteAllText(Path.Combine(extensions, "BackwardCompatibility.json"),
                 @"{ ""StoreConfigs"": [ { ""StoreId"": 14, ""Upgraded"": false } ], ""JobProcessInterval"": 1 }");
             Constants.ExtensionConfigFolder = extensions;
             VaultFolder = Path.Combine(folder, "Vault");
