@@ -927,3 +927,70 @@ CREATE TABLE AR_LedgerEntryDetail (
     AppliedAmount money NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+
+-- The licence keys (as 051's docDataKey makes them) of the products and of the Multi Licensing Manager
+-- (025) and its service (074): RR_AppKey and MLM_AppKey by product ID, the subscriptions by Product_ID;
+-- the ID 0 row of RR_AppKey keeps the store's details (ExtData).
+CREATE TABLE [dbo].[RR_AppKey] (
+    [ID] [int] NOT NULL CONSTRAINT [PK_RR_APPKEY] PRIMARY KEY,
+    [Code] [nvarchar](50) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Version] [real] NOT NULL CONSTRAINT [DF_RR_APPKEY_VERSION] DEFAULT 0,
+    [Data1] [int] NOT NULL DEFAULT 0,
+    [Data2] [int] NOT NULL DEFAULT 0,
+    [Data3] [int] NOT NULL DEFAULT 0,
+    [KeyDate] [datetime] NULL,
+    [ExpDate] [datetime] NULL,
+    [ExtData] [nvarchar](2000) NULL
+);
+CREATE TABLE [dbo].[MLM_AppKey] (
+    [ID] [int] NOT NULL PRIMARY KEY,
+    [Code] [nvarchar](50) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Version] [real] NOT NULL DEFAULT 0,
+    [Data1] [int] NOT NULL DEFAULT 0,
+    [Data2] [int] NOT NULL DEFAULT 0,
+    [Data3] [int] NOT NULL DEFAULT 0,
+    [KeyDate] [datetime] NULL,
+    [ExpDate] [datetime] NULL,
+    [ExtData] [nvarchar](2000) NULL
+);
+CREATE TABLE [dbo].[MELDADEX_Subscription] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Product_ID] [int] NOT NULL,
+    [Code] [nvarchar](50) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Version] [real] NOT NULL DEFAULT 0,
+    [Data1] [int] NOT NULL DEFAULT 0,
+    [Data2] [int] NOT NULL DEFAULT 0,
+    [Data3] [int] NOT NULL DEFAULT 0,
+    [KeyDate] [datetime] NULL,
+    [ExpDate] [datetime] NULL,
+    [ExtData] [nvarchar](2000) NULL
+);
+CREATE TABLE [dbo].[MLM_Subscription] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Product_ID] [int] NOT NULL,
+    [Code] [nvarchar](50) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Version] [real] NOT NULL DEFAULT 0,
+    [Data1] [int] NOT NULL DEFAULT 0,
+    [Data2] [int] NOT NULL DEFAULT 0,
+    [Data3] [int] NOT NULL DEFAULT 0,
+    [KeyDate] [datetime] NULL,
+    [ExpDate] [datetime] NULL,
+    [ExtData] [nvarchar](2000) NULL
+);
+-- The registers (terminals) the licences are assigned to, and the assignments by product (AppID).
+CREATE TABLE [dbo].[Register] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Number] [nvarchar](20) NULL,
+    [Description] [nvarchar](50) NULL,
+    [StoreID] [int] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[RR_AppTerminal] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [RegisterID] [int] NOT NULL,
+    [SubscriptionID] [int] NOT NULL DEFAULT 0
+);

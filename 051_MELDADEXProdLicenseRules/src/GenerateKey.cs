@@ -41,5 +41,20 @@ namespace MELDADEX.ProdLicense.Rules
                 cmd.ExecuteNonQuery();
             }
         }
+
+        /// <summary>
+        /// The account key of a database whose keys the Multi Licensing Manager keeps (MLM_AppKey),
+        /// built as DatabaseKey is, from that table's creation time; null when there is none.
+        /// </summary>
+        public static string DatabaseMLMKey(SqlConnection con)
+        {
+            using (var cmd = new SqlCommand("SELECT create_date, DB_NAME() FROM sys.objects WHERE object_id = OBJECT_ID('[dbo].[MLM_AppKey]') AND type in (N'U')", con))
+            using (var reader = cmd.ExecuteReader())
+            {
+                if (!reader.Read())
+                    return null;
+                return LicenseKeys.BuildKeyFromRequest(new KeyRecord { CreatedTicks = reader.GetDateTime(0).Ticks, DatabaseName = reader.GetString(1) });
+            }
+        }
     }
 }

@@ -675,5 +675,127 @@ namespace MELDADEX.ProdLicense.Rules
         #endregion Store
 
 
+    
+        #region Licence service
+
+        /// <summary>
+        /// Set by the callers from the licence they work on: true for a MELDADEX product's licence
+        /// (RR_AppKey, MELDADEX_Subscription), false for the Multi Licensing Manager's own (MLM_AppKey,
+        /// MLM_Subscription).
+        /// </summary>
+        public static bool IsMELDADEXProduct { get; set; }
+
+        /// <summary>
+        /// One line in the program's licence log (TraceLogger: LicenseLog.txt in the common
+        /// application data folder, SelneRia, the program's name).
+        /// </summary>
+        public static void WriteLog(string message)
+        {
+            TraceLogger.Instance.Info(message);
+        }
+
+        /// <summary>
+        /// The version of the running program, which the licence requests report.
+        /// </summary>
+        public static string GetVersion()
+        {
+            var assembly = System.Reflection.Assembly.GetEntryAssembly() ?? typeof(Global).Assembly;
+            return assembly.GetName().Version.ToString();
+        }
+
+        /// <summary>
+        /// The renewal half of PerformAutoRenewLicense, for callers that asked verify_availability
+        /// themselves and put its token in storeDetails (the licence service, the Multi Licensing
+        /// Manager's month-end task). The renewed key replaces the old one in MELDADEX_Subscription,
+        /// or in MLM_Subscription when IsMELDADEXProduct is false, and is added when no row holds the
+        /// old one. No dialog is shown from the service. Returns what happened, for the caller's log.
+        /// </summary>
+        public static string PerformAutoRenewLicenseservice(StoreDetails storeDetails, bool isService)
+        {
+            Token = storeDetails.token;
+            string requestParameters = string.Format("{{\"Licenses\":  {0}}}", ConvertToJson(storeDetails));
+            string jsonResponse = HttpPostRequest(_apiBaseUrl + "/api/v1/stores/auto_license_renewal", requestParameters, isService);
+            if (jsonResponse == null)
+                return "auto renew aborted due to server didnt respond";
+            var response = new JavaScriptSerializer().Deserialize<LicenseResponse>(jsonResponse);
+            if (response == null || response.status != StatusCode.Success)
+                return "auto renew aborted:" + (response == null ? string.Empty : response.message);
+
+            string table = IsMELDADEXProduct ? "MELDADEX_Subscription" : "MLM_Subscription";
+            using (var conn = new SqlConnection(ApplicationSession.Database.ConnectionString))
+            {
+                conn.Open();
+                var cmd = new SqlCommand("UPDATE " + table + " SET Code = @NewCode, KeyDate = GETDATE(), ExpDate = @ExpDate WHERE Product_ID = @Product_ID AND Code = @OldCode", conn);
+                cmd.Parameters.AddWithValue("@NewCode", response.license_key);
+                cmd.Parameters.AddWithValue("@ExpDate", (object)response.expiry_date ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@Product_ID", ApplicationSession.ProductNumber);
+                cmd.Parameters.AddWithValue("@OldCode", storeDetails.license_key);
+                if (cmd.ExecuteNonQuery() == 0)
+                {
+                    cmd.CommandText = "INSERT INTO " + table + " (Product_ID, Code, Name, Version, KeyDate, ExpDate) VALUES (@Product_ID, @NewCode, @Name, 1, GETDATE(), @ExpDate)";
+                    cmd.Parameters.AddWithValue("@Name", ApplicationSession.ProductName);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            KeyDB.ClearCache();
+            return "process of auto renew license compelted";
+        }
+
+        /// <summary>
+        /// The licence service's store-reset check: each licence key the database holds is sent
+        /// again to the licence server with the store's account and store keys (as the store's
+        /// registration sends them), and the key the server answers with replaces it, so that a
+        /// store the server has reset gets its keys anew. False when there is no session or no key,
+        /// or when the server gives no key back; nothing is changed then.
+        /// </summary>
+        public static bool CheckAndResetLicneseDB()
+        {
+            if (ApplicationSession == null)
+                return false;
+            bool reset = false;
+            using (var conn = new SqlConnection(ApplicationSession.Database.ConnectionString))
+            {
+                conn.Open();
+                var keys = new List<KeyValuePair<string, string>>();
+                foreach (var source in new[] { "RR_AppKey|ID", "MELDADEX_Subscription|Product_ID", "MLM_AppKey|ID", "MLM_Subscription|Product_ID" })
+                {
+                    string[] tableAndId = source.Split('|');
+                    if (!ApplicationSession.Database.CheckSingleTable(conn, tableAndId[0]))
+                        continue;
+                    using (var reader = new SqlCommand("SELECT Code FROM " + tableAndId[0] + " WHERE " + tableAndId[1] + " > 0", conn).ExecuteReader())
+                        while (reader.Read())
+                            if (!reader.IsDBNull(0))
+                                keys.Add(new KeyValuePair<string, string>(tableAndId[0], reader.GetString(0)));
+                }
+                if (keys.Count == 0)
+                    return false;
+
+                var store = BuildRequest.StoreDetails();
+                store.account_key = MELDADEX.ProdLicense.Rules.GenerateKey.DatabaseKey(conn) ?? MELDADEX.ProdLicense.Rules.GenerateKey.DatabaseMLMKey(conn);
+                store.store_key = MELDADEX.ProdLicense.Rules.GenerateKey.StoreKey(conn);
+                foreach (var key in keys)
+                {
+                    store.token = key.Value;
+                    store.license_key = key.Value;
+                    Token = key.Value;
+                    string jsonResponse = HttpPostRequest(_apiBaseUrl + "/api/v1/stores/", string.Format("{{\"store\":  {0}}}", ConvertToJson(store)), true);
+                    if (jsonResponse == null)
+                        return reset;
+                    var response = new JavaScriptSerializer().Deserialize<LicenseResponse>(jsonResponse);
+                    if (response == null || response.status != StatusCode.Success || string.IsNullOrEmpty(response.license_key))
+                        continue;
+                    var cmd = new SqlCommand("UPDATE " + key.Key + " SET Code = @NewCode, ExpDate = @ExpDate WHERE Code = @OldCode", conn);
+                    cmd.Parameters.AddWithValue("@NewCode", response.license_key);
+                    cmd.Parameters.AddWithValue("@ExpDate", (object)response.expiry_date ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@OldCode", key.Value);
+                    reset |= cmd.ExecuteNonQuery() > 0;
+                }
+            }
+            if (reset)
+                KeyDB.ClearCache();
+            return reset;
+        }
+
+        #endregion Licence service
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using MELDADEX.ProdLicense.Rules;
+using MELDADEX.APP.Admin.Core;
+using MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense;
 using System.Net;
 using System.IO;
 using System.Data.SqlClient;
@@ -185,7 +187,7 @@ namespace MELDADEX.MLMWinService
                     responseText = AesCrypto.Decrypt(resultdata.Data, DateTime.Parse(resultdata.Date));
                     result = json.Deserialize<DeactivateReturn>(responseText);
                 }
-                if (result.status == StatusCode.SUCCESS)
+                if (result.status == StatusCode.Success)
                     pingable = true;
                 else
                 {

@@ -1,4 +1,5 @@
 using MELDADEX.ProdLicense.Rules;
+using MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense;
 using System;
 using System.IO;
 using System.Timers;
@@ -333,45 +334,4 @@ namespace MELDADEX.MLMWinService
             }
         }
     }
-
-    #region Comman Config file methods
-    interface IConfigSection
-    {
-        void Decode(string text);
-        String Encode();
-    }
-
-    /// <summary>
-    /// Connect/Configure Params
-    /// </summary>
-    [FlagsAttribute]
-    public enum rrConnectConfigureParam
-    {
-        Configure = 0,
-        Connect = 1
-    }
-    /// <summary>
-    /// Windows Auth Param
-    /// </summary>
-    [FlagsAttribute]
-    public enum rrappConfigurationParam
-    {
-        Blank = 0,
-        WindowsAuth = 1
-    }
-    [FlagsAttribute]
-    public enum rrappConfigurationType
-    {
-        Blank = 0,
-        Database = 1,
-        Client = 2,
-        Server = 4,
-        Regsiter = 5,
-        Path = 6,
-        Templates = 7,
-        Offline = 8,
-        Smtp = 9,
-        PrinterSettings = 10
-    }
-    #endregion
 }

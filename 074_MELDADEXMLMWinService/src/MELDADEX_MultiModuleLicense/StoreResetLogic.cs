@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
-using CYVANO.MultiLicensingManager.Models;
-using CYVANO.MultiLicensingManager.ViewModels;
-namespace CYVANO.MultiLicensingManager.Services
+using MELDADEX.Central.Models;
+namespace MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense
 {
     /// <summary>
     /// Maps the "status" and "message" fields of an error reply from the licensing service.

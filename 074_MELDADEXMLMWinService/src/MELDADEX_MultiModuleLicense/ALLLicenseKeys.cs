@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace CYVANO.MultiLicensingManager.Models
+namespace MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense
 {
     internal class LicenseKeyParam
     {
