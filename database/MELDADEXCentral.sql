@@ -994,3 +994,8 @@ CREATE TABLE [dbo].[RR_AppTerminal] (
     [RegisterID] [int] NOT NULL,
     [SubscriptionID] [int] NOT NULL DEFAULT 0
 );
+
+-- The customer's account number, by which the loyalty extension (022) finds a customer's points;
+-- the loyalty tables themselves (RHL_*) are made by the loyalty library's own script
+-- (001_SelneRiaLoyaltyCommon/src/CreateTable.sql), as the central loyalty manager makes them.
+ALTER TABLE Customer ADD AccountNumber nvarchar(20) NULL;
