@@ -1,5 +1,6 @@
+using MELDADEX.APP.Admin.Core;
 using CYVANO.MultiLicensingManager.ViewModels;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 
 namespace CYVANO.MultiLicensingManager.Common

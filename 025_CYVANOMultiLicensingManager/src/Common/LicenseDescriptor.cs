@@ -1,6 +1,6 @@
 using System;
 
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 
 namespace CYVANO.MultiLicensingManager.Common
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System.Data;
 using System.Reflection;
 using CYVANO.MultiLicensingManager.Helper;
@@ -98,7 +98,7 @@ namespace CYVANO.MultiLicensingManager.Common
                    #endregion MultiLicensing Key
                 }
 
-                lmanager.Build(connectionString, product, productId, productNumber, CYVANO.ProdLicense.Rules.KeySpecific.Version, ver);
+                lmanager.Build(connectionString, product, productId, productNumber, MELDADEX.ProdLicense.Rules.KeySpecific.Version, ver);
                 // Assigned after Build and before LicenseValidate. It stays assigned even if
                 // validation later throws.
                 Global.ApplicationSession.Database.ConnectionString = connectionString;
@@ -281,7 +281,7 @@ if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + sTable
                 {
                     // IsMELDADEXProduct decides which key table is created. Both extension-data stores
                     // are written either way, and the keys are read again afterwards.
-                    if (CYVANO.ProdLicense.Rules.Global.IsMELDADEXProduct)
+                    if (MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct)
                     {
                         if (!Global.ApplicationSession.Database.CheckSingleTable(connection, "RR_AppKey"))
                         {
@@ -507,7 +507,7 @@ if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + sTable
 
                 if (databasekey == null)
                 {
-                    if (CYVANO.ProdLicense.Rules.Global.IsMELDADEXProduct)
+                    if (MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct)
                     {
                         if (!Global.ApplicationSession.Database.CheckSingleTable(connection, "RR_AppKey"))
                         {
@@ -562,7 +562,7 @@ if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + sTable
 
                 if (databasekey == null)
                 {
-                    if (CYVANO.ProdLicense.Rules.Global.IsMELDADEXProduct)
+                    if (MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct)
                     {
                         if (!Global.ApplicationSession.Database.CheckSingleTable(connection, "RR_AppKey"))
                         {
@@ -615,7 +615,7 @@ if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + sTable
                 GenerateKey.StoreKey(connection);
                 if (databasekey1 == null)
                 {
-                    if (CYVANO.ProdLicense.Rules.Global.IsMELDADEXProduct)
+                    if (MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct)
                     {
                         if (!Global.ApplicationSession.Database.CheckSingleTable(connection, "RR_AppKey"))
                         {
@@ -698,7 +698,7 @@ if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + sTable
                 GenerateKey.StoreKey(connection);
                 if (databasekey1 == null)
                 {
-                    if (CYVANO.ProdLicense.Rules.Global.IsMELDADEXProduct)
+                    if (MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct)
                     {
                         if (!Global.ApplicationSession.Database.CheckSingleTable(connection, "RR_AppKey"))
                         {

@@ -6,7 +6,7 @@ using Infragistics.Win.UltraWinGrid;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
 using Helper = CYVANO.MultiLicensingManager.Helper;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using CYVANO.MultiLicensingManager.Extensions;
 using CYVANO.MultiLicensingManager.ViewModels;
 

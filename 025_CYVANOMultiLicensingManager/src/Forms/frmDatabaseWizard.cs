@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Text;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using CYVANO.MultiLicensingManager.Properties;

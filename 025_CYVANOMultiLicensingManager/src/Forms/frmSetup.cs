@@ -1,3 +1,5 @@
+using MELDADEX.APP.Admin.Core;
+using MELDADEX.APP.DB;
 using System;
 using System.Windows.Forms;
 using System.Data.SqlClient;

@@ -1,6 +1,6 @@
 using CYVANO.MultiLicensingManager.Forms;
 using CYVANO.MultiLicensingManager.Properties;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.ComponentModel;
 using System.Data.SqlClient;
@@ -50,7 +50,7 @@ namespace CYVANO.MultiLicensingManager.Forms
         }
         private void LoadStoreDetails()
         {
-            using (SqlConnection cnn = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+            using (SqlConnection cnn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
             {
                 cnn.Open();
                 // The lookup is told to use the alternative source only when neither RR_AppKey nor
@@ -211,7 +211,7 @@ namespace CYVANO.MultiLicensingManager.Forms
             this.IsValidate = true;
 
             this.Cursor = Cursors.WaitCursor;
-            using (SqlConnection cnn = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+            using (SqlConnection cnn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
             {
                 cnn.Open();
                 try
@@ -337,7 +337,7 @@ namespace CYVANO.MultiLicensingManager.Forms
 
             this.Cursor = Cursors.WaitCursor;
             isNewDatabase = false;
-            using (SqlConnection cnn = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+            using (SqlConnection cnn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
             {
                 cnn.Open();
                 string[] all = new string[] { };

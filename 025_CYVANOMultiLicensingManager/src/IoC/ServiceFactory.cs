@@ -4,8 +4,8 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Unity.Configuration;
+using Unity;
+using Unity.Lifetime;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Legacy;
 using CYVANO.MultiLicensingManager.Services;
@@ -144,11 +144,15 @@ namespace CYVANO.MultiLicensingManager.IoC
         {
             // Applies only the unnamed container and the meldadex-container-default container from the
             // "unity" section. A missing section still marks configuration as done.
-            var configurationSection = ConfigurationManager.GetSection("unity") as UnityConfigurationSection;
+#if UNITY_CONFIGURATION
+            // The <unity> section needs Unity.Configuration, which no registry serves for Unity 5; built
+            // without it (UNITY_CONFIGURATION unset), the section is not read.
+            var configurationSection = ConfigurationManager.GetSection("unity") as Microsoft.Practices.Unity.Configuration.UnityConfigurationSection;
             if (configurationSection != null)
-                foreach (ContainerElement containerElement in configurationSection.Containers)
+                foreach (var containerElement in configurationSection.Containers)
                     if (string.IsNullOrEmpty(containerElement.Name) || containerElement.Name == "meldadex-container-default")
                         configurationSection.Configure(container, containerElement.Name);
+#endif
 
             _isConfigured = true;
         }

@@ -1,3 +1,5 @@
+using MELDADEX.APP.Admin.Core;
+using MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -6,7 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System.Web.Script.Serialization;
 using System.Security.Permissions;
 using System.Data;

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -5,7 +5,7 @@ using CYVANO.MultiLicensingManager.Models.License;
 using CYVANO.MultiLicensingManager.ViewModels;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.License;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 
 namespace CYVANO.MultiLicensingManager.Services

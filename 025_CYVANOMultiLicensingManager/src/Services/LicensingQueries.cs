@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using Dapper;
 using Newtonsoft.Json;
 using CYVANO.MultiLicensingManager.Interfaces;
@@ -6,7 +7,7 @@ using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.License;
 using CYVANO.MultiLicensingManager.Models.Security;
 using CYVANO.MultiLicensingManager.ViewModels;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -12,7 +12,7 @@ using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;
 using CYVANO.MultiLicensingManager.Models.Item;
 using CYVANO.MultiLicensingManager.Services.Extensions;
 using Newtonsoft.Json;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System.IO;
 using System.Net;
 using System.Text;

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Manager.ViewModels.Config;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using CYVANO.MultiLicensingManager.Config;

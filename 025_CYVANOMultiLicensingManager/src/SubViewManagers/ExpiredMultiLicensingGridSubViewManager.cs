@@ -1,3 +1,5 @@
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -17,7 +19,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinGrid.DocumentExport;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using CYVANO.MultiLicensingManager.Properties;
 using Infragistics.Win.UltraWinToolbars;
 namespace CYVANO.MultiLicensingManager.SubViewManagers
@@ -77,7 +79,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
             buttonToolResetStore.SharedPropsInternal.Caption = "Reset Store";
             // The caption and image show the action the Diagnostics button will run next, so both
             // follow IsDiagnosticsPerform. The Diagnostics case swaps both when the flag changes.
-            if (!CYVANO.ProdLicense.Rules.Global.IsDiagnosticsPerform)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
                 buttonToolDiagnostics.SharedPropsInternal.Caption = "Diagnostics";
             else
                 buttonToolDiagnostics.SharedPropsInternal.Caption = "Restore License";
@@ -95,7 +97,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
 
             buttonToolLoadList.SharedPropsInternal.AppearancesSmall.Appearance.Image = Resource1.Help_1_481;
 
-            if (!CYVANO.ProdLicense.Rules.Global.IsDiagnosticsPerform)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
                 buttonToolDiagnostics.SharedPropsInternal.AppearancesSmall.Appearance.Image = Resource1.Diagnostics3_48;
             else
                 buttonToolDiagnostics.SharedPropsInternal.AppearancesSmall.Appearance.Image = Resource1.Diagnostics1_48;
@@ -127,7 +129,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
             buttonToolDiagnostics.SharedProps.Visible = false;
             // Only distributor and reseller logins keep Diagnostics and Database Wizard enabled.
             // Every other login gets them disabled.
-            if (!CYVANO.ProdLicense.Rules.Global.IsDistributorLogin && !CYVANO.ProdLicense.Rules.Global.IsResellerLogin)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsDistributorLogin && !MELDADEX.ProdLicense.Rules.Global.IsResellerLogin)
             {
                 buttonToolDiagnostics.SharedProps.Enabled = false;
                 buttonToolDatabaseWizard.SharedProps.Enabled = false;
@@ -147,7 +149,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
         private void GridForm_Activated(object sender, EventArgs e)
         {
             
-            if (!CYVANO.ProdLicense.Rules.Global.IsDiagnosticsPerform)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
                 toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.Caption = "Diagnostics";
             else
                 toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.Caption = "Restore License";
@@ -356,12 +358,12 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                         MessageBox.Show(" You can not use this function when diagnostics has ran on this database.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
-                    using (SqlConnection conn = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                    using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                     {
                         conn.Open();
                         // A null or empty product key means the store is unregistered, and the
                         // change is refused.
-                        if (string.IsNullOrEmpty(CYVANO.ProdLicense.Rules.Global.GetProductKey(conn)))
+                        if (string.IsNullOrEmpty(MELDADEX.ProdLicense.Rules.Global.GetProductKey(conn)))
                         {
                             MessageBox.Show("The store has not registered,This option is for registered store only.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return;
@@ -398,7 +400,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                         // other text counts as an invalid code.
                         if (response.Replace("\"", "") == "Code validated successfully")
                         {
-                            using (SqlConnection connection = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                            using (SqlConnection connection = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                             {
                                 // A ValidationException thrown here or by the store details form
                                 // is caught below and shown as a message, and the store details
@@ -431,7 +433,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                         // licences, deleting the licence data first and then restoring it.
                         if (Global.IsDiagnosticsPerform)
                         {
-                            using (SqlConnection conn = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                            using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                             {
                                 conn.Open();
                                 Global.DeleteLicensesData(conn);
@@ -440,7 +442,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                     // The flag, caption and image go back to the Diagnostics state
                                     // only when RestoreLicense returns true. On failure they keep
                                     // the Restore License state.
-                                    CYVANO.ProdLicense.Rules.Global.IsDiagnosticsPerform = false;
+                                    MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform = false;
                                     toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.Caption = "Diagnostics";
                                     toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.AppearancesSmall.Appearance.Image = Resource1.Diagnostics3_48;
                                     MessageBox.Show("The license has been restored sucessfully.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -456,7 +458,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                         }
                         if (!Global.IsDiagnosticsPerform)
                         {
-                            using (SqlConnection conn = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                            using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                             {
                                 conn.Open();
                                 SqlConnectionStringBuilder connbuilder = new SqlConnectionStringBuilder(conn.ConnectionString);
@@ -481,7 +483,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                             {
                                 // After a successful run the button turns into Restore License,
                                 // and Change Store Details refuses to run until the restore.
-                                CYVANO.ProdLicense.Rules.Global.IsDiagnosticsPerform = true;
+                                MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform = true;
                                 toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.Caption = "Restore License";
                                 toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.AppearancesSmall.Appearance.Image = Resource1.Diagnostics1_48;
                                 MessageBox.Show("The diagnostics has been run sucessfully.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -511,7 +513,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                     DialogResult result1 = MessageBox.Show("Once reset, the previous license will no longer be valid.Do you want to reset store?", Resource1.LBL_StockTake, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (result1 == System.Windows.Forms.DialogResult.Yes)
                     {
-                        using (SqlConnection conn = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                        using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                         {
                             // The connection stays open across the code dialogs because
                             // GenerateKey reads the store and database keys through it afterwards.
@@ -521,7 +523,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                             if (Name == null)
                                 return;
                             MessageBox.Show(Name, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                            CYVANO.ProdLicense.Rules.FrmEnterStoreResetOTP frmResetOTP = new FrmEnterStoreResetOTP();
+                            MELDADEX.ProdLicense.Rules.FrmEnterStoreResetOTP frmResetOTP = new FrmEnterStoreResetOTP();
                             // The dialog result is ignored. Only an empty code stops the reset.
                             frmResetOTP.ShowDialog();
                             if (string.IsNullOrEmpty(frmResetOTP.OTP))
@@ -537,13 +539,13 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                 // Details.
                                 if (resetResponse.Replace("\"", "") == "Code validated successfully")
                                 {
-                                    CYVANO.ProdLicense.Rules.Stores webDevstore = new Stores();
+                                    MELDADEX.ProdLicense.Rules.Stores webDevstore = new Stores();
                                     string storeKey = string.Empty;
                                     // The reset request carries only the generated store and
                                     // account keys plus timestamps. Every other field is an empty
                                     // string. DateTime.Now.ToString() formats the timestamps in
                                     // the current culture.
-                                    CYVANO.ProdLicense.Rules.Stores store = new CYVANO.ProdLicense.Rules.Stores()
+                                    MELDADEX.ProdLicense.Rules.Stores store = new MELDADEX.ProdLicense.Rules.Stores()
                                     {
                                         store_id = string.Empty,
                                         store_name = string.Empty,
@@ -566,20 +568,20 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                     // including an error message, is only shown to the user.
                                     if (result == "Store licenses reset successfully.")
                                     {
-                                        if (CYVANO.ProdLicense.Rules.Global.IsResellerLogin)
+                                        if (MELDADEX.ProdLicense.Rules.Global.IsResellerLogin)
                                         {
                                             // The parts are joined with no separators. Reseller
                                             // number 42 and store key ABC give "Store licenses
                                             // reset.Reseller Number:42StoreKeyABC".
-                                            CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.ResettedStore, Storetype.MultiLicensing, string.Empty, "Store licenses reset.Reseller Number:" + CYVANO.ProdLicense.Rules.Global.ResellerNo + "StoreKey" + storeKey, false);
+                                            MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.ResettedStore, Storetype.MultiLicensing, string.Empty, "Store licenses reset.Reseller Number:" + MELDADEX.ProdLicense.Rules.Global.ResellerNo + "StoreKey" + storeKey, false);
                                         }
-                                        else if (CYVANO.ProdLicense.Rules.Global.IsDistributorLogin)
+                                        else if (MELDADEX.ProdLicense.Rules.Global.IsDistributorLogin)
                                         {
-                                            CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.ResettedStore, Storetype.MultiLicensing, string.Empty, "Store licenses reset.Distributor Number :" + CYVANO.ProdLicense.Rules.Global.DistributorNo + "StoreKey" + storeKey, false);
+                                            MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.ResettedStore, Storetype.MultiLicensing, string.Empty, "Store licenses reset.Distributor Number :" + MELDADEX.ProdLicense.Rules.Global.DistributorNo + "StoreKey" + storeKey, false);
                                         }
                                         else
                                         {
-                                            CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.ResettedStore, Storetype.MultiLicensing, string.Empty, "Store licenses reset.Customer Number :" + CYVANO.ProdLicense.Rules.Global.CustomerNo + "StoreKey" + storeKey, false);
+                                            MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.ResettedStore, Storetype.MultiLicensing, string.Empty, "Store licenses reset.Customer Number :" + MELDADEX.ProdLicense.Rules.Global.CustomerNo + "StoreKey" + storeKey, false);
                                         }
                                         MessageBox.Show(result + " Please restart the application to take effect.", "Multi License Module", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                         // After a successful reset the application shuts down. The
@@ -607,10 +609,10 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                 // registration check.
                 case "Memorize":
                 case "DatabaseWizard":
-                    using (SqlConnection conn = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                    using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                     {
                         conn.Open();
-                        if (string.IsNullOrEmpty(CYVANO.ProdLicense.Rules.Global.GetProductKey(conn)))
+                        if (string.IsNullOrEmpty(MELDADEX.ProdLicense.Rules.Global.GetProductKey(conn)))
                         {
                             MessageBox.Show("The store has not registered,This option is for registered store only.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return;

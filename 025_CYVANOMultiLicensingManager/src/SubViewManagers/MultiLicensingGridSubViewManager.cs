@@ -1,3 +1,5 @@
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,7 +28,7 @@ using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Shared;
 using CYVANO.MultiLicensingManager.UiControllers;
 using CYVANO.MultiLicensingManager.ViewModels;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using MELDADEX.APP.DB;
 using MELDADEX.APP.Forms;
 using Resource1 = CYVANO.MultiLicensingManager.Properties.Resource1;

@@ -1,3 +1,5 @@
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using Newtonsoft.Json;
 using CYVANO.MultiLicensingManager.Common;
 using CYVANO.MultiLicensingManager.Interfaces;
@@ -6,7 +8,7 @@ using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.Item;
 using CYVANO.MultiLicensingManager.Services.Extensions;
 using CYVANO.MultiLicensingManager.ViewModels;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 using System.Data;

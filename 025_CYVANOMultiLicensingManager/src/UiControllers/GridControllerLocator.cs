@@ -1,5 +1,6 @@
 #region
 
+using MELDADEX.Central.Manager.ViewModels;
 using System;
 using System.Collections.Generic;
 using CYVANO.MultiLicensingManager.Enums;

@@ -12,7 +12,7 @@ using CYVANO.MultiLicensingManager.Helper;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.License;
 using CYVANO.MultiLicensingManager.Models.License;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using CYVANO.MultiLicensingManager.ViewModels;
 using System.Windows.Forms;
 
@@ -178,7 +178,7 @@ namespace CYVANO.MultiLicensingManager.UiControllers
                             ID = prod.Key,
                             Name = prod.Value.Item2,
                             ProdCode = prod.Value.Item1,
-                            LicenseMode = CYVANO.ProdLicense.Rules.EnumLicenseMode.InActiveState,
+                            LicenseMode = MELDADEX.ProdLicense.Rules.EnumLicenseMode.InActiveState,
                             ExpDate = null,
                             Version = null,
                             ExtData = 0,

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.License;
 using CYVANO.MultiLicensingManager.Models;

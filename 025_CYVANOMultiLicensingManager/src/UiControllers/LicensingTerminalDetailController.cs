@@ -1,10 +1,11 @@
+using MELDADEX.Central.Models;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.License;
 using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.License;
 using CYVANO.MultiLicensingManager.Models.Security;
 using CYVANO.MultiLicensingManager.ViewModels;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,7 +14,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using static CYVANO.ProdLicense.Rules.Global;
+using static MELDADEX.ProdLicense.Rules.Global;
 
 namespace CYVANO.MultiLicensingManager.UiControllers
 {
@@ -405,7 +406,7 @@ namespace CYVANO.MultiLicensingManager.UiControllers
 
 
             // Runs synchronously. Task.FromResult only wraps the result.
-            return await Task.FromResult(CYVANO.ProdLicense.Rules.Global.OpenRegisterLicense(numberOfSeats, 0, ""));
+            return await Task.FromResult(MELDADEX.ProdLicense.Rules.Global.OpenRegisterLicense(numberOfSeats, 0, ""));
         }
         /// <summary>
         /// Only requests cancellation and does not wait. The loop ends at its next check.

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.License;
 using CYVANO.MultiLicensingManager.Models;
@@ -7,7 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SqlClient;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -172,7 +173,7 @@ namespace CYVANO.MultiLicensingManager.UiControllers
                 product.Code, product.Name, keySpecific, majorVersion);
 
 
-            return await Task.FromResult(CYVANO.ProdLicense.Rules.Global.OpenRegisterLicense(numberOfSeats, 0, ""));
+            return await Task.FromResult(MELDADEX.ProdLicense.Rules.Global.OpenRegisterLicense(numberOfSeats, 0, ""));
         }
         /// <summary>
         /// Requests cancellation without waiting. The loop stops within about one polling interval.

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Manager.ViewModels.Config;
 using System;
 using System.Threading.Tasks;
 

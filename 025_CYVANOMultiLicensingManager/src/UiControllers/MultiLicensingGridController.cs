@@ -1,5 +1,7 @@
 #region
 
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using CYVANO.MultiLicensingManager;
 using CYVANO.MultiLicensingManager.Common;
 using CYVANO.MultiLicensingManager.Extensions;
@@ -9,7 +11,7 @@ using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.Item;
 using CYVANO.MultiLicensingManager.Services.Extensions;
 using CYVANO.MultiLicensingManager.ViewModels;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,3 +1,4 @@
+using MELDADEX.APP.Forms.Helper;
 using Infragistics.Win.UltraWinToolbars;
 
 namespace CYVANO.MultiLicensingManager.ViewManagers

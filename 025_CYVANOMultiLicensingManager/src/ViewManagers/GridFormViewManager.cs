@@ -1,3 +1,4 @@
+using MELDADEX.Central.Manager.ViewModels;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;

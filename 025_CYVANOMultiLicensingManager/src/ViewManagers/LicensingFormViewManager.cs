@@ -11,7 +11,7 @@ using CYVANO.MultiLicensingManager.Repository;
 using CYVANO.MultiLicensingManager.Shared;
 using CYVANO.MultiLicensingManager.ViewModels;
 using CYVANO.MultiLicensingManager.WinBase;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

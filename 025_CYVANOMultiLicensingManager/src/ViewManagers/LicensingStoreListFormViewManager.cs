@@ -3,7 +3,7 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
-using Microsoft.Practices.Unity;
+using Unity;
 using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.License;
 using CYVANO.MultiLicensingManager.Properties;
@@ -11,7 +11,7 @@ using CYVANO.MultiLicensingManager.Shared;
 using CYVANO.MultiLicensingManager.UiControllers;
 using CYVANO.MultiLicensingManager.ViewModels;
 using CYVANO.MultiLicensingManager.WinBase;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
@@ -510,8 +510,8 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                     try
                     {
                         SelectedStore Stores = new SelectedStore();
-                        Stores.Stores = new List<CYVANO.ProdLicense.Rules.Stores>();
-                        CYVANO.ProdLicense.Rules.Stores SelectedStores = new CYVANO.ProdLicense.Rules.Stores();
+                        Stores.Stores = new List<MELDADEX.ProdLicense.Rules.Stores>();
+                        MELDADEX.ProdLicense.Rules.Stores SelectedStores = new MELDADEX.ProdLicense.Rules.Stores();
 
                         // With nothing checked the flow stops before the confirmation, so no email
                         // is sent.
@@ -527,7 +527,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
 
                         // A null result stops the flow without a message. Any other text is shown
                         // to the user as it is.
-                        string Email = CYVANO.ProdLicense.Rules.Global.GetOTPResetStoreEmails();
+                        string Email = MELDADEX.ProdLicense.Rules.Global.GetOTPResetStoreEmails();
                         if (Email == null)
                             return;
 
@@ -539,7 +539,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                         // before any verification call.
                         if (string.IsNullOrEmpty(otp.OTP))
                             return;
-                        var success = CYVANO.ProdLicense.Rules.Global.VerifyOTP(otp.OTP);
+                        var success = MELDADEX.ProdLicense.Rules.Global.VerifyOTP(otp.OTP);
                         
                         // A null verification result stops the flow without a message.
                         if (success == null)
@@ -553,7 +553,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                             {
                                 // This starts as an empty Stores and is replaced below by a copy
                                 // of the checked row.
-                                CYVANO.ProdLicense.Rules.Stores Store = SelectedStores;
+                                MELDADEX.ProdLicense.Rules.Stores Store = SelectedStores;
                                 // The selection is checked again here because the user could
                                 // change it while the dialogs above were open.
                                 if (DataSource.Where(x => x.Selected == 1).Count() > 0)
@@ -572,7 +572,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                                             // grid's Stores into the Stores type that the reset
                                             // request takes. A new field has to be added here to
                                             // be sent.
-                                            Store = new CYVANO.ProdLicense.Rules.Stores();
+                                            Store = new MELDADEX.ProdLicense.Rules.Stores();
                                             Store.store_id = store.store_id;
                                             Store.store_name = store.store_name;
                                             Store.store_phone = store.store_phone;
@@ -591,7 +591,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                                     }
 
 
-                                    var unblockedStore = CYVANO.ProdLicense.Rules.Global.RequestResetStore(Store);
+                                    var unblockedStore = MELDADEX.ProdLicense.Rules.Global.RequestResetStore(Store);
 
                                     // Only this exact reply counts as success and leads to the
                                     // activity report and the exit. Any other text from

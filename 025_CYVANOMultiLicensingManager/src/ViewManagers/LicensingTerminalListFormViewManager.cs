@@ -1,3 +1,4 @@
+using MELDADEX.ProdLicense.Rules;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;

@@ -1,3 +1,5 @@
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.ViewModels.Config;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -35,11 +37,11 @@ using CYVANO.MultiLicensingManager.Properties;
 using CYVANO.MultiLicensingManager.UiControllers;
 using CYVANO.MultiLicensingManager.ViewModels;
 using CYVANO.MultiLicensingManager.WinBase;
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using Infragistics.Win.UltraWinTree;
 using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;
 using CYVANO.MultiLicensingManager.Models.License;
-using Global = CYVANO.ProdLicense.Rules.Global;
+using Global = MELDADEX.ProdLicense.Rules.Global;
 using CYVANO.MultiLicensingManager.Models.Item;
 using Infragistics.Shared;
 using ColumnStyle = System.Windows.Forms.ColumnStyle;
@@ -48,7 +50,7 @@ using Newtonsoft.Json.Linq;
 using System.Text;
 using System.Web.Script.Serialization;
 using CYVANO.MultiLicensingManager.ViewManagers.XMLReports.KL.Item;
-using CYVANO.ProdLicense.Rules.Item;
+using MELDADEX.ProdLicense.Rules.Item;
 using System.Configuration.Install;
 
 namespace CYVANO.MultiLicensingManager.ViewManagers
@@ -189,7 +191,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             _ultraSB.Panels["DT"].Text = string.Format("");
             // Cleared before the probe below so a value left from an earlier run cannot skip the
             // license checks.
-            CYVANO.ProdLicense.Rules.Global.IsLicenceNotFound = false;
+            MELDADEX.ProdLicense.Rules.Global.IsLicenceNotFound = false;
             string errMsg = string.Empty;
             // "1": the configuration editor opens, and the application exits so the new settings
             // are read at the next start. "2": the configured database name is empty. "0"
@@ -211,7 +213,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             }
             // No message is shown here. Any notice of the missing connection comes from the check
             // itself.
-            if (!CYVANO.ProdLicense.Rules.Global.IsInternetConnected(""))
+            if (!MELDADEX.ProdLicense.Rules.Global.IsInternetConnected(""))
             {
                 Application.Exit();
                 return;
@@ -221,7 +223,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             // Any one of the four tables counts as a key store. The first one found ends the
             // checks, and all four give the same result.
             bool isAppKeyTablePresent = false;
-            CYVANO.ProdLicense.Rules.Global.IsDiagnosticsPerform = false;
+            MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform = false;
             string AccountKey = "";
             using (SqlConnection mCon = new SqlConnection(_csf.GetConnectionString()))
             {
@@ -231,7 +233,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 // database has License_Backup.
                 if (Global.ApplicationSession.Command.CheckTable(mCon, "License_Backup"))
                 {
-                    CYVANO.ProdLicense.Rules.Global.IsDiagnosticsPerform = true;
+                    MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform = true;
                 }
                 if (Global.ApplicationSession.Command.CheckTable(mCon, "RR_AppKey"))
                 {
@@ -263,9 +265,9 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 // store-details dialog is shown after login instead.
                 if (!isAppKeyTablePresent || string.IsNullOrEmpty(AccountKey))
                 {
-                    CYVANO.ProdLicense.Rules.Global.IsLicenceNotFound = true;
+                    MELDADEX.ProdLicense.Rules.Global.IsLicenceNotFound = true;
                 }
-                if (!CYVANO.ProdLicense.Rules.Global.IsLicenceNotFound)
+                if (!MELDADEX.ProdLicense.Rules.Global.IsLicenceNotFound)
                 {
                     // Order matters. Stored keys are cleaned first, then checked (which may offer
                     // a reset), then the month-end renewal runs, and expired terminals are
@@ -279,7 +281,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
 
                 // The login is always asked for, with or without a license. It receives the open
                 // connection, so it runs inside this using block. Cancel closes the application.
-                using (CYVANO.MultiLicensingManager.Forms.FrmLoginUsingOTP frmotp = new FrmLoginUsingOTP(CYVANO.ProdLicense.Rules.Global.CustomerNo, "", _MultiLicenseQueries, mCon))
+                using (CYVANO.MultiLicensingManager.Forms.FrmLoginUsingOTP frmotp = new FrmLoginUsingOTP(MELDADEX.ProdLicense.Rules.Global.CustomerNo, "", _MultiLicenseQueries, mCon))
                 {
                     if (frmotp.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
                     {
@@ -293,7 +295,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                     _form.Text = "Multi License Module" + "-" + Global.CustomerNo.ToString() + "-" + Global.CustomerName;
                 }
 
-                if (CYVANO.ProdLicense.Rules.Global.IsLicenceNotFound)
+                if (MELDADEX.ProdLicense.Rules.Global.IsLicenceNotFound)
                 {
                     frmStoreDetails frmsd = new frmStoreDetails(true);
                     _dialogResult = frmsd.ShowDialog();
@@ -348,7 +350,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
         /// </summary>
         public async Task<bool> CheckAllTokens()
         {
-            if (!CYVANO.ProdLicense.Rules.Global.IsInternetConnected(""))
+            if (!MELDADEX.ProdLicense.Rules.Global.IsInternetConnected(""))
             {
 
                 return false;
@@ -362,18 +364,18 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             {
                 if (!string.IsNullOrEmpty(RR_AppKeysList.FirstOrDefault().Code))
                 {
-                    _MultiLicenseModel = await _MultiLicenseQueries.GetMultiicenseLicenseAsync(RR_AppKeysList.FirstOrDefault().Code, CYVANO.ProdLicense.Rules.Global.CustomerNo, CYVANO.ProdLicense.Rules.Global.DistributorNo);
+                    _MultiLicenseModel = await _MultiLicenseQueries.GetMultiicenseLicenseAsync(RR_AppKeysList.FirstOrDefault().Code, MELDADEX.ProdLicense.Rules.Global.CustomerNo, MELDADEX.ProdLicense.Rules.Global.DistributorNo);
                 }
                 else if (Global.IsLicenceNotFound)
                 {
-                    _MultiLicenseModel = await _MultiLicenseQueries.GetMultiicenseLicenseBycustomerNoAsync(CYVANO.ProdLicense.Rules.Global.CustomerNo, CYVANO.ProdLicense.Rules.Global.OTP, Global.RegisteredEmail);
+                    _MultiLicenseModel = await _MultiLicenseQueries.GetMultiicenseLicenseBycustomerNoAsync(MELDADEX.ProdLicense.Rules.Global.CustomerNo, MELDADEX.ProdLicense.Rules.Global.OTP, Global.RegisteredEmail);
                 }
             }
             else
             {
                 if (Global.IsLicenceNotFound || (!string.IsNullOrEmpty(Global.CustomerNo) && !string.IsNullOrEmpty(Global.OTP)))
                 {
-                    _MultiLicenseModel = await _MultiLicenseQueries.GetMultiicenseLicenseBycustomerNoAsync(CYVANO.ProdLicense.Rules.Global.CustomerNo, CYVANO.ProdLicense.Rules.Global.OTP, CYVANO.ProdLicense.Rules.Global.RegisteredEmail);
+                    _MultiLicenseModel = await _MultiLicenseQueries.GetMultiicenseLicenseBycustomerNoAsync(MELDADEX.ProdLicense.Rules.Global.CustomerNo, MELDADEX.ProdLicense.Rules.Global.OTP, MELDADEX.ProdLicense.Rules.Global.RegisteredEmail);
                 }
 
             }
@@ -519,7 +521,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
         }
         private static void AutoMigrateTerminalLinking(string ConnectionString)
         {
-            CYVANO.ProdLicense.Rules.Global.AutoMigration(ConnectionString, 0, 0);
+            MELDADEX.ProdLicense.Rules.Global.AutoMigration(ConnectionString, 0, 0);
         }
         private string GetStoreDetails()
         {
@@ -1764,8 +1766,8 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
         {
             try
             {
-                CYVANO.ProdLicense.Rules.LoginDetails objauth = new LoginDetails();
-                objauth = (CYVANO.ProdLicense.Rules.LoginDetails)CYVANO.MultiLicensingManager.Common.ObjectEncoder.TryParse(System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "data.xml")), typeof(CYVANO.ProdLicense.Rules.LoginDetails), null);
+                MELDADEX.ProdLicense.Rules.LoginDetails objauth = new LoginDetails();
+                objauth = (MELDADEX.ProdLicense.Rules.LoginDetails)CYVANO.MultiLicensingManager.Common.ObjectEncoder.TryParse(System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "data.xml")), typeof(MELDADEX.ProdLicense.Rules.LoginDetails), null);
                 Global.CustomerNo = objauth.CustomerNo;
                 Global.CustomerName = objauth.CustomerName;
                 Global.OTP = objauth.OTP;
@@ -1773,8 +1775,8 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 {
 
                     string strSession = _MultiLicenseQueries.SessionValidate(Global.CustomerNo);
-                    Commanresponse Resp = JsonConvert.DeserializeObject<CYVANO.ProdLicense.Rules.Commanresponse>(strSession);
-                    strSession = CYVANO.ProdLicense.Rules.AesCrypto.Decrypt(Resp.Data, DateTime.Parse(Resp.Date));
+                    Commanresponse Resp = JsonConvert.DeserializeObject<MELDADEX.ProdLicense.Rules.Commanresponse>(strSession);
+                    strSession = MELDADEX.ProdLicense.Rules.AesCrypto.Decrypt(Resp.Data, DateTime.Parse(Resp.Date));
                     strSession = Regex.Replace(strSession, "\a", "");
                     if (strSession != null)
                     {
@@ -2109,7 +2111,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                             ExpDate = null,
                             Version = null,
                             ExtData = 0,
-                            LicProductType = CYVANO.ProdLicense.Rules.EnumLicenseType.None,
+                            LicProductType = MELDADEX.ProdLicense.Rules.EnumLicenseType.None,
                             FailReason = 0,
                             Code = null
                         });
@@ -2155,11 +2157,11 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 // returned license.
                 if (string.IsNullOrEmpty(dbkey))
                 {
-                    CYVANO.ProdLicense.Rules.docDataKey.InitAppKeyDatabase();
+                    MELDADEX.ProdLicense.Rules.docDataKey.InitAppKeyDatabase();
                     dbkey = GenerateKey.DatabaseKey(mCon);
                     Isdatabasekeyblank = true;
                 }
-                if (CYVANO.ProdLicense.Rules.Global.LicenseType == EnumLicenseType.Subscription)
+                if (MELDADEX.ProdLicense.Rules.Global.LicenseType == EnumLicenseType.Subscription)
                 {
                     bool isMLMSubExist = true;
                     try
@@ -2176,7 +2178,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                     }
                     if (!isMLMSubExist)
                     {
-                        CYVANO.ProdLicense.Rules.docDataKey.InitMLMSubScriptionDatabase();
+                        MELDADEX.ProdLicense.Rules.docDataKey.InitMLMSubScriptionDatabase();
                     }
                 }
 
@@ -2207,31 +2209,31 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                     // hidden.
                     if (respAll != null)
                     {
-                        if (!CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.CheckSingleTable(mCon, "RR_AppKey")) //to check if RR_AppKey is present in database or not.
+                        if (!MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.CheckSingleTable(mCon, "RR_AppKey")) //to check if RR_AppKey is present in database or not.
                         {
                             #region Command
-                            CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.CreateRR_AppKey(mCon);
+                            MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.CreateRR_AppKey(mCon);
                             #endregion
                         }
 
-                        if (!CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.CheckSingleTable(mCon, "MLM_AppKey")) //to check if MLM_AppKey is present in database or not.
+                        if (!MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.CheckSingleTable(mCon, "MLM_AppKey")) //to check if MLM_AppKey is present in database or not.
                         {
                             #region Command
-                            CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.CreateMLM_AppKey(mCon);
+                            MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.CreateMLM_AppKey(mCon);
                             #endregion
                         }
 
-                        if (!CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.CheckSingleTable(mCon, "MLM_AppTerminal")) //to check if MLM_AppTerminal is present in MLM DB or not.
+                        if (!MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.CheckSingleTable(mCon, "MLM_AppTerminal")) //to check if MLM_AppTerminal is present in MLM DB or not.
                         {
                             #region Command
-                            CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.CreateMLM_AppTerminal(mCon);
+                            MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.CreateMLM_AppTerminal(mCon);
                             #endregion
                         }
 
-                        if (!CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.CheckSingleTable(mCon, "RR_AppTerminal")) //to check if RR_AppTerminal is present in Central DB or not.
+                        if (!MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.CheckSingleTable(mCon, "RR_AppTerminal")) //to check if RR_AppTerminal is present in Central DB or not.
                         {
                             #region Command
-                            CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.CreateRR_AppTerminal(mCon);
+                            MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.CreateRR_AppTerminal(mCon);
                             #endregion
                         }
 
@@ -2241,27 +2243,27 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                             // name an EnumLicenseType member exactly, or Enum.Parse throws and the
                             // general catch below shows the message.
                             if (Convert.ToString(objlicense.license_type) == "Perpetual-NFR")
-                                CYVANO.ProdLicense.Rules.Global.LicenseType = EnumLicenseType.Perpetual;
+                                MELDADEX.ProdLicense.Rules.Global.LicenseType = EnumLicenseType.Perpetual;
                             else if (Convert.ToString(objlicense.license_type) == "Subscription-NFR")
-                                CYVANO.ProdLicense.Rules.Global.LicenseType = EnumLicenseType.Subscription;
+                                MELDADEX.ProdLicense.Rules.Global.LicenseType = EnumLicenseType.Subscription;
                             else
-                                CYVANO.ProdLicense.Rules.Global.LicenseType = (EnumLicenseType)Enum.Parse(typeof(EnumLicenseType), objlicense.license_type);
+                                MELDADEX.ProdLicense.Rules.Global.LicenseType = (EnumLicenseType)Enum.Parse(typeof(EnumLicenseType), objlicense.license_type);
 
                             if (Convert.ToString(objlicense.product_type) == "MELDADEX")
-                                CYVANO.ProdLicense.Rules.Global.IsMELDADEXProduct = true;
+                                MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct = true;
                             else
-                                CYVANO.ProdLicense.Rules.Global.IsMELDADEXProduct = false;
+                                MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct = false;
 
 
                             bool isMLMSubExist = true;
 
                             if (Isdatabasekeyblank || !dtstore.isExtData)
                             {
-                                CYVANO.ProdLicense.Rules.GenerateKey.StoreExtData(mCon);
+                                MELDADEX.ProdLicense.Rules.GenerateKey.StoreExtData(mCon);
                             }
 
 
-                            if (CYVANO.ProdLicense.Rules.Global.LicenseType == EnumLicenseType.Perpetual)
+                            if (MELDADEX.ProdLicense.Rules.Global.LicenseType == EnumLicenseType.Perpetual)
                             {
                                 if (objlicense.product_type == "MELDADEX")
                                 {
@@ -2269,36 +2271,36 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                                     // row matched, so a new row is inserted instead. Perpetual
                                     // inserts take the expiry date from the whole response, not
                                     // from the individual license.
-                                    if (CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.UpdateProductKeyByDate(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, objlicense.old_license_key) == 0)
+                                    if (MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.UpdateProductKeyByDate(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, objlicense.old_license_key) == 0)
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.InsertProductKey(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), respAll.expiry_date, "NULL");
-                                        CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Insert record in RR_AppKey.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
+                                        MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.InsertProductKey(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), respAll.expiry_date, "NULL");
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Insert record in RR_AppKey.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
                                     }
                                     else
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Update record in RR_AppKey.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Update record in RR_AppKey.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
                                     }
                                 }
                                 else
                                 {
-                                    if (!CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.CheckTable(mCon, "MLM_AppKey")) //to check if MLM_AppKey is present in database or not.
+                                    if (!MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.CheckTable(mCon, "MLM_AppKey")) //to check if MLM_AppKey is present in database or not.
                                     {
-                                        CYVANO.ProdLicense.Rules.docDataKey.InitAppMLMKeyDatabase();
+                                        MELDADEX.ProdLicense.Rules.docDataKey.InitAppMLMKeyDatabase();
                                     }
-                                    CYVANO.ProdLicense.Rules.GenerateKey.StoreMLMExtData(mCon);
-                                    if (CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.UpdateMLMProductKeyByDate(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, objlicense.old_license_key) == 0)
+                                    MELDADEX.ProdLicense.Rules.GenerateKey.StoreMLMExtData(mCon);
+                                    if (MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.UpdateMLMProductKeyByDate(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, objlicense.old_license_key) == 0)
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.InsertMLMProductKey(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), respAll.expiry_date, "NULL");
-                                        CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Insert record in MLM_AppKey.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
+                                        MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.InsertMLMProductKey(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), respAll.expiry_date, "NULL");
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Insert record in MLM_AppKey.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
                                     }
                                     else
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Update record in MLM_AppKey.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Update record in MLM_AppKey.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
                                     }
                                 }
                                 result = true;
                             }
-                            else if (CYVANO.ProdLicense.Rules.Global.LicenseType == EnumLicenseType.Subscription)
+                            else if (MELDADEX.ProdLicense.Rules.Global.LicenseType == EnumLicenseType.Subscription)
                             {
                                 if (objlicense.product_type == "MELDADEX")
                                 {
@@ -2313,17 +2315,17 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                                     }
                                     if (!isMLMSubExist)
                                     {
-                                        CYVANO.ProdLicense.Rules.docDataKey.InitSubScriptionDatabase();
+                                        MELDADEX.ProdLicense.Rules.docDataKey.InitSubScriptionDatabase();
                                     }
                                     // Subscription inserts use the license's own expiry date.
-                                    if (CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.UpdateSubscriptionProductKeyByDate(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, objlicense.old_license_key) == 0)
+                                    if (MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.UpdateSubscriptionProductKeyByDate(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, objlicense.old_license_key) == 0)
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.InsertSubscriptionProductKey(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, "NULL");
-                                        CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Insert record in MELDADEX_Subscription.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
+                                        MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.InsertSubscriptionProductKey(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, "NULL");
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Insert record in MELDADEX_Subscription.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
                                     }
                                     else
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Update record in MELDADEX_Subscription.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Update record in MELDADEX_Subscription.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
                                     }
                                     result = true;
                                 }
@@ -2340,31 +2342,31 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                                     }
                                     if (!isMLMSubExist)
                                     {
-                                        CYVANO.ProdLicense.Rules.docDataKey.InitMLMSubScriptionDatabase();
+                                        MELDADEX.ProdLicense.Rules.docDataKey.InitMLMSubScriptionDatabase();
                                     }
-                                    if (CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.UpdateMLMSubscriptionProductKeyByDate(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, objlicense.old_license_key) == 0)
+                                    if (MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.UpdateMLMSubscriptionProductKeyByDate(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, objlicense.old_license_key) == 0)
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.InsertMLMSubscriptionProductKey(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, "NULL");
-                                        CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Insert record in MLM_Subscription.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
+                                        MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.InsertMLMSubscriptionProductKey(mCon, Convert.ToInt32(objlicense.product_number), objlicense.license_key, objlicense.product_name, Convert.ToDouble(objlicense.product_version), objlicense.expiry_date, "NULL");
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Insert record in MLM_Subscription.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
                                     }
                                     else
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Update record in MLM_Subscription.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, (Storetype)Enum.Parse(typeof(Storetype), objlicense.store_type), objlicense.license_key, "Update record in MLM_Subscription.product_number: " + objlicense.product_number + " license_key:" + objlicense.license_key, false);
                                     }
                                     result = true;
                                 }
                             }
 
 
-                            CYVANO.ProdLicense.Rules.Global.ApplicationSession.ExpiryDate = Convert.ToDateTime(respAll.expiry_date);
+                            MELDADEX.ProdLicense.Rules.Global.ApplicationSession.ExpiryDate = Convert.ToDateTime(respAll.expiry_date);
                             // Each item's branch depends only on its own license_type, parsed at
                             // the top of the loop. After the loop, Global.LicenseType is left as
                             // Perpetual.
-                            CYVANO.ProdLicense.Rules.Global.LicenseType = EnumLicenseType.Perpetual;
+                            MELDADEX.ProdLicense.Rules.Global.LicenseType = EnumLicenseType.Perpetual;
                         }
                         // The key cache is cleared once, after all returned licenses have been
                         // written.
-                        CYVANO.ProdLicense.Rules.Global.KeyresetCache();
+                        MELDADEX.ProdLicense.Rules.Global.KeyresetCache();
                     }
                     else
                     {
@@ -2375,13 +2377,13 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 {
                     result = false;
                     MessageBox.Show(global::CYVANO.MultiLicensingManager.Properties.Resource1.LBL_NOT_REACH_SERVER, global::CYVANO.MultiLicensingManager.Properties.Resource1.LBL_RR_LICENSING, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, Storetype.Store, string.Empty, "Web Exception : Properties.Resource1.LBL_NOT_REACH_SERVER", false);
+                    MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, Storetype.Store, string.Empty, "Web Exception : Properties.Resource1.LBL_NOT_REACH_SERVER", false);
                 }
                 catch (Exception ex)
                 {
                     result = false;
                     MessageBox.Show(ex.Message, global::CYVANO.MultiLicensingManager.Properties.Resource1.LBL_RR_LICENSING_SERVER, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, Storetype.Store, string.Empty, "Exception : " + global::CYVANO.MultiLicensingManager.Properties.Resource1.LBL_RR_LICENSING_SERVER + "-" + ex.Message.ToString(), false);
+                    MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.OtherActions, Storetype.Store, string.Empty, "Exception : " + global::CYVANO.MultiLicensingManager.Properties.Resource1.LBL_RR_LICENSING_SERVER + "-" + ex.Message.ToString(), false);
                 }
 
                 if (result)
@@ -2404,7 +2406,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
         /// </summary>
         private bool PerformTask()
         {
-            CYVANO.ProdLicense.Rules.Global.WriteLog(" In PerformTask" + " " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+            MELDADEX.ProdLicense.Rules.Global.WriteLog(" In PerformTask" + " " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
             try
             {
                 // Built from DateTime.Now, so the month boundary follows local time.
@@ -2419,55 +2421,55 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                     if (dtInvoiceNumber == DateTime.Today.Date)
                     {
                         CYVANO.MultiLicensingManager.Models.EPResult eResult = new CYVANO.MultiLicensingManager.Models.EPResult();
-                        CYVANO.ProdLicense.Rules.Global.WriteLog("Calling Get EP - " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
+                        MELDADEX.ProdLicense.Rules.Global.WriteLog("Calling Get EP - " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
                         CYVANO.MultiLicensingManager.Models.AutoRenewLicense.Init(Global.ApplicationSession.Database.ConnectionString);
                         eResult = CYVANO.MultiLicensingManager.Models.AutoRenewLicense.GetEP();
                         if (eResult != null)
                         {
                             if (eResult.status == 1)
                             {
-                                CYVANO.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - " + eResult.ErrorMessage + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                                MELDADEX.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - " + eResult.ErrorMessage + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                                 return true;
                             }
                             else if (eResult.status == 2)
                             {
-                                CYVANO.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - " + eResult.ErrorMessage + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                                MELDADEX.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - " + eResult.ErrorMessage + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                                 return false;
                             }
                             else
                             {
-                                CYVANO.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - " + eResult.message + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                                MELDADEX.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - " + eResult.message + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                                 CYVANO.MultiLicensingManager.Models.VerifyAvailablityResult vAvailView = new CYVANO.MultiLicensingManager.Models.VerifyAvailablityResult();
                                 vAvailView = CYVANO.MultiLicensingManager.Models.AutoRenewLicense.VerifyAvailablityAndAutoReLicense();
                                 if (vAvailView != null)
                                 {
                                     if (vAvailView.status == 1)
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.WriteLog("Auto renewal license - " + vAvailView.ErrorMessage + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                                        MELDADEX.ProdLicense.Rules.Global.WriteLog("Auto renewal license - " + vAvailView.ErrorMessage + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                                         return true;
                                     }
                                     if (vAvailView.status == 2)
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.WriteLog("Auto renewal license - " + vAvailView.ErrorMessage + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                                        MELDADEX.ProdLicense.Rules.Global.WriteLog("Auto renewal license - " + vAvailView.ErrorMessage + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                                         return false;
                                     }
                                     else
                                     {
-                                        CYVANO.ProdLicense.Rules.Global.WriteLog("Auto renewal license - " + vAvailView.message + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                                        MELDADEX.ProdLicense.Rules.Global.WriteLog("Auto renewal license - " + vAvailView.message + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                                         return true;
                                     }
 
                                 }
                                 else
                                 {
-                                    CYVANO.ProdLicense.Rules.Global.WriteLog("Auto renewal license - result is null - " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                                    MELDADEX.ProdLicense.Rules.Global.WriteLog("Auto renewal license - result is null - " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                                     return true;
                                 }
                             }
                         }
                         else
                         {
-                            CYVANO.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - result is null - " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                            MELDADEX.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - result is null - " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                             return true;
                         }
                     }
@@ -2476,9 +2478,9 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             }
             catch (Exception ex)
             {
-                CYVANO.ProdLicense.Rules.Global.WriteLog("In PerformTask Exception" + ex.Message + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
+                MELDADEX.ProdLicense.Rules.Global.WriteLog("In PerformTask Exception" + ex.Message + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
                 if (ex.InnerException != null)
-                    CYVANO.ProdLicense.Rules.Global.WriteLog(ex.InnerException.ToString());
+                    MELDADEX.ProdLicense.Rules.Global.WriteLog(ex.InnerException.ToString());
                 return true;
             }
 
@@ -2491,22 +2493,22 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
         /// </summary>
         public static void AutoReleaseStores()
         {
-            using (var mCon = new SqlConnection(CYVANO.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+            using (var mCon = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
             {
                 mCon.Open();
 
-                string associatedTerminalTerminals = CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.SelectAssociatedTerminalswithExpiredLicense(mCon);
-                if (CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.DeleteAssociatedTerminalswithExpiredLicense(mCon) > 0)
+                string associatedTerminalTerminals = MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.SelectAssociatedTerminalswithExpiredLicense(mCon);
+                if (MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.DeleteAssociatedTerminalswithExpiredLicense(mCon) > 0)
                 {
-                    CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.TerminalUnlinking, Storetype.Store, associatedTerminalTerminals, "Deleted MLM terminal against the expired license." + associatedTerminalTerminals, false);
-                    CYVANO.ProdLicense.Rules.Global.WriteLog("In AutoReleaseStores - Deleted associated MLM terminal of expired license" + associatedTerminalTerminals);
+                    MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.TerminalUnlinking, Storetype.Store, associatedTerminalTerminals, "Deleted MLM terminal against the expired license." + associatedTerminalTerminals, false);
+                    MELDADEX.ProdLicense.Rules.Global.WriteLog("In AutoReleaseStores - Deleted associated MLM terminal of expired license" + associatedTerminalTerminals);
 
                 }
-                associatedTerminalTerminals = CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.SelectAssociatedMLMTerminalswithExpiredLicense(mCon);
-                if (CYVANO.ProdLicense.Rules.Global.ApplicationSession.Command.DeleteAssociatedMLMTerminalswithExpiredLicense(mCon) > 0)
+                associatedTerminalTerminals = MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.SelectAssociatedMLMTerminalswithExpiredLicense(mCon);
+                if (MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Command.DeleteAssociatedMLMTerminalswithExpiredLicense(mCon) > 0)
                 {
-                    CYVANO.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.TerminalUnlinking, Storetype.Store, associatedTerminalTerminals, "Deleted MLM terminal against the expired license." + associatedTerminalTerminals, false);
-                    CYVANO.ProdLicense.Rules.Global.WriteLog("In AutoReleaseStores - Deleted associated MLM terminal of expired license" + associatedTerminalTerminals);
+                    MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.TerminalUnlinking, Storetype.Store, associatedTerminalTerminals, "Deleted MLM terminal against the expired license." + associatedTerminalTerminals, false);
+                    MELDADEX.ProdLicense.Rules.Global.WriteLog("In AutoReleaseStores - Deleted associated MLM terminal of expired license" + associatedTerminalTerminals);
                 }
             }
 

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Manager.ViewModels;
 using System;
 
 namespace CYVANO.MultiLicensingManager.ViewModels

@@ -1,3 +1,4 @@
+using MELDADEX.ProdLicense.Rules;
 using CYVANO.MultiLicensingManager.Models;
 
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Manager.ViewModels;
 using CYVANO.MultiLicensingManager.ViewModels;
 
 namespace CYVANO.MultiLicensingManager.WinBase

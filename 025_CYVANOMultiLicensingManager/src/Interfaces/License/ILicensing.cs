@@ -1,3 +1,5 @@
+using MELDADEX.Central.Models;
+using MELDADEX.ProdLicense.Rules;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Threading.Tasks;

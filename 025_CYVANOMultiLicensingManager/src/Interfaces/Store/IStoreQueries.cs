@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using CYVANO.MultiLicensingManager.Models;
 
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

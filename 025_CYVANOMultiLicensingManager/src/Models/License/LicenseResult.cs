@@ -1,4 +1,4 @@
-using CYVANO.ProdLicense.Rules;
+using MELDADEX.ProdLicense.Rules;
 using System;
 using System.Collections.Generic;
 

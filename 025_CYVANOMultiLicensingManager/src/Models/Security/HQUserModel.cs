@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
 

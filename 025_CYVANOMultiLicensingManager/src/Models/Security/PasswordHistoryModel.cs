@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using System;
 
 namespace CYVANO.MultiLicensingManager.Models.Security {

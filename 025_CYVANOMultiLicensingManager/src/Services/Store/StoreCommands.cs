@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using System.Linq;
 using System.Threading.Tasks;
 using Dapper;

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
