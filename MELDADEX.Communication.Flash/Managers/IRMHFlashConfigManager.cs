@@ -9,5 +9,7 @@ namespace MELDADEX.Communication.Flash.Managers
         MELDADEXFlashHubConfig HubConfig { get; }
 
         void Initialize(string configFile);
+
+        void SaveConfig();
     }
 }
