@@ -86,7 +86,7 @@ namespace MELDADEX.APP.BO
                     password = r.IsDBNull(3) ? string.Empty : r.GetString(3);
                     inactive = r.GetBoolean(4);
                     reset = r.GetBoolean(5);
-                    level = r.GetInt32(6);
+                    level = Convert.ToInt32(r.GetValue(6)); // SecurityLevel is a smallint
                 }
             }
             if (number == null || inactive || !string.Equals(password, credential.Password ?? string.Empty, StringComparison.Ordinal))
