@@ -927,3 +927,8 @@ CREATE TABLE AR_LedgerEntryDetail (
     AppliedAmount money NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+
+-- The customer's account number, by which the loyalty extension (022) finds a customer's points;
+-- the loyalty tables themselves (RHL_*) are made by the loyalty library's own script
+-- (001_SelneRiaLoyaltyCommon/src/CreateTable.sql), as the central loyalty manager makes them.
+ALTER TABLE Customer ADD AccountNumber nvarchar(20) NULL;
