@@ -1567,3 +1567,6 @@ N'<XML>
 </TABLE>
 </DOCUMENT>
 </XML>');
+-- The SyncGuid by which central names a customer and an item in the loyalty jobs (001, 006).
+ALTER TABLE [dbo].[Customer] ADD [SyncGuid] [uniqueidentifier] NOT NULL DEFAULT NEWID();
+ALTER TABLE [dbo].[Item] ADD [SyncGuid] [uniqueidentifier] NOT NULL DEFAULT NEWID();

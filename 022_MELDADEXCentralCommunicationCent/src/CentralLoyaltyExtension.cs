@@ -5,7 +5,6 @@ using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
-using MELDADEX.Central.Communication.Central.ApiExtension.UR.Extensions;
 using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.Communication.Core.Generators;
 using MELDADEX.Communication.Core.Helpers;

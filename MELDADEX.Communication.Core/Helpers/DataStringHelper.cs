@@ -23,6 +23,14 @@ namespace MELDADEX.Communication.Core.Helpers
             }
         }
 
+        /// <summary>
+        /// An object (a business object) packed as its JSON.
+        /// </summary>
+        public static string Compress(object value)
+        {
+            return Compress(Newtonsoft.Json.JsonConvert.SerializeObject(value));
+        }
+
         public static string Decompress(string compressedText)
         {
             using (var input = new MemoryStream(Convert.FromBase64String(compressedText)))

@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MELDADEX.Central.Communication.Central;
+using MELDADEX.Central.Communication.Central.ApiExtension.AR;
 using MELDADEX.Central.Communication.Central.ApiExtension.GV;
 using MELDADEX.Central.Communication.Central.ApiExtension.RA;
 using MELDADEX.Communication.Core.Helpers;
@@ -51,9 +52,14 @@ namespace CentralCommunication.Tests
         {
             folder = Path.Combine(Path.GetTempPath(), "central-communication-tests-" + Guid.NewGuid().ToString("N"));
             var extensions = Directory.CreateDirectory(Path.Combine(folder, "Extensions")).FullName;
-            foreach (var assembly in new[] { typeof(CentralReturnsAndAvailabiltyExtension).Assembly, typeof(CentralGVExtension).Assembly, typeof(ARExtensionController).Assembly })
+            foreach (var assembly in new[] { typeof(CentralReturnsAndAvailabiltyExtension).Assembly, typeof(CentralGVExtension).Assembly, typeof(ARExtensionController).Assembly, typeof(CentralLoyaltyExtension).Assembly })
             {
                 File.Copy(assembly.Location, Path.Combine(extensions, Path.GetFileName(assembly.Location)));
+            }
+            var ruleFiles = Directory.CreateDirectory(Path.Combine(extensions, "RuleFiles")).FullName;
+            foreach (var ruleFile in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "RuleFiles")))
+            {
+                File.Copy(ruleFile, Path.Combine(ruleFiles, Path.GetFileName(ruleFile)));
             }
             var root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", ".."));
             foreach (var part in BackgroundExtensions)
@@ -161,7 +167,8 @@ namespace CentralCommunication.Tests
                 conn.Open();
                 new SqlCommand($"CREATE DATABASE [{database}]", conn).ExecuteNonQuery();
                 conn.ChangeDatabase(database);
-                var script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "MELDADEXCentral.sql"));
+                var script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "MELDADEXCentral.sql"))
+                    + "\nGO\n" + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "LoyaltyTables.sql"));
                 foreach (var batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
                 {
                     if (!string.IsNullOrWhiteSpace(batch))

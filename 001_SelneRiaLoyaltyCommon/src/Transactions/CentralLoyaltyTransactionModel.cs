@@ -1,6 +1,7 @@
 using SelneRia.CustomExtension.Framework.Data;
 using MELDADEX.SyncClientHelper.Helpers;
 using SelneRia.Loyalty.Common.Helpers.Central;
+using SelneRia.Loyalty.Common.Central;
 using MELDADEX.Central.FlashBridge.Arguments;
 using MELDADEX.Central.FlashBridge.Components;
 using MELDADEX.Communication.Core.Base.Generators;
