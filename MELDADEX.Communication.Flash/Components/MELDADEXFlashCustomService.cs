@@ -142,19 +142,21 @@ namespace MELDADEX.Communication.Flash.Components
             var name = (string)context.GetRouteValue("name");
             var action = (string)context.GetRouteValue("action");
             var extension = ApiExtensions.FirstOrDefault(o => string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase));
+            // An extension may read the body more than once (it rewinds it first).
+            context.Request.EnableBuffering();
             MELDADEXHttpResponse response;
             try
             {
                 response = extension == null
-                    ? new MELDADEXHttpResponse { HttpStatusCode = HttpStatusCode.NotFound, Result = $"No API extension {name}." }
+                    ? new MELDADEXHttpResponse { HttpStatusCode = (int)HttpStatusCode.NotFound, Result = $"No API extension {name}." }
                     : isPost ? await extension.ExecutePostAction(action, context) : await extension.ExecuteGetAction(action, context);
             }
             catch (Exception ex)
             {
                 Logger.Error(ex);
-                response = new MELDADEXHttpResponse { HttpStatusCode = HttpStatusCode.InternalServerError, Result = ex.Message };
+                response = new MELDADEXHttpResponse { HttpStatusCode = (int)HttpStatusCode.InternalServerError, Result = ex.Message };
             }
-            context.Response.StatusCode = (int)response.HttpStatusCode;
+            context.Response.StatusCode = response.HttpStatusCode;
             if (response.Result != null)
             {
                 await context.Response.WriteAsync(response.Result);

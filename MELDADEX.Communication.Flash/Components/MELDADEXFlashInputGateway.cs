@@ -32,6 +32,8 @@ namespace MELDADEX.Communication.Flash.Components
             builder.Logging.ClearProviders();
             var urls = Config.InputGateways.Select(o => o.FullUrl).ToArray();
             builder.WebHost.UseUrls(urls);
+            // Extensions may read a request's body synchronously.
+            builder.WebHost.ConfigureKestrel(o => o.AllowSynchronousIO = true);
             app = builder.Build();
             app.MapPost("api/hub/handshake", context => Handshake(hub, context));
             app.MapPost("api/hub/feedbackbogroupstatus", context => FeedbackBoGroupStatus(customService, context));
