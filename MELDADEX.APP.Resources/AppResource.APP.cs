@@ -324,6 +324,8 @@ namespace MELDADEX.APP.Resources
 
         public static string License_Key => ResourceManager.GetString(nameof(License_Key), Culture);
 
+        public static string License_Invalid_Msg => ResourceManager.GetString(nameof(License_Invalid_Msg), Culture);
+
         public static string License_Message_Title => ResourceManager.GetString(nameof(License_Message_Title), Culture);
 
         public static string License_Product => ResourceManager.GetString(nameof(License_Product), Culture);

@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using MELDADEX.APP.Core.Shared.Contracts;
 
 namespace MELDADEX.APP.Core.Shared
@@ -10,5 +11,11 @@ namespace MELDADEX.APP.Core.Shared
         public DatabaseType DatabaseType { get; set; }
 
         public string ConnectionString { get; set; }
+
+        /// <summary>The server the connection string names.</summary>
+        public string Server => new SqlConnectionStringBuilder(ConnectionString).DataSource;
+
+        /// <summary>The database the connection string names.</summary>
+        public string Name => new SqlConnectionStringBuilder(ConnectionString).InitialCatalog;
     }
 }

@@ -6,7 +6,8 @@ namespace SelneRia.Loyalty.Common.Helpers.Central
 {
     public class LoggingModule
     {
-        private static readonly ILogger _logger = new TraceLogger("POS.Extension.Central.log");
+        private static ILogger _logger = new TraceLogger("POS.Extension.Central.log");
+        public static void InitData(string logName, string product) => _logger = new TraceLogger(logName, product);
         public static void Log(string message, EventLogEntryType type = EventLogEntryType.Information)
         {
             switch (type)
@@ -36,5 +37,6 @@ namespace SelneRia.Loyalty.Common.Helpers.Central
         {
             _logger.Error(ex);
         }
+        public static void LogError(Exception ex) => Log(ex);
     }
 }

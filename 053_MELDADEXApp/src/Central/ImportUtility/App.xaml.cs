@@ -1,5 +1,6 @@
 using LicenseSpring;
-using MELDADEX.App.ImportUtility.Common.Helper;
+using SelneRia.Loyalty.Common.Helpers;
+using SelneRia.Loyalty.Common.Helpers.Central;
 using MELDADEX.App.ImportUtility.Core.Shared;
 using MELDADEX.App.ImportUtility.Core.Shared.Enum;
 using MELDADEX.App.ImportUtility.Resources;
