@@ -109,12 +109,14 @@ using Core.Shared.Service.Logging;
         {
             if (File.Exists(LogFilePath))
             {
-                FileSecurity fs = File.GetAccessControl(LogFilePath);
-                var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-                AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
-
                 try
                 {
+                    // Reading the rules is part of the best effort too: where the platform keeps
+                    // no Windows ACLs (Mono) it throws, and the log is written as it is.
+                    FileSecurity fs = File.GetAccessControl(LogFilePath);
+                    var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                    AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
+
                     fs.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.FullControl, AccessControlType.Allow));
                     File.SetAccessControl(LogFilePath, fs);
                 }
