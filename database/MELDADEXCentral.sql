@@ -814,3 +814,22 @@ CREATE TABLE AR_LedgerEntryDetail (
     AppliedAmount money NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+GO
+
+-- The amount of a ledger entry (its details of type 0, the entry's own amount) and its balance (all its details),
+-- up to a date or, with NULL, in all; getledgerentrylist (066) applies them to each entry.
+CREATE FUNCTION fnAR_LedgerAmount(@LedgerEntryID int, @Date datetime)
+RETURNS TABLE
+AS
+RETURN (SELECT ISNULL(SUM(Amount), 0) AS Amount, ISNULL(SUM(AmountLCY), 0) AS AmountLCY, ISNULL(SUM(AmountACY), 0) AS AmountACY
+    FROM AR_LedgerEntryDetail
+    WHERE LedgerEntryID = @LedgerEntryID AND DetailType = 0 AND (@Date IS NULL OR PostingDate <= @Date))
+GO
+
+CREATE FUNCTION fnAR_LedgerBalance(@LedgerEntryID int, @Date datetime)
+RETURNS TABLE
+AS
+RETURN (SELECT ISNULL(SUM(Amount), 0) AS Amount, ISNULL(SUM(AmountLCY), 0) AS AmountLCY, ISNULL(SUM(AmountACY), 0) AS AmountACY
+    FROM AR_LedgerEntryDetail
+    WHERE LedgerEntryID = @LedgerEntryID AND (@Date IS NULL OR PostingDate <= @Date))
+GO

@@ -148,6 +148,7 @@ sealed class Session : IDisposable
         db.CreateFunction("fetch_status", () => fetchStatus);
         triggered.Clear();
         functions.Clear();
+        tableFunctions.Clear();
         using (var cmd = Command("SELECT DISTINCT tbl FROM __triggers"))
         using (var r = cmd.ExecuteReader())
             while (r.Read()) triggered.Add(r.GetString(0));
@@ -804,8 +805,8 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         while (nameEnd + 1 < t.Count && t[nameEnd].IsOp(".")) nameEnd += 2;
         var name = t[nameEnd - 1].Text;
         int returns = t.FindIndex(nameEnd, x => x.Is("RETURNS"));
-        if (returns < 0 || t[returns + 1].Is("TABLE") || t[returns + 1].Kind == K.Var)
-            throw new SqlError(40000, "Only scalar functions are supported by the stand-in.");
+        if (returns < 0 || t[returns + 1].Kind == K.Var)
+            throw new SqlError(40000, "Only scalar and inline table-valued functions are supported by the stand-in.");
         int asAt = t.FindIndex(returns, x => x.Is("AS") || x.Is("BEGIN"));
         using (var cmd = Command((replace ? "INSERT OR REPLACE" : "INSERT") + " INTO __functions (name, params, body) VALUES (@__n, @__p, @__b)"))
         {
@@ -824,10 +825,39 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
 
     public bool IsFunction(string name) => functions.Contains(name);
 
+    /// <summary>Inline table-valued functions (RETURNS TABLE AS RETURN (SELECT ...)): SQLite calls them as scalar
+    /// functions that give their rows as a JSON array, which CROSS/OUTER APPLY joins through json_each.</summary>
+    public bool IsTableFunction(string name) => tableFunctions.Contains(name);
+
+    readonly HashSet<string> tableFunctions = new(StringComparer.OrdinalIgnoreCase);
+
     void Register(string name)
     {
         functions.Add(name);
+        using (var cmd = Command("SELECT body FROM __functions WHERE name = @__n"))
+        {
+            cmd.Parameters.AddWithValue("@__n", name);
+            if (cmd.ExecuteScalar() is string body && TSql.Tokenize(body) is var b && b.Count > 0 && b[0].Is("RETURN")) tableFunctions.Add(name);
+        }
         db.CreateFunction(name, (object[] args) => CallFunction(name, args));
+    }
+
+    /// <summary>The rows of an inline table-valued function's SELECT, with its parameters set, as a JSON array of objects.</summary>
+    string TableRows(List<Tok> body)
+    {
+        int from = body.FindIndex(x => x.Is("SELECT"));
+        int to = body.FindLastIndex(x => x.IsOp(")"));
+        var select = body.GetRange(from, (body[1].IsOp("(") ? to : body.Count) - from);
+        var rows = new List<Dictionary<string, object>>();
+        using (var cmd = Command(TSql.Emit(TSql.Rewrite(select, this))))
+        using (var r = cmd.ExecuteReader())
+            while (r.Read())
+            {
+                var row = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                for (int i = 0; i < r.FieldCount; i++) row[r.GetName(i)] = r.IsDBNull(i) ? null : r.GetValue(i);
+                rows.Add(row);
+            }
+        return System.Text.Json.JsonSerializer.Serialize(rows);
     }
 
     object CallFunction(string name, object[] args)
@@ -847,6 +877,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
             vars[decls[i].Name] = new Var { Type = decls[i].Type, Value = i < args.Length ? args[i] ?? DBNull.Value : DBNull.Value };
         try
         {
+            if (tableFunctions.Contains(name)) return TableRows(TSql.Tokenize(body));
             Run(body);
             return null;
         }

@@ -432,7 +432,7 @@ static class TSql
     /// <summary>Drops schema and database prefixes and table hints; names the catalog views.</summary>
     static List<Tok> Names(List<Tok> t, Session s)
     {
-        t = Apply(t);
+        t = ApplyFunctions(Apply(t), s);
         var o = new List<Tok>();
         for (int i = 0; i < t.Count; i++)
         {
@@ -734,6 +734,40 @@ static class TSql
                 if (t[j].IsName && t[j].Text.Equals(alias.Text, StringComparison.OrdinalIgnoreCase) && t[j + 1].IsOp(".") && t[j + 2].IsName
                     && t[j + 2].Text.Equals(column, StringComparison.OrdinalIgnoreCase))
                     t[j + 2] = new Tok(K.Word, "value");
+        }
+        return t;
+    }
+
+    /// <summary>
+    /// CROSS|OUTER APPLY f(args) [AS] T of an inline table-valued function: a join with the JSON array of the rows that
+    /// f gives for each row (json_each), whose column T.c then stands for json_extract(T.value, '$.c').
+    /// </summary>
+    static List<Tok> ApplyFunctions(List<Tok> t, Session s)
+    {
+        for (int i = 1; i + 2 < t.Count; i++)
+        {
+            if (!t[i].Is("APPLY") || !(t[i - 1].Is("CROSS") || t[i - 1].Is("OUTER"))) continue;
+            int f = i + 1;
+            while (f + 2 < t.Count && t[f + 1].IsOp(".")) f += 2;
+            if (!t[f].IsName || f + 1 >= t.Count || !t[f + 1].IsOp("(") || !s.IsTableFunction(t[f].Text)) continue;
+            int close = Close(t, f + 1), at = close + 1;
+            if (at < t.Count && t[at].Is("AS")) at++;
+            if (at >= t.Count || !t[at].IsName) continue;
+            var alias = t[at];
+            var join = new List<Tok> { new(K.Word, t[i - 1].Is("OUTER") ? "LEFT JOIN" : "JOIN"), new(K.Word, "json_each"), new(K.Op, "("), new(K.Word, t[f].Text) };
+            join.AddRange(t.GetRange(f + 1, close - f));
+            join.AddRange(new[] { new Tok(K.Op, ")"), new Tok(K.Word, "AS"), alias });
+            if (t[i - 1].Is("OUTER")) join.AddRange(Tokenize("ON 1 = 1"));
+            t = t.Take(i - 1).Concat(join).Concat(t.Skip(at + 1)).ToList();
+            for (int j = 0; j + 2 < t.Count; j++)
+                if (t[j].IsName && t[j].Text.Equals(alias.Text, StringComparison.OrdinalIgnoreCase) && t[j + 1].IsOp(".") && t[j + 2].IsName
+                    && !(j > 0 && t[j - 1].IsOp(".")))
+                {
+                    var column = t[j + 2].Text.Replace("'", "''");
+                    t.RemoveRange(j, 3);
+                    t.InsertRange(j, Tokenize($"json_extract({alias.Text}.value, '$.{column}')"));
+                    j += 7;
+                }
         }
         return t;
     }

@@ -70,6 +70,12 @@ namespace CentralCommunication.Tests
 
             var paymentTerm = JObject.Parse(await Get($"getpaymenttermextend?id={account["SyncGuid"]}"));
             Assert.Equal(30, (int)paymentTerm["GracePeriod"]);
+
+            service.Execute($"INSERT INTO AR_LedgerEntryDetail (LedgerEntryID, AccountID, DetailType, Amount) VALUES ({ledgerEntry}, {id}, 5, -50)");
+            var entry = Assert.Single(JArray.Parse(await Get($"getledgerentrylist?id={id}")));
+            Assert.Equal("INV-1", (string)entry["Reference"]);
+            Assert.Equal(150m, (decimal)entry["Amount"]);
+            Assert.Equal(100m, (decimal)entry["Balance"]);
         }
 
         [Fact]
