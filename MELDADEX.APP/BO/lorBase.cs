@@ -3,6 +3,7 @@ namespace MELDADEX.APP.BO
     /// <summary>
     /// A record that lookups list: its key, code and name.
     /// </summary>
+    [System.Serializable]
     public abstract class lorBase
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace MELDADEX.APP.Common
 	/// Static helpers that turn objects into bytes or XML text and back. Every method returns null
 	/// for null input instead of throwing.
 	/// </summary>
-	public static class ObjectEncoder
+	public static partial class ObjectEncoder
 	{
 		public static byte[] Serialize(object obj)
 		{
@@ -38,6 +38,10 @@ namespace MELDADEX.APP.Common
 			using (var memory = new MemoryStream(obj))
 			{
 				var formatter = new BinaryFormatter();
+				if (POSAddIn)
+				{
+					formatter.Binder = new AddInBinder();
+				}
 				return formatter.Deserialize(memory);
 			}
 		}

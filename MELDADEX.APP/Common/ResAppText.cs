@@ -4,7 +4,7 @@ namespace MELDADEX.APP.Common
     /// The application's texts as the framework's common layer reads them: the same texts as
     /// MELDADEX.APP.Resources.ResAppText.
     /// </summary>
-    public static class ResAppText
+    public static partial class ResAppText
     {
         public static string Text(string key, params object[] args)
         {

@@ -32,7 +32,7 @@ namespace CentralCommunication.Tests
         {
             folder = Path.Combine(Path.GetTempPath(), "central-communication-tests-" + Guid.NewGuid().ToString("N"));
             var extensions = Directory.CreateDirectory(Path.Combine(folder, "Extensions")).FullName;
-            foreach (var assembly in new[] { typeof(CentralReturnsAndAvailabiltyExtension).Assembly, typeof(CentralGVExtension).Assembly, typeof(ARExtensionController).Assembly })
+            foreach (var assembly in new[] { typeof(CentralReturnsAndAvailabiltyExtension).Assembly, typeof(CentralGVExtension).Assembly, typeof(ARExtensionController).Assembly, typeof(MELDADEX.Central.Communication.Central.ApiExtension.AR.CentralBOMExtension).Assembly })
             {
                 File.Copy(assembly.Location, Path.Combine(extensions, Path.GetFileName(assembly.Location)));
             }

@@ -12,6 +12,9 @@ namespace MELDADEX.APP.Core.Shared.Contracts
         RMSPOP,
         AzureSQL,
         PostgreSQL,
-        PSQL
+        PSQL,
+        RMSService,
+        MSSQLDatabase,
+        CAYAN
     }
 }
