@@ -1517,3 +1517,166 @@ CREATE TABLE [dbo].[MELDADEX_LoginRole] (
     [CashierID] [int] NOT NULL DEFAULT 0,
     [ManagerRoleID] [int] NOT NULL DEFAULT 0
 );
+-- The accounts receivable add-in (030): the AR accounts, their links to customers, groups, managers, payment terms,
+-- finance charges, ledger entries and details, the AR settings (RR_APPDATA), and the customers' SyncGuid.
+CREATE TABLE [dbo].[RR_APPDATA] (
+    ID int NOT NULL PRIMARY KEY,
+    [TEXT] nvarchar(max) NULL
+);
+CREATE TABLE [dbo].[AR_PaymentTerms] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Description nvarchar(50) NULL,
+    DateDueType int NOT NULL DEFAULT 0,
+    ClosingDayOfMonth int NOT NULL DEFAULT 0,
+    GracePeriod int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[AR_AccountGroup] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Description nvarchar(50) NULL,
+    CreditLimit money NOT NULL DEFAULT 0,
+    PayTermsID int NOT NULL DEFAULT 0,
+    FinChargeID int NOT NULL DEFAULT 0,
+    ManagerID int NOT NULL DEFAULT 0,
+    ApplicationMethod tinyint NOT NULL DEFAULT 0,
+    StatementType int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[AR_Account] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdated datetime NOT NULL DEFAULT GETDATE(),
+    Number nvarchar(50) NULL,
+    Name nvarchar(100) NULL,
+    ExtCode nvarchar(50) NULL,
+    Title nvarchar(20) NULL,
+    FirstName nvarchar(50) NULL,
+    MiddleName nvarchar(50) NULL,
+    LastName nvarchar(50) NULL,
+    Suffix nvarchar(20) NULL,
+    Company nvarchar(50) NULL,
+    JobTitle nvarchar(50) NULL,
+    Type tinyint NOT NULL DEFAULT 0,
+    Status tinyint NOT NULL DEFAULT 0,
+    BillingAccount int NOT NULL DEFAULT 0,
+    GroupID int NOT NULL DEFAULT 0,
+    PayTermsID int NOT NULL DEFAULT 0,
+    FinChargeID int NOT NULL DEFAULT 0,
+    CurrencyID int NOT NULL DEFAULT 0,
+    ManagerID int NOT NULL DEFAULT 0,
+    CountryID int NOT NULL DEFAULT 0,
+    RegionID int NOT NULL DEFAULT 0,
+    LocationID int NOT NULL DEFAULT 0,
+    Address1 nvarchar(50) NULL,
+    Address2 nvarchar(50) NULL,
+    City nvarchar(50) NULL,
+    State nvarchar(20) NULL,
+    Zip nvarchar(15) NULL,
+    Country nvarchar(20) NULL,
+    PhoneNumber nvarchar(30) NULL,
+    MobileNumber nvarchar(30) NULL,
+    FaxNumber nvarchar(30) NULL,
+    EMail nvarchar(255) NULL,
+    HomePage nvarchar(255) NULL,
+    IMAddress nvarchar(255) NULL,
+    CreditLimit money NOT NULL DEFAULT 0,
+    CreditLimitCheck tinyint NOT NULL DEFAULT 0,
+    StatementType int NOT NULL DEFAULT 0,
+    StatementDelivery tinyint NOT NULL DEFAULT 0,
+    StatementAddress nvarchar(255) NULL,
+    ApplicationMethod tinyint NOT NULL DEFAULT 0,
+    ClosingDate datetime NULL,
+    ClosingBalance money NOT NULL DEFAULT 0,
+    LastStatement int NOT NULL DEFAULT 0,
+    CustomCode1 int NOT NULL DEFAULT 0,
+    CustomCode2 int NOT NULL DEFAULT 0,
+    CustomCode3 int NOT NULL DEFAULT 0,
+    CustomCode4 int NOT NULL DEFAULT 0,
+    CustomCode5 int NOT NULL DEFAULT 0,
+    CustomText1 nvarchar(50) NULL,
+    CustomText2 nvarchar(50) NULL,
+    CustomText3 nvarchar(50) NULL,
+    CustomText4 nvarchar(50) NULL,
+    CustomText5 nvarchar(50) NULL,
+    CustomNumber1 float NOT NULL DEFAULT 0,
+    CustomNumber2 float NOT NULL DEFAULT 0,
+    CustomNumber3 float NOT NULL DEFAULT 0,
+    CustomNumber4 float NOT NULL DEFAULT 0,
+    CustomNumber5 float NOT NULL DEFAULT 0,
+    CustomDate1 datetime NULL,
+    CustomDate2 datetime NULL,
+    CustomDate3 datetime NULL,
+    CustomDate4 datetime NULL,
+    CustomDate5 datetime NULL,
+    Picture varbinary(max) NULL,
+    Notes nvarchar(max) NULL,
+    ExtData nvarchar(max) NULL,
+    DateOpened datetime NOT NULL DEFAULT GETDATE(),
+    LastActivity datetime NULL,
+    StoreID int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[AR_AccountLink] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AccountID int NOT NULL DEFAULT 0,
+    LinkType int NOT NULL DEFAULT 0,
+    LinkID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[AR_LedgerEntry] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LastUpdated datetime NOT NULL DEFAULT GETDATE(),
+    AccountID int NOT NULL DEFAULT 0,
+    CustomerID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    DocumentType int NOT NULL DEFAULT 0,
+    DocumentID int NOT NULL DEFAULT 0,
+    PostingDate datetime NOT NULL DEFAULT GETDATE(),
+    DueDate datetime NOT NULL DEFAULT GETDATE(),
+    LedgerType int NOT NULL DEFAULT 0,
+    Reference nvarchar(50) NULL,
+    Description nvarchar(255) NULL,
+    CurrencyID int NOT NULL DEFAULT 0,
+    CurrencyFactor float NOT NULL DEFAULT 1,
+    Positive bit NOT NULL DEFAULT 1,
+    ClosingDate datetime NULL,
+    ReasonID int NOT NULL DEFAULT 0,
+    HoldReasonID int NOT NULL DEFAULT 0,
+    UndoReasonID int NOT NULL DEFAULT 0,
+    AuditEntryID int NOT NULL DEFAULT 0,
+    PayMethodID int NOT NULL DEFAULT 0,
+    TransactionID int NOT NULL DEFAULT 0,
+    ExtReference nvarchar(50) NULL,
+    LinkType int NOT NULL DEFAULT 0,
+    LinkID int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[AR_LedgerEntryDetail] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LedgerEntryID int NOT NULL DEFAULT 0,
+    AccountID int NOT NULL DEFAULT 0,
+    LedgerType int NOT NULL DEFAULT 0,
+    DetailType int NOT NULL DEFAULT 0,
+    PostingDate datetime NOT NULL DEFAULT GETDATE(),
+    DueDate datetime NOT NULL DEFAULT GETDATE(),
+    Reference nvarchar(50) NULL,
+    Amount money NOT NULL DEFAULT 0,
+    AmountLCY money NOT NULL DEFAULT 0,
+    AmountACY money NOT NULL DEFAULT 0,
+    AuditEntryID int NOT NULL DEFAULT 0,
+    AppliedEntryID int NOT NULL DEFAULT 0,
+    AppliedAmount money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[AR_AccountManager] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Code] [nvarchar](20) NULL,
+    [Name] [nvarchar](50) NULL
+);
+CREATE TABLE [dbo].[AR_FinanceCharge] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Code] [nvarchar](20) NULL,
+    [Description] [nvarchar](50) NULL
+);
+ALTER TABLE [dbo].[Customer] ADD
+    [SyncGuid] [uniqueidentifier] NOT NULL DEFAULT NEWID();

@@ -8,7 +8,7 @@ namespace MELDADEX.APP.BO
     {
         public ServiceContext(string connectionString)
         {
-            Context = new BusinessContext(connectionString);
+            Context = new SessionContext(connectionString);
         }
 
         public IBusinessContext Context { get; }

@@ -29,6 +29,8 @@ namespace MELDADEX.Communication.Flash.Components
             builder.WebHost.UseUrls(urls);
             app = builder.Build();
             app.MapPost("api/hub/handshake", context => Handshake(hub, context));
+            // The health check the POS extensions make before each call (ApiConsumerHelper).
+            app.MapGet("api/ping", () => "pong");
             app.MapGet("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, false));
             app.MapPost("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, true));
             await app.StartAsync();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
@@ -84,5 +85,11 @@ namespace MELDADEX.Store.Core.EntityFramework.Models
 
         [NotMapped]
         public decimal Balance { get; set; }
+
+        /// <summary>
+        /// The account's links (GetAccount by number fills those to the customer).
+        /// </summary>
+        [NotMapped]
+        public List<ARAccountLinkModel> AccountLinks { get; set; } = new List<ARAccountLinkModel>();
     }
 }

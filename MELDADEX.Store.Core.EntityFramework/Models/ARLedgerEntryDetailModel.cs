@@ -1,4 +1,5 @@
 using System;
+using MELDADEX.Store.Core.EntityFramework.Enums;
 using System.ComponentModel.DataAnnotations;
 
 namespace MELDADEX.Store.Core.EntityFramework.Models
@@ -13,7 +14,7 @@ namespace MELDADEX.Store.Core.EntityFramework.Models
         public int ID { get; set; }
         public int LedgerEntryID { get; set; }
         public int AccountID { get; set; }
-        public int LedgerType { get; set; }
+        public AccountLedgerType LedgerType { get; set; }
         public int DetailType { get; set; }
         public DateTime PostingDate { get; set; }
         public DateTime DueDate { get; set; }

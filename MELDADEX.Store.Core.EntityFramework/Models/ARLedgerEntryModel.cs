@@ -1,4 +1,5 @@
 using System;
+using MELDADEX.Store.Core.EntityFramework.Enums;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
@@ -17,11 +18,11 @@ namespace MELDADEX.Store.Core.EntityFramework.Models
         public int AccountID { get; set; }
         public int CustomerID { get; set; }
         public int StoreID { get; set; }
-        public int DocumentType { get; set; }
+        public AccountDocumentType DocumentType { get; set; }
         public int DocumentID { get; set; }
         public DateTime PostingDate { get; set; }
         public DateTime DueDate { get; set; }
-        public int LedgerType { get; set; }
+        public AccountLedgerType LedgerType { get; set; }
         public string Reference { get; set; }
         public string Description { get; set; }
         public int CurrencyID { get; set; }
@@ -54,5 +55,7 @@ namespace MELDADEX.Store.Core.EntityFramework.Models
         public string CustomerCode { get; set; }
         [NotMapped]
         public string CustomerName { get; set; }
+        [NotMapped]
+        public string Comment { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using MELDADEX.Store.Core.EntityFramework.Enums;
 using System.ComponentModel.DataAnnotations;
 
 namespace MELDADEX.Store.Core.EntityFramework.Models
@@ -13,7 +14,7 @@ namespace MELDADEX.Store.Core.EntityFramework.Models
         public int UserID { get; set; }
         public int CustomerID { get; set; }
         public int OrderID { get; set; }
-        public int DocumentType { get; set; }
+        public AccountDocumentType DocumentType { get; set; }
         public int DocumentID { get; set; }
         public decimal Amount { get; set; }
         public decimal Balance { get; set; }
@@ -23,7 +24,7 @@ namespace MELDADEX.Store.Core.EntityFramework.Models
         public int ReceivableID { get; set; }
         public string Reference { get; set; }
         public int Status { get; set; }
-        public DateTime? PostingDate { get; set; }
+        public DateTime PostingDate { get; set; }
         public DateTime? PostedDate { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace MELDADEX.Store.Core.EntityFramework.Models
         public int Id { get; set; }
         public int StoreId { get; set; }
         public string AccountNumber { get; set; }
+        public decimal CreditLimit { get; set; }
         public string Title { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }

@@ -174,7 +174,100 @@ namespace MELDADEX.Store.Core.EntityFramework.Services
         /// </summary>
         public int SaveLedgerEntryDetail(ARLedgerEntryDetailModel detail) => Insert("AR_LedgerEntryDetail", detail);
 
-        private List<PropertyInfo> Columns(object model) => model.GetType().GetProperties()
+        /// <summary>
+        /// Updates the ledger entry detail with its ID.
+        /// </summary>
+        public void UpdateLedgerEntryDetail(ARLedgerEntryDetailModel detail) => Update("AR_LedgerEntryDetail", detail);
+
+        /// <summary>
+        /// Opens an account for the customer here, as ARAccount_Get does (the AR settings name its group).
+        /// </summary>
+        public ARAccountModel ARAccount_Save(CustomerModel customer, string[] arSettings) => ARAccount_Get(customer, arSettings);
+
+        /// <summary>
+        /// Keeps an account that central opened: inserted here under a new ID (its SyncGuid kept) and
+        /// linked to the customer (its ID here). Returns the account saved.
+        /// </summary>
+        public ARAccountModel ARAccount_Save(CustomerModel customer, ARAccountModel account)
+        {
+            account.ID = 0;
+            AccountSave(account);
+            AccountLinkSave(new ARAccountLinkModel { AccountID = account.ID, LinkType = (int)ARAccountTypes.Customer, LinkID = customer.Id, StoreID = customer.StoreId });
+            return account;
+        }
+
+        /// <summary>
+        /// Inserts the account link; true when a row was written.
+        /// </summary>
+        public bool AccountLinkSave(ARAccountLinkModel link) => Insert("AR_AccountLink", link) > 0;
+
+        /// <summary>
+        /// The ID of the account linked to the customer, contact ... (linkType = ARAccountTypes); null when none is.
+        /// </summary>
+        public int? GetAccountID(int linkId, int linkType)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                return connection.ExecuteScalar<int?>("select top 1 AccountID from dbo.AR_AccountLink where LinkID = @linkId and LinkType = @linkType order by ID", new { linkId, linkType });
+            }
+        }
+
+        /// <summary>
+        /// The account of that number with its balance and its links to the customer; null when there is none.
+        /// </summary>
+        public ARAccountModel GetAccount(string number, int customerId)
+        {
+            var account = QueryBy<ARAccountModel>(
+                "select A.*, (select ISNULL(SUM(D.Amount), 0) from dbo.AR_LedgerEntryDetail D where D.AccountID = A.ID) as Balance from dbo.AR_Account A where A.Number = @number",
+                new { number }).FirstOrDefault();
+            if (account != null)
+            {
+                account.AccountLinks = QueryBy<ARAccountLinkModel>("select * from dbo.AR_AccountLink where AccountID = @id and LinkType = @linkType and LinkID = @customerId",
+                    new { id = account.ID, linkType = (int)ARAccountTypes.Customer, customerId }).ToList();
+            }
+            return account;
+        }
+
+        /// <summary>
+        /// The account's open ledger entries (no closing date), each with its amount (its own details)
+        /// and balance (all its details), by due date.
+        /// </summary>
+        public IEnumerable<ARLedgerEntryModel> GetLedgerEntries(int accountId) => QueryBy<ARLedgerEntryModel>(
+            "select E.*, (select ISNULL(SUM(D.Amount), 0) from dbo.AR_LedgerEntryDetail D where D.LedgerEntryID = E.ID and D.DetailType = 0) as Amount, " +
+            "(select ISNULL(SUM(D.Amount), 0) from dbo.AR_LedgerEntryDetail D where D.LedgerEntryID = E.ID) as Balance " +
+            "from dbo.AR_LedgerEntry E where E.AccountID = @accountId and E.ClosingDate is null order by E.DueDate, E.ID",
+            new { accountId });
+
+        /// <summary>
+        /// The details of the ledger entry.
+        /// </summary>
+        public IEnumerable<ARLedgerEntryDetailModel> GetLedgerEntryDetailsByEntryID(int entryId) =>
+            QueryBy<ARLedgerEntryDetailModel>("select * from dbo.AR_LedgerEntryDetail where LedgerEntryID = @entryId order by ID", new { entryId });
+
+        /// <summary>
+        /// The model type of this library that a model is (or derives from): its properties are the row's columns.
+        /// </summary>
+        private static Type EntityType(object model)
+        {
+            var type = model.GetType();
+            while (type.Namespace != typeof(SynchronizableModel).Namespace && type.BaseType != null) type = type.BaseType;
+            return type;
+        }
+
+        /// <summary>
+        /// The values of the row's columns (and key), read through the model type, so that a caller's subclass adds none.
+        /// </summary>
+        private DynamicParameters Values(object model)
+        {
+            var values = new DynamicParameters();
+            foreach (var p in EntityType(model).GetProperties().Where(p => p.GetIndexParameters().Length == 0 && p.GetCustomAttribute<NotMappedAttribute>() == null))
+            {
+                values.Add(p.Name, p.GetValue(model), p.PropertyType == typeof(byte[]) ? System.Data.DbType.Binary : (System.Data.DbType?)null);
+            }
+            return values;
+        }
+
+        private List<PropertyInfo> Columns(object model) => EntityType(model).GetProperties()
             .Where(p => p.CanRead && p.CanWrite && p.GetCustomAttribute<KeyAttribute>() == null && p.GetCustomAttribute<NotMappedAttribute>() == null
                 && p.Name != "LastUpdated" && !ignoredFields.Contains(p.Name))
             .ToList();
@@ -198,7 +291,7 @@ namespace MELDADEX.Store.Core.EntityFramework.Services
             {
                 return connection.ExecuteScalar<int>(
                     "insert into dbo." + table + " (" + string.Join(", ", columns) + ") values (" + string.Join(", ", values) + "); select cast(SCOPE_IDENTITY() as int)",
-                    model);
+                    Values(model));
             }
         }
 
@@ -209,10 +302,10 @@ namespace MELDADEX.Store.Core.EntityFramework.Services
             {
                 assignments.Add("LastUpdated = GETDATE()");
             }
-            var key = model.GetType().GetProperties().First(p => p.GetCustomAttribute<KeyAttribute>() != null).Name;
+            var key = EntityType(model).GetProperties().First(p => p.GetCustomAttribute<KeyAttribute>() != null).Name;
             using (var connection = new SqlConnection(ConnectionString))
             {
-                connection.Execute("update dbo." + table + " set " + string.Join(", ", assignments) + " where " + key + " = @" + key, model);
+                connection.Execute("update dbo." + table + " set " + string.Join(", ", assignments) + " where " + key + " = @" + key, Values(model));
             }
         }
     }

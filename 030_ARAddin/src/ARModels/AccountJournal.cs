@@ -12,7 +12,7 @@ namespace ARAddin.ARModels
     /// Journal line built from a ledger entry. It holds the resolved customer and account, so
     /// contact, balance and credit values are read from them.
     /// </summary>
-    public class AccountJournal : AR_LedgerEntryModel
+    public partial class AccountJournal : AR_LedgerEntryModel
     {
         #region Members
 

@@ -1,12 +1,11 @@
 using ARAddin.ARModels.DTOs;
-using ARAddin.Helpers;
+using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 using Newtonsoft.Json;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared.Helpers;
 using MELDADEX.Store.Core.EntityFramework.Enums;
 using MELDADEX.Store.Core.EntityFramework.Models;
 using SelneRia.POS.Resources;
-using SelneRia.POS.Resources.Extensions;
 using System.Security.Policy;
 using System.Windows;
 

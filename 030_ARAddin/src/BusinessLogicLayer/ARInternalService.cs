@@ -1,6 +1,6 @@
 using ARAddin.ARModels;
 using ARAddin.ARModels.DTOs;
-using ARAddin.Helpers;
+using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 using Newtonsoft.Json;
 using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared.Contracts.Models;

@@ -14,7 +14,6 @@ using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Helpers;
 using ARAddin.Core;
-using SelneRia.POS.Core.Shared.Configuration;
 using SelneRia.POS.Core;
 using MELDADEX.Store.Core.EntityFramework.Enums;
 using ARAddin.ViewModels;

@@ -16,6 +16,7 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Services;
+using ServiceProvider = SelneRia.POS.Core.Shared.Services.ServiceProvider;
 using MELDADEX.APP.Core.Shared;
 using Telerik.Windows.Controls;
 using SelneRia.POS.Resources;

@@ -1,7 +1,7 @@
 using ARAddin.Model;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Services;
-using MELDADEX.AR.DA;
+using ServiceProvider = SelneRia.POS.Core.Shared.Services.ServiceProvider;
 using MELDADEX.AR.DB;
 using MELDADEX.APP.BO;
 using MELDADEX.RMS.AR.BO;

@@ -4,7 +4,6 @@ using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Services;
 using SelneRia.POS.Core.Shared.Services;
-using MELDADEX.AR.DA;
 using MELDADEX.AR.DB;
 using System.Runtime.CompilerServices;
 using System.Windows;

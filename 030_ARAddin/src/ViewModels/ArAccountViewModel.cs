@@ -3,6 +3,7 @@
 using ARAddin.Model;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Services;
+using ServiceProvider = SelneRia.POS.Core.Shared.Services.ServiceProvider;
 using MELDADEX.APP.BO;
 using MELDADEX.RMS.AR.BO;
 using System.ComponentModel;

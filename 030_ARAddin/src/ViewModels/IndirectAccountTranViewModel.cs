@@ -4,7 +4,6 @@ using ARAddin.Model;
 using ARAddin.Views;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Commands;
-using SelneRia.POS.Core.Shared.WindowManager;
 using MELDADEX.APP.Common;
 using MELDADEX.RMS.AR.BO;
 

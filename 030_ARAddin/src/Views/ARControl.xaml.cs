@@ -2,8 +2,6 @@ using ARAddin.Model;
 using ARAddin.ViewModels;
 using SelneRia.POS.Core;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.Events;
-using SelneRia.POS.Core.Shared.Contracts.BLL;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Contracts.Services;
 using SelneRia.POS.Core.Shared.Services;

@@ -101,6 +101,9 @@ namespace Telerik.Windows.Controls
 
         public new event EventHandler<SelectionChangeEventArgs> SelectionChanged;
 
+        /// <summary>Raised as the selection changes, before SelectionChanged; a handler that cancels it takes the added rows out again.</summary>
+        public event EventHandler<SelectionChangingEventArgs> SelectionChanging;
+
         public new event EventHandler<GridViewSelectedCellsChangedEventArgs> SelectedCellsChanged;
 
         public event EventHandler<GridViewRowEditEndedEventArgs> RowEditEnded;
@@ -437,6 +440,13 @@ namespace Telerik.Windows.Controls
         {
             if (e.OriginalSource == this)
             {
+                var changing = new SelectionChangingEventArgs(e.RemovedItems.Cast<object>().ToList(), e.AddedItems.Cast<object>().ToList());
+                SelectionChanging?.Invoke(this, changing);
+                if (changing.Cancel)
+                {
+                    foreach (var item in changing.AddedItems) SelectedItems.Remove(item);
+                    return;
+                }
                 SelectionChanged?.Invoke(this, new SelectionChangeEventArgs(e.RemovedItems.Cast<object>().ToList(), e.AddedItems.Cast<object>().ToList()));
             }
         }

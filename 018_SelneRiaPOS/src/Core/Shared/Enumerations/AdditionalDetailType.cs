@@ -21,6 +21,9 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         TDSAR,
         AccountPayment = Account,
         CashTender = Cash,
-        FoodStamps = FoodStamp
+        FoodStamps = FoodStamp,
+        BankCheque = Check,
+        PayCloser = 10,
+        RMASAR = TDSAR + 1,
     }
 }

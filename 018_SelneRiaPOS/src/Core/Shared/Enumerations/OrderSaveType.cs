@@ -32,6 +32,20 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         FullRecall,
         Hold,
         Quotation,
-        UpdateMode
+        UpdateMode,
+        PickupEntire = PickUpEntire,
+        PickupPartial = PickUpPartial,
+        KeepOverrideDeposit = 25,
+        Layaway,
+        MOSDeliveryAmending,
+        MOSDeliveryFinalizeAndCollect,
+        Other,
+        PickUpOrder,
+        RetailPickup,
+        SaveAllItemsAndDepositAmount,
+        SaveSpecifyItems,
+        SaveWithPayment,
+        SaveWithoutPayment,
+        Quote = Quotation,
     }
 }

@@ -40,5 +40,16 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         RecallByPickUp,
         Refund,
         Void,
+        New = None,
+        NotRecalling = None,
+        RecallFromHold = TransactionOnHold,
+        RecallOrder = Order,
+        ORIGINAL_TRANSACTION = 27,
+        PickUpOrderComplete,
+        Recall_TotalSuspendedTransaction,
+        Recall_Transaction,
+        Recall_TransactionHistory,
+        TRANSACTION = ReturnType,
+        FinalizeInvoice = Recall_TransactionHistory + 1,
     }
 }

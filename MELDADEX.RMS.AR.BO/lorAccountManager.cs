@@ -1,0 +1,10 @@
+using System;
+using MELDADEX.APP.BO;
+
+namespace MELDADEX.RMS.AR.BO
+{
+    [Serializable]
+    public class lorAccountManager : lorBase
+    {
+    }
+}
