@@ -1518,11 +1518,7 @@ CREATE TABLE [dbo].[MELDADEX_LoginRole] (
     [ManagerRoleID] [int] NOT NULL DEFAULT 0
 );
 -- The accounts receivable add-in (030): the AR accounts, their links to customers, groups, managers, payment terms,
--- finance charges, ledger entries and details, the AR settings (RR_APPDATA), and the customers' SyncGuid.
-CREATE TABLE [dbo].[RR_APPDATA] (
-    ID int NOT NULL PRIMARY KEY,
-    [TEXT] nvarchar(max) NULL
-);
+-- finance charges, ledger entries and details, and the customers' SyncGuid (the AR settings are in RR_AppData).
 CREATE TABLE [dbo].[AR_PaymentTerms] (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Description nvarchar(50) NULL,

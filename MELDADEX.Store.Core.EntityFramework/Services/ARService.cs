@@ -255,12 +255,12 @@ namespace MELDADEX.Store.Core.EntityFramework.Services
         }
 
         /// <summary>
-        /// The values of the row's columns (and key), read through the model type, so that a caller's subclass adds none.
+        /// The values of the row's columns and key, read through the model type, so that a caller's subclass adds none.
         /// </summary>
         private DynamicParameters Values(object model)
         {
             var values = new DynamicParameters();
-            foreach (var p in EntityType(model).GetProperties().Where(p => p.GetIndexParameters().Length == 0 && p.GetCustomAttribute<NotMappedAttribute>() == null))
+            foreach (var p in Columns(model).Concat(EntityType(model).GetProperties().Where(p => p.GetCustomAttribute<KeyAttribute>() != null)))
             {
                 values.Add(p.Name, p.GetValue(model), p.PropertyType == typeof(byte[]) ? System.Data.DbType.Binary : (System.Data.DbType?)null);
             }

@@ -1,12 +1,12 @@
 using ARAddin.ARModels;
 using ARAddin.BusinessLogicLayer;
-using SelneRia.POS.Core.BaseDialogs;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Resources;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Windows;
 
 namespace ARAddin.Model
 {
@@ -104,12 +104,12 @@ namespace ARAddin.Model
         {
             if (PaymentReceived <= 0 && !(ApplyLocalCredit && ApplicableLocalCr > 0))
             {
-                SelvaRel.Show("Enter the amount of the payment.", Strings.AR_ACCOUNTRECEIVABLES_TITLE);
+                MessageBox.Show("Enter the amount of the payment.", Strings.AR_ACCOUNTRECEIVABLES_TITLE, MessageBoxButton.OK, MessageBoxImage.Warning);
                 return false;
             }
             if (PaymentReceived > PreviousBalance && !IsAllowingOverPayment)
             {
-                SelvaRel.Show("The payment cannot be more than the balance of the account.", Strings.AR_ACCOUNTRECEIVABLES_TITLE);
+                MessageBox.Show("The payment cannot be more than the balance of the account.", Strings.AR_ACCOUNTRECEIVABLES_TITLE, MessageBoxButton.OK, MessageBoxImage.Warning);
                 return false;
             }
             return true;
