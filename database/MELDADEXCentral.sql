@@ -656,6 +656,119 @@ CREATE TABLE CentralHolderUpstream (
     [SyncGuid] uniqueidentifier NULL
 );
 
+-- The central communication service's background extensions: the worksheet processor's store jobs
+-- and price worksheet (057), the purchase and transfer orders with their order documents and
+-- serial numbers (003, 028, 035), and the store number a store database names (035, 028).
+CREATE TABLE WorksheetStoreJob (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetStoreID] int NOT NULL DEFAULT 0,
+    [WorksheetRecordID] int NOT NULL DEFAULT 0,
+    [WorksheetRecordID2] int NOT NULL DEFAULT 0,
+    [WorksheetStyle] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [JobSyncGuid] uniqueidentifier NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
+    [Status] int NOT NULL DEFAULT 0
+);
+CREATE TABLE WorksheetUpdateItemPrices (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [Price] money NOT NULL DEFAULT 0,
+    [Cost] money NOT NULL DEFAULT 0,
+    [PriceLevelA] money NOT NULL DEFAULT 0,
+    [PriceLevelB] money NOT NULL DEFAULT 0,
+    [PriceLevelC] money NOT NULL DEFAULT 0,
+    [MSRP] money NOT NULL DEFAULT 0,
+    [SalePrice] money NOT NULL DEFAULT 0,
+    [SaleStartDate] datetime NULL,
+    [SaleEndDate] datetime NULL,
+    [LowerBound] money NOT NULL DEFAULT 0,
+    [UpperBound] money NOT NULL DEFAULT 0,
+    [BuydownPrice] money NOT NULL DEFAULT 0,
+    [BuydownQuantity] float NOT NULL DEFAULT 0,
+    [LastUpdated] datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemUpdate (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE PurchaseOrder ADD [POType] int NOT NULL DEFAULT 0;
+ALTER TABLE PurchaseOrder ADD [OtherStoreID] int NOT NULL DEFAULT 0;
+ALTER TABLE PurchaseOrder ADD [OtherPOId] int NOT NULL DEFAULT 0;
+ALTER TABLE PurchaseOrder ADD [IsPlaced] bit NOT NULL DEFAULT 0;
+ALTER TABLE PurchaseOrder ADD [DatePlaced] datetime NULL;
+ALTER TABLE PurchaseOrder ADD [LastUpdated] datetime NULL;
+CREATE TABLE PurchaseOrderEntry (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PurchaseOrderID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [QuantityOrdered] float NOT NULL DEFAULT 0,
+    [QuantityReceived] float NOT NULL DEFAULT 0,
+    [QuantityReceivedToDate] float NOT NULL DEFAULT 0,
+    [LastQuantityReceived] float NOT NULL DEFAULT 0,
+    [Price] money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_Order (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Number] nvarchar(255) NULL,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [RmsID] int NOT NULL DEFAULT 0,
+    [DocType] int NOT NULL DEFAULT 0,
+    [Status] int NOT NULL DEFAULT 0,
+    [DelStatus] int NOT NULL DEFAULT 0,
+    [InvStatus] int NOT NULL DEFAULT 0,
+    [TotalAmount] money NOT NULL DEFAULT 0,
+    [TotalTax] money NOT NULL DEFAULT 0,
+    [InvDiscMode] int NOT NULL DEFAULT 0,
+    [InvDiscValue] money NOT NULL DEFAULT 0,
+    [DatePlaced] datetime NULL,
+    [LastUpdated] datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_OrderEntry (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [RmsID] int NOT NULL DEFAULT 0,
+    [EntryID] int NOT NULL DEFAULT 0,
+    [EntryType] int NOT NULL DEFAULT 0,
+    [Quantity] float NOT NULL DEFAULT 0,
+    [QtyReceived] float NOT NULL DEFAULT 0,
+    [UnitCost] money NOT NULL DEFAULT 0,
+    [LineDiscRate] money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_OrderExt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [POD_OrderID] int NOT NULL DEFAULT 0,
+    [XmlData] xml NULL
+);
+CREATE TABLE POD_OrderEntryExt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [POD_OrderEntryID] int NOT NULL DEFAULT 0,
+    [XmlData] xml NULL
+);
+CREATE TABLE POD_SerialNumber (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SerialID] int NOT NULL DEFAULT 0,
+    [EntryID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Source] int NOT NULL DEFAULT 0,
+    [SerialNumber1] nvarchar(255) NULL,
+    [SerialNumber2] nvarchar(255) NULL,
+    [SerialNumber3] nvarchar(255) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Configuration (
+    [StoreID] int NOT NULL DEFAULT 0
+);
+
 -- Accounts receivable (the AR extension 066): the AR settings (RR_APPDATA 101100001, colon-separated,
 -- the first the group a new account takes its defaults from), the accounts, their links to the
 -- customers, account groups and payment terms, the ledger entries and their amounts (details).
@@ -814,6 +927,78 @@ CREATE TABLE AR_LedgerEntryDetail (
     AppliedAmount money NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+
+-- The licence keys (as 051's docDataKey makes them) of the products and of the Multi Licensing Manager
+-- (025) and its service (074): RR_AppKey and MLM_AppKey by product ID, the subscriptions by Product_ID;
+-- the ID 0 row of RR_AppKey keeps the store's details (ExtData).
+CREATE TABLE [dbo].[RR_AppKey] (
+    [ID] [int] NOT NULL CONSTRAINT [PK_RR_APPKEY] PRIMARY KEY,
+    [Code] [nvarchar](50) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Version] [real] NOT NULL CONSTRAINT [DF_RR_APPKEY_VERSION] DEFAULT 0,
+    [Data1] [int] NOT NULL DEFAULT 0,
+    [Data2] [int] NOT NULL DEFAULT 0,
+    [Data3] [int] NOT NULL DEFAULT 0,
+    [KeyDate] [datetime] NULL,
+    [ExpDate] [datetime] NULL,
+    [ExtData] [nvarchar](2000) NULL
+);
+CREATE TABLE [dbo].[MLM_AppKey] (
+    [ID] [int] NOT NULL PRIMARY KEY,
+    [Code] [nvarchar](50) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Version] [real] NOT NULL DEFAULT 0,
+    [Data1] [int] NOT NULL DEFAULT 0,
+    [Data2] [int] NOT NULL DEFAULT 0,
+    [Data3] [int] NOT NULL DEFAULT 0,
+    [KeyDate] [datetime] NULL,
+    [ExpDate] [datetime] NULL,
+    [ExtData] [nvarchar](2000) NULL
+);
+CREATE TABLE [dbo].[MELDADEX_Subscription] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Product_ID] [int] NOT NULL,
+    [Code] [nvarchar](50) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Version] [real] NOT NULL DEFAULT 0,
+    [Data1] [int] NOT NULL DEFAULT 0,
+    [Data2] [int] NOT NULL DEFAULT 0,
+    [Data3] [int] NOT NULL DEFAULT 0,
+    [KeyDate] [datetime] NULL,
+    [ExpDate] [datetime] NULL,
+    [ExtData] [nvarchar](2000) NULL
+);
+CREATE TABLE [dbo].[MLM_Subscription] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Product_ID] [int] NOT NULL,
+    [Code] [nvarchar](50) NOT NULL DEFAULT '',
+    [Name] [nvarchar](50) NOT NULL DEFAULT '',
+    [Version] [real] NOT NULL DEFAULT 0,
+    [Data1] [int] NOT NULL DEFAULT 0,
+    [Data2] [int] NOT NULL DEFAULT 0,
+    [Data3] [int] NOT NULL DEFAULT 0,
+    [KeyDate] [datetime] NULL,
+    [ExpDate] [datetime] NULL,
+    [ExtData] [nvarchar](2000) NULL
+);
+-- The registers (terminals) the licences are assigned to, and the assignments by product (AppID).
+CREATE TABLE [dbo].[Register] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Number] [nvarchar](20) NULL,
+    [Description] [nvarchar](50) NULL,
+    [StoreID] [int] NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[RR_AppTerminal] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [RegisterID] [int] NOT NULL,
+    [SubscriptionID] [int] NOT NULL DEFAULT 0
+);
+
+-- The customer's account number, by which the loyalty extension (022) finds a customer's points;
+-- the loyalty tables themselves (RHL_*) are made by the loyalty library's own script
+-- (001_SelneRiaLoyaltyCommon/src/CreateTable.sql), as the central loyalty manager makes them.
+ALTER TABLE Customer ADD AccountNumber nvarchar(20) NULL;
 GO
 
 -- The amount of a ledger entry (its details of type 0, the entry's own amount) and its balance (all its details),

@@ -1,4 +1,5 @@
 using MELDADEX.Communication.Flash.Components.Services.Configurations;
+using MELDADEX.Communication.Flash.Managers;
 using MELDADEX.Framework.Logger;
 
 namespace MELDADEX.Communication.Flash.Arguments
@@ -7,6 +8,10 @@ namespace MELDADEX.Communication.Flash.Arguments
     {
         public MELDADEXFlashHubConfig Config { get; set; }
 
+        public MELDADEXFlashHubConfig HubConfig { get => Config; set => Config = value; }
+
         public IRMHLogger Logger { get; set; }
+
+        public IRMHFlashVaultManager VaultManager { get; set; }
     }
 }
