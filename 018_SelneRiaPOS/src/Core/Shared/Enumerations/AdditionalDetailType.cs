@@ -24,5 +24,6 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         FoodStamps = FoodStamp,
         BankCheque = Check,
         PayCloser = 10,
+        RMASAR = TDSAR + 1,
     }
 }

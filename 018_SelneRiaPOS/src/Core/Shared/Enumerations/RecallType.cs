@@ -49,5 +49,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Recall_TotalSuspendedTransaction,
         Recall_Transaction,
         Recall_TransactionHistory,
+        TRANSACTION = ReturnType,
+        FinalizeInvoice = Recall_TransactionHistory + 1,
     }
 }

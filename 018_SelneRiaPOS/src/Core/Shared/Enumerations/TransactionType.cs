@@ -177,5 +177,11 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         VoucherTransfer,
         XChange,
         ZChange,
+        RetailSale = Sales,
+        ReceivePayment = AccountPayment,
+        ReturnSale = Return,
+        WorkOrderSale = ZChange + 1,
+        FinalizeInvoice,
+        EstimateOrder,
     }
 }
