@@ -1,4 +1,6 @@
+using LicenseSpring;
 using MELDADEX.Framework.Structural;
+using SelneRia.POS.Resources;
 
 namespace SelneRia.POS.Models.Transaction
 {
@@ -24,6 +26,42 @@ namespace SelneRia.POS.Models.Transaction
         public MELDEZOLicense()
         {
 
+        }
+
+        /// <summary>
+        /// Activates the till's licence with the key through the licence server: null when done,
+        /// else the reason it was not.
+        /// </summary>
+        public string Activate(string key)
+        {
+            ILicenseManager manager = GetLicenseManager();
+            if (string.IsNullOrWhiteSpace(key) || manager == null) return UXResources.Failed_Activate_License;
+            try
+            {
+                return manager.ActivateLicense(LicenseID.FromKey(key.Trim())) == null ? UXResources.Failed_Activate_License : null;
+            }
+            catch (LicenseSpringException ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Releases the till's licence on the licence server: null when done, else the reason it was not.
+        /// </summary>
+        public string Deactivate()
+        {
+            ILicense local = GetLocalLicense();
+            if (local == null) return UXResources.Failed_Deactivate_License;
+            try
+            {
+                local.Release(true);
+                return null;
+            }
+            catch (LicenseSpringException ex)
+            {
+                return ex.Message;
+            }
         }
     }
 }
