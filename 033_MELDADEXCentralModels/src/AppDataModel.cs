@@ -6,5 +6,8 @@ namespace MELDADEX.Central.Models
     public class AppDataModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public string Data { get; set; }
+        public int Number { get; set; }
+        public string Text { get; set; }
     }
 }

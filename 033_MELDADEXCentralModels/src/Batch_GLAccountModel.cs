@@ -6,5 +6,11 @@ namespace MELDADEX.Central.Models
     public class Batch_GLAccountModel : SynchronizableModel
     {
         public int HQID { get; set; }
+        public string Description { get; set; }
+        public int DetailID { get; set; }
+        public int DisplayPosition { get; set; }
+        public string FieldName { get; set; }
+        public int StoreID { get; set; }
+        public string TableName { get; set; }
     }
 }

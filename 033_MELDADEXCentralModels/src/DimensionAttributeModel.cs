@@ -9,5 +9,6 @@ namespace MELDADEX.Central.Models
         public string Code { get; set; }
         public int DimensionID { get; set; }
         public int ID { get; set; }
+        public int DisplayOrder { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace MELDADEX.Central.Models
     public class DimensionModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public string Description { get; set; }
+        public string DimensionName { get; set; }
     }
 }

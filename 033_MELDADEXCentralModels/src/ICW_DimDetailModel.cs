@@ -7,5 +7,9 @@ namespace MELDADEX.Central.Models
     {
         public int DimID { get; set; }
         public int ID { get; set; }
+        public string Code { get; set; }
+        public string Description { get; set; }
+        public string Detail { get; set; }
+        public int Sequence { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace MELDADEX.Central.Models
     public class Invoice_GLAccountModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public bool IsDeleted { get; set; }
     }
 }

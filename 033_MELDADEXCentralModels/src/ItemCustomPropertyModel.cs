@@ -6,5 +6,9 @@ namespace MELDADEX.Central.Models
     public class ItemCustomPropertyModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public bool Inactive { get; set; }
+        public string ListValue { get; set; }
+        public string Name { get; set; }
+        public int Type { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace MELDADEX.Central.Models
     public class ItemDynamicField : SynchronizableModel
     {
         public object Value { get; set; }
+        public string Key { get; set; }
     }
 }

@@ -6,5 +6,9 @@ namespace MELDADEX.Central.Models
     public class POA_UOMModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public string Code { get; set; }
+        public string ExtCode { get; set; }
+        public bool Inactive { get; set; }
+        public string Name { get; set; }
     }
 }

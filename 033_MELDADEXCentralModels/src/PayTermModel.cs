@@ -5,5 +5,10 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class PayTermModel : SynchronizableModel
     {
+        public string Code { get; set; }
+        public string ExtCode { get; set; }
+        public int ID { get; set; }
+        public bool Inactive { get; set; }
+        public string Name { get; set; }
     }
 }

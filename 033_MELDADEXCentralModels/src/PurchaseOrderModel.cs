@@ -1,3 +1,5 @@
+using MELDADEX.Central.Models.Enums;
+using System;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -7,5 +9,39 @@ namespace MELDADEX.Central.Models
     {
         public int ID { get; set; }
         public int StoreID { get; set; }
+        public string AddrTo { get; set; }
+        public string Comment { get; set; }
+        public string CurrencyCode { get; set; }
+        public DateTime? DatePlaced { get; set; }
+        public OrderDelInvStatus DelStatus { get; set; }
+        public OrderSourceType DocSource { get; set; }
+        public double ExchangeRate { get; set; }
+        public string FOBPoint { get; set; }
+        public string Freight { get; set; }
+        public InvoiceDiscountMode InvDiscMode { get; set; }
+        public double InvDiscValue { get; set; }
+        public OrderDelInvStatus InvStatus { get; set; }
+        public string LocationCode { get; set; }
+        public OrderLocationType LocationType { get; set; }
+        public bool MatrixLayout { get; set; }
+        public decimal minOrderAmt { get; set; }
+        public string Number { get; set; }
+        public DateTime OrderDate { get; set; }
+        public int OtherStoreId { get; set; }
+        public string PayTermCode { get; set; }
+        public string PayTermName { get; set; }
+        public string PurchaserCode { get; set; }
+        public string PurchaserName { get; set; }
+        public string Reference { get; set; }
+        public DateTime RequiredDate { get; set; }
+        public string Requisitioner { get; set; }
+        public string ShipTo { get; set; }
+        public string ShipViaCode { get; set; }
+        public string ShipViaName { get; set; }
+        public PurchaseOrderStatus Status { get; set; }
+        public decimal SubTotal { get; set; }
+        public string SupplierCode { get; set; }
+        public string SupplierDocNo { get; set; }
+        public string OtherStoreCode { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -6,5 +7,10 @@ namespace MELDADEX.Central.Models
     public class ShippingCarrierModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public DateTime LastUpdated { get; set; }
+        public string Name { get; set; }
+        public string ShippingURL { get; set; }
+        public string TrackingURL { get; set; }
+        public string URL { get; set; }
     }
 }

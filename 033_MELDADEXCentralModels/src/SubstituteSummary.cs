@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -5,5 +6,10 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class SubstituteSummary
     {
+        public int ID { get; set; }
+        public bool IsDeleted { get; set; }
+        public int ItemID { get; set; }
+        public int SubstituteItemID { get; set; }
+        public Guid SyncGuid { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -8,5 +10,10 @@ namespace MELDADEX.Central.Models
         public int Id { get; set; }
         public int ItemId { get; set; }
         public int SupplierId { get; set; }
+        public decimal Cost { get; set; }
+        public string ReorderNumber { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
+        public double TaxRate { get; set; }
+        public int MasterPackQuantity { get; set; }
     }
 }

@@ -5,5 +5,10 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class SupplierListWithItemCostModel
     {
+        public int Cost { get; set; }
+        public decimal ItemCost { get; set; }
+        public object ReorderNumber { get; set; }
+        public object TaxPercent { get; set; }
+        public int TaxRate { get; set; }
     }
 }

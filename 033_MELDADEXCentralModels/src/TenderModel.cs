@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models.Enums;
 using System.Collections.Generic;
 namespace MELDADEX.Central.Models
 {
@@ -9,5 +10,28 @@ namespace MELDADEX.Central.Models
         public int CurrencyID { get; set; }
         public int ID { get; set; }
         public List<TenderDenominationsModel> tenderDenomination { get; set; }
+        public AdditionalDetailType AdditionalDetailType { get; set; }
+        public bool AllowMultipleEntries { get; set; }
+        public decimal CashBackFee { get; set; }
+        public decimal CashBackLimit { get; set; }
+        public string Code { get; set; }
+        public decimal DebitSurcharge { get; set; }
+        public string Description { get; set; }
+        public int DisplayOrder { get; set; }
+        public bool DoNotPopCashDrawer { get; set; }
+        public string GLAccount { get; set; }
+        public bool Inactive { get; set; }
+        public decimal MaximumAmount { get; set; }
+        public bool PreventOverTendering { get; set; }
+        public decimal RoundToValue { get; set; }
+        public short ScanCode { get; set; }
+        public bool SignatureRequired { get; set; }
+        public bool SupportCashBack { get; set; }
+        public string ValidationLine1 { get; set; }
+        public string ValidationLine2 { get; set; }
+        public string ValidationLine3 { get; set; }
+        public string ValidationMask { get; set; }
+        public int VerificationType { get; set; }
+        public bool VerifyViaEDC { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -6,5 +7,9 @@ namespace MELDADEX.Central.Models
     public class WaM_TareConfigModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public string Label { get; set; }
+        public DateTime LastUpdated { get; set; }
+        public decimal Percent { get; set; }
+        public decimal Weight { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace MELDADEX.Central.Models
     public class WorkSheet_SupplierUpdate : SynchronizableModel
     {
         public int ID { get; set; }
+        public int SupplierID { get; set; }
+        public int WorksheetID { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace MELDADEX.Central.Models
     public class WorksheetDownloadItemModel : SynchronizableModel
     {
         public int ID { get; set; }
+        public int WorksheetID { get; set; }
     }
 }

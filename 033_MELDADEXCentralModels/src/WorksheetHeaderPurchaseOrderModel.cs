@@ -25,5 +25,7 @@ namespace MELDADEX.Central.Models
         public int CurrencyID { get; set; }
         public double ExchangeRate { get; set; }
         public int MasterPOID { get; set; }
+        public decimal Charges { get; set; }
+        public string MasterPO { get; set; }
     }
 }

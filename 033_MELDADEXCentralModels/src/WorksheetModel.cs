@@ -2,15 +2,16 @@ using System;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
-    /// A worksheet (the Worksheet table): a batch of changes that HQ sends to its stores.
+    /// A worksheet (the Worksheet table): a batch of changes that HQ sends to its stores. Style and
+    /// Status hold the numbers of WorksheetStyle and WorksheetStatus, as the table does.
     /// </summary>
     public class WorksheetModel : SynchronizableModel
     {
         public int ID { get; set; }
         public string Title { get; set; }
-        public Enums.WorksheetStyle Style { get; set; }
+        public int Style { get; set; }
         public DateTime EffectiveDate { get; set; }
-        public Enums.WorksheetStatus Status { get; set; }
+        public int Status { get; set; }
         public string Notes { get; set; }
         public DateTime? FromDate { get; set; }
     }

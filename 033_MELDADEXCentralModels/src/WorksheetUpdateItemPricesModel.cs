@@ -8,5 +8,9 @@ namespace MELDADEX.Central.Models
         public int ID { get; set; }
         public decimal Price { get; set; }
         public decimal Cost { get; set; }
+        public int ItemID { get; set; }
+        public int Status { get; set; }
+        public short Style { get; set; }
+        public int WorksheetID { get; set; }
     }
 }

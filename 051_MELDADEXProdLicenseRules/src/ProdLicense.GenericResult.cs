@@ -8,6 +8,8 @@ namespace MELDADEX.ProdLicense.Rules
     /// </summary>
     public enum StatusCode
     {
-        Success, Error
+        Success, Error,
+        Pass = Success,
+        Fail = Error,
     }
 }

@@ -1,4 +1,5 @@
 using System.Data;
+using MELDADEX.APP.DB;
 
 namespace MELDADEX.Central.Manager.ViewModels
 {
@@ -15,6 +16,19 @@ namespace MELDADEX.Central.Manager.ViewModels
         public IParentGridManipulator GridController { get; set; }
         public bool IsCopy { get; set; }
         public bool IsNew { get; set; }
+        public bool IsReadOnly { get; set; }
+
+        /// <summary>
+        /// What the screen shows (a worksheet's kind, a list's source), and the filter table it
+        /// offers.
+        /// </summary>
+        public DataSourceKind DataSource { get; set; }
+        public rrTable rrtable { get; set; }
+
+        /// <summary>
+        /// The grid row's sequence number where rows are numbered rather than keyed by ID.
+        /// </summary>
+        public int SNo { get; set; }
 
         /// <summary>
         /// Takes over another context's record, rows and position.

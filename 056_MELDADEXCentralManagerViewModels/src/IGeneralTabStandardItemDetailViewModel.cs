@@ -32,5 +32,10 @@ namespace MELDADEX.Central.Manager.ViewModels
         ItemTypeAndCode[] MemberOf { get; set; }
         void SetCaptions(IEnumerable<CustomCaptionModel> captions);
         Task PrepareSubDescriptionsAsync(bool canShowPreiouslyDefinedSubDescriptions);
+        int CurrItemID { get; set; }
+        int LanguageID { get; set; }
+        string Languages { get; set; }
+        string MultiLanguage { get; set; }
+        int StyleID { get; set; }
     }
 }

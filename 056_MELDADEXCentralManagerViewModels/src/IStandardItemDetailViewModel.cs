@@ -17,5 +17,9 @@ namespace MELDADEX.Central.Manager.ViewModels
         /// Takes the name of the field being checked and returns a string rather than a bool.
         /// </summary>
         string ValidateProfitMargin(string validatedField, double profitMargin);
+        string languageList { get; set; }
+        string SelectedTab { get; set; }
+        void SetLanguageCaptions(object languageList);
+        int VoucherValidityDisplayFormat { get; set; }
     }
 }

@@ -12,6 +12,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         int SelectedAssignStore { get; set; }	
         void SelectRecordWithID(int currentRecordId);
         void LoadFields(StoreModel store);
-        void FillStoreRegion(string region);        
+        void FillStoreRegion(string region);
+        string StoreKey { get; set; }
     }
 }

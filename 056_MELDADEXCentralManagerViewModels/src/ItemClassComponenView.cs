@@ -5,5 +5,14 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class ItemClassComponenView
     {
+        public string Dimension1 { get; set; }
+        public string Dimension2 { get; set; }
+        public string Dimension3 { get; set; }
+        public int ItemID { get; set; }
+        public int Quantity { get; set; }
+        public int QuantityCommitted { get; set; }
+        public double OnOrder { get; set; }
+        public decimal Price { get; set; }
+        public double TransferOut { get; set; }
     }
 }

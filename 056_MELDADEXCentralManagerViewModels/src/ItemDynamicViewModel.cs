@@ -5,5 +5,6 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class ItemDynamicViewModel
     {
+        public int? TaxID { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Manager.ViewModels
 {
     /// <summary>
@@ -5,5 +6,19 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class SupplierCostViewModel : MELDADEX.Central.Models.SupplierCostModel
     {
+        public string CurrencyCode { get; set; }
+        public int CurrencyID { get; set; }
+        public DateTime? EndingDate { get; set; }
+        public int ExchangeRate { get; set; }
+        public bool IsDeleted { get; set; }
+        public int ItemID { get; set; }
+        public double MinQuantity { get; set; }
+        public DateTime? StartingDate { get; set; }
+        public string SupplierCode { get; set; }
+        public int SupplierID { get; set; }
+        public decimal UnitCost { get; set; }
+        public string UOMCode { get; set; }
+        public int UOMID { get; set; }
+        public decimal LocalCost { get; set; }
     }
 }

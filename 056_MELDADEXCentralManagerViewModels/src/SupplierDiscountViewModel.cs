@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace MELDADEX.Central.Manager.ViewModels
 {
     /// <summary>
@@ -6,5 +8,7 @@ namespace MELDADEX.Central.Manager.ViewModels
     public class SupplierDiscountViewModel : MELDADEX.Central.Models.SynchronizableModel
     {
         public int ID { get; set; }
+        public bool IsDeleted { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
     }
 }

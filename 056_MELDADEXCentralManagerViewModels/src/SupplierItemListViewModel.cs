@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace MELDADEX.Central.Manager.ViewModels
 {
     /// <summary>
@@ -5,5 +7,8 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class SupplierItemListViewModel
     {
+        public int Id { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
+        public int SupplierId { get; set; }
     }
 }

@@ -1,5 +1,4 @@
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.RMS.AR.Forms;
 using System;
 using System.Threading.Tasks;
 using MELDADEX.Central.Manager.Interfaces.Data;
@@ -9,8 +8,9 @@ using MELDADEX.Central.Manager.IoC;
 using MELDADEX.APP.Resources;
 using System.Windows.Forms;
 using MELDADEX.Central.Models.Customer;
-using MELDADEX.RMS.AR.BO;
 using MELDADEX.APP.BO;
+using MELDADEX.RMS.AR.Forms;
+using MELDADEX.RMS.AR.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {
@@ -260,11 +260,11 @@ namespace MELDADEX.Central.Manager.UiControllers
 
             if (id == 0)
             {
-                card.OpenRecord(CardFormAction.New, 0);
+                card.OpenRecord(CardFormAction.Add, 0);
             }
             else
             {
-                card.OpenRecord(CardFormAction.Update, id);
+                card.OpenRecord(CardFormAction.Edit, id);
             }
 
             // The exact type check means subclasses of frmAccountCard get no edit handler. The
@@ -332,7 +332,7 @@ namespace MELDADEX.Central.Manager.UiControllers
         public void OpenCurrent<T>(T form, IAccountDetailFormViewModel owner) where T : APP.Forms.frmBaseCard
         {
             var card = FormFactory.CreateCard<T>(ARModuleContext);
-            if (card.OpenCurrent(CardFormAction.Update))
+            if (card.OpenCurrent(CardFormAction.Edit))
             {
                 card.ShowDialog();
             }

@@ -6,7 +6,6 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
-using MELDADEX.Central.Models.Extensions;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Data;
@@ -15,17 +14,15 @@ using MELDADEX.Central.Manager.IoC;
 using System;
 using System.Linq;
 using MELDADEX.APP.Resources;
-using MELDADEX.APP.Forms.Tools;
-using MELDADEX.Central.Manager.ViewModels.Customer;
 using System.Windows.Forms;
 using MELDADEX.Central.Communication;
-using MELDADEX.RMS.AR.Forms;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.Central.Manager.UiControllers.ARHelper;
-using MELDADEX.RMS.AR.BO;
 using MELDADEX.APP.BO;
 using Infragistics.Win;
 using System.Runtime.Remoting.Proxies;
+using MELDADEX.RMS.AR.Forms;
+using MELDADEX.RMS.AR.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

@@ -1,8 +1,6 @@
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
-using MELDADEX.Central.Models.AuthModel;
-using MELDADEX.Central.Models.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +8,6 @@ using System.Threading.Tasks;
 using System.Data;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
-using MELDADEX.Central.Manager.Services.Security;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using MELDADEX.Central.Manager.Services.Helpers;
 
 namespace MELDADEX.Central.Manager.UiControllers
@@ -19,6 +19,11 @@ namespace MELDADEX.Central.Manager.UiControllers
     public abstract class BaseDetailController<T> where T : DetailContext
     {
         protected T bgp;
+
+        /// <summary>
+        /// The context the screen was opened with (set by SetContext).
+        /// </summary>
+        protected T Context => bgp;
 
         public IEntityStoreGroupsViewModel EntityStoreGroupsViewManager { get; set; }
 

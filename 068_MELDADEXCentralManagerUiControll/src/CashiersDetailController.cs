@@ -1,4 +1,3 @@
-using MELDADEX.APP.Core.Shared.Models;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
@@ -18,6 +17,7 @@ using MELDADEX.Framework.Structural.Models;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Manager.Interfaces.Extensions;
+using ConfigurationModel = MELDADEX.Central.Models.Configuration.ConfigurationModel;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

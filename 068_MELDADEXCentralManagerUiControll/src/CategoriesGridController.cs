@@ -10,7 +10,7 @@ using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
-using Microsoft.Practices.Unity;
+using Unity;
 using Infragistics.Win.UltraWinGrid;
 
 

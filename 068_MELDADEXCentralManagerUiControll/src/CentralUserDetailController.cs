@@ -5,7 +5,6 @@ namespace MELDADEX.Central.Manager.UiControllers {
     using System.Windows.Forms;
 
     using APP.Common;
-    using APP.Core.Shared.Models;
     using APP.Resources;
 
     using Central.Manager.Interfaces;

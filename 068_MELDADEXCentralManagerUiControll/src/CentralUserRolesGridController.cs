@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace MELDADEX.Central.Manager.UiControllers {
     using System.Data;
@@ -11,7 +11,6 @@ namespace MELDADEX.Central.Manager.UiControllers {
     using APP.Resources;
 
     using Central.Manager.Interfaces;
-    using Central.Manager.Interfaces.Data.Management;
     using Central.Manager.Interfaces.Data.Sercurity;
     using Central.Manager.Interfaces.Extensions;
     using Central.Manager.Services.Data.Sercurity;

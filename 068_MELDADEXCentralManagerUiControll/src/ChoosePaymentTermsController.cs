@@ -6,12 +6,11 @@ using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Extensions;
-using Microsoft.Practices.Unity;
+using Unity;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.Central.Manager.IoC;
-using MELDADEX.Central.Manager.Interfaces.Data.ShippingMethods;
 using MELDADEX.Central.Manager.Services.Extensions;
 
 namespace MELDADEX.Central.Manager.UiControllers

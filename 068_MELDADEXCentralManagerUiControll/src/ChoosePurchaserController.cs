@@ -6,7 +6,7 @@ using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Extensions;
-using Microsoft.Practices.Unity;
+using Unity;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using Infragistics.Win.UltraWinGrid;

@@ -15,8 +15,8 @@ using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Configuration;
 using MELDADEX.Central.Models.Customer;
 using MELDADEX.Central.Models.Enums;
-using MELDADEX.RMS.AR.Forms;
 using MELDADEX.RMSPOP.Common;
+using MELDADEX.RMS.AR.Forms;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

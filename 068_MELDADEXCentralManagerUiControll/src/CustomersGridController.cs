@@ -6,19 +6,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using MELDADEX.APP.Core.Helpers;
 using MELDADEX.APP.Resources;
-using MELDADEX.AR.BO;
-using MELDADEX.AR.Common;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
-using MELDADEX.Central.Manager.Interfaces.Extensions.ArrayExtensions;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Models;
-using MELDADEX.Central.Models.Helpers;
 using MELDADEX.RMS.AR.BO;
+using MELDADEX.AR.Common;
+using MELDADEX.AR.BO;
 
 
 namespace MELDADEX.Central.Manager.UiControllers

@@ -398,5 +398,15 @@ namespace MELDADEX.Central.Manager.UiControllers
             // and a new one gets a fresh default model.
             await InitializeAsync(_view, bgp);
         }
+
+        public DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            return bgp.GridController.GenerateDataContextForRowWithId(rowId, _IsCopy);
+        }
+
+        public void SelectRecordWithID(object currentRecordId)
+        {
+            bgp.GridController.SelectRecordWithID(currentRecordId);
+        }
     }
 }

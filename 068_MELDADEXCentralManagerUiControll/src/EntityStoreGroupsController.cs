@@ -4,7 +4,6 @@ using MELDADEX.Central.Manager.ViewModels;
 using System;
 using System.Threading.Tasks;
 using MELDADEX.Central.Manager.IoC;
-using MELDADEX.Central.Manager.UiControllers.Patterns;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

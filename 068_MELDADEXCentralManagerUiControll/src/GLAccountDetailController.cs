@@ -11,9 +11,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Data;
 using MELDADEX.Central.Models.Enums;
-using MELDADEX.Central.Models.VendorSchedule;
-using MELDADEX.Central.Models.Vendor.RcVendor;
-using MELDADEX.Central.Models.Vendor;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

@@ -7,8 +7,6 @@ using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
 using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
-using MELDADEX.Central.Manager.Interfaces.IoC;
-using MELDADEX.Central.Manager.Interfaces.ViewModels;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
@@ -87,7 +85,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             }
             else
             {
-                GridController.SelectRecordWithID(context.ID);
+                bgp.GridController.SelectRecordWithID(context.ID);
                 user = await _queries.GetModelByIdAsync(context.ID);
                 userRoleModel = await _userRoleQueries.GetUserRoleByUserIdAsync(user.ID, PrivilegesType.BackOffice);
                 user.UserRoleID = userRoleModel.ID;
@@ -216,28 +214,38 @@ namespace MELDADEX.Central.Manager.UiControllers
                     throw;
                 }
             }
-            await GridController.RefreshDataAsync();
-            GridController.SelectRecordWithID(user.ID);
-            SetFrom(GridController.GenerateDataContextForRowWithId(user.ID, false));
+            await bgp.GridController.RefreshDataAsync();
+            bgp.GridController.SelectRecordWithID(user.ID);
+            bgp.SetFrom(bgp.GridController.GenerateDataContextForRowWithId(user.ID, false));
             return null;
         }
         #endregion TrySaveOrGetError
 
         public async Task RefreshDataAsync()
         {
-            await InitializeAsync(_view, this);
+            await InitializeAsync(_view, bgp);
+        }
+
+        public DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            return bgp.GridController.GenerateDataContextForRowWithId(rowId, _IsCopy);
+        }
+
+        public void SelectRecordWithID(object currentRecordId)
+        {
+            bgp.GridController.SelectRecordWithID(currentRecordId);
         }
 
         #region InitializeByDataRowAsync
         protected override Task InitializeByDataRowAsync(int rowIndex)
         {
-            if (rowIndex < 0 || rowIndex >= GridRows.Length)
+            if (rowIndex < 0 || rowIndex >= bgp.GridRows.Length)
             {
                 return Task.FromResult(0);
             }
-            DataRow r = GridRows[CurrentRowIndex = rowIndex];
-            ID = (int)r["ID"];
-            return InitializeAsync(_view, this);
+            DataRow r = bgp.GridRows[bgp.CurrentRowIndex = rowIndex];
+            bgp.ID = (int)r["ID"];
+            return InitializeAsync(_view, bgp);
         }
         #endregion InitializeByDataRowAsync
 

@@ -5,12 +5,12 @@ using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Models;
-using MELDADEX.RMS.AR.BO;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.RMS.AR.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

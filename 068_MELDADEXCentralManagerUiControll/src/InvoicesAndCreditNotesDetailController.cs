@@ -3,13 +3,11 @@ using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.Invoice_CreditNote;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
-using MELDADEX.Central.Models.PO_RCPT;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Models.Enums;
-using MELDADEX.Central.Models.LAT;
 using MELDADEX.Central.Models.Invoice_CreditNotes;
 namespace MELDADEX.Central.Manager.UiControllers
 {

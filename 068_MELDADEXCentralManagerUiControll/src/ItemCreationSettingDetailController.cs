@@ -3,8 +3,6 @@ using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
 using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
 using MELDADEX.Central.Manager.Interfaces.Data.OrderSetting;
-using MELDADEX.Central.Manager.Interfaces.IoC;
-using MELDADEX.Central.Manager.Interfaces.ViewModels;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
@@ -131,6 +129,15 @@ namespace MELDADEX.Central.Manager.UiControllers
         public async Task RefreshDataAsync()
         {
             await InitializeAsync(_view);
+        }
+
+        public DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            return new DetailContext { ID = rowId, IsCopy = _IsCopy };
+        }
+
+        public void SelectRecordWithID(object currentRecordId)
+        {
         }
     }
 }

@@ -4,13 +4,13 @@ using MELDADEX.APP.Core.Shared;
 using MELDADEX.APP.DB;
 using MELDADEX.APP.Forms;
 using MELDADEX.APP.Resources;
-using MELDADEX.AR.Common;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.UiControllers.ARHelper;
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.RMS.AR.BO;
-using MELDADEX.RMS.BO;
 using System.Reflection;
+using MELDADEX.RMS.BO;
+using MELDADEX.RMS.AR.BO;
+using MELDADEX.AR.Common;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

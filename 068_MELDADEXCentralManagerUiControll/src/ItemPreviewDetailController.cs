@@ -3,14 +3,13 @@ using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Item;
-using MELDADEX.Reports.Core.Printing;
-using MELDADEX.RMS.AR.BO;
-using MELDADEX.RMS.BO;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.RMS.BO;
+using MELDADEX.RMS.AR.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

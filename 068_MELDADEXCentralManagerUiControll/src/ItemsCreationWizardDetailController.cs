@@ -9,7 +9,6 @@ using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Interface;
 using MELDADEX.Central.Models.Item;
-using MELDADEX.RMS.AR.Forms;
 using MELDADEX.RMSPOP.Forms;
 using MELDADEX.Store.Core.EntityFramework;
 using System;
@@ -17,6 +16,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.RMS.AR.Forms;
 namespace MELDADEX.Central.Manager.UiControllers {
 
     public sealed class ItemsCreationWizardDetailController : BaseDetailController<MaskDetailContex>

@@ -291,7 +291,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             bool isDataSourceAssigned = false;
             try
             {
-                _viewModel.SetIsSearching(true);
+                ((IGridFormExtended)_viewModel).SetIsSearching(true);
                 // Only the ItemLookupCode column, in any letter case, triggers the alias search;
                 // for any other column only the searching flag is cleared.
                 if (columnKey.ToLower() == "itemlookupcode")
@@ -367,7 +367,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             {
                 if (!isDataSourceAssigned)
                 {
-                    _viewModel.SetIsSearching(false);
+                    ((IGridFormExtended)_viewModel).SetIsSearching(false);
                 }
             }
 
@@ -379,7 +379,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
             try
             {
-                _viewModel.SetIsSearching(true);
+                ((IGridFormExtended)_viewModel).SetIsSearching(true);
                 if (columnKey.ToLower() == "reordernumber")
                 {
 
@@ -485,7 +485,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             {
                 if (!isDataSourceAssigned)
                 {
-                    _viewModel.SetIsSearching(false);
+                    ((IGridFormExtended)_viewModel).SetIsSearching(false);
                 }
             }
         }
@@ -714,7 +714,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             bool isDataSourceAssigned = false;
             try
             {
-                if (_viewModel.IsSearching)
+                if (((IGridFormExtended)_viewModel).IsSearching)
                 {
                     return;
                 }
@@ -730,7 +730,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 {
                     return;
                 }
-                _viewModel.SetIsSearching(true);
+                ((IGridFormExtended)_viewModel).SetIsSearching(true);
 
                 //increments the search count
                 stdSearchHitCount++;
@@ -816,7 +816,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             {
                 if (!isDataSourceAssigned)
                 {
-                    _viewModel.SetIsSearching(false);
+                    ((IGridFormExtended)_viewModel).SetIsSearching(false);
                 }
                 _searchTimer.Enabled = false;
                 _delayCount = 0;

@@ -12,11 +12,8 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.RMSPOP.Common;
-using MELDADEX.RMSPOP.Common.ComponentModel;
 using MELDADEX.Central.Manager.Interfaces.Extensions;
 using MELDADEX.Central.Manager.ViewModels.Config;
-using MELDADEX.RMSPOP.Common.Access;
-using MELDADEX.Central.Manager.ViewModels.Menu;
 using System.Collections;
 
 namespace MELDADEX.Central.Manager.UiControllers

@@ -11,7 +11,6 @@ namespace MELDADEX.Central.Manager.UiControllers
     using Central_Resource = MELDADEX.APP.Resources.CentralResource;
 
     using Framework;
-    using Framework.Core;
     using IoC;
 
     using ViewModels;
@@ -24,9 +23,6 @@ namespace MELDADEX.Central.Manager.UiControllers
     using MELDADEX.Central.Manager.Interfaces;
     using MELDADEX.Central.Manager.Services.Extensions;
     using MELDADEX.Central.Models;
-    using MELDADEX.Central.Models.LAT;
-    using MELDADEX.Central.Models.Parser;
-    using MELDADEX.Central.Models.TransactionTypes;
     
 
     /// <summary>

@@ -3,13 +3,12 @@ using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.OrderSetting;
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.Central.Manager.ViewModels.Commands;
-using MELDADEX.RMS.AR.BO;
 using System;
 using System.Data;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using MELDADEX.RMS.AR.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {
@@ -205,6 +204,20 @@ namespace MELDADEX.Central.Manager.UiControllers
         public async Task InitializeAsync(IMaskOrderViewModel view)
         {
             _view = view;
+        }
+
+        public DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            return new DetailContext { ID = rowId, IsCopy = _IsCopy };
+        }
+
+        public Task RefreshDataAsync()
+        {
+            return InitializeAsync(_view);
+        }
+
+        public void SelectRecordWithID(object currentRecordId)
+        {
         }
     }
 }

@@ -1933,5 +1933,15 @@ namespace MELDADEX.Central.Manager.UiControllers
                     }
             }
         }
+
+        public DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            return _context.GridController.GenerateDataContextForRowWithId(rowId, _IsCopy);
+        }
+
+        public void SelectRecordWithID(object currentRecordId)
+        {
+            _context.GridController.SelectRecordWithID(currentRecordId);
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Threading.Tasks;
 
-using MELDADEX.APP.Core.Shared.Models;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;

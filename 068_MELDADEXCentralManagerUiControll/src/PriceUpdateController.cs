@@ -1,10 +1,8 @@
 using Microsoft.VisualBasic;
 using MELDADEX.APP.Common;
-using MELDADEX.APP.Common.UI.Validation;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
-using MELDADEX.RMS.AR.BO;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,6 +10,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using MELDADEX.RMS.AR.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

@@ -5,7 +5,6 @@ using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models.ExtendedProperties;
-using MELDADEX.Central.Models.Extensions;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.FlashBridge.Components;
 using MELDADEX.Communication.Core.Models;

@@ -4,7 +4,6 @@ using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Extensions;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.Services.Extensions;
-using MELDADEX.Central.Manager.UiControllers.Patterns;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Models;

@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using MELDADEX.APP.Core;
 using MELDADEX.APP.Resources;
-using MELDADEX.Central.Interfaces;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
@@ -20,7 +19,6 @@ using MELDADEX.Central.Manager.Interfaces.Extensions;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.Services.Helpers;
 using MELDADEX.Central.Manager.Services.StaticHelpers;
-using MELDADEX.Central.Manager.Services.StaticHelpers.Dynamic;
 using MELDADEX.Central.Manager.UiControllers.Extensions;
 using MELDADEX.Central.Manager.UiControllers.Helper;
 using MELDADEX.Central.Manager.ViewModels;
@@ -910,7 +908,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             viewGeneral.ItemLookupCode = _currentItem.ItemLookupCode;
 			viewGeneral.Description = _currentItem.Description;
 		    // The Service type is hidden when NoServiceItemsOnStore is set.
-		    viewGeneral.ItemTypes = investoryView.ItemTypes.Where(t=> !(_centralConfig.Options.NoServiceItemsOnStore && t.Id == (int) ItemType.Service)).ToArray();// Load Item Types
+		    viewGeneral.ItemTypes = viewGeneral.ItemTypes.Where(t=> !(_centralConfig.Options.NoServiceItemsOnStore && t.Id == (int) ItemType.Service)).ToArray();// Load Item Types
 
 		    // An existing kit item gets Kit added to the list, which _itemTypes lacks, so its type
 		    // can still be shown. A copy does not get it.

@@ -11,7 +11,6 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.StoreGroupAssignableEntities;
-using MELDADEX.RMS.BO;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -23,6 +22,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using Resources = MELDADEX.APP.Resources.CentralResource;
+using MELDADEX.RMS.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

@@ -212,5 +212,15 @@ namespace MELDADEX.Central.Manager.UiControllers
             Context.ID = (int)row["ID"];
             return this.InitializeAsync(_view, Context);
         }
+
+        public DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            return Context.GridController.GenerateDataContextForRowWithId(rowId, _IsCopy);
+        }
+
+        public void SelectRecordWithID(object currentRecordId)
+        {
+            Context.GridController.SelectRecordWithID(currentRecordId);
+        }
     }
 }

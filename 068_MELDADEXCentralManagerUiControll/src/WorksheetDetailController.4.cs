@@ -4,17 +4,12 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using MELDADEX.APP.Common.TableConsts;
-using MELDADEX.Central.Manager.Interfaces.RmsPop;
 using MELDADEX.Central.Models;
-using MELDADEX.RMS.AR.BO;
 using MELDADEX.Central.Manager.Interfaces.Data;
-using MELDADEX.Central.Manager.Interfaces.Services;
-using MELDADEX.Central.Manager.Interfaces.UI.Controllers;
-using MELDADEX.Central.Manager.Services.RmsPop;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models.Item;
 using MELDADEX.RMS.BO;
+using MELDADEX.RMS.AR.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

@@ -9,23 +9,13 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using global::MELDADEX.Central.Manager.Interfaces;
-using MELDADEX.Central.Manager.Business;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.IoC;
-using global::MELDADEX.Central.Manager.IoC.Attributes.DependencyInjection;
 using MELDADEX.Central.Manager.Services.Helpers;
-using MELDADEX.Central.Manager.Services.Implementations;
-using MELDADEX.Central.Manager.Services.Interfaces;
-using MELDADEX.Central.Manager.Services.Validations;
-using MELDADEX.Central.Manager.Services.Validations.Implementations;
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.Central.Manager.Views.Forms;
 using MELDADEX.Central.Models;
-using MELDADEX.Central.Models.Definitions;
-using MELDADEX.Central.Models.View;
-using MELDADEX.RMS.AR.BO;
 using MELDADEX.RMS.BO;
-using MELDADEX.ProdLicense.Rules.Rules;
+using MELDADEX.RMS.AR.BO;
 
 #endregion
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.Interfaces;
-using MELDADEX.Central.Manager.Interfaces.Common;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
 using MELDADEX.Central.Manager.Interfaces.Data.ItemTaxes;

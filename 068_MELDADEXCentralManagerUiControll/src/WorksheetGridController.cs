@@ -70,7 +70,7 @@ namespace MELDADEX.Central.Manager.UiControllers
         public override async Task<DataSet> GetDataAsync()
         {
             int _styleID;
-            string currentFilter = _viewModel?.BasicFilter;
+            string currentFilter = (_viewModel as IGridFormWithBasicFilterViewModel)?.BasicFilter;
 
             bool isRecentThreeMonths = DoesBasicFilterContainThreeMonthEffectiveDate();
 
@@ -97,9 +97,29 @@ namespace MELDADEX.Central.Manager.UiControllers
                                             }).ToDataSet();
         }
 
+        /// <summary>
+        /// A rowId of 0 gives index -1; otherwise the index is the row's position in the table.
+        /// </summary>
+        public override DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            var rows = GetCurrentDataView().Table.Rows.Cast<DataRow>().ToArray();
+            var index = rowId == 0
+                ? -1
+                : rows.GetIndexOf(r => (int)r["ID"] == rowId);
+
+            return new DetailContext
+            {
+                GridRows = rows,
+                CurrentRowIndex = index,
+                GridController = this,
+                ID = rowId,
+                IsCopy = _IsCopy
+            };
+        }
+
         private bool DoesBasicFilterContainThreeMonthEffectiveDate()
         {
-            string currentFilter = _viewModel != null ? _viewModel.BasicFilter : "";
+            string currentFilter = _viewModel != null ? (_viewModel as IGridFormWithBasicFilterViewModel)?.BasicFilter : "";
             // This text is compared verbatim against BasicFilter, so it must match the filter
             // built elsewhere character for character, using the current culture's short-date and
             // long-time patterns.

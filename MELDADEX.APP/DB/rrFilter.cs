@@ -74,7 +74,11 @@ namespace MELDADEX.APP.DB
 		RichText = 13,
 		RichMultilineText = 14,
 		RichCheckbox = 15,
-		TimeDate = DateTime
+		TimeDate = DateTime,
+		List = Option,
+		YesNo = Boolean,
+		String = Text,
+		Memo = Text,
 	}
 
 	/// <summary>

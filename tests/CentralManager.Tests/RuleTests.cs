@@ -63,7 +63,7 @@ namespace CentralManager.Tests
             {
                 worksheet = await fixture.Resolve<IWorksheetCommands>().InsertWorksheetAsync(context, new WorksheetModel
                 {
-                    Title = "Autumn prices", Style = WorksheetStyle.Worksheet251_UpdateInvItemPrices, Status = WorksheetStatus.NotYetApproved,
+                    Title = "Autumn prices", Style = (int)WorksheetStyle.Worksheet251_UpdateInvItemPrices, Status = (int)WorksheetStatus.NotYetApproved,
                     EffectiveDate = DateTime.Today, SyncGuid = Guid.NewGuid()
                 });
                 await context.EndTransactionAsync();

@@ -32,7 +32,7 @@ namespace CentralManager.Tests
                 var worksheets = fixture.Resolve<IWorksheetCommands>();
                 worksheet = await worksheets.InsertWorksheetAsync(context, new WorksheetModel
                 {
-                    Title = "Pears", Style = WorksheetStyle.Worksheet340_POPlanner, Status = WorksheetStatus.NotYetApproved,
+                    Title = "Pears", Style = (int)WorksheetStyle.Worksheet340_POPlanner, Status = (int)WorksheetStatus.NotYetApproved,
                     EffectiveDate = DateTime.Today, SyncGuid = Guid.NewGuid()
                 });
                 await worksheets.InsertWorksheetHeaderPurchaseOrderAsync(context,

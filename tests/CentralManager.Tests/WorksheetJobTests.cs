@@ -27,7 +27,7 @@ namespace CentralManager.Tests
                 var commands = fixture.Resolve<IWorksheetCommands>();
                 worksheet = await commands.InsertWorksheetAsync(context, new WorksheetModel
                 {
-                    Title = "Spring prices", Style = WorksheetStyle.Worksheet251_UpdateInvItemPrices, Status = WorksheetStatus.NotYetApproved,
+                    Title = "Spring prices", Style = (int)WorksheetStyle.Worksheet251_UpdateInvItemPrices, Status = (int)WorksheetStatus.NotYetApproved,
                     EffectiveDate = DateTime.Today, SyncGuid = Guid.NewGuid()
                 });
                 foreach (var store in new[] { 1, 7 })

@@ -7,5 +7,6 @@ namespace MELDADEX.Central.Models.Configuration
     public class ConfigurationModel : ConfigurationSynchronizableModel
     {
         public DateTime LastUpdated { get; set; }
+        public int NextAutoAccountNumber { get; set; }
     }
 }

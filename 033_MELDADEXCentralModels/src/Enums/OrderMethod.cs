@@ -8,6 +8,10 @@ namespace MELDADEX.Central.Models.Enums
         OrderMethodNone = -1,
         OrderItemsBasedOnReOrderInfo,
         OrderItemsAtFixedQuantity,
-        OrderItemsThatHaveRecentlySold
+        OrderItemsThatHaveRecentlySold,
+        None = OrderMethodNone,
+        OnOrder = OrderItemsBasedOnReOrderInfo,
+        FixedQuantity = OrderItemsAtFixedQuantity,
+        RecentlySold = OrderItemsThatHaveRecentlySold,
     }
 }

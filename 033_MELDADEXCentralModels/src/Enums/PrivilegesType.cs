@@ -9,5 +9,11 @@ namespace MELDADEX.Central.Models.Enums
         POS,
         Central,
         User,
+        BackOffice = User,
+        CentralUser = User,
+        CentralUsers = Central,
+        ManagerUser = Central,
+        CentralSecurity = POS,
+        StoreCloud = POS,
     }
 }

@@ -9,6 +9,9 @@ namespace MELDADEX.Central.Models.Enums
         Purchase = 0,
         Return = 1,
         TransferIn = 2,
-        TransferOut = 3
+        TransferOut = 3,
+        PO = Purchase,
+        TO_In = TransferIn,
+        TO_Out = TransferOut,
     }
 }

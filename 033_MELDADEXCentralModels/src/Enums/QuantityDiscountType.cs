@@ -15,5 +15,14 @@ namespace MELDADEX.Central.Models.Enums
         BuyXGetYForZPercentOff = 4,
         NA,
         Sales,
+        Table = QuantityDiscountPricingTable,
+        SelectedItemsPrice = MixAndMatchUnitPrice,
+        AbsoluteQuantityDiscount = MixAndMatchUnitPrice,
+        Basic = MixAndMatchPercentOff,
+        QuantityDiscountNoItemsMinimum = MixAndMatchPercentOff,
+        QtyPromoUnitPriceToEach = BuyXGetYForZUnitPrice,
+        BuyXGetY = BuyXGetYForZUnitPrice,
+        QtyPromoPercentOff = BuyXGetYForZPercentOff,
+        QuantityDiscountBuyXGetY = BuyXGetYForZPercentOff,
     }
 }

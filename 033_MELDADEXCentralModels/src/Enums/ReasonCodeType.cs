@@ -16,6 +16,13 @@ namespace MELDADEX.Central.Models.Enums
         AccountAdjustment = 7,
         Drop = 8,
         PayOut = 9,
-
+        AccountingAdjustment = AccountAdjustment,
+        Adjustment = InventoryManualAdjustment,
+        ManualInventoryAdjustment = InventoryManualAdjustment,
+        Discount = CustomerDiscount,
+        OfflineAdjustment = InventoryTransferFromMainToOffline,
+        OfflineReturn = ReturnToOfflineInventory,
+        Payout = PayOut,
+        Return = ReturnToMainInventory,
     }
 }

@@ -10,5 +10,8 @@ namespace MELDADEX.Central.Models.Enums
         OnSaleAccordingToRevolvingSchedule = 2,
         DateRange,
         ItemSales,
+        NeverOnSale = NoSale,
+        Period = OnSaleAccordingToStartEndDates,
+        Schedule = OnSaleAccordingToRevolvingSchedule,
     }
 }

@@ -10,6 +10,9 @@ namespace MELDADEX.Central.Models.Enums
         Category,
         Group,
         Matrix,
-        Item
+        Item,
+        Amount,
+        Percent,
+        Formula,
     }
 }

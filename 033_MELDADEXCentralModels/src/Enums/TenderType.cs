@@ -13,6 +13,10 @@ namespace MELDADEX.Central.Models.Enums
         FoodStamp = 6,
         ECCashCard = 7,
         VOUCHER = 8,
-        OTHER = 0
+        OTHER = 0,
+        Cash = CASH,
+        Account = ACCOUNT,
+        Voucher = VOUCHER,
+        Other = OTHER,
     }
 }

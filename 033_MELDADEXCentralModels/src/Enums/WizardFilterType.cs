@@ -11,6 +11,17 @@ namespace MELDADEX.Central.Models.Enums
         Manually = 3,
         Filter = 4,
         MatrixCompItem = 5,
-        SupplierFilter = 6
+        SupplierFilter = 6,
+        ByDepartment = Departments,
+        Department = Departments,
+        ByCategory = Categories,
+        Category = Categories,
+        BySupplier = Suppliers,
+        Supplier = Suppliers,
+        ByItemFilter = Filter,
+        ByMatrixItem = MatrixCompItem,
+        ByOrderType = 7,
+        Unified = 8,
+        All = 9,
     }
 }

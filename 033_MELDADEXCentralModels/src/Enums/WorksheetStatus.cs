@@ -16,5 +16,11 @@ namespace MELDADEX.Central.Models.Enums
         Processed,
         Processed_Failed,
         toacknowledge,
+        NotYetBuilt = 0,
+        Active = NotYetApproved,
+        Saved = NotYetApproved,
+        Editable = NotYetApproved,
+        Approved = ApprovedForProcessing,
+        Unprinted = 12,
     }
 }

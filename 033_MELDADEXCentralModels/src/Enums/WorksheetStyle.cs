@@ -21,5 +21,11 @@ namespace MELDADEX.Central.Models.Enums
         Worksheet321_ChangeItemBlockSales = 321, //Not included in 'Run Without Shutting Down'
         Worksheet322_ChangeItemDiscounts = 322,  //Not included in 'Run Without Shutting Down'
         Future,
+        WorksheetAdjustItemPricesnotCost = Worksheet304_ChangeItemsPricesRegular,
+        WorksheetItemSalesTax = Worksheet320_ChangeItemSalesTax,
+        InventoryTransferTransferOrder = Worksheet330_InventoryTransfer,
+        PurchaseOrderPurchaseOrderPlanner = Worksheet340_POPlanner,
+        MerchandiseMovementWithPO = 360,
+        MerchandiseMovementWithOutPO = 361,
     }
 }

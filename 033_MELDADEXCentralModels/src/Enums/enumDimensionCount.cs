@@ -7,6 +7,9 @@ namespace MELDADEX.Central.Models.Enums
     {
         DimensionOne = 1,
         DimensionTwo = 2,
-        DimensionThree = 3
+        DimensionThree = 3,
+        fAttribute1 = DimensionOne,
+        fAttribute2 = DimensionTwo,
+        fAttribute3 = DimensionThree,
     }
 }

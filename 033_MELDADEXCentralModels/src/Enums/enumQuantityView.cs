@@ -9,6 +9,7 @@ namespace MELDADEX.Central.Models.Enums
         Committed = 1,
         Available = 2,
         OnOrder = 3,
-        TransferOut = 4
+        TransferOut = 4,
+        QtyOnHand = OnHand,
     }
 }

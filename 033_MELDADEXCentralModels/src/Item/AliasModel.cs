@@ -22,5 +22,6 @@ namespace MELDADEX.Central.Models.Item
 
         [IgnoreField]
         public Func<IEnumerable<int>> Stores { get; set; }
+        public bool IsDeleted { get; set; }
     }
 }

@@ -314,5 +314,8 @@ namespace MELDADEX.Central.Models.Item
 				BuydownQuantity = BuydownQuantity
 			};
 		}
-	}
+        public int LanguageID { get; set; }
+        public string MultiLanguageDescription { get; set; }
+        public int StyleID { get; set; }
+    }
 }

@@ -139,5 +139,6 @@ namespace MELDADEX.Central.Models.Item
         }
 
         Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
+        public int TaxRateID { get; set; }
     }
 }

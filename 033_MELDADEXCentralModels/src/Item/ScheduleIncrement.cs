@@ -5,6 +5,9 @@ namespace MELDADEX.Central.Models.Item
     /// </summary>
     public enum ScheduleIncrement : byte
     {
-        Minutes15, Minutes30, Hours1
+        Minutes15, Minutes30, Hours1,
+        Quarter = Minutes15,
+        Half = Minutes30,
+        Whole = Hours1,
     }
 }

@@ -21,5 +21,6 @@ namespace MELDADEX.Central.Manager.ViewModels.Config
         /// Child options, nesting the same structure to any depth.
         /// </summary>
         public ConfigOption[] Items { get; set; }
+        public string Token { get; set; }
     }
 }

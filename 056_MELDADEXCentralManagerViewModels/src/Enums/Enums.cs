@@ -10,15 +10,40 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         CanDelete = 2, // 0010
         CanCopy = 4, // 0100
         CanAdd = 8, // 1000
-        ALL = 15//1111
+        ALL = 15,//1111
+        None = NONE,
+        All = ALL,
+        AllOperations = ALL,
+        Add = CanAdd,
+        AddNew = CanAdd,
+        AllowAdd = CanAdd,
+        Create = CanAdd,
+        Insert = CanAdd,
+        New = CanAdd,
+        Edit = CanEdit,
+        Update = CanEdit,
+        AllowUpdate = CanEdit,
+        ReadWrite = CanEdit,
+        Copy = CanCopy,
+        AllowCopy = CanCopy,
+        Delete = CanDelete,
+        View = 16,
+        ViewDetail = View,
+        Read = View,
+        Find = View,
+        Approve = 32,
+        Release = 64,
+        CanDefault = 128,
     }
     public enum ViewQuantityDiscountType
     {
         None = 0,
         MixAndMatch = 1,
         BuyXGeyY = 2,
-        PricingTable = 3
-
+        PricingTable = 3,
+        AbsoluteQuantityDiscount = MixAndMatch,
+        BuyXGetY = BuyXGeyY,
+        PriceTableDiscount = PricingTable,
     }
 
     [Flags]
@@ -34,5 +59,8 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         /// </summary>
         All = 3,
         InActive = Inactive,
+        ActiveOnly = Active,
+        InactiveOnly = Inactive,
+        Both = All,
     }
 }

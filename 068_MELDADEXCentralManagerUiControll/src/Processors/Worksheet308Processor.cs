@@ -4,11 +4,11 @@ using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
-using MELDADEX.RMS.BO;
 using System;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.RMS.BO;
 
 namespace MELDADEX.Central.Manager.UiControllers.Processors
 {

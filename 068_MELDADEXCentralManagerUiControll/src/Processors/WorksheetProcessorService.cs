@@ -4,7 +4,6 @@ using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
 using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
-using MELDADEX.Central.Manager.Models.Items;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
 

@@ -9,5 +9,6 @@ namespace MELDADEX.Central.Manager.Interfaces.Enums
     ItemWithSameCodeExists,
       ItemHasOtherItemLookupCodeError,
       ProcessSucceed,
+    DuplicateItemCode = ItemWithSameCodeExists,
   }
 }

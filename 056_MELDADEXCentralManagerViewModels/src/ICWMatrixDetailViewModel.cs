@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Manager.ViewModels.Enums;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public interface ICWMatrixDetailViewModel
+    {
+        string Dimensions { get; set; }
+    }
+}

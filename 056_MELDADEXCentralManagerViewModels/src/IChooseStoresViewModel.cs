@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Manager.ViewModels.Enums;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public interface IChooseStoresViewModel
+    {
+        void SetStores(IdAndName[] stores);
+        void SetWorksheetReceipientStores(IdAndName[] receipientStores);
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Manager.ViewModels.Enums;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public interface IDepartmentCategoryDetailViewModel
+    {
+        IdAndName[] Departments { get; set; }
+        int DepartmentID { get; set; }
+        string Code { get; set; }
+        string Name { get; set; }
+    }
+}

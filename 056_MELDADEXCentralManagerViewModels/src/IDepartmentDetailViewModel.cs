@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Manager.ViewModels.Enums;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public interface IDepartmentDetailViewModel
+    {
+        string Code { get; set; }
+        string Name { get; set; }
+        bool NewCategoryButtonEnabled { get; set; }
+        DataSet Categories { get; set; }
+        void SelectRecordWithID(object recordId);
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Manager.ViewModels.Enums;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public interface IDimensionICWDetailsViewModel
+    {
+        DataSet Dimension { get; set; }
+        DataSet DimensionDetails { get; set; }
+        int SelectedID { get; }
+        string SelectedText { get; }
+        DataSet DimensionDetailsSelected { get; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Manager.ViewModels.Enums;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public interface IGLAccountViewModel
+    {
+        void LoadingFinished();
+        System.Collections.Generic.List<Batch_GLAccountModel> batch_GLAccount { get; set; }
+        List<Invoice_GLAccountModel> invoice_GLAccount { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Manager.ViewModels.Enums;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public interface IHQUserDetailViewModel
+    {
+        string Account { get; set; }
+        string Email { get; set; }
+        string Name { get; set; }
+        string Password { get; set; }
+        int UserPrivileges { get; set; }
+        int UserRoleID { get; set; }
+        IdAndName[] UserRoles { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using MELDADEX.Central.Models;
+
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    /// <summary>
+    /// A shipping carrier's service context: the service edited and the carrier's services.
+    /// </summary>
+    public class ShippingServiceDetailContext : DetailContext
+    {
+        public ShippingServiceModel Model { get; set; }
+        public List<ShippingServiceModel> Models { get; set; } = new List<ShippingServiceModel>();
+    }
+}

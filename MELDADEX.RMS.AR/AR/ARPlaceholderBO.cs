@@ -1,0 +1,6 @@
+namespace MELDADEX.AR.BO
+{
+    public class ARPlaceholder
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MELDADEX.AR.Common
+{
+    public class ARPlaceholder
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MELDADEX.RMS.BO
+{
+    public class DesktopContext
+    {
+    }
+}

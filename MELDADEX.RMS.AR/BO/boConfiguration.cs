@@ -1,0 +1,6 @@
+namespace MELDADEX.RMS.AR.BO
+{
+    public class boConfiguration
+    {
+    }
+}
