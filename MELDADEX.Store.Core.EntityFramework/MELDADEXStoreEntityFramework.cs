@@ -12,6 +12,8 @@ namespace MELDADEX.Store.Core.EntityFramework
             ItemService = new ItemService(connectionString);
             AuditLogService = new AuditLogService(connectionString);
             PasswordHistoryService = new PasswordHistoryService(connectionString);
+            MELDADEXCentralUserPasswordHistoryService = new MELDADEXCentralUserPasswordHistoryService(connectionString);
+            StoreUserPasswordHistoryService = new StoreUserPasswordHistoryService(connectionString);
             PhysicalInventoryService = new PhysicalInventoryService(connectionString);
             PhysicalInventoryEntryService = new PhysicalInventoryEntryService(connectionString);
             InventoryTransferLogService = new InventoryTransferLogService(connectionString);
@@ -45,6 +47,10 @@ namespace MELDADEX.Store.Core.EntityFramework
         public AuditLogService AuditLogService { get; }
 
         public PasswordHistoryService PasswordHistoryService { get; }
+
+        public MELDADEXCentralUserPasswordHistoryService MELDADEXCentralUserPasswordHistoryService { get; }
+
+        public StoreUserPasswordHistoryService StoreUserPasswordHistoryService { get; }
 
         public PhysicalInventoryService PhysicalInventoryService { get; }
 

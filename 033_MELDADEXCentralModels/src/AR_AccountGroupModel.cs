@@ -11,5 +11,7 @@ namespace MELDADEX.Central.Models
         public int ManagerID { get; set; }
         public int PayTermsID { get; set; }
         public int StatementType { get; set; }
+        public string Code { get; set; }
+        public int ID { get; set; }
     }
 }

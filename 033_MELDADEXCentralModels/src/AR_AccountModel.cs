@@ -50,5 +50,20 @@ namespace MELDADEX.Central.Models
         public string Title { get; set; }
         public AppData.AccountType Type { get; set; }
         public string Zip { get; set; }
+        public decimal Balance { get; set; }
+        public string BillingAccountCode { get; set; }
+        public decimal ClosingBalance { get; set; }
+        public DateTime? ClosingDate { get; set; }
+        public DateTime DateOpened { get; set; }
+        public bool FinanceCharge { get; set; }
+        public string Group { get; set; }
+        public string HomePage { get; set; }
+        public string JobTitle { get; set; }
+        public DateTime? LastActivity { get; set; }
+        public DateTime LastUpdated { get; set; }
+        public string MobileNumber { get; set; }
+        public string PaymentTerm { get; set; }
+        public string Role { get; set; }
+        public int Status { get; set; }
     }
 }

@@ -12,5 +12,7 @@ namespace MELDADEX.Central.Models
         public string FieldName { get; set; }
         public int StoreID { get; set; }
         public string TableName { get; set; }
+        public string CreditAccount { get; set; }
+        public string DebitAccount { get; set; }
     }
 }

@@ -8,8 +8,9 @@ namespace MELDADEX.Central.Models
         public string Description { get; set; }
         public int ID { get; set; }
         public string Code { get; set; }
-        public int ExchangeRate { get; set; }
+        public double? ExchangeRate { get; set; }
         public int HQID { get; set; }
         public int LocaleID { get; set; }
+        public double? ConversionRate { get; set; }
     }
 }

@@ -7,6 +7,6 @@ namespace MELDADEX.Central.Models
     {
         public int ID { get; set; }
         public string Title { get; set; }
-        public int Type { get; set; }
+        public string Type { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace MELDADEX.Central.Models
         public string ListValue { get; set; }
         public string Name { get; set; }
         public int Type { get; set; }
+        public string TypeName { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -5,5 +7,10 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class KitModel : SynchronizableModel
     {
+        public int ID { get; set; }
+        public int KitItemID { get; set; }
+        public int ComponentItemID { get; set; }
+        public int Quantity { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
     }
 }

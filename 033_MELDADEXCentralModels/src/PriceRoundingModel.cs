@@ -11,5 +11,6 @@ namespace MELDADEX.Central.Models
         public decimal PriceTo { get; set; }
         public bool UseEndsInRule { get; set; }
         public bool UseMultipleOfRule { get; set; }
+        public decimal EndsIn { get; set; }
     }
 }

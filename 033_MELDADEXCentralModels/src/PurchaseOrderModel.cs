@@ -43,5 +43,24 @@ namespace MELDADEX.Central.Models
         public string SupplierCode { get; set; }
         public string SupplierDocNo { get; set; }
         public string OtherStoreCode { get; set; }
+        public int AutoID { get; set; }
+        public int CurrencyID { get; set; }
+        public DateTime DateCreated { get; set; }
+        public int DocOption { get; set; }
+        public int DocType { get; set; }
+        public int POType { get; set; }
+        public int PayTermID { get; set; }
+        public string PostingComment { get; set; }
+        public int PurchaserID { get; set; }
+        public int ShipViaID { get; set; }
+        public string StoreName { get; set; }
+        public DateTime? SupplierDelDate { get; set; }
+        public string SupplierDelNo { get; set; }
+        public int SupplierID { get; set; }
+        public decimal SupplierInvAmt { get; set; }
+        public DateTime? SupplierInvDate { get; set; }
+        public string SupplierInvNo { get; set; }
+        public string SupplierName { get; set; }
+        public decimal TotalAmount { get; set; }
     }
 }

@@ -22,5 +22,6 @@ namespace MELDADEX.Central.Models
         public double PercentOfSale { get; set; }
         public int StoreID { get; set; }
         public string Telephone { get; set; }
+        public bool Inactive { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 namespace MELDADEX.Central.Models
 {
@@ -12,5 +13,7 @@ namespace MELDADEX.Central.Models
         public string ShippingURL { get; set; }
         public string TrackingURL { get; set; }
         public string URL { get; set; }
+        public string Code { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
     }
 }

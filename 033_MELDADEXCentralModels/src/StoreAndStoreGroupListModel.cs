@@ -3,8 +3,7 @@ namespace MELDADEX.Central.Models
     /// <summary>
     /// A store or store group in a list of both.
     /// </summary>
-    public class StoreAndStoreGroupListModel
+    public class StoreAndStoreGroupListModel : StoreGroupStoreListModel
     {
-        public int ID { get; set; }
     }
 }

@@ -8,6 +8,6 @@ namespace MELDADEX.Central.Models
         public int ID { get; set; }
         public string Code { get; set; }
         public string Description { get; set; }
-        public System.Collections.Generic.List<StoreGroupStoreListModel> dsStoreGroup { get; set; } = new System.Collections.Generic.List<StoreGroupStoreListModel>();
+        public System.Collections.Generic.IEnumerable<StoreGroupStoreListModel> dsStoreGroup { get; set; } = new System.Collections.Generic.List<StoreGroupStoreListModel>();
     }
 }

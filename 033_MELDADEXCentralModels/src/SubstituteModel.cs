@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
@@ -5,6 +7,8 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class SubstituteModel : SynchronizableModel
     {
+        public int ID { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
         public int ItemID { get; set; }
         public int SubstituteItemID { get; set; }
     }

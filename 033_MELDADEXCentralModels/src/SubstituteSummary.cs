@@ -4,12 +4,11 @@ namespace MELDADEX.Central.Models
     /// <summary>
     /// A substitute item as the item screen lists it.
     /// </summary>
-    public class SubstituteSummary
+    public class SubstituteSummary : SubstituteModel
     {
-        public int ID { get; set; }
         public bool IsDeleted { get; set; }
-        public int ItemID { get; set; }
-        public int SubstituteItemID { get; set; }
-        public Guid SyncGuid { get; set; }
+        public string Description { get; set; }
+        public string ItemLookupCode { get; set; }
+        public decimal Price { get; set; }
     }
 }

@@ -5,8 +5,13 @@ namespace MELDADEX.Central.Models
     /// <summary>
     /// An item as bought from a supplier (SupplierList joined to Item).
     /// </summary>
-    public class SupplierItemModel : SynchronizableModel
+    public class SupplierItemModel : SynchronizableModel, Interface.IEntityStoreGroupAssociatedStores
     {
+        /// <summary>
+        /// A supplier row belongs to its item, so it is not assigned to store groups on its own.
+        /// </summary>
+        bool Interface.IEntityStoreGroupAssociatedStores.IsPrimaryEntity => false;
+
         public int Id { get; set; }
         public int ItemId { get; set; }
         public int SupplierId { get; set; }

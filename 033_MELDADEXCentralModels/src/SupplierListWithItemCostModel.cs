@@ -10,5 +10,6 @@ namespace MELDADEX.Central.Models
         public object ReorderNumber { get; set; }
         public object TaxPercent { get; set; }
         public int TaxRate { get; set; }
+        public int ItemId { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using MELDADEX.Central.Models.Enums;
 using System.Collections.Generic;
 namespace MELDADEX.Central.Models
@@ -8,6 +9,7 @@ namespace MELDADEX.Central.Models
     public class TenderModel : SynchronizableModel
     {
         public int CurrencyID { get; set; }
+        public string Currency { get; set; }
         public int ID { get; set; }
         public List<TenderDenominationsModel> tenderDenomination { get; set; }
         public AdditionalDetailType AdditionalDetailType { get; set; }
@@ -33,5 +35,6 @@ namespace MELDADEX.Central.Models
         public string ValidationMask { get; set; }
         public int VerificationType { get; set; }
         public bool VerifyViaEDC { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
     }
 }

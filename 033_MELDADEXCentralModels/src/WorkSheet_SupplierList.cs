@@ -9,7 +9,7 @@ namespace MELDADEX.Central.Models
         public int? CurrentMasterPackQuantity { get; set; }
         public int? CurrentMinimumOrder { get; set; }
         public object CurrentReorderNumber { get; set; }
-        public int? CurrentTaxRate { get; set; }
+        public int CurrentTaxRate { get; set; }
         public object ItemID { get; set; }
         public object SupplierListID { get; set; }
         public object SupplierName { get; set; }
@@ -19,5 +19,7 @@ namespace MELDADEX.Central.Models
         public int? SL_MinimumOrder { get; set; }
         public object SL_ReorderNumber { get; set; }
         public int? SL_TaxRate { get; set; }
+        public bool StoreAvailability { get; set; }
+        public string TaxDescription { get; set; }
     }
 }

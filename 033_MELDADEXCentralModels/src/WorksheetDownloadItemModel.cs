@@ -7,5 +7,9 @@ namespace MELDADEX.Central.Models
     {
         public int ID { get; set; }
         public int WorksheetID { get; set; }
+        public string Description { get; set; }
+        public int ItemID { get; set; }
+        public string ItemLookupCode { get; set; }
+        public bool StoreAvailability { get; set; }
     }
 }

@@ -16,9 +16,9 @@ namespace MELDADEX.Central.Models
         public string ShipVia { get; set; }
         public string FOBPoint { get; set; }
         public string Terms { get; set; }
-        public double TaxRate { get; set; }
+        public float TaxRate { get; set; }
         public string Freight { get; set; }
-        public DateTime? RequiredDate { get; set; }
+        public DateTime RequiredDate { get; set; }
         public string ConfirmingTo { get; set; }
         public string Remarks { get; set; }
         public int SupplierID { get; set; }

@@ -3,8 +3,15 @@ namespace MELDADEX.Central.Models
     /// <summary>
     /// An inventory transfer order a worksheet creates.
     /// </summary>
-    public class WorksheetInventoryTransferOrderModel : SynchronizableModel, IInventoryPOModel
+    public class WorksheetInventoryTransferOrderModel : SynchronizableModel, IInventoryPOModel, System.Collections.Generic.IEqualityComparer<WorksheetInventoryTransferOrderModel>
     {
+        /// <summary>
+        /// As a comparer, rows of the same store are the same (one worksheet a store).
+        /// </summary>
+        public bool Equals(WorksheetInventoryTransferOrderModel x, WorksheetInventoryTransferOrderModel y) => x.StoreID == y.StoreID;
+
+        public int GetHashCode(WorksheetInventoryTransferOrderModel obj) => obj.StoreID;
+
         public int DetailID { get; set; }
         public int ID { get; set; }
         public string ItemDescription { get; set; }

@@ -1,9 +1,10 @@
 namespace MELDADEX.Central.Models
 {
     /// <summary>
-    /// An item row of a worksheet.
+    /// An item a worksheet filter found; as a comparer (ItemModel's) it takes items with the same
+    /// lookup code as the same item.
     /// </summary>
-    public class WorksheetItemModel : SynchronizableModel
+    public class WorksheetItemModel : Item.ItemModel
     {
     }
 }

@@ -10,7 +10,7 @@ namespace MELDADEX.Central.Models
         public int ID { get; set; }
         public string Title { get; set; }
         public int Style { get; set; }
-        public DateTime EffectiveDate { get; set; }
+        public DateTime? EffectiveDate { get; set; }
         public int Status { get; set; }
         public string Notes { get; set; }
         public DateTime? FromDate { get; set; }

@@ -1,10 +1,36 @@
+using System.Collections.Generic;
+using MELDADEX.Central.Models.Enums;
 namespace MELDADEX.Central.Models
 {
     /// <summary>
     /// A purchase order row of a worksheet.
     /// </summary>
-    public class WorksheetPurchaseOrderModel : SynchronizableModel, IInventoryPOModel
+    public class WorksheetPurchaseOrderModel : SynchronizableModel, IInventoryPOModel, IEqualityComparer<WorksheetPurchaseOrderModel>
     {
+        private readonly POPlannerDistinctBy _distinctBy;
+
+        public WorksheetPurchaseOrderModel()
+        {
+        }
+
+        /// <summary>
+        /// A comparer that takes rows as equal by supplier, or by supplier and item.
+        /// </summary>
+        public WorksheetPurchaseOrderModel(POPlannerDistinctBy distinctBy)
+        {
+            _distinctBy = distinctBy;
+        }
+
+        public bool Equals(WorksheetPurchaseOrderModel x, WorksheetPurchaseOrderModel y)
+        {
+            return x.SupplierID == y.SupplierID && (_distinctBy == POPlannerDistinctBy.SupplierId || x.ItemID == y.ItemID);
+        }
+
+        public int GetHashCode(WorksheetPurchaseOrderModel obj)
+        {
+            return _distinctBy == POPlannerDistinctBy.SupplierId ? obj.SupplierID : obj.SupplierID * 397 ^ obj.ItemID;
+        }
+
         public int ID { get; set; }
         public string ItemDescription { get; set; }
         public int ItemID { get; set; }
@@ -22,5 +48,7 @@ namespace MELDADEX.Central.Models
         public double TaxRate { get; set; }
         public int WorksheetID { get; set; }
         public int DetailID { get; set; }
+        public bool StoreAvailability { get; set; }
+        public string TaxDescription { get; set; }
     }
 }

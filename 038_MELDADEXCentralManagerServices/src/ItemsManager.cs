@@ -875,5 +875,29 @@ namespace MELDADEX.Central.Manager.Services
                 throw ex;
             }
         }
+
+        /// <summary>
+        /// The stored XML of the item's extended properties (ItemExt) is read into the given
+        /// object, which parses it into its properties. An item without a row keeps its defaults.
+        /// </summary>
+        async Task<ItemModelExt> IItemsManager.LoadObjectWithExtendedProperties(ItemModelExt itemExt, string itemLookupCode)
+        {
+            var item = await _itemQueries.GetItemByItemLookupCodeAsync(itemLookupCode);
+            var stored = item == null ? null : await _itemQueries.GetItemsExt(item.ID);
+            if (stored != null)
+            {
+                itemExt.ID = stored.ID;
+                itemExt.ItemId = stored.ItemId;
+                itemExt.XmlData = stored.XmlData;
+                itemExt.ItemCustomPropertyXmlData = stored.ItemCustomPropertyXmlData;
+            }
+            return itemExt;
+        }
+
+        async Task<DataSet> IItemsManager.GettLanguageGridListAsync()
+        {
+            var languages = await _misceQueries.GetLanguageList();
+            return languages.Select(l => new { l.Id, l.Name }).ToDataSet();
+        }
     }
 }

@@ -125,6 +125,35 @@ namespace MELDADEX.Central.Manager.Services
         }
 
         /// <summary>
+        /// The seats of head office (MELDADEX_LicenseHolder) or of a store database
+        /// (MLM_AppTerminal): keeps the first activeTerminals rows by ID and deletes the rest.
+        /// </summary>
+        public static void RefreshTerminals(SqlConnection connection, int activeTerminals, bool centralDb)
+        {
+            if (centralDb)
+            {
+                RefreshTerminals(connection, activeTerminals);
+                return;
+            }
+            new SqlCommand(string.Format(@"DELETE FROM [MLM_AppTerminal] WHERE ID NOT IN(SELECT TOP {0} ID FROM [MLM_AppTerminal] ORDER BY ID)", activeTerminals), connection).ExecuteNonQuery();
+        }
+
+        /// <summary>
+        /// Forgets the licences of the database before it is licensed again: the stored keys
+        /// (RR_AppKey), the subscriptions and the seats of head office or of the store.
+        /// </summary>
+        public static void ClearLicense(SqlConnection con, bool centralDb = false)
+        {
+            var seats = centralDb ? "MELDADEX_LicenseHolder" : "MLM_AppTerminal";
+            new SqlCommand(@"if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[RR_APPKEY]') and OBJECTPROPERTY(id, N'IsUserTable') = 1)
+                DROP TABLE RR_APPKEY;
+                if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + seats + @"]') and OBJECTPROPERTY(id, N'IsUserTable') = 1)
+                TRUNCATE TABLE [" + seats + @"];
+                if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[MELDADEX_Subscription]') and OBJECTPROPERTY(id, N'IsUserTable') = 1)
+                DROP TABLE MELDADEX_Subscription;", con).ExecuteNonQuery();
+        }
+
+        /// <summary>
         /// Throws ValidationException when other RMHBO or RMHPOS clients are connected, and returns
         /// quietly when none are. Because rows are grouped by program name, bo and pos count
         /// distinct names, not sessions.

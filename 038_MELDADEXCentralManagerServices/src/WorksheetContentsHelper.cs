@@ -45,5 +45,43 @@ namespace MELDADEX.Central.Manager.Services
             }
             return tableName;
         }
+
+        /// <summary>
+        /// Copies the worksheet contents into a new temporary table with the same columns, on the
+        /// transaction's connection, and gives the table's name; the worksheet commands insert
+        /// the contents from it.
+        /// </summary>
+        public static async Task<string> PrepareForWorksheetContents(SqlTransaction transaction, DataTable contents)
+        {
+            var tableName = "#WorksheetContents" + Guid.NewGuid().ToString("N");
+            var columns = contents.Columns.Cast<DataColumn>().ToArray();
+            var definition = string.Join(", ", columns.Select(c => $"[{c.ColumnName}] {SqlTypeOf(c.DataType)} NULL"));
+            using (var command = new SqlCommand($"CREATE TABLE [{tableName}] ({definition})", transaction.Connection, transaction))
+                await command.ExecuteNonQueryAsync();
+            var insert = $"INSERT INTO [{tableName}] ({string.Join(", ", columns.Select(c => $"[{c.ColumnName}]"))}) VALUES ({string.Join(", ", columns.Select((c, i) => "@p" + i))})";
+            foreach (DataRow row in contents.Rows)
+            {
+                using (var command = new SqlCommand(insert, transaction.Connection, transaction))
+                {
+                    for (var i = 0; i < columns.Length; i++)
+                        command.Parameters.AddWithValue("@p" + i, row[columns[i]] ?? DBNull.Value);
+                    await command.ExecuteNonQueryAsync();
+                }
+            }
+            return tableName;
+        }
+
+        private static string SqlTypeOf(Type type)
+        {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type == typeof(int) || type == typeof(short) || type == typeof(byte) || type.IsEnum) return "int";
+            if (type == typeof(long)) return "bigint";
+            if (type == typeof(decimal)) return "decimal(19,4)";
+            if (type == typeof(double) || type == typeof(float)) return "float";
+            if (type == typeof(bool)) return "bit";
+            if (type == typeof(DateTime)) return "datetime";
+            if (type == typeof(Guid)) return "uniqueidentifier";
+            return "nvarchar(max)";
+        }
     }
 }

@@ -5,5 +5,7 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class CategoryView
     {
+        public int ID { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -13,6 +13,6 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public interface ICWMatrixDetailViewModel
     {
-        string Dimensions { get; set; }
+        IDimensionData[] Dimensions { get; set; }
     }
 }

@@ -55,10 +55,10 @@ namespace MELDADEX.Central.Manager.ViewModels
         Task InitializeUIAsync();
         string PictureName { get; set; }
         void SetCaptions(IEnumerable<CustomCaptionModel> captions);
-        string CountryMenu { get; set; }
+        string[] CountryMenu { get; set; }
         DateTime LastUpdated { get; set; }
         IEnumerable<IdAndName> PriceLevelMenu { get; set; }
-        string StateMenu { get; set; }
-        string TitleMenu { get; set; }
+        string[] StateMenu { get; set; }
+        string[] TitleMenu { get; set; }
     }
 }

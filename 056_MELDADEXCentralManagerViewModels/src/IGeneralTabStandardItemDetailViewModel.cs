@@ -34,7 +34,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         Task PrepareSubDescriptionsAsync(bool canShowPreiouslyDefinedSubDescriptions);
         int CurrItemID { get; set; }
         int LanguageID { get; set; }
-        string Languages { get; set; }
+        IdAndName[] Languages { get; set; }
         string MultiLanguage { get; set; }
         int StyleID { get; set; }
     }

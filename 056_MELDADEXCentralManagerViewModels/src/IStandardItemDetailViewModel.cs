@@ -2,6 +2,7 @@ using Infragistics.Win.UltraWinGrid;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Item;
+using System.Data;
 
 namespace MELDADEX.Central.Manager.ViewModels
 {
@@ -17,9 +18,9 @@ namespace MELDADEX.Central.Manager.ViewModels
         /// Takes the name of the field being checked and returns a string rather than a bool.
         /// </summary>
         string ValidateProfitMargin(string validatedField, double profitMargin);
-        string languageList { get; set; }
+        DataSet languageList { get; set; }
         string SelectedTab { get; set; }
-        void SetLanguageCaptions(object languageList);
+        void SetLanguageCaptions(DataSet languageList);
         int VoucherValidityDisplayFormat { get; set; }
     }
 }

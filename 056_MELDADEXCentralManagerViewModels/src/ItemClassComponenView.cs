@@ -9,10 +9,11 @@ namespace MELDADEX.Central.Manager.ViewModels
         public string Dimension2 { get; set; }
         public string Dimension3 { get; set; }
         public int ItemID { get; set; }
-        public int Quantity { get; set; }
-        public int QuantityCommitted { get; set; }
+        public double Quantity { get; set; }
+        public double QuantityCommitted { get; set; }
         public double OnOrder { get; set; }
         public decimal Price { get; set; }
         public double TransferOut { get; set; }
+        public string ItemLookupCode { get; set; }
     }
 }

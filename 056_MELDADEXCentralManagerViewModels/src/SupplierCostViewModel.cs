@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 namespace MELDADEX.Central.Manager.ViewModels
 {
@@ -9,7 +10,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         public string CurrencyCode { get; set; }
         public int CurrencyID { get; set; }
         public DateTime? EndingDate { get; set; }
-        public int ExchangeRate { get; set; }
+        public double? ExchangeRate { get; set; }
         public bool IsDeleted { get; set; }
         public int ItemID { get; set; }
         public double MinQuantity { get; set; }
@@ -20,5 +21,6 @@ namespace MELDADEX.Central.Manager.ViewModels
         public string UOMCode { get; set; }
         public int UOMID { get; set; }
         public decimal LocalCost { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
     }
 }

@@ -5,9 +5,8 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// <summary>
     /// A supplier discount as the supplier discount screen lists it.
     /// </summary>
-    public class SupplierDiscountViewModel : MELDADEX.Central.Models.SynchronizableModel
+    public class SupplierDiscountViewModel : MELDADEX.Central.Models.SupplierDiscountModel
     {
-        public int ID { get; set; }
         public bool IsDeleted { get; set; }
         public Func<IEnumerable<int>> Stores { get; set; }
     }

@@ -5,10 +5,7 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// <summary>
     /// An item of a supplier as the supplier item list shows it.
     /// </summary>
-    public class SupplierItemListViewModel
+    public class SupplierItemListViewModel : MELDADEX.Central.Models.SupplierItemModel
     {
-        public int Id { get; set; }
-        public Func<IEnumerable<int>> Stores { get; set; }
-        public int SupplierId { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 namespace MELDADEX.Central.Manager.ViewModels
 {
     /// <summary>
@@ -7,5 +8,20 @@ namespace MELDADEX.Central.Manager.ViewModels
     {
         public double ProfitMargin { get; set; }
         public int TaxID { get; set; }
+        public decimal BuydownPrice { get; set; }
+        public double BuydownQuantity { get; set; }
+        public string Description { get; set; }
+        public string ItemLookupCode { get; set; }
+        public decimal LowerBound { get; set; }
+        public decimal MSRP { get; set; }
+        public decimal OldPrice { get; set; }
+        public decimal PriceLevelA { get; set; }
+        public decimal PriceLevelB { get; set; }
+        public decimal PriceLevelC { get; set; }
+        public DateTime? SaleEndDate { get; set; }
+        public decimal SalePrice { get; set; }
+        public DateTime? SaleStartDate { get; set; }
+        public bool StoreAvailability { get; set; }
+        public decimal UpperBound { get; set; }
     }
 }

@@ -18,6 +18,6 @@ namespace MELDADEX.Central.Manager.ViewModels
         public string ItemFilter { get; set; }
         public bool ExcludeInActive { get; set; }
         public bool IsAccrossStores { get; set; }
-        public List<Tuple<WorksheetModel, WorksheetStoreModel>> WorksheetsAndStores { get; } = new List<Tuple<WorksheetModel, WorksheetStoreModel>>();
+        public WorksheetsAndStoresList WorksheetsAndStores { get; } = new WorksheetsAndStoresList();
     }
 }

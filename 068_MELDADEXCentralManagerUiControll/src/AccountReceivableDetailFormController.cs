@@ -248,7 +248,7 @@ namespace MELDADEX.Central.Manager.UiControllers
         /// An id of 0 opens a blank New card and any other id opens that record for Update. An id
         /// of 0 with no owner returns without opening anything.
         /// </summary>
-        public void OpenCardForm<T>(int id, IAccountDetailFormViewModel owner) where T : APP.Forms.frmBaseCard
+        public void OpenCardForm<T>(int id, IAccountDetailFormViewModel owner = null) where T : APP.Forms.frmBaseCard
         {
             if (id == 0
                 && owner == null)

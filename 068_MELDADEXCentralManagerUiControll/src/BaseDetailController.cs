@@ -14,9 +14,11 @@ namespace MELDADEX.Central.Manager.UiControllers
     using System.Threading.Tasks;
 
     /// <summary>
-    /// Base for detail screens that step through the grid rows held in bgp.
+    /// Base for detail screens that step through the grid rows held in bgp. The controller is a
+    /// context itself: SetContext copies the opening context's record, rows and grid controller
+    /// into it, and a controller can hand itself on as the context of its next record.
     /// </summary>
-    public abstract class BaseDetailController<T> where T : DetailContext
+    public abstract class BaseDetailController<T> : DetailContext where T : DetailContext
     {
         protected T bgp;
 
@@ -25,11 +27,19 @@ namespace MELDADEX.Central.Manager.UiControllers
         /// </summary>
         protected T Context => bgp;
 
+        protected T context => bgp;
+
+        protected T GridModel => bgp;
+
         public IEntityStoreGroupsViewModel EntityStoreGroupsViewManager { get; set; }
 
         protected virtual void SetContext(T context)
         {
             bgp = context;
+            if (!ReferenceEquals(context, this))
+            {
+                SetFrom(context);
+            }
 
             var changeTrackingManager = new ChangeTrackingManager();
             // Copies count as new for change tracking.

@@ -453,8 +453,6 @@ namespace MELDADEX.Central.Manager.UiControllers
             _view.TitleMenu = MeldadexCentralExtensions.GetTitles(captions, true, true, false);
             _view.CountryMenu = MeldadexCentralExtensions.GetCountries(captions, true);
             _view.StateMenu = MeldadexCentralExtensions.GetStates(captions, true);
-            // Offers to create a receivables account only when none was found.
-            _view.CreateNewARAccount = !ARAccountExists;
         }
 
         public CustomerModel CurrentCustomer => _customer;

@@ -9,13 +9,12 @@ using System.Windows.Forms;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
+using static MELDADEX.Central.Manager.Interfaces.Extensions.ArrayExtensions;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Models;
 using MELDADEX.RMS.AR.BO;
-using MELDADEX.AR.Common;
-using MELDADEX.AR.BO;
 
 
 namespace MELDADEX.Central.Manager.UiControllers

@@ -9,7 +9,6 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Item;
-using MELDADEX.AR.Common;
 
 
 namespace MELDADEX.Central.Manager.UiControllers

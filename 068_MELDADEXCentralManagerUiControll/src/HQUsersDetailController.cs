@@ -85,7 +85,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             }
             else
             {
-                bgp.GridController.SelectRecordWithID(context.ID);
+                GridController.SelectRecordWithID(context.ID);
                 user = await _queries.GetModelByIdAsync(context.ID);
                 userRoleModel = await _userRoleQueries.GetUserRoleByUserIdAsync(user.ID, PrivilegesType.BackOffice);
                 user.UserRoleID = userRoleModel.ID;
@@ -214,38 +214,38 @@ namespace MELDADEX.Central.Manager.UiControllers
                     throw;
                 }
             }
-            await bgp.GridController.RefreshDataAsync();
-            bgp.GridController.SelectRecordWithID(user.ID);
-            bgp.SetFrom(bgp.GridController.GenerateDataContextForRowWithId(user.ID, false));
+            await GridController.RefreshDataAsync();
+            GridController.SelectRecordWithID(user.ID);
+            SetFrom(GridController.GenerateDataContextForRowWithId(user.ID, false));
             return null;
         }
         #endregion TrySaveOrGetError
 
         public async Task RefreshDataAsync()
         {
-            await InitializeAsync(_view, bgp);
+            await InitializeAsync(_view, this);
         }
 
         public DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
         {
-            return bgp.GridController.GenerateDataContextForRowWithId(rowId, _IsCopy);
+            return GridController.GenerateDataContextForRowWithId(rowId, _IsCopy);
         }
 
         public void SelectRecordWithID(object currentRecordId)
         {
-            bgp.GridController.SelectRecordWithID(currentRecordId);
+            GridController.SelectRecordWithID(currentRecordId);
         }
 
         #region InitializeByDataRowAsync
         protected override Task InitializeByDataRowAsync(int rowIndex)
         {
-            if (rowIndex < 0 || rowIndex >= bgp.GridRows.Length)
+            if (rowIndex < 0 || rowIndex >= GridRows.Length)
             {
                 return Task.FromResult(0);
             }
-            DataRow r = bgp.GridRows[bgp.CurrentRowIndex = rowIndex];
-            bgp.ID = (int)r["ID"];
-            return InitializeAsync(_view, bgp);
+            DataRow r = GridRows[CurrentRowIndex = rowIndex];
+            ID = (int)r["ID"];
+            return InitializeAsync(_view, this);
         }
         #endregion InitializeByDataRowAsync
 

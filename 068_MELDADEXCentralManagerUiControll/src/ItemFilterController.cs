@@ -10,7 +10,6 @@ using MELDADEX.Central.Manager.ViewModels;
 using System.Reflection;
 using MELDADEX.RMS.BO;
 using MELDADEX.RMS.AR.BO;
-using MELDADEX.AR.Common;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

@@ -180,7 +180,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 }
                 // The alias join is requested only when the filter mentions alias, and the tax
                 // indicator only when it mentions taxid, in any letter case.
-                var dsDataset = await _itemsManager.GetAllOrSingleItemViewsAsync(inShowInactive: false, includeAlias: newFilter.ToLower().Contains("alias"), inIncludeTaxIndicator: includeTaxId, inFilter: newFilter);
+                var dsDataset = await _itemsManager.GetAllOrSingleItemViewsAsync(includeAliasJoin: newFilter.ToLower().Contains("alias"), includeItemDynamicJoin: includeTaxId, basicFilter: newFilter);
                 // MemoryCache.Add leaves an existing entry in place and returns false, so both
                 // keys must be cleared first (the call above) or a stale dataset would survive
                 // under a new filter.
@@ -324,10 +324,9 @@ namespace MELDADEX.Central.Manager.UiControllers
                             basicFilter = basicFilter.Replace("Available ", "(A.Quantity - A.QuantityCommitted) ");
                         }
                         DataSet dsData = await _itemsManager.GetAllItemByAliasAsync(
-                            inShowInactive: false,
-                            includeAlias: basicFilter.ToLower().Contains("alias"),
-                            filter: basicFilter,
-                            aliasCode: searchTxt
+                            includeAliasJoin: basicFilter.ToLower().Contains("alias"),
+                            basicFilter: basicFilter,
+                            searchText: searchTxt
                         );
                         // An empty or missing result leaves the current grid contents untouched.
                         if (dsData == null || dsData.Tables.Count == 0 || dsData.Tables[0].Rows.Count == 0)
@@ -422,9 +421,9 @@ namespace MELDADEX.Central.Manager.UiControllers
                     }
 
                     DataSet dsData = await _itemsManager.GetAllItemByReorderNumberAsync(
-                        includeAlias: basicFilter.ToLower().Contains("alias"),
-                        filter: basicFilter,
-                        articleLookupNumber: searchTxt
+                        includeAliasJoin: basicFilter.ToLower().Contains("alias"),
+                        basicFilter: basicFilter,
+                        searchText: searchTxt
                     );
                     if (dsData == null || dsData.Tables.Count == 0)
                     {
@@ -513,7 +512,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 {
                     includeTaxId = true;
                 }
-                var res = await _itemsManager.GetAllOrSingleItemViewsAsync(Convert.ToString(fieldNameAndValue.Value), inShowInactive: fieldExcludeInactive, inIncludeTaxIndicator: includeTaxId);
+                var res = await _itemsManager.GetAllOrSingleItemViewsAsync(Convert.ToString(fieldNameAndValue.Value), includeItemDynamicJoin: includeTaxId);
 
                 // With a primary key, Merge updates the matching row by key. Without one, rows are
                 // matched by SyncGuid and every grid column is copied across, and an unmatched row

@@ -11,6 +11,7 @@ using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.APP.Resources;
 using MELDADEX.ProdLicense.Rules;
+using LicenseManager = MELDADEX.Central.Manager.Services.LicenseManager;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {

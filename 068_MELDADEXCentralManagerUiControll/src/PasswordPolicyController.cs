@@ -91,7 +91,8 @@ namespace MELDADEX.Central.Manager.UiControllers
         {
             // The callback is the password-history check passed to Validate. With
             // KeepPasswordHistory at 0 or below, && returns false before any database call.
-            return Framework.Factories.PasswordPolicesFactory.Validate(password, configuration_PasswordPolicy, out reason, () =>
+            reason = string.Empty;
+            return Framework.Factories.PasswordPolicesFactory.Validate(password, configuration_PasswordPolicy, ref reason, () =>
             {
                 return configuration_PasswordPolicy.KeepPasswordHistory > 0
                             && (new MELDADEXStoreEntityFramework(ServiceFactory.Default.Resolve<IConnectionStringFactory>().GetConnectionString()))
@@ -101,7 +102,8 @@ namespace MELDADEX.Central.Manager.UiControllers
         }
         public bool ValidateForStoreUserByPasswordPolicy(int autoID, string password, Framework.Structural.Models.Configuration_PasswordPolicy configuration_PasswordPolicy, out string reason)
         {
-            return Framework.Factories.PasswordPolicesFactory.Validate(password, configuration_PasswordPolicy, out reason, () =>
+            reason = string.Empty;
+            return Framework.Factories.PasswordPolicesFactory.Validate(password, configuration_PasswordPolicy, ref reason, () =>
             {
                 return configuration_PasswordPolicy.KeepPasswordHistory > 0
                             && _storeEntityFramework.StoreUserPasswordHistoryService.CheckPasswordHistoryByCashierAutoIDAndPassword(autoID, password, configuration_PasswordPolicy.KeepPasswordHistory);

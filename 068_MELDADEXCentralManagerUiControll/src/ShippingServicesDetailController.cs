@@ -129,7 +129,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         public async Task RefreshDataAsync()
         {
-            await InitializeAsync(_view, this);
+            await InitializeAsync(_view, context);
         }
 
         public void SelectRecordWithID(object currentRecordId)
@@ -141,14 +141,14 @@ namespace MELDADEX.Central.Manager.UiControllers
         /// </summary>
         protected override Task InitializeByDataRowAsync(int rowIndex)
         {
-            if (rowIndex < 0 || rowIndex >= Models.Count)
+            if (rowIndex < 0 || rowIndex >= context.Models.Count)
             {
                 return Task.FromResult(0);
             }
 
-            Model = Models[rowIndex];
-            CurrentRowIndex = rowIndex;
-            return InitializeAsync(_view, this);
+            context.Model = context.Models[rowIndex];
+            context.CurrentRowIndex = rowIndex;
+            return InitializeAsync(_view, context);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 return Task.FromResult(0);
             }
 
-            return InitializeByDataRowAsync(Models.Count - 1);
+            return InitializeByDataRowAsync(context.Models.Count - 1);
         }
     }
 }

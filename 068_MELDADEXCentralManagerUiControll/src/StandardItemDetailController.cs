@@ -170,7 +170,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
             // A blank item first, so a new item has a model; for an existing one it is replaced
             // below.
-            _currentItem = _itemsManager.CreateItem();
+            _currentItem = _itemsManager.CreateNewItem();
 			extendedObject = ExtendedModelHelper.CreateExtendedPropertiesObject<ItemModelExt>();
 			_view = viewModel;
 
@@ -470,7 +470,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		{
 			if (_currentPOAItem == null) return;
 
-			var view = _view;
+			IPurchaseTabStandardItemDetailViewModel view = _view;
 			view.PurchaseTax = _currentPOAItem.TaxGroupID;
 			view.ChildKitReOrder = _currentPOAItem.ChildReorder;
 			view.DoNotOrder = _currentItem.DoNotOrder;
@@ -498,7 +498,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		{
 			if (_currentPOAItem == null) return;
 
-			var view = _view;
+			IPurchaseTabStandardItemDetailViewModel view = _view;
 
 			_currentPOAItem.ID = _currentItem.ID;
 			_currentPOAItem.TaxGroupID = view.PurchaseTax;
@@ -528,7 +528,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		/// </summary>
 		public void SetPurchUOMCode(int index, int val)
 		{
-			var view = _view;
+			IPurchaseTabStandardItemDetailViewModel view = _view;
 			var msg = CentralResource.MSG_UOM_UNIQUE;
 			var UOM = AppResource.ITEM_PURCH_UOM;
 			switch (index)
@@ -609,7 +609,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		/// </summary>
 		public void SetPrivious_PurchUOMCode(int index)
 		{
-			var view = _view;
+			IPurchaseTabStandardItemDetailViewModel view = _view;
 			switch (index)
 			{
 				case 0:

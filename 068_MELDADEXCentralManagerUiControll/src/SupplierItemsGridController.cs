@@ -19,8 +19,6 @@ using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Interface;
 using MELDADEX.Central.Models.Item;
 using MELDADEX.RMS.AR.BO;
-using MELDADEX.AR.Common;
-using MELDADEX.AR.BO;
 
 
 namespace MELDADEX.Central.Manager.UiControllers

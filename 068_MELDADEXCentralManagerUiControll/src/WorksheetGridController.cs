@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Linq;
 using System.Globalization;
 using MELDADEX.Central.Manager.Interfaces.Data;
+using MELDADEX.Central.Manager.Interfaces.Extensions;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {
@@ -22,6 +23,12 @@ namespace MELDADEX.Central.Manager.UiControllers
         private readonly IDataProvider _data;
 
         public string styleFilter;
+
+        /// <summary>
+        /// The worksheet list is opened with a basic filter (the style), so its view model is read
+        /// as one.
+        /// </summary>
+        private new IGridFormWithBasicFilterViewModel _viewModel => (IGridFormWithBasicFilterViewModel)base._viewModel;
         public WorksheetGridController(IDataProvider data, IWorksheetQueries worksheetQueries,
             IWorksheetCommands worksheetCommands)
         {
@@ -70,7 +77,7 @@ namespace MELDADEX.Central.Manager.UiControllers
         public override async Task<DataSet> GetDataAsync()
         {
             int _styleID;
-            string currentFilter = (_viewModel as IGridFormWithBasicFilterViewModel)?.BasicFilter;
+            string currentFilter = _viewModel?.BasicFilter;
 
             bool isRecentThreeMonths = DoesBasicFilterContainThreeMonthEffectiveDate();
 
@@ -119,7 +126,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         private bool DoesBasicFilterContainThreeMonthEffectiveDate()
         {
-            string currentFilter = _viewModel != null ? (_viewModel as IGridFormWithBasicFilterViewModel)?.BasicFilter : "";
+            string currentFilter = _viewModel != null ? _viewModel.BasicFilter : "";
             // This text is compared verbatim against BasicFilter, so it must match the filter
             // built elsewhere character for character, using the current culture's short-date and
             // long-time patterns.

@@ -255,6 +255,100 @@ namespace MELDADEX.Central.Manager.UiControllers
             return errorMessage == null;
         }
 
+        /// <summary>
+        /// Makes the worksheets the wizard gathered, in one transaction: the purchase order and
+        /// inventory transfer planners build their own per supplier or store; every other style
+        /// gets one worksheet per chosen store, with its store row, its history and its contents
+        /// from the filtered items.
+        /// </summary>
+        private async Task CreateWorksheetsAsync(WorksheetWizardState state)
+        {
+            var style = (WorksheetStyle)_view.style;
+            using (var context = await _data.StartTransactionContextAsync())
+            {
+                try
+                {
+                    if (style == WorksheetStyle.Worksheet200_Supplier)
+                    {
+                        var suppliers = await GetSuppliersByFilterAsync(state);
+                        foreach (var worksheetAndStore in state.WorksheetsAndStores)
+                        {
+                            var worksheet = await CreateWorksheetAsync(context, worksheetAndStore.Item1, worksheetAndStore.Item2);
+                            await SaveWorksheetSupplierListForSupplierWizardAsync(context, worksheet, suppliers);
+                        }
+                    }
+                    else
+                    {
+                        var items = await GetItemsByFilterAsync(state);
+                        if (style == WorksheetStyle.Worksheet330_InventoryTransfer)
+                        {
+                            await SaveInventoryTransferOrder(context, items);
+                        }
+                        else if (style == WorksheetStyle.Worksheet340_POPlanner)
+                        {
+                            await SaveWorksheetPurchaseOrder(context, items);
+                        }
+                        else
+                        {
+                            var resultTable = await WorksheetContentsHelper.PrepareItemsForWorksheet(items, context.Connection, context);
+                            foreach (var worksheetAndStore in state.WorksheetsAndStores)
+                            {
+                                var worksheet = await CreateWorksheetAsync(context, worksheetAndStore.Item1, worksheetAndStore.Item2);
+                                var storeId = worksheetAndStore.Item2.StoreID;
+                                switch (style)
+                                {
+                                    case WorksheetStyle.Worksheet251_UpdateInvItemPrices:
+                                    case WorksheetStyle.Worksheet252_UpdateInvMatrixItemPrices:
+                                    case WorksheetStyle.Worksheet304_ChangeItemsPricesRegular:
+                                    case WorksheetStyle.Worksheet351_UpdateInventoryChangeItemPriceCostRegular:
+                                        await SaveWorksheetUpdateItemPricesAsync(context, worksheet, resultTable, storeId);
+                                        break;
+                                    case WorksheetStyle.Worksheet303_ChangeItemOrderingInfo:
+                                        await SaveWorksheetSupplierListAsync(context, worksheet, await GetItemsByID_WS303(state, items.Select(i => i.ID).ToArray()));
+                                        break;
+                                    case WorksheetStyle.Worksheet308_ChangeItemRestockingInfo:
+                                        await SaveWorksheetUpdateItemRestockAsync(context, worksheet, resultTable, storeId);
+                                        break;
+                                    case WorksheetStyle.Worksheet320_ChangeItemSalesTax:
+                                        await SaveWorksheetItemTaxAsync(context, worksheet, resultTable, storeId);
+                                        break;
+                                    case WorksheetStyle.Worksheet321_ChangeItemBlockSales:
+                                        await SaveWorksheetItemBlockSalesAsync(context, worksheet.ID, resultTable);
+                                        break;
+                                    case WorksheetStyle.Worksheet322_ChangeItemDiscounts:
+                                        await SaveWorksheetItemDiscountsAsync(context, worksheet.ID, resultTable);
+                                        break;
+                                    case WorksheetStyle.Worksheet261_DownloadItems:
+                                        await SaveWorksheetDownloadItemsAsync(context, worksheet.ID, storeId, resultTable);
+                                        break;
+                                }
+                            }
+                        }
+                    }
+                    await context.EndTransactionAsync();
+                }
+                catch (Exception ex)
+                {
+                    context.Error = ex;
+                    await _logger.LogErrorAsync(ex);
+                    throw;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Inserts the worksheet, then its store row and history, and gives the stored worksheet.
+        /// </summary>
+        private async Task<WorksheetModel> CreateWorksheetAsync(IMeldadexTransactionContext context, WorksheetModel worksheet, WorksheetStoreModel store)
+        {
+            var w = await _commands.InsertWorksheetAsync(context, worksheet);
+            worksheet.ID = w.ID;
+            store.WorksheetID = w.ID;
+            var ws = await _commands.InsertWorksheetStoreAsync(context, store);
+            await InsertWorksheetHistoryAsync(context, w, ws);
+            return w;
+        }
+
         private async Task SaveWorksheetDownloadItemsAsync(IMeldadexTransactionContext context, int worksheetId, int storeId, string resultTable)
         {
             await _commands.InsertWorksheetDownloadItemsAsync(context, worksheetId, storeId, resultTable);

@@ -24,7 +24,7 @@ namespace MELDADEX.Central.Manager.Interfaces
         /// <summary>
         /// Each id travels with its type as an IdAndType pair; the bool carries the outcome.
         /// </summary>
-        Task<bool> DeleteItemsAsync(IdAndType[] items);
+        Task<bool> DeleteItemsAsync(params IdAndType[] items);
 
         /// <summary>
         /// Saves the item, its extension, its quantity discount and its dynamic values in one call;
@@ -171,5 +171,15 @@ namespace MELDADEX.Central.Manager.Interfaces
         /// Returns two strings as a Tuple, so callers read Item1 and Item2 by position.
         /// </summary>
         Task<Tuple<string, string>> GetNewAutoItemLookupCodeAsync();
+
+        /// <summary>
+        /// Fills the given extended object with the stored extended properties of the item.
+        /// </summary>
+        Task<ItemModelExt> LoadObjectWithExtendedProperties(ItemModelExt itemExt, string itemLookupCode);
+
+        /// <summary>
+        /// The languages, as rows the item screen's language grid shows.
+        /// </summary>
+        Task<DataSet> GettLanguageGridListAsync();
     }
 }

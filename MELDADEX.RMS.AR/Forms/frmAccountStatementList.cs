@@ -1,9 +1,20 @@
+// Stand-in for the legacy AR list form frmAccountStatementList: a list form opened for one account.
+using MELDADEX.APP.Forms;
+using MELDADEX.RMS.AR.BO;
+
 namespace MELDADEX.RMS.AR.Forms
 {
-    public class frmAccountStatementList
+    public class frmAccountStatementList : frmBaseList
     {
-        public bool Open() { throw new System.NotImplementedException(); } // TODO
-        public void Prepare(object obj) { throw new System.NotImplementedException(); } // TODO
-        public void ShowDialog() { throw new System.NotImplementedException(); } // TODO
+        public frmAccountStatementList(IModuleContext ctx) : base(ctx)
+        {
+        }
+
+        public borAccount Account { get; private set; }
+
+        public void Prepare(borAccount account)
+        {
+            Account = account;
+        }
     }
 }

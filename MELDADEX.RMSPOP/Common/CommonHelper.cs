@@ -1,7 +1,8 @@
 namespace MELDADEX.RMSPOP.Common
 {
     /// <summary>
-    /// Helpers for number masks such as "ITM-####", whose trailing placeholders take the number.
+    /// Helpers for number masks such as "ITM-####", whose trailing placeholders take the number,
+    /// and for e-mail addresses.
     /// </summary>
     public static class CommonHelper
     {
@@ -17,6 +18,16 @@ namespace MELDADEX.RMSPOP.Common
                 && format.Substring(format.Length - (count + 1) * placeholder.Length, placeholder.Length) == placeholder)
                 count++;
             return count;
+        }
+
+        /// <summary>
+        /// Whether the text has the form of an e-mail address (name@domain.tld or name@[ip]);
+        /// null throws.
+        /// </summary>
+        public static bool ValidateEmailAddress(string inputEmail)
+        {
+            var regex = new System.Text.RegularExpressions.Regex(@"^([a-zA-Z0-9_\-\.\+\']+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
+            return regex.IsMatch(inputEmail);
         }
     }
 }

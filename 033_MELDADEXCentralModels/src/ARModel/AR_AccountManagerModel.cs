@@ -5,5 +5,7 @@ namespace MELDADEX.Central.Models.ARModel
     /// </summary>
     public class AR_AccountManagerModel : SynchronizableModel
     {
+        public string Code { get; set; }
+        public int ID { get; set; }
     }
 }

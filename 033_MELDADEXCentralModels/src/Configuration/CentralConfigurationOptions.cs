@@ -18,6 +18,7 @@ namespace MELDADEX.Central.Models.Configuration
         public static CentralConfigurationOption WS308UsesCurrentDataInCentralDatabase => Option(7, "Worksheet 308 uses the current data in the central database");
         public static CentralConfigurationOption WS304DoesNotChangeCentralData => Option(8, "Worksheet 304 does not change central data");
         public static CentralConfigurationOption WS351DoesNotChangeCentralData => Option(9, "Worksheet 351 does not change central data");
+        public static CentralConfigurationOption NoServiceItemsOnStore => Option(10, "Do not offer service items to the stores");
 
         public static List<CentralConfigurationOption> Options => new List<CentralConfigurationOption>
         {
@@ -29,7 +30,8 @@ namespace MELDADEX.Central.Models.Configuration
             DontOverrideItemBlockSales,
             WS308UsesCurrentDataInCentralDatabase,
             WS304DoesNotChangeCentralData,
-            WS351DoesNotChangeCentralData
+            WS351DoesNotChangeCentralData,
+            NoServiceItemsOnStore
         };
 
         private static CentralConfigurationOption Option(short bytePosition, string name)

@@ -8,5 +8,12 @@ namespace MELDADEX.Central.Models.Configuration
     {
         public DateTime LastUpdated { get; set; }
         public int NextAutoAccountNumber { get; set; }
+        public bool ComplexityRequired { get; set; }
+        public int KeepPasswordHistory { get; set; }
+        public int NoOfNumeric { get; set; }
+        public int NoOfSpecialChar { get; set; }
+        public int NoOfUpperCase { get; set; }
+        public int PasswordLength { get; set; }
+        public int StoreID { get; set; }
     }
 }

@@ -51,7 +51,7 @@ namespace MELDADEX.Central.Models.Cryptographer
             return Encrypt(plainText, DataKey);
         }
 
-        public static string Decrypt(string ciphertext)
+        public static string Decrypt(this string ciphertext)
         {
             try
             {

@@ -120,6 +120,22 @@ ALTER TABLE [dbo].{0} ADD [{2}] [xml] Null";
 
     public static class ExtendedModelHelper
     {
+        public static T CreateExtendedPropertiesObject<T>() where T : ExtendedModelBase, new()
+        {
+            return new T();
+        }
+
+        /// <summary>
+        /// Adds the item custom properties that the model does not list yet.
+        /// </summary>
+        public static void DefineExtendedProperties(this ExtendedModelBase extModel, PropData[] properties)
+        {
+            foreach (var p in properties.Where(p => !extModel.ExtendedProperties.Any(x => x.PropertyName == p.PropertyName)))
+            {
+                extModel.ExtendedProperties.Add(p);
+            }
+        }
+
         public static void SaveExtendedProperties(this ExtendedModelBase extModel)
         {
             extModel.XmlData = extModel.GetXmlData();

@@ -28,7 +28,7 @@ namespace MELDADEX.Central.Models.Item
         /// </summary>
         public int Deleted { get; set; }
         
-        Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
         bool IEntityStoreGroupAssociatedStores.IsPrimaryEntity
         {
             get { return true; }

@@ -40,7 +40,7 @@ namespace MELDADEX.Central.Models.Item
         public int TaxID { get; set; }
         public bool Status { get; set; }
 
-        Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
         bool IEntityStoreGroupAssociatedStores.IsPrimaryEntity
         {
             get { return true; }

@@ -19,7 +19,7 @@ namespace MELDADEX.Central.Models.Item
 
 		#region IEntityStoreGroupAssosicatedStores
 		[IgnoreField]
-		Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
+		public Func<IEnumerable<int>> Stores { get; set; }
 		bool IEntityStoreGroupAssociatedStores.IsPrimaryEntity
 		{
 			get { return true; }

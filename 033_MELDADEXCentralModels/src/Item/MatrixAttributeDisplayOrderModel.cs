@@ -25,7 +25,7 @@ namespace MELDADEX.Central.Models.Item
 
         public bool Inactive { get; set; }
         public int HQID { get; set; }
-        Func<IEnumerable<int>> Interface.IEntityStoreGroupAssociatedStores.Stores { get; set; }
+        public Func<IEnumerable<int>> Stores { get; set; }
 
         bool Interface.IEntityStoreGroupAssociatedStores.IsPrimaryEntity => true;
     }

@@ -31,12 +31,12 @@ namespace MELDADEX.Central.Models.Security
         /// <summary>
         /// Bits 4 and 5 are not read by any member here.
         /// </summary>
-        bool IUserPrivileges.ApproveWorksheet => ((UserPrivileges >> ApproveWorksheetIndex) & 1) == 1;
+        public bool ApproveWorksheet => ((UserPrivileges >> ApproveWorksheetIndex) & 1) == 1;
         bool IUserPrivileges.AcknowledgeWorksheet => ((UserPrivileges >> AcknowledgeWorksheetIndex) & 1) == 1;
         bool IUserPrivileges.CreateAndEditWorksheet => ((UserPrivileges >> CreateAndEditWorksheetIndex) & 1) == 1;
         bool IUserPrivileges.DeleteWorksheet => ((UserPrivileges >> DeleteWorksheetIndex) & 1) == 1;
 
-        bool IUserPrivileges.AdminPrivileges => ((UserPrivileges >> AdminPrivilegesIndex) & 1) == 1;
+        public bool AdminPrivileges => ((UserPrivileges >> AdminPrivilegesIndex) & 1) == 1;
 
         public string CentralRoleCode { get; set; }
         public string CentralRoleName { get; set; }

@@ -339,5 +339,25 @@ ORDER BY [Tender].Description
       }
     }
 
+
+    async Task<IEnumerable<IdAndName>> IMiscellaneousQueries.GetLanguageList()
+    {
+      using (var sql = new SqlConnection(_csf.GetConnectionString()))
+      {
+        await sql.OpenAsync();
+        return await sql.QueryAsync<IdAndName>("SELECT ID AS Id, Name FROM MELDADEX_Language ORDER BY ID");
+      }
+    }
+
+    async Task<System.Data.DataTable> IMiscellaneousQueries.GetPromptsAndCaptionsAsync()
+    {
+      using (var sql = new SqlConnection(_csf.GetConnectionString()))
+      {
+        await sql.OpenAsync();
+        var table = new System.Data.DataTable();
+        table.Load(await sql.ExecuteReaderAsync("SELECT DISTINCT Title, Country, State FROM Customer"));
+        return table;
+      }
+    }
   }
 }

@@ -1406,5 +1406,42 @@ BEGIN
             return await context.Connection.ExecuteScalarAsync<int>(query, new { worksheetId = worksheetId }, context.Transaction);
         }
         #endregion Worksheet Commands
+
+        private readonly IConnectionStringFactory _csf;
+
+        public WorksheetCommands(IConnectionStringFactory csf)
+        {
+            _csf = csf;
+        }
+
+        /// <summary>
+        /// Each supplier row of the item (SupplierList) becomes a Worksheet_SupplierList row with
+        /// the supplier's cost and ordering data. An unknown lookup code adds nothing.
+        /// </summary>
+        public async Task<WorksheetContentAddResult> AddWorksheetContentByItemLookupCodeAsync(WorksheetModel worksheet, int supplierId, string itemLookupCode, int quantity)
+        {
+            using (var sql = new System.Data.SqlClient.SqlConnection(_csf.GetConnectionString()))
+            {
+                await sql.OpenAsync();
+                var result = new WorksheetContentAddResult
+                {
+                    ItemsAdded = await sql.ExecuteScalarAsync<int>("SELECT COUNT(*) FROM Item WHERE ItemLookupCode = @ILC", new { ILC = itemLookupCode })
+                };
+                var supplierRows = await sql.QueryAsync(
+                    @"SELECT SL.ID, SL.MinimumOrder, SL.Cost, SL.ReorderNumber, SL.MasterPackQuantity, SL.TaxRate FROM SupplierList SL
+                      INNER JOIN Item I ON I.ID = SL.ItemID WHERE I.ItemLookupCode = @ILC AND (@SupplierID = 0 OR SL.SupplierID = @SupplierID)",
+                    new { ILC = itemLookupCode, SupplierID = supplierId });
+                foreach (var row in supplierRows)
+                {
+                    result.SuppliersAdded += await sql.ExecuteAsync(insertWS_SL, new
+                    {
+                        WorksheetID = worksheet.ID, SupplierListID = row.ID, SL_MinimumOrder = row.MinimumOrder, SL_Cost = row.Cost,
+                        SL_ReorderNumber = row.ReorderNumber, SL_MasterPackQuantity = row.MasterPackQuantity, SL_TaxRate = row.TaxRate,
+                        SyncGuid = Guid.NewGuid()
+                    });
+                }
+                return result;
+            }
+        }
     }
 }

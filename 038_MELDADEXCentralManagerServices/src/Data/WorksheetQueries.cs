@@ -706,5 +706,19 @@ ORDER BY ID";
             // Only the ID and Description of each discount are kept.
             return (await _quantityDiscountQueries.GetQuantityDiscountsByTypeAsync(types)).Select(e => new IdAndName(e.ID, e.Description)).ToList();
         }
+
+        /// <summary>
+        /// Quantity discounts of type 0 are pricing tables; the others are head office's own.
+        /// </summary>
+        async Task<UserDiscountModel[]> IWorksheetQueries.GetUserDiscountsAsync()
+        {
+            using (var sql = new SqlConnection(_csf.GetConnectionString()))
+            {
+                await sql.OpenAsync();
+                var rows = await sql.QueryAsync<UserDiscountModel>(
+                    "SELECT ID AS Id, Description AS Name, CASE WHEN Type = 0 THEN 2 ELSE 1 END AS DiscountType FROM QuantityDiscount ORDER BY Description");
+                return rows.ToArray();
+            }
+        }
     }
 }

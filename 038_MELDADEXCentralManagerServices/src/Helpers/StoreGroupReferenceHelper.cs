@@ -96,6 +96,11 @@ namespace MELDADEX.Central.Manager.Services.Helpers
             return await GetInconsistencyEntities(entity, context, null, useCached);
         }
 
+        public Task<IEnumerable<GCEntity>> GetInconsistencyEntities(IEntityStoreGroupAssociatedStores entity, IMeldadexTransactionContext context, List<Tuple<string, SynchronizableModel>> supportedEntities)
+        {
+            return GetInconsistencyEntities(entity, context, supportedEntities, false);
+        }
+
         public async Task<IEnumerable<GCEntity>> GetInconsistencyEntities(IEntityStoreGroupAssociatedStores entity, IMeldadexTransactionContext context, List<Tuple<string, SynchronizableModel>> supportedEntities, bool useCached)
         {
             // Without a Stores source there is nothing to compare store activity against.
@@ -377,6 +382,23 @@ namespace MELDADEX.Central.Manager.Services.Helpers
                 {
                     entities.Add(entity);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The same walk on a transaction of the caller's, keyed by SyncGuid: every record the
+        /// root entity refers to, at any depth, that the stores lack.
+        /// </summary>
+        public async Task GetInconsistencyEntities(GCEntity gcEntity, int[] stores, Dictionary<Guid, GCEntity> entities, SqlTransaction transaction, int level = 0)
+        {
+            var sqlCommand = GetSqlCommand(gcEntity.Table, gcEntity.SyncGuid, stores, level);
+            if (sqlCommand == null) return;
+
+            foreach (var entity in (await transaction.Map<GCEntity>(sqlCommand)).ToList())
+            {
+                if (entities.ContainsKey(entity.SyncGuid)) continue;
+                entities[entity.SyncGuid] = entity;
+                await GetInconsistencyEntities(entity, stores, entities, transaction, level + 1);
             }
         }
 

@@ -34,6 +34,7 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         Approve = 32,
         Release = 64,
         CanDefault = 128,
+        Open = View,
     }
     public enum ViewQuantityDiscountType
     {

@@ -2,6 +2,8 @@ using MELDADEX.Central.Communication.Helpers;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.Services.Helpers;
+using static MELDADEX.Central.Manager.Services.Helpers.StoreGroupReferenceHelper;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -251,7 +253,7 @@ IF OBJECT_ID('tempdb..#ItemFilter') IS NOT NULL DROP TABLE #ItemFilter";
                     SyncGuid = entity,
                     Level = 0
                 };
-                await EntityReferenceHelper.Instance.GetInconsistencyEntities(rootEntity, stores, gcentities,
+                await StoreGroupReferenceHelper.Instance.GetInconsistencyEntities(rootEntity, stores, gcentities,
                     context.Transaction);
                 foreach (var d in gcentities.Values)
                 {

@@ -6,6 +6,7 @@ using System.Security.Principal;
 using System.Threading.Tasks;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.Services.Legacy;
+using AsyncIO.FileSystem;
 
 namespace MELDADEX.Central.Manager.UiControllers.Helper
 {

@@ -55,5 +55,15 @@ namespace MELDADEX.Central.Manager.Interfaces.Data
     /// Keys are short values, and each maps to a sequence of strings.
     /// </summary>
     Task<Dictionary<short, IEnumerable<string>>> GetItemSubDescriptions();
+
+    /// <summary>
+    /// The languages items can be described in (MELDADEX_Language).
+    /// </summary>
+    Task<IEnumerable<IdAndName>> GetLanguageList();
+
+    /// <summary>
+    /// The titles, countries and states customers already use, which the customer screen offers.
+    /// </summary>
+    Task<System.Data.DataTable> GetPromptsAndCaptionsAsync();
   }
 }

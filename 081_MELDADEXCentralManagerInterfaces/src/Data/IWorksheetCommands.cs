@@ -109,5 +109,11 @@ namespace MELDADEX.Central.Manager.Interfaces.Data
         Task InsertWorksheetItemRestockPerStoreAsync(IMeldadexTransactionContext context, int worksheetId, string resultTable, int storeId);
         Task UpdateWorksheetItemRestockAsync(IMeldadexTransactionContext context, WorksheetUpdateItemRestockModel worksheetUpdateItemRestock);
         Task<int> DeleteWorksheetContentsUnModified_ItemRestock(IMeldadexTransactionContext context, int worksheetId);
+
+        /// <summary>
+        /// Adds the item with the given lookup code to a supplier worksheet, one row for each of
+        /// its suppliers (or only the given supplier when supplierId is not 0).
+        /// </summary>
+        Task<WorksheetContentAddResult> AddWorksheetContentByItemLookupCodeAsync(WorksheetModel worksheet, int supplierId, string itemLookupCode, int quantity);
     }
 }

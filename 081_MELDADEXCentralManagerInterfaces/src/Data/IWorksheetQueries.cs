@@ -69,5 +69,11 @@ namespace MELDADEX.Central.Manager.Interfaces.Data
     /// With params, callers may pass one type, several or none; with none the array is empty.
     /// </summary>
     Task<List<IdAndName>> GetQuantityDiscountsByTypeAsync(params QuantityDiscountType[] types);
+
+    /// <summary>
+    /// The discounts a worksheet can give items: head office's quantity discounts and pricing
+    /// tables.
+    /// </summary>
+    Task<UserDiscountModel[]> GetUserDiscountsAsync();
   }
 }

@@ -4,7 +4,7 @@ namespace MELDADEX.APP.Core.Shared
     /// Settings of the running application that every screen reads. The program sets the
     /// database once it has connected.
     /// </summary>
-    public static class AppSettings
+    public partial class AppSettings
     {
         public static DatabaseSettings Database { get; set; } = new DatabaseSettings();
     }

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Configuration;
 using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
 
@@ -61,6 +62,17 @@ namespace MELDADEX.Central.Manager.Services.Data.Configuration
             get { return GetConfigurationOption(CentralConfigurationOptions.WS308UsesCurrentDataInCentralDatabase); }
             set { SetConfigurationOption(CentralConfigurationOptions.WS308UsesCurrentDataInCentralDatabase, value); }
         }
+
+        bool IOptions.NoServiceItemsOnStore
+        {
+            get { return GetConfigurationOption(CentralConfigurationOptions.NoServiceItemsOnStore); }
+            set { SetConfigurationOption(CentralConfigurationOptions.NoServiceItemsOnStore, value); }
+        }
+
+        /// <summary>
+        /// The type a new item gets when the screen gives none; NotAssigned leaves it as it is.
+        /// </summary>
+        ItemType IOptions.DefaultItemType { get; set; } = ItemType.NotAssigned;
 
         string GetOptionsValueAsByte(int options)
         {

@@ -1,3 +1,4 @@
+using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Configuration;
 
 namespace MELDADEX.Central.Manager.Interfaces.Data.Configuration
@@ -28,6 +29,8 @@ namespace MELDADEX.Central.Manager.Interfaces.Data.Configuration
     bool DontOverrideItemDiscount { get; set; }
     bool DontOverrideItemBlockSales { get; set; }
     bool WS308UsesCurrentDataInCentralDatabase { get; set; }
+    bool NoServiceItemsOnStore { get; set; }
+    ItemType DefaultItemType { get; set; }
   }
 
   /// <summary>

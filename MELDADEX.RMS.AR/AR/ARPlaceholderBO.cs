@@ -1,6 +1,0 @@
-namespace MELDADEX.AR.BO
-{
-    public class ARPlaceholder
-    {
-    }
-}

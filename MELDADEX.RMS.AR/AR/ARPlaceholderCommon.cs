@@ -1,6 +1,0 @@
-namespace MELDADEX.AR.Common
-{
-    public class ARPlaceholder
-    {
-    }
-}

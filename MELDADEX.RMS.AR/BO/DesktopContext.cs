@@ -1,6 +1,0 @@
-namespace MELDADEX.RMS.BO
-{
-    public class DesktopContext
-    {
-    }
-}

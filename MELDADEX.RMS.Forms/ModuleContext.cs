@@ -1,0 +1,27 @@
+// Stand-in for the legacy RMS forms module's context: it offers no applications of its own.
+using MELDADEX.APP.Common;
+using MELDADEX.APP.Forms;
+
+namespace MELDADEX.RMS.Forms
+{
+    public class ModuleContext : ModuleContextBase
+    {
+        private readonly ModuleDescriptor _descriptor;
+
+        public ModuleContext(IModuleManager manager, ModuleDescriptor descriptor) : base(manager)
+        {
+            _descriptor = descriptor;
+        }
+
+        public override ModuleDescriptor Descriptor => _descriptor;
+
+        public override void Execute(string key, string param, object filters = null)
+        {
+        }
+
+        public override ModuleAppBase[] GetApplications()
+        {
+            return new ModuleAppBase[0];
+        }
+    }
+}
