@@ -7,9 +7,15 @@ namespace MELDADEX.APP.Resources
     {
         public static string AR_REPORT_ACC_BAL => ResourceManager.GetString(nameof(AR_REPORT_ACC_BAL), Culture);
 
+        public static string BTN_CAP_HIDE_EXPIRE_LIC => ResourceManager.GetString(nameof(BTN_CAP_HIDE_EXPIRE_LIC), Culture);
+
+        public static string BTN_CAP_SHOW_EXPIRE_LIC => ResourceManager.GetString(nameof(BTN_CAP_SHOW_EXPIRE_LIC), Culture);
+
         public static string BTN_CHIELD_DESC => ResourceManager.GetString(nameof(BTN_CHIELD_DESC), Culture);
 
         public static string BTN_CHILED_LOOKUP_CODE => ResourceManager.GetString(nameof(BTN_CHILED_LOOKUP_CODE), Culture);
+
+        public static string BTN_CLOSE => ResourceManager.GetString(nameof(BTN_CLOSE), Culture);
 
         public static string BTN_MAT_LOOKUP_CODE => ResourceManager.GetString(nameof(BTN_MAT_LOOKUP_CODE), Culture);
 
@@ -71,6 +77,8 @@ namespace MELDADEX.APP.Resources
 
         public static string COL_EXCHANGE_RATE => ResourceManager.GetString(nameof(COL_EXCHANGE_RATE), Culture);
 
+        public static string COL_EXP_DATE => ResourceManager.GetString(nameof(COL_EXP_DATE), Culture);
+
         public static string COL_FAILED_LOGON_ATTEMPTS => ResourceManager.GetString(nameof(COL_FAILED_LOGON_ATTEMPTS), Culture);
 
         public static string COL_FIRST_NAME => ResourceManager.GetString(nameof(COL_FIRST_NAME), Culture);
@@ -80,6 +88,8 @@ namespace MELDADEX.APP.Resources
         public static string COL_INCREMENT => ResourceManager.GetString(nameof(COL_INCREMENT), Culture);
 
         public static string COL_LAST_NAME => ResourceManager.GetString(nameof(COL_LAST_NAME), Culture);
+
+        public static string COL_LIC_TYPE => ResourceManager.GetString(nameof(COL_LIC_TYPE), Culture);
 
         public static string COL_MAX_OVERSHORT_AMT => ResourceManager.GetString(nameof(COL_MAX_OVERSHORT_AMT), Culture);
 
@@ -201,6 +211,8 @@ namespace MELDADEX.APP.Resources
 
         public static string ITEM_SUBSTITUTE_DUPLICATE_MSG => ResourceManager.GetString(nameof(ITEM_SUBSTITUTE_DUPLICATE_MSG), Culture);
 
+        public static string LBL_ACTIVATE => ResourceManager.GetString(nameof(LBL_ACTIVATE), Culture);
+
         public static string LBL_ADDRESS1 => ResourceManager.GetString(nameof(LBL_ADDRESS1), Culture);
 
         public static string LBL_ADDRESS2 => ResourceManager.GetString(nameof(LBL_ADDRESS2), Culture);
@@ -251,9 +263,13 @@ namespace MELDADEX.APP.Resources
 
         public static string LBL_LABEL => ResourceManager.GetString(nameof(LBL_LABEL), Culture);
 
+        public static string LBL_LICENSING => ResourceManager.GetString(nameof(LBL_LICENSING), Culture);
+
         public static string LBL_LOOKUP_CODE => ResourceManager.GetString(nameof(LBL_LOOKUP_CODE), Culture);
 
         public static string LBL_MELDADEX_CENTRAL => ResourceManager.GetString(nameof(LBL_MELDADEX_CENTRAL), Culture);
+
+        public static string LBL_MELDADEX_LICENSING_SERVER => ResourceManager.GetString(nameof(LBL_MELDADEX_LICENSING_SERVER), Culture);
 
         public static string LBL_MOBILE_NUMBER => ResourceManager.GetString(nameof(LBL_MOBILE_NUMBER), Culture);
 
@@ -353,6 +369,10 @@ namespace MELDADEX.APP.Resources
 
         public static string MSG_CODEBLANK => ResourceManager.GetString(nameof(MSG_CODEBLANK), Culture);
 
+        public static string MSG_CONFIRM_DEACTIVATE => ResourceManager.GetString(nameof(MSG_CONFIRM_DEACTIVATE), Culture);
+
+        public static string MSG_CONFIRM_RELICENSE => ResourceManager.GetString(nameof(MSG_CONFIRM_RELICENSE), Culture);
+
         public static string MSG_DIMENSIONNAME_UNIQUE => ResourceManager.GetString(nameof(MSG_DIMENSIONNAME_UNIQUE), Culture);
 
         public static string MSG_DISCOUNT_QTYGRETERTHANZERO => ResourceManager.GetString(nameof(MSG_DISCOUNT_QTYGRETERTHANZERO), Culture);
@@ -364,6 +384,8 @@ namespace MELDADEX.APP.Resources
         public static string MSG_ENTER_TARE_WEIGHT => ResourceManager.GetString(nameof(MSG_ENTER_TARE_WEIGHT), Culture);
 
         public static string MSG_ENTRY_REQ => ResourceManager.GetString(nameof(MSG_ENTRY_REQ), Culture);
+
+        public static string MSG_LIC_INVALID => ResourceManager.GetString(nameof(MSG_LIC_INVALID), Culture);
 
         public static string MSG_NOT_UNIQUE => ResourceManager.GetString(nameof(MSG_NOT_UNIQUE), Culture);
 
@@ -426,6 +448,8 @@ namespace MELDADEX.APP.Resources
         public static string SUPPLIER_COLUMN_PHNO => ResourceManager.GetString(nameof(SUPPLIER_COLUMN_PHNO), Culture);
 
         public static string SUPPLIER_TAXEXEMPT => ResourceManager.GetString(nameof(SUPPLIER_TAXEXEMPT), Culture);
+
+        public static string TOOL_EXIT => ResourceManager.GetString(nameof(TOOL_EXIT), Culture);
 
         public static string TXT_PRIVILEGES => ResourceManager.GetString(nameof(TXT_PRIVILEGES), Culture);
 

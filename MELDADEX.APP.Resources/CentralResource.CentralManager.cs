@@ -93,6 +93,10 @@ namespace MELDADEX.APP.Resources
 
         public static string LBL_POTYPE => ResourceManager.GetString(nameof(LBL_POTYPE), Culture);
 
+        public static string LBL_PRODUCTS => ResourceManager.GetString(nameof(LBL_PRODUCTS), Culture);
+
+        public static string LBL_RELICENSE => ResourceManager.GetString(nameof(LBL_RELICENSE), Culture);
+
         public static string LBL_REQUEST_FULLITEMCOUNT => ResourceManager.GetString(nameof(LBL_REQUEST_FULLITEMCOUNT), Culture);
 
         public static string LBL_STORES => ResourceManager.GetString(nameof(LBL_STORES), Culture);

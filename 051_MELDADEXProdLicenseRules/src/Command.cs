@@ -558,7 +558,7 @@ namespace MELDADEX.ProdLicense.Rules
         /// CHECK TO SEE IF SOFTWARE PRODUCT EXIST IN TABLE
         /// </summary>
         /// <returns></returns>
-        public bool KeyDataExists()
+        public bool KeyDataExists(string connectionString = null)
         {
             bool ret = false;
 
@@ -576,9 +576,9 @@ namespace MELDADEX.ProdLicense.Rules
                 { "MELDADEX_SUBSCRIPTION", "Product_ID" }
             };
 
-            // This opens its own connection from the global session, separate from any connection
+            // This opens its own connection (from the given string, else the global session), separate from any connection
             // or transaction the caller holds.
-            using (SqlConnection cn = new SqlConnection(Global.ApplicationSession.Database.ConnectionString))
+            using (SqlConnection cn = new SqlConnection(connectionString ?? Global.ApplicationSession.Database.ConnectionString))
             {
                 cn.Open();
                 ret = false;

@@ -5,6 +5,10 @@ namespace MELDADEX.ProdLicense.Rules
     /// </summary>
     public class LicenseHolderViewModel
     {
+        public bool Selected { get; set; }
         public int RecID { get; set; }
+        public string Name { get; set; }
+        public string Code { get; set; }
+        public short LicenseType { get; set; }
     }
 }

@@ -7,6 +7,10 @@ namespace MELDADEX.ProdLicense.Rules
     public enum LicenseProductType
     {
         HQ,
-        StoreLicense
+        StoreLicense,
+        User = HQ,
+        PRODUCT = HQ,
+        Store = StoreLicense,
+        STORE = StoreLicense,
     }
 }

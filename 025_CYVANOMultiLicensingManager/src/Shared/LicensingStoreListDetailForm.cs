@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CYVANO.MultiLicensingManager.IoC;
 using CYVANO.MultiLicensingManager.ViewManagers;
+using MELDADEX.Central.WinUI.Shared.Forms;
 
 namespace CYVANO.MultiLicensingManager.Shared
 {

@@ -5,6 +5,7 @@ using CYVANO.MultiLicensingManager.IoC;
 using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.License;
 using CYVANO.MultiLicensingManager.ViewManagers;
+using MELDADEX.Central.WinUI.Shared.Forms;
 
 namespace CYVANO.MultiLicensingManager.Shared
 {

@@ -20,6 +20,7 @@ using Infragistics.Win.UltraWinGrid.ExcelExport;
 using CYVANO.ProdLicense.Rules;
 using CYVANO.MultiLicensingManager.Properties;
 using Infragistics.Win.UltraWinToolbars;
+using MELDADEX.Central.WinUI.Shared.Forms;
 namespace CYVANO.MultiLicensingManager.SubViewManagers
 {
     /// <summary>

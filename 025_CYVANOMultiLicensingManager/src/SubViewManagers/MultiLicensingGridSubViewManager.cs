@@ -30,6 +30,7 @@ using CYVANO.ProdLicense.Rules;
 using MELDADEX.APP.DB;
 using MELDADEX.APP.Forms;
 using Resource1 = CYVANO.MultiLicensingManager.Properties.Resource1;
+using MELDADEX.Central.WinUI.Shared.Forms;
 
 namespace CYVANO.MultiLicensingManager.SubViewManagers
 {

@@ -14,6 +14,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+using MELDADEX.Central.WinUI.Shared.Forms;
 
 namespace CYVANO.MultiLicensingManager.ViewManagers
 {

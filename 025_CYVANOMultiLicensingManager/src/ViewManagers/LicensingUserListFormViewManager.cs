@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using MELDADEX.Central.WinUI.Shared.Forms;
 
 namespace CYVANO.MultiLicensingManager.ViewManagers
 {

@@ -20,6 +20,42 @@ namespace MELDADEX.Central.Models.License
                 return instance;
             }
         }
+
+        /// <summary>
+        /// Activates the key at the licence server; null when it was activated, else the reason.
+        /// </summary>
+        public string Activate(string key)
+        {
+            if (string.IsNullOrWhiteSpace(key)) return APP.Resources.AppResource.Failed_Activate_License;
+            var manager = GetLicenseManager();
+            if (manager == null) return APP.Resources.AppResource.Failed_Activate_License;
+            try
+            {
+                return manager.ActivateLicense(LicenseSpring.LicenseID.FromKey(key.Trim())) == null ? APP.Resources.AppResource.Failed_Activate_License : null;
+            }
+            catch (LicenseSpring.LicenseSpringException ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Releases the licence held on this machine; null when released, else the reason.
+        /// </summary>
+        public string Deactivate()
+        {
+            var license = GetLocalLicense();
+            if (license == null) return APP.Resources.AppResource.Failed_Deactivate_License;
+            try
+            {
+                license.Release(true);
+                return null;
+            }
+            catch (LicenseSpring.LicenseSpringException ex)
+            {
+                return ex.Message;
+            }
+        }
     }
     internal class LicenceParam
     {

@@ -17,12 +17,22 @@ using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.WinUI.Shared.Forms;
 using MELDADEX.Central.WinUI.Shared.Properties;
 using MELDADEX.ProdLicense.Rules;
-using MELDADEX.ProdLicense.Rules.Global;
+using static MELDADEX.ProdLicense.Rules.Global;
 namespace MELDADEX.Central.WinUI.Shared.ViewManager
 {
     // ReSharper disable once ClassNeverInstantiated.Global
     public sealed class LicensingFormViewManager : IViewManager<LicenseForm>, ILicensingDetailViewModel
     {
+        /// <summary>
+        /// What the opening screen hands the licence form: the product, its customer, token and
+        /// free seats, and whether it is a diagnostic licence.
+        /// </summary>
+        public int ProductNumber { get; set; }
+        public int CustomerNumber { get; set; }
+        public string Token { get; set; }
+        public int Availableseats { get; set; }
+        public bool _DiagnosticNFR { get; set; }
+
         /// <summary>
         /// The getter needs DataSource to be a List&lt;RRAppKeyModel&gt;. A null source returns
         /// null, and any other type throws on the cast.

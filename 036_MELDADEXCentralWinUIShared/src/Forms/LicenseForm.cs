@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CYVANO.MultiLicensingManager.IoC;
-using CYVANO.MultiLicensingManager.ViewManagers;
-namespace CYVANO.MultiLicensingManager.Shared
+using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.WinUI.Shared.ViewManager;
+namespace MELDADEX.Central.WinUI.Shared.Forms
 {
     /// <summary>
     /// Hosts the view built by the licensing view manager. The public fields are the values handed

@@ -1,12 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CYVANO.MultiLicensingManager.IoC;
-using CYVANO.MultiLicensingManager.Models;
-using CYVANO.MultiLicensingManager.Models.License;
-using CYVANO.MultiLicensingManager.ViewManagers;
+using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.WinUI.Shared.ViewManager;
+using MELDADEX.ProdLicense.Rules;
 
-namespace CYVANO.MultiLicensingManager.Shared
+namespace MELDADEX.Central.WinUI.Shared.Forms
 {
     /// <summary>
     /// Hosts the user list, built the same way as the terminal list form.
