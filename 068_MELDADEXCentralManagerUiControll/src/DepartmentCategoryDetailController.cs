@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using MELDADEX.APP.Core.Helpers;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
@@ -10,7 +9,6 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Item;
-using MELDADEX.AR.Common;
 
 
 namespace MELDADEX.Central.Manager.UiControllers

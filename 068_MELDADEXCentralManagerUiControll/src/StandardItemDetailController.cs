@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using MELDADEX.APP.Core;
 using MELDADEX.APP.Resources;
-using MELDADEX.Central.Interfaces;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
@@ -20,7 +19,6 @@ using MELDADEX.Central.Manager.Interfaces.Extensions;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.Services.Helpers;
 using MELDADEX.Central.Manager.Services.StaticHelpers;
-using MELDADEX.Central.Manager.Services.StaticHelpers.Dynamic;
 using MELDADEX.Central.Manager.UiControllers.Extensions;
 using MELDADEX.Central.Manager.UiControllers.Helper;
 using MELDADEX.Central.Manager.ViewModels;
@@ -172,7 +170,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
             // A blank item first, so a new item has a model; for an existing one it is replaced
             // below.
-            _currentItem = _itemsManager.CreateItem();
+            _currentItem = _itemsManager.CreateNewItem();
 			extendedObject = ExtendedModelHelper.CreateExtendedPropertiesObject<ItemModelExt>();
 			_view = viewModel;
 
@@ -472,7 +470,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		{
 			if (_currentPOAItem == null) return;
 
-			var view = _view;
+			IPurchaseTabStandardItemDetailViewModel view = _view;
 			view.PurchaseTax = _currentPOAItem.TaxGroupID;
 			view.ChildKitReOrder = _currentPOAItem.ChildReorder;
 			view.DoNotOrder = _currentItem.DoNotOrder;
@@ -500,7 +498,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		{
 			if (_currentPOAItem == null) return;
 
-			var view = _view;
+			IPurchaseTabStandardItemDetailViewModel view = _view;
 
 			_currentPOAItem.ID = _currentItem.ID;
 			_currentPOAItem.TaxGroupID = view.PurchaseTax;
@@ -530,7 +528,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		/// </summary>
 		public void SetPurchUOMCode(int index, int val)
 		{
-			var view = _view;
+			IPurchaseTabStandardItemDetailViewModel view = _view;
 			var msg = CentralResource.MSG_UOM_UNIQUE;
 			var UOM = AppResource.ITEM_PURCH_UOM;
 			switch (index)
@@ -611,7 +609,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		/// </summary>
 		public void SetPrivious_PurchUOMCode(int index)
 		{
-			var view = _view;
+			IPurchaseTabStandardItemDetailViewModel view = _view;
 			switch (index)
 			{
 				case 0:
@@ -910,7 +908,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             viewGeneral.ItemLookupCode = _currentItem.ItemLookupCode;
 			viewGeneral.Description = _currentItem.Description;
 		    // The Service type is hidden when NoServiceItemsOnStore is set.
-		    viewGeneral.ItemTypes = investoryView.ItemTypes.Where(t=> !(_centralConfig.Options.NoServiceItemsOnStore && t.Id == (int) ItemType.Service)).ToArray();// Load Item Types
+		    viewGeneral.ItemTypes = viewGeneral.ItemTypes.Where(t=> !(_centralConfig.Options.NoServiceItemsOnStore && t.Id == (int) ItemType.Service)).ToArray();// Load Item Types
 
 		    // An existing kit item gets Kit added to the list, which _itemTypes lacks, so its type
 		    // can still be shown. A copy does not get it.

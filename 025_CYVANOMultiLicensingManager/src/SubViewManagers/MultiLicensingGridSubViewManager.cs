@@ -32,6 +32,7 @@ using MELDADEX.ProdLicense.Rules;
 using MELDADEX.APP.DB;
 using MELDADEX.APP.Forms;
 using Resource1 = CYVANO.MultiLicensingManager.Properties.Resource1;
+using MELDADEX.Central.WinUI.Shared.Forms;
 
 namespace CYVANO.MultiLicensingManager.SubViewManagers
 {
