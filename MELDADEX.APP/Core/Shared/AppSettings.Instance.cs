@@ -8,11 +8,6 @@ namespace MELDADEX.APP.Core.Shared
     /// </summary>
     public partial class AppSettings
     {
-        public AppSettings(string connectionString)
-        {
-            Database.ConnectionString = connectionString;
-        }
-
         public AppSettings(string connectionString, ConfigPath paths, SMTPConfig smtp) : this(connectionString)
         {
             Paths = paths;
