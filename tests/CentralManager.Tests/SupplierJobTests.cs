@@ -36,7 +36,7 @@ namespace CentralManager.Tests
                     EffectiveDate = DateTime.Today, SyncGuid = Guid.NewGuid()
                 });
                 await worksheets.InsertWorksheetHeaderPurchaseOrderAsync(context,
-                    new WorksheetHeaderPurchaseOrderModel { WorksheetID = worksheet.ID, PONumber = "PO-100", SupplierID = supplier.ID, DateCreated = DateTime.Today });
+                    new WorksheetHeaderPurchaseOrderModel { WorksheetID = worksheet.ID, PONumber = "PO-100", SupplierID = supplier.ID, DateCreated = DateTime.Today, RequiredDate = DateTime.Today });
                 await worksheets.UpdateWorksheetPurchaseOrderAsync(context, new WorksheetPurchaseOrderModel
                 {
                     WorksheetID = worksheet.ID, ItemID = item, ItemDescription = "Pear", Quantity = 12, Price = 1.5m, StoreID = 1
