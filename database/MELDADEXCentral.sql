@@ -1018,3 +1018,132 @@ RETURN (SELECT ISNULL(SUM(Amount), 0) AS Amount, ISNULL(SUM(AmountLCY), 0) AS Am
     FROM AR_LedgerEntryDetail
     WHERE LedgerEntryID = @LedgerEntryID AND (@Date IS NULL OR PostingDate <= @Date))
 GO
+
+-- The central loyalty manager (095): an HQ user signs in through the central role that
+-- MELDADEX_CentralLoginRole gives them (a MELDADEX_ApplicationRole of PrivilegesType 2; the loyalty
+-- privileges are 992 and 992.10), read with the user's row version; its customer list leaves out
+-- the customers whose CustomerExt marks them inactive.
+CREATE TABLE MELDADEX_ApplicationRole (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(50) NULL,
+    Name nvarchar(255) NULL,
+    PrivilegesType int NOT NULL DEFAULT 0,
+    Privileges nvarchar(max) NULL
+);
+CREATE TABLE MELDADEX_CentralLoginRole (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UserID int NOT NULL,
+    UserRoleID int NOT NULL DEFAULT 0
+);
+ALTER TABLE HQUser ADD DBTimeStamp timestamp NULL;
+CREATE TABLE CustomerExt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CustomerId int NOT NULL DEFAULT 0,
+    XmlData xml NOT NULL DEFAULT ''
+);
+
+-- The Central Manager's grids (068): customers with their account fields, tenders and their
+-- currency, purchasers, and the purchase order documents' header fields the purchase order list reads.
+ALTER TABLE Customer ADD Title nvarchar(20) NULL;
+ALTER TABLE Customer ADD ID int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD AccountTypeID int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD LastName nvarchar(50) NULL;
+ALTER TABLE Customer ADD FirstName nvarchar(30) NULL;
+ALTER TABLE Customer ADD Company nvarchar(50) NULL;
+ALTER TABLE Customer ADD Address nvarchar(50) NULL;
+ALTER TABLE Customer ADD Address2 nvarchar(50) NULL;
+ALTER TABLE Customer ADD City nvarchar(50) NULL;
+ALTER TABLE Customer ADD State nvarchar(20) NULL;
+ALTER TABLE Customer ADD Zip nvarchar(15) NULL;
+ALTER TABLE Customer ADD Country nvarchar(20) NULL;
+ALTER TABLE Customer ADD EmailAddress nvarchar(255) NULL;
+ALTER TABLE Customer ADD FaxNumber nvarchar(30) NULL;
+ALTER TABLE Customer ADD PhoneNumber nvarchar(30) NULL;
+ALTER TABLE Customer ADD TaxNumber nvarchar(20) NULL;
+ALTER TABLE Customer ADD PriceLevel int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD CurrentDiscount real NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD GlobalCustomer bit NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD AccountBalance money NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD DefaultShippingServiceID int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD TaxExempt bit NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD LimitPurchase bit NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD SalesRepID int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD LastVisit datetime NULL;
+ALTER TABLE Customer ADD TotalVisits int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD TotalSales money NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD TotalSavings money NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD Vouchers int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD Employee bit NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD CustomText1 nvarchar(30) NULL;
+ALTER TABLE Customer ADD CustomText2 nvarchar(30) NULL;
+ALTER TABLE Customer ADD CustomText3 nvarchar(30) NULL;
+ALTER TABLE Customer ADD CustomText4 nvarchar(30) NULL;
+ALTER TABLE Customer ADD CustomText5 nvarchar(30) NULL;
+ALTER TABLE Customer ADD CustomNumber1 float NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD CustomNumber2 float NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD CustomNumber3 float NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD CustomNumber4 float NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD CustomNumber5 float NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD CustomDate1 datetime NULL;
+ALTER TABLE Customer ADD CustomDate2 datetime NULL;
+ALTER TABLE Customer ADD CustomDate3 datetime NULL;
+ALTER TABLE Customer ADD CustomDate4 datetime NULL;
+ALTER TABLE Customer ADD CustomDate5 datetime NULL;
+ALTER TABLE POD_Order ADD AutoID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD DocSource int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD DocOption int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD SupplierID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD SupplierDocNo nvarchar(50) NULL;
+ALTER TABLE POD_Order ADD AddrTo nvarchar(255) NULL;
+ALTER TABLE POD_Order ADD ShipTo nvarchar(255) NULL;
+ALTER TABLE POD_Order ADD OrderDate datetime NULL;
+ALTER TABLE POD_Order ADD RequiredDate datetime NULL;
+ALTER TABLE POD_Order ADD Reference nvarchar(50) NULL;
+ALTER TABLE POD_Order ADD PurchaserID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD DateCreated datetime NULL;
+ALTER TABLE POD_Order ADD Requisitioner nvarchar(50) NULL;
+ALTER TABLE POD_Order ADD ShipViaID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD FOBPoint nvarchar(50) NULL;
+ALTER TABLE POD_Order ADD Freight nvarchar(50) NULL;
+ALTER TABLE POD_Order ADD PayTermID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD CurrencyID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD ExchangeRate float NOT NULL DEFAULT 1;
+ALTER TABLE POD_Order ADD Comment nvarchar(255) NULL;
+ALTER TABLE POD_Order ADD SupplierDelDate datetime NULL;
+ALTER TABLE POD_Order ADD SupplierInvNo nvarchar(50) NULL;
+ALTER TABLE POD_Order ADD SupplierInvDate datetime NULL;
+ALTER TABLE POD_Order ADD SupplierInvAmt money NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD PostingComment nvarchar(255) NULL;
+ALTER TABLE POD_Order ADD POType int NOT NULL DEFAULT 0;
+CREATE TABLE Currency (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(10) NULL,
+    Description nvarchar(50) NULL,
+    ExchangeRate float NOT NULL DEFAULT 1,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Tender (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Description nvarchar(25) NULL,
+    Code nvarchar(10) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    DisplayOrder int NOT NULL DEFAULT 0,
+    AdditionalDetailType int NOT NULL DEFAULT 0,
+    CurrencyID int NOT NULL DEFAULT 0,
+    PreventOverTendering bit NOT NULL DEFAULT 0,
+    DoNotPopCashDrawer bit NOT NULL DEFAULT 0,
+    SignatureRequired bit NOT NULL DEFAULT 0,
+    AllowMultipleEntries bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POA_Purchaser (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE WorksheetHeader_MasterPO (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MasterPO nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
