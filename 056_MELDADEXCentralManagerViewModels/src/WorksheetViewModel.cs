@@ -2,7 +2,8 @@ using System;
 namespace MELDADEX.Central.Manager.ViewModels
 {
     /// <summary>
-    /// A worksheet as the worksheet lists show it.
+    /// A worksheet as the worksheet lists show it; StoreId and StoreName list its stores, comma
+    /// separated, as the worksheet grid splits them.
     /// </summary>
     public class WorksheetViewModel
     {
@@ -10,7 +11,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         public int ID { get; set; }
         public string MasterRef { get; set; }
         public int Status { get; set; }
-        public int StoreId { get; set; }
+        public string StoreId { get; set; }
         public string StoreName { get; set; }
         public int Style { get; set; }
         public string Title { get; set; }
