@@ -1147,3 +1147,9 @@ CREATE TABLE WorksheetHeader_MasterPO (
     MasterPO nvarchar(50) NULL,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+CREATE TABLE MELDADEX_CentralUserPasswordHistory (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HQUserID int NOT NULL DEFAULT 0,
+    Password nvarchar(255) NULL,
+    LastUpdated datetime NULL
+);

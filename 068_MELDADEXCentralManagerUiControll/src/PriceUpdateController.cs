@@ -217,8 +217,8 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         /// <summary>
         /// Multiple-of runs before ends-in. Take MultipleOf 5 and price 12.30: the quotient 2.46
-        /// becomes 3 (up), 2 (down) or 2 (nearest), giving 15, 10 or 10. An EndsIn of 0.99 then
-        /// gives 15.99, 9.99 or 9.99.
+        /// becomes 3 (up), 2 (down) or 2 (nearest), giving 15, 10 or 10. An EndsIn of 0.99 is then
+        /// added: 15.99, 10.99 or 10.99.
         /// </summary>
         public decimal CalculateByRule(decimal cVal, PriceRoundingModel oEntry, Int32 Method)
         {

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using MELDADEX.APP.Core;
+using MELDADEX.Central.Manager.Interfaces;
+using MELDADEX.Central.Manager.Interfaces.Data;
+using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
+using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
+using MELDADEX.Central.Manager.UiControllers;
+using MELDADEX.Central.Manager.UiControllers.Processors;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using Cryptographer = MELDADEX.Central.Models.Cryptographer.Cryptographer;
+using MELDADEX.Central.Models.Security;
+using MELDADEX.ProdLicense.Rules;
+using Moq;
+using Xunit;
+
+namespace CentralManager.Tests
+{
+    /// <summary>
+    /// The detail, worksheet and licensing controllers, each opened as its screen opens it.
+    /// </summary>
+    [Collection("central manager")]
+    public class ControllerJobTests
+    {
+        private readonly CentralManagerFixture fixture;
+
+        public ControllerJobTests(CentralManagerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        /// <summary>
+        /// A new record's screen, opened from its grid's New button.
+        /// </summary>
+        private async Task<DetailContext> NewRecordAsync(DataSourceKind kind)
+        {
+            var grid = await GridJobTests.OpenGridAsync(fixture, kind);
+            return new DetailContext { IsNew = true, DataSource = kind, GridController = (IParentGridManipulator)grid };
+        }
+
+        private static T View<T>() where T : class
+        {
+            var view = new Mock<T>();
+            view.SetupAllProperties();
+            return view.Object;
+        }
+
+        /// <summary>
+        /// An HQ user's password that breaks the policy is refused and nothing is saved: a new
+        /// user's without a capital letter, an existing user's that is one of their last ones.
+        /// </summary>
+        [Fact]
+        public async Task AnHQUsersPasswordThatBreaksThePolicyIsRefused()
+        {
+            fixture.Execute("UPDATE HQConfiguration SET ComplexityRequired = 1, PasswordLength = 8, NoOfUpperCase = 1, NoOfNumeric = 1, KeepPasswordHistory = 1");
+            try
+            {
+                var view = View<IHQUserDetailViewModel>();
+                var controller = fixture.Resolve<HQUsersDetailController>();
+                await controller.InitializeAsync(view, await NewRecordAsync(DataSourceKind.MELDADEXCentralUsers));
+                view.Account = "clerk";
+                view.Name = "Shop clerk";
+                view.Password = "harbour24";
+                Assert.Equal("The password must have at least 1 capital letters.", await controller.TrySaveOrGetErrorMessageAsync());
+                Assert.Null(fixture.Scalar("SELECT ID FROM HQUser WHERE ACCOUNT = 'clerk'"));
+
+                var id = Convert.ToInt32(fixture.Scalar("INSERT INTO HQUser (ACCOUNT, USERNAME) VALUES ('buyer', 'Buyer'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+                fixture.Execute($"INSERT INTO MELDADEX_CentralLoginRole (UserID, UserRoleID) VALUES ({id}, -91933321)");
+                fixture.Execute($"INSERT INTO MELDADEX_CentralUserPasswordHistory (HQUserID, Password, LastUpdated) VALUES ({id}, '{Cryptographer.Encrypt("Harbour24")}', GETDATE())");
+                var context = await NewRecordAsync(DataSourceKind.MELDADEXCentralUsers);
+                context.IsNew = false;
+                context.ID = id;
+                await controller.InitializeAsync(view, context);
+                view.Password = "Harbour24";
+                Assert.Equal("The password must differ from the last 1 passwords.", await controller.TrySaveOrGetErrorMessageAsync());
+                Assert.Equal(DBNull.Value, fixture.Scalar($"SELECT Password FROM HQUser WHERE ID = {id}"));
+            }
+            finally
+            {
+                fixture.Execute("UPDATE HQConfiguration SET ComplexityRequired = 0, PasswordLength = 0, NoOfUpperCase = 0, NoOfNumeric = 0, KeepPasswordHistory = 0");
+            }
+        }
+
+        /// <summary>
+        /// With the licence server refusing, the users licence lists as trial with no seats, and
+        /// signing in is refused.
+        /// </summary>
+        [Fact]
+        public async Task WithNoUsersLicenceThereAreNoSeatsAndSignInIsRefused()
+        {
+            var view = View<ILicensingDetailViewModel>();
+            var controller = fixture.Resolve<LicensingDetailController>();
+            await controller.InitializeAsync(view);
+            var users = view.ProductDetailsList.Single(p => p.ID == LicensingDetailController.MELDEZOPerUserProduct);
+            Assert.Equal(EnumLicenseMode.Trial, users.LicenseMode);
+            Assert.Equal(0, controller.GetAllSeatsOfProduct(users));
+
+            await fixture.Resolve<IUserLoginQueries>().InsertDefaultUserAsync();
+            var admin = await fixture.Resolve<IUserLoginQueries>().GetUserDetailsByAccountNameAsync("Administrator");
+            Assert.Throws<ValidationException>(() => fixture.Resolve<IInstanceManager>().InitInstance(admin.ID));
+        }
+
+        /// <summary>
+        /// A copied price worksheet gets a header and store rows of its own, waiting for approval;
+        /// approving it moves it on.
+        /// </summary>
+        [Fact]
+        public async Task AWorksheetProcessorCopiesAWorksheetWithItsStoresAndTheCopyIsApproved()
+        {
+            fixture.Resolve<ISecurityManager>().LoggedUser = new HQUserModel { ID = 1, UserName = "Administrator" };
+            var source = new WorksheetModel { ID = 40, Title = "Summer prices", Style = 251, Status = 3, EffectiveDate = DateTime.Today };
+            var stores = new[] { new WorksheetStoreModel { ID = 9, StoreID = 1, Status = 3 }, new WorksheetStoreModel { ID = 10, StoreID = 2, Status = 3 } };
+            WorksheetModel copy;
+            using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
+            {
+                copy = (await fixture.Resolve<Worksheet251Processor>().CopyWorksheet(new PopUpDetailContext { DataSource = DataSourceKind.N251ChangeItemsPrices },
+                    context, fixture.Resolve<ISyncGuidGenerator>(), fixture.Resolve<IWorksheetCommands>(), source, stores, null,
+                    fixture.Resolve<IItemQueries>(), fixture.Resolve<ICentralConfigurationHolder>(), null, null, fixture.Resolve<ISecurityManager>())).Item1;
+                await context.EndTransactionAsync();
+            }
+
+            var queries = fixture.Resolve<IWorksheetQueries>();
+            Assert.NotEqual(40, copy.ID);
+            Assert.Equal(((int)WorksheetStatus.NotYetApproved, "Summer prices"), ((await queries.GetWorksheetByIdAsync(copy.ID)).Status, (await queries.GetWorksheetByIdAsync(copy.ID)).Title));
+            Assert.Equal(new[] { 1, 2 }, (await queries.GetWorksheetStoresByWorksheetIdAsync(copy.ID)).Select(s => s.StoreID).OrderBy(s => s));
+
+            Assert.Null(await fixture.Resolve<ApproveWorksheetsDetailController>().TrySaveOrGetErrorMessageAsync(new List<long> { copy.ID }));
+            Assert.NotEqual((int)WorksheetStatus.NotYetApproved, (await queries.GetWorksheetByIdAsync(copy.ID)).Status);
+        }
+
+        /// <summary>
+        /// Price updates round into the band's rule: up, down or to the nearest multiple of 5, then
+        /// ending in .99; a price above every band stays.
+        /// </summary>
+        [Fact]
+        public async Task PriceUpdatesRoundByTheBandsRule()
+        {
+            var bands = new[] { new PriceRoundingModel { PriceFrom = 0, PriceTo = 100, UseMultipleOfRule = true, MultipleOf = 5, UseEndsInRule = true, EndsIn = 0.99m } }
+                .Concat(Enumerable.Range(0, 4).Select(_ => new PriceRoundingModel())).ToArray();
+            var prices = new boPriceFields();
+            Assert.Equal(15.99m, await prices.Calculate(12.30m, 1, bands));
+            Assert.Equal(10.99m, await prices.Calculate(12.30m, 2, bands));
+            Assert.Equal(15.99m, await prices.Calculate(13.70m, 3, bands));
+            Assert.Equal(150m, await prices.Calculate(150m, 1, bands));
+        }
+    }
+}
