@@ -1153,3 +1153,24 @@ CREATE TABLE MELDADEX_CentralUserPasswordHistory (
     Password nvarchar(255) NULL,
     LastUpdated datetime NULL
 );
+CREATE TABLE CustomCaption (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HQID int NOT NULL DEFAULT 0,
+    Style int NOT NULL DEFAULT 0,
+    Caption nvarchar(30) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE Customer ADD AssessFinanceCharges bit NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD HQID int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD LastStartingDate datetime NULL;
+ALTER TABLE Customer ADD LastClosingDate datetime NULL;
+ALTER TABLE Customer ADD LastUpdated datetime NULL;
+ALTER TABLE Customer ADD LastClosingBalance money NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD PrimaryShipToID int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD StoreID int NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD LayawayCustomer bit NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD CreditLimit money NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD AccountOpened datetime NULL;
+ALTER TABLE Customer ADD Notes ntext NULL;
+ALTER TABLE Customer ADD PictureName nvarchar(50) NULL;
+ALTER TABLE Customer ADD CashierID int NOT NULL DEFAULT 0;

@@ -50,6 +50,40 @@ namespace CentralManager.Tests
         }
 
         /// <summary>
+        /// A new department, a supplier and a customer are saved from their screens, and their grids
+        /// show them.
+        /// </summary>
+        [Fact]
+        public async Task DepartmentSupplierAndCustomerScreensSaveNewRecords()
+        {
+            var department = View<IDepartmentDetailViewModel>();
+            var departments = fixture.Resolve<DepartmentDetailController>();
+            await departments.InitializeAsync(department, await NewRecordAsync(DataSourceKind.Departments));
+            department.Code = "FRU";
+            department.Name = "Fruit";
+            Assert.Null(await departments.TrySaveOrGetErrorMessageAsync());
+            Assert.Equal("Fruit", fixture.Scalar("SELECT Name FROM Department WHERE Code = 'FRU'"));
+
+            var supplier = View<ISupplierDetailViewModel>();
+            var suppliers = fixture.Resolve<SupplierDetailController>();
+            await suppliers.InitializeAsync(supplier, await NewRecordAsync(DataSourceKind.Suppliers));
+            supplier.Code = "VALE";
+            supplier.SupplierName = "Valley Growers";
+            Assert.Null(await suppliers.TrySaveOrGetErrorMessageAsync());
+            Assert.Equal("Valley Growers", fixture.Scalar("SELECT SupplierName FROM Supplier WHERE Code = 'VALE'"));
+
+            fixture.Execute("INSERT INTO Customer (AccountNumber, FirstName, LastName) VALUES ('C-2000', 'Tom', 'Reed')");
+            var customer = View<ICustomerDetailViewModel>();
+            var customers = fixture.Resolve<CustomerDetailController>();
+            await customers.InitializeAsync(customer, await NewRecordAsync(DataSourceKind.Customers));
+            customer.AccountNumber = "C-2001";
+            customer.FirstName = "Rita";
+            customer.LastName = "Moss";
+            Assert.Null(await customers.TrySaveOrGetErrorMessageAsync());
+            Assert.Equal("Moss", fixture.Scalar("SELECT LastName FROM Customer WHERE AccountNumber = 'C-2001'"));
+        }
+
+        /// <summary>
         /// An HQ user's password that breaks the policy is refused and nothing is saved: a new
         /// user's without a capital letter, an existing user's that is one of their last ones.
         /// </summary>

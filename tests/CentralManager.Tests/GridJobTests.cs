@@ -26,6 +26,7 @@ namespace CentralManager.Tests
         {
             var view = new Mock<IGridFormWithBasicFilterViewModel>();
             view.SetupAllProperties();
+            view.As<IGridFormExtended>();
             view.Setup(v => v.DataSourceKind).Returns(kind);
             view.Setup(v => v.GridStatus).Returns(StatusInfo.Active);
             view.Setup(v => v.BasicFilter).Returns(kind == DataSourceKind.PurchaseAndTransferOrders ? "PurchaseOrders" : "");
