@@ -22,14 +22,14 @@ namespace CentralManager.Tests
         /// <summary>
         /// The grid screen asks the locator for its kind's controller, which loads the rows.
         /// </summary>
-        public static async Task<IGridController> OpenGridAsync(CentralManagerFixture fixture, DataSourceKind kind)
+        public static async Task<IGridController> OpenGridAsync(CentralManagerFixture fixture, DataSourceKind kind, string basicFilter = null)
         {
             var view = new Mock<IGridFormWithBasicFilterViewModel>();
             view.SetupAllProperties();
             view.As<IGridFormExtended>();
             view.Setup(v => v.DataSourceKind).Returns(kind);
             view.Setup(v => v.GridStatus).Returns(StatusInfo.Active);
-            view.Setup(v => v.BasicFilter).Returns(kind == DataSourceKind.PurchaseAndTransferOrders ? "PurchaseOrders" : "");
+            view.Setup(v => v.BasicFilter).Returns(basicFilter ?? (kind == DataSourceKind.PurchaseAndTransferOrders ? "PurchaseOrders" : ""));
             var grid = fixture.Resolve<GridControllerLocator>().GetController(kind);
             await grid.InitializeAsync(view.Object);
             return grid;
@@ -68,6 +68,21 @@ namespace CentralManager.Tests
                 }
             }
             Assert.True(failures.Count == 0, string.Join("\n", failures));
+        }
+
+        /// <summary>
+        /// A worksheet list opened for one style shows that style's worksheets only.
+        /// </summary>
+        [Fact]
+        public async Task AWorksheetListShowsItsStyleOnly()
+        {
+            fixture.Execute("INSERT INTO Worksheet (Style, Status, Title) VALUES (251, 1, 'Style rule prices')");
+            fixture.Execute("INSERT INTO Worksheet (Style, Status, Title) VALUES (303, 1, 'Style rule ordering')");
+            fixture.Execute("INSERT INTO WorksheetStore (WorksheetID, StoreID) SELECT ID, 1 FROM Worksheet WHERE Title LIKE 'Style rule%'");
+
+            var titles = (await (await OpenGridAsync(fixture, DataSourceKind.Worksheet, "303")).GetDataAsync()).Tables[0].Rows.Cast<DataRow>().Select(r => (string)r["Title"]).ToList();
+            Assert.Contains("Style rule ordering", titles);
+            Assert.DoesNotContain("Style rule prices", titles);
         }
     }
 }
