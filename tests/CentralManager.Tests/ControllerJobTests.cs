@@ -84,6 +84,32 @@ namespace CentralManager.Tests
         }
 
         /// <summary>
+        /// A store group is saved with the stores ticked on its screen; another group may not take
+        /// its code.
+        /// </summary>
+        [Fact]
+        public async Task AStoreGroupIsSavedWithItsTickedStoresAndItsCodeIsItsOwn()
+        {
+            StoreAndStoreGroupListModel[] stores = null;
+            var view = new Mock<IStoreGroupsDetailViewModel>();
+            view.SetupAllProperties();
+            view.Setup(v => v.InitializeStoreList(It.IsAny<IEnumerable<StoreAndStoreGroupListModel>>())).Callback<IEnumerable<StoreAndStoreGroupListModel>>(list => stores = list.ToArray());
+            var controller = fixture.Resolve<StoreGroupsDetailController>();
+            await controller.InitializeAsync(view.Object, await NewRecordAsync(DataSourceKind.StoreGroups));
+            view.Object.Code = "NORTH";
+            view.Object.Description = "North";
+            stores.Single(s => s.StoreID == 1).Status = true;
+            Assert.Null(await controller.TrySaveOrGetErrorMessageAsync());
+            Assert.Equal("NORTH", fixture.Scalar("SELECT G.Code FROM MELDADEX_StoreGroup G JOIN MELDADEX_StoreGroupStoreList L ON L.StoreGroupID = G.ID WHERE L.StoreID = 1"));
+
+            var second = fixture.Resolve<StoreGroupsDetailController>();
+            await second.InitializeAsync(view.Object, await NewRecordAsync(DataSourceKind.StoreGroups));
+            view.Object.Code = "NORTH";
+            view.Object.Description = "North again";
+            Assert.Equal(MELDADEX.APP.Resources.AppResource.VAL_CODEUNIQUE, await second.TrySaveOrGetErrorMessageAsync());
+        }
+
+        /// <summary>
         /// An HQ user's password that breaks the policy is refused and nothing is saved: a new
         /// user's without a capital letter, an existing user's that is one of their last ones.
         /// </summary>
