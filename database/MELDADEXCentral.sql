@@ -1174,3 +1174,46 @@ ALTER TABLE Customer ADD AccountOpened datetime NULL;
 ALTER TABLE Customer ADD Notes ntext NULL;
 ALTER TABLE Customer ADD PictureName nvarchar(50) NULL;
 ALTER TABLE Customer ADD CashierID int NOT NULL DEFAULT 0;
+CREATE TABLE ItemCustomProperty (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(50) NULL,
+    Type int NOT NULL DEFAULT 0,
+    ListValue nvarchar(max) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE MELDADEX_Language (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(50) NULL
+);
+CREATE TABLE QuantityDiscount (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Description nvarchar(30) NULL,
+    Type int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE ItemDynamic ADD ID int NOT NULL DEFAULT 0;
+CREATE TABLE ItemExt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ItemId int NOT NULL DEFAULT 0,
+    XmlData xml NULL,
+    ItemCustomPropertyXmlData xml NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POA_Item (
+    ID int NOT NULL PRIMARY KEY,
+    LastUpdated datetime NULL,
+    ExtCode nvarchar(50) NULL,
+    TaxGroupID int NOT NULL DEFAULT 0,
+    ChildReorder smallint NOT NULL DEFAULT 0,
+    UnitOfMeasure int NOT NULL DEFAULT 0,
+    PurchaseUOM int NOT NULL DEFAULT 0,
+    PurchUOMID1 int NOT NULL DEFAULT 0,
+    PurchQtyUOM1 float NOT NULL DEFAULT 0,
+    PurchUOMID2 int NOT NULL DEFAULT 0,
+    PurchQtyUOM2 float NOT NULL DEFAULT 0,
+    PurchUOMID3 int NOT NULL DEFAULT 0,
+    PurchQtyUOM3 float NOT NULL DEFAULT 0,
+    HQId int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

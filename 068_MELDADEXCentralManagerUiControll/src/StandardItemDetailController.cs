@@ -173,6 +173,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             _currentItem = _itemsManager.CreateNewItem();
 			extendedObject = ExtendedModelHelper.CreateExtendedPropertiesObject<ItemModelExt>();
 			_view = viewModel;
+			SetContext(context);
 
             if (context.IsCopy == false)
 			{

@@ -50,6 +50,30 @@ namespace CentralManager.Tests
         }
 
         /// <summary>
+        /// A new standard item is saved from its screen (opened here with no grid behind it: the
+        /// stand-in types a column that is NULL in every row as int, which the items grid's
+        /// refresh of one row trips on).
+        /// </summary>
+        [Fact]
+        public async Task AStandardItemIsSavedFromItsScreen()
+        {
+            var mock = new Mock<IStandardItemDetailViewModel>();
+            mock.SetupAllProperties();
+            // The inventory tab's unit of measure is text, the purchase tab's a number.
+            mock.As<IInventoryTabStandardItemDetailViewModel>().Setup(v => v.UnitOfMeasure).Returns("each");
+            mock.As<IPurchaseTabStandardItemDetailViewModel>().Setup(v => v.UnitOfMeasure).Returns(0);
+            var view = mock.Object;
+            view.ItemType = ItemType.StandardItem;
+            var controller = fixture.Resolve<StandardItemDetailController>();
+            await controller.InitializeAsync(view, new ItemDetailContext { IsNew = true, ItemType = ItemType.StandardItem, DataSource = DataSourceKind.Items });
+            view.ItemLookupCode = "PLUM-1";
+            view.Description = "Plum";
+            view.Price = 1.25m;
+            Assert.Null(await controller.TrySaveOrGetErrorMessageAsync());
+            Assert.Equal(1.25m, fixture.Scalar("SELECT Price FROM Item WHERE ItemLookupCode = 'PLUM-1'"));
+        }
+
+        /// <summary>
         /// A new department, a supplier and a customer are saved from their screens, and their grids
         /// show them.
         /// </summary>
