@@ -1,10 +1,8 @@
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.CustomExtension.Framework.MVVM;
-using SelneRia.Loyalty.CentralManager.Reports;
 using SelneRia.Loyalty.CentralManager.Transactions;
 using SelneRia.Loyalty.Common.Controllers;
 using SelneRia.Loyalty.Manager.ViewModels;
-using SelneRia.Loyalty.Manager.ViewModels.Reports;
 
 namespace SelneRia.Loyalty.CentralManager
 {

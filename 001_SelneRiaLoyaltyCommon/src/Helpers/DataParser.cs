@@ -28,7 +28,7 @@ namespace SelneRia.Loyalty.Common.Helpers
 			} 
 		}
 
-		public static decimal? ToDecimal(string value, bool isInvariantInfo = false)
+		public static decimal? ToDecimal(this string value, bool isInvariantInfo = false)
 		{
 			var result = new decimal();
 			if (isInvariantInfo)
@@ -52,7 +52,7 @@ namespace SelneRia.Loyalty.Common.Helpers
 			return null;
 		}
 
-		public static double? ToDouble(string value, bool isInvariantInfo = false)
+		public static double? ToDouble(this string value, bool isInvariantInfo = false)
 		{
             var result = 0d;
             if (isInvariantInfo)
@@ -73,7 +73,7 @@ namespace SelneRia.Loyalty.Common.Helpers
 			return null;
 		}
 
-		public static int? ToInt(string value)
+		public static int? ToInt(this string value)
 		{
 			var result = 0;
 			// With NumberStyles.Any and '.' as the decimal separator, "10.0" parses to 10. "10.5"
@@ -85,7 +85,7 @@ namespace SelneRia.Loyalty.Common.Helpers
 			return null;
 		}
 
-		public static bool? ToBool(string value)
+		public static bool? ToBool(this string value)
 		{
 			var result = false;
 			if (bool.TryParse(value, out result))
@@ -105,7 +105,7 @@ namespace SelneRia.Loyalty.Common.Helpers
             return null;
         }
 
-        public static DateTime? ToDateTime(string value)
+        public static DateTime? ToDateTime(this string value)
         {
             var result = DateTime.MinValue;
             if (DateTime.TryParse(value, DataSavingCulture, DateTimeStyles.None, out result))

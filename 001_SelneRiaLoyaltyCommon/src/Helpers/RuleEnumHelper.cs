@@ -14,7 +14,7 @@ namespace SelneRia.Loyalty.Common.Helpers
 		/// <summary>
 		/// Values whose Types contain 0 match every collection type.
 		/// </summary>
-		public static ObservableCollection<T> GetRules(int collectionType)
+		public static ObservableCollection<T> GetRules(int collectionType = 0)
 		{
 			var returnRuleList = new ObservableCollection<T>();
 			foreach (T ruleItem in Enum.GetValues(typeof(T)))

@@ -267,11 +267,16 @@ namespace SelneRia.Loyalty.Common.Transactions
       return this.GetBatchByCustomer(accountNumber, false);
     }
 
-    public IEnumerable<LoyaltyBatchModel> GetBatchByCustomer(string accountNumber, bool useCached)
+    public IEnumerable<LoyaltyBatchModel> GetBatchByCustomer(string accountNumber, bool useCached = false, bool getAllBatch = false)
     {
       // The cached path filters items already loaded in the factory and returns only Open batches
       // for the account. The uncached path leaves the choice of batches to the factory query, so
-      // the two can return different sets.
+      // the two can return different sets. getAllBatch takes the account's batches whatever their
+      // status.
+      if (getAllBatch)
+      {
+        return this.LoyaltyBatchFactory.GetItems(o => string.Equals(o.AccountNumber, accountNumber, StringComparison.OrdinalIgnoreCase)).ToList();
+      }
       if(useCached)
       {
         return this.LoyaltyBatchFactory.GetItems(o => o.AccountNumber == accountNumber && o.BatchStatus == LoyaltyBatchStatus.Open);

@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Linq.Expressions;
 
 namespace SelneRia.CustomExtension.Framework.MVVM
 {
@@ -13,6 +15,14 @@ namespace SelneRia.CustomExtension.Framework.MVVM
             {
                 PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
+        }
+
+        /// <summary>
+        /// The property named by the expression, e.g. () => Name.
+        /// </summary>
+        protected void OnPropertyChanged<T>(Expression<Func<T>> property)
+        {
+            OnPropertyChanged(((MemberExpression)property.Body).Member.Name);
         }
     }
 }

@@ -1,4 +1,3 @@
-using SelneRia.CustomExtension.Framework.Components;
 using SelneRia.Loyalty.Common.Controllers;
 using SelneRia.Loyalty.Common.Helpers.Central;
 using SelneRia.Loyalty.Common.Transactions;

@@ -1,6 +1,5 @@
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.CustomExtension.Framework.MVVM;
-using SelneRia.Loyalty.Common.Enums;
 using SelneRia.Loyalty.Common.Helpers;
 using SelneRia.Loyalty.Common.Helpers.Central;
 using SelneRia.Loyalty.Common.Models;

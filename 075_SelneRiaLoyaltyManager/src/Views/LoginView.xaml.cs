@@ -50,6 +50,14 @@ namespace SelneRia.Loyalty.Manager.Views
     }
 
     /// <summary>
+    /// A PasswordBox's password cannot be bound, so it is handed to the view model as it is typed.
+    /// </summary>
+    private void PasswordTextBox_PasswordChanged(object sender, RoutedEventArgs e)
+    {
+      (this.DataContext as LoginViewModel).Password = this.txtNormalLoginPassword.Password;
+    }
+
+    /// <summary>
     /// Lets the view model act before the window closes.
     /// </summary>
     private void RadWindow_PreviewClosed(object sender, WindowPreviewClosedEventArgs e)

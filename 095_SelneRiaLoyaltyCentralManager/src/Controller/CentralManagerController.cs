@@ -1,7 +1,6 @@
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.CustomExtension.Framework.MVVM;
 using SelneRia.Loyalty.CentralManager.Factories;
-using SelneRia.Loyalty.CentralManager.Helpers;
 using SelneRia.Loyalty.CentralManager.Transactions;
 using SelneRia.Loyalty.CentralManager.Views;
 using SelneRia.Loyalty.Common.Controllers;

@@ -9,23 +9,18 @@ namespace SelneRia.Loyalty.CentralManager.Transactions
     using System.Reflection;
     using System.Threading.Tasks;
 
-    using SelneRia.CustomExtension.Framework.Helpers.Central;
     using SelneRia.Loyalty.Common;
+    using SelneRia.Loyalty.Common.Central;
     using SelneRia.Loyalty.Common.Factories;
     using SelneRia.Loyalty.Common.Helpers.Central;
     using SelneRia.Loyalty.Common.Models;
     using SelneRia.Loyalty.Common.Transactions;
-    using SelneRia.Loyalty.Manager.Helpers;
-    using SelneRia.Loyalty.Manager.Transactions;
 
     using SelneRia.CustomExtension.Framework.Data;
-    using SelneRia.CustomExtension.Framework.Data.Initialization;
-    using SelneRia.CustomExtension.Framework.Data.Initialization.Parameters;
-    using SelneRia.CustomExtension.Framework.Extensions;
     using SelneRia.Loyalty.Common.PosModels;
 
     using MELDADEX.Central.FlashBridge.Components;
-    using MELDADEX.Communication.Core.Base.Components;
+    using MELDADEX.SyncClientHelper.Helpers;
     using MELDADEX.Communication.Core.Base.Generators;
     using MELDADEX.Communication.Core.Models;
 

@@ -1,7 +1,4 @@
 using SelneRia.CustomExtension.Framework.MVVM;
-using SelneRia.CustomExtension.Framework.Windows;
-using SelneRia.CustomExtension.Framework.Windows.Data;
-using SelneRia.Loyalty.CentralManager.Helpers;
 using SelneRia.Loyalty.CentralManager.Transactions;
 using SelneRia.Loyalty.CentralManager.ViewModels.Configuration;
 using SelneRia.Loyalty.Common.Helpers.Central;

@@ -7,7 +7,8 @@ namespace MELDADEX.Communication.Core.Models.Enums
     /// inserts the row or updates the one with the same sync key. Replace writes the row as
     /// InsertOrUpdate does and replaces its linked rows; Change updates only the fields the job
     /// carries, of a row that exists. Added (Add) and Modified are Insert and Update;
-    /// UpsertNoChanges (the central API's replies) is InsertOrUpdate.
+    /// UpsertNoChanges (the central API's replies) and Download (a store's loyalty data sent up
+    /// whole) are InsertOrUpdate.
     /// </summary>
     [Flags]
     public enum JobOperation
@@ -26,6 +27,7 @@ namespace MELDADEX.Communication.Core.Models.Enums
         Select = 32,
         Added = Insert,
         Modified = Update,
-        Add = Insert
+        Add = Insert,
+        Download = InsertOrUpdate
     }
 }

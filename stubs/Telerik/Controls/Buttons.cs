@@ -26,7 +26,7 @@ namespace Telerik.Windows.Controls
     {
     }
 
-    public class RadListBox : ListBox
+    public class RadListBox : DataControl
     {
     }
 

@@ -1,5 +1,6 @@
-// Stand-in for Telerik UI for WPF: RadTabControl, RadTabItem and RadTreeViewItem, on the WPF TabControl, TabItem and TreeViewItem.
+// Stand-in for Telerik UI for WPF: RadTabControl, RadTabItem and RadTreeViewItem, on the WPF TabControl, TabItem and TreeViewItem; DataControl (the base of RadListBox) on the WPF ListBox.
 using System.Collections;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -60,9 +61,65 @@ namespace Telerik.Windows.Controls
     {
     }
 
-    /// <summary>A list of items with a shared selection that a binding can reach.</summary>
-    public class DataControl : ItemsControl
+    /// <summary>A list of items with a shared selection that a binding can reach: SelectedItems follows
+    /// the list's own selection, and the list follows SelectedItems.</summary>
+    public class DataControl : ListBox
     {
-        public System.Collections.ObjectModel.ObservableCollection<object> SelectedItems { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        private bool syncing;
+
+        public DataControl()
+        {
+            SelectedItems.CollectionChanged += (s, e) => Sync(() =>
+            {
+                if (SelectionMode == SelectionMode.Single)
+                {
+                    SelectedItem = SelectedItems.LastOrDefault();
+                    return;
+                }
+                base.SelectedItems.Clear();
+                foreach (var item in SelectedItems)
+                {
+                    base.SelectedItems.Add(item);
+                }
+            });
+        }
+
+        public new System.Collections.ObjectModel.ObservableCollection<object> SelectedItems { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            Sync(() =>
+            {
+                foreach (var item in e.RemovedItems)
+                {
+                    SelectedItems.Remove(item);
+                }
+                foreach (var item in e.AddedItems)
+                {
+                    if (!SelectedItems.Contains(item))
+                    {
+                        SelectedItems.Add(item);
+                    }
+                }
+            });
+        }
+
+        private void Sync(System.Action action)
+        {
+            if (syncing)
+            {
+                return;
+            }
+            syncing = true;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                syncing = false;
+            }
+        }
     }
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using SelneRia.Loyalty.BusinessLogic.Models;
-using SelneRia.Loyalty.Common.Utilities;
-using SelneRia.Loyalty.Resources.LocalizationModel;
 
 namespace SelneRia.Loyalty.Manager.ViewModels.Configuration
 {

@@ -12,7 +12,6 @@ namespace SelneRia.Loyalty.Manager.ViewModels.Configuration
 {
     public partial class HeroPointMigration
     {
-        public LoyaltyTransactionModel LoyaltyTransactionModel { get; }
         /// <summary>
         /// Fixed points become one Action schedule whose single rule holds the point value. The
         /// schedule is linked to the program by a Collection entry.

@@ -1,15 +1,11 @@
 using System.Linq;
-using SelneRia.CustomExtension.Framework.Models;
 using SelneRia.Loyalty.Common.PosModels;
 using SelneRia.Loyalty.Common.Transactions;
 using SelneRia.Loyalty.Common.Models;
 using SelneRia.Loyalty.Common.Models.Enums;
-using SelneRia.Loyalty.Manager.Services;
-using SelneRia.CustomExtension.Framework.ComponentModel;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Text.RegularExpressions;
-using SelneRia.Loyalty.Common.ServiceHelpers.Abstract;
 using SelneRia.CustomExtension.Framework.Helpers;
 using SelneRia.Loyalty.BusinessLogic.Models;
 

@@ -4,20 +4,13 @@ using System.Linq.Expressions;
 using System.Collections.Generic;
 
 using SelneRia.Loyalty.Common;
-using SelneRia.Loyalty.Common.CrmModel;
 using SelneRia.Loyalty.Common.Models;
 using SelneRia.Loyalty.Common.PosModels;
 using SelneRia.Loyalty.Common.Models.Enums;
-using SelneRia.Loyalty.Common.Enums;
-using SelneRia.Loyalty.Manager.Models;
 using SelneRia.Loyalty.BusinessLogic.Models;
 using SelneRia.CustomExtension.Framework.Data;
-using SelneRia.CustomExtension.Framework.Enums;
-using SelneRia.Loyalty.Manager.Data;
-using SelneRia.Loyalty.Manager.Resources;
 using SelneRia.Loyalty.Manager.ViewModels;
 using SelneRia.CustomExtension.Framework.Helpers;
-using SelneRia.Loyalty.Manager.Data.DataPackage;
 
 namespace SelneRia.Loyalty.Manager.ViewModels.Configuration
 {

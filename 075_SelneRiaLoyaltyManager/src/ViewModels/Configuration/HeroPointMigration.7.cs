@@ -3,13 +3,11 @@ using Microsoft.Win32;
 using System.Windows;
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.Loyalty.Common.Models;
-using SelneRia.Loyalty.Common.Models.Pos;
 using SelneRia.Loyalty.Common.PosModels;
 using SelneRia.Loyalty.Common.Transactions;
 using SelneRia.CustomExtension.Framework.Helpers;
 using SelneRia.Loyalty.BusinessLogic.Models;
 using SelneRia.Loyalty.Common.Models.Enums;
-using SelneRia.Loyalty.Common.Models.LoyaltyRuleEntry;
 
 namespace SelneRia.Loyalty.Manager.ViewModels.Configuration
 {

@@ -10,7 +10,6 @@ using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Helpers;
-using SelneRia.POS.Core.Shared.Misc;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

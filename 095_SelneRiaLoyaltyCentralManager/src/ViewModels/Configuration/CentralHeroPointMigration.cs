@@ -1,5 +1,4 @@
 using SelneRia.Loyalty.CentralManager.Transactions;
-using SelneRia.Loyalty.Common.Models.Configuration;
 using SelneRia.Loyalty.Manager.ViewModels.Configuration;
 
 namespace SelneRia.Loyalty.CentralManager.ViewModels.Configuration

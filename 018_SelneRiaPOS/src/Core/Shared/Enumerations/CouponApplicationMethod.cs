@@ -11,6 +11,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Manual,
         Barcode,
         ApplyMethod = Discount,
-        OffsetMethod = Offset
+        OffsetMethod = Offset,
+        Automatic = Barcode + 1
     }
 }

@@ -13,6 +13,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Manufacturer,
         Transaction = EntireTransaction,
         Entire = EntireTransaction,
-        Item = SingleItem
+        Item = SingleItem,
+        TakePoints = Manufacturer + 1
     }
 }

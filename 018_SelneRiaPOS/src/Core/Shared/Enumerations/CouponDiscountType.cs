@@ -10,6 +10,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         PercentDiscount,
         Amount = CashDiscount,
         Percentage = PercentDiscount,
-        Percent = PercentDiscount
+        Percent = PercentDiscount,
+        Value = CashDiscount
     }
 }
