@@ -999,3 +999,26 @@ CREATE TABLE [dbo].[RR_AppTerminal] (
 -- the loyalty tables themselves (RHL_*) are made by the loyalty library's own script
 -- (001_SelneRiaLoyaltyCommon/src/CreateTable.sql), as the central loyalty manager makes them.
 ALTER TABLE Customer ADD AccountNumber nvarchar(20) NULL;
+
+-- The central loyalty manager (095): an HQ user signs in through the central role that
+-- MELDADEX_CentralLoginRole gives them (a MELDADEX_ApplicationRole of PrivilegesType 2; the loyalty
+-- privileges are 992 and 992.10), read with the user's row version; its customer list leaves out
+-- the customers whose CustomerExt marks them inactive.
+CREATE TABLE MELDADEX_ApplicationRole (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(50) NULL,
+    Name nvarchar(255) NULL,
+    PrivilegesType int NOT NULL DEFAULT 0,
+    Privileges nvarchar(max) NULL
+);
+CREATE TABLE MELDADEX_CentralLoginRole (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UserID int NOT NULL,
+    UserRoleID int NOT NULL DEFAULT 0
+);
+ALTER TABLE HQUser ADD DBTimeStamp timestamp NULL;
+CREATE TABLE CustomerExt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CustomerId int NOT NULL DEFAULT 0,
+    XmlData xml NOT NULL DEFAULT ''
+);

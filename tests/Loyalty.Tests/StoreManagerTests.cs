@@ -1,0 +1,163 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using Microsoft.Win32;
+using SelneRia.Loyalty.Common.Models;
+using SelneRia.Loyalty.Common.Models.Enums;
+using SelneRia.Loyalty.Common.PosModels;
+using SelneRia.Loyalty.Manager.ViewModels;
+using SelneRia.Loyalty.Manager.ViewModels.Configuration;
+using Xunit;
+using static Loyalty.Tests.LoyaltyStore;
+
+namespace Loyalty.Tests
+{
+    /// <summary>
+    /// The store loyalty manager (075) on the store database: the Hero Point 3.x import and a
+    /// customer's points on the adjust-points screen. Its screens and dialogs are WPF windows, which
+    /// Mono lacks (see README); the import asks for its files through WPF's file dialog, which the
+    /// test answers (Wpf/OpenFileDialog.cs).
+    /// </summary>
+    [Collection("store")]
+    public class StoreManagerTests
+    {
+        private readonly LoyaltyStore store;
+
+        static StoreManagerTests()
+        {
+            var dialogs = typeof(OpenFileDialog).Assembly;
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => e.Name.Split(',')[0] == "PresentationFramework" ? dialogs : null;
+        }
+
+        public StoreManagerTests(LoyaltyStore store)
+        {
+            this.store = store;
+        }
+
+        /// <summary>
+        /// Hero Point 3.x's collection schedule (fixed points, exceptions, settings, customer
+        /// accelerators), as its export writes one row per table element.
+        /// </summary>
+        private const string Collection = @"<?xml version=""1.0"" standalone=""yes""?>
+<PointCollectionSchedule>
+  <tblMiscSettings><Setting>UseFixedPointsFlag</Setting><Value>True</Value></tblMiscSettings>
+  <tblMiscSettings><Setting>FixedPointsValue</Setting><Value>2</Value></tblMiscSettings>
+  <tblMiscSettings><Setting>ExcludeVouchersFlag</Setting><Value>True</Value></tblMiscSettings>
+  <tblMiscSettings><Setting>ExcludeLayawaysFlag</Setting><Value>False</Value></tblMiscSettings>
+  <tblCustomerException><ID>1</ID><AccountNumber>HP-KNOWN</AccountNumber></tblCustomerException>
+  <tblCustomerException><ID>2</ID><AccountNumber>HP-GHOST</AccountNumber></tblCustomerException>
+  <tblCustomerAccelerators><AccountNumber>HP-GHOST</AccountNumber><Multiplier>2</Multiplier></tblCustomerAccelerators>
+  <tblCustomerAccelerators><AccountNumber>hp-known</AccountNumber><Multiplier>3</Multiplier></tblCustomerAccelerators>
+</PointCollectionSchedule>";
+
+        private const string Redemption = @"<?xml version=""1.0"" standalone=""yes""?>
+<PointDiscountRedemptionSchedule>
+  <tblPointRedemptionSchedule><NumberOfPoints>100</NumberOfPoints><DollarDiscount>5</DollarDiscount></tblPointRedemptionSchedule>
+  <tblMiscSettings><Setting>MaxDiscountAllowedPercent</Setting><Value>50</Value></tblMiscSettings>
+</PointDiscountRedemptionSchedule>";
+
+        /// <summary>
+        /// Runs the import as the configuration tab does, the user picking the two exported files
+        /// it asks for; the program it made.
+        /// </summary>
+        private LoyaltyModel Import()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "HeroPointsCollectionSchedule.xml"), Collection);
+            File.WriteAllText(Path.Combine(folder, "HeroPointsRedemptionSchedule.xml"), Redemption);
+            store.Scalar("IF OBJECT_ID('RH24_PointsHistory') IS NULL CREATE TABLE [RH24_PointsHistory] ([CustomerAccountNumber] nvarchar(20), [LastUpdate] datetime, [PointsChange] float, [StoreID] int, [TransactionNumber] int)");
+            store.Scalar("DELETE FROM [RH24_PointsHistory] INSERT INTO [RH24_PointsHistory] VALUES ('HP-KNOWN', '2020-01-02', 50, 3, 11), ('HP-KNOWN', '2020-02-03', -20, 3, 12), ('HP-KNOWN', '2020-03-04', 10, 3, 13)");
+            if (store.Scalar("SELECT COUNT(*) FROM [Customer] WHERE [AccountNumber] = 'HP-KNOWN'").Equals(0))
+            {
+                store.Scalar("INSERT INTO [Customer] ([AccountNumber]) VALUES ('HP-KNOWN')");
+            }
+            store.Model.CleanupData<CustomerModel>();
+            var before = store.Model.GetItems<LoyaltyModel>().Select(o => o.ID).ToList();
+            OpenFileDialog.Answer = dialog =>
+            {
+                dialog.FileName = Path.Combine(folder, dialog.FileName);
+                return true;
+            };
+            try
+            {
+                HeroPointMigration.Instance.Run();
+            }
+            finally
+            {
+                OpenFileDialog.Answer = dialog => false;
+                Directory.Delete(folder, true);
+            }
+            store.Model.ReloadData();
+            return store.Model.GetItems<LoyaltyModel>().Single(o => !before.Contains(o.ID));
+        }
+
+        [Fact]
+        public void AHeroPointImportMakesAProgramOfItsSchedulesAndCarriesOverTheCustomersPoints()
+        {
+            var program = Import();
+
+            Assert.Equal("Legacy Hero Points", program.Name);
+            var collection = store.Model.GetItemByKey<CollectionScheduleModel>(Guid.Parse(program.Children.Single(o => o.LoyaltyRule == LoyaltyRule.Collection).Value));
+            Assert.Equal(PointCollectionType.Action, collection.CollectionType);
+            Assert.Equal(new[] { "None=2", "ExcludeVouchers=True", "Accelerator" }.OrderBy(o => o),
+                collection.Children.Select(o => o.CollectionRule == PointCollectionRule.Accelerator ? "Accelerator" : o.CollectionRule + "=" + o.Value).OrderBy(o => o));
+            var redemption = store.Model.GetItemByKey<RedemptionScheduleModel>(Guid.Parse(program.Children.Single(o => o.LoyaltyRule == LoyaltyRule.Redemption).Value));
+            Assert.Equal(new[] { "         5/       100", "50" }, redemption.Children.OrderBy(o => o.RedemptionRule == RedemptionRule.Discount ? 0 : 1).Select(o => o.Value));
+            Assert.Equal(40.0, store.Model.GetPointTotal(program.ID, "HP-KNOWN").PointsRunning);
+            Assert.Equal(3, store.Scalar("SELECT COUNT(*) FROM [RHL_PointsHistory] WHERE [LoyaltyProgramID] = @id", new SqlParameter("@id", program.ID)));
+        }
+
+        [Fact]
+        public void AHeroPointImportLeavesOutTheCustomersThatTheStoreDoesNotHave()
+        {
+            var program = Import();
+
+            var exceptions = store.Model.GetItemByKey<CollectionScheduleModel>(Guid.Parse(program.Children.Single(o => o.LoyaltyRule == LoyaltyRule.Schedule).Value));
+            var excludedGroup = store.Model.GetItemByKey<CustomerGroupModel>(Guid.Parse(exceptions.Children.Single(o => o.CollectionRule == PointCollectionRule.ExceptCustomerGroup).Value));
+            Assert.Equal(new[] { "HP-KNOWN" }, excludedGroup.Children.Select(o => o.AccountNumber));
+            var accelerator = store.Model.GetItems<AcceleratorModel>().Last(o => o.Name == "Legacy Customer Accelerators");
+            var rule = accelerator.Children.Single();
+            var group = store.Model.GetItemByKey<CustomerGroupModel>(Guid.Parse(rule.Value.Split('/')[0]));
+            Assert.Equal("3", rule.Value.Split('/')[1]);
+            Assert.Equal(new[] { "HP-KNOWN" }, group.Children.Select(o => o.AccountNumber));
+        }
+
+        [Fact]
+        public void ACustomersAddedPointsShowOnTheAdjustPointsScreen()
+        {
+            var program = store.AddProgram("Adjusted", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") });
+            store.AddHistory(program.ID, "ADJ1", 50, 801);
+            store.Scalar("INSERT INTO [Customer] ([AccountNumber]) VALUES ('ADJ1')");
+            store.Model.CommitData();
+            store.Model.RecalculatePointData("ADJ1");
+
+            // What the screen's Add command books once the points dialog is confirmed with 20, and
+            // its save.
+            var batch = store.Model.GetOpenLoyaltyBatch(program.ID, "ADJ1");
+            var added = store.Model.GetNewItem<PointsHistoryModel>();
+            added.AccountNumber = "ADJ1";
+            added.LoyaltyProgramID = program.ID;
+            added.LoyaltyBatchID = batch.ID;
+            added.TransactionNumber = -1;
+            added.DateTime = DateTime.Now;
+            added.PointsCollected = 20;
+            store.Model.InsertModel(added);
+            var total = store.Model.GetPointTotal(program.ID, "ADJ1");
+            total.PointsRunning = 70;
+            store.Model.UpdateModel(total);
+            store.Model.CommitData();
+
+            store.Model.CleanupData<CustomerModel>();
+            // The screen, without its WPF view (its constructor only hands itself to the view).
+            var screen = (AdjustCustomerPointViewModel)FormatterServices.GetUninitializedObject(typeof(AdjustCustomerPointViewModel));
+            screen.Customer = store.Model.GetItems<CustomerModel>().Single(o => o.AccountNumber == "ADJ1");
+
+            Assert.Equal(program.ID, screen.SelectedLoyalty.ID);
+            Assert.Equal(70.0, screen.SelectedLoyalty.Tag);
+            Assert.Equal(new[] { 20.0, 50.0 }, screen.CustomerPoints.Select(o => o.PointsCollected).OrderBy(o => o));
+        }
+    }
+}
