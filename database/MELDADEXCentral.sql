@@ -999,6 +999,25 @@ CREATE TABLE [dbo].[RR_AppTerminal] (
 -- the loyalty tables themselves (RHL_*) are made by the loyalty library's own script
 -- (001_SelneRiaLoyaltyCommon/src/CreateTable.sql), as the central loyalty manager makes them.
 ALTER TABLE Customer ADD AccountNumber nvarchar(20) NULL;
+GO
+
+-- The amount of a ledger entry (its details of type 0, the entry's own amount) and its balance (all its details),
+-- up to a date or, with NULL, in all; getledgerentrylist (066) applies them to each entry.
+CREATE FUNCTION fnAR_LedgerAmount(@LedgerEntryID int, @Date datetime)
+RETURNS TABLE
+AS
+RETURN (SELECT ISNULL(SUM(Amount), 0) AS Amount, ISNULL(SUM(AmountLCY), 0) AS AmountLCY, ISNULL(SUM(AmountACY), 0) AS AmountACY
+    FROM AR_LedgerEntryDetail
+    WHERE LedgerEntryID = @LedgerEntryID AND DetailType = 0 AND (@Date IS NULL OR PostingDate <= @Date))
+GO
+
+CREATE FUNCTION fnAR_LedgerBalance(@LedgerEntryID int, @Date datetime)
+RETURNS TABLE
+AS
+RETURN (SELECT ISNULL(SUM(Amount), 0) AS Amount, ISNULL(SUM(AmountLCY), 0) AS AmountLCY, ISNULL(SUM(AmountACY), 0) AS AmountACY
+    FROM AR_LedgerEntryDetail
+    WHERE LedgerEntryID = @LedgerEntryID AND (@Date IS NULL OR PostingDate <= @Date))
+GO
 
 -- The central loyalty manager (095): an HQ user signs in through the central role that
 -- MELDADEX_CentralLoginRole gives them (a MELDADEX_ApplicationRole of PrivilegesType 2; the loyalty

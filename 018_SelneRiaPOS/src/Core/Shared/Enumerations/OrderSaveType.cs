@@ -46,5 +46,6 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         SaveSpecifyItems,
         SaveWithPayment,
         SaveWithoutPayment,
+        Quote = Quotation,
     }
 }
