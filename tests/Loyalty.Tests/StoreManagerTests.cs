@@ -132,7 +132,7 @@ namespace Loyalty.Tests
             store.AddHistory(program.ID, "ADJ1", 50, 801);
             store.Scalar("INSERT INTO [Customer] ([AccountNumber]) VALUES ('ADJ1')");
             store.Model.CommitData();
-            store.Model.RecalculatePointData("ADJ1");
+            store.Model.RecalculatePointData();
 
             // What the screen's Add command books once the points dialog is confirmed with 20, and
             // its save.
