@@ -6,6 +6,7 @@ using System.Linq;
 using Moq;
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Text.RegularExpressions;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.CustomExtension.Framework.Data;
 using SelneRia.Loyalty.Common.Models;
@@ -88,7 +89,11 @@ namespace Loyalty.Tests
             var central = "LoyaltyCentral" + Guid.NewGuid().ToString("N");
             Run("master", "CREATE DATABASE [" + central + "]");
             databases.Add(central);
-            Run(central, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MELDADEXCentral.sql")));
+            // Its batches, split at the GO lines, as a SQL client sends them.
+            foreach (var batch in Regex.Split(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MELDADEXCentral.sql")), @"^\s*GO\s*$", RegexOptions.Multiline))
+            {
+                Run(central, batch);
+            }
             return "Server=127.0.0.1;Database=" + central + ";User Id=sa;Password=x;";
         }
 
