@@ -2,8 +2,16 @@ using System;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 using Microsoft.Win32;
+using SelneRia.CustomExtension.Framework.Data;
+using SelneRia.Loyalty.Common.Helpers;
+using SelneRia.Loyalty.Common.Helpers.Central;
+using SelneRia.Loyalty.Common.Transactions;
+using SelneRia.Loyalty.Manager.Controller;
+using SelneRia.POS.Core.Shared;
+using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.Loyalty.Common.Models;
 using SelneRia.Loyalty.Common.Models.Enums;
 using SelneRia.Loyalty.Common.PosModels;
@@ -34,6 +42,60 @@ namespace Loyalty.Tests
         public StoreManagerTests(LoyaltyStore store)
         {
             this.store = store;
+        }
+
+        /// <summary>
+        /// The store manager's start, as App.OnStartup runs it with "-c file.config" up to the WPF
+        /// shell: the settings read from the file, the database it names, the controller's
+        /// components and tables; then a cashier signs in as the login dialog checks them, with and
+        /// without the loyalty privilege. The store's model is put back afterwards.
+        /// </summary>
+        [Fact]
+        public void TheStoreManagerStartsOnTheDatabaseItsConfigNamesAndLetsInOnlyACashierWithTheLoyaltyPrivilege()
+        {
+            var database = "LoyaltyStart" + Guid.NewGuid().ToString("N");
+            Run("master", "CREATE DATABASE [" + database + "]");
+            Run(database, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMHStore.sql")));
+            var role = Run(database, "INSERT INTO [MELDADEX_ApplicationRole] ([Code], [Name], [PrivilegesType], [Privileges]) VALUES ('LOY', 'Loyalty', 0, '992') SELECT SCOPE_IDENTITY()");
+            foreach (var cashier in new[] { "S1", "S2" })
+            {
+                var id = Run(database, "INSERT INTO [Cashier] ([Number], [Name], [Password]) VALUES (@number, @number, @password) SELECT SCOPE_IDENTITY()",
+                    new SqlParameter("@number", cashier), new SqlParameter("@password", Cryptographer.Encrypt("secret")));
+                Run(database, "INSERT INTO [MELDADEX_LoginRole] ([CashierID], [ManagerRoleID]) VALUES (@id, @role)", new SqlParameter("@id", id), new SqlParameter("@role", cashier == "S1" ? role : -1));
+            }
+            var config = Path.Combine(Path.GetTempPath(), database + ".config");
+            File.WriteAllText(config, $@"<?xml version=""1.0"" encoding=""utf-8"" ?>
+<configuration><StoreDBConnection><item key=""server"" value=""127.0.0.1"" /><item key=""database"" value=""{database}"" /><item key=""user"" value=""sa"" /><item key=""password"" value="""" /><item key=""timeout"" value=""15"" /><item key=""useTrusted"" value=""False"" /></StoreDBConnection></configuration>");
+            var storeModel = store.Model;
+            var storeSettings = RHSettingsBase.ConnectionString;
+            ModelHelper.ServiceProvider.UnRegisterService(typeof(LoyaltyTransactionModel));
+            try
+            {
+                LoyaltyRHSettings.LoadConfig(config);
+                ModelHelper.SetConnectionString(RHSettingsBase.ConnectionString);
+                foreach (var step in new[] { "RegisterComponents", "InitializeDataTables" })
+                {
+                    typeof(ManagerController).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ManagerController.Instance, null);
+                }
+
+                Assert.Equal(0, Run(database, "SELECT COUNT(*) FROM [RHL_Loyalty]"));
+                Assert.Null(store.Model.ValidateLoginPassOrGetErrorMessage("S1", "secret"));
+                Assert.True(store.Model.CheckAllowedToAccessTheLoyaltyProgramByUserID("S1"));
+                Assert.False(store.Model.CheckAllowedToAccessTheLoyaltyProgramByUserID("S2"));
+            }
+            finally
+            {
+                RHSettingsBase.ConnectionString = storeSettings;
+                ModelHelper.SetConnectionString(store.ConnectionString);
+                ModelHelper.ServiceProvider.UnRegisterService(typeof(LoyaltyTransactionModel));
+                ModelHelper.ServiceProvider.RegisterService(typeof(LoyaltyTransactionModel), storeModel);
+                storeModel.RegisterComponents();
+                // The central settings the controller read from this database stay cached in the helper; cleared for the other tests.
+                typeof(CentralExtensionHelper).GetField("meldadexCentralModel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CentralExtensionHelper.Instance, null);
+                File.Delete(config);
+                SqlConnection.ClearAllPools();
+                Run("master", "DROP DATABASE [" + database + "]");
+            }
         }
 
         /// <summary>
