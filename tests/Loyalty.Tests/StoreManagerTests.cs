@@ -47,22 +47,16 @@ namespace Loyalty.Tests
         /// <summary>
         /// The store manager's start, as App.OnStartup runs it with "-c file.config" up to the WPF
         /// shell: the settings read from the file, the database it names, the controller's
-        /// components and tables; then a cashier signs in as the login dialog checks them, with and
-        /// without the loyalty privilege. The store's model is put back afterwards.
+        /// components and tables; then the job on that database. The store's model is put back
+        /// afterwards.
         /// </summary>
-        [Fact]
-        public void TheStoreManagerStartsOnTheDatabaseItsConfigNamesAndLetsInOnlyACashierWithTheLoyaltyPrivilege()
+        private void Started(Action<string> job)
         {
             var database = "LoyaltyStart" + Guid.NewGuid().ToString("N");
             Run("master", "CREATE DATABASE [" + database + "]");
             Run(database, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RMHStore.sql")));
-            var role = Run(database, "INSERT INTO [MELDADEX_ApplicationRole] ([Code], [Name], [PrivilegesType], [Privileges]) VALUES ('LOY', 'Loyalty', 0, '992') SELECT SCOPE_IDENTITY()");
-            foreach (var cashier in new[] { "S1", "S2" })
-            {
-                var id = Run(database, "INSERT INTO [Cashier] ([Number], [Name], [Password]) VALUES (@number, @number, @password) SELECT SCOPE_IDENTITY()",
-                    new SqlParameter("@number", cashier), new SqlParameter("@password", Cryptographer.Encrypt("secret")));
-                Run(database, "INSERT INTO [MELDADEX_LoginRole] ([CashierID], [ManagerRoleID]) VALUES (@id, @role)", new SqlParameter("@id", id), new SqlParameter("@role", cashier == "S1" ? role : -1));
-            }
+            // The tables the POS adds to its store database.
+            RHSettings.InitCustomTable("Server=127.0.0.1;Database=" + database + ";User Id=sa;Password=x;");
             var config = Path.Combine(Path.GetTempPath(), database + ".config");
             File.WriteAllText(config, $@"<?xml version=""1.0"" encoding=""utf-8"" ?>
 <configuration><StoreDBConnection><item key=""server"" value=""127.0.0.1"" /><item key=""database"" value=""{database}"" /><item key=""user"" value=""sa"" /><item key=""password"" value="""" /><item key=""timeout"" value=""15"" /><item key=""useTrusted"" value=""False"" /></StoreDBConnection></configuration>");
@@ -77,11 +71,7 @@ namespace Loyalty.Tests
                 {
                     typeof(ManagerController).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ManagerController.Instance, null);
                 }
-
-                Assert.Equal(0, Run(database, "SELECT COUNT(*) FROM [RHL_Loyalty]"));
-                Assert.Null(store.Model.ValidateLoginPassOrGetErrorMessage("S1", "secret"));
-                Assert.True(store.Model.CheckAllowedToAccessTheLoyaltyProgramByUserID("S1"));
-                Assert.False(store.Model.CheckAllowedToAccessTheLoyaltyProgramByUserID("S2"));
+                job(database);
             }
             finally
             {
@@ -96,6 +86,73 @@ namespace Loyalty.Tests
                 SqlConnection.ClearAllPools();
                 Run("master", "DROP DATABASE [" + database + "]");
             }
+        }
+
+        /// <summary>
+        /// A cashier signs in as the login dialog checks them, with and without the loyalty privilege.
+        /// </summary>
+        [Fact]
+        public void TheStoreManagerStartsOnTheDatabaseItsConfigNamesAndLetsInOnlyACashierWithTheLoyaltyPrivilege()
+        {
+            Started(database =>
+            {
+                var role = Run(database, "INSERT INTO [MELDADEX_ApplicationRole] ([Code], [Name], [PrivilegesType], [Privileges]) VALUES ('LOY', 'Loyalty', 0, '992') SELECT SCOPE_IDENTITY()");
+                foreach (var cashier in new[] { "S1", "S2" })
+                {
+                    var id = Run(database, "INSERT INTO [Cashier] ([Number], [Name], [Password]) VALUES (@number, @number, @password) SELECT SCOPE_IDENTITY()",
+                        new SqlParameter("@number", cashier), new SqlParameter("@password", Cryptographer.Encrypt("secret")));
+                    Run(database, "INSERT INTO [MELDADEX_LoginRole] ([CashierID], [ManagerRoleID]) VALUES (@id, @role)", new SqlParameter("@id", id), new SqlParameter("@role", cashier == "S1" ? role : -1));
+                }
+
+                Assert.Equal(0, Run(database, "SELECT COUNT(*) FROM [RHL_Loyalty]"));
+                Assert.Null(store.Model.ValidateLoginPassOrGetErrorMessage("S1", "secret"));
+                Assert.True(store.Model.CheckAllowedToAccessTheLoyaltyProgramByUserID("S1"));
+                Assert.False(store.Model.CheckAllowedToAccessTheLoyaltyProgramByUserID("S2"));
+            });
+        }
+
+        /// <summary>
+        /// A program, its collection schedule with a rule and its redemption schedule, as the add
+        /// dialogs put them into the model, saved with the programs screen's Save and read back there.
+        /// </summary>
+        [Fact]
+        public void AProgramWithACollectionRuleSavedOnTheProgramsScreenIsReadBack()
+        {
+            Started(database =>
+            {
+                var model = store.Model;
+                var schedule = model.GetNewItemAndInsert<CollectionScheduleModel>();
+                schedule.Name = "Weekdays";
+                schedule.CollectionType = PointCollectionType.Percentual;
+                var rule = model.GetNewItem<CollectionScheduleEntryModel>();
+                rule.CollectionScheduleID = schedule.ID;
+                rule.CollectionRule = PointCollectionRule.Point;
+                rule.Value = "2";
+                model.InsertModel(rule);
+                var redemption = model.GetNewItemAndInsert<RedemptionScheduleModel>();
+                redemption.Name = "Cash back";
+                var program = model.GetNewItemAndInsert<LoyaltyModel>();
+                program.Name = "Weekday points";
+                foreach (var entry in new[] { Tuple.Create(LoyaltyRule.CollectionSchedule, schedule.ID), Tuple.Create(LoyaltyRule.RedemptionSchedule, redemption.ID) })
+                {
+                    var programRule = model.GetNewItem<LoyaltyEntryModel>();
+                    programRule.LoyaltyID = program.ID;
+                    programRule.LoyaltyRule = entry.Item1;
+                    programRule.Value = entry.Item2.ToString();
+                    model.InsertModel(programRule);
+                }
+                // The screen, without its WPF view (its constructor only hands itself to the view).
+                var screen = (LoyaltyViewModel)FormatterServices.GetUninitializedObject(typeof(LoyaltyViewModel));
+
+                screen.SaveCommand.Execute(null);
+                model.ReloadData();
+
+                var saved = screen.Loyalties.Single();
+                Assert.Equal("Weekday points", saved.Name);
+                var savedSchedule = model.GetItemByKey<CollectionScheduleModel>(Guid.Parse(saved.Children.Single(o => o.LoyaltyRule == LoyaltyRule.CollectionSchedule).Value));
+                Assert.Equal(new[] { Tuple.Create(PointCollectionRule.Point, "2") }, savedSchedule.Children.Select(o => Tuple.Create(o.CollectionRule, o.Value)));
+                Assert.False(model.HasDataChanged);
+            });
         }
 
         /// <summary>
