@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;
 using CYVANO.MultiLicensingManager.Models.Item;
-using CYVANO.MultiLicensingManager.Services.Extensions;
 using Newtonsoft.Json;
 using MELDADEX.ProdLicense.Rules;
 using System.IO;

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using CYVANO.MultiLicensingManager.IoC;
 using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.License;
+using MELDADEX.ProdLicense.Rules;
 using CYVANO.MultiLicensingManager.ViewManagers;
 using MELDADEX.Central.WinUI.Shared.Forms;
 

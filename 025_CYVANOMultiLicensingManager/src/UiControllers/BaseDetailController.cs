@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using CYVANO.MultiLicensingManager.Common;
-using CYVANO.MultiLicensingManager.Enums;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.ViewModels;
 #endregion

@@ -6,7 +6,6 @@ using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;
 using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.Item;
-using CYVANO.MultiLicensingManager.Services.Extensions;
 using CYVANO.MultiLicensingManager.ViewModels;
 using MELDADEX.ProdLicense.Rules;
 using System;

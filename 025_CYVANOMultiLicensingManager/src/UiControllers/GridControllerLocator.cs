@@ -3,7 +3,6 @@
 using MELDADEX.Central.Manager.ViewModels;
 using System;
 using System.Collections.Generic;
-using CYVANO.MultiLicensingManager.Enums;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.ViewModels;
 

@@ -25,7 +25,7 @@ namespace CYVANO.MultiLicensingManager.UiControllers
             _databaseManager = databaseManager;
         }
 
-        public Config.UiConfig GetUiConfig()
+        public UiConfig GetUiConfig()
         {
             return _configManager.GetConfig();
         }

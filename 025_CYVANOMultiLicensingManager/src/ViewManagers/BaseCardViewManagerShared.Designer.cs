@@ -36,7 +36,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             get { return _ultraTB; }
         }
 
-        public Helper.ChangeTrackingHelper changeTracking { get; private set; }
+        public ChangeTrackingHelper changeTracking { get; private set; }
 
         public void Initialize(Form form, System.ComponentModel.IContainer container)
         {
@@ -288,7 +288,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             ((System.ComponentModel.ISupportInitialize)(_errPRV)).EndInit();
             form.ResumeLayout(false);
             form.Shown += (s, e) => {
-                changeTracking = new Helper.ChangeTrackingHelper();
+                changeTracking = new ChangeTrackingHelper();
                 Interfaces.IChangeTrackingManager manager = (Interfaces.IChangeTrackingManager)ServiceFactory.Default.Resolve(typeof(Interfaces.IChangeTrackingManager));
                 changeTracking.Initialize(ToolBar, _form, manager.IsNew);
             };

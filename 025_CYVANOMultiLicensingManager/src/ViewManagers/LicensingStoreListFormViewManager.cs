@@ -21,7 +21,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using StyleSetName = CYVANO.MultiLicensingManager.Models.License.StyleSetName;
 using Stores = CYVANO.MultiLicensingManager.ViewModels.Stores;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 namespace CYVANO.MultiLicensingManager.ViewManagers

@@ -30,9 +30,6 @@ using CYVANO.MultiLicensingManager.Common;
 using CYVANO.MultiLicensingManager.Config;
 using CYVANO.MultiLicensingManager.Forms;
 using CYVANO.MultiLicensingManager.Interfaces;
-using CYVANO.MultiLicensingManager.Interfaces.MLM_RMSHO;
-using CYVANO.MultiLicensingManager.Interfaces.Reports;
-using CYVANO.MultiLicensingManager.Models.Communication;
 using CYVANO.MultiLicensingManager.Properties;
 using CYVANO.MultiLicensingManager.UiControllers;
 using CYVANO.MultiLicensingManager.ViewModels;
@@ -45,12 +42,9 @@ using Global = MELDADEX.ProdLicense.Rules.Global;
 using CYVANO.MultiLicensingManager.Models.Item;
 using Infragistics.Shared;
 using ColumnStyle = System.Windows.Forms.ColumnStyle;
-using CYVANO.MultiLicensingManager.Models.Login;
 using Newtonsoft.Json.Linq;
 using System.Text;
 using System.Web.Script.Serialization;
-using CYVANO.MultiLicensingManager.ViewManagers.XMLReports.KL.Item;
-using MELDADEX.ProdLicense.Rules.Item;
 using System.Configuration.Install;
 
 namespace CYVANO.MultiLicensingManager.ViewManagers
