@@ -1,5 +1,4 @@
 using MELDADEX.Central.Manager.ViewModels.Config;
-using CYVANO.MultiLicensingManager.Config;
 
 namespace CYVANO.MultiLicensingManager.Interfaces
 {

@@ -6,6 +6,9 @@ namespace CYVANO.MultiLicensingManager.Models
     public enum LicenseProductType
     {
         user,
-        store
+        store,
+        member = user,
+        app = user,
+        terminal = user
     }
 }

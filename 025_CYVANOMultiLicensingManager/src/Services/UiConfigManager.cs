@@ -1,7 +1,6 @@
 using MELDADEX.Central.Manager.ViewModels.Config;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using CYVANO.MultiLicensingManager.Config;
 using CYVANO.MultiLicensingManager.Interfaces;
 
 namespace CYVANO.MultiLicensingManager.Services

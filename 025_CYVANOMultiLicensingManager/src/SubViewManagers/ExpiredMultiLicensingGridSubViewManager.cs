@@ -179,7 +179,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
         private string GetStoreDetails()
         {
             string StoreName = System.String.Empty;
-            using (SqlConnection conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+            using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
             {
                 conn.Open();
                 StoreName = docDataKey.GetDetailsForStoreKey(conn, true).Name;

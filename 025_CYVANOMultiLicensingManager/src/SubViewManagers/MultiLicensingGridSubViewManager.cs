@@ -96,7 +96,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
             buttonRefresh.SharedProps.Caption = "Refresh";
             buttonLicensing.SharedProps.Caption = Resource1.LBL_LICENSING;
             buttonEditStore.SharedProps.Caption = "Change Store Details";
-            if (!ProdLicense.Rules.Global.IsDiagnosticsPerform)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
             {
                 buttonDiagonostics.SharedProps.Caption = "Diagnostics";
             }
@@ -114,7 +114,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
             buttonEditStore.SharedPropsInternal.AppearancesSmall.Appearance.Image = Resource1.edit_store_211;
             buttonMemorize.SharedPropsInternal.AppearancesSmall.Appearance.Image = Resource1.Memorize_3_48;
             buttonHelp.SharedPropsInternal.AppearancesSmall.Appearance.Image = Resource1.Help_1_481;
-            if (!ProdLicense.Rules.Global.IsDiagnosticsPerform)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
             {
                 buttonDiagonostics.SharedPropsInternal.AppearancesSmall.Appearance.Image = Resource1.Diagnostics3_48;
             }
@@ -146,7 +146,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
             // The diagnostics tool is hidden. For logins that are neither distributor nor
             // reseller, it and the database wizard are also disabled.
             buttonDiagonostics.SharedProps.Visible = false;
-            if (!ProdLicense.Rules.Global.IsDistributorLogin && !ProdLicense.Rules.Global.IsResellerLogin)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsDistributorLogin && !MELDADEX.ProdLicense.Rules.Global.IsResellerLogin)
             {
                 buttonDiagonostics.SharedProps.Enabled = false;
                 buttonDBWizard.SharedProps.Enabled = false;
@@ -177,7 +177,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
         /// </summary>
         private void GridForm_Activated(object sender, EventArgs e)
         {
-            if (!ProdLicense.Rules.Global.IsDiagnosticsPerform)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
             {
                 toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.Caption = "Diagnostics";
             }
@@ -374,7 +374,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
         {
             string storeDetails = System.String.Empty;
 
-            using (SqlConnection connection = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+            using (SqlConnection connection = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
             {
                 connection.Open();
                 storeDetails = (docDataKey.GetDetailsForStoreKey(connection, true)).Name;
@@ -389,14 +389,14 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
         private void timer1_Tick(object sender, EventArgs e)
         {
             string _GenerateSessionToken = System.String.Empty;
-            if (!ProdLicense.Rules.Global.IsSessionTimeout)
+            if (!MELDADEX.ProdLicense.Rules.Global.IsSessionTimeout)
             {
                 _GenerateSessionToken = _controller.SessionValidate();
                 if (!String.IsNullOrEmpty(_GenerateSessionToken) && !(_GenerateSessionToken.Contains("Valid")))
                 {
                     // The flag and Stop come before the message box because the box runs its own
                     // message loop, in which this timer could tick again and open a second box.
-                    ProdLicense.Rules.Global.IsSessionTimeout = true;
+                    MELDADEX.ProdLicense.Rules.Global.IsSessionTimeout = true;
                     timer1.Stop();
                     MessageBox.Show(@"Your 2 hours session expired,please try to re-login with new code", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     Application.ExitThread();
@@ -535,20 +535,20 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                 {
                     return;
                 }
-                if (ProdLicense.Rules.Global._dataset != null && ProdLicense.Rules.Global._dataset.Tables[0].Rows.Count > 0)
+                if (MELDADEX.ProdLicense.Rules.Global._dataset != null && MELDADEX.ProdLicense.Rules.Global._dataset.Tables[0].Rows.Count > 0)
                 {
                     String strToken = String.Empty;
                     // Copy and then Clear keeps the schema, so the ItemArray of a global row fits
                     // the rows added below.
-                    SelectedRowTable = ProdLicense.Rules.Global._dataset.Tables[0].Copy();
+                    SelectedRowTable = MELDADEX.ProdLicense.Rules.Global._dataset.Tables[0].Copy();
                     SelectedRowTable.Rows.Clear();
 
-                    if (ProdLicense.Rules.Global.IsDiagnosticsPerform)
+                    if (MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
                     {
                         // In diagnostic mode, distributor and reseller logins may only activate
                         // rows whose type is exactly "Diagnostic-NFR". Other logins are not
                         // restricted here.
-                        if (ProdLicense.Rules.Global.IsDistributorLogin || ProdLicense.Rules.Global.IsResellerLogin)
+                        if (MELDADEX.ProdLicense.Rules.Global.IsDistributorLogin || MELDADEX.ProdLicense.Rules.Global.IsResellerLogin)
                         {
                             if (Convert.ToString(rowData["Licensetype"]) != "Diagnostic-NFR")
                             {
@@ -557,7 +557,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                             }
                         }
                     }
-                    foreach (DataRow drLic in ProdLicense.Rules.Global._dataset.Tables[0].Rows)
+                    foreach (DataRow drLic in MELDADEX.ProdLicense.Rules.Global._dataset.Tables[0].Rows)
                     {
                         if (Convert.ToString(drLic["Expiry"]) == "Lifetime")
                         {
@@ -606,15 +606,15 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                     // throws ArgumentException on an unknown name.
                     if (Convert.ToString(rowData["Licensetype"]) == "Perpetual-NFR")
                     {
-                        ProdLicense.Rules.Global.LicType = EnumLicenseType.Perpetual;
+                        MELDADEX.ProdLicense.Rules.Global.LicType = EnumLicenseType.Perpetual;
                     }
                     else if (Convert.ToString(rowData["Licensetype"]) == "Subscription-NFR" || Convert.ToString(rowData["Licensetype"]) == "Diagnostic-NFR")
                     {
-                        ProdLicense.Rules.Global.LicType = EnumLicenseType.Subscription;
+                        MELDADEX.ProdLicense.Rules.Global.LicType = EnumLicenseType.Subscription;
                     }
                     else
                     {
-                        ProdLicense.Rules.Global.LicType = (EnumLicenseType)Enum.Parse(typeof(EnumLicenseType), Convert.ToString(rowData["Licensetype"]));
+                        MELDADEX.ProdLicense.Rules.Global.LicType = (EnumLicenseType)Enum.Parse(typeof(EnumLicenseType), Convert.ToString(rowData["Licensetype"]));
                     }
                     OpenAddOrEditStocktakeForm(
                         (int)rowData["ProductNumber"],
@@ -626,12 +626,12 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                     // The activity flag is read after the modal form closes and is then cleared in
                     // every case. This way a later activation starts from false and the list
                     // reloads only after one that reported activity.
-                    if (ProdLicense.Rules.Global.IsActivityPerform)
+                    if (MELDADEX.ProdLicense.Rules.Global.IsActivityPerform)
                     {
                         _controller.RefreshDataAsync();
                     }
 
-                    ProdLicense.Rules.Global.IsActivityPerform = false;
+                    MELDADEX.ProdLicense.Rules.Global.IsActivityPerform = false;
                 }
             }
             catch (Exception ex)
@@ -647,10 +647,10 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
         /// </summary>
         private void OpenAddOrEditStocktakeForm(int ProductNumber, int CustomerNumber, string Token, int AvailableSeats, bool DiagnosticsNFR)
         {
-            ProdLicense.Rules.Global.KeyresetCache();
+            MELDADEX.ProdLicense.Rules.Global.KeyresetCache();
             using (LicenseForm frm = new LicenseForm() { productnumber = ProductNumber, CustomerNumber = CustomerNumber, Token = Token, availableSeats = AvailableSeats, _DiagnosticNFR = DiagnosticsNFR })
             {
-                ProdLicense.Rules.Global.DiagnosticsNFR = DiagnosticsNFR;
+                MELDADEX.ProdLicense.Rules.Global.DiagnosticsNFR = DiagnosticsNFR;
                 frm.ShowDialog();
             }
         }
@@ -679,13 +679,13 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                         if (grid.ActiveRow == null) { break; }
                         if (grid.ActiveRow.Cells == null) { break; }
                         DataTable SelectedRowTable = new DataTable();
-                        if (ProdLicense.Rules.Global._dataset != null && ProdLicense.Rules.Global._dataset.Tables[0].Rows.Count > 0)
+                        if (MELDADEX.ProdLicense.Rules.Global._dataset != null && MELDADEX.ProdLicense.Rules.Global._dataset.Tables[0].Rows.Count > 0)
                         {
                             // This check sits inside the dataset check, so with an empty dataset
                             // the case ends silently and shows no message.
-                            if (ProdLicense.Rules.Global.IsDiagnosticsPerform)
+                            if (MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
                             {
-                                if (ProdLicense.Rules.Global.IsDistributorLogin || ProdLicense.Rules.Global.IsResellerLogin)
+                                if (MELDADEX.ProdLicense.Rules.Global.IsDistributorLogin || MELDADEX.ProdLicense.Rules.Global.IsResellerLogin)
                                 {
                                     if (Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value) != "Diagnostic-NFR")
                                     {
@@ -694,9 +694,9 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                     }
                                 }
                             }
-                            SelectedRowTable = ProdLicense.Rules.Global._dataset.Tables[0].Copy();
+                            SelectedRowTable = MELDADEX.ProdLicense.Rules.Global._dataset.Tables[0].Copy();
                             SelectedRowTable.Rows.Clear();
-                            foreach (DataRow drLic in ProdLicense.Rules.Global._dataset.Tables[0].Rows)
+                            foreach (DataRow drLic in MELDADEX.ProdLicense.Rules.Global._dataset.Tables[0].Rows)
                             {
                                 if (Convert.ToString(drLic["Expiry"]) == "Lifetime")
                                 {
@@ -734,36 +734,36 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                             // never carries over.
                             if (Convert.ToString(grid.ActiveRow.Cells["Producttype"].Value) == "MELDADEX")
                             {
-                                ProdLicense.Rules.Global.IsMELDADEXProduct = true;
+                                MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct = true;
                             }
                             else
                             {
-                                ProdLicense.Rules.Global.IsMELDADEXProduct = false;
+                                MELDADEX.ProdLicense.Rules.Global.IsMELDADEXProduct = false;
                             }
                             if (Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value) == "Perpetual-NFR")
                             {
-                                ProdLicense.Rules.Global.LicType = EnumLicenseType.Perpetual;
+                                MELDADEX.ProdLicense.Rules.Global.LicType = EnumLicenseType.Perpetual;
                             }
                             else if (Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value) == "Subscription-NFR" || Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value) == "Diagnostic-NFR")
                             {
-                                ProdLicense.Rules.Global.LicType = EnumLicenseType.Subscription;
+                                MELDADEX.ProdLicense.Rules.Global.LicType = EnumLicenseType.Subscription;
                             }
                             else
                             {
-                                ProdLicense.Rules.Global.LicType = (EnumLicenseType)Enum.Parse(typeof(EnumLicenseType), Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value));
+                                MELDADEX.ProdLicense.Rules.Global.LicType = (EnumLicenseType)Enum.Parse(typeof(EnumLicenseType), Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value));
                             }
                             using (LicenseForm frm = new LicenseForm() { productnumber = (int)grid.ActiveRow.Cells["ProductNumber"].Value, CustomerNumber = Convert.ToInt32(grid.ActiveRow.Cells["Customernumber"].Value), availableSeats = Convert.ToInt32(grid.ActiveRow.Cells["Availableseats"].Value), Token = LicenceAgreement, _DiagnosticNFR = Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value) == "Diagnostic-NFR" ? true : false })
                             {
-                                ProdLicense.Rules.Global.DiagnosticsNFR = Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value) == "Diagnostic-NFR" ? true : false;
+                                MELDADEX.ProdLicense.Rules.Global.DiagnosticsNFR = Convert.ToString(grid.ActiveRow.Cells["Licensetype"].Value) == "Diagnostic-NFR" ? true : false;
 
                                 DialogResult result = frm.ShowDialog();
 
-                                if (ProdLicense.Rules.Global.IsActivityPerform)
+                                if (MELDADEX.ProdLicense.Rules.Global.IsActivityPerform)
                                 {
                                     _controller.RefreshDataAsync();
                                 }
 
-                                ProdLicense.Rules.Global.IsActivityPerform = false;
+                                MELDADEX.ProdLicense.Rules.Global.IsActivityPerform = false;
                             }
                         }
                     }
@@ -772,19 +772,19 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                     {
                         // In diagnostic mode, distributor and reseller logins cannot change store
                         // details. Other logins go on to the registration check.
-                        if (ProdLicense.Rules.Global.IsDiagnosticsPerform)
+                        if (MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
                         {
-                            if (ProdLicense.Rules.Global.IsDistributorLogin || ProdLicense.Rules.Global.IsResellerLogin)
+                            if (MELDADEX.ProdLicense.Rules.Global.IsDistributorLogin || MELDADEX.ProdLicense.Rules.Global.IsResellerLogin)
                             {
                                 MessageBox.Show(@" You can not use this function when diagnostics has ran on this database.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                             }
                         }
-                        using (var conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                        using (var conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                         {
                             conn.Open();
                             // A store without a product key is treated as unregistered.
-                            if (string.IsNullOrEmpty(ProdLicense.Rules.Global.GetProductKey(conn)))
+                            if (string.IsNullOrEmpty(MELDADEX.ProdLicense.Rules.Global.GetProductKey(conn)))
                             {
                                 MessageBox.Show(@"The store has not registered,This option is for registered store only.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
@@ -832,7 +832,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                     // counts as success.
                                     if (strErrorResult.Replace("\"", "") == "Code validated successfully")
                                     {
-                                        using (SqlConnection conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                                        using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                                         {
                                             // ValidateBeforeReLicense reports a refusal with
                                             // ValidationException. That is caught below and shown,
@@ -872,9 +872,9 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                     {
                         try
                         {
-                            if (ProdLicense.Rules.Global.IsDiagnosticsPerform)
+                            if (MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
                             {
-                                using (SqlConnection conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                                using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                                 {
                                     conn.Open();
                                     // The serials are collected and deactivated before
@@ -882,31 +882,31 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                     // result is not inspected, so the restore goes ahead whatever
                                     // it returns.
                                     string[] licenseSerials = null;
-                                    licenseSerials = ProdLicense.Rules.Global.GetLicneseKeys(conn).ToArray();
+                                    licenseSerials = MELDADEX.ProdLicense.Rules.Global.GetLicneseKeys(conn).ToArray();
                                     PerformDeactivateMLMLicenseAsync(true, licenseSerials);
-                                    ProdLicense.Rules.Global.DeleteLicensesData(conn);
+                                    MELDADEX.ProdLicense.Rules.Global.DeleteLicensesData(conn);
                                     // Only a true result clears the flag and puts the Diagnostics
                                     // caption and image back. On false or on an exception the flag
                                     // stays set, so the button still offers Restore License.
-                                    if (ProdLicense.Rules.Global.RestoreLicense(conn))
+                                    if (MELDADEX.ProdLicense.Rules.Global.RestoreLicense(conn))
                                     {
-                                        ProdLicense.Rules.Global.IsDiagnosticsPerform = false;
+                                        MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform = false;
                                         toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.Caption = "Diagnostics";
                                         toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.AppearancesSmall.Appearance.Image = Resource1.Diagnostics3_48;
                                         MessageBox.Show(@"The license has been restored sucessfully.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                        ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMLicenseRestored,
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMLicenseRestored,
                                                                                        Storetype.PPlus,
                                                                                        string.Empty,
                                                                                        @"The license has been restored sucessfully.",
                                                                                        false);
-                                        ProdLicense.Rules.Global.IsDiagnosticsPerform = false;
+                                        MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform = false;
                                         RefreshLayout();
                                         _controller.RefreshDataAsync();
                                     }
                                     else
                                     {
                                         MessageBox.Show(@"The restore license has not completed.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                        ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMLicenseRestored,
+                                        MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMLicenseRestored,
                                                                                        Storetype.PPlus,
                                                                                        string.Empty,
                                                                                        @"The restore license has not completed.",
@@ -914,9 +914,9 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                     }
                                 }
                             }
-                            else if (!ProdLicense.Rules.Global.IsDiagnosticsPerform)
+                            else if (!MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform)
                             {
-                                using (SqlConnection conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                                using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                                 {
                                     conn.Open();
                                     SqlConnectionStringBuilder sb = new SqlConnectionStringBuilder(conn.ConnectionString);
@@ -928,7 +928,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                         // Only a result of "-1" shows the success message. Any
                                         // other result shows nothing and diagnostics still
                                         // follows.
-                                        if (ProdLicense.Rules.Global.BackUpDatabase(conn, strBackupPath) == "-1")
+                                        if (MELDADEX.ProdLicense.Rules.Global.BackUpDatabase(conn, strBackupPath) == "-1")
                                         {
                                             MessageBox.Show(@"The database has been backup successfully at path " + strBackupPath, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                         }
@@ -937,13 +937,13 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                 }
                                 // This runs whether or not a backup was taken. The backup
                                 // connection is already closed at this point.
-                                if (ProdLicense.Rules.Global.Diagnostics(false))
+                                if (MELDADEX.ProdLicense.Rules.Global.Diagnostics(false))
                                 {
-                                    ProdLicense.Rules.Global.IsDiagnosticsPerform = true;
+                                    MELDADEX.ProdLicense.Rules.Global.IsDiagnosticsPerform = true;
                                     toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.Caption = "Restore License";
                                     toolbar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools["Diagnostics"].InstanceProps.AppearancesSmall.Appearance.Image = Resource1.Diagnostics1_48;
                                     MessageBox.Show(@"The diagnostics demo licenses has been activated.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                    ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMLicenseDiagnosticMode,
+                                    MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMLicenseDiagnosticMode,
                                                                                    Storetype.PPlus,
                                                                                    string.Empty,
                                                                                    @"The diagnostics demo licenses has been activated.",
@@ -955,7 +955,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                 else
                                 {
                                     MessageBox.Show(@"The diagnostics has not completed.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                    ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMLicenseDiagnosticMode,
+                                    MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMLicenseDiagnosticMode,
                                                                                    Storetype.PPlus,
                                                                                    string.Empty,
                                                                                    @"The diagnostics has not completed.",
@@ -979,11 +979,11 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                     break;
                 case "ResetStore":
                     {
-                        using (var conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                        using (var conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                         {
                             conn.Open();
                             // Reset is refused for a store that has no product key.
-                            if (string.IsNullOrEmpty(ProdLicense.Rules.Global.GetProductKey(conn)))
+                            if (string.IsNullOrEmpty(MELDADEX.ProdLicense.Rules.Global.GetProductKey(conn)))
                             {
                                 MessageBox.Show(@"You can not use this function when database has not registered.Please use order portal to reset the store.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
@@ -996,12 +996,12 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                         {
                             break;
                         }
-                        using (SqlConnection conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                        using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                         {
                             conn.Open();
                             // The codes come from Global here, not from the controller as in
                             // EditStore. A null result ends the action silently.
-                            string strErrorMsg = ProdLicense.Rules.Global.GetOTPResetStoreEmails();
+                            string strErrorMsg = MELDADEX.ProdLicense.Rules.Global.GetOTPResetStoreEmails();
                             if (strErrorMsg == null)
                             {
                                 break;
@@ -1016,7 +1016,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                 break;
                             }
 
-                            string strErrorResult = ProdLicense.Rules.Global.VerifyOTP(frmOTPEmails.OTP);
+                            string strErrorResult = MELDADEX.ProdLicense.Rules.Global.VerifyOTP(frmOTPEmails.OTP);
 
                             if (strErrorResult == null)
                             {
@@ -1050,7 +1050,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                         updated_at = DateTime.Now.ToString()
                                     };
                                     strStoreRef = storesStore.store_key;
-                                    string resultstring = ProdLicense.Rules.Global.RequestResetStore(storesStore);
+                                    string resultstring = MELDADEX.ProdLicense.Rules.Global.RequestResetStore(storesStore);
                                     // Success is recognised only by this exact text, trailing
                                     // period included. Any other reply is shown as it is and the
                                     // application keeps running.
@@ -1060,28 +1060,28 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                                         // both is reported as a reseller. The text has no
                                         // separators. For example, number 42 and key K1 give
                                         // "...Reseller Number:42StoreKeyK1".
-                                        if (ProdLicense.Rules.Global.IsResellerLogin)
+                                        if (MELDADEX.ProdLicense.Rules.Global.IsResellerLogin)
                                         {
-                                            ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMStoreReset,
+                                            MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMStoreReset,
                                                                                            Storetype.PPlus,
                                                                                            string.Empty,
-                                                                                           "Store licenses reset.Reseller Number:" + ProdLicense.Rules.Global.ResellerNo + "StoreKey" + strStoreRef,
+                                                                                           "Store licenses reset.Reseller Number:" + MELDADEX.ProdLicense.Rules.Global.ResellerNo + "StoreKey" + strStoreRef,
                                                                                            false);
                                         }
-                                        else if (ProdLicense.Rules.Global.IsDistributorLogin)
+                                        else if (MELDADEX.ProdLicense.Rules.Global.IsDistributorLogin)
                                         {
-                                            ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMStoreReset,
+                                            MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMStoreReset,
                                                                                            Storetype.PPlus,
                                                                                            string.Empty,
-                                                                                           "Store licenses reset.Distributor Number :" + ProdLicense.Rules.Global.DistributorNo + "StoreKey" + strStoreRef,
+                                                                                           "Store licenses reset.Distributor Number :" + MELDADEX.ProdLicense.Rules.Global.DistributorNo + "StoreKey" + strStoreRef,
                                                                                            false);
                                         }
                                         else
                                         {
-                                            ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMStoreReset,
+                                            MELDADEX.ProdLicense.Rules.Global.ReportMLMActivityToOP(EnumMLMActions.MLMStoreReset,
                                                                                            Storetype.PPlus,
                                                                                            string.Empty,
-                                                                                           "Store licenses reset.Customer Number :" + ProdLicense.Rules.Global.CustomerNo + "StoreKey" + strStoreRef,
+                                                                                           "Store licenses reset.Customer Number :" + MELDADEX.ProdLicense.Rules.Global.CustomerNo + "StoreKey" + strStoreRef,
                                                                                            false);
                                         }
                                         // The reset takes effect only on restart, so the
@@ -1112,7 +1112,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                     {
                         // The layout is saved through a new rrListDataExt, which replaces the one
                         // built in Initialize.
-                        ProdLicense.Rules.Global.IsRestoreGridLayout = false;
+                        MELDADEX.ProdLicense.Rules.Global.IsRestoreGridLayout = false;
                         var info = new FormLayoutSettings();
                         listData = new rrListDataExt(info);
                         listData.SaveLayout(new rrListLayoutExt(grid.DisplayLayout, true).GetData());
@@ -1131,11 +1131,11 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
                     break;
                 case "DatabaseWizard":
                     {
-                        using (var conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+                        using (var conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
                         {
                             conn.Open();
                             // The wizard is offered only to stores that have a product key.
-                            if (string.IsNullOrEmpty(ProdLicense.Rules.Global.GetProductKey(conn)))
+                            if (string.IsNullOrEmpty(MELDADEX.ProdLicense.Rules.Global.GetProductKey(conn)))
                             {
                                 MessageBox.Show(@"The store has not registered,This option is for registered store only.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
@@ -1176,7 +1176,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
         public DeactivateReturn PerformDeactivateMLMLicenseAsync(bool deactivateSelectedOnly, params string[] licenseSerials)
         {
             DeactivateReturn result = null;
-            using (var conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+            using (var conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
             {
                 conn.Open();
 

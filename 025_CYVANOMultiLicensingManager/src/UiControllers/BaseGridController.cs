@@ -14,7 +14,7 @@ namespace CYVANO.MultiLicensingManager.UiControllers
     /// Holds one grid's data set, its current sort column and direction, and the row filters built
     /// from the search box.
     /// </summary>
-    public abstract class BaseGridController : IGridController, IParentGridManipulator
+    public abstract class BaseGridController : IGridController, IParentGridManipulator, MELDADEX.Central.Manager.ViewModels.IParentGridManipulator
     {
         protected readonly IGridController _this;
         protected DataSet _dataSet;
@@ -29,6 +29,9 @@ namespace CYVANO.MultiLicensingManager.UiControllers
         public abstract Task<DataSet> GetDataAsync();
         public abstract Task<DataTable> GetALLStoreDataAsync();
         public abstract DetailContext GenerateDataContextForRowWithId(int rowId);
+        // The detail context (056's, shared with the Central Manager) holds its grid as the Central Manager's manipulator.
+        void MELDADEX.Central.Manager.ViewModels.IParentGridManipulator.SelectRecordWithID(object recordId) => SelectRecordWithID(Convert.ToInt32(recordId));
+        DetailContext MELDADEX.Central.Manager.ViewModels.IParentGridManipulator.GenerateDataContextForRowWithId(int rowId, bool IsCopy) => GenerateDataContextForRowWithId(rowId);
         protected virtual string BasicFilter { get; } = "";
         private string BaseBasicFilter = "";
 

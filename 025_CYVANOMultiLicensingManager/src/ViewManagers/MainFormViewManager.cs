@@ -27,7 +27,6 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Newtonsoft.Json;
 using CYVANO.MultiLicensingManager.Common;
-using CYVANO.MultiLicensingManager.Config;
 using CYVANO.MultiLicensingManager.Forms;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Properties;
@@ -1069,71 +1068,71 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 {
                     // The kinds listed in this chain open nothing from here. Only kinds not named
                     // below reach OpenGrid.
-                    if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Connection.ToString())
+                    if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Connection.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Users.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Users.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Setting.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Setting.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Settings.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Settings.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Terminals.ToString())
-                    {
-
-
-                    }
-
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Configuration.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Terminals.ToString())
                     {
 
+
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Tools.ToString())
-                    {
-                    }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Options.ToString())
+
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Configuration.ToString())
                     {
 
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Report.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Tools.ToString())
+                    {
+                    }
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Options.ToString())
                     {
 
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.StockTake.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Report.ToString())
+                    {
+
+                    }
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.StockTake.ToString())
                     {
                     }
 
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Discrepancy.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Discrepancy.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.InventoryValuation.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.InventoryValuation.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.HandHeldDiscr.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.HandHeldDiscr.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.HandHeldImport.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.HandHeldImport.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.StockTakeExt.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.StockTakeExt.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.StockTakeWithQuantity.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.StockTakeWithQuantity.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.DiscrepancyWithoutZeroQuantity.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.DiscrepancyWithoutZeroQuantity.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.MemorisedReports.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.MemorisedReports.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Licensing.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Licensing.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.HandHeld.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.HandHeld.ToString())
                     {
                     }
 
@@ -1769,7 +1768,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 {
 
                     string strSession = _MultiLicenseQueries.SessionValidate(Global.CustomerNo);
-                    Commanresponse Resp = JsonConvert.DeserializeObject<MELDADEX.ProdLicense.Rules.Commanresponse>(strSession);
+                    Commanresponse Resp = JsonConvert.DeserializeObject<Commanresponse>(strSession);
                     strSession = MELDADEX.ProdLicense.Rules.AesCrypto.Decrypt(Resp.Data, DateTime.Parse(Resp.Date));
                     strSession = Regex.Replace(strSession, "\a", "");
                     if (strSession != null)

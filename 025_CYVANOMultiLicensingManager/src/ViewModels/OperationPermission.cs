@@ -14,6 +14,9 @@ namespace CYVANO.MultiLicensingManager.ViewModels
         /// ALL = 15 combines all four flags, e.g. CanEdit | CanDelete = 3 and all four give 1 + 2 +
         /// 4 + 8.
         /// </summary>
-        ALL = 15
+        ALL = 15,
+        EDIT = CanEdit,
+        COPY = CanCopy,
+        ADD = CanAdd
     }
 }
