@@ -22,3 +22,4 @@ global using rrappConfigurationParam = MELDADEX.APP.Admin.Core.rrappConfiguratio
 global using ConfigurationManagement = MELDADEX.APP.Admin.Core.ConfigurationManagement;
 global using rrQueryOrderEntry = MELDADEX.APP.DB.rrQueryOrderEntry;
 global using Commanresponse = MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.Commanresponse;
+global using ValidationException = MELDADEX.APP.Core.ValidationException;

@@ -21,8 +21,14 @@ namespace CYVANO.MultiLicensingManager
 
         public GridForm(DataSourceKind dsk, string dataSourceKindSubType)
         {
+            DataSourceKind = dsk;
+            DataSourceKindSubType = dataSourceKindSubType;
             ViewManager.ForDataKind(dsk, dataSourceKindSubType).Initialize(this, components = new Container());
         }
+
+        public DataSourceKind DataSourceKind { get; }
+
+        public string DataSourceKindSubType { get; }
 
         public event MainFormViewManager.NotifyParentDelegate NotifyParentEvent;
 

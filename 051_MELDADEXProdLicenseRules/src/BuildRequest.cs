@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 
 namespace MELDADEX.ProdLicense.Rules
 {
-    public static class BuildRequest
+    public static partial class BuildRequest
     {
         /// <summary>
         /// Both password fields get the same value, and the last name is always sent empty because

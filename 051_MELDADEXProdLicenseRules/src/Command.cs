@@ -10,7 +10,7 @@ namespace MELDADEX.ProdLicense.Rules
     /// <summary>
     /// PASSING VAKUES TO SP AND EXECUTE COMMANDS ARE DONE IN THIS CLASS
     /// </summary>
-    public class Command
+    public partial class Command
     {
         //Reference to SQL
         private Session _Session = null;

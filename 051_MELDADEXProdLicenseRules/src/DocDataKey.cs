@@ -10,7 +10,7 @@ namespace MELDADEX.ProdLicense.Rules
     /// Creates the key and subscription tables and reads store details from them. Each Init method
     /// opens its own connection from the session connection string.
     /// </summary>
-    public static class docDataKey
+    public static partial class docDataKey
     {
         /// <summary>
         /// Retrieves the license key record stored in the database.

@@ -8,5 +8,8 @@ namespace MELDADEX.ProdLicense.Rules
         ApplicationModeUnknown = 0,
         ApplicationModeHQ = 1,
         ApplicationModeStore = 2,
+        HQ = ApplicationModeHQ,
+        Store = ApplicationModeStore,
+        Service,
     }
 }

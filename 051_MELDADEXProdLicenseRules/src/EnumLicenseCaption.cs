@@ -14,5 +14,10 @@ namespace MELDADEX.ProdLicense.Rules
         Unregistered,
         Invalid,
         Valid = Active,
+        NotFound,
+        UnInstalled,
+        Licensed,
+        Modified,
+        Activated,
     }
 }

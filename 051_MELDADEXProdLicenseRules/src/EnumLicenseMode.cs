@@ -13,5 +13,14 @@ namespace MELDADEX.ProdLicense.Rules
         Normal,
         Trial,
         TerminalMode,
+        OK,
+        Modified,
+        NotFound,
+        InActiveState,
+        ActiveState,
+        Null,
+        InActive,
+        POSConnector,
+        Registered = LicenseModeRegistered,
     }
 }

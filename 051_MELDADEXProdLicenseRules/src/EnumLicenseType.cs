@@ -11,5 +11,10 @@ namespace MELDADEX.ProdLicense.Rules
         STORES = 3,
         TERMINALS = 4,
         Active,
+        Diagnostics,
+        FreeUse,
+        Standard,
+        Production,
+        Licensed,
     }
 }

@@ -7,7 +7,7 @@ namespace MELDADEX.ProdLicense.Rules
     /// The account (database) key and store key that a licence request sends, and the store
     /// details kept beside the keys so that the store key stays the same.
     /// </summary>
-    public static class GenerateKey
+    public static partial class GenerateKey
     {
         private const string TableAppKey = "RR_AppKey";
 

@@ -16,7 +16,7 @@ using System.Net.NetworkInformation;
 
 namespace MELDADEX.ProdLicense.Rules
 {
-    public class Global
+    public partial class Global
     {
         #region Lincense Server
         private const string apiBaseUrl = "https://order.licensing-vendor.example";

@@ -8,5 +8,8 @@ namespace MELDADEX.ProdLicense.Rules
         DatabaseSpecific = 0,
         MachineSpecific = 1,
         Use,
+        HostName,
+        Version,
+        SetOfNumbers,
     }
 }

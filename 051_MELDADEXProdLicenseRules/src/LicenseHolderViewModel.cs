@@ -9,6 +9,9 @@ namespace MELDADEX.ProdLicense.Rules
         public int RecID { get; set; }
         public string Name { get; set; }
         public string Code { get; set; }
-        public short LicenseType { get; set; }
+        public string LicenseType { get; set; }
+        public int RegisterID { get; set; }
+        public string Expiry { get; set; }
+        public bool Reassign { get; set; }
     }
 }

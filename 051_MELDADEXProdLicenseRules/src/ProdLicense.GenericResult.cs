@@ -11,5 +11,7 @@ namespace MELDADEX.ProdLicense.Rules
         Success, Error,
         Pass = Success,
         Fail = Error,
+        activation_success,
+        True,
     }
 }

@@ -59,6 +59,11 @@ namespace MELDADEX.ProdLicense.Rules
         }
 
         private decimal mAppVersion;
+        /// <summary>
+        /// The seats of the product the licensing manager works on (its row's terminal count).
+        /// </summary>
+        public int seats { get; set; }
+
         public decimal AppVersion
         {
             get { return mAppVersion; }

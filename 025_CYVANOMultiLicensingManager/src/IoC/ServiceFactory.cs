@@ -7,7 +7,7 @@ using System.Text;
 using Unity;
 using Unity.Lifetime;
 using CYVANO.MultiLicensingManager.Interfaces;
-using CYVANO.MultiLicensingManager.Legacy;
+using MELDADEX.Central.Manager.Services.Legacy;
 using CYVANO.MultiLicensingManager.Services;
 
 namespace CYVANO.MultiLicensingManager.IoC
@@ -63,6 +63,9 @@ namespace CYVANO.MultiLicensingManager.IoC
             // match for the same interfaces.
             AutoWireInterfaces(container);
             container.RegisterType<IRHSettings, RHSettings>(ReuseWithinContainer);
+            // The settings (joined into the Central Manager's services) read the central configuration with these.
+            container.RegisterType<MELDADEX.Central.Manager.Interfaces.IMeldadexLogger, MELDADEX.Central.Manager.Services.MeldadexLogger>(ReuseWithinContainer);
+            container.RegisterType<MELDADEX.Central.Manager.Interfaces.ICryptographyManager, MELDADEX.Central.Manager.Services.CryptographyManager>(ReuseWithinContainer);
             container.RegisterType<IUiConfigJsonProvider, UiConfigJsonFromMainAssemblyResource>(ReuseWithinContainer);
             container.RegisterType<IMeldadexTransactionContext, MeldadexTransactionContext>(NewEachTime);
         }
@@ -161,12 +164,12 @@ namespace CYVANO.MultiLicensingManager.IoC
         /// A property, not a field, so each registration gets its own manager.
         /// ContainerControlledLifetimeManager keeps one object per container.
         /// </summary>
-        private static LifetimeManager ReuseWithinContainer => new ContainerControlledLifetimeManager();
+        private static ITypeLifetimeManager ReuseWithinContainer => new ContainerControlledLifetimeManager();
 
         /// <summary>
         /// PerResolveLifetimeManager shares one instance within a single Resolve call, so each
         /// resolve of IMeldadexTransactionContext gets a separate context.
         /// </summary>
-        private static LifetimeManager NewEachTime => new PerResolveLifetimeManager();
+        private static ITypeLifetimeManager NewEachTime => new PerResolveLifetimeManager();
     }
 }

@@ -1,5 +1,5 @@
 using CYVANO.MultiLicensingManager.Interfaces;
-using CYVANO.MultiLicensingManager.Legacy;
+using MELDADEX.Central.Manager.Services.Legacy;
 
 namespace CYVANO.MultiLicensingManager.Services
 {

@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using MELDADEX.Central.Manager.Services.Extensions;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;
 using CYVANO.MultiLicensingManager.Models.Item;

@@ -23,6 +23,8 @@ using MELDADEX.ProdLicense.Rules;
 using CYVANO.MultiLicensingManager.Properties;
 using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.Central.WinUI.Shared.Forms;
+using Stores = MELDADEX.ProdLicense.Rules.Stores;
+
 namespace CYVANO.MultiLicensingManager.SubViewManagers
 {
     /// <summary>

@@ -34,6 +34,8 @@ using MELDADEX.APP.Forms;
 using Resource1 = CYVANO.MultiLicensingManager.Properties.Resource1;
 using MELDADEX.Central.WinUI.Shared.Forms;
 
+using Stores = MELDADEX.ProdLicense.Rules.Stores;
+
 namespace CYVANO.MultiLicensingManager.SubViewManagers
 {
     /// <summary>

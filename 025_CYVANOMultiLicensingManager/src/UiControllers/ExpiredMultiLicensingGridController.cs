@@ -1,6 +1,7 @@
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
 using Newtonsoft.Json;
+using MELDADEX.Central.Manager.Services.Extensions;
 using CYVANO.MultiLicensingManager.Common;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;

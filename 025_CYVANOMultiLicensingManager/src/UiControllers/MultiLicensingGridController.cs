@@ -2,6 +2,7 @@
 
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
+using MELDADEX.Central.Manager.Services.Extensions;
 using CYVANO.MultiLicensingManager;
 using CYVANO.MultiLicensingManager.Common;
 using CYVANO.MultiLicensingManager.Extensions;

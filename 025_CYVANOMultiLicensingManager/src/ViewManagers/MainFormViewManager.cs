@@ -1760,7 +1760,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             try
             {
                 MELDADEX.ProdLicense.Rules.LoginDetails objauth = new LoginDetails();
-                objauth = (MELDADEX.ProdLicense.Rules.LoginDetails)CYVANO.MultiLicensingManager.Common.ObjectEncoder.TryParse(System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "data.xml")), typeof(MELDADEX.ProdLicense.Rules.LoginDetails), null);
+                objauth = (MELDADEX.ProdLicense.Rules.LoginDetails)MELDADEX.APP.Common.ObjectEncoder.TryParse(System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "data.xml")), typeof(MELDADEX.ProdLicense.Rules.LoginDetails), null);
                 Global.CustomerNo = objauth.CustomerNo;
                 Global.CustomerName = objauth.CustomerName;
                 Global.OTP = objauth.OTP;
@@ -2073,7 +2073,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                             keyMan.SoftwareID = prod.Key;
                             keyMan.SoftwareKey = prod.Value.Item1;
 
-                            bool bValid = keyMan.ValidateSerialKey(s, out exp, out xdata, out ver, out failReason);
+                            bool bValid = keyMan.ValidateSerialKey(s, ref exp, ref xdata, ref ver, ref failReason);
 
                             RRAppKeyModel k = new RRAppKeyModel()
                             {
@@ -2413,7 +2413,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                     // first match or falls through to true.
                     if (dtInvoiceNumber == DateTime.Today.Date)
                     {
-                        CYVANO.MultiLicensingManager.Models.EPResult eResult = new CYVANO.MultiLicensingManager.Models.EPResult();
+                        MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.EPResult eResult = new MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.EPResult();
                         MELDADEX.ProdLicense.Rules.Global.WriteLog("Calling Get EP - " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
                         CYVANO.MultiLicensingManager.Models.AutoRenewLicense.Init(Global.ApplicationSession.Database.ConnectionString);
                         eResult = CYVANO.MultiLicensingManager.Models.AutoRenewLicense.GetEP();
@@ -2432,7 +2432,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                             else
                             {
                                 MELDADEX.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - " + eResult.message + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
-                                CYVANO.MultiLicensingManager.Models.VerifyAvailablityResult vAvailView = new CYVANO.MultiLicensingManager.Models.VerifyAvailablityResult();
+                                MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.VerifyAvailablityResult vAvailView = new MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.VerifyAvailablityResult();
                                 vAvailView = CYVANO.MultiLicensingManager.Models.AutoRenewLicense.VerifyAvailablityAndAutoReLicense();
                                 if (vAvailView != null)
                                 {

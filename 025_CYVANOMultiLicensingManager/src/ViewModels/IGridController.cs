@@ -1,4 +1,3 @@
-using CYVANO.MultiLicensingManager.Legacy;
 
 using System.Collections.Generic;
 using System.Data;

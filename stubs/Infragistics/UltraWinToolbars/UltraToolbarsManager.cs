@@ -26,6 +26,11 @@ namespace Infragistics.Win.UltraWinToolbars
             Caption = caption;
         }
 
+        public RibbonGroup(string key, string caption, ToolBase[] tools) : this(key, caption)
+        {
+            Tools.AddRange(tools);
+        }
+
         public string Key { get; }
         public string Caption { get; set; }
         public ToolsCollection Tools { get; }

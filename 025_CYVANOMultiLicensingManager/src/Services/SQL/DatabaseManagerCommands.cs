@@ -219,7 +219,7 @@ namespace CYVANO.MultiLicensingManager.Services.SQL
 
                 // SMO's ServerConnection splits scripts on GO separators, which a plain SqlCommand
                 // does not.
-                var server = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(sql));
+                var server = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(new Microsoft.Data.SqlClient.SqlConnection(sql.ConnectionString)));
                 string scriptSql = string.Empty;
 
                 int executedScriptsCount = 0;
@@ -307,7 +307,7 @@ namespace CYVANO.MultiLicensingManager.Services.SQL
             {
                 await sql.OpenAsync();
 
-                var server = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(sql));
+                var server = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(new Microsoft.Data.SqlClient.SqlConnection(sql.ConnectionString)));
                 string scriptSql = string.Empty;
 
                 // Order matters. The view comes before the function that reads it, and the

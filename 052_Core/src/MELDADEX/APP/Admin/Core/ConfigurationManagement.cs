@@ -206,6 +206,24 @@ namespace MELDADEX.APP.Admin.Core
 
 
         /// <summary>
+        /// The configuration of the Multi Licensing Manager: the framework's own (with no file name,
+        /// RMHPOS.config in the common SelneRia folder), whose database the manager checks against
+        /// the central database it works on.
+        /// </summary>
+        public static rrappConfiguration ReadMLM(string exeFileName, rrappConfigurationType type)
+        {
+            return Read(exeFileName, type);
+        }
+
+        /// <summary>
+        /// Edits the Multi Licensing Manager's configuration (see ReadMLM) interactively.
+        /// </summary>
+        public static bool EditMLM(string exeFileName, rrappConfigurationType type)
+        {
+            return Edit(exeFileName, type);
+        }
+
+        /// <summary>
         /// Edits application configuration interactively.
         /// </summary>
         public static bool Edit(string exeFileName, rrappConfigurationType type)
