@@ -469,19 +469,19 @@ namespace MELDADEX.ProdLicense.Rules
             WebRequest req = WebRequest.Create(uri);
             req.ContentType = "application/json";
             req.Method = "POST";
-            // An empty body means the request stream is never opened.
-            if (!string.IsNullOrEmpty(parameters))
-            {
-                using (var stream = req.GetRequestStream())
-                {
-                    // Byte count and bytes both come from UTF-8, so multi-byte characters are
-                    // counted correctly, e.g. "é" is 2 bytes.
-                    stream.Write(Encoding.UTF8.GetBytes(parameters), 0, Encoding.UTF8.GetByteCount(parameters));
-                }
-            }
-
             try
             {
+                // An empty body means the request stream is never opened.
+                if (!string.IsNullOrEmpty(parameters))
+                {
+                    using (var stream = req.GetRequestStream())
+                    {
+                        // Byte count and bytes both come from UTF-8, so multi-byte characters are
+                        // counted correctly, e.g. "é" is 2 bytes.
+                        stream.Write(Encoding.UTF8.GetBytes(parameters), 0, Encoding.UTF8.GetByteCount(parameters));
+                    }
+                }
+
                 using (WebResponse response = req.GetResponse())
                 {
                     StreamReader reader = new StreamReader(response.GetResponseStream());
@@ -505,16 +505,17 @@ namespace MELDADEX.ProdLicense.Rules
             req.Headers.Add("X-Token-Key", Token);
             req.Method = "POST";
 
-            if (!string.IsNullOrEmpty(parameters))
-            {
-                using (var stream = req.GetRequestStream())
-                {
-                    stream.Write(Encoding.UTF8.GetBytes(parameters), 0, Encoding.UTF8.GetByteCount(parameters));
-                }
-            }
-
             try
             {
+                // Writing the body connects, so a server that cannot be reached fails here too.
+                if (!string.IsNullOrEmpty(parameters))
+                {
+                    using (var stream = req.GetRequestStream())
+                    {
+                        stream.Write(Encoding.UTF8.GetBytes(parameters), 0, Encoding.UTF8.GetByteCount(parameters));
+                    }
+                }
+
                 using (WebResponse response = req.GetResponse())
                 {
                     StreamReader reader = new StreamReader(response.GetResponseStream());
