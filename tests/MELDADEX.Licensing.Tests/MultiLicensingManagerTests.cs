@@ -117,6 +117,18 @@ namespace MELDADEX.Licensing.Tests
             }
         }
 
+        [Fact]
+        public async System.Threading.Tasks.Task ReLicensingIsRefusedWhileTheStoresProgramsAreConnected()
+        {
+            var controller = ServiceFactory.Default.Resolve<LicensingDetailController>();
+            using (var till = new SqlConnection(_db.ConnectionString + "Application Name=MELDADEXStore POS;"))
+            {
+                till.Open();
+                var refusal = await Assert.ThrowsAsync<MELDADEX.APP.Core.ValidationException>(() => controller.PerformReLicense());
+                Assert.Contains("needs to close all running", refusal.Message);
+            }
+        }
+
         private List<int> Registers()
         {
             var registers = new List<int>();
