@@ -22,8 +22,6 @@ using SelneRia.POS.Resources;
 using System.Threading.Tasks;
 using System.Linq;
 using SelneRia.POS.Core.Shared.Contracts.Views;
-using SelneRia.POS.Core.Shared.RespondModels
-;
 using System.Data.SqlClient;
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 using SelneRia.POS.Core.Shared.Enumerations;
@@ -41,8 +39,6 @@ using MELDADEX.Central.FlashBridge.Arguments;
 using MELDADEX.Central.FlashBridge.Components;
 
 using MELDADEX.Central.Communication.Components;
-using MELDADEX.Central.Communication.Arguments;
-using MELDADEX.Central.Communication.Enums;
 using MELDADEX.Central.Communication.Models;
 
 namespace MELDADEX.Central.POS.Extension.Transaction
@@ -336,7 +332,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction
                         {
                             return;
                         }
-                        List<Voucher> vouchers = JsonConvert.DeserializeObject<List<Voucher>>(DataStringHelper.Decompress(apiResult));
+                        List<VoucherModel> vouchers = JsonConvert.DeserializeObject<List<VoucherModel>>(DataStringHelper.Decompress(apiResult));
                         vouchers = vouchers.DistinctBy(x => x.SyncGuid).ToList();
                         if (vouchers.Any())
                         {

@@ -55,6 +55,14 @@ namespace MELDADEX.Central.FlashBridge.Components
             return new MELDEZODataManager { ConnectionString = connectionString }.GetMELDADEXCentralModel(true);
         }
 
+        /// <summary>
+        /// The central-mode settings of the database the holder writes to.
+        /// </summary>
+        public Task<MELDADEXCentralModel> GetMELDADEXCentralModel()
+        {
+            return GetMELDADEXCentralModel(ConnectionString);
+        }
+
         public void Initialize(MELDADEXFlashBridgeInitArgument argument)
         {
             ConnectionString = argument.ConnectionString;
@@ -64,6 +72,14 @@ namespace MELDADEX.Central.FlashBridge.Components
         public Task AddJobToHolder(BusinessObject businessObject, Destination destination)
         {
             return Enqueue(businessObject, businessObject.SyncGuid, destination);
+        }
+
+        /// <summary>
+        /// Writes the job to the holder before it returns.
+        /// </summary>
+        public void AddJobToHolderSync(BusinessObject businessObject, Destination destination)
+        {
+            Write(businessObject, businessObject.SyncGuid, destination);
         }
 
         public Task AddCommandToHolder(string commandName, BusinessCommandParameter parameter, Destination destination, Guid syncGuid)
@@ -136,12 +152,15 @@ namespace MELDADEX.Central.FlashBridge.Components
 
         /// <summary>
         /// One store, the listed stores, every store, or the stores whose global catalog holds the
-        /// job's rows.
+        /// job's rows; central for a store's jobs.
         /// </summary>
-        private static IEnumerable<int> GetStores(SqlConnection connection, SqlTransaction transaction, BusinessObject businessObject, Destination destination)
+        private IEnumerable<int> GetStores(SqlConnection connection, SqlTransaction transaction, BusinessObject businessObject, Destination destination)
         {
             if (destination.IsSingleDestination)
                 return new[] { destination.StoreID };
+            // A store's holder (the POS's) sends every job to central, which hands it on to the stores.
+            if (StoreID != 0)
+                return new[] { (int)Destination.Central };
             if (destination.IsStoreGroup)
                 return destination.StoreList.Distinct().ToList();
             if (destination.IsGlobalDistribution)

@@ -42,6 +42,29 @@ namespace MELDADEX.Communication.Core.Models
         public JobCollection Jobs { get; set; } = new JobCollection();
 
         /// <summary>
+        /// For a business object read from a rule file (ProcessRuleFile): the rule file and its job
+        /// templates, which a job generator builds the jobs by.
+        /// </summary>
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string RuleFile { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public JobTemplateCollection JobTemplates { get; set; }
+
+        /// <summary>
+        /// The business object of a rule file, with no jobs yet: its name and job templates.
+        /// </summary>
+        public static BusinessObject ProcessRuleFile(string ruleFile)
+        {
+            return new BusinessObject
+            {
+                Name = System.IO.Path.GetFileNameWithoutExtension(ruleFile.Replace('\\', '/')),
+                RuleFile = ruleFile,
+                JobTemplates = JobTemplate.Load(ruleFile)
+            };
+        }
+
+        /// <summary>
         /// A deep copy.
         /// </summary>
         public object Clone()

@@ -6,7 +6,6 @@ using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using MELDADEX.Central.Communication.Generators;
 using MELDADEX.Central.Communication.Helpers;
-using MELDADEX.Central.Data.Interface;
 using MELDADEX.Central.FlashBridge.Components;
 
 

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Contracts.Data;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Service.Logging;
-using FSG = SelneRia.POS.Core.Shared.Models.Settings.GeneralSettings;
 using MELDADEX.Central.Communication.Helpers;
-using SelneRia.POS.Core.Shared.Models;
 using System.ComponentModel;
 using MELDADEX.Central.FlashBridge.Components;
 using MELDADEX.Communication.Core.Models;
@@ -52,7 +49,6 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Modules
         {
             switch (transaction.Transaction_TransactionType)
             {
-                case TransactionType.Sale:
                 case TransactionType.GiftCard:
                 case TransactionType.Return:
                 case TransactionType.ReturnGiftCard:

@@ -1,5 +1,4 @@
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
-using MELDADEX.Central.POS.Extension.Transaction.Settings;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using System;

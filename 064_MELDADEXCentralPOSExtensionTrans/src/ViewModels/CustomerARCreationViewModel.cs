@@ -2,6 +2,7 @@ using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using System;
+using RestSharp;
 namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels
 {
     public class CustomerARCreationViewModel : ValidatableViewModelBase, ICustomerARCreationViewModel

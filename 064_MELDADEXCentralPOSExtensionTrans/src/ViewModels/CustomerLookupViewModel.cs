@@ -19,7 +19,6 @@ using MELDADEX.Central.POS.Extension.Transaction.Modules;
 using SelneRia.POS.Core.Shared.Services;
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 using System.Windows.Input;
-using MELDADEX.Central.POS.Extension.Transaction.Settings;
 using MELDADEX.Framework;
 using MELDADEX.Communication.Core.Helpers;
 
@@ -122,7 +121,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels
                 return;
 
             Transaction.SalesRep_GetAllForLookup();
-            Transaction.SalesRep_InvokeLookup(force: true);
+            Transaction.SalesRep_InvokeLookup(true);
         }
 
         private void ExecuteFindCustomerCommand()

@@ -6,7 +6,6 @@ using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Core.Shared.Services;
-using MELDADEX.Central.POS.Extension.Transaction.Contracts.Models;
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 using MELDADEX.Central.POS.Extension.Transaction.Models;
 using MELDADEX.Central.POS.Extension.Transaction.Views;

@@ -10,7 +10,7 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using MELDADEX.Central.POS.Extension.Transaction.Models;
-using SelneRia.POS.Core.Controls.TouchKeyboard.Models;
+using SelneRia.POS.Core.Shared.Commands;
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 
 namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels

@@ -7,15 +7,11 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using System.ComponentModel;
 using SelneRia;
 using SelneRia.POS.Core.Shared;
-using SelneRia.POS.Core.Shared.Service.DependencyInjection;
 using System.Windows.Threading;
 using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core;
 using System.Windows.Controls;
 using Strings = SelneRia.POS.Resources.Strings;
-using SelneRia.POS.Core.Shared.Contracts.Transaction;
-using SelneRia.POS.Core.Transaction.BusinessDecisions.Models;
-using SelneRia.POS.Core.Shared.TypeAheadTextBox;
 
 namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels
 {

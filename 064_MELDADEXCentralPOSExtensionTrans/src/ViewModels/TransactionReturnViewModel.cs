@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.Enumerations;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Commands;
 using SelneRia.POS.Core.Shared.Contracts.Models;

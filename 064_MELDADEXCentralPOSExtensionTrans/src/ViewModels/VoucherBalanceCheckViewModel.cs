@@ -290,7 +290,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels
                     if (string.IsNullOrWhiteSpace(res))
                         return;
 
-                    foreach (var x in JsonConvert.DeserializeObject<List<SelneRia.POS.Core.GlobalModels.Voucher>>(DataStringHelper.Decompress(res)).DistinctBy(x => x.SyncGuid).ToList())
+                    foreach (var x in JsonConvert.DeserializeObject<List<Models.VoucherModel>>(DataStringHelper.Decompress(res)).DistinctBy(x => x.SyncGuid).ToList())
                     {
                         // Marked Unchanged because these are loaded from central, not created
                         // here.

@@ -10,7 +10,6 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
-using SelneRia.POS.Core.Shared.Events;
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 using MELDADEX.Communication.Core.Helpers;
 
@@ -142,7 +141,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels
                 // The server answers with a compressed string that must be decompressed before
                 // JSON parsing. Entries sharing a SyncGuid are listed only once.
                 var voucherEntries =
-                    JsonConvert.DeserializeObject<List<VoucherEntry>>(DataStringHelper.Decompress(ret)).DistinctBy(x => x.SyncGuid).ToList();
+                    JsonConvert.DeserializeObject<List<Models.VoucherEntry>>(DataStringHelper.Decompress(ret)).DistinctBy(x => x.SyncGuid).ToList();
 
                 // Created before filtering, so a response with no matching entries leaves an empty
                 // list and no selected entry.

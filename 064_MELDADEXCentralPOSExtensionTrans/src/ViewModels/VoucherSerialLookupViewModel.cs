@@ -303,7 +303,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels
 
             // The response is compressed JSON. Duplicate SyncGuids are dropped, and an empty list
             // gives null, which callers treat as "no voucher on Central".
-            return JsonConvert.DeserializeObject<List<Voucher>>(DataStringHelper.Decompress(responseText))
+            return JsonConvert.DeserializeObject<List<Models.VoucherModel>>(DataStringHelper.Decompress(responseText))
                 .DistinctBy(x => x.SyncGuid).ToList().FirstOrDefault();
         }
 

@@ -1,5 +1,4 @@
 using SelneRia.POS.Core.BaseDialogs;
-using SelneRia.POS.Core.Contracts.ViewModels;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Commands;
@@ -10,10 +9,8 @@ using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Core.Shared.Service;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Resources;
-using SelneRia.POS.Resources.Resources.Localization.DynamicStringRes;
 using MELDADEX.Central.Data;
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
-using MELDADEX.Central.POS.Extension.Transaction.ViewModels.BaseViewModels;
 using MELDADEX.Central.POS.Extension.Transaction.Views;
 using Newtonsoft.Json;
 using System;
@@ -686,7 +683,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels
 
                 // The server reply is compressed JSON. Vouchers are deduplicated by SyncGuid and,
                 // when an item is current, kept to that item.
-                var gVouchers = JsonConvert.DeserializeObject<List<SelneRia.POS.Core.GlobalModels.Voucher>>(MELDADEX.Communication.Core.Helpers.DataStringHelper.Decompress(result));
+                var gVouchers = JsonConvert.DeserializeObject<List<Models.VoucherModel>>(MELDADEX.Communication.Core.Helpers.DataStringHelper.Decompress(result));
 
                 gVouchers = gVouchers.DistinctBy(x => x.SyncGuid).ToList();
 
@@ -748,7 +745,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.ViewModels
                     return null;
                 }
 
-                var gVouchers = JsonConvert.DeserializeObject<List<SelneRia.POS.Core.GlobalModels.Voucher>>(MELDADEX.Communication.Core.Helpers.DataStringHelper.Decompress(result));
+                var gVouchers = JsonConvert.DeserializeObject<List<Models.VoucherModel>>(MELDADEX.Communication.Core.Helpers.DataStringHelper.Decompress(result));
 
                 gVouchers = gVouchers.DistinctBy(x => x.SyncGuid).ToList();
 

@@ -3,7 +3,6 @@ using SelneRia.POS.Core.Shared.Contracts.Models;
 using MELDADEX.Central.POS.Extension.Transaction.ViewModels;
 using System.Windows;
 using System.Windows.Input;
-using MELDADEX.Central.POS.Extension.Transaction.Infrastructure;
 
 namespace MELDADEX.Central.POS.Extension.Transaction.Views
 {

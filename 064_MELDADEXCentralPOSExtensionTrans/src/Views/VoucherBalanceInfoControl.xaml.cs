@@ -4,7 +4,6 @@ using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Views;
 using SelneRia.POS.Core.Shared.MetaData;
 using Telerik.Windows.Controls;
-using ExtAPIResources = SelneRia.POS.Core.Shared.Resources.Resource;
 using MELDADEX.Central.POS.Extension.Transaction.ViewModels;
 
 namespace MELDADEX.Central.POS.Extension.Transaction.Views

@@ -26,6 +26,15 @@ namespace MELDADEX.Communication.Core.Models.Enums
         Select = 32,
         Added = Insert,
         Modified = Update,
-        Add = Insert
+        Add = Insert,
+        /// <summary>
+        /// A row made or joined at the receiving side (a store's new AR customer or cashier): written as
+        /// InsertOrUpdate.
+        /// </summary>
+        Merge = 64,
+        /// <summary>
+        /// A row that the receiving side writes only where it has none yet (the prerequisites of a job).
+        /// </summary>
+        InsertIfMissing = 128
     }
 }

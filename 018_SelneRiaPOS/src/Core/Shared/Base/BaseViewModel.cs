@@ -20,6 +20,24 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
 
         #endregion
 
+        #region Constructors
+
+        protected BaseViewModel()
+        {
+        }
+
+        /// <summary>
+        /// A view model that goes by the given name.
+        /// </summary>
+        protected BaseViewModel(string viewModelName)
+        {
+            ViewModelName = viewModelName;
+        }
+
+        public string ViewModelName { get; }
+
+        #endregion
+
         #region Protected Methods
 
         /// <summary>

@@ -41,6 +41,11 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
         {
         }
 
+        public RHDialogViewModelBase(string viewModelName)
+            : base(viewModelName)
+        {
+        }
+
         #endregion
 
         #region Public Properties

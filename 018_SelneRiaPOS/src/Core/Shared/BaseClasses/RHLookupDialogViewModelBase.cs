@@ -46,6 +46,11 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
         {
         }
 
+        protected RHLookupDialogViewModelBase(string viewModelName)
+            : base(viewModelName)
+        {
+        }
+
         #endregion
 
         #region Public Properties

@@ -67,5 +67,12 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         WeightedItem = Weighed,
         Serializable = Serialized,
         PostedSerial = 48,
+        // The central POS extension (064): the regular item, gift card and global vouchers, voucher templates, item classes
+        GiftCardVoucher,
+        GlobalVoucher,
+        VoucherTemplate,
+        VoucherTemplateRedeemed,
+        ItemClass,
+        Regular = Standard,
     }
 }

@@ -18,5 +18,7 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Modified = Updated,
         ModifiedModel = Updated,
         NewModel = New,
+        // The central POS extension (064): a voucher entry read from the central server
+        Unknown,
     }
 }

@@ -49,5 +49,12 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         Recall_TotalSuspendedTransaction,
         Recall_Transaction,
         Recall_TransactionHistory,
+        TRANSACTION = ReturnType,
+        FinalizeInvoice = Recall_TransactionHistory + 1,
+        // The central POS extension (064): recalls of a transaction or voucher of another store
+        RecallExistingTransaction,
+        Voucher,
+        RecallReturn,
+        RecallReturnGC,
     }
 }

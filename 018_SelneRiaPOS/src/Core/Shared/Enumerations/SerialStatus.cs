@@ -20,5 +20,8 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         SoldOut = Sold,
         Unavailable = UnAvailable,
         NotOrdered = 10,
+        // The central POS extension (064): a voucher serial not sold yet, or destroyed
+        Destroyed,
+        NotSold = Available,
     }
 }

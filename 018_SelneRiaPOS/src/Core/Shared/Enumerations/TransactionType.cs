@@ -177,5 +177,18 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         VoucherTransfer,
         XChange,
         ZChange,
+        RetailSale = Sales,
+        ReceivePayment = AccountPayment,
+        ReturnSale = Return,
+        WorkOrderSale = ZChange + 1,
+        FinalizeInvoice,
+        EstimateOrder,
+        // The central POS extension (064): gift card sales and returns, guest payments, drops and payouts, order recalls
+        GiftCard,
+        ReturnGiftCard,
+        ReceiveGuestPayment,
+        PayoutNoSale,
+        DropPayout,
+        OrderRecall,
     }
 }

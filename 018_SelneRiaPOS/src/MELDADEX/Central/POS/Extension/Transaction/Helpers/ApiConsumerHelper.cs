@@ -44,6 +44,15 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Helpers
 		public static string CashierNumber { get; set; }
 
 		/// <summary>
+		/// Gets or sets the rest server URL (the one ApplicationContext keeps).
+		/// </summary>
+		public static string RestServerUrl
+		{
+			get { return ApplicationContext.RestServerUrl; }
+			set { ApplicationContext.RestServerUrl = value; }
+		}
+
+		/// <summary>
 		/// Posts the API and return result.
 		/// </summary>
 		/// <param name="api">The API.</param>
@@ -82,7 +91,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Helpers
 			{
 				// Only HttpRequestException is caught. A timeout surfaces as TaskCanceledException
 				// and reaches the caller.
-				LoggingModule.Log(e);
+				Logger.WriteErrorWithoutPopError(e);
 				return String.Empty;
 			}
 		}
@@ -119,7 +128,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Helpers
 				}
 				catch (HttpRequestException e)
 				{
-					LoggingModule.Log(e);
+					Logger.WriteErrorWithoutPopError(e);
 				}
 			}
 		}
@@ -160,7 +169,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Helpers
 			}
 			catch (HttpRequestException e)
 			{
-				LoggingModule.Log(e);
+				Logger.WriteErrorWithoutPopError(e);
 				return "";
 			}
 		}
