@@ -999,3 +999,342 @@ CREATE TABLE [dbo].[RR_AppTerminal] (
 -- the loyalty tables themselves (RHL_*) are made by the loyalty library's own script
 -- (001_SelneRiaLoyaltyCommon/src/CreateTable.sql), as the central loyalty manager makes them.
 ALTER TABLE Customer ADD AccountNumber nvarchar(20) NULL;
+
+-- The central POS extension (064): the tables and columns that the jobs of a store's tills write at central
+-- (its rule files, 064_MELDADEXCentralPOSExtensionTrans/RuleFiles/V2), keyed as the rule files key them.
+CREATE TABLE [AR_Transaction] (
+    [CustomerID] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [DocumentType] int NOT NULL DEFAULT 0,
+    [DocumentID] int NOT NULL DEFAULT 0,
+    [Amount] money NOT NULL DEFAULT 0,
+    [Balance] money NOT NULL DEFAULT 0,
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [CashierID] int NOT NULL DEFAULT 0,
+    [ReceivableID] int NOT NULL DEFAULT 0,
+    [PostingDate] datetime NULL,
+    [PostedDate] datetime NULL,
+    [Reference] nvarchar(255) NULL,
+    [Status] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [TenderID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [NonTenderTransaction] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [TransactionType] int NOT NULL DEFAULT 0,
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [Time] datetime NULL,
+    [CashierID] int NOT NULL DEFAULT 0,
+    [Comment] nvarchar(255) NULL,
+    [ReasonCodeID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [Batch] (
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Status] int NOT NULL DEFAULT 0,
+    [RegisterID] int NOT NULL DEFAULT 0,
+    [OpeningTime] datetime NULL,
+    [ClosingTime] datetime NULL,
+    [OpeningTotal] money NOT NULL DEFAULT 0,
+    [ClosingTotal] money NOT NULL DEFAULT 0,
+    [Sales] money NOT NULL DEFAULT 0,
+    [Returns] money NOT NULL DEFAULT 0,
+    [Tax] money NOT NULL DEFAULT 0,
+    [SalesPlusTax] money NOT NULL DEFAULT 0,
+    [Commission] money NOT NULL DEFAULT 0,
+    [PaidOut] money NOT NULL DEFAULT 0,
+    [Dropped] money NOT NULL DEFAULT 0,
+    [PaidOnAccount] money NOT NULL DEFAULT 0,
+    [PaidToAccount] money NOT NULL DEFAULT 0,
+    [CustomerCount] int NOT NULL DEFAULT 0,
+    [NoSalesCount] int NOT NULL DEFAULT 0,
+    [AbortedTransCount] int NOT NULL DEFAULT 0,
+    [TotalTendered] money NOT NULL DEFAULT 0,
+    [TotalChange] money NOT NULL DEFAULT 0,
+    [Discounts] money NOT NULL DEFAULT 0,
+    [CostOfGoods] money NOT NULL DEFAULT 0,
+    [LayawayPaid] money NOT NULL DEFAULT 0,
+    [LayawayClosed] money NOT NULL DEFAULT 0,
+    [Shipping] money NOT NULL DEFAULT 0,
+    [TenderRoundingError] money NOT NULL DEFAULT 0,
+    [DebitSurcharge] money NOT NULL DEFAULT 0,
+    [CashBackSurcharge] money NOT NULL DEFAULT 0,
+    [CustomerDepositMade] money NOT NULL DEFAULT 0,
+    [CustomerDepositRedeemed] money NOT NULL DEFAULT 0,
+    [LastUpdated] datetime NULL
+);
+
+CREATE TABLE [Cashier] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Number] nvarchar(255) NULL,
+    [Name] nvarchar(255) NULL,
+    [FloorLimit] money NOT NULL DEFAULT 0,
+    [ReturnLimit] money NOT NULL DEFAULT 0,
+    [SecurityLevel] smallint NOT NULL DEFAULT 0,
+    [Privileges] int NOT NULL DEFAULT 0,
+    [EmailAddress] nvarchar(255) NULL,
+    [Telephone] nvarchar(255) NULL,
+    [Inactive] bit NOT NULL DEFAULT 0,
+    [Password] nvarchar(255) NULL,
+    [PasswordChangedDate] datetime NULL,
+    [LastUpdated] datetime NULL
+);
+
+ALTER TABLE [Transaction] ADD
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [Comment] nvarchar(255) NULL,
+    [ReferenceNumber] nvarchar(255) NULL,
+    [Status] int NOT NULL DEFAULT 0,
+    [ShipToID] int NOT NULL DEFAULT 0,
+    [RecallID] int NOT NULL DEFAULT 0,
+    [RecallType] int NOT NULL DEFAULT 0,
+    [SalesRepID] int NOT NULL DEFAULT 0;
+
+ALTER TABLE [TransactionEntry] ADD
+    [ReturnReasonCodeID] int NOT NULL DEFAULT 0,
+    [DetailID] int NOT NULL DEFAULT 0,
+    [PriceSource] int NOT NULL DEFAULT 0,
+    [QuantityDiscountID] int NOT NULL DEFAULT 0;
+
+ALTER TABLE [Serial] ADD
+    [SerialNumber2] nvarchar(255) NULL,
+    [SerialNumber3] nvarchar(255) NULL;
+
+CREATE TABLE [TenderEntry] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [TransactionNumber] int NOT NULL DEFAULT 0,
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [TenderID] int NOT NULL DEFAULT 0,
+    [PaymentID] int NOT NULL DEFAULT 0,
+    [OrderHistoryID] int NOT NULL DEFAULT 0,
+    [DropPayoutID] int NOT NULL DEFAULT 0,
+    [Description] nvarchar(255) NULL,
+    [Amount] money NOT NULL DEFAULT 0,
+    [AmountForeign] money NOT NULL DEFAULT 0,
+    [RoundingError] money NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [TenderTotals] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [TenderID] int NOT NULL DEFAULT 0,
+    [Open] money NOT NULL DEFAULT 0,
+    [Shift] money NOT NULL DEFAULT 0,
+    [Close] money NOT NULL DEFAULT 0,
+    [Count] int NOT NULL DEFAULT 0,
+    [OpenForeign] money NOT NULL DEFAULT 0,
+    [CloseForeign] money NOT NULL DEFAULT 0,
+    [ShiftForeign] money NOT NULL DEFAULT 0,
+    [ShiftRoundingError] money NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [TaxTotals] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Date] datetime NULL,
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [TaxID] int NOT NULL DEFAULT 0,
+    [Total] money NOT NULL DEFAULT 0,
+    [SalesTax] money NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [InventoryTransferLog] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [DetailID] int NOT NULL DEFAULT 0,
+    [Quantity] float NOT NULL DEFAULT 0,
+    [DateTransferred] datetime NULL,
+    [ReferenceID] int NOT NULL DEFAULT 0,
+    [ReasonCodeID] int NOT NULL DEFAULT 0,
+    [CashierID] int NOT NULL DEFAULT 0,
+    [Type] int NOT NULL DEFAULT 0,
+    [Cost] money NOT NULL DEFAULT 0,
+    [BatchNumber] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [InventoryOffline] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [DetailID] int NOT NULL DEFAULT 0,
+    [ReasonCodeID] int NOT NULL DEFAULT 0,
+    [Quantity] float NOT NULL DEFAULT 0,
+    [Comment] nvarchar(255) NULL,
+    [Date] datetime NULL
+);
+
+ALTER TABLE [Customer] ADD
+    [Title] nvarchar(255) NULL,
+    [FirstName] nvarchar(255) NULL,
+    [LastName] nvarchar(255) NULL,
+    [Company] nvarchar(255) NULL,
+    [Address] nvarchar(255) NULL,
+    [Address2] nvarchar(255) NULL,
+    [City] nvarchar(255) NULL,
+    [State] nvarchar(255) NULL,
+    [Zip] nvarchar(255) NULL,
+    [Country] nvarchar(255) NULL,
+    [PhoneNumber] nvarchar(255) NULL,
+    [FaxNumber] nvarchar(255) NULL,
+    [EmailAddress] nvarchar(255) NULL,
+    [AccountTypeID] int NOT NULL DEFAULT 0,
+    [TaxNumber] nvarchar(255) NULL,
+    [TaxExempt] bit NOT NULL DEFAULT 0,
+    [CreditLimit] money NOT NULL DEFAULT 0,
+    [Employee] bit NOT NULL DEFAULT 0,
+    [GlobalCustomer] bit NOT NULL DEFAULT 0,
+    [Notes] nvarchar(255) NULL,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [LastUpdated] datetime NULL;
+
+CREATE TABLE [CustomerAlias] (
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [AccountNumber] nvarchar(255) NULL,
+    [AccountAlias] nvarchar(255) NULL
+);
+
+CREATE TABLE [ShipTo] (
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [CustomerID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Name] nvarchar(255) NULL,
+    [Company] nvarchar(255) NULL,
+    [Address] nvarchar(255) NULL,
+    [Address2] nvarchar(255) NULL,
+    [City] nvarchar(255) NULL,
+    [State] nvarchar(255) NULL,
+    [Zip] nvarchar(255) NULL,
+    [Country] nvarchar(255) NULL,
+    [PhoneNumber] nvarchar(255) NULL,
+    [FaxNumber] nvarchar(255) NULL,
+    [EmailAddress] nvarchar(255) NULL,
+    [LastUpdated] datetime NULL
+);
+
+CREATE TABLE [DailySales] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Date] datetime NULL,
+    [Type] int NOT NULL DEFAULT 0,
+    [Total] money NOT NULL DEFAULT 0,
+    [TypeID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [DropPayout] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [Time] datetime NULL,
+    [CashierID] int NOT NULL DEFAULT 0,
+    [Amount] money NOT NULL DEFAULT 0,
+    [Comment] nvarchar(255) NULL,
+    [Recipient] nvarchar(255) NULL,
+    [ReasonCodeID] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [Order] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Closed] bit NOT NULL DEFAULT 0,
+    [Time] datetime NULL,
+    [Type] int NOT NULL DEFAULT 0,
+    [Comment] nvarchar(255) NULL,
+    [CustomerID] int NOT NULL DEFAULT 0,
+    [ShipToID] int NOT NULL DEFAULT 0,
+    [Deposit] money NOT NULL DEFAULT 0,
+    [Tax] money NOT NULL DEFAULT 0,
+    [Total] money NOT NULL DEFAULT 0,
+    [ExpirationOrDueDate] datetime NULL,
+    [Taxable] bit NOT NULL DEFAULT 0,
+    [SalesRepID] int NOT NULL DEFAULT 0,
+    [ReferenceNumber] nvarchar(255) NULL,
+    [LastUpdated] datetime NULL
+);
+
+CREATE TABLE [OrderHistory] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [Date] datetime NULL,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [CashierID] int NOT NULL DEFAULT 0,
+    [DeltaDeposit] money NOT NULL DEFAULT 0,
+    [TransactionNumber] int NOT NULL DEFAULT 0,
+    [Comment] nvarchar(255) NULL
+);
+
+CREATE TABLE [OrderEntry] (
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [Cost] money NOT NULL DEFAULT 0,
+    [FullPrice] money NOT NULL DEFAULT 0,
+    [Price] money NOT NULL DEFAULT 0,
+    [QuantityOnOrder] float NOT NULL DEFAULT 0,
+    [QuantityRTD] float NOT NULL DEFAULT 0,
+    [SalesRepID] int NOT NULL DEFAULT 0,
+    [Taxable] bit NOT NULL DEFAULT 0,
+    [DetailID] int NOT NULL DEFAULT 0,
+    [Description] nvarchar(255) NULL,
+    [Comment] nvarchar(255) NULL,
+    [LastUpdated] datetime NULL
+);
+
+CREATE TABLE [Payment] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [CashierID] int NOT NULL DEFAULT 0,
+    [CustomerID] int NOT NULL DEFAULT 0,
+    [Time] datetime NULL,
+    [Amount] money NOT NULL DEFAULT 0,
+    [Comment] nvarchar(255) NULL
+);
+
+ALTER TABLE [Register] ADD
+    [CurrentBatchNumber] int NOT NULL DEFAULT 0,
+    [ZZBatchNumber] int NOT NULL DEFAULT 0;
+
+CREATE TABLE [TimeCard] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [RegisterID] int NOT NULL DEFAULT 0,
+    [CashierID] int NOT NULL DEFAULT 0,
+    [TimeIn] datetime NULL,
+    [TimeOut] datetime NULL
+);
+
+CREATE TABLE [TimeClock] (
+    [ID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [CashierID] int NOT NULL DEFAULT 0,
+    [TimeIn] datetime NULL,
+    [TimeOut] datetime NULL,
+    [BatchNumber] int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [Coupon] (
+    [CouponNumber] nvarchar(255) NULL,
+    [AccountNumber] nvarchar(255) NULL,
+    [TransactionNumber] int NOT NULL DEFAULT 0,
+    [CouponValue] money NOT NULL DEFAULT 0,
+    [DiscountType] int NOT NULL DEFAULT 0,
+    [IssuedOn] datetime NULL,
+    [IssuedAtStoreID] int NOT NULL DEFAULT 0,
+    [ValidFrom] datetime NULL,
+    [ValidThrough] datetime NULL,
+    [MultiUse] bit NOT NULL DEFAULT 0,
+    [IsRedeemed] bit NOT NULL DEFAULT 0,
+    [RedeemedOn] datetime NULL,
+    [RedeemedAtStoreID] int NOT NULL DEFAULT 0,
+    [RedeemedTransactionNumber] int NOT NULL DEFAULT 0
+);

@@ -36,10 +36,13 @@ namespace MELDADEX.Communication.Flash.Components
             builder.WebHost.ConfigureKestrel(o => o.AllowSynchronousIO = true);
             app = builder.Build();
             app.MapPost("api/hub/handshake", context => Handshake(hub, context));
+            // The health check the POS extensions make before each call (ApiConsumerHelper).
+            app.MapGet("api/ping", () => "pong");
             app.MapPost("api/hub/feedbackbogroupstatus", context => FeedbackBoGroupStatus(customService, context));
             app.MapGet("api/hub/status", context => context.Response.WriteAsync(JsonConvert.SerializeObject(FlashContext.OverseaHubStatuses.Select(o => new MELDADEXFlashOverseaHubStatus { Destination = o.Key.StoreID, Version = o.Value.Version, LastHandshake = o.Value.LastHandshake, CurrentState = MELDADEXFlashNodeStatusEnum.Connected }))));
             app.MapGet("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, false));
             app.MapPost("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, true));
+            OnMapRoutes(app);
             await app.StartAsync();
             Logger.Info($"Listening on {string.Join(", ", urls)}");
         }
@@ -52,6 +55,13 @@ namespace MELDADEX.Communication.Flash.Components
         public Task Stop()
         {
             return app.StopAsync();
+        }
+
+        /// <summary>
+        /// The routes of the program that runs the hub, beside the hub's own.
+        /// </summary>
+        protected virtual void OnMapRoutes(WebApplication app)
+        {
         }
 
         protected virtual IRMHHandshakeDataTransferObject OnDeserializeHandshakeDTO(string content)

@@ -76,7 +76,10 @@ namespace MELDADEX.Communication.Flash.Components.BaseClasses
         {
             using (var reader = new StreamReader(context.Request.Body))
             {
-                return await reader.ReadToEndAsync();
+                // The POS posts its payload in quotes (ApiConsumerHelper.PostApiAndReturnResult); the
+                // content is what stands between them.
+                var body = await reader.ReadToEndAsync();
+                return body.Length > 1 && body[0] == '"' && body[body.Length - 1] == '"' ? body.Substring(1, body.Length - 2) : body;
             }
         }
     }
