@@ -16,14 +16,16 @@ namespace MELDADEX.Central.Models
         public string ShipVia { get; set; }
         public string FOBPoint { get; set; }
         public string Terms { get; set; }
-        public double TaxRate { get; set; }
+        public float TaxRate { get; set; }
         public string Freight { get; set; }
-        public DateTime? RequiredDate { get; set; }
+        public DateTime RequiredDate { get; set; }
         public string ConfirmingTo { get; set; }
         public string Remarks { get; set; }
         public int SupplierID { get; set; }
         public int CurrencyID { get; set; }
         public double ExchangeRate { get; set; }
         public int MasterPOID { get; set; }
+        public decimal Charges { get; set; }
+        public string MasterPO { get; set; }
     }
 }

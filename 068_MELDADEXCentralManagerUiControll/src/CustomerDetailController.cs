@@ -15,8 +15,8 @@ using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Configuration;
 using MELDADEX.Central.Models.Customer;
 using MELDADEX.Central.Models.Enums;
-using MELDADEX.RMS.AR.Forms;
 using MELDADEX.RMSPOP.Common;
+using MELDADEX.RMS.AR.Forms;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {
@@ -453,8 +453,6 @@ namespace MELDADEX.Central.Manager.UiControllers
             _view.TitleMenu = MeldadexCentralExtensions.GetTitles(captions, true, true, false);
             _view.CountryMenu = MeldadexCentralExtensions.GetCountries(captions, true);
             _view.StateMenu = MeldadexCentralExtensions.GetStates(captions, true);
-            // Offers to create a receivables account only when none was found.
-            _view.CreateNewARAccount = !ARAccountExists;
         }
 
         public CustomerModel CurrentCustomer => _customer;

@@ -7,8 +7,6 @@ using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Interfaces.Data.Configuration;
 using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
-using MELDADEX.Central.Manager.Interfaces.IoC;
-using MELDADEX.Central.Manager.Interfaces.ViewModels;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
@@ -226,6 +224,16 @@ namespace MELDADEX.Central.Manager.UiControllers
         public async Task RefreshDataAsync()
         {
             await InitializeAsync(_view, this);
+        }
+
+        public DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            return GridController.GenerateDataContextForRowWithId(rowId, _IsCopy);
+        }
+
+        public void SelectRecordWithID(object currentRecordId)
+        {
+            GridController.SelectRecordWithID(currentRecordId);
         }
 
         #region InitializeByDataRowAsync

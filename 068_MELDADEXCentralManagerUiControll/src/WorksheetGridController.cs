@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Linq;
 using System.Globalization;
 using MELDADEX.Central.Manager.Interfaces.Data;
+using MELDADEX.Central.Manager.Interfaces.Extensions;
 
 namespace MELDADEX.Central.Manager.UiControllers
 {
@@ -22,6 +23,12 @@ namespace MELDADEX.Central.Manager.UiControllers
         private readonly IDataProvider _data;
 
         public string styleFilter;
+
+        /// <summary>
+        /// The worksheet list is opened with a basic filter (the style), so its view model is read
+        /// as one.
+        /// </summary>
+        private new IGridFormWithBasicFilterViewModel _viewModel => (IGridFormWithBasicFilterViewModel)base._viewModel;
         public WorksheetGridController(IDataProvider data, IWorksheetQueries worksheetQueries,
             IWorksheetCommands worksheetCommands)
         {
@@ -95,6 +102,26 @@ namespace MELDADEX.Central.Manager.UiControllers
                                                 Title = wksh.Title,
                                                 EffectiveDate = wksh.EffectiveDate
                                             }).ToDataSet();
+        }
+
+        /// <summary>
+        /// A rowId of 0 gives index -1; otherwise the index is the row's position in the table.
+        /// </summary>
+        public override DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
+        {
+            var rows = GetCurrentDataView().Table.Rows.Cast<DataRow>().ToArray();
+            var index = rowId == 0
+                ? -1
+                : rows.GetIndexOf(r => (int)r["ID"] == rowId);
+
+            return new DetailContext
+            {
+                GridRows = rows,
+                CurrentRowIndex = index,
+                GridController = this,
+                ID = rowId,
+                IsCopy = _IsCopy
+            };
         }
 
         private bool DoesBasicFilterContainThreeMonthEffectiveDate()

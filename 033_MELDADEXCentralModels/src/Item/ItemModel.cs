@@ -19,7 +19,7 @@ namespace MELDADEX.Central.Models.Item
 
 		#region IEntityStoreGroupAssosicatedStores
 		[IgnoreField]
-		Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
+		public Func<IEnumerable<int>> Stores { get; set; }
 		bool IEntityStoreGroupAssociatedStores.IsPrimaryEntity
 		{
 			get { return true; }
@@ -314,5 +314,8 @@ namespace MELDADEX.Central.Models.Item
 				BuydownQuantity = BuydownQuantity
 			};
 		}
-	}
+        public int LanguageID { get; set; }
+        public string MultiLanguageDescription { get; set; }
+        public int StyleID { get; set; }
+    }
 }
