@@ -210,7 +210,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Modules
 				JObject storeGroupObj = new JObject(storeObj, tableObj, syncGuidObj);
 				string compressedString = DataStringHelper.Compress(JsonConvert.SerializeObject(storeGroupObj));
 
-				await ApiConsumerHelper.PostApi(Uri.EscapeUriString(ApplicationContext.RestServerUrl + "/api/Guids/UpdateStoreGroup/"), compressedString);
+				await ApiConsumerHelper.PostApi("Guids/UpdateStoreGroup/", compressedString);
 			}
 			catch (HttpRequestException ex)
 			{
