@@ -12,11 +12,14 @@ namespace CentralCommunication.Tests
     /// The classic central server's part, done here as that host does it: the demo extension (043)
     /// found through MEF in its assembly, given the database, and handed a posted item.
     /// </summary>
+    [Collection("store database")]
     public class ClassicCentralTests
     {
         [Fact]
         public void An_item_posted_to_the_demo_extension_becomes_an_item_job_for_every_store()
         {
+            // The holder of a fresh classic host, not yet started (the store's sync client started it in this process).
+            MELDADEX.Central.Communication.ObjectFactory.DataFactory.Initialize(null, 0);
             var container = new CompositionContainer(new AssemblyCatalog(typeof(CentralWebApiExtension).Assembly));
             var extension = container.GetExportedValues<IRMHCServerExtension>().Single(o => o.Name == "demoextension");
             ((IRMHCServerExtensionSupportDatabase)extension).ConnectionString = StoreDatabase.ConnectionString;

@@ -11,6 +11,7 @@ namespace CentralCommunication.Tests
     /// The store's sync client (035) on the store database of these tests, in central mode, whose
     /// Configuration names store 11: an order it syncs is queued for central in the holder.
     /// </summary>
+    [Collection("store database")]
     public class SyncClientTests
     {
         [Fact]
