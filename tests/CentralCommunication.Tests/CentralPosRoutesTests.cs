@@ -1,8 +1,10 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using MELDADEX.Communication.Core.Helpers;
+using MELDADEX.Communication.Core.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -24,7 +26,7 @@ namespace CentralCommunication.Tests
         }
 
         [Fact]
-        public async Task FindByCriteria_returns_the_packed_customers_whose_columns_hold_the_text()
+        public async Task A_customer_found_by_criteria_comes_whole_as_the_job_the_till_writes()
         {
             var customer = Guid.NewGuid();
             service.Execute($"INSERT INTO Customer (SyncGuid, AccountNumber, FirstName, LastName) VALUES ('{customer}', 'FC1', 'Ada', 'Zyxwbrook'), (NEWID(), 'FC2', 'Bob', 'Other')");
@@ -34,6 +36,12 @@ namespace CentralCommunication.Tests
             var row = (JObject)Assert.Single(JArray.Parse(DataStringHelper.Decompress(reply)));
             Assert.Equal(customer, (Guid)row["SyncGuid"]);
             Assert.Equal("FC1", (string)row["AccountNumber"]);
+
+            var whole = JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress(await service.Client.GetStringAsync($"api/LookupCustomer/GetFullCustomerBySyncGuid/{customer}")));
+            var job = Assert.Single(whole.Jobs);
+            Assert.Equal("Customer", job.Table);
+            Assert.Equal(customer.ToString(), job.Fields.Single(f => f.IsSyncKey).Value, ignoreCase: true);
+            Assert.Equal("Zyxwbrook", job.Fields.Single(f => f.Name == "LastName").Value);
         }
 
         [Fact]

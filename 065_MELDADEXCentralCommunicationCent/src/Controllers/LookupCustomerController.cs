@@ -4,7 +4,12 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.Communication.Core.Generators;
 using MELDADEX.Communication.Core.Helpers;
+using MELDADEX.Communication.Core.Models;
+using MELDADEX.Communication.Core.Models.Enums;
+using MELDADEX.Communication.Core.Models.Field;
+using MELDADEX.Communication.Core.Models.Jobs;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
@@ -16,7 +21,8 @@ namespace MELDADEX.Central.Communication.Central.Controllers
     /// api/LookupCustomer/...: customers found by a text in their columns (all of them, or the ones
     /// named, or only those with an AR account), packed as DataStringHelper packs them; the AR account
     /// of a customer; the last account number a store's numbering gave; whether an account number is
-    /// taken. A POST body is the JSON string the till sends.
+    /// taken; a customer whole, as the job the till writes into its database. A POST body is the JSON
+    /// string the till sends.
     /// </summary>
     public class LookupCustomerController
     {
@@ -45,6 +51,7 @@ namespace MELDADEX.Central.Communication.Central.Controllers
                 var columns = Columns.Where(c => model.CustomerAttribute.Contains(c, StringComparer.OrdinalIgnoreCase)).ToArray();
                 return Find(model.SearchCriteria, columns.Length == 0 ? Columns : columns, model.CustomerAttribute.Contains("ARAccountOnly"));
             });
+            app.MapGet("api/LookupCustomer/GetFullCustomerBySyncGuid/{syncGuid}", (Guid syncGuid) => FullCustomer(syncGuid));
             app.MapGet("api/LookupCustomer/ResolveCustomerAccRecord/{syncGuid}", (Guid syncGuid) =>
             {
                 var accountId = Scalar("SELECT TOP 1 l.[AccountID] FROM [AR_AccountLink] l JOIN [Customer] c ON l.[LinkID] = c.[AutoID] WHERE l.[LinkType] = 0 AND c.[SyncGuid] = @Value", syncGuid);
@@ -84,6 +91,39 @@ namespace MELDADEX.Central.Communication.Central.Controllers
             {
                 return LookupFailed;
             }
+        }
+
+        /// <summary>
+        /// The customer as a job of the Customer table (each column but central's own key, the
+        /// SyncGuid its sync key), packed; the look-up failure when central has no such customer or
+        /// cannot answer.
+        /// </summary>
+        private string FullCustomer(Guid syncGuid)
+        {
+            var job = new Job { Table = "Customer", SyncGuid = syncGuid, Operation = JobOperation.InsertOrUpdate };
+            try
+            {
+                using (var connection = new SqlConnection(connectionString))
+                using (var command = new SqlCommand("SELECT * FROM [Customer] WHERE [SyncGuid] = @Value", connection))
+                {
+                    command.Parameters.AddWithValue("@Value", syncGuid);
+                    connection.Open();
+                    using (var reader = command.ExecuteReader())
+                    {
+                        if (!reader.Read())
+                            return LookupFailed;
+                        foreach (var i in Enumerable.Range(0, reader.FieldCount).Where(i => reader.GetName(i) != "AutoID"))
+                            job.Fields.Add(new Field { Name = reader.GetName(i), Type = Field.ParseType(reader.GetDataTypeName(i)), Value = reader.IsDBNull(i) ? null : SqlBOGenerator.ToText(reader.GetValue(i)), IsSyncKey = reader.GetName(i) == JobTemplate.SyncKeyField });
+                    }
+                }
+            }
+            catch (SqlException)
+            {
+                return LookupFailed;
+            }
+            var businessObject = new BusinessObject { SyncGuid = syncGuid, Name = "Customer", JobOperation = JobOperation.InsertOrUpdate };
+            businessObject.Jobs.Add(job);
+            return DataStringHelper.Compress(JsonConvert.SerializeObject(businessObject));
         }
 
         /// <summary>
