@@ -1040,6 +1040,7 @@ CREATE TABLE CustomerExt (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     CustomerId int NOT NULL DEFAULT 0,
     XmlData xml NOT NULL DEFAULT ''
+);
 
 -- The central POS extension (064): the tables and columns that the jobs of a store's tills write at central
 -- (its rule files, 064_MELDADEXCentralPOSExtensionTrans/RuleFiles/V2), keyed as the rule files key them.
