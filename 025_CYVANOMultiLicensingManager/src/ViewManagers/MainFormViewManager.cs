@@ -27,12 +27,8 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Newtonsoft.Json;
 using CYVANO.MultiLicensingManager.Common;
-using CYVANO.MultiLicensingManager.Config;
 using CYVANO.MultiLicensingManager.Forms;
 using CYVANO.MultiLicensingManager.Interfaces;
-using CYVANO.MultiLicensingManager.Interfaces.MLM_RMSHO;
-using CYVANO.MultiLicensingManager.Interfaces.Reports;
-using CYVANO.MultiLicensingManager.Models.Communication;
 using CYVANO.MultiLicensingManager.Properties;
 using CYVANO.MultiLicensingManager.UiControllers;
 using CYVANO.MultiLicensingManager.ViewModels;
@@ -45,12 +41,9 @@ using Global = MELDADEX.ProdLicense.Rules.Global;
 using CYVANO.MultiLicensingManager.Models.Item;
 using Infragistics.Shared;
 using ColumnStyle = System.Windows.Forms.ColumnStyle;
-using CYVANO.MultiLicensingManager.Models.Login;
 using Newtonsoft.Json.Linq;
 using System.Text;
 using System.Web.Script.Serialization;
-using CYVANO.MultiLicensingManager.ViewManagers.XMLReports.KL.Item;
-using MELDADEX.ProdLicense.Rules.Item;
 using System.Configuration.Install;
 
 namespace CYVANO.MultiLicensingManager.ViewManagers
@@ -1075,71 +1068,71 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 {
                     // The kinds listed in this chain open nothing from here. Only kinds not named
                     // below reach OpenGrid.
-                    if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Connection.ToString())
+                    if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Connection.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Users.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Users.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Setting.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Setting.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Settings.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Settings.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Terminals.ToString())
-                    {
-
-
-                    }
-
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Configuration.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Terminals.ToString())
                     {
 
+
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Tools.ToString())
-                    {
-                    }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Options.ToString())
+
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Configuration.ToString())
                     {
 
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Report.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Tools.ToString())
+                    {
+                    }
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Options.ToString())
                     {
 
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.StockTake.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Report.ToString())
+                    {
+
+                    }
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.StockTake.ToString())
                     {
                     }
 
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Discrepancy.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Discrepancy.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.InventoryValuation.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.InventoryValuation.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.HandHeldDiscr.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.HandHeldDiscr.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.HandHeldImport.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.HandHeldImport.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.StockTakeExt.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.StockTakeExt.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.StockTakeWithQuantity.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.StockTakeWithQuantity.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.DiscrepancyWithoutZeroQuantity.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.DiscrepancyWithoutZeroQuantity.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.MemorisedReports.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.MemorisedReports.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.Licensing.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.Licensing.ToString())
                     {
                     }
-                    else if (dataSourceKindString == CYVANO.MultiLicensingManager.ViewModels.DataSourceKind.HandHeld.ToString())
+                    else if (dataSourceKindString == MELDADEX.Central.Manager.ViewModels.DataSourceKind.HandHeld.ToString())
                     {
                     }
 
@@ -1767,7 +1760,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
             try
             {
                 MELDADEX.ProdLicense.Rules.LoginDetails objauth = new LoginDetails();
-                objauth = (MELDADEX.ProdLicense.Rules.LoginDetails)CYVANO.MultiLicensingManager.Common.ObjectEncoder.TryParse(System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "data.xml")), typeof(MELDADEX.ProdLicense.Rules.LoginDetails), null);
+                objauth = (MELDADEX.ProdLicense.Rules.LoginDetails)MELDADEX.APP.Common.ObjectEncoder.TryParse(System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "data.xml")), typeof(MELDADEX.ProdLicense.Rules.LoginDetails), null);
                 Global.CustomerNo = objauth.CustomerNo;
                 Global.CustomerName = objauth.CustomerName;
                 Global.OTP = objauth.OTP;
@@ -1775,7 +1768,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                 {
 
                     string strSession = _MultiLicenseQueries.SessionValidate(Global.CustomerNo);
-                    Commanresponse Resp = JsonConvert.DeserializeObject<MELDADEX.ProdLicense.Rules.Commanresponse>(strSession);
+                    Commanresponse Resp = JsonConvert.DeserializeObject<Commanresponse>(strSession);
                     strSession = MELDADEX.ProdLicense.Rules.AesCrypto.Decrypt(Resp.Data, DateTime.Parse(Resp.Date));
                     strSession = Regex.Replace(strSession, "\a", "");
                     if (strSession != null)
@@ -2080,7 +2073,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                             keyMan.SoftwareID = prod.Key;
                             keyMan.SoftwareKey = prod.Value.Item1;
 
-                            bool bValid = keyMan.ValidateSerialKey(s, out exp, out xdata, out ver, out failReason);
+                            bool bValid = keyMan.ValidateSerialKey(s, ref exp, ref xdata, ref ver, ref failReason);
 
                             RRAppKeyModel k = new RRAppKeyModel()
                             {
@@ -2420,7 +2413,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                     // first match or falls through to true.
                     if (dtInvoiceNumber == DateTime.Today.Date)
                     {
-                        CYVANO.MultiLicensingManager.Models.EPResult eResult = new CYVANO.MultiLicensingManager.Models.EPResult();
+                        MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.EPResult eResult = new MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.EPResult();
                         MELDADEX.ProdLicense.Rules.Global.WriteLog("Calling Get EP - " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
                         CYVANO.MultiLicensingManager.Models.AutoRenewLicense.Init(Global.ApplicationSession.Database.ConnectionString);
                         eResult = CYVANO.MultiLicensingManager.Models.AutoRenewLicense.GetEP();
@@ -2439,7 +2432,7 @@ namespace CYVANO.MultiLicensingManager.ViewManagers
                             else
                             {
                                 MELDADEX.ProdLicense.Rules.Global.WriteLog("Get enhancement planing - " + eResult.message + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "\n");
-                                CYVANO.MultiLicensingManager.Models.VerifyAvailablityResult vAvailView = new CYVANO.MultiLicensingManager.Models.VerifyAvailablityResult();
+                                MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.VerifyAvailablityResult vAvailView = new MELDADEX.MLMWinService.MELDADEX_MultiModuleLicense.VerifyAvailablityResult();
                                 vAvailView = CYVANO.MultiLicensingManager.Models.AutoRenewLicense.VerifyAvailablityAndAutoReLicense();
                                 if (vAvailView != null)
                                 {
