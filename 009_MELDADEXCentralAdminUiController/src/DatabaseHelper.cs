@@ -282,6 +282,21 @@ namespace MELDADEX.Central.Admin.UiControllers
             }
         }
 
+        /// <summary>
+        /// The scripts that make the tables a new store database needs beside its template's (the
+        /// .sql files embedded from this assembly's Scripts folder), in name order. The caller
+        /// runs them, and closes each stream.
+        /// </summary>
+        public static IEnumerable<Stream> GetCreateTableScripts()
+        {
+            var assembly = typeof(DatabaseHelper).Assembly;
+            return assembly.GetManifestResourceNames()
+                .Where(name => name.EndsWith(".sql", StringComparison.OrdinalIgnoreCase))
+                .OrderBy(name => name, StringComparer.Ordinal)
+                .Select(assembly.GetManifestResourceStream)
+                .ToList();
+        }
+
         private static string ExecuteScalar(string sql, string conString)
         {
             using (SqlConnection conn = new SqlConnection(conString))

@@ -7,7 +7,6 @@ using MELDADEX.Central.Admin.UiControllers.Models;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Services.Data;
 using MELDADEX.Central.Models;
-using MELDADEX.RMSPOP.DB.ExtMethods;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,7 +16,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using MELDADEX.Central.Communication.Helpers;
-using MELDADEX.Central.Models.StoreDb;
 using MELDADEX.APP.Common.Helper;
 
 namespace MELDADEX.Central.Admin.UiControllers
