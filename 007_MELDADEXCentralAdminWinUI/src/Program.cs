@@ -6,7 +6,6 @@ using MELDADEX.Central.Admin.WinUI.Helpers;
 using MELDADEX.Central.Admin.WinUI.Properties;
 using MELDADEX.Central.Admin.WinUI.Views;
 using MELDADEX.Central.Manager.IoC;
-using MELDADEX.Central.Manager.Services.Constants;
 using MELDADEX.Central.Manager.Services.Helpers;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.WinUI.Shared;

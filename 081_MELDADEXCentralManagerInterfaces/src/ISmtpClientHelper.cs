@@ -10,8 +10,8 @@ namespace MELDADEX.Central.Manager.Interfaces
         /// <summary>
         /// Takes no settings; the other overload receives SmptConnectionSettingsModel explicitly.
         /// </summary>
-        void SendEmail(string addrto, string subj, string text, string file, MemoryStream ms);
+        void SendEmail(string addrto, string subj, string text, string file = null, MemoryStream ms = null);
 
-        void SendEmail(SmptConnectionSettingsModel settings, string addrto, string subj, string text, string file, MemoryStream ms);
+        void SendEmail(SmptConnectionSettingsModel settings, string addrto, string subj, string text, string file = null, MemoryStream ms = null);
     }
 }

@@ -66,20 +66,65 @@ sealed class Session : IDisposable
             .Where(n => n != "master" && n != "tempdb").OrderBy(n => n, StringComparer.OrdinalIgnoreCase));
 
     public string DatabasesView() =>
-        "( SELECT value COLLATE NOCASE AS name, key + 1 AS database_id, key + 1 AS dbid, '2024-01-01 00:00:00.000' AS crdate, "
-        + "'2024-01-01 00:00:00.000' AS create_date, 0 AS state, 'ONLINE' AS state_desc, 130 AS compatibility_level FROM json_each('["
-        + string.Join(",", DatabaseNames().Select(n => "\"" + n.Replace("'", "''") + "\"")) + "]') )";
+        "( SELECT json_extract(value, '$[0]') COLLATE NOCASE AS name, key + 1 AS database_id, key + 1 AS dbid, '2024-01-01 00:00:00.000' AS crdate, "
+        + "json_extract(value, '$[1]') AS create_date, 0 AS state, 'ONLINE' AS state_desc, 130 AS compatibility_level, "
+        + "json_extract(value, '$[2]') AS collation_name, X'01' AS owner_sid, 'SIMPLE' AS recovery_model_desc FROM json_each('"
+        + System.Text.Json.JsonSerializer.Serialize(DatabaseNames().Select(n => new[] { n,
+            (FileOf(n) is { } f && File.Exists(f) ? File.GetCreationTime(f) : new DateTime(2024, 1, 1)).ToString(SqlType.DateFormat), CollationOf(n) }))
+            .Replace("'", "''") + "') )";
+
+    /// <summary>The collation of a database (ALTER DATABASE ... COLLATE), kept beside its file.</summary>
+    public const string DefaultCollation = "SQL_Latin1_General_CP1_CI_AS";
+
+    string CollationFile(string name) => Path.Combine(dataDir, name + ".collation");
+
+    string CollationOf(string name) => name != null && File.Exists(CollationFile(name)) ? File.ReadAllText(CollationFile(name)).Trim() : DefaultCollation;
+
+    /// <summary>sys.fn_helpcollations(): the collations a database can take.</summary>
+    public static string CollationsView() =>
+        "( SELECT 'SQL_Latin1_General_CP1_CI_AS' AS name, 'Latin1-General, case-insensitive, accent-sensitive (SQL)' AS description "
+        + "UNION ALL SELECT 'SQL_Latin1_General_CP1_CS_AS', 'Latin1-General, case-sensitive, accent-sensitive (SQL)' "
+        + "UNION ALL SELECT 'Latin1_General_CI_AS', 'Latin1-General, case-insensitive, accent-sensitive' "
+        + "UNION ALL SELECT 'Latin1_General_CS_AS', 'Latin1-General, case-sensitive, accent-sensitive' "
+        + "UNION ALL SELECT 'Latin1_General_BIN', 'Latin1-General, binary sort' )";
+
+    /// <summary>sys.filegroups of the database in use: the primary one.</summary>
+    public static string FilegroupsView() => "( SELECT 'PRIMARY' AS name, 1 AS data_space_id, 'FG' AS type, 1 AS is_default, 0 AS is_read_only )";
+
+    /// <summary>sys.database_files of the database in use: its SQLite file (data) and write-ahead log (log), in 8 KB pages.</summary>
+    public string DatabaseFilesView()
+    {
+        var file = FileOf(Database);
+        long Pages(string f) => File.Exists(f) ? (new FileInfo(f).Length + 8191) / 8192 : 0;
+        string Row(int id, int type, string name, string path, int space) =>
+            $"SELECT {id} AS file_id, {type} AS type, '{name.Replace("'", "''")}' AS name, '{path.Replace("'", "''")}' AS physical_name, {space} AS data_space_id, "
+            + $"{Pages(path)} AS size, -1 AS max_size, 10 AS growth, 1 AS is_percent_growth, 0 AS is_media_read_only, 0 AS is_read_only, 0 AS state, "
+            + "0 AS is_sparse, NULL AS drop_lsn";
+        return "( " + Row(1, 0, Database, file, 1) + " UNION ALL " + Row(2, 1, Database + "_log", file + "-wal", 0) + " )";
+    }
 
     static readonly System.Collections.Concurrent.ConcurrentDictionary<Session, (string Host, string Program)> Logins = new();
+    static int lastSpid = 50;
+
+    /// <summary>The session's number (@@SPID), and the process id of the client that opened it.</summary>
+    public int Spid, HostProcess;
+
+    /// <summary>Ends the session's connection (KILL); set by the connection that serves it.</summary>
+    public Action Kill;
 
     /// <summary>The sessions connected now, as sysprocesses lists them.</summary>
-    public static string ProcessesView() =>
-        "( SELECT key + 51 AS spid, json_extract(value, '$[0]') AS hostname, json_extract(value, '$[1]') AS program_name, "
-        + "json_extract(value, '$[2]') AS dbname, 'sa' AS loginame, 'runnable' AS status FROM json_each('"
-        + System.Text.Json.JsonSerializer.Serialize(Logins.Select(l => new[] { l.Value.Host, l.Value.Program, l.Key.Database })).Replace("'", "''") + "') )";
+    public string ProcessesView() =>
+        "( SELECT json_extract(value, '$[3]') AS spid, json_extract(value, '$[0]') AS hostname, json_extract(value, '$[1]') AS program_name, "
+        + "json_extract(value, '$[2]') AS dbname, json_extract(value, '$[4]') AS dbid, json_extract(value, '$[5]') AS hostprocess, "
+        + "'sa' AS loginame, 'runnable' AS status FROM json_each('"
+        + System.Text.Json.JsonSerializer.Serialize(Logins.Select(l => new object[] { l.Value.Host, l.Value.Program, l.Key.Database, l.Key.Spid,
+            DatabaseNames().ToList().FindIndex(x => x.Equals(l.Key.Database, StringComparison.OrdinalIgnoreCase)) + 1, l.Key.HostProcess.ToString() }))
+            .Replace("'", "''") + "') )";
 
-    public void Login(string database, string host, string program)
+    public void Login(string database, string host, string program, int hostProcess)
     {
+        Spid = Interlocked.Increment(ref lastSpid);
+        HostProcess = hostProcess;
         Logins[this] = (host, program);
         Login(database);
     }
@@ -127,10 +172,19 @@ sealed class Session : IDisposable
             return cmd.ExecuteScalar() is string type ? SqlType.Parse(type) is { } st ? st.Size : 4 : (int?)null;
         });
         db.CreateFunction("suser_sname", () => "sa");
+        db.CreateFunction("suser_sname", (object sid) => "sa");
+        db.CreateFunction("spid", () => Spid);
+        db.CreateFunction("fulltextserviceproperty", (string p) => 0);
+        db.CreateFunction("databasepropertyex", (string n, string p) => FileOf(n ?? "") == null ? null : p?.ToLowerInvariant() switch
+        {
+            "collation" => CollationOf(Path.GetFileNameWithoutExtension(FileOf(n))), "status" => "ONLINE", "useraccess" => "MULTI_USER", _ => (object)null,
+        });
         db.CreateFunction("serverproperty", (string p) => p?.ToLowerInvariant() switch
         {
             "engineedition" => 3, "productversion" => "13.0.1601.5", "productlevel" => "RTM", "edition" => "Developer Edition (64-bit)",
-            "servername" or "machinename" => Environment.MachineName, _ => (object)null,
+            "servername" or "machinename" => Environment.MachineName, "collation" => DefaultCollation, "editionid" => -2117995310,
+            "isfulltextinstalled" => 0, "errorlogfilename" => Path.Combine(dataDir, "ERRORLOG"),
+            "instancedefaultdatapath" or "instancedefaultlogpath" => dataDir + Path.DirectorySeparatorChar, _ => (object)null,
         });
         db.CreateFunction("dateadd", (string part, object n, object d) => d == null ? null : (string)DateAdd(part, SqlType.ToDouble(n), SqlType.ToDateTime(d)).ToString(SqlType.DateFormat));
         db.CreateFunction("datediff", (string part, object a, object b) => a == null || b == null ? null : (long?)DateDiff(part, SqlType.ToDateTime(a), SqlType.ToDateTime(b)));
@@ -267,6 +321,9 @@ CREATE TEMP VIEW IF NOT EXISTS sys_objects AS
     WHEN 'F' THEN 'FOREIGN_KEY_CONSTRAINT' WHEN 'C' THEN 'CHECK_CONSTRAINT' ELSE 'DEFAULT_CONSTRAINT' END, 0, o.created, 4000000 + o.rowid, o.type, o.created
     FROM main.__objects o JOIN main.sqlite_master m ON m.name = o.parent AND m.type = 'table';
 CREATE TEMP VIEW IF NOT EXISTS sys_tables AS SELECT * FROM sys_objects WHERE type = 'U';
+CREATE TEMP VIEW IF NOT EXISTS sys_sql_modules AS
+  SELECT 2000000 + r.rowid AS object_id, r.body AS definition FROM main.__triggers r
+  UNION ALL SELECT m.rowid, m.sql FROM main.sqlite_master m WHERE m.type = 'view' AND " + Hidden + @";
 CREATE TEMP VIEW IF NOT EXISTS sys_views AS SELECT * FROM sys_objects WHERE type = 'V';
 CREATE TEMP VIEW IF NOT EXISTS sys_procedures AS SELECT * FROM sys_objects WHERE type = 'P';
 CREATE TEMP VIEW IF NOT EXISTS sys_columns AS
@@ -521,6 +578,16 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 break;
             }
             case "USE": Use(t[1].Text); break;
+            case "KILL":
+            {
+                var spid = SqlType.ToLong(Scalar(t.Skip(1).ToList()));
+                if (spid == Spid) throw new SqlError(6104, "Cannot use KILL to kill your own process.");
+                var target = Logins.Keys.FirstOrDefault(x => x.Spid == spid) ?? throw new SqlError(6106, $"Process ID {spid} is not an active process ID.");
+                target.Kill?.Invoke();
+                break;
+            }
+            case "DBCC": Dbcc(t); break;
+            case "BACKUP": case "RESTORE": BackupOrRestore(t); break;
             case "BEGIN": Begin(o); break;
             case "COMMIT": Commit(o); break;
             case "ROLLBACK": Rollback(o); break;
@@ -599,6 +666,62 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 Query(t);
                 break;
         }
+    }
+
+    /// <summary>DBCC DBREINDEX ('table') rebuilds the table's indexes; DBCC CHECKIDENT (table, RESEED, n) sets its next identity
+    /// after n. Other DBCC commands change nothing here.</summary>
+    void Dbcc(List<Tok> t)
+    {
+        if (t.Count < 4 || !t[2].IsOp("(")) return;
+        var args = TSql.Split(t, 3, TSql.Close(t, 2));
+        string Table(List<Tok> a) => a.Count == 1 && a[0].IsName ? a[0].Text : TSql.Tokenize(SqlType.ToText(Scalar(a)) ?? "").LastOrDefault(x => x.IsName)?.Text;
+        if (t[1].Is("DBREINDEX"))
+        {
+            var table = Table(args[0]);
+            if (table == null || FileOf(Database) == null) return;
+            Sql($"REINDEX \"{table.Replace("\"", "\"\"")}\"");
+        }
+        else if (t[1].Is("CHECKIDENT") && args.Count > 2 && args[1][0].Is("RESEED"))
+        {
+            using var cmd = Command("UPDATE sqlite_sequence SET seq = @__n WHERE name = @__t COLLATE NOCASE");
+            cmd.Parameters.AddWithValue("@__n", SqlType.ToLong(Scalar(args[2])));
+            cmd.Parameters.AddWithValue("@__t", Table(args[0]) ?? "");
+            cmd.ExecuteNonQuery();
+        }
+    }
+
+    /// <summary>BACKUP DATABASE name TO DISK = 'file' writes a copy of the database's SQLite file there (VACUUM INTO, in place of
+    /// one that was there); RESTORE DATABASE name FROM DISK = 'file' [WITH ...] puts such a copy in the database's place, making
+    /// the database if it was not there. The options (MOVE, REPLACE, STATS ...) change nothing here.</summary>
+    void BackupOrRestore(List<Tok> t)
+    {
+        bool backup = t[0].Is("BACKUP");
+        if (t.Count < 7 || !t[1].Is("DATABASE")) throw new SqlError(155, $"'{(t.Count > 1 ? t[1].Text : "")}' is not a recognized {t[0].Text} option.");
+        var name = t[2].Kind == K.Var ? SqlType.ToText(Scalar(t.GetRange(2, 1))) : t[2].Text;
+        int disk = t.FindIndex(x => x.Is("DISK"));
+        int end = t.FindIndex(disk, x => x.Is("WITH"));
+        var path = SqlType.ToText(Scalar(t.GetRange(disk + 2, (end < 0 ? t.Count : end) - disk - 2)));
+        var file = FileOf(name);
+        if (backup)
+        {
+            if (file == null) throw new SqlError(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
+            if (File.Exists(path)) File.Delete(path);
+            using var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
+            c.Open();
+            using var cmd = c.CreateCommand();
+            cmd.CommandText = "VACUUM INTO @p";
+            cmd.Parameters.AddWithValue("@p", path);
+            cmd.ExecuteNonQuery();
+            o.Error(3014, $"BACKUP DATABASE successfully processed {(new FileInfo(path).Length + 8191) / 8192} pages.", 0, "", info: true);
+            return;
+        }
+        if (!File.Exists(path)) throw new SqlError(3201, $"Cannot open backup device '{path}'. Operating system error 2(The system cannot find the file specified.).");
+        if (Database.Equals(name, StringComparison.OrdinalIgnoreCase)) Use("master");
+        file ??= Path.Combine(dataDir, name + ".db");
+        File.Copy(path, file + ".restoring", true);
+        foreach (var f in new[] { file + "-wal", file + "-shm" }) File.Delete(f);
+        File.Move(file + ".restoring", file, true);
+        o.Error(3014, "RESTORE DATABASE successfully processed.", 0, "", info: true);
     }
 
     readonly Dictionary<string, (List<Tok> Select, List<object[]> Rows, int At)> cursors = new(StringComparer.OrdinalIgnoreCase);
@@ -1253,6 +1376,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         if (t.Count > 1 && t[1].IsOp("("))
         {
             var sql = SqlType.ToText(Scalar(t.GetRange(2, TSql.Close(t, 1) - 2)));
+            if (string.IsNullOrWhiteSpace(sql)) return; // EXEC of an empty or NULL string does nothing
             var saved = vars;
             vars = new(StringComparer.OrdinalIgnoreCase);
             try { Run(sql); } finally { vars = saved; }
@@ -1345,9 +1469,11 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
                         throw new SqlError(3701, $"Cannot drop the database '{name}', because it does not exist or you do not have permission.");
                     }
                     if (Database.Equals(name, StringComparison.OrdinalIgnoreCase)) Use("master");
-                    foreach (var f in new[] { file, file + "-wal", file + "-shm" }) File.Delete(f);
+                    foreach (var f in new[] { file, file + "-wal", file + "-shm", CollationFile(name) }) File.Delete(f);
                 }
-                return; // ALTER DATABASE changes nothing here
+                else if (file != null && t.FindIndex(x => x.Is("COLLATE")) is var collate && collate > 0 && collate + 1 < t.Count)
+                    File.WriteAllText(CollationFile(Path.GetFileNameWithoutExtension(file)), t[collate + 1].Text); // ALTER DATABASE ... COLLATE
+                return; // the other ALTER DATABASE options change nothing here
             }
             case "PROC": case "PROCEDURE":
                 if (drop) { DropProcs(t, i + 1); return; }

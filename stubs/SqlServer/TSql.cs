@@ -418,6 +418,7 @@ static class TSql
                 }
             }
             else if (k.Is("CURRENT_TIMESTAMP")) k = new Tok(K.Word, Now);
+            else if (k.Is("CURRENT_USER") || k.Is("SESSION_USER")) k = new Tok(K.Word, "'dbo'");
             else if (k.IsOp(".") && i + 2 < t.Count && t[i + 2].IsOp("(") && (t[i + 1].Is("value") || t[i + 1].Is("query") || t[i + 1].Is("exist"))
                      && o.Count > 0 && o[^1].IsName)
             {
@@ -483,7 +484,8 @@ static class TSql
                     "@@TRANCOUNT" => "trancount()",
                     "@@ERROR" => "0",
                     "@@FETCH_STATUS" => "fetch_status()",
-                    "@@SPID" => "51",
+                    "@@SPID" => "spid()",
+                    "@@MAX_PRECISION" => "38",
                     "@@VERSION" => "'SQL Server stand-in 13.0.1601.5 on SQLite'",
                     "@@SERVERNAME" => "'" + Environment.MachineName + "'",
                     _ => throw new SqlError(137, $"Must declare the scalar variable \"{k.Text}\"."),
@@ -529,16 +531,27 @@ static class TSql
                     "sys.columns" => "sys_columns",
                     "sys.indexes" => "sys_indexes",
                     "sys.databases" or "sys.sysdatabases" => s.DatabasesView(),
-                    "sys.sysprocesses" or "sys.dm_exec_sessions" => Session.ProcessesView(),
+                    "sys.sysprocesses" or "sys.dm_exec_sessions" => s.ProcessesView(),
+                    "sys.filegroups" => Session.FilegroupsView(),
+                    "sys.database_files" => s.DatabaseFilesView(),
+                    "sys.computed_columns" => "( SELECT 0 AS object_id, '' AS name WHERE 0 )",
+                    "sys.sql_modules" => "sys_sql_modules",
+                    "sys.fn_helpcollations" => Session.CollationsView(),
                     _ => null,
                 };
-                if (view != null) { o.Add(new Tok(K.Word, view)); i += 2; continue; }
+                if (view != null)
+                {
+                    o.Add(new Tok(K.Word, view));
+                    i += 2;
+                    if (two == "sys.fn_helpcollations" && i + 1 < t.Count && t[i + 1].IsOp("(")) i = Close(t, i + 1); // a function of no arguments
+                    continue;
+                }
             }
             if (k.Is("sysobjects")) { o.Add(new Tok(K.Word, "sys_objects")); continue; }
             if (k.Is("sysdatabases")) { o.Add(new Tok(K.Word, s.DatabasesView())); continue; }
             if (k.Kind == K.Quoted && i + 1 < t.Count && t[i + 1].IsOp("(") && s.IsFunction(k.Text)) { o.Add(new Tok(K.Word, k.Text)); continue; } // dbo.[f]()
             if (k.IsName && s.TriggerTable(k.Text) is { } captured) { o.Add(new Tok(K.Quoted, captured)); continue; }
-            if (k.Is("sysprocesses") || k.Is("dm_exec_sessions")) { o.Add(new Tok(K.Word, Session.ProcessesView())); continue; }
+            if (k.Is("sysprocesses") || k.Is("dm_exec_sessions")) { o.Add(new Tok(K.Word, s.ProcessesView())); continue; }
             if (k.Kind == K.Var && s.IsTableVariable(k.Text)) { o.Add(new Tok(K.Quoted, k.Text.ToLowerInvariant())); continue; }
             if (k.Is("WITH") && i + 2 < t.Count && t[i + 1].IsOp("(") && Hints.Contains(t[i + 2].Text)) { i = Close(t, i + 1); continue; }
             if (k.IsOp("(") && i + 2 < t.Count && i > 0 && t[i - 1].IsName && Hints.Contains(t[i + 1].Text) && t[i + 2].IsOp(")")) { i += 2; continue; }

@@ -312,7 +312,8 @@ sealed class TdsConnection
         session = new Session(dataDir);
         try
         {
-            session.Login(Str(68), Str(36), Str(48));
+            session.Kill = () => s.Dispose();
+            session.Login(Str(68), Str(36), Str(48), BitConverter.ToInt32(m, 16));
         }
         catch (SqlError e)
         {

@@ -376,7 +376,7 @@ namespace MELDADEX.Central.Admin.WinUI.ViewManagers
 			this._ultraExplorerBarItem9.Key = "DELETE";
 			this._appearance9.Image = global::MELDADEX.APP.Resources.CentralResource.delete__record_6_24;
 			this._ultraExplorerBarItem9.Settings.AppearancesSmall.Appearance = this._appearance9;
-			this._ultraExplorerBarItem9.Text = global::MELDADEX.APP.Resources.CentralResource.Delete;
+			this._ultraExplorerBarItem9.Text = AppResource.ATN_Delete;
 			this._ultraExplorerBarItem10.Settings.Style = ItemStyle.Header;
 			this._ultraExplorerBarItem10.Text = global::MELDADEX.APP.Resources.CentralResource.NewItem;
 			this._ultraExplorerBarItem10.Visible = false;

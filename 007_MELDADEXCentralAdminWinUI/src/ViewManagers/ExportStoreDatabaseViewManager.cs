@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.UltraWinTabControl;
 using MELDADEX.Central.Admin.UiControllers;
-using MELDADEX.Central.Admin.UiControllers.Extensions;
 using MELDADEX.Central.Admin.WinUI.Views;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.ViewModels;
@@ -19,6 +18,7 @@ using MELDADEX.APP.Resources;
 using MELDADEX.Central.Admin.UiControllers.Models;
 using MELDADEX.Central.Models;
 using WaitCursor = MELDADEX.APP.Forms.WaitCursor;
+using AdminUi = MELDADEX.Central.Admin.UiControllers.AdminUi;
 
 namespace MELDADEX.Central.Admin.WinUI.ViewManagers
 {

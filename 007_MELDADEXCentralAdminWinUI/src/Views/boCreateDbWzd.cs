@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using MELDADEX.Central.Admin.WinUI.Helpers;
-using MELDADEX.Central.Models.Constants;
 
 namespace MELDADEX.Central.Admin.WinUI.Views {
     /// <summary>

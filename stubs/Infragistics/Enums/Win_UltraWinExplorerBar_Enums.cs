@@ -2,6 +2,7 @@
 namespace Infragistics.Win.UltraWinExplorerBar
 {
     public enum GroupStyle { ControlContainer, LightTreeViewCompatible, ListView, SmallImagesWithText }
+    public enum ItemStyle { Default, Header, Separator, Bar }
     public enum UltraExplorerBarStyle { OutlookNavigationPane, Toolbox }
     public enum UltraExplorerBarViewStyle { ExplorerBar, Office2003, Office2007, OutlookXP }
 }

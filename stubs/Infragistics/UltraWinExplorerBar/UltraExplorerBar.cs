@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         public DefaultableBoolean Enabled { get { return enabled; } set { enabled = value; changed(); } }
         public AppearancesHolder AppearancesSmall { get; } = new AppearancesHolder();
         public ItemHotTrackStyle HotTrackStyle { get; set; }
-        public GroupStyle Style { get; set; }
+        public ItemStyle Style { get; set; }
     }
 
     public class UltraExplorerBarItem

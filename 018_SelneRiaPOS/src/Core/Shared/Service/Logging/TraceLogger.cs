@@ -109,12 +109,11 @@ using Core.Shared.Service.Logging;
         {
             if (File.Exists(LogFilePath))
             {
-                FileSecurity fs = File.GetAccessControl(LogFilePath);
-                var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-                AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
-
                 try
                 {
+                    FileSecurity fs = File.GetAccessControl(LogFilePath);
+                    var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                    AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
                     fs.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.FullControl, AccessControlType.Allow));
                     File.SetAccessControl(LogFilePath, fs);
                 }
