@@ -118,7 +118,7 @@ sealed class Session : IDisposable
         + "json_extract(value, '$[2]') AS dbname, json_extract(value, '$[4]') AS dbid, json_extract(value, '$[5]') AS hostprocess, "
         + "'sa' AS loginame, 'runnable' AS status FROM json_each('"
         + System.Text.Json.JsonSerializer.Serialize(Logins.Select(l => new object[] { l.Value.Host, l.Value.Program, l.Key.Database, l.Key.Spid,
-            DatabaseNames().ToList().FindIndex(x => x.Equals(l.Key.Database, StringComparison.OrdinalIgnoreCase)) + 1, l.Key.HostProcess.ToString() }))
+            DatabaseNames().ToList().FindIndex(x => x.Equals(l.Key.Database, StringComparison.OrdinalIgnoreCase)) + 1, l.Key.HostProcess }))
             .Replace("'", "''") + "') )";
 
     public void Login(string database, string host, string program, int hostProcess)

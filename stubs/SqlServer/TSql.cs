@@ -151,6 +151,7 @@ static class TSql
         "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "SET", "IF", "ELSE", "BEGIN", "END",
         "COMMIT", "ROLLBACK", "SAVE", "USE", "DECLARE", "EXEC", "EXECUTE", "PRINT", "RETURN", "TRUNCATE",
         "WITH", "RAISERROR", "THROW", "GO", "MERGE", "WHILE", "BREAK", "CONTINUE", "DISABLE", "ENABLE", "OPEN", "FETCH", "CLOSE", "DEALLOCATE",
+        "BACKUP", "RESTORE", "KILL", "DBCC",
     };
 
     public static List<Node> Parse(List<Tok> t)
@@ -926,6 +927,9 @@ static class TSql
 
     static IEnumerable<Tok> Cast(List<Tok> expr, List<Tok> type)
     {
+        // CAST and CONVERT to a character type of no length give 30 characters.
+        if (type.Count == 1 && System.Text.RegularExpressions.Regex.IsMatch(type[0].Text, "^n?(var)?char$", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+            type = Tokenize(type[0].Text + "(30)");
         var ty = SqlType.Parse(Emit(type.Select(x => x.Kind == K.Quoted ? new Tok(K.Word, x.Text) : x)));
         string e = Emit(expr);
         string r = ty?.Tds switch

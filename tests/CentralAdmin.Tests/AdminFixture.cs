@@ -30,7 +30,16 @@ namespace CentralAdmin.Tests
 
         public AdminFixture()
         {
+            // SqlClient on Windows logs in with the process's own id (sysprocesses.hostprocess), by
+            // which the program tells its own connections from others; Mono's sends a random number.
+            typeof(SqlConnection).Assembly.GetType("System.Data.SqlClient.TdsParserStaticMethods")
+                ?.GetField("s_currentProcessId", BindingFlags.Static | BindingFlags.NonPublic)
+                ?.SetValue(null, System.Diagnostics.Process.GetCurrentProcess().Id);
             Folder = Path.GetDirectoryName(typeof(AdminFixture).Assembly.Location);
+            // The program's base folder is its own, where ForceInstallTables stands beside it.
+            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(AppDomain.CurrentDomain);
+            setup.ApplicationBase = Folder + Path.DirectorySeparatorChar;
             Database = NewDatabase("AdminCentral");
             ConnectionString = Server + "Initial Catalog=" + Database + ";";
             RunScript(ConnectionString, File.ReadAllText(Path.Combine(Folder, "MELDADEXCentral.sql")));

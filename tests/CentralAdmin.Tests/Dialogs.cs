@@ -15,7 +15,7 @@ namespace CentralAdmin.Tests
     public sealed class Dialogs : IDisposable
     {
         private readonly Timer _timer;
-        private readonly Dictionary<Type, Action<Form>> _actions = new Dictionary<Type, Action<Form>>();
+        private readonly Dictionary<string, Action<Form>> _actions = new Dictionary<string, Action<Form>>();
         private readonly HashSet<Form> _done = new HashSet<Form>();
         private Exception _error;
 
@@ -29,11 +29,30 @@ namespace CentralAdmin.Tests
         public List<string> Messages { get; } = new List<string>();
 
         /// <summary>
+        /// Answers No to the message boxes whose text this picks; the others get Yes (or OK).
+        /// </summary>
+        public Func<string, bool> SayNo { get; set; } = text => false;
+
+        /// <summary>
         /// The action for the next dialog of type T shown.
         /// </summary>
         public Dialogs On<T>(Action<T> action) where T : Form
         {
-            _actions[typeof(T)] = f => action((T)f);
+            _actions[typeof(T).Name] = f => action((T)f);
+            return this;
+        }
+
+        /// <summary>
+        /// The file name the next file dialog gives (Mono shows it as a form of its own).
+        /// </summary>
+        public Dialogs OnFileDialog(string fileName)
+        {
+            _actions["DialogForm"] = f =>
+            {
+                var dialog = (FileDialog)f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                dialog.FileName = fileName;
+                f.DialogResult = DialogResult.OK;
+            };
             return this;
         }
 
@@ -47,6 +66,8 @@ namespace CentralAdmin.Tests
 
         private void OnTick(object sender, EventArgs e)
         {
+            // A dialog shown again (the export wizard's connect dialog) gets the next action anew.
+            _done.RemoveWhere(f => f.IsDisposed || !f.Visible);
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
                 if (_done.Contains(form) || !form.Visible) continue;
@@ -55,15 +76,17 @@ namespace CentralAdmin.Tests
                     _done.Add(form);
                     // Mono draws its message box as a form that keeps the text in this field.
                     FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    Messages.Add(field != null ? (string)field.GetValue(form) : form.Text);
-                    form.DialogResult = form.Controls.OfType<Button>().Any(b => b.Text.Replace("&", "") == "Yes") ? DialogResult.Yes : DialogResult.OK;
+                    string text = field != null ? (string)field.GetValue(form) : form.Text;
+                    Messages.Add(text);
+                    form.DialogResult = SayNo(text) ? DialogResult.No
+                        : form.Controls.OfType<Button>().Any(b => b.Text.Replace("&", "") == "Yes") ? DialogResult.Yes : DialogResult.OK;
                     continue;
                 }
                 Action<Form> action;
-                if (_actions.TryGetValue(form.GetType(), out action))
+                if (_actions.TryGetValue(form.GetType().Name, out action))
                 {
                     _done.Add(form);
-                    _actions.Remove(form.GetType());
+                    _actions.Remove(form.GetType().Name);
                     // Run after this tick, so that a box the action brings up is answered by the
                     // next ticks.
                     Form target = form;
