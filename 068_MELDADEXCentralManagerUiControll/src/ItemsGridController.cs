@@ -180,7 +180,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 }
                 // The alias join is requested only when the filter mentions alias, and the tax
                 // indicator only when it mentions taxid, in any letter case.
-                var dsDataset = await _itemsManager.GetAllOrSingleItemViewsAsync(inShowInactive: false, includeAlias: newFilter.ToLower().Contains("alias"), inIncludeTaxIndicator: includeTaxId, inFilter: newFilter);
+                var dsDataset = await _itemsManager.GetAllOrSingleItemViewsAsync(includeAliasJoin: newFilter.ToLower().Contains("alias"), includeItemDynamicJoin: includeTaxId, basicFilter: newFilter);
                 // MemoryCache.Add leaves an existing entry in place and returns false, so both
                 // keys must be cleared first (the call above) or a stale dataset would survive
                 // under a new filter.
@@ -291,7 +291,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             bool isDataSourceAssigned = false;
             try
             {
-                _viewModel.SetIsSearching(true);
+                ((IGridFormExtended)_viewModel).SetIsSearching(true);
                 // Only the ItemLookupCode column, in any letter case, triggers the alias search;
                 // for any other column only the searching flag is cleared.
                 if (columnKey.ToLower() == "itemlookupcode")
@@ -324,10 +324,9 @@ namespace MELDADEX.Central.Manager.UiControllers
                             basicFilter = basicFilter.Replace("Available ", "(A.Quantity - A.QuantityCommitted) ");
                         }
                         DataSet dsData = await _itemsManager.GetAllItemByAliasAsync(
-                            inShowInactive: false,
-                            includeAlias: basicFilter.ToLower().Contains("alias"),
-                            filter: basicFilter,
-                            aliasCode: searchTxt
+                            includeAliasJoin: basicFilter.ToLower().Contains("alias"),
+                            basicFilter: basicFilter,
+                            searchText: searchTxt
                         );
                         // An empty or missing result leaves the current grid contents untouched.
                         if (dsData == null || dsData.Tables.Count == 0 || dsData.Tables[0].Rows.Count == 0)
@@ -367,7 +366,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             {
                 if (!isDataSourceAssigned)
                 {
-                    _viewModel.SetIsSearching(false);
+                    ((IGridFormExtended)_viewModel).SetIsSearching(false);
                 }
             }
 
@@ -379,7 +378,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
             try
             {
-                _viewModel.SetIsSearching(true);
+                ((IGridFormExtended)_viewModel).SetIsSearching(true);
                 if (columnKey.ToLower() == "reordernumber")
                 {
 
@@ -422,9 +421,9 @@ namespace MELDADEX.Central.Manager.UiControllers
                     }
 
                     DataSet dsData = await _itemsManager.GetAllItemByReorderNumberAsync(
-                        includeAlias: basicFilter.ToLower().Contains("alias"),
-                        filter: basicFilter,
-                        articleLookupNumber: searchTxt
+                        includeAliasJoin: basicFilter.ToLower().Contains("alias"),
+                        basicFilter: basicFilter,
+                        searchText: searchTxt
                     );
                     if (dsData == null || dsData.Tables.Count == 0)
                     {
@@ -485,7 +484,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             {
                 if (!isDataSourceAssigned)
                 {
-                    _viewModel.SetIsSearching(false);
+                    ((IGridFormExtended)_viewModel).SetIsSearching(false);
                 }
             }
         }
@@ -513,7 +512,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 {
                     includeTaxId = true;
                 }
-                var res = await _itemsManager.GetAllOrSingleItemViewsAsync(Convert.ToString(fieldNameAndValue.Value), inShowInactive: fieldExcludeInactive, inIncludeTaxIndicator: includeTaxId);
+                var res = await _itemsManager.GetAllOrSingleItemViewsAsync(Convert.ToString(fieldNameAndValue.Value), includeItemDynamicJoin: includeTaxId);
 
                 // With a primary key, Merge updates the matching row by key. Without one, rows are
                 // matched by SyncGuid and every grid column is copied across, and an unmatched row
@@ -714,7 +713,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             bool isDataSourceAssigned = false;
             try
             {
-                if (_viewModel.IsSearching)
+                if (((IGridFormExtended)_viewModel).IsSearching)
                 {
                     return;
                 }
@@ -730,7 +729,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 {
                     return;
                 }
-                _viewModel.SetIsSearching(true);
+                ((IGridFormExtended)_viewModel).SetIsSearching(true);
 
                 //increments the search count
                 stdSearchHitCount++;
@@ -816,7 +815,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             {
                 if (!isDataSourceAssigned)
                 {
-                    _viewModel.SetIsSearching(false);
+                    ((IGridFormExtended)_viewModel).SetIsSearching(false);
                 }
                 _searchTimer.Enabled = false;
                 _delayCount = 0;
