@@ -80,7 +80,6 @@ namespace MELDADEX.APP.Resources
 
         public static string TOOL_DISCONNECT => Admin(nameof(TOOL_DISCONNECT));
 
-        public static string TOOL_EXIT => Admin(nameof(TOOL_EXIT));
 
         public static string ULTRA_GRP_BOX_SUMMARY => Admin(nameof(ULTRA_GRP_BOX_SUMMARY));
 

@@ -98,7 +98,6 @@ namespace MELDADEX.APP.Resources
 
         public static string LBL_CREATE_DATABASE_WIZARD => Admin(nameof(LBL_CREATE_DATABASE_WIZARD));
 
-        public static string LBL_DATECREATED => Admin(nameof(LBL_DATECREATED));
 
         public static string LBL_EXPORTDATA_TODATABASE => Admin(nameof(LBL_EXPORTDATA_TODATABASE));
 
