@@ -109,12 +109,12 @@ namespace CentralAdmin.Tests
         /// Runs the window's messages until the condition holds (a job's awaited steps finish on
         /// this thread), or fails after the given seconds.
         /// </summary>
-        public static void Pump(Func<bool> until, int seconds = 30)
+        public static void Pump(Func<bool> until, int seconds = 30, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!until())
             {
-                if (DateTime.Now > end) throw new TimeoutException("the job did not finish");
+                if (DateTime.Now > end) throw new TimeoutException("the job awaited at line " + line + " did not finish");
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }

@@ -66,8 +66,9 @@ namespace CentralAdmin.Tests
                 Assert.Equal("Main street", AdminFixture.Scalar(cs, "SELECT Name FROM Store WHERE ID = 1"));
 
                 // The silent install (082, which 038 starts) prepares the head office's own
-                // configuration row and its sync GUIDs.
-                AdminFixture.Pump(() => Convert.ToInt32(AdminFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration WHERE StoreID = 0")) == 1, 90);
+                // configuration row and, last, its sync GUIDs.
+                AdminFixture.Pump(() => Convert.ToInt32(AdminFixture.Scalar(cs, "SELECT CASE WHEN OBJECT_ID('dbo.GenerateSyncGuid') IS NULL THEN 0 ELSE 1 END")) == 1, 90);
+                Assert.Equal(1, Convert.ToInt32(AdminFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration WHERE StoreID = 0")));
                 System.Data.SqlClient.SqlConnection.ClearAllPools();
                 Assert.StartsWith("000", AdminFixture.Scalar(cs, "SELECT dbo.GenerateSyncGuid()").ToString());
                 Assert.Empty(dialogs.Messages);

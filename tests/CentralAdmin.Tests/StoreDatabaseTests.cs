@@ -58,6 +58,7 @@ namespace CentralAdmin.Tests
                 {
                     var wizard = form.ViewManager;
                     var stores = AdminFixture.Field<ListBox>(wizard, "lstStores");
+                    Next(wizard);
                     AdminFixture.Pump(() => stores.Items.Count > 0);
                     stores.SelectedItem = stores.Items.Cast<IdAndName>().Single(s => s.Id == 1);
                     Next(wizard);
