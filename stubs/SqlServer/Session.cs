@@ -659,6 +659,8 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
                 int open = t.FindIndex(x => x.IsOp("("));
                 bulkTable = TSql.Emit(TSql.Rewrite(t.GetRange(2, open - 2), this));
                 bulkColumns = TSql.Split(t, open + 1, TSql.Close(t, open)).Select(c => c[0].ToString()).ToList();
+                // Without KEEP_NULLS a null takes the column's default, where it has one.
+                bulkKeepNulls = t.Skip(TSql.Close(t, open)).Any(x => x.Is("KEEP_NULLS"));
                 Done(0, 0, 0);
                 break;
             }
@@ -741,6 +743,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
 
     string bulkTable;
     List<string> bulkColumns;
+    bool bulkKeepNulls;
 
     /// <summary>The rows of SqlBulkCopy: COLMETADATA, ROW tokens, DONE.</summary>
     public void BulkLoad(byte[] m, Out output)
@@ -765,7 +768,13 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
             if (own) Sql("BEGIN IMMEDIATE");
             try
             {
-                using var cmd = Command($"INSERT INTO {bulkTable} ({string.Join(", ", bulkColumns)}) VALUES ({string.Join(", ", bulkColumns.Select((_, i) => "@__" + i))})");
+                var defaults = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                if (!bulkKeepNulls)
+                    using (var info = Command($"PRAGMA table_info({bulkTable})"))
+                    using (var rd = info.ExecuteReader())
+                        while (rd.Read()) if (!rd.IsDBNull(4)) defaults[rd.GetString(1)] = rd.GetString(4);
+                using var cmd = Command($"INSERT INTO {bulkTable} ({string.Join(", ", bulkColumns)}) VALUES ({string.Join(", ", bulkColumns.Select((c, i) =>
+                    defaults.TryGetValue(c.Trim('[', ']', '"'), out var d) ? $"coalesce(@__{i}, {d})" : "@__" + i))})");
                 for (int i = 0; i < wires.Count; i++) cmd.Parameters.Add(new SqliteParameter("@__" + i, DBNull.Value));
                 while (r.ReadByte() == 0xD1)
                 {

@@ -39,8 +39,6 @@ namespace CentralAdmin.Tests
         public Dialogs On<T>(Action<T> action) where T : Form
         {
             _actions[typeof(T).Name] = f => action((T)f);
-            // A dialog shown again (the export wizard's connect dialog) gets this action anew.
-            _done.RemoveWhere(f => f is T);
             return this;
         }
 
@@ -68,6 +66,7 @@ namespace CentralAdmin.Tests
 
         private void OnTick(object sender, EventArgs e)
         {
+            // A dialog shown again (the export wizard's connect dialog) gets the next action anew.
             _done.RemoveWhere(f => f.IsDisposed || !f.Visible);
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
