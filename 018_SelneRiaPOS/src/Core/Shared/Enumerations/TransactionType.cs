@@ -183,5 +183,12 @@ namespace SelneRia.POS.Core.Shared.Enumerations
         WorkOrderSale = ZChange + 1,
         FinalizeInvoice,
         EstimateOrder,
+        // The central POS extension (064): gift card sales and returns, guest payments, drops and payouts, order recalls
+        GiftCard,
+        ReturnGiftCard,
+        ReceiveGuestPayment,
+        PayoutNoSale,
+        DropPayout,
+        OrderRecall,
     }
 }
