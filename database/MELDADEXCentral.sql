@@ -1019,6 +1019,86 @@ RETURN (SELECT ISNULL(SUM(Amount), 0) AS Amount, ISNULL(SUM(AmountLCY), 0) AS Am
     WHERE LedgerEntryID = @LedgerEntryID AND (@Date IS NULL OR PostingDate <= @Date))
 GO
 
+-- The store configuration columns that the head office's ForceInstallTables (082, through 038's
+-- DatabaseManagerCommands.PrepareForBlankDB) writes in the row of store 0.
+ALTER TABLE Configuration ADD [AccountDefaultID] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [AccountMonthlyClosingDay] smallint NOT NULL DEFAULT 15;
+ALTER TABLE Configuration ADD [CostUpdateMethod] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [HQCreationDate] datetime NULL;
+ALTER TABLE Configuration ADD [LastBackupMessage] datetime NULL;
+ALTER TABLE Configuration ADD [LastUpdated] datetime NULL;
+ALTER TABLE Configuration ADD [LayawayDeposit] real NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [LimitItem] float NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [LimitPurchase] money NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [LimitTimeFrame] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [LimitType] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [SerialNumber] varchar(50) NULL;
+ALTER TABLE Configuration ADD [StoreCountry] nvarchar(20) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [StoreState] nvarchar(20) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [SyncID] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [TaxSystem] int NOT NULL DEFAULT 1;
+ALTER TABLE Configuration ADD [VATRegistrationNumber] nvarchar(20) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [ID] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [StoreName] nvarchar(30) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [StoreAddress1] nvarchar(30) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [StoreAddress2] nvarchar(30) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [StoreCity] nvarchar(30) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [StoreZip] nvarchar(15) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [StorePhone] nvarchar(14) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [StoreFax] nvarchar(14) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [QuoteExpirationDays] smallint NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [BackOrderExpirationDays] smallint NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [LayawayExpirationDays] smallint NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [WorkOrderDueDays] smallint NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [LayawayFee] money NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [ReceiptCount] int NOT NULL DEFAULT 1;
+ALTER TABLE Configuration ADD [ReceiptCount2] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [EDCTimeout] int NOT NULL DEFAULT 120;
+ALTER TABLE Configuration ADD [WorkOrderDeposit] float NOT NULL DEFAULT 0.1;
+ALTER TABLE Configuration ADD [PriceCalculationRule] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [Options] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [StoreEmail] nvarchar(255) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [TaxBasis] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [TaxField] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [ItemTaxID] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [DefaultTenderID] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [Options2] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [VoucherExpirationDays] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [EnableGlobalCustomers] bit NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [DefaultGlobalCustomer] bit NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [SoftwareValidation1] varchar(128) NULL;
+ALTER TABLE Configuration ADD [SoftwareValidation2] varchar(128) NULL;
+ALTER TABLE Configuration ADD [SoftwareValidation3] varchar(128) NULL;
+ALTER TABLE Configuration ADD [SoftwareValidation4] varchar(128) NULL;
+ALTER TABLE Configuration ADD [SoftwareValidation5] varchar(128) NULL;
+ALTER TABLE Configuration ADD [VATDetailID] nvarchar(50) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [Options3] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [Options4] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [NextAutoAccountNumber] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [AccountingInterface] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [BillPostingAccount] nvarchar(100) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [AccountingFilename] nvarchar(150) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [AccountingCompany] nvarchar(100) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [PasswordExpireCheck] bit NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [PasswordWillExpire] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [ReminderPeriod] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [KeepPasswordHistory] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [AccountLockedCheck] bit NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [LockOutAttempts] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [LockOutPeriod] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [ComplexityRequired] bit NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [PasswordLength] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [NoOfUpperCase] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [NoOfNumeric] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [NoOfSpecialChar] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [DefaultDistributionMethod] int NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [UseLandedCost] bit NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [BackorderDeposit] float NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [NumberFormat] nvarchar(25) NOT NULL DEFAULT '';
+ALTER TABLE Configuration ADD [NextNumber] nvarchar(25) NOT NULL DEFAULT 0;
+ALTER TABLE Configuration ADD [useAutonumberConfig] bit NOT NULL DEFAULT 0;
+GO
+
 -- The central loyalty manager (095): an HQ user signs in through the central role that
 -- MELDADEX_CentralLoginRole gives them (a MELDADEX_ApplicationRole of PrivilegesType 2; the loyalty
 -- privileges are 992 and 992.10), read with the user's row version; its customer list leaves out
