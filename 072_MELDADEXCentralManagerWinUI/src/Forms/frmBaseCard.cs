@@ -9,7 +9,6 @@ using MELDADEX.APP.Resources;
 using MELDADEX.RMSPOP.Common;
 using MELDADEX.RMSPOP.DB;
 using MELDADEX.RMSPOP.Forms;
-using MELDADEX.RMSPOP.Forms.Base;
 using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 using MELDADEX.Entities.ExtendedProperties;

@@ -8,7 +8,6 @@ using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting;
 using MELDADEX.Central.Manager.WinUI.Properties;
 using MELDADEX.RMSPOP.Forms;
-using MELDADEX.RMSPOP.Forms.Base;
 using MELDADEX.SR.Rules;
 using System;
 using System.Data;

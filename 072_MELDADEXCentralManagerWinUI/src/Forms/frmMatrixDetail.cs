@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using MELDADEX.APP.Resources;
-using MELDADEX.RMSPOP.Forms.Base;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
 {

@@ -9,13 +9,10 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabbedMdi;
 using MELDADEX.APP.BO;
 using MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting;
-using MELDADEX.RMSPOP.Forms.Base;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.UiControllers;
-using MELDADEX.Central.Manager.WinUI.Forms.StockListManager;
 using MELDADEX.APP.DB;
-using MELDADEX.Central.Manager.ViewModels.Items;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.APP.Core;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting;
 using MELDADEX.APP.Resources;
-using MELDADEX.RMSPOP.Forms.Base;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
 {

@@ -6,7 +6,6 @@ using MELDADEX.Central.Manager.WinUI.Helper;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 using MELDADEX.Central.Models.Customer;
 using MELDADEX.RMSPOP.Common;
-using MELDADEX.RMSPOP.Forms.Base;
 using System;
 using System.ComponentModel;
 using System.Data;

@@ -2,7 +2,6 @@ using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.Services;
 using MELDADEX.Central.Models.Security;
-using MELDADEX.Framework.Implementation.Data.Connector;
 using System;
 using System.Collections.Generic;
 using MELDADEX.APP.Resources;

@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Licensing;
-using MELDADEX.Licensing.LicenseSpring;
-using MELDADEX.Licensing.License.Provider;
-using MELDADEX.Licensing.License.OfflineActivation;
 using MELDADEX.Central.Communication.Components;
 using MELDADEX.Framework.Logger;
 

@@ -12,11 +12,9 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 using MELDADEX.Central.Manager.UiControllers;
-using MELDADEX.APP.Common.Interfaces;
 using MELDADEX.APP.Core.Shared;
 using MELDADEX.APP.BO;
 using MELDADEX.APP.Resources;
-using MELDADEX.AR.BO;
 using AppResources = MELDADEX.APP.Resources.AppResource;
 
 using WinProperties = MELDADEX.Central.Manager.WinUI.Properties;

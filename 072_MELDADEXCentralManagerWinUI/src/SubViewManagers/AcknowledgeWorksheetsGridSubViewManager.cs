@@ -13,7 +13,6 @@ using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.APP.Resources;
-using MELDADEX.Central.Manager.WinUI.Forms.UserControls;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 

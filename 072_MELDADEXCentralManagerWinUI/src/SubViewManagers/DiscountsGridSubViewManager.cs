@@ -7,7 +7,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Services;
-using MELDADEX.Central.Manager.Interfaces.Data.Discount;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;

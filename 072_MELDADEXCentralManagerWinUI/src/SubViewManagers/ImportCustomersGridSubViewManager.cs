@@ -15,8 +15,6 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 using MELDADEX.Central.Manager.UiControllers;
-using MELDADEX.AR.BO;
-using MELDADEX.AR.DB;
 using MELDADEX.RMS.AR.BO;
 using MELDADEX.RMS.AR.Forms;
 using MELDADEX.APP.Resources;

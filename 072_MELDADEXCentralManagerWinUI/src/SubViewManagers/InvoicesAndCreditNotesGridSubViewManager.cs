@@ -4,11 +4,9 @@ using System.Threading.Tasks;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.Central.Manager.WinUI.ExtensionMethods;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using Form = System.Windows.Forms.Form;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
-using MELDADEX.Central.Models.PurchaseOrders;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

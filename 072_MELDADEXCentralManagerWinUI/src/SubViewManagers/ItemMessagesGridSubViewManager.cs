@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
-using MELDADEX.Central.Models.Messages;
 using ExcludeFromColumnChooser = Infragistics.Win.UltraWinGrid.ExcludeFromColumnChooser;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
-using MELDADEX.Central.Manager.WinUI.ExtensionMethods;
 using MELDADEX.APP.Resources;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers

@@ -1,14 +1,12 @@
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.Central.Manager.WinUI.ExtensionMethods;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
-using MELDADEX.Central.Models.Taxes;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

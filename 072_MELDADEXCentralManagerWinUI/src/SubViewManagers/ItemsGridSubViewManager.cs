@@ -1,11 +1,8 @@
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Common;
-using MELDADEX.APP.Core.Extensions;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
-using MELDADEX.Central.Manager.Interfaces.Services;
 using MELDADEX.Central.Manager.IoC;
-using MELDADEX.Central.Manager.UI.Helpers;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;

@@ -8,9 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Form = System.Windows.Forms.Form;
 using ExcludeFromColumnChooser = Infragistics.Win.UltraWinGrid.ExcludeFromColumnChooser;
-using MELDADEX.Central.Models.User;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
-using MELDADEX.Central.Manager.WinUI.ExtensionMethods;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

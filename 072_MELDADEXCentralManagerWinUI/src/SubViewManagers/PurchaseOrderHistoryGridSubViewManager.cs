@@ -8,8 +8,6 @@ using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 using MELDADEX.APP.Resources;
-using MELDADEX.Central.Manager.WinUI.WinServices.FormNavigation;
-using MELDADEX.Central.Manager.Presentation.PurchaseOrders.ViewModels;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

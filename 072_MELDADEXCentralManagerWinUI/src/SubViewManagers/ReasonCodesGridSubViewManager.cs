@@ -8,9 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using ExcludeFromColumnChooser = Infragistics.Win.UltraWinGrid.ExcludeFromColumnChooser;
-using MELDADEX.Central.Models.Inventory;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
-using MELDADEX.Central.Manager.WinUI.ExtensionMethods;
 using Infragistics.Win;
 using ValueList = Infragistics.Win.ValueList;
 using ValueListItem = Infragistics.Win.ValueListItem;

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.Central.Manager.Presentation.TenderType.ViewModels;
 using Infragistics.Win.UltraWinGrid;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
-using MELDADEX.Central.Manager.WinUI.WinServices;
-using MELDADEX.Central.Manager.WinUI.WinServices.FormNavigation;
 using MELDADEX.APP.Resources;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 

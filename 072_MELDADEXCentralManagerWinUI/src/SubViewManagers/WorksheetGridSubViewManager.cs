@@ -18,7 +18,6 @@ using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Properties;
-using MELDADEX.Central.Manager.ViewModels.Services;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Services;
 using MELDADEX.APP.Resources;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.Windows.Forms;
 using MELDADEX.APP.Common;
-using MELDADEX.APP.ReportViewer.Shared;
 using MELDADEX.APP.Forms;
 using CentralResource = MELDADEX.APP.Resources.CentralResource;
 

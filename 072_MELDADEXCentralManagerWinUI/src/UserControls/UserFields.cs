@@ -7,7 +7,6 @@ using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting;
 using MELDADEX.RMSPOP.Forms;
-using MELDADEX.RMSPOP.Forms.Base;
 
 namespace MELDADEX.Central.Manager.WinUI.UserControls
 {

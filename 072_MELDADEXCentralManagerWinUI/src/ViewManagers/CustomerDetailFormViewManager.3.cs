@@ -6,7 +6,6 @@ using MELDADEX.Central.Models;
 using System;
 using System.Windows.Forms;
 using MELDADEX.APP.Common;
-using MELDADEX.Central.Manager.WinUI.Controls;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

@@ -11,16 +11,12 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.APP.Resources;
-using MELDADEX.Central.Manager.DataObjects;
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.Central.Manager.Views;
 using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Properties;
 using CustomerDetailModel = MELDADEX.Central.Manager.ViewModels.CustomerDetailViewModel;
 using MELDADEX.APP.Core.Shared;
-using MELDADEX.Reports.Manager;
-using MELDADEX.Central.Manager.BusinessEntities;
 using MELDADEX.APP.BO;
 using Module = MELDADEX.Reports.Manager.BusinessEntities.Module;
 

@@ -13,7 +13,6 @@ using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Properties;
 using MELDADEX.Central.Models.Customer;
 using MELDADEX.RMSPOP.Forms;
-using MELDADEX.Central.Manager.WinUI.Lib;
 using System;
 using System.Data;
 using System.Diagnostics;

@@ -3,10 +3,7 @@ using System;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using MELDADEX.Central.Models;
-using MELDADEX.APP.Resources.CustomControls;
-using MELDADEX.APP.Forms.Navigator;
 using Infragistics.Win.UltraWinGrid;
-using MELDADEX.APP.BO.UIManagement;
 using MELDADEX.APP.Common;
 using System.Collections;
 using MELDADEX.Central.Manager.WinBase;
@@ -19,7 +16,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Shared;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.APP.Resources;
-using MELDADEX.Central.WinUI.Shared.Controls;
 using DimensionType = MELDADEX.Central.Manager.ViewModels.DimensionDetailContext;
 #endregion
 

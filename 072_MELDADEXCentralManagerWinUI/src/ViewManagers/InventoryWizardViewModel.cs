@@ -6,8 +6,6 @@ using MELDADEX.Central.Manager.Services;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
-using MELDADEX.Central.Manager.WinUI.Forms.ItemsAndMatrices;
-using MELDADEX.Central.Manager.WinUI.UiControllers;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.InventoryWizard;

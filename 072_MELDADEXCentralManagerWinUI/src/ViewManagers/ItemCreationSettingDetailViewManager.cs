@@ -12,7 +12,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.APP.Core;
-using MELDADEX.APP.Forms.Base;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;

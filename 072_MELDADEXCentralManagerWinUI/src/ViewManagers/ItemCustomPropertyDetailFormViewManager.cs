@@ -9,7 +9,6 @@ using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Properties;
 using MELDADEX.Central.Models;
-using MELDADEX.Central.WinUI.Shared.CustomEditor;
 using MELDADEX.Central.WinUI.Shared.Extensions;
 using System;
 using System.ComponentModel;

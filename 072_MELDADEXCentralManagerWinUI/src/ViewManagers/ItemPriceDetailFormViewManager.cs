@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
-using MELDADEX.APP.Forms.ViewManagers;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;

@@ -9,7 +9,6 @@ using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting;
 using MELDADEX.Central.Manager.WinUI.Properties;
 using Resource = MELDADEX.Central.Manager.WinUI.Properties.Resources;
-using MELDADEX.RMSPOP.Forms.Base;
 using MELDADEX.Central.Manager.ViewModels;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers

@@ -21,7 +21,6 @@ using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.APP.Common;
 using MELDADEX.APP.Forms;
 using MELDADEX.APP.Resources;
-using MELDADEX.APP.Resources.Properties;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

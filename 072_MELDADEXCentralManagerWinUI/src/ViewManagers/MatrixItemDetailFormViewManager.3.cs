@@ -10,11 +10,9 @@ using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.ViewModels;
-using MELDADEX.Framework.UICore;
 using System.Linq.Expressions;
 using System.ComponentModel.Design;
 using MELDADEX.Central.Manager.WinUI.UserControls;
-using MELDADEX.Central.Manager.WinUI.Views;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Misc;
@@ -23,13 +21,8 @@ using Infragistics.Win;
 using Infragistics.Shared;
 using MELDADEX.Entities.ExtendedProperties;
 using MELDADEX.Central.Models;
-using MELDADEX.APP.Common.APP;
 using MELDADEX.Framework.License;
 using MELDADEX.Framework.Helpers;
-using MELDADEX.APP.Common.Managers;
-using MELDADEX.APP.Data;
-using MELDADEX.Framework.Services;
-using MELDADEX.Central.Manager.Managers;
 using ColumnStyle = System.Windows.Forms.ColumnStyle;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers

@@ -4,7 +4,6 @@ using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolbars;
-using MELDADEX.APP.Core.Shared.MessageInterface.Code;
 using MELDADEX.APP.Forms.Helper;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.UiControllers;

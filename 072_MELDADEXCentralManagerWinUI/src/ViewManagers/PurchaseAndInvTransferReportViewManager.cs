@@ -19,7 +19,6 @@ using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.Services.Helpers;
 using MELDADEX.Central.Manager.Services.Legacy;
-using MELDADEX.Central.WinUI.Shared.Reports;
 using Debug = System.Diagnostics.Debug;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers

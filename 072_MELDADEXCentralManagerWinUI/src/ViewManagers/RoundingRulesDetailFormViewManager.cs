@@ -11,7 +11,6 @@ using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinBase;
-using MELDADEX.Central.Manager.WinUI.Core;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Properties;
 using MELDADEX.Central.Models;

@@ -14,7 +14,6 @@ using MELDADEX.APP.BO;
 using MELDADEX.APP.Core;
 using MELDADEX.APP.DB;
 using MELDADEX.APP.Forms;
-using MELDADEX.APP.ReportViewer.Shared;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinBase;

@@ -13,7 +13,6 @@ using Infragistics.Win;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.WinUI.Shared.Extensions;
-using MELDADEX.Central.Models.Definitions;
 using MELDADEX.Central.Manager.WinUI.Helper;
 using MELDADEX.APP.Core.Shared;
 using MELDADEX.Central.Manager.Interfaces;

@@ -16,7 +16,6 @@ using System.Drawing;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using MELDADEX.Central.Manager.ViewModels.StoreTabGrids;
 using Activation = Infragistics.Win.UltraWinGrid.Activation;
 using MELDADEX.Central.WinUI.Shared.Extensions;
 using System.Linq;

@@ -15,11 +15,9 @@ using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.WinBase;
 
 using MELDADEX.Central.Manager.WinUI.Forms;
-using MELDADEX.Central.Manager.WinUI.RibbonTools;
 
 using Infragistics.Win.UltraWinToolbars;
 
-using MELDADEX.RMSPOP.Forms.EntityTypeSelectors;
 
 using MELDADEX.SR.Rules;
 
@@ -28,11 +26,8 @@ using MELDADEX.Framework.Logger;
 
 using Infragistics.Win;
 
-using MELDADEX.Central.Manager.WinUI.Controller;
 
-using MELDADEX.Central.Manager.WinUI.Shared;
 
-using MELDADEX.Central.Manager.WinUI.EntityPickers;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

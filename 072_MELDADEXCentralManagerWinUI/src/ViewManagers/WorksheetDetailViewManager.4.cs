@@ -13,7 +13,6 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
     using Central.Manager.ViewModels;
     using Central.Manager.WinBase;
     using Central.Manager.WinUI.Forms;
-    using DBs.CentralService;
     using Infragistics.Win;
     using Infragistics.Win.FormattedLinkLabel;
     using Infragistics.Win.Misc;
@@ -23,24 +22,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
     using Infragistics.Win.UltraWinMaskedEdit;
     using Infragistics.Win.UltraWinTree;
     using Models.Item;
-    using Models.User;
-    using Models.WorkSheet;
-    using Models.WorkSheet.InResponse;
     using MELDADEX.APP.Common;
     using MELDADEX.APP.Core;
-    using MELDADEX.APP.Core.Extensions;
-    using MELDADEX.APP.Core.Shared.Enums;
     using MELDADEX.APP.Forms;
     using MELDADEX.APP.Resources;
-    using MELDADEX.Framework.License.LicenseSpring;
-    using RMS.POP;
     using Central.Models.Enums;
-    using ReportViewer2008;
     using Infragistics.Win.UltraWinToolbars;
-    using MELDADEX.Framework.License.LicenseSpring.Interfaces;
-    using MELDADEX.App.Reports.Shared.Constants;
     using MELDADEX.RMSPOP.Common;
-    using MELDADEX.APP.Core.Commands;
     using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
     /// <summary>

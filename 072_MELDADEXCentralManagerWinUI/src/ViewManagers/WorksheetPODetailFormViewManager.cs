@@ -3,7 +3,6 @@ using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using MELDADEX.APP.Forms;
-using MELDADEX.APP.Reports.Shared.Data;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Services.Extensions;
 using MELDADEX.Central.Manager.UiControllers;

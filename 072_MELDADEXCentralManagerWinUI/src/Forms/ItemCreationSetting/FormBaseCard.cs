@@ -8,7 +8,6 @@ using MELDADEX.APP.DB;
 using MELDADEX.APP.Resources;
 using MELDADEX.RMSPOP.Common;
 using MELDADEX.RMSPOP.Forms;
-using MELDADEX.RMSPOP.Forms.Base;
 using UiHelper = MELDADEX.Entities.ExtendedProperties.UIHelper;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting

@@ -5,7 +5,6 @@ using System.Collections;
 using MELDADEX.RMSPOP.Forms;
 using MELDADEX.RMSPOP.DB;
 using MELDADEX.Central.Manager.WinUI.Helper;
-using MELDADEX.Central.Models.Global.Entities;
 using System.Collections.Generic;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting

@@ -4,7 +4,6 @@ using MELDADEX.Central.Manager.WinUI.Helper;
 using System.Data.SqlClient;
 using MELDADEX.APP.Core;
 using MELDADEX.APP.Resources;
-using MELDADEX.Central.Manager.WinUI.Forms.Report;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
 {

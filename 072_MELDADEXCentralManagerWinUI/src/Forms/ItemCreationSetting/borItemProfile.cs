@@ -3,7 +3,6 @@
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.WinUI.Helper;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
-using MELDADEX.RMSPOP.Forms.CommonEvents;
 using System;
 using System.Collections.Generic;
 using System.Data;
