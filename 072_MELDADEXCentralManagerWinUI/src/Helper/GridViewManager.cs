@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.RMSPOP.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
-using rrListDataExt = MELDADEX.Central.Manager.WinUI.Forms.Layout.rrListDataExt;
+using rrListDataExt = MELDADEX.APP.Forms.rrListDataExt;
 
 namespace MELDADEX.Central.Manager.WinUI.Helper
 {

@@ -9,7 +9,7 @@ namespace MELDADEX.Central.Manager.WinUI.Licensing
 {
     /// <summary>
     /// Host-level wrapper around the shared MELDADEX licensing core.
-    /// Creates an <see cref="MeldadexLicenseService"/> with the Manager's grace config,
+    /// Creates an <see cref="AldeTraService"/> with the Manager's grace config,
     /// wires it to <see cref="MeldadexLicenseAdapter"/> and <see cref="LicenseMessages"/>,
     /// and exposes the same static API the rest of the application expected.
     /// </summary>
@@ -18,7 +18,7 @@ namespace MELDADEX.Central.Manager.WinUI.Licensing
         private readonly Action<string> _updateStatus;
         private readonly Action _showLicenseDialog;
         private readonly IRHSettings _settings;
-        private MeldadexLicenseService _licenseService;
+        private AldeTraService _licenseService;
         private bool _gracePeriodPopupShown = false;
         private LicenseMessages _messages;
 
@@ -177,7 +177,7 @@ namespace MELDADEX.Central.Manager.WinUI.Licensing
                 }
             };
 
-            _licenseService = new MeldadexLicenseService(
+            _licenseService = new AldeTraService(
                 adapter, _messages, log, logError, notif, invokeOnUi, exitApp
             );
 

@@ -288,7 +288,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
         /// Default layout with columns in display order 0 to 14, each with a width. The three
         /// boolean arguments are passed to rrGridColumn as given.
         /// </summary>
-        public Forms.Layout.rrListLayout GetGridLayout()
+        public rrListLayout GetGridLayout()
         {
             rrListLayout listLayout = new rrListLayout();
             rrGridBand band = listLayout.AddBand();

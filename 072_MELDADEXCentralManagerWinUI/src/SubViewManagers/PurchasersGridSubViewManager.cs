@@ -1,4 +1,4 @@
-using rrGrid = MELDADEX.Central.Manager.WinUI.Forms.Layout.rrListLayout;
+using rrGrid = MELDADEX.APP.Forms.rrListLayout;
 
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -56,7 +56,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
             return Task.FromResult(0);
         }
 
-        public Forms.Layout.rrListLayout GetGridLayout()
+        public rrListLayout GetGridLayout()
         {
             rrListLayout listLayout = new rrListLayout();
             rrGridBand band = listLayout.AddBand();

@@ -85,6 +85,35 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             return this;
         }
 
+        /// <summary>
+        /// Builds the category card: the card's toolbar, one tab with the category control.
+        /// </summary>
+        public void Initialize(DepartmentCategoryDetailForm form, System.ComponentModel.IContainer container)
+        {
+            _form = form;
+            _cardViewManager.Initialize(form, container);
+            ultraTabControl1 = new UltraTabControl { Dock = DockStyle.Fill, Name = "ultraTabControl1" };
+            ultraTabSharedControlsPage1 = new UltraTabSharedControlsPage();
+            ultraTabPageControl1 = new UltraTabPageControl();
+            ultraPanel1 = new UltraPanel { Dock = DockStyle.Fill };
+            _ctlCategory1 = new DepartmentCategoryDetailUserControl { Name = "ctlCategory1", Size = new System.Drawing.Size(476, 233) };
+            _cardViewManager.ToolBar.ToolClick += OnToolBarToolClick;
+            ultraTabControl1.Controls.Add(ultraTabSharedControlsPage1);
+            ultraTabControl1.Controls.Add(ultraTabPageControl1);
+            ultraTabControl1.SharedControlsPage = ultraTabSharedControlsPage1;
+            var ultraTab1 = new UltraTab { TabPage = ultraTabPageControl1, Text = AppResource.FLD_ITEM_CAT };
+            ultraTabControl1.Tabs.AddRange(new[] { ultraTab1 });
+            ultraTabPageControl1.Controls.Add(ultraPanel1);
+            ultraPanel1.ClientArea.Controls.Add(_ctlCategory1);
+            _ctlCategory1.DepartmentCombo.SelectionChanged += OnDepartmentSelectionChanged;
+            _form.ClientSize = new System.Drawing.Size(598, 399);
+            _form.Controls.Add(ultraTabControl1);
+            _form.FormBorderStyle = FormBorderStyle.FixedSingle;
+            _form.Text = AppResource.FLD_ITEM_CAT;
+            _form.Load += OnFormLoadAsync;
+            _form.StartPosition = FormStartPosition.CenterScreen;
+        }
+
         #region Event Handlers
 
         /// <summary>

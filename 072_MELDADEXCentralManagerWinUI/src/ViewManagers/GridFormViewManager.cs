@@ -20,6 +20,8 @@ using MELDADEX.RMSPOP.DB;
 using MELDADEX.RMSPOP.Forms;
 using System;
 using System.ComponentModel;
+using System.Data;
+using GridViewManager = MELDADEX.Central.Manager.WinUI.Helper.GridViewManager;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;

@@ -1040,54 +1040,5 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         #endregion Initialize (View)
 
-        #region Private Generated Members
-
-        /// <summary>
-        /// These fields are null until Initialize has run for the form.
-        /// </summary>
-        private Infragistics.Win.UltraWinTabControl.UltraTabPageControl _ultraTabPageControl1;
-        private Infragistics.Win.Misc.UltraLabel _lblNotes;
-        private Infragistics.Win.Misc.UltraLabel _lblEffectiveDate;
-        private Infragistics.Win.Misc.UltraLabel _lblStatus;
-        private Infragistics.Win.Misc.UltraLabel _lblReference;
-        private Infragistics.Win.Misc.UltraLabel _lblStyle;
-        private Infragistics.Win.Misc.UltraLabel _lblTitle;
-        private Infragistics.Win.UltraWinTabControl.UltraTabPageControl _ultraTabPageControl2;
-        private Infragistics.Win.UltraWinTabControl.UltraTabPageControl _ultraTabPageControl3;
-        private Infragistics.Win.UltraWinTabControl.UltraTabPageControl _ultraTabPageControl4;
-        private Infragistics.Win.UltraWinTabControl.UltraTabControl _tabControl1;
-        private Infragistics.Win.UltraWinTabControl.UltraTabSharedControlsPage _ultraTabSharedControlsPage1;
-        private Infragistics.Win.Misc.UltraPanel _pnlBottomPanel;
-        private Infragistics.Win.Misc.UltraButton _btnOk;
-        private Infragistics.Win.Misc.UltraButton _btnCancel;
-        private Infragistics.Win.Misc.UltraButton _btnHelp;
-        private Infragistics.Win.Misc.UltraButton _btnAcknoledge;
-        private Infragistics.Win.Misc.UltraButton _btnApprove;
-        private Infragistics.Win.UltraWinEditors.UltraTextEditor _txtNotes;
-        private Infragistics.Win.UltraWinEditors.UltraTextEditor _txtTitle;
-        private Infragistics.Win.UltraWinEditors.UltraTextEditor _txtStyle;
-        private Infragistics.Win.UltraWinEditors.UltraTextEditor _txtReference;
-        private Infragistics.Win.UltraWinEditors.UltraTextEditor _txtStatus;
-        private Infragistics.Win.Misc.UltraLabel _lblStores;
-        private Infragistics.Win.UltraWinGrid.UltraGrid _grdStores;
-        private Infragistics.Win.UltraWinSchedule.UltraCalendarCombo _dteEffectiveDate;
-        private Infragistics.Win.UltraWinEditors.UltraDateTimeEditor _dteEffectiveTime;
-        private Infragistics.Win.Misc.UltraButton _btnStores;
-        private Infragistics.Win.Misc.UltraLabel _lblContents;
-        private Infragistics.Win.UltraWinGrid.UltraGrid _grdContents;
-        private Infragistics.Win.UltraWinGrid.UltraGrid _grdCharges;
-        private Infragistics.Win.Misc.UltraButton _btnAddRow;
-        private Infragistics.Win.Misc.UltraButton _btnDeleteRow;
-        private Infragistics.Win.Misc.UltraButton _btnAddChargeRow;
-        private Infragistics.Win.Misc.UltraButton _btnDeleteChargeRow;
-        private Infragistics.Win.Misc.UltraButton _btnFormula;
-        private Infragistics.Win.UltraWinGrid.UltraGrid _grdHistory;
-        private System.Windows.Forms.SplitContainer _spcWkshDetails;
-        private Infragistics.Win.Misc.UltraPanel _pnlGMROI;
-        private Infragistics.Win.UltraWinGrid.UltraGrid _grdGMROI;
-        private Infragistics.Win.UltraWinEditors.UltraComboEditor _cmbGMROI;
-        private Infragistics.Win.Misc.UltraLabel _lblGMROIDetails;
-        private Infragistics.Win.Misc.UltraButton _btnShowHideGMROI;
-        #endregion // Private Members (Generated)
     }
 }
