@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -28,6 +30,9 @@ namespace CentralManagerProgram.Tests
         public DepartmentJobTests()
         {
             var folder = Path.GetDirectoryName(typeof(DepartmentJobTests).Assembly.Location);
+            // The program finds its rule files (RuleFiles/V2) in its own folder, as here.
+            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+            setup.ApplicationBase = folder + Path.DirectorySeparatorChar;
             using (var conn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=master;User ID=sa;Password=MELDADEX;"))
             {
                 conn.Open();
@@ -79,11 +84,22 @@ namespace CentralManagerProgram.Tests
             form.Controls.Find("txtCode", true)[0].Text = "D7";
             form.Controls.Find("txtName", true)[0].Text = "Garden";
 
-            var save = form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+            var save = All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
             save.PerformClick();
 
-            PumpUntil(() => form.IsDisposed || !form.Visible);
-            Assert.Equal("Garden", Scalar("SELECT Name FROM Department WHERE Code = 'D7'"));
+            // The card was opened without its grid here, so it stays open after the save.
+            PumpUntil(() => Scalar("SELECT Name FROM Department WHERE Code = 'D7'") as string == "Garden");
+            form.Dispose();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
         }
 
         public void Dispose()
