@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -12,10 +13,10 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
     {
         private PayTermDetailFormViewManager ViewManager { get; } = ServiceFactory.Default.Resolve<PayTermDetailFormViewManager>();
 
-        public PayTermDetailForm()
+        public PayTermDetailForm(DetailContext dataContext)
         {
             this.components = new Container();
-            this.ViewManager.Initialize(this, this.components);
+            this.ViewManager.SetContext(dataContext).Initialize(this, this.components);
         }
 
         private IContainer components;
