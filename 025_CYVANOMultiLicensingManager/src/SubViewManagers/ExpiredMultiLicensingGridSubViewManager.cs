@@ -23,6 +23,8 @@ using MELDADEX.ProdLicense.Rules;
 using CYVANO.MultiLicensingManager.Properties;
 using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.Central.WinUI.Shared.Forms;
+using Stores = MELDADEX.ProdLicense.Rules.Stores;
+
 namespace CYVANO.MultiLicensingManager.SubViewManagers
 {
     /// <summary>
@@ -179,7 +181,7 @@ namespace CYVANO.MultiLicensingManager.SubViewManagers
         private string GetStoreDetails()
         {
             string StoreName = System.String.Empty;
-            using (SqlConnection conn = new SqlConnection(ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
+            using (SqlConnection conn = new SqlConnection(MELDADEX.ProdLicense.Rules.Global.ApplicationSession.Database.ConnectionString))
             {
                 conn.Open();
                 StoreName = docDataKey.GetDetailsForStoreKey(conn, true).Name;

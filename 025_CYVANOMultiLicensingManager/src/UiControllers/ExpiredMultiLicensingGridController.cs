@@ -1,12 +1,12 @@
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
 using Newtonsoft.Json;
+using MELDADEX.Central.Manager.Services.Extensions;
 using CYVANO.MultiLicensingManager.Common;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;
 using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.Item;
-using CYVANO.MultiLicensingManager.Services.Extensions;
 using CYVANO.MultiLicensingManager.ViewModels;
 using MELDADEX.ProdLicense.Rules;
 using System;

@@ -2,6 +2,7 @@
 
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models;
+using MELDADEX.Central.Manager.Services.Extensions;
 using CYVANO.MultiLicensingManager;
 using CYVANO.MultiLicensingManager.Common;
 using CYVANO.MultiLicensingManager.Extensions;
@@ -9,7 +10,6 @@ using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;
 using CYVANO.MultiLicensingManager.Models;
 using CYVANO.MultiLicensingManager.Models.Item;
-using CYVANO.MultiLicensingManager.Services.Extensions;
 using CYVANO.MultiLicensingManager.ViewModels;
 using MELDADEX.ProdLicense.Rules;
 using System;
