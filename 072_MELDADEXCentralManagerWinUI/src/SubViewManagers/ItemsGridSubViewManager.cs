@@ -1,11 +1,8 @@
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Common;
-using MELDADEX.APP.Core.Extensions;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
-using MELDADEX.Central.Manager.Interfaces.Services;
 using MELDADEX.Central.Manager.IoC;
-using MELDADEX.Central.Manager.UI.Helpers;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
@@ -291,7 +288,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
         /// Default layout with columns in display order 0 to 14, each with a width. The three
         /// boolean arguments are passed to rrGridColumn as given.
         /// </summary>
-        public Forms.Layout.rrListLayout GetGridLayout()
+        public rrListLayout GetGridLayout()
         {
             rrListLayout listLayout = new rrListLayout();
             rrGridBand band = listLayout.AddBand();
