@@ -135,11 +135,6 @@ namespace CentralAdmin.Tests
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
 
-        public static T Control<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
         public void Dispose()
         {
             if (_savedConfig != null)
