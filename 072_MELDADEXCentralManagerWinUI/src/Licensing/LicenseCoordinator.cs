@@ -209,7 +209,7 @@ namespace MELDADEX.Central.Manager.WinUI.Licensing
                 mutexName: identifier,
                 appCode: config.AppCode,
                 instanceName: instanceName,
-                graceConfiguration: config);
+                config: config);
 
             try
             {
@@ -269,7 +269,7 @@ namespace MELDADEX.Central.Manager.WinUI.Licensing
             // The callback records whether the dialog was shown, so the retry below does not show
             // it a second time.
             var result = _licenseService.ValidateLicense(
-                showDialog: () => 
+                invokeLicenseDialog: () => 
                 {
                     dialogShownDuringValidation = true;
                     try { Logger.Instance.Info("[LICENSE] ShowDialog callback invoked by MeldadexLicenseService"); } catch { }

@@ -125,7 +125,7 @@ namespace MELDADEX.Central.Manager.WinUI.Licensing
         public LicenseCheckResult TranslateException(Exception ex)
         {
             if (ex is LicenseSpring.MaxFloatingReachedException)
-                return LicenseCheckResult.Fatal("Exceeded the maximum simultaneous users", exceededSeats: true);
+                return LicenseCheckResult.Fatal("Exceeded the maximum simultaneous users", maxFloating: true);
             if (ex is LicenseSpring.LicenseDisabledException
                 || ex is LicenseSpring.LicenseInactiveException
                 || ex is LicenseSpring.LicenseDeletedException

@@ -1,0 +1,72 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using MELDADEX.Central.Manager.IoC;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// A fresh head office database on the SQL Server stand-in for the tests of the collection, the
+    /// settings file pointed at it (any earlier one put back afterwards), and the service factory
+    /// initialized on it, as the program's start does before its licence check.
+    /// </summary>
+    public sealed class CentralDatabase : IDisposable
+    {
+        private readonly string database = "MELDADEXCentral_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string configPath;
+        private readonly string savedConfig;
+
+        public CentralDatabase()
+        {
+            var folder = Path.GetDirectoryName(typeof(CentralDatabase).Assembly.Location);
+            // The program finds its rule files (RuleFiles/V2) in its own folder, as here.
+            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+            setup.ApplicationBase = folder + Path.DirectorySeparatorChar;
+            using (var conn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=master;User ID=sa;Password=MELDADEX;"))
+            {
+                conn.Open();
+                new SqlCommand($"CREATE DATABASE [{database}]", conn).ExecuteNonQuery();
+                conn.ChangeDatabase(database);
+                foreach (var batch in Regex.Split(File.ReadAllText(Path.Combine(folder, "MELDADEXCentral.sql")), @"^\s*GO\s*$", RegexOptions.Multiline))
+                {
+                    if (!string.IsNullOrWhiteSpace(batch))
+                        new SqlCommand(batch, conn).ExecuteNonQuery();
+                }
+            }
+            var configFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SelneRia", "MELDADEX Central Manager");
+            configPath = Path.Combine(configFolder, "MELDADEX.Central.config");
+            savedConfig = File.Exists(configPath) ? File.ReadAllText(configPath) : null;
+            var config = XDocument.Load(Path.Combine(folder, "MELDADEX.Central.config"));
+            config.Root.Element("database").SetAttributeValue("name", database);
+            Directory.CreateDirectory(configFolder);
+            config.Save(configPath);
+            ServiceFactory.Default.Initialize();
+        }
+
+        public object Scalar(string sql)
+        {
+            using (var conn = new SqlConnection($"Data Source=127.0.0.1;Initial Catalog={database};User ID=sa;Password=MELDADEX;"))
+            {
+                conn.Open();
+                return new SqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
+        public void Dispose()
+        {
+            if (savedConfig != null)
+                File.WriteAllText(configPath, savedConfig);
+            else
+                File.Delete(configPath);
+        }
+    }
+
+    [CollectionDefinition("Central database")]
+    public sealed class CentralDatabaseCollection : ICollectionFixture<CentralDatabase>
+    {
+    }
+}
