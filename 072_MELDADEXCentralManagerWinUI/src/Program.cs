@@ -26,7 +26,7 @@ namespace MELDADEX.Central.Manager.WinUI
         private static bool _loggerInitialized;
 
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             // The factory must be initialised before anything is resolved from it; the bridge
             // below needs the connection string.
@@ -64,7 +64,7 @@ namespace MELDADEX.Central.Manager.WinUI
             // attached does nothing.
             Application.ApplicationExit += Application_ApplicationExit;
 
-            if (!LicenseStartup.Validate())
+            if (!LicenseStartup.Validate(args))
             {
                 return;
             }

@@ -15,5 +15,8 @@ namespace MELDADEX.Central.Models.Configuration
         public int NoOfUpperCase { get; set; }
         public int PasswordLength { get; set; }
         public int StoreID { get; set; }
+        public bool AccountLockedCheck { get; set; }
+        public int LockOutAttempts { get; set; }
+        public int LockOutPeriod { get; set; }
     }
 }

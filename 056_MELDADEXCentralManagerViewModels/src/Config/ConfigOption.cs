@@ -22,5 +22,11 @@ namespace MELDADEX.Central.Manager.ViewModels.Config
         /// </summary>
         public ConfigOption[] Items { get; set; }
         public string Token { get; set; }
+
+        /// <summary>
+        /// The entity a menu entry opens (its grid's kind); the main window keeps it in the entry's
+        /// tag and opens it by that key.
+        /// </summary>
+        public string Entity { get; set; }
     }
 }

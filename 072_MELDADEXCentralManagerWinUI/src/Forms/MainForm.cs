@@ -10,7 +10,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
     /// </summary>
     public partial class MainForm : Form
     {
-        private MainFormViewManager ViewManager { get; } = ServiceFactory.Default.Resolve<MainFormViewManager>();
+        internal MainFormViewManager ViewManager { get; } = ServiceFactory.Default.Resolve<MainFormViewManager>();
 
         public MainForm()
         {

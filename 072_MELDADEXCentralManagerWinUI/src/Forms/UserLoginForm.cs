@@ -18,6 +18,9 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.Initialize(this, this.components);
         }
 
+        /// <summary>The user who signed in; set by the view manager, read by the main window.</summary>
+        public MELDADEX.Central.Models.Security.HQUserModel LoggedUser { get; set; }
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)

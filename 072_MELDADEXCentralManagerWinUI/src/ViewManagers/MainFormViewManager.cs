@@ -202,7 +202,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 opt.Disabled &= hasAccessRights;
 
                 UltraExplorerBarGroup parent = new UltraExplorerBarGroup();
-                if (opt.UiType==UiType.Report)
+                if (opt.UiType==UiType.Reports)
                 {
                     // Every Report option uses the single prebuilt group keyed "Reports", which
                     // hosts the Sharp Shooter and Active Reports sub-bars. Its Text is then
@@ -232,7 +232,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 {
                     PopulateTree(opt, parent);
                 }
-                else if (opt.UiType == UiType.Report)
+                else if (opt.UiType == UiType.Reports)
                 {
                     PopulateActiveReports(opt, parent);
                     LoadARReports();
@@ -656,7 +656,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         void PopulateActiveReports(ConfigOption opt, UltraExplorerBarGroup parent)
         {
             var activeReportsPath = string.IsNullOrEmpty(_settings.ActiveReports) ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ActiveReports") : _settings.ActiveReports;
-            parent.Tag = UiType.ActiveReport;
+            parent.Tag = UiType.ActiveReports;
 
             if (!Directory.Exists(activeReportsPath))
                 return;
@@ -850,7 +850,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     item.Disabled = !( _securityMgr.LoggedUser.AdminPrivileges || await _securityMgr.HasAccessRightsAsync(itemToken));
                 }
                 else if (opt.Name == "Worksheets" || opt.Name == "Worksheets Status") //We have only 2 menus for Worksheets with Worksheet access
-                { item.Disabled = !_securityMgr.LoggedUser.CreateAndEditWorksheet; }
+                { item.Disabled = !((MELDADEX.Central.Models.Security.IUserPrivileges)_securityMgr.LoggedUser).CreateAndEditWorksheet; }
                 else
                 {
                     // These two items are controlled by worksheet flags rather than by tokens.
@@ -859,7 +859,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     switch (item.Name)
                     {
                         case "Approve Worksheets": item.Disabled = !_securityMgr.LoggedUser.ApproveWorksheet; break;
-                        case "Acknowledge Worksheets": item.Disabled = !_securityMgr.LoggedUser.AcknowledgeWorksheet; break;
+                        case "Acknowledge Worksheets": item.Disabled = !((MELDADEX.Central.Models.Security.IUserPrivileges)_securityMgr.LoggedUser).AcknowledgeWorksheet; break;
                         default:
                             // skip items with no access for user
                             item.Disabled = item.Disabled || !(await _securityMgr.HasAccessRightsAsync(itemToken));break;
@@ -1298,7 +1298,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             {
                 // The unboxing cast requires the tree's Tag to be a UiType. PopulateTree and
                 // PopulateTreeReport set it that way.
-                if (tree.Tag != null && (UiType)tree.Tag == UiType.Report)
+                if (tree.Tag != null && (UiType)tree.Tag == UiType.Reports)
                 {
                     OpenActiveReports(node);
                 }
