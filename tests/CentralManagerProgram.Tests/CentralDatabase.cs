@@ -2,6 +2,8 @@ using System;
 using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using MELDADEX.Central.Manager.IoC;
@@ -47,13 +49,26 @@ namespace CentralManagerProgram.Tests
             ServiceFactory.Default.Initialize();
         }
 
-        public object Scalar(string sql)
+        public object Scalar(string sql, params SqlParameter[] parameters)
         {
             using (var conn = new SqlConnection($"Data Source=127.0.0.1;Initial Catalog={database};User ID=sa;Password=MELDADEX;"))
             {
                 conn.Open();
-                return new SqlCommand(sql, conn).ExecuteScalar();
+                var command = new SqlCommand(sql, conn);
+                command.Parameters.AddRange(parameters);
+                return command.ExecuteScalar();
             }
+        }
+
+        /// <summary>Runs the window's messages until the condition holds (the screens load and save asynchronously).</summary>
+        public static void PumpUntil(Func<bool> done)
+        {
+            for (var i = 0; i < 300 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
         }
 
         public void Dispose()

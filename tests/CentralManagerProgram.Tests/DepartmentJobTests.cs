@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
@@ -23,24 +22,13 @@ namespace CentralManagerProgram.Tests
             this.central = central;
         }
 
-        /// <summary>Runs the window's messages until the condition holds (the screens load and save asynchronously).</summary>
-        private static void PumpUntil(Func<bool> done)
-        {
-            for (var i = 0; i < 300 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
         [Fact]
         public void NewDepartmentSavedFromItsCardIsInTheDatabase()
         {
             var form = new DepartmentDetailForm(new DetailContext { IsNew = true });
             form.Show();
             // The card loads its record when it is shown; the categories grid gets its rows then.
-            PumpUntil(() => ((Infragistics.Win.UltraWinGrid.UltraGrid)form.Controls.Find("grdCategories", true)[0]).DataSource != null);
+            CentralDatabase.PumpUntil(() => ((Infragistics.Win.UltraWinGrid.UltraGrid)form.Controls.Find("grdCategories", true)[0]).DataSource != null);
             form.Controls.Find("txtCode", true)[0].Text = "D7";
             form.Controls.Find("txtName", true)[0].Text = "Garden";
 
@@ -48,7 +36,7 @@ namespace CentralManagerProgram.Tests
             save.PerformClick();
 
             // The card was opened without its grid here, so it stays open after the save.
-            PumpUntil(() => central.Scalar("SELECT Name FROM Department WHERE Code = 'D7'") as string == "Garden");
+            CentralDatabase.PumpUntil(() => central.Scalar("SELECT Name FROM Department WHERE Code = 'D7'") as string == "Garden");
             form.Dispose();
         }
 
