@@ -29,6 +29,14 @@ namespace MELDADEX.APP.Resources
             return args == null || args.Length == 0 ? text : string.Format(text, args);
         }
 
+        /// <summary>
+        /// The user's rights do not open the named screen.
+        /// </summary>
+        public static string ErrorAccessDenied(string name)
+        {
+            return Text("ERR_ACCESS_DENIED", name);
+        }
+
         public static string QuestionSave()
         {
             return Text("QUESTION_SAVE");

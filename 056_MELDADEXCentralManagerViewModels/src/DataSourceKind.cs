@@ -163,5 +163,15 @@ namespace MELDADEX.Central.Manager.ViewModels
         WorksheetUpdateCosts,
         WorksheetUpdateItemTaxes,
         WorksheetUpdatePrices,
+        // The kinds the grid window and the lookups name in their singular, legacy form.
+        Category,
+        Department,
+        PO,
+        vendor,
+        ER,
+        Transfer,
+        Itemprc,
+        Unknown,
+        ItemMaintenanceBulk,
     }
 }

@@ -11,5 +11,13 @@ namespace MELDADEX.Central.Manager.UiControllers
         {
             MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
+
+        /// <summary>
+        /// An error raised in the caller's event handler.
+        /// </summary>
+        public static void HandleError(object caller, System.Exception ex)
+        {
+            HandleError(ex.Message);
+        }
     }
 }

@@ -815,5 +815,45 @@ namespace MELDADEX.Central.Manager.UiControllers
         }
 
         #endregion Central Picker
+
+        /// <summary>
+        /// The filter table of a list kind, or null for a kind without one.
+        /// </summary>
+        public rrTable Build(DataSourceKind dsk)
+        {
+            rrTable table = null;
+            switch (dsk)
+            {
+                case DataSourceKind.Items: case DataSourceKind.Item: ItemList(out table); break;
+                case DataSourceKind.Departments: case DataSourceKind.Department: Department(out table); break;
+                case DataSourceKind.Categories: case DataSourceKind.Category: Category(out table); break;
+                case DataSourceKind.ItemMessages: ItemMessage(out table); break;
+                case DataSourceKind.QuantityDiscount: QuantityDiscount(out table); break;
+                case DataSourceKind.Schedules: Schedule(out table); break;
+                case DataSourceKind.Customers: Customer(out table); break;
+                case DataSourceKind.Suppliers: case DataSourceKind.vendor: Supplier(out table); break;
+                case DataSourceKind.PurchaseAndTransferOrders: case DataSourceKind.PO: PurchaseOrder(out table); break;
+                case DataSourceKind.InvoicesAndCreditNotes: Invoice(out table); break;
+                case DataSourceKind.Stores: Store(out table); break;
+                case DataSourceKind.StoreGroups: StoreGroup(out table); break;
+                case DataSourceKind.ReasonCodes: ReasonCode(out table); break;
+                case DataSourceKind.Tares: Tares(out table); break;
+                case DataSourceKind.MELDADEXCentralUsers: CentralUser(out table); break;
+                case DataSourceKind.StoreUsers: StoreUser(out table); break;
+                case DataSourceKind.SalesRepresentatives: SalesRepresentative(out table); break;
+                case DataSourceKind.POSUserRoles: case DataSourceKind.ManagerUserRoles: CentralUserRole(out table, dsk); break;
+                case DataSourceKind.ShippingMethods: ShipVia(out table); break;
+                case DataSourceKind.ShippingCarriers: ShippingCarrier(out table); break;
+                case DataSourceKind.PaymentTerms: PaymentTerm(out table); break;
+                case DataSourceKind.Purchasers: Purchaser(out table); break;
+                case DataSourceKind.Charges: Charge(out table); break;
+                case DataSourceKind.ItemTaxes: ItemTax(out table); break;
+                case DataSourceKind.SalesTaxes: SalesTax(out table); break;
+                case DataSourceKind.Currencies: Currency(out table); break;
+                case DataSourceKind.TenderTypes: Tender(out table); break;
+                case DataSourceKind.Worksheet: Worksheets(out table); break;
+            }
+            return table;
+        }
     }
 }

@@ -16,6 +16,11 @@ namespace MELDADEX.APP.Forms {
 		private rrListSettings _settings;
 		private rrListPrinting _printing;
 		private int _maxlistrows;
+		/// <summary>
+		/// For a subclass that keeps the list data its own way (overriding the methods below).
+		/// </summary>
+		protected FormSettings() : this(null) {
+		}
 		public FormSettings(IModuleManager app) {
 			_app = app;
 			_cache = MiniCacheManager.Create("FORM", 50, 10);
@@ -33,8 +38,8 @@ namespace MELDADEX.APP.Forms {
 		public rrListPrinting Printing {
 			get { return _printing; }
 		}
-		public rrListData GetListData(int objectid) {
-			string key = objectid.ToString();
+		public virtual rrListData GetListData(string objectid) {
+			string key = objectid;
 			List<rrListLayout> ll = new List<rrListLayout>();
 			rrListLayout l;
 			rrListData ld = _cache.Get(key) as rrListData;
@@ -69,11 +74,11 @@ namespace MELDADEX.APP.Forms {
 			}
 			return ld;
 		}
-		public void InvalidateData(int objectid) {
-			string key = objectid.ToString();
+		public virtual void InvalidateData(string objectid) {
+			string key = objectid;
 			_cache.Remove(key);
 		}
-		public void SaveRecLimit(int objectid, rrListRecLimit reclimit) {
+		public virtual void SaveRecLimit(string objectid, rrListRecLimit reclimit) {
 			if (reclimit == null) {
 				throw new ArgumentNullException("reclimit");
 			}
@@ -82,7 +87,7 @@ namespace MELDADEX.APP.Forms {
 			rec.Text = reclimit.ToString();
 			PostRecord(objectid, rec, null);
 		}
-		public void SaveSettings(int objectid, rrListSettings settings) {
+		public virtual void SaveSettings(string objectid, rrListSettings settings) {
 			if (settings == null) {
 				throw new ArgumentNullException("settings");
 			}
@@ -91,12 +96,12 @@ namespace MELDADEX.APP.Forms {
 			rec.Data = ObjectEncoder.ToString(settings);
 			PostRecord(objectid, rec, null);
 		}
-		public void RestoreSettings(int objectid) {
+		public virtual void RestoreSettings(string objectid) {
 			recSysLoginData rec = new recSysLoginData();
 			rec.Type = 2;
 			PostRecord(objectid, rec, "D");
 		}
-		public void SaveLayout(int objectid, byte number, rrListLayout layout) {
+		public virtual void SaveLayout(string objectid, byte number, rrListLayout layout) {
 			if (layout == null) {
 				throw new ArgumentNullException("layout");
 			}
@@ -106,19 +111,19 @@ namespace MELDADEX.APP.Forms {
 			rec.Data = ObjectEncoder.ToString(layout);
 			PostRecord(objectid, rec, null);
 		}
-		public void RestoreLayout(int objectid, byte number) {
+		public virtual void RestoreLayout(string objectid, byte number) {
 			recSysLoginData rec = new recSysLoginData();
 			rec.Type = 3;
 			rec.Number = number;
 			PostRecord(objectid, rec, "D");
 		}
-		private void PostRecord(int objectid, recSysLoginData rec, string param) {
+		private void PostRecord(string objectid, recSysLoginData rec, string param) {
 			// Every write drops the cached entry, so the next GetListData reads the stored records
 			// again.
 			_app.Context.Proxy.Post(null, typeof(aoSysLoginData), rec, BuildKey(objectid), param);
 			InvalidateData(objectid);
 		}
-		private string BuildKey(int objectid) {
+		private string BuildKey(string objectid) {
 			// For example, user 7 and object 120 give "7:120".
 			return string.Format("{0}:{1}", _app.Context.Access.UserID, objectid);
 		}

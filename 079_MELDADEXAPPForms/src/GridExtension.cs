@@ -50,6 +50,25 @@ namespace MELDADEX.APP.Forms
             Manager.Print(grid, portrait, pages);
         }
 
+        /// <summary>
+        /// The Central lists' call forms: the list data (filter text, store name, address and logo)
+        /// goes with the grid; the export and print pages are the grid's own.
+        /// </summary>
+        public static void ExportExcel(this UltraGrid grid, bool withList)
+        {
+            Manager.ExportExcel(grid);
+        }
+
+        public static void ExportPDF(this UltraGrid grid, bool portrait, rrListDataExt data)
+        {
+            Manager.ExportPDF(grid, portrait);
+        }
+
+        public static void Print(this UltraGrid grid, bool portrait, int pages, rrListDataExt data, bool preview)
+        {
+            Manager.Print(grid, portrait, pages);
+        }
+
         #endregion Public Methods
     }
 }

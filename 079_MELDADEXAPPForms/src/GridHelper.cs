@@ -26,6 +26,11 @@ namespace MELDADEX.APP.Forms
         private const int NAVIGATE_ACTION_NEXT = 3;
         private const int NAVIGATE_ACTION_LAST = 4;
 
+        public static void InitSort(UltraGrid g, string key)
+        {
+            InitSort(g.DisplayLayout, key);
+        }
+
         public static void InitSort(UltraGridLayout l, string key)
         {
             if (l == null)

@@ -1025,7 +1025,7 @@ namespace MELDADEX.APP.Forms
         private rrListRecLimitType _recLimitType;
 
         // dati da file
-        private int _formName;
+        private string _formName;
         /// <summary>
         /// A stored limit of 0 means none of its own; MaxRecords then falls back to the form-wide
         /// value unless the type is None.
@@ -1057,9 +1057,16 @@ namespace MELDADEX.APP.Forms
         /// <summary>
         /// Costruttore.
         /// </summary>
-        public rrListDataExt(IModuleContext ctx)
+        public rrListDataExt(IModuleContext ctx) : this(ctx.FormData)
         {
-            _fls = ctx.FormData;
+        }
+
+        /// <summary>
+        /// Costruttore sul gestore impostazioni (le liste Central passano il proprio).
+        /// </summary>
+        public rrListDataExt(FormSettings fls)
+        {
+            _fls = fls;
             // Layouts start enabled and settings start as standard with all features, so Enabled
             // is true for a new instance.
             _layoutsOK = true;
@@ -1207,7 +1214,7 @@ namespace MELDADEX.APP.Forms
         /// Internal accessors read and write the raw value, without the fallback applied by
         /// MaxRecords.
         /// </summary>
-        internal int iMaxRecords { get => _maxrecords; set => _maxrecords = value; }
+        public int iMaxRecords { get => _maxrecords; set => _maxrecords = value; }
         /// <summary>
         /// Massimo numero di risultati.
         /// </summary>
@@ -1226,7 +1233,7 @@ namespace MELDADEX.APP.Forms
             }
         }
 
-        internal bool iForceFilters { get => _mustfilter; set => _mustfilter = value; }
+        public bool iForceFilters { get => _mustfilter; set => _mustfilter = value; }
 
         /// <summary>
         /// Indica se devono essere forzati dei filtri.
@@ -1325,6 +1332,14 @@ namespace MELDADEX.APP.Forms
         /// <param name="objectid">Chiave dati.</param>
         public void Load(int objectid)
         {
+            Load(objectid.ToString());
+        }
+
+        /// <summary>
+        /// Loads the data saved under a form key (the Central lists use their kind's name).
+        /// </summary>
+        public void Load(string objectid)
+        {
             // The form name is stored even when nothing is enabled, so it is known to SaveLayout
             // later.
             _formName = objectid;
@@ -1334,6 +1349,22 @@ namespace MELDADEX.APP.Forms
             }
             Reload();
         }
+
+        /// <summary>
+        /// True before Load, or when loaded for form 0: nothing is saved then.
+        /// </summary>
+        private bool NoForm
+        {
+            get { return String.IsNullOrEmpty(_formName) || _formName == "0"; }
+        }
+
+        /// <summary>
+        /// Filter text and store header that the printed or exported list shows.
+        /// </summary>
+        public string FilterStr { get; set; }
+        public string StoreName { get; set; }
+        public string StoreAddress { get; set; }
+        public System.Drawing.Image StoreLogo { get; set; }
 
         /// <summary>
         /// Inizializza impostazioni per form senza file.
@@ -1351,7 +1382,7 @@ namespace MELDADEX.APP.Forms
         public void SaveLayout(rrListLayout layout)
         {
             // Skipped when layouts are disabled or the form name is empty.
-            if (!this.LayoutsEnabled || _formName == 0)
+            if (!this.LayoutsEnabled || NoForm)
             {
                 return;
             }
@@ -1366,7 +1397,7 @@ namespace MELDADEX.APP.Forms
         /// </summary>
         public void SaveSettings()
         {
-            if (!this.SettingsEnabled || _formName == 0 || _settings == null)
+            if (!this.SettingsEnabled || NoForm || _settings == null)
             {
                 return;
             }
@@ -1379,7 +1410,7 @@ namespace MELDADEX.APP.Forms
         /// </summary>
         public void SaveRecLimit()
         {
-            if (!this.RecLimitEnabled || _formName == 0)
+            if (!this.RecLimitEnabled || NoForm)
             {
                 return;
             }
@@ -1392,7 +1423,7 @@ namespace MELDADEX.APP.Forms
         /// </summary>
         public void RestoreLayout()
         {
-            if (!this.LayoutsEnabled || _formName == 0)
+            if (!this.LayoutsEnabled || NoForm)
             {
                 return;
             }
@@ -1405,7 +1436,7 @@ namespace MELDADEX.APP.Forms
         /// </summary>
         public void RestoreSettings()
         {
-            if (!this.SettingsEnabled || _formName == 0)
+            if (!this.SettingsEnabled || NoForm)
             {
                 return;
             }

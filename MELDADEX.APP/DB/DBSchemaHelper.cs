@@ -64,6 +64,19 @@ namespace MELDADEX.APP.DB
         { SubType = subType; Param = param; }
 
         /// <summary>
+        /// Create new table column read through a relation: alias names the relation (its Table)
+        /// that rrTable.AddRelation adds later, field the column read in that table.
+        /// </summary>
+        public rrTableColumn(string name, string caption, rrTableColumnType type, string alias,
+                             string field, int subType, string param) : this(name, caption, type, subType, param)
+        { Alias = alias; FieldName = field; }
+
+        /// <summary>
+        /// Relation alias given to the column before its relation is added (see rrTable.AddRelation).
+        /// </summary>
+        public string Alias;
+
+        /// <summary>
         /// Returns column relation (for foreign keys only).
         /// </summary>
         public rrTableRelation Relation { get { return _rel; } }
@@ -224,6 +237,33 @@ namespace MELDADEX.APP.DB
         /// KeyCode may be null, as Blank(name) passes none.
         /// </summary>
         public readonly string KeyCode;         // Table alternative key column (code)
+
+        public rrTable(string name, string caption, string key) : this(name, caption, key, null)
+        {
+        }
+
+        /// <summary>
+        /// A table keyed on several columns: Key stays null.
+        /// </summary>
+        public rrTable(string name, string caption, string[] keys) : this(name, caption, null, null)
+        {
+            PrimaryKeys = keys;
+        }
+
+        public readonly string[] PrimaryKeys;   // Table key columns when keyed on several
+
+        /// <summary>
+        /// Adds a relation by its alias (rel.Table): each column declared with that alias becomes a
+        /// foreign key on rel.ForeignKey through it.
+        /// </summary>
+        public void AddRelation(rrTableRelation rel)
+        {
+            if (rel == null) { throw new ArgumentNullException("relation"); }
+            foreach (rrTableColumn col in _cols.Values)
+            {
+                if (col.Alias == rel.Table) { col.AddRelation(rel.ForeignKey, rel); }
+            }
+        }
 
         public rrTable(string name, string caption, string key, string keycode)
         {

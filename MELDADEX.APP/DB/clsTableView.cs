@@ -183,6 +183,22 @@ namespace MELDADEX.APP.DB
             set { _query.MaxRecords = value; }
         }
 
+        /// <summary>
+        /// The current sort order as grid column keys, "-" before a descending one (e.g. "B,-A").
+        /// </summary>
+        public string SortColumn
+        {
+            get
+            {
+                List<string> keys = new List<string>();
+                foreach (rrQueryOrderEntrySql e in _query.SortOrder ?? new rrQueryOrderEntrySql[0])
+                {
+                    keys.Add((e.Descending ? "-" : "") + e.Column);
+                }
+                return String.Join(",", keys.ToArray());
+            }
+        }
+
         public void ApplySortOrder(rrQueryOrderEntry entry)
         {
             rrQueryOrderEntrySql sql = null;

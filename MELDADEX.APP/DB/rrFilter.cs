@@ -25,7 +25,13 @@ namespace MELDADEX.APP.DB
 		LessOrEqual = LessThanOrEqualTo,
 		GreaterOrEqual = GreaterThanOrEqualTo,
 		Like = StartsWith,
-		IsNull = Blank
+		IsNull = Blank,
+		// The Central lists' names: LIKE '%v%', LIKE 'v%', LIKE '%v', their negation and an empty text.
+		LikeAround = Contains,
+		LikeAfter = StartsWith,
+		LikeBefore = EndsWith,
+		NotLikeArround = 13,
+		BlankString = 14
 	}
 
 	public enum rrFilterLogicOperator
@@ -79,6 +85,17 @@ namespace MELDADEX.APP.DB
 		YesNo = Boolean,
 		String = Text,
 		Memo = Text,
+		// The Central schemas' names (TableSchemaCentral) for the same types, and a store group column.
+		SCHAR = Text,
+		ALIAS = Code,
+		SINT = Integer,
+		FLOAT = Number,
+		Real = Double,
+		ENUM = Option,
+		BOOLEAN = Boolean,
+		DATE = Date,
+		TIME = Time,
+		InGroup = 16,
 	}
 
 	/// <summary>

@@ -35,6 +35,7 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         Release = 64,
         CanDefault = 128,
         Open = View,
+        CopyAdd = CanCopy,
     }
     public enum ViewQuantityDiscountType
     {

@@ -1,21 +1,42 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
 {
     /// <summary>
-    /// The form is built in code by its view manager; this shell hands itself over to it.
+    /// The form is built in code by its view manager; this shell hands itself over to it, for the
+    /// kind (and subtype) it lists.
     /// </summary>
     public partial class GridForm : Form
     {
         private GridFormViewManager ViewManager { get; } = ServiceFactory.Default.Resolve<GridFormViewManager>();
 
-        public GridForm()
+        public GridForm(DataSourceKind dsk, string dataSourceKindSubType = null)
         {
+            this.DataSourceKindSubType = dataSourceKindSubType;
+            ((IViewManagerV2)this.ViewManager).Initialize(dsk, dataSourceKindSubType);
             this.components = new Container();
             this.ViewManager.Initialize(this, this.components);
+        }
+
+        public string DataSourceKindSubType { get; }
+
+        /// <summary>
+        /// The active row (column key to value), or null without one.
+        /// </summary>
+        public IDictionary<string, object> GetSelectedRow => this.ViewManager.GetSelectedRow();
+
+        /// <summary>
+        /// Opens the detail of the record with the given id, as a double-click on its row would.
+        /// </summary>
+        public void OpenByDrillDown(DataSourceKind dsk, string dataSourceKindSubType, object id)
+        {
+            ((IViewManagerV2)this.ViewManager).OpenByDrillDown(id);
         }
 
         private IContainer components;

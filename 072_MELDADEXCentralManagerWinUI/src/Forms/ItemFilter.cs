@@ -19,6 +19,16 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.SetContext(context).Initialize(this, this.components);
         }
 
+        /// <summary>
+        /// The conditions the dialog starts from and, after OK, the ones chosen.
+        /// </summary>
+        public MELDADEX.APP.DB.rrFilterConditionsEdit _filters;
+
+        /// <summary>
+        /// The chosen conditions as text, for the list's filter notice.
+        /// </summary>
+        public string FilterDispText => this.ViewManager.FilterText;
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)

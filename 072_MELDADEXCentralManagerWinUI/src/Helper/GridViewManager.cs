@@ -152,7 +152,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper
 				// settings and re-applies it. Any other result does nothing.
 				switch (d) {
 					case DialogResult.OK:
-						switch (frm.What) {
+						switch ((int)frm.What) {
 							case 0:
 								_data.SaveLayout(new rrListLayoutExt(_grid.DisplayLayout,true).GetData());
 								break;
@@ -165,7 +165,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper
 						}
 						break;
 					case DialogResult.Abort:
-						switch (frm.What) {
+						switch ((int)frm.What) {
 							case 0:
 								_data.RestoreLayout();
 								ApplyListLayout();
@@ -195,7 +195,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper
 		{
 			// This is the RMSPOP rrListDataExt, not the aliased Layout type. It carries only the
 			// filter text and store header fields.
-			var rDat=new MELDADEX.RMSPOP.Forms.rrListDataExt((FormLayoutSettings)null);
+			var rDat=new rrListDataExt((FormLayoutSettings)null);
 			rDat.FilterStr=_data.FilterStr;
 			rDat.StoreName=_data.StoreName;
 			rDat.StoreAddress=_data.StoreAddress;
@@ -205,7 +205,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper
 		
 		public void Print()
 		{
-			var rDat=new MELDADEX.RMSPOP.Forms.rrListDataExt((FormLayoutSettings)null);
+			var rDat=new rrListDataExt((FormLayoutSettings)null);
 			rDat.FilterStr=_data.FilterStr;
 			rDat.StoreName=_data.StoreName;
 			rDat.StoreAddress=_data.StoreAddress;

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
+using ResAppText = MELDADEX.APP.Resources.ResAppText;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

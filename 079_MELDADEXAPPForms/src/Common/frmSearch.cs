@@ -18,6 +18,10 @@ namespace MELDADEX.APP.Forms.Common
         private UltraGrid _grid;
         private bool _unloading;
 
+        public frmSearch() : this(null)
+        {
+        }
+
         public frmSearch(IModuleContext ctx)
         {
             _ctx = ctx;

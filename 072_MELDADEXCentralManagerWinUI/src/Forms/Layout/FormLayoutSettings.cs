@@ -8,7 +8,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
     /// <summary>
     /// Reads and writes one form's list preferences through CommandSettings, always under login 1.
     /// </summary>
-    public class FormLayoutSettings
+    public class FormLayoutSettings : MELDADEX.APP.Forms.FormSettings
     {
         private int _maxlistrows = 0;
         private rrListSettings _settings = null;
@@ -57,7 +57,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
                 return _printing;
             }
         }
-        public rrListData GetListData(string objectid)
+        public override rrListData GetListData(string objectid)
         {
             List<rrListLayout> layouts = new List<rrListLayout>();
             rrListLayout layout;
@@ -93,7 +93,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
             }
             return data;
         }
-        public void SaveRecLimit(string objectid, rrListRecLimit reclimit)
+        public override void SaveRecLimit(string objectid, rrListRecLimit reclimit)
         {
             if (reclimit == null)
             {
@@ -104,7 +104,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
             rec.Text = reclimit.ToString();
             this.PostRecord(objectid, rec, null);
         }
-        public void SaveSettings(string objectid, rrListSettings settings)
+        public override void SaveSettings(string objectid, rrListSettings settings)
         {
             if (settings == null)
             {
@@ -115,7 +115,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
             rec.Data = ObjectEncoder.ToString(settings);
             this.PostRecord(objectid, rec, null);
         }
-        public void RestoreSettings(string objectid)
+        public override void RestoreSettings(string objectid)
         {
             recSysLoginData rec = new recSysLoginData();
             rec.Type = 2;
@@ -123,7 +123,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
             // row. Later GetListData calls then leave Settings unassigned.
             this.PostRecord(objectid, rec, "D");
         }
-        public void SaveLayout(string objectid, byte number, rrListLayout layout)
+        public override void SaveLayout(string objectid, byte number, rrListLayout layout)
         {
             if (layout == null)
             {
@@ -135,7 +135,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
             rec.Data = ObjectEncoder.ToString(layout);
             this.PostRecord(objectid, rec, null);
         }
-        public void RestoreLayout(string objectid, byte number)
+        public override void RestoreLayout(string objectid, byte number)
         {
             recSysLoginData rec = new recSysLoginData();
             rec.Type = 3;

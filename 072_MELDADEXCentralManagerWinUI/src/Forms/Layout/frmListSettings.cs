@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using MELDADEX.APP.Resources;
 using MELDADEX.RMSPOP.Forms;
+using ResAppText = MELDADEX.APP.Resources.ResAppText;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
 {
