@@ -1614,3 +1614,14 @@ CREATE TABLE POA_Item (
     HQId int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+
+-- The lists' saved layouts, settings and record limits, per login and form (072 CommandSettings).
+CREATE TABLE MELDADEX_LoginData (
+    LoginID int NOT NULL,
+    FormName nvarchar(500) NOT NULL,
+    [Type] tinyint NOT NULL,
+    Number tinyint NOT NULL DEFAULT 0,
+    [Text] nvarchar(50) NULL,
+    Data ntext NULL,
+    PRIMARY KEY (LoginID, FormName, [Type], Number)
+);

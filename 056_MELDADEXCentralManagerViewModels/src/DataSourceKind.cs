@@ -173,5 +173,6 @@ namespace MELDADEX.Central.Manager.ViewModels
         Itemprc,
         Unknown,
         ItemMaintenanceBulk,
+        UnitOfMeasures,
     }
 }

@@ -15,6 +15,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
     using System.Windows.Forms;
     using ViewManagers;
     using ViewModels;
+    using ResAppText = MELDADEX.APP.Resources.ResAppText;
 
     /// <summary>
     /// Category grid. IGridSubViewManagerV2 adds opening a category by drill-down from another

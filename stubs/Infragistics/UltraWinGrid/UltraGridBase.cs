@@ -76,6 +76,16 @@ namespace Infragistics.Win.UltraWinGrid
             Rebind(true);
         }
 
+        /// <summary>The list bound: a data set without a member shows its first table, as the grid does.</summary>
+        private string ListMember
+        {
+            get
+            {
+                var set = dataSource as System.Data.DataSet;
+                return dataMember == string.Empty && set != null && set.Tables.Count > 0 ? set.Tables[0].TableName : dataMember;
+            }
+        }
+
         public void DataBind()
         {
             Rebind(true);
@@ -133,7 +143,7 @@ namespace Infragistics.Win.UltraWinGrid
                     watchedList.ListChanged -= OnListChanged;
                     watchedList = null;
                 }
-                IList list = dataSource == null ? null : ListBindingHelper.GetList(dataSource, dataMember) as IList;
+                IList list = dataSource == null ? null : ListBindingHelper.GetList(dataSource, ListMember) as IList;
                 UltraGridBand band = DisplayLayout.Bands[0];
                 if (list == null)
                 {
@@ -376,7 +386,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return false;
             }
-            IList list = ListBindingHelper.GetList(dataSource, dataMember) as IList;
+            IList list = ListBindingHelper.GetList(dataSource, ListMember) as IList;
             binding = true;
             try
             {
