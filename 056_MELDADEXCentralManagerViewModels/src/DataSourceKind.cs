@@ -163,7 +163,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         WorksheetUpdateCosts,
         WorksheetUpdateItemTaxes,
         WorksheetUpdatePrices,
-        // The kinds the grid window and the lookups name in their singular, legacy form.
+        // The kinds the grid window, its filter and the lookups name.
         Category,
         Department,
         PO,
@@ -174,5 +174,8 @@ namespace MELDADEX.Central.Manager.ViewModels
         Unknown,
         ItemMaintenanceBulk,
         UnitOfMeasures,
+        Items_All,
+        Items_Combined,
+        Supplier,
     }
 }

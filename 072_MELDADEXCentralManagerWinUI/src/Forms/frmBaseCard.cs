@@ -13,6 +13,7 @@ using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 using MELDADEX.Entities.ExtendedProperties;
 
+using FrmBase = MELDADEX.APP.Forms.frmBase;
 namespace MELDADEX.Central.Manager.WinUI.Forms
 {
 	/// <summary>
@@ -257,7 +258,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ultraTB.Ribbon.ApplicationMenu2010.HeaderAppearance = appearance21;
             this.ultraTB.DesignerFlags = 1;
             this.ultraTB.DockWithinContainer = this;
-            this.ultraTB.DockWithinContainerBaseType = typeof(MELDADEX.RMSPOP.Forms.Base.FrmBase);
+            this.ultraTB.DockWithinContainerBaseType = typeof(FrmBase);
             this.ultraTB.Office2007UICompatibility = false;
             this.ultraTB.Ribbon.ApplicationMenu.FooterToolbar.NonInheritedTools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
             ultraToolbar_Ribbon_Tab1_Group1_Tool1});

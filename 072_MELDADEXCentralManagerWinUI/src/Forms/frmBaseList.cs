@@ -22,6 +22,8 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
     using Infragistics.Win.UltraWinGrid;
     using Infragistics.Win.UltraWinToolbars;
     using Dialog = MELDADEX.APP.Forms.Dialog;
+    using FrmBase = MELDADEX.APP.Forms.frmBase;
+    using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 
     /// <summary>
     /// Summary description for frmList.
@@ -218,7 +220,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
 
         protected UltraToolbar ToolBarMain { get { return ultraTB.Toolbars[MAIN_TOOL]; } }
         protected UltraToolbar ToolBarMenu { get { return ultraTB.Toolbars[MAIN_MENU]; } }
-        protected virtual MELDADEX.RMSPOP.Forms.rrListLayout GetGridLayout(int index) {
+        protected virtual rrListLayout GetGridLayout(int index) {
             return null;
         }
         protected virtual void RefreshLayout() {
