@@ -8,5 +8,9 @@ namespace MELDADEX.APP.Forms
         View,
         Add,
         Edit,
+        // The legacy card forms' names.
+        CardFormActionView = View,
+        CardFormActionNew = Add,
+        CardFormActionEdit = Edit,
     }
 }

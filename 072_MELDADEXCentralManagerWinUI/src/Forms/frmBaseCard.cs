@@ -14,6 +14,9 @@ using MELDADEX.Central.Manager.WinUI.ViewManagers;
 using MELDADEX.Entities.ExtendedProperties;
 
 using FrmBase = MELDADEX.APP.Forms.frmBase;
+using Dialog = MELDADEX.APP.Forms.Dialog;
+using ValidationException = MELDADEX.APP.Core.ValidationException;
+using CancellException = MELDADEX.APP.Core.CancelException;
 namespace MELDADEX.Central.Manager.WinUI.Forms
 {
 	/// <summary>

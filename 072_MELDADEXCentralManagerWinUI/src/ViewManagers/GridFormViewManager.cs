@@ -24,6 +24,7 @@ using System.Data;
 using GridViewManager = MELDADEX.Central.Manager.WinUI.Helper.GridViewManager;
 using GridMenuManager = MELDADEX.Central.Manager.WinUI.Helper.GridMenuManager;
 using GridHelper2 = MELDADEX.APP.Forms.GridHelper;
+using GlobalRMS = MELDADEX.Central.Manager.UiControllers.GlobalRMS;
 using ResAppText = MELDADEX.APP.Resources.ResAppText;
 using System.Windows.Forms;
 using System.Collections.Generic;

@@ -1,0 +1,10 @@
+namespace MELDADEX.RMSPOP.Forms
+{
+    /// <summary>
+    /// GlobalRMS.DbRms: the legacy database object, of which the forms read the session.
+    /// </summary>
+    public class RmsDatabase
+    {
+        public RmsSession Session { get; } = new RmsSession();
+    }
+}
