@@ -1614,3 +1614,13 @@ CREATE TABLE POA_Item (
     HQId int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+CREATE TABLE AR_FinanceCharge (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    ApplyToFinCharge bit NOT NULL DEFAULT 0,
+    MinimumCharge money NOT NULL DEFAULT 0,
+    AnnualInterestRate decimal(9,4) NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -106,7 +106,7 @@ namespace MELDADEX.APP.Forms
         /// <param name="autoFit">Proporzionalità.</param>
         /// <param name="isfixed">Fissa in testata.</param>
         /// <returns>Colonna aggiunta.</returns>
-        public rrGridColumn AddColumn(string name, int width, bool visible, bool autoFit, bool isfixed)
+        public rrGridColumn AddColumn(string name, int width, bool visible, bool autoFit = false, bool isfixed = false)
         {
             // The new column's position is its index at insertion: the first column added gets 0,
             // the third gets 2.

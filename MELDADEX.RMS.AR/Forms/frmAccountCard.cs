@@ -7,8 +7,11 @@ namespace MELDADEX.RMS.AR.Forms
 {
     public class frmAccountCard : frmBaseCard
     {
+        public const int FORM_ID = 11101;
+
         public frmAccountCard(IModuleContext ctx) : base(ctx)
         {
+            FormID = FORM_ID;
         }
 
         public event Action<borAccountEdit> OnAccountEditedAfter;

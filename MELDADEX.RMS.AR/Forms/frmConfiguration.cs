@@ -6,13 +6,16 @@ using MELDADEX.RMS.AR.BO;
 
 namespace MELDADEX.RMS.AR.Forms
 {
-    public class frmConfiguration : Form
+    public class frmConfiguration : frmBaseCard
     {
+        public const int FORM_ID = 11107;
+
         private readonly IModuleContext _context;
 
-        public frmConfiguration(IModuleContext context)
+        public frmConfiguration(IModuleContext context) : base(context)
         {
             _context = context;
+            FormID = FORM_ID;
         }
 
         public event Action<boConfiguration> OnARConfigurationSaved;

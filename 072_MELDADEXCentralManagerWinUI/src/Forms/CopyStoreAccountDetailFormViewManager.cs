@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -12,11 +14,14 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
     {
         private CopyStoreAccountFormVeiwManager ViewManager { get; } = ServiceFactory.Default.Resolve<CopyStoreAccountFormVeiwManager>();
 
-        public CopyStoreAccountDetailFormViewManager()
+        public CopyStoreAccountDetailFormViewManager(DetailContext context, StoreAndStoreGroupListModel[] storeList)
         {
             this.components = new Container();
-            this.ViewManager.Initialize(this, this.components);
+            this.ViewManager.SetContext(context, storeList).Initialize(this, this.components);
         }
+
+        /// <summary>The stores chosen, set by the view manager before the dialog closes with OK.</summary>
+        public IdAndName[] copyStoreList;
 
         private IContainer components;
 

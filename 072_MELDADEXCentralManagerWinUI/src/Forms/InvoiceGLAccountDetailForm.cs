@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -17,6 +18,9 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.components = new Container();
             this.ViewManager.Initialize(this, this.components);
         }
+
+        /// <summary>The invoice GL account the dialog shows, and the one it gives back with OK.</summary>
+        public Invoice_GLAccountModel Result { get; set; }
 
         private IContainer components;
 

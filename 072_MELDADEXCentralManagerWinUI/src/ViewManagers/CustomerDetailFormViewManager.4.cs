@@ -15,10 +15,8 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Properties;
-using CustomerDetailModel = MELDADEX.Central.Manager.ViewModels.CustomerDetailViewModel;
 using MELDADEX.APP.Core.Shared;
 using MELDADEX.APP.BO;
-using Module = MELDADEX.Reports.Manager.BusinessEntities.Module;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

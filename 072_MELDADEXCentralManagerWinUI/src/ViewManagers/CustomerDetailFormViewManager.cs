@@ -541,6 +541,27 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         }
 
         /// <summary>
+        /// The controller sets the menus after the values, so the chosen price level is kept
+        /// while the combo is filled.
+        /// </summary>
+        IEnumerable<IdAndName> ICustomerDetailViewModel.PriceLevelMenu
+        {
+            get { return ((ICustomerDetailViewModel)this).PriceLevels; }
+            set
+            {
+                var view = (ICustomerDetailViewModel)this;
+                var level = view.PriceLevel;
+                view.PriceLevels = System.Linq.Enumerable.ToArray(value);
+                view.PriceLevel = level;
+            }
+        }
+
+        string[] ICustomerDetailViewModel.TitleMenu { get; set; }
+        string[] ICustomerDetailViewModel.CountryMenu { get; set; }
+        string[] ICustomerDetailViewModel.StateMenu { get; set; }
+        DateTime ICustomerDetailViewModel.LastUpdated { get; set; }
+
+        /// <summary>
         /// The editor's first left button must be a StateEditorButton, or the cast throws. A null
         /// date unticks it, locks the editor and clears it. A real date ticks it, shows the date
         /// and unlocks it, so the tick and ReadOnly always move together.
