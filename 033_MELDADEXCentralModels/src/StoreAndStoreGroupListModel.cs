@@ -5,5 +5,6 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class StoreAndStoreGroupListModel : StoreGroupStoreListModel
     {
+        public string Name { get; set; }
     }
 }

@@ -11,5 +11,6 @@ namespace MELDADEX.Central.Models.Enums
         Item,
         Charge,
         ItemClass,
+        Inventory,
     }
 }
