@@ -1624,3 +1624,27 @@ CREATE TABLE AR_FinanceCharge (
     AnnualInterestRate decimal(9,4) NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+CREATE TABLE Accounting (
+    HQID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    TableName nvarchar(30) NULL,
+    FieldName nvarchar(30) NULL,
+    DetailID int NOT NULL DEFAULT 0,
+    Description nvarchar(50) NULL,
+    DisplayPosition int NOT NULL DEFAULT 0,
+    DebitAccount nvarchar(100) NULL,
+    CreditAccount nvarchar(100) NULL,
+    DBTimeStamp timestamp NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POE_Accounting (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AutoID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    AccountType int NOT NULL DEFAULT 0,
+    DepartmentID int NOT NULL DEFAULT 0,
+    AccountNo nvarchar(50) NULL,
+    Description nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
+using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.SubViewManagers;
 using MELDADEX.RMS.AR.Forms;
 using Xunit;
@@ -46,6 +49,40 @@ namespace CentralManagerProgram.Tests
             // After the card, the grid reads its rows again.
             CentralDatabase.PumpUntil(() => grid.Rows != loaded);
             Assert.Equal("Late payment", grid.Rows.Single(r => (string)r["Code"] == "FC1")["Name"]);
+        }
+
+        [Fact]
+        public void GLAccountOfAStoreChangedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO Store (ID, Name, StoreCode) VALUES (31, 'Harbour', 'H31')");
+            var form = new GLAccountDetailForm();
+            form.Show();
+            // The card fills the store's accounting rows when it loads and shows the first store's.
+            var batch = (UltraGrid)form.Controls.Find("grdBatchGL", true)[0];
+            CentralDatabase.PumpUntil(() => batch.Rows.Count > 0);
+            var paidTo = batch.Rows.Single(r => (string)r.Cells["FieldName"].Value == "PaidToAccount");
+            batch.ActiveCell = paidTo.Cells["DebitAccount"];
+            paidTo.Cells["DebitAccount"].Value = "4000-31";
+
+            ClickTool(form, AppResource.TOOL_BTN_SAVE1);
+
+            CentralDatabase.PumpUntil(() => central.Scalar("SELECT DebitAccount FROM Accounting WHERE StoreID = 31 AND FieldName = 'PaidToAccount'") as string == "4000-31");
+            form.Dispose();
+        }
+
+        private static void ClickTool(Control form, string caption)
+        {
+            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == caption && i.Enabled).PerformClick();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
         }
 
         /// <summary>Closes each card of type T that a modal call shows, and lists them.</summary>
