@@ -1648,3 +1648,94 @@ CREATE TABLE POE_Accounting (
     Description nvarchar(50) NULL,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+CREATE TABLE POD_Invoice (
+    AutoID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    DBTimeStamp timestamp NULL,
+    LastUpdated datetime NULL,
+    DocType int NOT NULL DEFAULT 0,
+    DocOption int NOT NULL DEFAULT 0,
+    Number nvarchar(20) NULL,
+    Status int NOT NULL DEFAULT 0,
+    SupplierID int NOT NULL DEFAULT 0,
+    SupplierTaxID int NOT NULL DEFAULT 0,
+    DateCreated datetime NULL,
+    DatePosted datetime NULL,
+    UserID int NOT NULL DEFAULT 0,
+    Reference nvarchar(50) NULL,
+    AddrTo nvarchar(255) NULL,
+    ShipTo nvarchar(255) NULL,
+    OrderID int NOT NULL DEFAULT 0,
+    OrderNo int NOT NULL DEFAULT 0,
+    PurchaserID int NOT NULL DEFAULT 0,
+    PayTermID int NOT NULL DEFAULT 0,
+    CurrencyID int NOT NULL DEFAULT 0,
+    ExchangeRate float NOT NULL DEFAULT 1,
+    InvDiscMode int NOT NULL DEFAULT 0,
+    InvDiscValue float NOT NULL DEFAULT 0,
+    Comment nvarchar(255) NULL,
+    ExternalDocNo nvarchar(50) NULL,
+    SupplierInvNo nvarchar(50) NULL,
+    SupplierInvDate datetime NULL,
+    SupplierInvAmt money NOT NULL DEFAULT 0,
+    TotalAmount money NOT NULL DEFAULT 0,
+    TotalTax money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_InvoiceEntry (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DBTimeStamp timestamp NULL,
+    LastUpdated datetime NULL,
+    InvoiceID int NOT NULL DEFAULT 0,
+    LineType int NOT NULL DEFAULT 0,
+    LineNumber int NOT NULL DEFAULT 0,
+    EntryType int NOT NULL DEFAULT 0,
+    EntryID int NOT NULL DEFAULT 0,
+    ItemTaxID int NOT NULL DEFAULT 0,
+    OrderNumber nvarchar(20) NULL,
+    Description nvarchar(255) NULL,
+    UOMID int NOT NULL DEFAULT 0,
+    Quantity float NOT NULL DEFAULT 0,
+    QtyReceived float NOT NULL DEFAULT 0,
+    QtyPerUOM float NOT NULL DEFAULT 1,
+    UnitCost money NOT NULL DEFAULT 0,
+    LineDiscRate float NOT NULL DEFAULT 0,
+    UnitCharge money NOT NULL DEFAULT 0,
+    UnitCostRMS money NOT NULL DEFAULT 0,
+    UnitCostInv money NOT NULL DEFAULT 0,
+    OrderType int NOT NULL DEFAULT 0,
+    OrderEntryID int NOT NULL DEFAULT 0,
+    ReceiptEntryID int NOT NULL DEFAULT 0,
+    InvoiceEntryID int NOT NULL DEFAULT 0,
+    Comment nvarchar(255) NULL,
+    BIDPrice int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_Receipt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    OrderID int NOT NULL DEFAULT 0,
+    Number nvarchar(20) NULL,
+    OrderDate datetime NULL
+);
+CREATE TABLE POD_ReceiptEntry (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ReceiptID int NOT NULL DEFAULT 0,
+    Quantity float NOT NULL DEFAULT 0,
+    QtyInvoiced float NOT NULL DEFAULT 0,
+    UnitCostRMS money NOT NULL DEFAULT 0
+);
+CREATE TABLE POA_PayTerm (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL
+);
+CREATE TABLE POA_UOM (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL
+);
+CREATE TABLE POA_Charge (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    ExtendedDescription nvarchar(255) NULL
+);

@@ -27,6 +27,8 @@ namespace CentralManagerProgram.Tests
         public CustomersTests(CentralDatabase central)
         {
             this.central = central;
+            // Main sets the culture the screens' masks are made for.
+            MELDADEX.APP.Forms.FormHelper.MachinCultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
         }
 
         [Fact]
@@ -70,6 +72,25 @@ namespace CentralManagerProgram.Tests
             form.Dispose();
         }
 
+        [Fact]
+        public void InvoiceOpenedFromItsGridShowsItsLines()
+        {
+            var autoId = Convert.ToInt32(central.Scalar("INSERT INTO POD_Invoice (ID, StoreID, DocType, Status, Number, SupplierInvNo, DateCreated, DatePosted, SupplierInvDate) VALUES (7, 31, 0, 0, 'INV-7', 'S-77', GETDATE(), GETDATE(), GETDATE()); SELECT SCOPE_IDENTITY()"));
+            central.Scalar("INSERT INTO POD_InvoiceEntry (InvoiceID, EntryType, Description, Quantity, UnitCost) VALUES (7, 2, 'Garden hose', 3, 4.5)");
+            var controller = ServiceFactory.Default.Resolve<InvoicesAndCreditNotesGridController>();
+            var grid = new GridWindow { BasicFilter = "Invoices" };
+            controller.InitializeAsync(grid).Wait();
+            Assert.Contains(grid.Rows, r => (string)r["Number"] == "INV-7");
+
+            var form = new InvoicesDetailForm(controller.GenerateDataContextForRowWithId(autoId, false));
+            form.Show();
+            var lines = (UltraGrid)form.Controls.Find("ugItem", true)[0];
+            CentralDatabase.PumpUntil(() => lines.Rows.Count == 1);
+            Assert.Equal("Garden hose", lines.Rows[0].Cells["Description"].Value);
+            Assert.Contains("INV-7", form.Text);
+            form.Dispose();
+        }
+
         private static void ClickTool(Control form, string caption)
         {
             All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == caption && i.Enabled).PerformClick();
@@ -102,8 +123,11 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>The grid window's part of a grid: it holds what the controller loads.</summary>
-        private sealed class GridWindow : IGridFormViewModel
+        private sealed class GridWindow : IGridFormWithBasicFilterViewModel
         {
+            public string BasicFilter { get; set; }
+            public object Toolbar => null;
+            public object Grid => null;
             public DataRow[] Rows = new DataRow[0];
 
             public object GridDataSource
