@@ -11,6 +11,7 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.SubViewManagers;
+using MELDADEX.Central.Models;
 using MELDADEX.RMS.AR.Forms;
 using Xunit;
 
@@ -43,8 +44,8 @@ namespace CentralManagerProgram.Tests
 
             var subView = new FinanceChargesGridSubViewManager();
             subView.Initialize(new Form(), controller);
-            var cards = new List<frmFinanceChargeCard>();
-            using (CloseCardsWhenShown(cards))
+            var cards = new List<Form>();
+            using (CloseWhenShown(f => f is frmFinanceChargeCard, cards))
                 subView.EditRecord(row.Table.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => row[c]));
 
             Assert.Single(cards);
@@ -91,6 +92,36 @@ namespace CentralManagerProgram.Tests
             form.Dispose();
         }
 
+        [Fact]
+        public void InvoiceGLAccountWithoutANumberIsRefusedAndTheDialogStaysOpen()
+        {
+            var account = new Invoice_GLAccountModel { ID = 12, AccountType = 4, AccountNo = "5100", Description = "Freight in" };
+            var dialog = new InvoiceGLAccountDetailForm { Result = account };
+            dialog.Show();
+            Application.DoEvents();
+            var number = dialog.Controls.Find("txtAccNumber", true)[0];
+            Assert.Equal("5100", number.Text);
+
+            // As a user does: into the field, then the new text.
+            dialog.Activate();
+            number.Focus();
+            number.Text = " ";
+            var messages = new List<Form>();
+            using (CloseWhenShown(f => f.GetType().Namespace == typeof(Form).Namespace, messages))
+                ClickTool(dialog, AppResource.TOOL_BTN_SAVE1);
+            Assert.Single(messages);
+            Assert.True(dialog.Visible);
+            Assert.Same(account, dialog.Result);
+
+            number.Text = "5200";
+            ClickTool(dialog, AppResource.TOOL_BTN_SAVE1);
+            Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            Assert.Equal(12, dialog.Result.ID);
+            Assert.Equal(4, dialog.Result.AccountType);
+            Assert.Equal("5200", dialog.Result.AccountNo);
+            dialog.Dispose();
+        }
+
         private static void ClickTool(Control form, string caption)
         {
             All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == caption && i.Enabled).PerformClick();
@@ -106,13 +137,13 @@ namespace CentralManagerProgram.Tests
             }
         }
 
-        /// <summary>Closes each card of type T that a modal call shows, and lists them.</summary>
-        private static Timer CloseCardsWhenShown<T>(List<T> cards) where T : Form
+        /// <summary>Closes each window that a modal call shows and that <paramref name="which"/> picks, and lists them.</summary>
+        private static Timer CloseWhenShown(Func<Form, bool> which, List<Form> cards)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (var card in Application.OpenForms.OfType<T>().Where(c => c.Visible).ToList())
+                foreach (var card in Application.OpenForms.Cast<Form>().Where(c => c.Visible && which(c)).ToList())
                 {
                     cards.Add(card);
                     card.Close();
