@@ -55,21 +55,39 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
-        public void GLAccountOfAStoreChangedInItsCardIsSaved()
+        public void GLAccountsOfAStoreChangedAndCopiedToAnotherAreSavedForBoth()
         {
-            central.Scalar("INSERT INTO Store (ID, Name, StoreCode) VALUES (31, 'Harbour', 'H31')");
+            central.Scalar("INSERT INTO Store (ID, Name, StoreCode) VALUES (31, 'Harbour', 'H31'); INSERT INTO Store (ID, Name, StoreCode) VALUES (32, 'Hill', 'H32')");
             var form = new GLAccountDetailForm();
             form.Show();
-            // The card fills the store's accounting rows when it loads and shows the first store's.
+            // The card fills each store's accounting rows when it loads and shows the first store's.
             var batch = (UltraGrid)form.Controls.Find("grdBatchGL", true)[0];
             CentralDatabase.PumpUntil(() => batch.Rows.Count > 0);
             var paidTo = batch.Rows.Single(r => (string)r.Cells["FieldName"].Value == "PaidToAccount");
+            var shown = (int)paidTo.Cells["StoreID"].Value;
+            var other = shown == 31 ? 32 : 31;
             batch.ActiveCell = paidTo.Cells["DebitAccount"];
             paidTo.Cells["DebitAccount"].Value = "4000-31";
 
+            // Copy: the other store is chosen in the store dialog, and the overwrite is confirmed.
+            var dialogs = new List<Form>();
+            using (AnswerWhenShown(dialogs, dialog =>
+            {
+                if (dialog is CopyStoreAccountDetailFormViewManager)
+                {
+                    var stores = All(dialog).OfType<Infragistics.Win.UltraWinListView.UltraListView>().Single();
+                    stores.SelectedItems.Add(stores.Items[other.ToString()]);
+                    ((Button)dialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                }
+                else
+                    All(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            }))
+                ClickTool(form, AppResource.BTN_COPY);
+            Assert.Equal(2, dialogs.Count);
+
             ClickTool(form, AppResource.TOOL_BTN_SAVE1);
 
-            CentralDatabase.PumpUntil(() => central.Scalar("SELECT DebitAccount FROM Accounting WHERE StoreID = 31 AND FieldName = 'PaidToAccount'") as string == "4000-31");
+            CentralDatabase.PumpUntil(() => central.Scalar("SELECT COUNT(*) FROM Accounting WHERE StoreID IN (31, 32) AND FieldName = 'PaidToAccount' AND DebitAccount = '4000-31'") as int? == 2);
             form.Dispose();
         }
 
@@ -122,9 +140,12 @@ namespace CentralManagerProgram.Tests
             dialog.Dispose();
         }
 
+        /// <summary>Clicks the tool once it can be clicked (a window is enabled again after its modal dialogs close).</summary>
         private static void ClickTool(Control form, string caption)
         {
-            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == caption && i.Enabled).PerformClick();
+            Func<ToolStripItem> tool = () => All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == caption && i.Enabled);
+            CentralDatabase.PumpUntil(() => tool() != null);
+            tool().PerformClick();
         }
 
         private static IEnumerable<Control> All(Control control)
@@ -135,6 +156,22 @@ namespace CentralManagerProgram.Tests
                 foreach (var grandChild in All(child))
                     yield return grandChild;
             }
+        }
+
+        /// <summary>Answers each window that a modal call shows (none of this class's own), and lists them.</summary>
+        private static Timer AnswerWhenShown(List<Form> dialogs, Action<Form> answer)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !dialogs.Contains(f)).ToList())
+                {
+                    dialogs.Add(dialog);
+                    answer(dialog);
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         /// <summary>Closes each window that a modal call shows and that <paramref name="which"/> picks, and lists them.</summary>
