@@ -11,6 +11,7 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.SubViewManagers;
+using MELDADEX.Central.Manager.WinUI.ViewManagers;
 using MELDADEX.Central.Models;
 using MELDADEX.RMS.AR.Forms;
 using Xunit;
@@ -39,8 +40,8 @@ namespace CentralManagerProgram.Tests
             var controller = ServiceFactory.Default.Resolve<FinanceChargesGridController>();
             var grid = new GridWindow();
             controller.InitializeAsync(grid).Wait();
-            var loaded = grid.Rows;
-            var row = loaded.Single(r => (string)r["Code"] == "FC1");
+            var loads = grid.Loads;
+            var row = grid.Rows.Single(r => (string)r["Code"] == "FC1");
 
             var subView = new FinanceChargesGridSubViewManager();
             subView.Initialize(new Form(), controller);
@@ -50,8 +51,28 @@ namespace CentralManagerProgram.Tests
 
             Assert.Single(cards);
             // After the card, the grid reads its rows again.
-            CentralDatabase.PumpUntil(() => grid.Rows != loaded);
+            CentralDatabase.PumpUntil(() => grid.Loads > loads);
             Assert.Equal("Late payment", grid.Rows.Single(r => (string)r["Code"] == "FC1")["Name"]);
+        }
+
+        [Fact]
+        public void NewARAccountOpensTheAccountCardAndReloadsTheGrid()
+        {
+            var controller = ServiceFactory.Default.Resolve<AccountsGridController>();
+            var grid = new GridWindow();
+            controller.InitializeAsync(grid).Wait();
+            var loads = grid.Loads;
+
+            var cards = new List<Form>();
+            System.Threading.Tasks.Task opened;
+            using (CloseWhenShown(f => f is frmAccountCard, cards))
+                opened = ServiceFactory.Default.Resolve<AccountDetailFormViewManager>().SetContext(controller.GenerateDataContextForRowWithId(0, false)).Initialize();
+
+            Assert.Single(cards);
+            // After the card, the grid reads its rows again.
+            CentralDatabase.PumpUntil(() => opened.IsCompleted);
+            opened.Wait();
+            Assert.True(grid.Loads > loads);
         }
 
         [Fact]
@@ -197,11 +218,12 @@ namespace CentralManagerProgram.Tests
             public object Toolbar => null;
             public object Grid => null;
             public DataRow[] Rows = new DataRow[0];
+            public int Loads;
 
             public object GridDataSource
             {
                 get { return null; }
-                set { Rows = ((DataSet)value)?.Tables[0].DefaultView.ToTable().Rows.Cast<DataRow>().ToArray() ?? Rows; }
+                set { Rows = ((DataSet)value)?.Tables[0].DefaultView.ToTable().Rows.Cast<DataRow>().ToArray() ?? Rows; Loads++; }
             }
 
             public DataSourceKind DataSourceKind => default(DataSourceKind);
