@@ -174,5 +174,9 @@ namespace MELDADEX.Central.Manager.ViewModels
         Unknown,
         ItemMaintenanceBulk,
         UnitOfMeasures,
+        // The AR lists whose grid sub-views and controllers stand under these names.
+        ARReasonCodes,
+        FinanceCharges,
+        StatementTypes,
     }
 }
