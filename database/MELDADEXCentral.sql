@@ -1625,3 +1625,459 @@ CREATE TABLE MELDADEX_LoginData (
     Data ntext NULL,
     PRIMARY KEY (LoginID, FormName, [Type], Number)
 );
+
+CREATE TABLE AR_FinanceCharge (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    ApplyToFinCharge bit NOT NULL DEFAULT 0,
+    MinimumCharge money NOT NULL DEFAULT 0,
+    AnnualInterestRate decimal(9,4) NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Accounting (
+    HQID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    TableName nvarchar(30) NULL,
+    FieldName nvarchar(30) NULL,
+    DetailID int NOT NULL DEFAULT 0,
+    Description nvarchar(50) NULL,
+    DisplayPosition int NOT NULL DEFAULT 0,
+    DebitAccount nvarchar(100) NULL,
+    CreditAccount nvarchar(100) NULL,
+    DBTimeStamp timestamp NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POE_Accounting (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AutoID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    AccountType int NOT NULL DEFAULT 0,
+    DepartmentID int NOT NULL DEFAULT 0,
+    AccountNo nvarchar(50) NULL,
+    Description nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_Invoice (
+    AutoID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    DBTimeStamp timestamp NULL,
+    LastUpdated datetime NULL,
+    DocType int NOT NULL DEFAULT 0,
+    DocOption int NOT NULL DEFAULT 0,
+    Number nvarchar(20) NULL,
+    Status int NOT NULL DEFAULT 0,
+    SupplierID int NOT NULL DEFAULT 0,
+    SupplierTaxID int NOT NULL DEFAULT 0,
+    DateCreated datetime NULL,
+    DatePosted datetime NULL,
+    UserID int NOT NULL DEFAULT 0,
+    Reference nvarchar(50) NULL,
+    AddrTo nvarchar(255) NULL,
+    ShipTo nvarchar(255) NULL,
+    OrderID int NOT NULL DEFAULT 0,
+    OrderNo int NOT NULL DEFAULT 0,
+    PurchaserID int NOT NULL DEFAULT 0,
+    PayTermID int NOT NULL DEFAULT 0,
+    CurrencyID int NOT NULL DEFAULT 0,
+    ExchangeRate float NOT NULL DEFAULT 1,
+    InvDiscMode int NOT NULL DEFAULT 0,
+    InvDiscValue float NOT NULL DEFAULT 0,
+    Comment nvarchar(255) NULL,
+    ExternalDocNo nvarchar(50) NULL,
+    SupplierInvNo nvarchar(50) NULL,
+    SupplierInvDate datetime NULL,
+    SupplierInvAmt money NOT NULL DEFAULT 0,
+    TotalAmount money NOT NULL DEFAULT 0,
+    TotalTax money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_InvoiceEntry (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DBTimeStamp timestamp NULL,
+    LastUpdated datetime NULL,
+    InvoiceID int NOT NULL DEFAULT 0,
+    LineType int NOT NULL DEFAULT 0,
+    LineNumber int NOT NULL DEFAULT 0,
+    EntryType int NOT NULL DEFAULT 0,
+    EntryID int NOT NULL DEFAULT 0,
+    ItemTaxID int NOT NULL DEFAULT 0,
+    OrderNumber nvarchar(20) NULL,
+    Description nvarchar(255) NULL,
+    UOMID int NOT NULL DEFAULT 0,
+    Quantity float NOT NULL DEFAULT 0,
+    QtyReceived float NOT NULL DEFAULT 0,
+    QtyPerUOM float NOT NULL DEFAULT 1,
+    UnitCost money NOT NULL DEFAULT 0,
+    LineDiscRate float NOT NULL DEFAULT 0,
+    UnitCharge money NOT NULL DEFAULT 0,
+    UnitCostRMS money NOT NULL DEFAULT 0,
+    UnitCostInv money NOT NULL DEFAULT 0,
+    OrderType int NOT NULL DEFAULT 0,
+    OrderEntryID int NOT NULL DEFAULT 0,
+    ReceiptEntryID int NOT NULL DEFAULT 0,
+    InvoiceEntryID int NOT NULL DEFAULT 0,
+    Comment nvarchar(255) NULL,
+    BIDPrice int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POD_Receipt (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    OrderID int NOT NULL DEFAULT 0,
+    Number nvarchar(20) NULL,
+    OrderDate datetime NULL
+);
+CREATE TABLE POD_ReceiptEntry (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ReceiptID int NOT NULL DEFAULT 0,
+    Quantity float NOT NULL DEFAULT 0,
+    QtyInvoiced float NOT NULL DEFAULT 0,
+    UnitCostRMS money NOT NULL DEFAULT 0
+);
+CREATE TABLE POA_PayTerm (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL
+);
+CREATE TABLE POA_UOM (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL
+);
+GO
+-- An AR account's balance: the sum of its ledger details (the accounts grid joins it by account ID).
+CREATE VIEW AR_AccountBalance AS
+SELECT AccountID AS ID, SUM(Amount) AS Amount FROM AR_LedgerEntryDetail GROUP BY AccountID
+-- The codes the AR accounts grid shows for an account's group and payment terms, and the account's role.
+ALTER TABLE AR_AccountGroup ADD Code nvarchar(20) NULL;
+ALTER TABLE AR_PaymentTerms ADD Code nvarchar(20) NULL;
+ALTER TABLE AR_Account ADD Role int NOT NULL DEFAULT 0;
+
+-- The simple list cards (072, cm-simple).
+ALTER TABLE ReasonCode ADD Description nvarchar(30) NULL;
+ALTER TABLE ReasonCode ADD Type int NOT NULL DEFAULT 0;
+ALTER TABLE ReasonCode ADD StartDate datetime NULL;
+ALTER TABLE ReasonCode ADD EndDate datetime NULL;
+ALTER TABLE ReasonCode ADD SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID();
+CREATE TABLE RR_NumberSeries (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NOT NULL DEFAULT '',
+    Name nvarchar(50) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    Prefix nvarchar(10) NULL,
+    NoOfDigit int NOT NULL DEFAULT 0,
+    LastUsed int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE POA_Charge (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    ExtCode nvarchar(20) NULL,
+    Description nvarchar(50) NULL,
+    ExtendedDescription nvarchar(255) NULL,
+    TaxGroupID int NOT NULL DEFAULT 0,
+    Priority int NOT NULL DEFAULT 0,
+    Assignment int NOT NULL DEFAULT 0,
+    Inactive bit NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE Currency ADD LocaleID int NOT NULL DEFAULT 0;
+ALTER TABLE Currency ADD HQID int NOT NULL DEFAULT 0;
+ALTER TABLE POA_Purchaser ADD ExtCode nvarchar(20) NULL;
+ALTER TABLE POA_Purchaser ADD EmailAddress nvarchar(255) NULL;
+ALTER TABLE POA_Purchaser ADD Telephone nvarchar(30) NULL;
+ALTER TABLE POA_Purchaser ADD Inactive bit NOT NULL DEFAULT 0;
+ALTER TABLE POA_Purchaser ADD LastUpdated datetime NULL;
+ALTER TABLE POA_Purchaser ADD HQID int NOT NULL DEFAULT 0;
+CREATE TABLE Schedule (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HQID int NOT NULL DEFAULT 0,
+    Description nvarchar(50) NULL,
+    Increment int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE ScheduleSegment (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HQID int NOT NULL DEFAULT 0,
+    ScheduleID int NOT NULL DEFAULT 0,
+    StartDay int NOT NULL DEFAULT 0,
+    EndDay int NOT NULL DEFAULT 0,
+    StartTime datetime NULL,
+    EndTime datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE ShippingCarrier (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    URL nvarchar(255) NULL,
+    TrackingURL nvarchar(255) NULL,
+    ShippingURL nvarchar(255) NULL,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE ShippingService (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CarrierID int NOT NULL DEFAULT 0,
+    Name nvarchar(50) NULL,
+    ChargeByWeight int NOT NULL DEFAULT 0,
+    Interpolate bit NOT NULL DEFAULT 0,
+    Value1 money NOT NULL DEFAULT 0,
+    Charge1 money NOT NULL DEFAULT 0,
+    Value2 money NOT NULL DEFAULT 0,
+    Charge2 money NOT NULL DEFAULT 0,
+    Value3 money NOT NULL DEFAULT 0,
+    Charge3 money NOT NULL DEFAULT 0,
+    Value4 money NOT NULL DEFAULT 0,
+    Charge4 money NOT NULL DEFAULT 0,
+    Value5 money NOT NULL DEFAULT 0,
+    Charge5 money NOT NULL DEFAULT 0,
+    Value6 money NOT NULL DEFAULT 0,
+    Charge6 money NOT NULL DEFAULT 0,
+    Value7 money NOT NULL DEFAULT 0,
+    Charge7 money NOT NULL DEFAULT 0,
+    Value8 money NOT NULL DEFAULT 0,
+    Charge8 money NOT NULL DEFAULT 0,
+    Value9 money NOT NULL DEFAULT 0,
+    Charge9 money NOT NULL DEFAULT 0,
+    Value10 money NOT NULL DEFAULT 0,
+    Charge10 money NOT NULL DEFAULT 0,
+    Value11 money NOT NULL DEFAULT 0,
+    Charge11 money NOT NULL DEFAULT 0,
+    Value12 money NOT NULL DEFAULT 0,
+    Charge12 money NOT NULL DEFAULT 0,
+    Value13 money NOT NULL DEFAULT 0,
+    Charge13 money NOT NULL DEFAULT 0,
+    Value14 money NOT NULL DEFAULT 0,
+    Charge14 money NOT NULL DEFAULT 0,
+    Value15 money NOT NULL DEFAULT 0,
+    Charge15 money NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE Tender ADD HQID int NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD VerificationType int NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD VerifyViaEDC bit NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD PrinterValidation bit NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD ValidationLine1 nvarchar(40) NULL;
+ALTER TABLE Tender ADD ValidationLine2 nvarchar(40) NULL;
+ALTER TABLE Tender ADD ValidationLine3 nvarchar(40) NULL;
+ALTER TABLE Tender ADD GLAccount nvarchar(50) NULL;
+ALTER TABLE Tender ADD ScanCode smallint NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD RoundToValue money NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD MaximumAmount money NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD ValidationMask nvarchar(25) NULL;
+ALTER TABLE Tender ADD DebitSurcharge money NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD SupportCashBack bit NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD CashBackLimit money NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD CashBackFee money NOT NULL DEFAULT 0;
+CREATE TABLE TenderDenominations (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TenderID int NOT NULL DEFAULT 0,
+    Description nvarchar(255) NULL,
+    Value money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+
+-- Item creation wizard (072): the dimensions the profiles name and the profiles themselves.
+CREATE TABLE MELDADEX_ICW_Dimension (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Title nvarchar(30) NULL,
+    Type int NOT NULL DEFAULT 1
+);
+CREATE TABLE MELDADEX_ICW_DimDetail (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DimID int NOT NULL DEFAULT 0,
+    Code nvarchar(20) NULL,
+    Detail nvarchar(30) NULL,
+    Sequence int NOT NULL DEFAULT 0,
+    Description nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE MELDADEX_ICW_Profile (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Description nvarchar(30) NULL,
+    SeqNoInMatrix bit NOT NULL DEFAULT 0,
+    UseAttributes bit NOT NULL DEFAULT 0,
+    UserFields bit NOT NULL DEFAULT 0,
+    CreateMode smallint NOT NULL DEFAULT 0,
+    CreateQty smallint NOT NULL DEFAULT 0,
+    MatrixTitleID1 int NOT NULL DEFAULT 0,
+    MatrixTitleID2 int NOT NULL DEFAULT 0,
+    MatrixTitleID3 int NOT NULL DEFAULT 0,
+    ItemLookupCodeMask nvarchar(50) NULL,
+    DescriptionMask nvarchar(50) NULL,
+    ExtendedDescriptionMask nvarchar(50) NULL,
+    BinLocationMask nvarchar(50) NULL,
+    SubDescription1Mask nvarchar(50) NULL,
+    SubDescription2Mask nvarchar(50) NULL,
+    SubDescription3Mask nvarchar(50) NULL,
+    LinkedLookupCodeMask nvarchar(50) NULL,
+    LinkedDescriptionMask nvarchar(50) NULL,
+    FormulaOrder nvarchar(50) NULL,
+    CostFormula nvarchar(50) NULL,
+    ReplacementCostFormula nvarchar(50) NULL,
+    PriceFormula nvarchar(50) NULL,
+    PriceAFormula nvarchar(50) NULL,
+    PriceBFormula nvarchar(50) NULL,
+    PriceCFormula nvarchar(50) NULL,
+    ItemTaxID int NOT NULL DEFAULT 0,
+    ItemBarcodeFormat smallint NOT NULL DEFAULT 0,
+    SupplierTaxRate float NOT NULL DEFAULT 0
+);
+-- The wizard's batch: the items and matrix classes it prepared, until the batch is committed into Item and ItemClass.
+CREATE TABLE MELDADEX_ICW_Item (
+    ID int NOT NULL PRIMARY KEY,
+    ItemLookupCode nvarchar(25) NOT NULL DEFAULT '',
+    Description nvarchar(30) NOT NULL DEFAULT '',
+    DepartmentID int NOT NULL DEFAULT 0,
+    CategoryID int NOT NULL DEFAULT 0,
+    SubDescription1 nvarchar(30) NOT NULL DEFAULT '',
+    SubDescription2 nvarchar(30) NOT NULL DEFAULT '',
+    SubDescription3 nvarchar(30) NOT NULL DEFAULT '',
+    Weight float NOT NULL DEFAULT 0,
+    BinLocation nvarchar(20) NOT NULL DEFAULT '',
+    ExtendedDescription nvarchar(max) NOT NULL DEFAULT '',
+    Notes nvarchar(max) NOT NULL DEFAULT '',
+    Price money NOT NULL DEFAULT 0,
+    PriceA money NOT NULL DEFAULT 0,
+    PriceB money NOT NULL DEFAULT 0,
+    PriceC money NOT NULL DEFAULT 0,
+    Cost money NOT NULL DEFAULT 0,
+    ReplacementCost money NOT NULL DEFAULT 0,
+    TaxID int NOT NULL DEFAULT 0,
+    ItemType smallint NOT NULL DEFAULT 0,
+    SupplierID int NOT NULL DEFAULT 0,
+    SupplierCost money NOT NULL DEFAULT 0,
+    ReorderNumber nvarchar(25) NOT NULL DEFAULT '',
+    MasterPackQuantity smallint NOT NULL DEFAULT 0,
+    BarcodeFormat smallint NOT NULL DEFAULT 0,
+    PictureName nvarchar(50) NOT NULL DEFAULT '',
+    TagAlongItem int NOT NULL DEFAULT 0,
+    TagAlongQuantity float NOT NULL DEFAULT 0,
+    ParentItem int NOT NULL DEFAULT 0,
+    ParentQuantity float NOT NULL DEFAULT 0,
+    ItemClassID int NOT NULL DEFAULT 0,
+    ItemClassDetail1 nvarchar(20) NOT NULL DEFAULT '',
+    ItemClassDetail2 nvarchar(20) NOT NULL DEFAULT '',
+    ItemClassDetail3 nvarchar(20) NOT NULL DEFAULT '',
+    AttributeID int NOT NULL DEFAULT 0,
+    Attribute0 nvarchar(20) NOT NULL DEFAULT '',
+    Attribute1 nvarchar(20) NOT NULL DEFAULT '',
+    Attribute2 nvarchar(20) NOT NULL DEFAULT '',
+    Attribute3 nvarchar(20) NOT NULL DEFAULT '',
+    UserFieldID int NOT NULL DEFAULT 0,
+    UserField1 nvarchar(30) NOT NULL DEFAULT '',
+    UserField2 nvarchar(30) NOT NULL DEFAULT '',
+    UserField3 nvarchar(30) NOT NULL DEFAULT '',
+    UserField4 nvarchar(30) NOT NULL DEFAULT '',
+    UserField5 nvarchar(30) NOT NULL DEFAULT '',
+    Include bit NOT NULL DEFAULT 1,
+    Existed int NOT NULL DEFAULT 0,
+    SequenceNo int NOT NULL DEFAULT 0,
+    Alias nvarchar(25) NOT NULL DEFAULT '',
+    ReorderPoint float NOT NULL DEFAULT 0,
+    RestockLevel float NOT NULL DEFAULT 0,
+    Inactive bit NOT NULL DEFAULT 0,
+    TaxRate float NOT NULL DEFAULT 0,
+    ItemNotDiscountable bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE MELDADEX_ICW_ItemClass (
+    ID int NOT NULL PRIMARY KEY,
+    ItemLookupCode nvarchar(25) NOT NULL DEFAULT '',
+    Description nvarchar(30) NOT NULL DEFAULT '',
+    Dimensions int NOT NULL DEFAULT 0,
+    Title1 nvarchar(20) NOT NULL DEFAULT '',
+    Title2 nvarchar(20) NOT NULL DEFAULT '',
+    Title3 nvarchar(20) NOT NULL DEFAULT '',
+    ClassType smallint NOT NULL DEFAULT 0,
+    UseComponentPrice bit NOT NULL DEFAULT 0,
+    DepartmentID int NOT NULL DEFAULT 0,
+    CategoryID int NOT NULL DEFAULT 0,
+    SupplierID int NOT NULL DEFAULT 0,
+    AttribLookupCode nvarchar(25) NOT NULL DEFAULT '',
+    AttribDim int NOT NULL DEFAULT 0,
+    Attributes int NOT NULL DEFAULT 0,
+    Attribute1 nvarchar(20) NOT NULL DEFAULT '',
+    Attribute2 nvarchar(20) NOT NULL DEFAULT '',
+    Attribute3 nvarchar(20) NOT NULL DEFAULT '',
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE MELDADEX_ICW_Config (
+    ID int NOT NULL PRIMARY KEY,
+    Value nvarchar(255) NULL
+);
+-- A matrix's items and the order of its dimensions' attributes (what the wizard's batch commit writes for a matrix).
+CREATE TABLE ItemClassComponent (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ItemClassID int NOT NULL DEFAULT 0,
+    ItemID int NOT NULL DEFAULT 0,
+    Quantity float NOT NULL DEFAULT 0,
+    Detail1 nvarchar(20) NULL,
+    Detail2 nvarchar(20) NULL,
+    Detail3 nvarchar(20) NULL,
+    LastUpdated datetime NULL,
+    Price money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE MatrixAttributeDisplayOrder (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ItemClassID int NOT NULL DEFAULT 0,
+    Dimension int NOT NULL DEFAULT 0,
+    Attribute nvarchar(20) NULL,
+    Code nvarchar(5) NULL,
+    DisplayOrder int NOT NULL DEFAULT 0,
+    Inactive bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+
+ALTER TABLE QuantityDiscount ADD HQID int NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD DiscountOddItems bit NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Quantity1 float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price1 money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price1A money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price1B money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price1C money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Quantity2 float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price2 money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price2A money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price2B money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price2C money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Quantity3 float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price3 money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price3A money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price3B money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price3C money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Quantity4 float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price4 money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price4A money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price4B money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD Price4C money NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice1 float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice1A float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice1B float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice1C float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice2 float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice2A float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice2B float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice2C float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice3 float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice3A float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice3B float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice3C float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice4 float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice4A float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice4B float NOT NULL DEFAULT 0;
+ALTER TABLE QuantityDiscount ADD PercentOffPrice4C float NOT NULL DEFAULT 0;
+
+-- The roles' screens (072): a role's row version and sync id, and a POS role's over/short limit.
+ALTER TABLE MELDADEX_ApplicationRole ADD OverShortLimitType int NOT NULL DEFAULT 0;
+ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortAmount money NOT NULL DEFAULT 0;
+ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortPercent float NOT NULL DEFAULT 0;
+ALTER TABLE MELDADEX_ApplicationRole ADD SyncGUID uniqueidentifier NULL;
+ALTER TABLE MELDADEX_ApplicationRole ADD LastUpdated datetime NULL;

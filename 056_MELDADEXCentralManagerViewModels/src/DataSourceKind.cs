@@ -177,5 +177,9 @@ namespace MELDADEX.Central.Manager.ViewModels
         Items_All,
         Items_Combined,
         Supplier,
+        // The AR lists whose grid sub-views and controllers stand under these names.
+        ARReasonCodes,
+        FinanceCharges,
+        StatementTypes,
     }
 }

@@ -9,6 +9,7 @@ namespace MELDADEX.Central.WinUI.Shared.Extensions
         /// <summary>
         /// Whether the control is of one of the given types (or derives from one).
         /// </summary>
+        /// <summary>True when the control is an instance of one of the types (or of a type derived from one).</summary>
         public static bool IsOneOf(this Control control, params Type[] types)
         {
             return types.Any(t => t.IsInstanceOfType(control));
