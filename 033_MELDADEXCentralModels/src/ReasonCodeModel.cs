@@ -13,5 +13,17 @@ namespace MELDADEX.Central.Models
         public DateTime? EndDate { get; set; }
         public DateTime? StartDate { get; set; }
         public ReasonCodeType Type { get; set; }
+
+        /// <summary>
+        /// The names of the grid columns that show this model.
+        /// </summary>
+        public static class Property
+        {
+            public const string ID = "ID";
+            public const string Code = "Code";
+            public const string Description = "Description";
+            public const string Inactive = "Inactive";
+            public const string SyncGuid = "SyncGuid";
+        }
     }
 }

@@ -15,5 +15,19 @@ namespace MELDADEX.Central.Models
         public string URL { get; set; }
         public string Code { get; set; }
         public Func<IEnumerable<int>> Stores { get; set; }
+
+        /// <summary>
+        /// The names of the grid columns that show this model.
+        /// </summary>
+        public static class Property
+        {
+            public const string ID = "ID";
+            public const string Name = "Name";
+            public const string Code = "Code";
+            public const string LastUpdated = "LastUpdated";
+            public const string ShippingURL = "ShippingURL";
+            public const string TrackingURL = "TrackingURL";
+            public const string URL = "URL";
+        }
     }
 }

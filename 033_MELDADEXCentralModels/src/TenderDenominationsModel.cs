@@ -11,6 +11,7 @@ namespace MELDADEX.Central.Models
         public string Description { get; set; }
         public int TenderID { get; set; }
         public decimal Value { get; set; }
+        public bool Status { get; set; }
         public Func<IEnumerable<int>> Stores { get; set; }
         bool Interface.IEntityStoreGroupAssociatedStores.IsPrimaryEntity => true;
     }

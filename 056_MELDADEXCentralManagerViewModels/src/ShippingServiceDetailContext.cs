@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using MELDADEX.Central.Models;
 
 namespace MELDADEX.Central.Manager.ViewModels
@@ -9,6 +9,6 @@ namespace MELDADEX.Central.Manager.ViewModels
     public class ShippingServiceDetailContext : DetailContext
     {
         public ShippingServiceModel Model { get; set; }
-        public List<ShippingServiceModel> Models { get; set; } = new List<ShippingServiceModel>();
+        public ObservableCollection<ShippingServiceModel> Models { get; set; } = new ObservableCollection<ShippingServiceModel>();
     }
 }

@@ -18,5 +18,12 @@ namespace MELDADEX.Central.Models.Enums
         Account = ACCOUNT,
         Voucher = VOUCHER,
         Other = OTHER,
+        Check = CHECK,
+        Card = CreditCard,
+        OnAccount = ACCOUNT,
+        VoucherOrCert = VOUCHER,
+        FBER = FoodStamp,
+        ISOCardNumber = ECCashCard,
+        Coupon = OTHER,
     }
 }

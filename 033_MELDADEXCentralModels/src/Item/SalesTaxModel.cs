@@ -140,5 +140,22 @@ namespace MELDADEX.Central.Models.Item
 
         Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
         public int TaxRateID { get; set; }
+
+        /// <summary>
+        /// The names of the grid columns that show this model.
+        /// </summary>
+        public static class Property
+        {
+            public const string ID = "ID";
+            public const string Code = "Code";
+            public const string Description = "Description";
+            public const string FixedAmount = "FixedAmount";
+            public const string Percentage = "Percentage";
+            public const string UsePartialDollar = "UsePartialDollar";
+            public const string ItemMaximum = "ItemMaximum";
+            public const string IncludePreviousTax = "IncludePreviousTax";
+            public const string ItemMinimum = "ItemMinimum";
+            public const string ApplyOverMinimum = "ApplyOverMinimum";
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -18,6 +19,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.components = new Container();
             this.ViewManager.SetContext(context).Initialize(this, this.components);
         }
+
+        /// <summary>
+        /// The service the last save wrote (set by the view manager).
+        /// </summary>
+        public ShippingServiceModel Result { get; set; }
 
         private IContainer components;
 

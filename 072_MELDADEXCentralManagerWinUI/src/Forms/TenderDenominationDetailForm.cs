@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.UiControllers;
+using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -12,10 +14,10 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
     {
         private TenderDenominationsDetailFormViewManager ViewManager { get; } = ServiceFactory.Default.Resolve<TenderDenominationsDetailFormViewManager>();
 
-        public TenderDenominationDetailForm()
+        public TenderDenominationDetailForm(ChildDetailContext context, TenderTypesDetailController controller, ITenderDetailsViewModel tenderModel)
         {
             this.components = new Container();
-            this.ViewManager.Initialize(this, this.components);
+            this.ViewManager.SetContext(context, controller, tenderModel).Initialize(this, this.components);
         }
 
         private IContainer components;

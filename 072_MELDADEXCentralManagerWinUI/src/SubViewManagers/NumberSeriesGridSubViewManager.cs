@@ -126,7 +126,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
         {
             // Owner keeps the dialog above the parent form, and ShowDialog blocks until the user
             // closes it.
-            var form = new NumberSeriesDetailForm(dataContext: this._controller.GenerateDataContextForRowWithId(id: id, useSelectedData: false)) { Owner = _parentForm };
+            var form = new NumberSeriesDetailForm(dataContext: this._controller.GenerateDataContextForRowWithId(id, false)) { Owner = _parentForm };
             form.ShowDialog();
         }
     }

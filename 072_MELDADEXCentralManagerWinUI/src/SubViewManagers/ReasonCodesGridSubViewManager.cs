@@ -1,6 +1,7 @@
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using System;
 using System.Collections.Generic;
@@ -48,16 +49,16 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
             // is 9. Stored Type values must use the same numbering.
             layout.ValueLists["ReasonType"].ValueListItems.AddRange(new[]
             {
-                new ValueListItem((int) ReasonCodeType.ReturnToMainInventory,AppResource.CMB_RETURN_MAIN_INVENTORY),
-                new ValueListItem((int) ReasonCodeType.ReturnToOfflineInventory, AppResource.CMB_RETURN_TO_OFFLINE_INVENTORY),
-                new ValueListItem((int) ReasonCodeType.InventoryManualAdjustment, AppResource.CMB_INVENTORY_MANUL_ADJUSTMENT),
-                new ValueListItem((int) ReasonCodeType.InventoryTransferFromMainToOffline, AppResource.CMB_INV_TRANS_FROM_MAIN_TO_OFFLINE),
-                new ValueListItem((int) ReasonCodeType.CustomerDiscount, AppResource.CMB_CUST_DISCOUNT),
-                new ValueListItem((int) ReasonCodeType.NoSale, AppResource.CMB_NO_SALE),
-                new ValueListItem((int) ReasonCodeType.TaxChange, AppResource.CMB_TAX_CHANGE),
-                new ValueListItem((int) ReasonCodeType.AccountAdjustment, AppResource.CMB_ACC_ADJUSTMENT),
-                new ValueListItem((int) ReasonCodeType.Drop, AppResource.CMB_DROP),
-                new ValueListItem((int) ReasonCodeType.PayOut, AppResource.CMB_PAYOUT)
+                new ValueListItem((int) ReasonCodeType.ReturnToMainInventory,CentralResource.CMB_RETURN_MAIN_INVENTORY),
+                new ValueListItem((int) ReasonCodeType.ReturnToOfflineInventory, CentralResource.CMB_RETURN_TO_OFFLINE_INVENTORY),
+                new ValueListItem((int) ReasonCodeType.InventoryManualAdjustment, CentralResource.CMB_INVENTORY_MANUL_ADJUSTMENT),
+                new ValueListItem((int) ReasonCodeType.InventoryTransferFromMainToOffline, CentralResource.CMB_INV_TRANS_FROM_MAIN_TO_OFFLINE),
+                new ValueListItem((int) ReasonCodeType.CustomerDiscount, CentralResource.CMB_CUST_DISCOUNT),
+                new ValueListItem((int) ReasonCodeType.NoSale, CentralResource.CMB_NO_SALE),
+                new ValueListItem((int) ReasonCodeType.TaxChange, CentralResource.CMB_TAX_CHANGE),
+                new ValueListItem((int) ReasonCodeType.AccountAdjustment, CentralResource.CMB_ACC_ADJUSTMENT),
+                new ValueListItem((int) ReasonCodeType.Drop, CentralResource.CMB_DROP),
+                new ValueListItem((int) ReasonCodeType.PayOut, CentralResource.CMB_PAYOUT)
             });
 
             foreach (var col in layout.Bands[0].Columns)
@@ -141,7 +142,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 
         private void OpenAddOrEditReasonCodeForm(int id)
         {
-            ReasonCodeModel model = (ReasonCodeModel)_controller.GenerateDataContextForRowWithId(id, false);
+            DetailContext model = _controller.GenerateDataContextForRowWithId(id, false);
 
             var reasonCodeForm = new ReasonCodeDetailForm(model) { Owner = _parentForm };
 

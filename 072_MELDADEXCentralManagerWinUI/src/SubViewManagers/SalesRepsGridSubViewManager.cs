@@ -30,7 +30,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 
         private void OpenAddOrEditSalesRepForm(int id)
         {
-            var form = new SalesRepDetailForm(dataContext: this._manipulator.GenerateDataContextForRowWithId(id: id, useSelectedData: false)) { Owner = _parentForm };
+            var form = new SalesRepDetailForm(dataContext: this._manipulator.GenerateDataContextForRowWithId(id, false)) { Owner = _parentForm };
             form.ShowDialog();
         }
 

@@ -2,6 +2,7 @@ using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Forms;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models.Item;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using System;
 using System.Collections.Generic;
@@ -34,7 +35,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 
         public void EditRecord(IDictionary<string, object> rowData)
         {
-            OpenAddOrEditDiscountForm((int)rowData[ItemTaxModel.Property.ID]);
+            OpenAddOrEditDiscountForm((int)rowData[SalesTaxModel.Property.ID]);
         }
 
         public void DeleteRecord(IDictionary<string, object> rowData)
@@ -114,9 +115,8 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 
         private void OpenAddOrEditDiscountForm(int id)
         {
-            // Id 0 from AddRecord requests a new tax. The cast throws if the controller returns
-            // another model type.
-            SalesTaxModel model = (SalesTaxModel)_controller.GenerateDataContextForRowWithId(id, false);
+            // Id 0 from AddRecord requests a new tax.
+            DetailContext model = _controller.GenerateDataContextForRowWithId(id, false);
 
             var salesTaxForm = new SalesTaxesDetailForm(model) { Owner = _parentForm};
 

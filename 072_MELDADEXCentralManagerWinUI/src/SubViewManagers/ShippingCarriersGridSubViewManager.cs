@@ -1,6 +1,7 @@
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using System;
 using System.Collections.Generic;
@@ -117,8 +118,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 
         private void OpenAddOrEditForm(int id)
         {
-            // This throws if the controller returns a model that is not a ShippingCarrierModel.
-            ShippingCarrierModel model = (ShippingCarrierModel)_controller.GenerateDataContextForRowWithId(id, false);
+            DetailContext model = _controller.GenerateDataContextForRowWithId(id, false);
 
             var shippingCarrierForm = new ShippingCarrierDetailForm(model) { Owner = _parentForm };
 

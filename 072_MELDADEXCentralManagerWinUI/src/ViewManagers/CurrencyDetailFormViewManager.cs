@@ -175,8 +175,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     if (errorMessage != null)
                     {
                         // Keeps save-and-new available so the user can retry the same action.
-                        _cardViewManager.changeTracking.RefreshSaveButtons(
-                            saveNewEnabled: true);
+                        _cardViewManager.changeTracking.RefreshSaveButtons(null, true);
 
                         MessageBox.Show(
                             errorMessage,

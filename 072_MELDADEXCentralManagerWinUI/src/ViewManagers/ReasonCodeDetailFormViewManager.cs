@@ -7,6 +7,7 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolbars;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Models;
 using MELDADEX.APP.Resources;

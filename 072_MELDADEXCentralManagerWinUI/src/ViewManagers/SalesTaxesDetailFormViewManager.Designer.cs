@@ -50,7 +50,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             _form = form;
             _cardViewManager.Initialize(form, container);
             _useValueTax = _centralConfiguration.Options.UseValueAddedTax;
-            _currencyFormat = string.Format("c{0}", Global.NumberOfDigitsAfterDecimal());
+            _currencyFormat = string.Format("c{0}", Global.NumberOfDigitsAfterDecimal(false));
             _percentageFormat = FormHelper.GetWindowSetting_PercentMask();
             UltraTab ultraTab3 = new Infragistics.Win.UltraWinTabControl.UltraTab();
             Infragistics.Win.Appearance appearance28 = new Infragistics.Win.Appearance();

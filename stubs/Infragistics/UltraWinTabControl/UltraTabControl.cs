@@ -144,6 +144,12 @@ namespace Infragistics.Win.UltraWinTabControl
             return tab;
         }
 
+        public UltraTab Add(UltraTab tab)
+        {
+            AddRange(new[] { tab });
+            return tab;
+        }
+
         public void AddRange(UltraTab[] range)
         {
             foreach (UltraTab t in range)
