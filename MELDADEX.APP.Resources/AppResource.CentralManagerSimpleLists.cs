@@ -7,6 +7,8 @@ namespace MELDADEX.APP.Resources
     {
         public static string LBL_END_DATE => ResourceManager.GetString(nameof(LBL_END_DATE), Culture);
 
+        public static string LBL_NUMBERSERIES => ResourceManager.GetString(nameof(LBL_NUMBERSERIES), Culture);
+
         public static string LBL_START_DATE => ResourceManager.GetString(nameof(LBL_START_DATE), Culture);
 
         public static string SETUP_REASON_CODES => ResourceManager.GetString(nameof(SETUP_REASON_CODES), Culture);

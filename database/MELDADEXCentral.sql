@@ -1614,3 +1614,19 @@ CREATE TABLE POA_Item (
     HQId int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+-- The simple list cards (072, cm-simple).
+ALTER TABLE ReasonCode ADD Description nvarchar(30) NULL;
+ALTER TABLE ReasonCode ADD Type int NOT NULL DEFAULT 0;
+ALTER TABLE ReasonCode ADD StartDate datetime NULL;
+ALTER TABLE ReasonCode ADD EndDate datetime NULL;
+ALTER TABLE ReasonCode ADD SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID();
+CREATE TABLE RR_NumberSeries (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NOT NULL DEFAULT '',
+    Name nvarchar(50) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    Prefix nvarchar(10) NULL,
+    NoOfDigit int NOT NULL DEFAULT 0,
+    LastUsed int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

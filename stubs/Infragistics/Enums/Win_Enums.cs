@@ -12,7 +12,7 @@ namespace Infragistics.Win
     public enum GradientAlignment { Element, Row }
     public enum GradientStyle { BackwardDiagonal, Elliptical, ForwardDiagonal, GlassTop50, Horizontal, Vertical, VerticalBottomTop, VerticalBump }
     public enum HAlign { Center, Left, Right }
-    public enum VAlign { Middle, Top }
+    public enum VAlign { Middle, Top, Bottom }
     public enum HeaderStyle { Standard, WindowsXPCommand, XPThemed }
     public enum TextTrimming { EllipsisCharacter, EllipsisWord }
     public enum UIElementBorderStyle { Default, Dashed, Dotted, Inset, InsetSoft, None, Raised, RaisedSoft, Solid, SolidAutoErase }

@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.ViewModels;
+using Infragistics.Win.UltraWinGrid;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models.Item;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The simple list cards (reason codes, currencies, sales taxes, tenders ...), opened as the
+    /// grid's double-click opens them. They share one path (card, controller, commands), so one
+    /// card is saved here, and the cards with rules of their own are tried on those rules.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class SimpleListsTests
+    {
+        private readonly CentralDatabase central;
+
+        public SimpleListsTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void NewReasonCodeSavedFromItsCardIsInTheDatabase()
+        {
+            var form = new ReasonCodeDetailForm(new DetailContext { IsNew = true });
+            form.Show();
+            var type = (Infragistics.Win.UltraWinEditors.UltraComboEditor)Find(form, "cmbType");
+            CentralDatabase.PumpUntil(() => type.DataSource != null);
+            Find(form, "txtCode").Text = "RC7";
+            Find(form, "txtDescription").Text = "Broken on arrival";
+
+            Save(form);
+
+            CentralDatabase.PumpUntil(() => central.Scalar("SELECT Description FROM ReasonCode WHERE Code = 'RC7'") as string == "Broken on arrival");
+            form.Dispose();
+        }
+
+        [Fact]
+        public void NumberSeriesCodeIsTakenOnlyOnce()
+        {
+            SaveNumberSeries("NS1", false);
+            var caption = SaveNumberSeries("NS1", true);
+
+            // The second card shows the controller's refusal and writes nothing.
+            Assert.Equal(CentralResource.LBL_CENTRAL_OPR_MANAGER, caption);
+            Assert.Equal(1, System.Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM RR_NumberSeries WHERE Code = 'NS1'")));
+        }
+
+        [Fact]
+        public void SalesTaxPartialDollarTableIsSavedInItsBrackets()
+        {
+            var form = new SalesTaxesDetailForm(new DetailContext { IsNew = true });
+            form.Show();
+            var partial = (UltraGrid)Find(form, "grdPartial");
+            CentralDatabase.PumpUntil(() => partial.DataSource != null);
+            Find(form, "txtCode").Text = "ST7";
+            Find(form, "txtDescription").Text = "County tax";
+            ((CheckBox)Find(form, "chkPartialDollar")).Checked = true;
+            // The row of 3 cents: a sale up to 0.35 is taxed 3 cents.
+            ((List<PartialTaxTable>)partial.DataSource)[3].UpperBracket = 0.35m;
+
+            Save(form);
+
+            CentralDatabase.PumpUntil(() => central.Scalar("SELECT Bracket03 FROM Tax WHERE Code = 'ST7'") is decimal bracket && bracket == 0.35m);
+            Assert.Equal(true, central.Scalar("SELECT UsePartialDollar FROM Tax WHERE Code = 'ST7'"));
+            form.Dispose();
+        }
+
+        /// <summary>Types the code into a new number series card and saves it; returns the caption of the message the card shows, if any.</summary>
+        private string SaveNumberSeries(string code, bool refused)
+        {
+            var form = new NumberSeriesDetailForm(new DetailContext { IsNew = true });
+            form.Show();
+            CentralDatabase.PumpUntil(() => form.Text.StartsWith(AppResource.LBL_NUMBERSERIES));
+            Find(form, "txtCode").Text = code;
+            Find(form, "txtName").Text = "Invoices";
+            string caption = null;
+            // A message box is modal: the timer reads and closes it.
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Modal);
+                if (box != null)
+                {
+                    caption = box.Text;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            Save(form);
+            CentralDatabase.PumpUntil(() => refused ? caption != null : central.Scalar("SELECT Name FROM RR_NumberSeries WHERE Code = @code", new SqlParameter("@code", code)) != null);
+            timer.Dispose();
+            form.Dispose();
+            return caption;
+        }
+
+        internal static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true)[0];
+        }
+
+        internal static void Save(Form form)
+        {
+            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled).PerformClick();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
