@@ -24,6 +24,8 @@ namespace CentralManagerProgram.Tests
         public SimpleListsTests(CentralDatabase central)
         {
             this.central = central;
+            // Main sets the culture that the cards' masks read.
+            MELDADEX.APP.Forms.FormHelper.MachinCultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
         }
 
         [Fact]
@@ -56,6 +58,9 @@ namespace CentralManagerProgram.Tests
         [Fact]
         public void SalesTaxPartialDollarTableIsSavedInItsBrackets()
         {
+            // The head office settings row that the card reads (the sign-in test's lockout values, if it is the first).
+            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (AccountLockedCheck, LockOutAttempts) VALUES (1, 3)");
+            central.Scalar("UPDATE HQConfiguration SET NextNumber = '0;1' WHERE NextNumber IS NULL");
             var form = new SalesTaxesDetailForm(new DetailContext { IsNew = true });
             form.Show();
             var partial = (UltraGrid)Find(form, "grdPartial");
