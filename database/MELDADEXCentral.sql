@@ -1630,3 +1630,113 @@ CREATE TABLE RR_NumberSeries (
     LastUsed int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+CREATE TABLE POA_Charge (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    ExtCode nvarchar(20) NULL,
+    Description nvarchar(50) NULL,
+    ExtendedDescription nvarchar(255) NULL,
+    TaxGroupID int NOT NULL DEFAULT 0,
+    Priority int NOT NULL DEFAULT 0,
+    Assignment int NOT NULL DEFAULT 0,
+    Inactive bit NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE Currency ADD LocaleID int NOT NULL DEFAULT 0;
+ALTER TABLE Currency ADD HQID int NOT NULL DEFAULT 0;
+ALTER TABLE POA_Purchaser ADD ExtCode nvarchar(20) NULL;
+ALTER TABLE POA_Purchaser ADD EmailAddress nvarchar(255) NULL;
+ALTER TABLE POA_Purchaser ADD Telephone nvarchar(30) NULL;
+ALTER TABLE POA_Purchaser ADD Inactive bit NOT NULL DEFAULT 0;
+ALTER TABLE POA_Purchaser ADD LastUpdated datetime NULL;
+ALTER TABLE POA_Purchaser ADD HQID int NOT NULL DEFAULT 0;
+CREATE TABLE Schedule (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HQID int NOT NULL DEFAULT 0,
+    Description nvarchar(50) NULL,
+    Increment int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE ScheduleSegment (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HQID int NOT NULL DEFAULT 0,
+    ScheduleID int NOT NULL DEFAULT 0,
+    StartDay int NOT NULL DEFAULT 0,
+    EndDay int NOT NULL DEFAULT 0,
+    StartTime datetime NULL,
+    EndTime datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE ShippingCarrier (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    URL nvarchar(255) NULL,
+    TrackingURL nvarchar(255) NULL,
+    ShippingURL nvarchar(255) NULL,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE ShippingService (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CarrierID int NOT NULL DEFAULT 0,
+    Name nvarchar(50) NULL,
+    ChargeByWeight int NOT NULL DEFAULT 0,
+    Interpolate bit NOT NULL DEFAULT 0,
+    Value1 money NOT NULL DEFAULT 0,
+    Charge1 money NOT NULL DEFAULT 0,
+    Value2 money NOT NULL DEFAULT 0,
+    Charge2 money NOT NULL DEFAULT 0,
+    Value3 money NOT NULL DEFAULT 0,
+    Charge3 money NOT NULL DEFAULT 0,
+    Value4 money NOT NULL DEFAULT 0,
+    Charge4 money NOT NULL DEFAULT 0,
+    Value5 money NOT NULL DEFAULT 0,
+    Charge5 money NOT NULL DEFAULT 0,
+    Value6 money NOT NULL DEFAULT 0,
+    Charge6 money NOT NULL DEFAULT 0,
+    Value7 money NOT NULL DEFAULT 0,
+    Charge7 money NOT NULL DEFAULT 0,
+    Value8 money NOT NULL DEFAULT 0,
+    Charge8 money NOT NULL DEFAULT 0,
+    Value9 money NOT NULL DEFAULT 0,
+    Charge9 money NOT NULL DEFAULT 0,
+    Value10 money NOT NULL DEFAULT 0,
+    Charge10 money NOT NULL DEFAULT 0,
+    Value11 money NOT NULL DEFAULT 0,
+    Charge11 money NOT NULL DEFAULT 0,
+    Value12 money NOT NULL DEFAULT 0,
+    Charge12 money NOT NULL DEFAULT 0,
+    Value13 money NOT NULL DEFAULT 0,
+    Charge13 money NOT NULL DEFAULT 0,
+    Value14 money NOT NULL DEFAULT 0,
+    Charge14 money NOT NULL DEFAULT 0,
+    Value15 money NOT NULL DEFAULT 0,
+    Charge15 money NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE Tender ADD HQID int NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD VerificationType int NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD VerifyViaEDC bit NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD PrinterValidation bit NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD ValidationLine1 nvarchar(40) NULL;
+ALTER TABLE Tender ADD ValidationLine2 nvarchar(40) NULL;
+ALTER TABLE Tender ADD ValidationLine3 nvarchar(40) NULL;
+ALTER TABLE Tender ADD GLAccount nvarchar(50) NULL;
+ALTER TABLE Tender ADD ScanCode smallint NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD RoundToValue money NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD MaximumAmount money NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD ValidationMask nvarchar(25) NULL;
+ALTER TABLE Tender ADD DebitSurcharge money NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD SupportCashBack bit NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD CashBackLimit money NOT NULL DEFAULT 0;
+ALTER TABLE Tender ADD CashBackFee money NOT NULL DEFAULT 0;
+CREATE TABLE TenderDenominations (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TenderID int NOT NULL DEFAULT 0,
+    Description nvarchar(255) NULL,
+    Value money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -5,7 +5,7 @@ namespace MELDADEX.Central.Models
     /// <summary>
     /// A shipping carrier.
     /// </summary>
-    public class ShippingCarrierModel : SynchronizableModel
+    public class ShippingCarrierModel : SynchronizableModel, Interface.IEntityStoreGroupAssociatedStores
     {
         public int ID { get; set; }
         public DateTime LastUpdated { get; set; }
@@ -15,6 +15,7 @@ namespace MELDADEX.Central.Models
         public string URL { get; set; }
         public string Code { get; set; }
         public Func<IEnumerable<int>> Stores { get; set; }
+        bool Interface.IEntityStoreGroupAssociatedStores.IsPrimaryEntity => true;
 
         /// <summary>
         /// The names of the grid columns that show this model.

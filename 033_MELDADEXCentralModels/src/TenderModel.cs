@@ -6,10 +6,12 @@ namespace MELDADEX.Central.Models
     /// <summary>
     /// A tender type (the Tender table).
     /// </summary>
-    public class TenderModel : SynchronizableModel
+    public class TenderModel : SynchronizableModel, Interface.IEntityStoreGroupAssociatedStores
     {
         public int CurrencyID { get; set; }
         public string Currency { get; set; }
+        public int HQID { get; set; }
+        public bool PrinterValidation { get; set; }
         public int ID { get; set; }
         public List<TenderDenominationsModel> tenderDenomination { get; set; }
         public AdditionalDetailType AdditionalDetailType { get; set; }
@@ -36,5 +38,6 @@ namespace MELDADEX.Central.Models
         public int VerificationType { get; set; }
         public bool VerifyViaEDC { get; set; }
         public Func<IEnumerable<int>> Stores { get; set; }
+        bool Interface.IEntityStoreGroupAssociatedStores.IsPrimaryEntity => true;
     }
 }

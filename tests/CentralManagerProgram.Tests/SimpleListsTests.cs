@@ -6,6 +6,7 @@ using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Item;
 using Xunit;
 
@@ -75,6 +76,70 @@ namespace CentralManagerProgram.Tests
 
             CentralDatabase.PumpUntil(() => central.Scalar("SELECT Bracket03 FROM Tax WHERE Code = 'ST7'") is decimal bracket && bracket == 0.35m);
             Assert.Equal(true, central.Scalar("SELECT UsePartialDollar FROM Tax WHERE Code = 'ST7'"));
+            form.Dispose();
+        }
+
+        [Fact]
+        public void TenderDenominationsAreAddedOnlyAfterAValueAndSavedWithTheirTender()
+        {
+            var form = new TenderTypeDetailForm(new DetailContext { IsNew = true });
+            form.Show();
+            var kind = (Infragistics.Win.UltraWinEditors.UltraComboEditor)Find(form, "cmbTenderType");
+            CentralDatabase.PumpUntil(() => kind.DataSource != null);
+            Find(form, "txtTenderCode").Text = "CA";
+            Find(form, "txtDescription").Text = "Cash";
+
+            // The denominations dialog is modal: the first timer works in it, the second closes
+            // the message box that refuses a second new row while the last one has no value.
+            var rowsAfterEachAdd = new List<int>();
+            var refusals = 0;
+            var step = 0;
+            var closer = new Timer { Interval = 50 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is TenderDenominationDetailForm)).ToList())
+                {
+                    refusals++;
+                    box.Close();
+                }
+            };
+            var worker = new Timer { Interval = 100 };
+            worker.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<TenderDenominationDetailForm>().FirstOrDefault();
+                if (dialog == null || step > 3)
+                    return;
+                var grid = (UltraGrid)Find(dialog, "grdTenderDenomination");
+                var rows = (List<TenderDenominationsModel>)grid.DataSource;
+                var add = (Button)Find(dialog, "btnAdd");
+                switch (step++)
+                {
+                    case 0:
+                    case 1:
+                        add.PerformClick();
+                        break;
+                    case 2:
+                        rows[0].Value = 5m;
+                        add.PerformClick();
+                        break;
+                    case 3:
+                        rows[1].Value = 10m;
+                        Save(dialog);
+                        break;
+                }
+                rowsAfterEachAdd.Add(((List<TenderDenominationsModel>)grid.DataSource).Count);
+            };
+            closer.Start();
+            worker.Start();
+            ((Button)Find(form, "btnDenomination")).PerformClick();
+            worker.Dispose();
+            closer.Dispose();
+
+            Assert.Equal(new[] { 1, 1, 2, 2 }, rowsAfterEachAdd);
+            Assert.Equal(1, refusals);
+            Save(form);
+            CentralDatabase.PumpUntil(() => System.Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM TenderDenominations d JOIN Tender t ON t.ID = d.TenderID WHERE t.Code = 'CA'")) == 2);
+            Assert.Equal(15m, central.Scalar("SELECT SUM(d.Value) FROM TenderDenominations d JOIN Tender t ON t.ID = d.TenderID WHERE t.Code = 'CA'"));
             form.Dispose();
         }
 

@@ -8,7 +8,6 @@ using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 
 using CMResources = MELDADEX.APP.Resources.AppResource;
-using sdFilter = MELDADEX.APP.BO.ItemSearchBO.sdFilter;
 
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
