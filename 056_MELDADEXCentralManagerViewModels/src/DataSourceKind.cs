@@ -163,5 +163,19 @@ namespace MELDADEX.Central.Manager.ViewModels
         WorksheetUpdateCosts,
         WorksheetUpdateItemTaxes,
         WorksheetUpdatePrices,
+        // The kinds the grid window, its filter and the lookups name.
+        Category,
+        Department,
+        PO,
+        vendor,
+        ER,
+        Transfer,
+        Itemprc,
+        Unknown,
+        ItemMaintenanceBulk,
+        UnitOfMeasures,
+        Items_All,
+        Items_Combined,
+        Supplier,
     }
 }
