@@ -1614,3 +1614,50 @@ CREATE TABLE POA_Item (
     HQId int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+-- Item creation wizard (072): the dimensions the profiles name and the profiles themselves.
+CREATE TABLE MELDADEX_ICW_Dimension (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Title nvarchar(30) NULL,
+    Type int NOT NULL DEFAULT 1
+);
+CREATE TABLE MELDADEX_ICW_DimDetail (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DimID int NOT NULL DEFAULT 0,
+    Code nvarchar(20) NULL,
+    Detail nvarchar(30) NULL,
+    Sequence int NOT NULL DEFAULT 0,
+    Description nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE MELDADEX_ICW_Profile (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Description nvarchar(30) NULL,
+    SeqNoInMatrix bit NOT NULL DEFAULT 0,
+    UseAttributes bit NOT NULL DEFAULT 0,
+    UserFields bit NOT NULL DEFAULT 0,
+    CreateMode smallint NOT NULL DEFAULT 0,
+    CreateQty smallint NOT NULL DEFAULT 0,
+    MatrixTitleID1 int NOT NULL DEFAULT 0,
+    MatrixTitleID2 int NOT NULL DEFAULT 0,
+    MatrixTitleID3 int NOT NULL DEFAULT 0,
+    ItemLookupCodeMask nvarchar(50) NULL,
+    DescriptionMask nvarchar(50) NULL,
+    ExtendedDescriptionMask nvarchar(50) NULL,
+    BinLocationMask nvarchar(50) NULL,
+    SubDescription1Mask nvarchar(50) NULL,
+    SubDescription2Mask nvarchar(50) NULL,
+    SubDescription3Mask nvarchar(50) NULL,
+    LinkedLookupCodeMask nvarchar(50) NULL,
+    LinkedDescriptionMask nvarchar(50) NULL,
+    FormulaOrder nvarchar(50) NULL,
+    CostFormula nvarchar(50) NULL,
+    ReplacementCostFormula nvarchar(50) NULL,
+    PriceFormula nvarchar(50) NULL,
+    PriceAFormula nvarchar(50) NULL,
+    PriceBFormula nvarchar(50) NULL,
+    PriceCFormula nvarchar(50) NULL,
+    ItemTaxID int NOT NULL DEFAULT 0,
+    ItemBarcodeFormat smallint NOT NULL DEFAULT 0,
+    SupplierTaxRate float NOT NULL DEFAULT 0
+);

@@ -163,5 +163,6 @@ namespace MELDADEX.Central.Manager.ViewModels
         WorksheetUpdateCosts,
         WorksheetUpdateItemTaxes,
         WorksheetUpdatePrices,
+        DimensionSet,
     }
 }

@@ -5,6 +5,10 @@ namespace MELDADEX.Central.Manager.UiControllers
         Addition,
         Substraction,
         Multiplication,
-        Division
+        Division,
+        Add = Addition,
+        Subtract = Substraction,
+        Multiply = Multiplication,
+        Divide = Division
     }
 }

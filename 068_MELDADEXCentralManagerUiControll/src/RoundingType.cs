@@ -5,6 +5,11 @@ namespace MELDADEX.Central.Manager.UiControllers
         DoNotRound,
         RoundNearest,
         RoundUp,
-        RoundDown
+        RoundDown,
+        // The formula dialog's names for the same four choices, by their place in its list.
+        NoRounding = DoNotRound,
+        SalesPriceRounding = RoundNearest,
+        PurchasePrice = RoundUp,
+        CostPriceRounding = RoundDown
     }
 }

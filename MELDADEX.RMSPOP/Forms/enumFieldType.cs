@@ -11,6 +11,14 @@ namespace MELDADEX.RMSPOP.Forms
         NUMBER,
         LIST,
         ENUM,
-        CHECKBOX
+        CHECKBOX,
+        // The wizard's names for the same kinds: a list field (LIST) reads its values from the
+        // database, an enumeration (ENUM) from the field's own list.
+        None = EMPTY,
+        Text = STRING,
+        Number = NUMBER,
+        Database = LIST,
+        List = ENUM,
+        YesNo = CHECKBOX
     }
 }

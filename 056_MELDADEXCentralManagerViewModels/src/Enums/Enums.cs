@@ -63,5 +63,6 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         ActiveOnly = Active,
         InactiveOnly = Inactive,
         Both = All,
+        New = 4,
     }
 }

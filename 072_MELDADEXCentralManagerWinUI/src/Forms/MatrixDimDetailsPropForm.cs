@@ -18,6 +18,9 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.Initialize(this, this.components);
         }
 
+        /// <summary>The dimension detail the dialog edits; its callers set it before showing it.</summary>
+        public Models.ICW_DimDetailModel Result { get; set; }
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)

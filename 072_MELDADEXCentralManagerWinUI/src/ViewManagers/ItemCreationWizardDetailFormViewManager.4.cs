@@ -239,7 +239,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             return dt;
         }
 
-        private async void SetItemProfile(ItemCreationSetting.borItemProfile borItemProfile)
+        private async void SetItemProfile(Forms.ItemCreationSetting.borItemProfile borItemProfile)
         {
             // The profile list holds only this profile, so index 0 selects it.
             cmbItemProfile.DataSource = new[] { new IdAndName(borItemProfile.ID, borItemProfile.Description) }
@@ -272,7 +272,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     // The matrix form gets the context built above and is owned by the wizard
                     // form, so Windows keeps it in front of the wizard and closes it with the
                     // wizard.
-                    _MatrixForm = new ICWMatrix(_DimnesionContext)
+                    _MatrixForm = new DimensionMatrixICWDetailForm(_DimnesionContext)
                     {
                         Owner = _form
                     };

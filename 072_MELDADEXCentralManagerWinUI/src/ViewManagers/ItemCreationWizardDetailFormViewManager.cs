@@ -37,7 +37,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private ICW_ItemClassModel _ICWICModel;
         private MaskDetailContex _context;
         private DimensionsICWContext _DimnesionContext;
-        private ICWMatrix _MatrixForm;
+        private DimensionMatrixICWDetailForm _MatrixForm;
         private int iParentItem;
         private Boolean FCalcNeed;
         private Boolean ISCopy = false;
@@ -196,6 +196,26 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             _context = context;
             _openFormType = openFormType;
             return this;
+        }
+
+        public void CloseView()
+        {
+            _form.Close();
+        }
+
+        public void SetGroupVisibility(string groupKey, bool isVisible)
+        {
+            _cardViewManager.ToolBar.Ribbon.NonInheritedRibbonTabs[0].Groups[groupKey].Visible = isVisible;
+        }
+
+        public void SetIconVisibility(string iconKey, bool isVisible)
+        {
+            _cardViewManager.ToolBar.Tools[iconKey].SharedPropsInternal.Visible = isVisible;
+        }
+
+        public void SetIconEnable(string iconKey, bool isEnable)
+        {
+            _cardViewManager.ToolBar.Tools[iconKey].SharedPropsInternal.Enabled = isEnable;
         }
 
         #endregion

@@ -1,8 +1,10 @@
 #region using directives
 
 using MELDADEX.APP.Resources;
+using MELDADEX.RMSPOP.Forms.CommonEvents;
 using MELDADEX.Central.Manager.WinUI.Helper;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
+using Dialog = MELDADEX.Central.Manager.WinUI.ViewManagers.Dialog;
 using System;
 using System.Collections.Generic;
 using System.Data;
