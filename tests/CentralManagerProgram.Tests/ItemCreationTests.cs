@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using MELDADEX.APP.Core;
 using MELDADEX.Central.Manager.IoC;
@@ -49,6 +50,21 @@ namespace CentralManagerProgram.Tests
 
             Assert.Throws<ValidationException>(() => profiles.Save(second));
             Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_ICW_Profile WHERE Code = @Code", new SqlParameter("@Code", "SHOES"))));
+        }
+
+        [Fact]
+        public async Task ItemInTheWizardBatchIsCreatedWhenTheBatchIsCommitted()
+        {
+            // Creating an item queues its jobs for the stores, which read the head office's number settings.
+            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (NextNumber) VALUES ('1;1')");
+            central.Scalar("UPDATE HQConfiguration SET NextNumber = '1;1' WHERE NextNumber IS NULL");
+            central.Scalar("INSERT INTO MELDADEX_ICW_Item (ID, ItemLookupCode, Description, Price) VALUES (-1, 'ICW-1', 'Wizard shirt', 12.5)");
+
+            // The wizard's list commits its batch with its Commit button, through this controller.
+            await ServiceFactory.Default.Resolve<ItemCreationWizardGridController>()._CommitEvent();
+
+            Assert.Equal("Wizard shirt", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'ICW-1'"));
+            Assert.Null(central.Scalar("SELECT ID FROM MELDADEX_ICW_Item WHERE ItemLookupCode = 'ICW-1'"));
         }
 
         [Fact]
