@@ -1727,9 +1727,43 @@ CREATE TABLE MELDADEX_ICW_ItemClass (
     Title1 nvarchar(20) NOT NULL DEFAULT '',
     Title2 nvarchar(20) NOT NULL DEFAULT '',
     Title3 nvarchar(20) NOT NULL DEFAULT '',
+    ClassType smallint NOT NULL DEFAULT 0,
+    UseComponentPrice bit NOT NULL DEFAULT 0,
+    DepartmentID int NOT NULL DEFAULT 0,
+    CategoryID int NOT NULL DEFAULT 0,
+    SupplierID int NOT NULL DEFAULT 0,
+    AttribLookupCode nvarchar(25) NOT NULL DEFAULT '',
+    AttribDim int NOT NULL DEFAULT 0,
+    Attributes int NOT NULL DEFAULT 0,
+    Attribute1 nvarchar(20) NOT NULL DEFAULT '',
+    Attribute2 nvarchar(20) NOT NULL DEFAULT '',
+    Attribute3 nvarchar(20) NOT NULL DEFAULT '',
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 CREATE TABLE MELDADEX_ICW_Config (
     ID int NOT NULL PRIMARY KEY,
     Value nvarchar(255) NULL
+);
+-- A matrix's items and the order of its dimensions' attributes (what the wizard's batch commit writes for a matrix).
+CREATE TABLE ItemClassComponent (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ItemClassID int NOT NULL DEFAULT 0,
+    ItemID int NOT NULL DEFAULT 0,
+    Quantity float NOT NULL DEFAULT 0,
+    Detail1 nvarchar(20) NULL,
+    Detail2 nvarchar(20) NULL,
+    Detail3 nvarchar(20) NULL,
+    LastUpdated datetime NULL,
+    Price money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE MatrixAttributeDisplayOrder (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ItemClassID int NOT NULL DEFAULT 0,
+    Dimension int NOT NULL DEFAULT 0,
+    Attribute nvarchar(20) NULL,
+    Code nvarchar(5) NULL,
+    DisplayOrder int NOT NULL DEFAULT 0,
+    Inactive bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
