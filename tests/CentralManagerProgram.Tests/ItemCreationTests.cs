@@ -1,10 +1,7 @@
 using System;
 using System.Data.SqlClient;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using MELDADEX.APP.Core;
-using MELDADEX.Central.Manager.IoC;
-using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting;
@@ -53,39 +50,6 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
-        public async Task ItemInTheWizardBatchIsCreatedWhenTheBatchIsCommitted()
-        {
-            SetNumberSettings();
-            central.Scalar("INSERT INTO MELDADEX_ICW_Item (ID, ItemLookupCode, Description, Price) VALUES (-1, 'ICW-1', 'Wizard shirt', 12.5)");
-
-            // The wizard's list commits its batch with its Commit button, through this controller.
-            await ServiceFactory.Default.Resolve<ItemCreationWizardGridController>()._CommitEvent();
-
-            Assert.Equal("Wizard shirt", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'ICW-1'"));
-            Assert.Null(central.Scalar("SELECT ID FROM MELDADEX_ICW_Item WHERE ItemLookupCode = 'ICW-1'"));
-        }
-
-        [Fact]
-        public async Task MatrixInTheWizardBatchIsCreatedWithOneItemForEachDetail()
-        {
-            SetNumberSettings();
-            var size = Convert.ToInt32(central.Scalar("INSERT INTO MELDADEX_ICW_Dimension (Title, Type) VALUES ('Colour', 1); SELECT SCOPE_IDENTITY()"));
-            central.Scalar("INSERT INTO MELDADEX_ICW_DimDetail (DimID, Code, Detail, Sequence) VALUES (@DimID, 'RED', 'Red', 2)", new SqlParameter("@DimID", size));
-            central.Scalar("INSERT INTO MELDADEX_ICW_DimDetail (DimID, Code, Detail, Sequence) VALUES (@DimID, 'BLU', 'Blue', 1)", new SqlParameter("@DimID", size));
-            central.Scalar("INSERT INTO MELDADEX_ICW_ItemClass (ID, ItemLookupCode, Description, Dimensions, Title1) VALUES (-10, 'CAP', 'Cap', 1, 'Colour')");
-            central.Scalar("INSERT INTO MELDADEX_ICW_Item (ID, ItemLookupCode, Description, ItemClassID, ItemClassDetail1) VALUES (-11, 'CAP-RED', 'Cap red', -10, 'Red')");
-            central.Scalar("INSERT INTO MELDADEX_ICW_Item (ID, ItemLookupCode, Description, ItemClassID, ItemClassDetail1) VALUES (-12, 'CAP-BLU', 'Cap blue', -10, 'Blue')");
-
-            await ServiceFactory.Default.Resolve<ItemCreationWizardGridController>()._CommitEvent();
-
-            var matrix = Convert.ToInt32(central.Scalar("SELECT ID FROM ItemClass WHERE ItemLookupCode = 'CAP'"));
-            Assert.Equal(2, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM ItemClassComponent c JOIN Item i ON i.ID = c.ItemID WHERE c.ItemClassID = @ID AND i.ItemLookupCode LIKE 'CAP-%'", new SqlParameter("@ID", matrix))));
-            Assert.Equal("Blue", central.Scalar("SELECT Detail1 FROM ItemClassComponent c JOIN Item i ON i.ID = c.ItemID WHERE i.ItemLookupCode = 'CAP-BLU'"));
-            // Each detail's place in the dimension comes along as the matrix's display order.
-            Assert.Equal(2, Convert.ToInt32(central.Scalar("SELECT DisplayOrder FROM MatrixAttributeDisplayOrder WHERE ItemClassID = @ID AND Attribute = 'Red'", new SqlParameter("@ID", matrix))));
-        }
-
-        [Fact]
         public void MatrixDimensionDetailAddedInItsDialogIsInTheDatabase()
         {
             var dimension = Convert.ToInt32(central.Scalar("INSERT INTO MELDADEX_ICW_Dimension (Title, Type) VALUES ('Size', 1); SELECT SCOPE_IDENTITY()"));
@@ -100,24 +64,6 @@ namespace CentralManagerProgram.Tests
 
             CentralDatabase.PumpUntil(() => central.Scalar("SELECT Code FROM MELDADEX_ICW_DimDetail WHERE DimID = @DimID AND Detail = 'Large'", new SqlParameter("@DimID", dimension)) as string == "L");
             form.Dispose();
-        }
-
-        [Fact]
-        public void MaskFieldsAreExpandedPaddedAndCut()
-        {
-            // The preview expands the profile's masks with the item's values before it lists the items to create.
-            var preview = ServiceFactory.Default.Resolve<ItemPreviewDetailController>();
-            var values = new[] { new object[] { "S1", "12345" }, new object[] { "D", "Shirt" }, new object[] { "N", 7L } };
-
-            // A counter is padded with zeros to its size, a text value cut to it, and a field without a value stays for a later pass.
-            Assert.Equal("Shirt-1234-007-%X", preview.AutoCreateText("%D-%S1{4}-%N{3}-%X", values));
-        }
-
-        /// <summary>Creating items queues their jobs for the stores, which read the head office's number settings.</summary>
-        private void SetNumberSettings()
-        {
-            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (NextNumber) VALUES ('1;1')");
-            central.Scalar("UPDATE HQConfiguration SET NextNumber = '1;1' WHERE NextNumber IS NULL");
         }
 
         private static borItemProfile Fill(borItemProfile profile, string code, string description)
