@@ -181,5 +181,6 @@ namespace MELDADEX.Central.Manager.ViewModels
         ARReasonCodes,
         FinanceCharges,
         StatementTypes,
+        DimensionSet,
     }
 }
