@@ -163,7 +163,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
 
             var locale = Thread.CurrentThread.CurrentCulture.LCID;
-            if (style == WorksheetStyle.ENTRY_PO && orderHeader.SupplierID > 0)
+            if (style == WorksheetStyle.PurchaseOrderPurchaseOrderPlanner && orderHeader.SupplierID > 0)
             {
                 _supplierModel = await _supplierQuery.GetSupplierByIdAsync(orderHeader.SupplierID);
                 // The supplier lookup is expected to return a model, and the currency is read only
@@ -179,7 +179,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
 
             Debug.Assert(worksheetStores != null, "worksheetStores = null");
-            var sourceStoreId = worksheetStores.First(ws => (style == WorksheetStyle.ENTRY_IT && ws.Originator != 0) || true).StoreID;
+            var sourceStoreId = worksheetStores.First(ws => (style == WorksheetStyle.InventoryTransferTransferOrder && ws.Originator != 0) || true).StoreID;
             Debug.Assert(_stores != null, "stores = null");
             // First throws InvalidOperationException if the store is not among the cached active
             // stores.
@@ -192,7 +192,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             orderRow["StoreName"] = storeEntry.Name;
             orderRow["StoreAddr1"] = storeEntry.Address1;
             orderRow["StoreAddr2"] = storeEntry.Address2;
-            orderRow["DocType"] = (int)(style == WorksheetStyle.ENTRY_PO ? ReceiveDocTypes.PURCHASE_ORDER : ReceiveDocTypes.TRANSFER);
+            orderRow["DocType"] = (int)(style == WorksheetStyle.PurchaseOrderPurchaseOrderPlanner ? ReceiveDocTypes.PURCHASE_ORDER : ReceiveDocTypes.TRANSFER);
             orderRow["ShipTo"] = orderHeader.ShipTo;
             orderRow["AddrTo"] = orderHeader.To;
             orderRow["Number"] = orderHeader.PONumber;
@@ -248,20 +248,20 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             entryRow["Quantity"] = line["Quantity"];
             // Only purchase-order item lines carry an order number, and transfers and charges get
             // DBNull.
-            entryRow["OrderNumber"] = style == WorksheetStyle.ENTRY_PO && !isCharge ? line["OrderNumber"] : DBNull.Value;
+            entryRow["OrderNumber"] = style == WorksheetStyle.PurchaseOrderPurchaseOrderPlanner && !isCharge ? line["OrderNumber"] : DBNull.Value;
             entryRow["Price"] = line["Price"];
             // Transfer item lines carry no tax rate and add nothing to the tax total, while
             // charges are taxed in either style.
-            if (style == WorksheetStyle.ENTRY_PO || isCharge)
+            if (style == WorksheetStyle.PurchaseOrderPurchaseOrderPlanner || isCharge)
             {
-                entryRow["TaxRate"] = Convert.ToDecimal(line["TaxPercent"]) / 100M;
+                entryRow["TaxRate"] = Convert.ToDecimal(line["TaxPercent"]);
             }
             else
             {
                 entryRow["TaxRate"] = DBNull.Value;
             }
             entryRow["Extended"] = Convert.ToDecimal(line["Price"]) * Convert.ToDecimal(line["Quantity"]);
-            if (style == WorksheetStyle.ENTRY_PO || isCharge)
+            if (style == WorksheetStyle.PurchaseOrderPurchaseOrderPlanner || isCharge)
             {
                 // Tax is price times percent over 100 times quantity, so price 20, TaxPercent 5
                 // and quantity 3 add 3.00.
@@ -284,7 +284,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // Both document types use the same template, and only the title differs.
             var rptFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Reports\Orders\PurchaseOrder.rst");
 
-            var reportTitle = (style == WorksheetStyle.ENTRY_IT ? "Transfer Out:" : "Purchase Order:") + " " +
+            var reportTitle = (style == WorksheetStyle.InventoryTransferTransferOrder ? "Transfer Out:" : "Purchase Order:") + " " +
                               header.PONumber;
 
             reportEngine.PrepareFileReportSlot(rptFile, previewOrderData);
@@ -351,7 +351,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             var rptFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Reports\Orders\PurchaseOrder.rst");
             string exportFileName = reportEngine.GetExportableReportFile(rptFile, previewOrderData);
 
-            string subject = (style == WorksheetStyle.ENTRY_IT ? "Transfer Out:" : "Purchase Order:") + " " + header.PONumber;
+            string subject = (style == WorksheetStyle.InventoryTransferTransferOrder ? "Transfer Out:" : "Purchase Order:") + " " + header.PONumber;
 
             if (!string.IsNullOrEmpty(exportFileName))
             {

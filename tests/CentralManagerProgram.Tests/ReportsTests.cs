@@ -1,0 +1,71 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Manager.WinUI.ViewManagers;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The report screens: the order report of a purchase or transfer order, printed through the
+    /// report engine stand-in.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class ReportsTests
+    {
+        private readonly CentralDatabase central;
+
+        public ReportsTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void PurchaseOrderReportShowsTheOrderItsLinesAndTotals()
+        {
+            central.Scalar("INSERT INTO Store (ID, Name, Address1, Address2) VALUES (71, 'Harbour Store', '1 Quay Road', 'Portside')");
+            var supplierId = Convert.ToInt32(central.Scalar("INSERT INTO Supplier (SupplierName, Code) VALUES ('Reef Supplies', 'RS1'); SELECT MAX(ID) FROM Supplier"));
+            var itemId = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description, BinLocation) VALUES ('RPT-100', 'Rope 10m', 'B-07'); SELECT ID FROM Item WHERE ItemLookupCode = 'RPT-100'"));
+            var entries = new DataTable();
+            foreach (var name in new[] { "ItemID", "ItemLookupCode", "ItemDescription", "OrderNumber", "Quantity", "Price", "TaxPercent" })
+                entries.Columns.Add(name);
+            entries.Rows.Add(itemId, "RPT-100", "Rope 10m", "RS-100", 4, 25, 8);
+            var header = new WorksheetHeaderPurchaseOrderModel { PONumber = "PO-0071", SupplierID = supplierId, To = "Reef Supplies", DateCreated = DateTime.Today, RequiredDate = DateTime.Today };
+
+            // The order's card hands its order to the view manager that the service factory gives it.
+            var manager = ServiceFactory.Default.Resolve<PurchaseAndInvTransferReportViewManager>();
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            string shown = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var viewer = Application.OpenForms.OfType<ReportViewerForm>().FirstOrDefault();
+                if (viewer == null || !viewer.Visible)
+                    return;
+                timer.Stop();
+                shown = viewer.Text + Environment.NewLine + viewer.Controls.Find("reportViewer1", true)[0].Controls.OfType<TextBox>().Single().Text;
+                viewer.Close();
+            };
+            timer.Start();
+            var preview = manager.PrintPreviewOrder(WorksheetStyle.PurchaseOrderPurchaseOrderPlanner, new[] { new WorksheetStoreModel { StoreID = 71 } }, header, entries, null);
+            CentralDatabase.PumpUntil(() => preview.IsCompleted);
+            preview.GetAwaiter().GetResult();
+
+            var lines = shown.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("Purchase Order: PO-0071", lines[0]);
+            var order = lines.Single(l => l.Contains("Harbour Store"));
+            Assert.Contains("| Harbour Store | 1 Quay Road | Portside | " + (int)ReceiveDocTypes.PURCHASE_ORDER + " | PO-0071 |", order);
+            // Subtotal 4 x 25, tax 8 % of it, total.
+            Assert.EndsWith("| 100 | 8 | 108", order);
+            var line = lines.Single(l => l.Contains("RPT-100"));
+            Assert.Equal("1 | 1 | RPT-100 | RS-100 | Rope 10m | 4 | 25 | 100 |  | 8 | 8 | B-07", line);
+        }
+    }
+}
