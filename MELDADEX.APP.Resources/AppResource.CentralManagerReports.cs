@@ -5,6 +5,8 @@ namespace MELDADEX.APP.Resources
     /// </summary>
     public partial class AppResource
     {
+        public static string LBL_OPTIONS => ResourceManager.GetString(nameof(LBL_OPTIONS), Culture);
+
         public static string MSG_EMAIL_SENT => ResourceManager.GetString(nameof(MSG_EMAIL_SENT), Culture);
     }
 }

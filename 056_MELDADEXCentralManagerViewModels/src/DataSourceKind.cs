@@ -173,5 +173,8 @@ namespace MELDADEX.Central.Manager.ViewModels
         Itemprc,
         Unknown,
         ItemMaintenanceBulk,
+        // The memorized reports' window, and the customer card its drill-down opens.
+        ActiveReport,
+        Customer,
     }
 }

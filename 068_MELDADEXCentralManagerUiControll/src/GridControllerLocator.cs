@@ -14,7 +14,7 @@ namespace MELDADEX.Central.Manager.UiControllers
         // Static fields ####################################################################################################
 
         private static readonly Dictionary<DataSourceKind, Type> GridControllerTypeByDataSourceKind
-            = new Dictionary<DataSourceKind, Type>();
+            = new Dictionary<DataSourceKind, Type> { { DataSourceKind.ActiveReport, typeof(ReportsGridController) } };
 
         // CONSTRUCTORS #####################################################################################################
 

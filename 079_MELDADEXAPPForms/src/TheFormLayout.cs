@@ -1364,7 +1364,7 @@ namespace MELDADEX.APP.Forms
         public string FilterStr { get; set; }
         public string StoreName { get; set; }
         public string StoreAddress { get; set; }
-        public System.Drawing.Image StoreLogo { get; set; }
+        public string StoreLogo { get; set; }
 
         /// <summary>
         /// Inizializza impostazioni per form senza file.
@@ -1390,6 +1390,20 @@ namespace MELDADEX.APP.Forms
             // written.
             _fls.SaveLayout(_formName, _layoutidx, layout);
             Reload();
+        }
+
+        /// <summary>
+        /// Saves a grid layout as the first layout of a memorized report, under the report's name;
+        /// false when layouts are disabled.
+        /// </summary>
+        public bool SaveMemorizeLayout(string reportName, rrListLayout layout)
+        {
+            if (!this.LayoutsEnabled || String.IsNullOrEmpty(reportName))
+            {
+                return false;
+            }
+            _fls.SaveLayout(reportName, 0, layout);
+            return true;
         }
 
         /// <summary>

@@ -21,6 +21,11 @@ namespace MELDADEX.APP.DB
         public bool Hidden;                     // Filtered inside the list's query rather than over its result
 
         /// <summary>
+        /// A report column that is never shown: its filters go inside the query (Hidden).
+        /// </summary>
+        public bool ColNotDisplayble { get { return Hidden; } set { Hidden = value; } }
+
+        /// <summary>
         /// Create empty table column.
         /// </summary>
         public rrTableColumn()

@@ -31,7 +31,15 @@ namespace MELDADEX.APP.DB
 		LikeAfter = StartsWith,
 		LikeBefore = EndsWith,
 		NotLikeArround = 13,
-		BlankString = 14
+		BlankString = 14,
+		// The memorized reports' names; Range is a period picked for a date (from and to).
+		IsExactly = Equals,
+		BeginsWith = StartsWith,
+		DoNotContains = NotLikeArround,
+		Greater = GreaterThan,
+		Less = LessThan,
+		Default = Equals,
+		Range = 15
 	}
 
 	public enum rrFilterLogicOperator
@@ -96,6 +104,9 @@ namespace MELDADEX.APP.DB
 		DATE = Date,
 		TIME = Time,
 		InGroup = 16,
+		// The memorized reports' names.
+		Int = Integer,
+		Bool = Boolean,
 	}
 
 	/// <summary>

@@ -1,14 +1,19 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using MELDADEX.APP.DB;
+using MELDADEX.Central.Manager.Interfaces;
+using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
+using MELDADEX.Reports.Core;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
@@ -66,6 +71,33 @@ namespace CentralManagerProgram.Tests
             Assert.EndsWith("| 100 | 8 | 108", order);
             var line = lines.Single(l => l.Contains("RPT-100"));
             Assert.Equal("1 | 1 | RPT-100 | RS-100 | Rope 10m | 4 | 25 | 100 |  | 8 | 8 | B-07", line);
+        }
+    
+        [Fact]
+        public void MemorizedReportRunsOnTheCentralDatabaseWithItsFilters()
+        {
+            var departmentId = Convert.ToInt32(central.Scalar("INSERT INTO Department (Code, Name) VALUES ('MR', 'Marine'); SELECT ID FROM Department WHERE Code = 'MR'"));
+            foreach (var item in new[] { "'RPQ-3', 'Buoy', 0", "'RPQ-1', 'Anchor', 0", "'RPQ-2', 'Old chain', 1", "'XRPQ-4', 'Sail', 0" })
+                central.Scalar($"INSERT INTO Item (ItemLookupCode, Description, Inactive, DepartmentID, Price) VALUES ({item}, @department, 12.5)", new SqlParameter("@department", departmentId));
+
+            // The report window reads the memorized report listed in the reports folder, on the central database.
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ActiveReports", "Item List.qrp");
+            var report = ReportBuilder.GetReportDefinition(file, ServiceFactory.Default.Resolve<IConnectionStringFactory>().GetConnectionString());
+            // Its filter fields as the window makes them: shown columns over the report's result,
+            // a column never shown (Inactive) inside the report's query.
+            var table = new rrTable("Table1", "Table1", "", "");
+            var code = table.AddColumn(new rrTableColumn("[A].[Item Lookup Code]", "Item Lookup Code", rrTableColumnType.String));
+            var inactive = table.AddColumn(new rrTableColumn("[Item].[Inactive]", "Inactive", rrTableColumnType.Bool) { ColNotDisplayble = true });
+            var conditions = new rrFilterConditions(table);
+            conditions.Add(new rrFilterCondition(code, rrFilterComparisionOperator.Like, "RPQ-%"));
+            conditions.Add(new rrFilterCondition(inactive, rrFilterComparisionOperator.EqualTo, 0));
+            var view = new rrTableView(table);
+            view.CopyFilters(conditions);
+
+            var result = ServiceFactory.Default.Resolve<IActiveReportsManager>().LoadReportAsync(report, view).GetAwaiter().GetResult().Tables[0];
+
+            Assert.Equal(new[] { "Item Lookup Code", "Description", "Department", "Price" }, result.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new[] { "RPQ-1 Anchor Marine", "RPQ-3 Buoy Marine" }, result.Rows.Cast<DataRow>().Select(r => $"{r[0]} {r[1]} {r[2]}"));
         }
     }
 }

@@ -64,5 +64,9 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         ActiveOnly = Active,
         InactiveOnly = Inactive,
         Both = All,
+        /// <summary>
+        /// A list whose rows have no status (a report): all of them.
+        /// </summary>
+        Ok = All,
     }
 }

@@ -19,6 +19,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.SetContext(context).Initialize(this, this.components);
         }
 
+        /// <summary>
+        /// Set when the report's filter dialog was cancelled while the form loaded; the form is then closed.
+        /// </summary>
+        public bool LoadingCancelled { get; set; }
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)

@@ -47,6 +47,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Appearance = Infragistics.Win.Appearance;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+using GridViewManager = MELDADEX.Central.Manager.WinUI.Helper.GridViewManager;
+using GridMenuManager = MELDADEX.Central.Manager.WinUI.Helper.GridMenuManager;
+using ResAppText = MELDADEX.APP.Resources.ResAppText;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {
