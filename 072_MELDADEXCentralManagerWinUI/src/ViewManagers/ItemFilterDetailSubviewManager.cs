@@ -91,9 +91,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // Init must come before Open.
             AdvFilter.Init(_controller.moduleContext);
             rrTable tbl = null;
-            // Bulk item maintenance brings its own table in the context; other sources build one
-            // through the controller.
-            if (_context.DataSource == DataSourceKind.ItemMaintenanceBulk)
+            // Bulk item maintenance and the memorized reports bring their own table in the context;
+            // other sources build one through the controller.
+            if (_context.DataSource == DataSourceKind.ItemMaintenanceBulk || _context.DataSource == DataSourceKind.ActiveReport)
                 tbl = _context.rrtable;
             else
                 tbl = _controller.Build(_context.DataSource);

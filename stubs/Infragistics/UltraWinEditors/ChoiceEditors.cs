@@ -332,9 +332,13 @@ namespace Infragistics.Win.UltraWinEditors
     }
 
     /// <summary>A date picker whose Value may also be empty (null).</summary>
-    public class UltraDateTimeEditor : DateTimePicker
+    public class UltraDateTimeEditor : DateTimePicker, ISupportInitialize
     {
         private bool empty;
+
+        public void BeginInit() { }
+
+        public void EndInit() { }
 
         public Appearance Appearance { get; set; } = new Appearance();
         public string FormatString { get; set; }
