@@ -176,5 +176,6 @@ namespace MELDADEX.Central.Manager.ViewModels
         // The memorized reports' window, and the customer card its drill-down opens.
         ActiveReport,
         Customer,
+        UnitOfMeasures,
     }
 }
