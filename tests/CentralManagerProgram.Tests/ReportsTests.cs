@@ -74,6 +74,29 @@ namespace CentralManagerProgram.Tests
         }
     
         [Fact]
+        public void TransferOrderReportTaxesItsChargesOnly()
+        {
+            central.Scalar("INSERT INTO Store (ID, Name) VALUES (72, 'Dock Store')");
+            var entries = new DataTable();
+            foreach (var name in new[] { "ItemID", "ItemLookupCode", "ItemDescription", "OrderNumber", "Quantity", "Price", "TaxPercent" })
+                entries.Columns.Add(name);
+            var charges = entries.Clone();
+            entries.Rows.Add(0, "TRF-1", "Net", "N-1", 2, 10, 8);
+            charges.Rows.Add(0, "FRT", "Freight", "F-1", 1, 5, 20);
+
+            var data = ServiceFactory.Default.Resolve<PurchaseAndInvTransferReportViewManager>().GetData(WorksheetStyle.InventoryTransferTransferOrder,
+                new[] { new WorksheetStoreModel { StoreID = 72 } }, new WorksheetHeaderPurchaseOrderModel { PONumber = "TO-72" }, entries, charges).GetAwaiter().GetResult();
+
+            var order = data.Tables["Order"].Rows[0];
+            Assert.Equal((int)ReceiveDocTypes.TRANSFER, order["DocType"]);
+            Assert.Equal(new[] { 25m, 1m, 26m }, new[] { order["SubTotal"], order["TaxAmount"], order["TotalAmount"] }.Select(Convert.ToDecimal));
+            var lines = data.Tables["OrderEntry"].Rows;
+            // A transfer's item line has no order number and no tax; its charge is taxed.
+            Assert.Equal(new object[] { DBNull.Value, DBNull.Value, DBNull.Value }, new[] { lines[0]["OrderNumber"], lines[0]["TaxRate"], lines[0]["TaxAmount"] });
+            Assert.Equal(1f, lines[1]["TaxAmount"]);
+        }
+
+        [Fact]
         public void MemorizedReportRunsOnTheCentralDatabaseWithItsFilters()
         {
             var departmentId = Convert.ToInt32(central.Scalar("INSERT INTO Department (Code, Name) VALUES ('MR', 'Marine'); SELECT ID FROM Department WHERE Code = 'MR'"));
