@@ -173,6 +173,9 @@ namespace MELDADEX.Central.Manager.ViewModels
         Itemprc,
         Unknown,
         ItemMaintenanceBulk,
+        // The memorized reports' window, and the customer card its drill-down opens.
+        ActiveReport,
+        Customer,
         UnitOfMeasures,
         Items_All,
         Items_Combined,

@@ -65,5 +65,9 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         InactiveOnly = Inactive,
         Both = All,
         New = 4,
+        /// <summary>
+        /// A list whose rows have no status (a report): all of them.
+        /// </summary>
+        Ok = All,
     }
 }
