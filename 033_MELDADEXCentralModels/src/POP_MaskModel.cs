@@ -8,7 +8,7 @@ namespace MELDADEX.Central.Models
         public int Type { get; set; }
         public string Mask { get; set; }
         public string Seperator { get; set; }
-        public int StartNumber { get; set; }
+        public long StartNumber { get; set; }
         public string Constant1 { get; set; }
         public string Constant2 { get; set; }
         public string Constant3 { get; set; }

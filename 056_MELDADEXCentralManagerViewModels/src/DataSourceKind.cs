@@ -163,5 +163,15 @@ namespace MELDADEX.Central.Manager.ViewModels
         WorksheetUpdateCosts,
         WorksheetUpdateItemTaxes,
         WorksheetUpdatePrices,
+        Worksheet251,
+        Worksheet261,
+        Worksheet270,
+        Worksheet303,
+        Worksheet304,
+        Worksheet308,
+        Worksheet330,
+        Worksheet340,
+        Worksheet351,
+        Worksheet380,
     }
 }

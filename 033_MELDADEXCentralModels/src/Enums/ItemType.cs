@@ -35,5 +35,13 @@ namespace MELDADEX.Central.Models.Enums
         TripCouponKit = 14,
         PieceTicket_Dim = 15,
         Truckload = 16,
+        None = Standard,
+        SerialNumber = Serialized,
+        Labour = LotMatrix,
+        VoucherValue = Gasoline,
+        Weighted = Weighed,
+        NonItem = NonInventory,
+        VoucherFixedValue = Voucher,
+        Lot = LotMatrix,
     }
 }

@@ -30,6 +30,9 @@ namespace MELDADEX.Central.Models.Enums
         /// CreditNote (stock inflow from customer)
         /// 
         /// </summary>
-        CreditNote
+        CreditNote,
+        PO = Purchase,
+        TI = TransferIn,
+        TO = TransferOut,
     }
 }

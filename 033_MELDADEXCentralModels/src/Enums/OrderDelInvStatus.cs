@@ -7,6 +7,9 @@ namespace MELDADEX.Central.Models.Enums
     {
         Open = 0,
         Partial = 1,
-        Completed = 5
+        Completed = 5,
+        NotAvailable = -1,
+        NotReceived = Open,
+        Received = Completed,
     }
 }

@@ -7,6 +7,7 @@ namespace MELDADEX.Central.Models.Enums
     public enum OrderLocationType
     {
         Store,
-        Customer
+        Customer,
+        CustomerOrder = Customer,
     }
 }

@@ -7,6 +7,9 @@ namespace MELDADEX.Central.Models.Enums
     {
         Store = 0,
         StockTake = 1,
-        Rms = 9
+        Rms = 9,
+        Other = Store,
+        RMS = Rms,
+        Reorder = 2,
     }
 }

@@ -8,6 +8,10 @@ namespace MELDADEX.Central.Models.Enums
         Open = 0,
         Released = 1,
         Completed = 5,
-        Shipped = 6
+        Shipped = 6,
+        Undefined = -1,
+        Held = Open,
+        PartiallyPlaced = 2,
+        Placed = Released,
     }
 }

@@ -13,5 +13,8 @@ namespace MELDADEX.Central.Models.Enums
         PO = Purchase,
         TO_In = TransferIn,
         TO_Out = TransferOut,
+        Supplier = Purchase,
+        Store = TransferIn,
+        Customer = 4,
     }
 }

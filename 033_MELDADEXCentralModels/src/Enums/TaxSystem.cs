@@ -7,5 +7,7 @@ namespace MELDADEX.Central.Models.Enums
     {
         TaxExclusive = 1,
         VAT = 2,
+        ValueAdded = VAT,
+        Sales = TaxExclusive,
     }
 }

@@ -26,7 +26,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper
         }
 
         // Create an overload so I Can pass Types programatically
-        public static object ChangeType(object value, Type conversion)
+        public static object ChangeType(this object value, Type conversion)
         {
             var t = conversion;
 

@@ -321,6 +321,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
             _cardViewManager.ToolBar.Tools[iconKey].SharedPropsInternal.Visible = isVisible;
         }
 
+        void IBaseToolbarViewModel.SetIconEnable(string iconKey, bool isEnable) {
+            _cardViewManager.ToolBar.Tools[iconKey].SharedPropsInternal.Enabled = isEnable;
+        }
+
         /// <summary>
         /// Initialize the card manager
         /// </summary>

@@ -16,7 +16,6 @@ using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.WinUI.Shared;
 using MELDADEX.RMS.AR.BO;
-using LS = MELDADEX.Central.Services.MsgResources.LogStatements;
 using Model = MELDADEX.Central.Manager.ViewModels;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 

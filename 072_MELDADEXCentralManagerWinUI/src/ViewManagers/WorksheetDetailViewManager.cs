@@ -25,8 +25,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.Utilities;
 using Application = System.Windows.Forms.Application;
-using ButtonType = MELDADEX.Central.Models.Enums.ButtonType;
-using Rule = MELDADEX.Central.Manager.Services.Verification.WorksheetHeader.Shared.Rule;
 using ValueList = Infragistics.Win.ValueList;
 using UltraComboEditor = Infragistics.Win.UltraWinEditors.UltraComboEditor;
 using UltraTextEditor = Infragistics.Win.UltraWinEditors.UltraTextEditor;

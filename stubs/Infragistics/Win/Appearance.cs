@@ -36,6 +36,9 @@ namespace Infragistics.Win
             get { return TextVAlign.ToString(); }
             set { TextVAlign = (VAlign)System.Enum.Parse(typeof(VAlign), value); }
         }
+
+        public Color BackColorDisabled { get; set; }
+        public Color ForeColorDisabled { get; set; }
     }
 
     public class Appearance : AppearanceBase

@@ -1,0 +1,6 @@
+namespace MELDADEX.Central.Manager.ViewModels
+{
+    public interface IChooseShippingMethodsFormViewModel
+    {
+    }
+}
