@@ -15,7 +15,12 @@ namespace MELDADEX.Central.Manager.ViewModels
         public int CurrentRowIndex { get; set; }
         public IParentGridManipulator GridController { get; set; }
         public bool IsCopy { get; set; }
-        public bool IsNew { get; set; }
+        private bool isNew;
+        /// <summary>
+        /// A record that names no row (ID 0) is new: the grids open a new record with ID 0, and a
+        /// card's "Save and New" sets its ID back to 0.
+        /// </summary>
+        public bool IsNew { get => isNew || ID == 0; set => isNew = value; }
         public bool IsReadOnly { get; set; }
 
         /// <summary>

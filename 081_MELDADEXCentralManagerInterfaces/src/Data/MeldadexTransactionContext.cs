@@ -88,6 +88,9 @@ namespace MELDADEX.Central.Manager.Interfaces.Data
                 _transaction?.Rollback();
                 _logger.LogError(_this.Error);
             }
+            // A caller that leaves without ending the transaction (a refused save returning its
+            // message) closes the connection here, which rolls back what it began.
+            _connection?.Dispose();
         }
     }
 }
