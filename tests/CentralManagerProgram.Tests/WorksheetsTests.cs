@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
+using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -10,6 +11,11 @@ using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Manager.WinUI.ViewManagers;
+using MELDADEX.Central.Models.Security;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
@@ -79,6 +85,46 @@ namespace CentralManagerProgram.Tests
             form.Dispose();
         }
 
+        [Fact]
+        public void AWorksheetsRowsAreExportedToACommaSeparatedFile()
+        {
+            // The contents grid of a 303 worksheet (change ordering info), as the worksheet card shows it.
+            var table = new DataTable();
+            foreach (var column in new[] { "ItemLookupCode", "Description", "SupplierName", "CurrentReorderNumber", "SL_ReorderNumber", "TaxDescription" })
+                table.Columns.Add(column, typeof(string));
+            foreach (var column in new[] { "CurrentMinimumOrder", "CurrentMasterPackQuantity", "CurrentTaxRate", "SL_MinimumOrder", "SL_MasterPackQuantity" })
+                table.Columns.Add(column, typeof(int));
+            foreach (var column in new[] { "CurrentCost", "SL_Cost" })
+                table.Columns.Add(column, typeof(double));
+            table.Rows.Add("A-100", "Steel rake", "Tools Ltd", "R1", "R2", "Standard", 2, 6, 1, 4, 12, 3.5, 3.25);
+            var card = new Form();
+            var contents = new UltraGrid { DataSource = table };
+            card.Controls.Add(contents);
+            card.Show();
+            var file = Path.Combine(Path.GetTempPath(), "worksheet303-" + Guid.NewGuid().ToString("N") + ".csv");
+
+            // Signed in as the program does after its sign-in window: an administrator.
+            var signIn = ServiceFactory.Default.Resolve<MainFormUiController>().SetLoggedUserAsync(new HQUserModel { ID = 1, UserPrivileges = 1 << 6 });
+            CentralDatabase.PumpUntil(() => signIn.IsCompleted);
+            var dialog = new frmImportExportDialog(DialogType.ExportFile, contents, DataSourceKind.Worksheet303, ServiceFactory.Default.Resolve<WorksheetDetailController>());
+            dialog.Show();
+            ((UltraOptionSet)Field(dialog, "optfileType")).CheckedIndex = (int)ImportExportFileType.CSVComma;
+            Field(dialog, "txtFileName").Text = file;
+            CloseMessageBoxes(dialog);
+            ((UltraButton)Field(dialog, "cmdOK")).PerformClick();
+
+            CentralDatabase.PumpUntil(() => File.Exists(file) && closedBoxes > 0);
+            var lines = File.ReadAllLines(file);
+            Assert.Equal(2, lines.Length);
+            var header = lines[0].Split(',');
+            var row = lines[1].Split(',');
+            Assert.Equal("A-100", row[Array.IndexOf(header, "ItemLookupCode")]);
+            Assert.Equal("Steel rake", row[Array.IndexOf(header, "Description")]);
+            Assert.Equal("12", row[Array.IndexOf(header, "SL_MasterPackQuantity")]);
+            File.Delete(file);
+            card.Dispose();
+        }
+
         private int closedBoxes;
 
         /// <summary>
@@ -100,10 +146,16 @@ namespace CentralManagerProgram.Tests
         /// </summary>
         private void Save(Form form)
         {
+            CloseMessageBoxes(form);
+            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled).PerformClick();
+        }
+
+        private void CloseMessageBoxes(Form form)
+        {
             var closer = new Timer { Interval = 100 };
             closer.Tick += (sender, e) =>
             {
-                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => !(f is StoreDetailForm)).ToList())
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER).ToList())
                 {
                     box.Close();
                     closedBoxes++;
@@ -111,7 +163,6 @@ namespace CentralManagerProgram.Tests
             };
             closer.Start();
             form.Disposed += (sender, e) => closer.Dispose();
-            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled).PerformClick();
         }
 
         /// <summary>
