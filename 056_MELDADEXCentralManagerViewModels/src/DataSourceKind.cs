@@ -185,5 +185,15 @@ namespace MELDADEX.Central.Manager.ViewModels
         FinanceCharges,
         StatementTypes,
         DimensionSet,
+        Worksheet251,
+        Worksheet261,
+        Worksheet270,
+        Worksheet303,
+        Worksheet304,
+        Worksheet308,
+        Worksheet330,
+        Worksheet340,
+        Worksheet351,
+        Worksheet380,
     }
 }
