@@ -47,6 +47,7 @@ namespace CentralManagerProgram.Tests
             Directory.CreateDirectory(configFolder);
             config.Save(configPath);
             ServiceFactory.Default.Initialize();
+            MELDADEX.APP.Forms.FormHelper.MachinCultureInfo = Thread.CurrentThread.CurrentCulture;
         }
 
         public object Scalar(string sql, params SqlParameter[] parameters)

@@ -24,5 +24,9 @@ namespace MELDADEX.Central.Models.Enums
         BuyXGetY = BuyXGetYForZUnitPrice,
         QtyPromoPercentOff = BuyXGetYForZPercentOff,
         QuantityDiscountBuyXGetY = BuyXGetYForZPercentOff,
+        MixMatchUnitPrice = MixAndMatchUnitPrice,
+        DiscountPrice = BuyXGetYForZUnitPrice,
+        MixMatchPercentOff = MixAndMatchPercentOff,
+        PercentOff = BuyXGetYForZPercentOff,
     }
 }

@@ -57,5 +57,15 @@ namespace MELDADEX.Central.Models.Item
         }
 
         Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
+
+        /// <summary>
+        /// The names of the grid columns that show this model.
+        /// </summary>
+        public static class Property
+        {
+            public const string ID = "ID";
+            public const string Code = "Code";
+            public const string Description = "Description";
+        }
     }
 }

@@ -2,6 +2,7 @@ using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models.Item;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -86,7 +87,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
         /// </summary>
         private void OpenAddOrEditDiscountForm(int id)
         {
-            ItemTaxModel model = (ItemTaxModel)_controller.GenerateDataContextForRowWithId(id, false);
+            DetailContext model = _controller.GenerateDataContextForRowWithId(id, false);
 
             var itemTaxForm = new ItemTaxesDetailForm(model) { Owner = _parentForm };
 

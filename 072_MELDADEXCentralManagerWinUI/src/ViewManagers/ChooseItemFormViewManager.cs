@@ -273,41 +273,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                 if (selectedId > 0)
                 {
-                    // Set before loading so LoadFromDatabaseAsync sees the inclusion flag.
-                    if ((this._entityPicker is SaleCart) && (this._excludeState == 1))
+                    // The picker takes the row's item (its TryPickEntityAsync shows its own
+                    // warning when it refuses); a refusal keeps the dialog open so the user can
+                    // pick another row.
+                    int itemType = Convert.ToInt32(GetRowFieldValue(row, "ItemType"));
+                    if (!await this._entityPicker.TryPickEntityAsync(selectedId, itemType, _related))
                     {
-                        ((SaleCart)this._entityPicker).IncludeToSale = 1;
-                    }
-
-                    await this._entityPicker.LoadFromDatabaseAsync(selectedId);
-
-                    // An invalid entry keeps the dialog open so the user can pick another row.
-                    if (_entityPicker.InvalidEntry)
-                    {
-                        MessageBox.Show(this._entityPicker.InvalidEntryMessage, AppResource.APP_MSG_ERR_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
-                    // Set before the availability check, so it is already true if the warning
-                    // below keeps the dialog open.
                     _form.EntityPicked = true;
-
-
-                    if (this._ParentItemID > 0)
-                    {
-                        if (this._entityPicker is Item)
-                        {
-
-                            // The filter's DataValue is 0 for all items or 1 for supplier items.
-                            // The filter is hidden and starts at 0, so 0 is passed unless it is
-                            // changed elsewhere.
-                            if (!await ((Item)this._entityPicker).IsAvailableAsync(this._ParentItemID, Convert.ToInt32(this._optItemFilter.CheckedItem.DataValue)))
-                            {
-                                MessageBox.Show(AppResource.APP_MSG_ITEM_USED, AppResource.APP_MSG_WARNING_TITLE,
-                                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                return;
-                            }
-                        }
-                    }
                 }
 
             }

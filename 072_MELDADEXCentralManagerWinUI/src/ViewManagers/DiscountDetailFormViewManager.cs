@@ -22,7 +22,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
     /// controller reads and writes discount data through the IDiscountDetailViewModel properties,
     /// and toolbar clicks are routed back to the controller.
     /// </summary>
-    public sealed class DiscountDetailFormViewManager : IViewManager<DiscountDetailForm>, IDiscountDetailViewModel
+    public sealed class DiscountDetailFormViewManager : IViewManager<DiscountDetailForm>, IDiscountDetailViewModel, IBaseToolbarViewModel, IBaseViewModel
     {
 
         #region constructors
@@ -516,7 +516,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             {
                 // For DiscountPrice the shared editor takes currency input and displays with the
                 // "c" format string, which follows the current culture.
-                string mask = FormHelper.GetCurrencyMask(0);
+                string mask = FormHelper.GetCurrencyMask(0, false);
                 txtDiscountPricePercent.MaskInput = mask;
                 txtDiscountPricePercent.FormatString = "c";
             }

@@ -383,6 +383,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             _cardViewManager.ToolBar.Tools[iconKey].SharedPropsInternal.Visible = isVisible;
         }
 
+        public void SetIconEnable(string iconKey, bool isEnable)
+        {
+            _cardViewManager.ToolBar.Tools[iconKey].SharedPropsInternal.Enabled = isEnable;
+        }
+
+        public bool ComputeTaxOnPriceMinusCost { get; set; }
+
+        public float TotalTaxPercentage { get; set; }
+
         /// <summary>
         /// The combos must be filled before the controller is initialised. The TaxIDnn setters look
         /// each stored ID up in the combo's items, and against an empty list GetCmbIndex returns -1
@@ -594,8 +603,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 case "SAVE2":
                     if ((errorMesssage = await _controller.TrySaveOrGetErrorMessageAsync()) != null)
                     {
-                        // Only this failure path passes saveDataTable: true.
-                        _cardViewManager.changeTracking.RefreshSaveButtons(saveDataTable: true);
+                        // The save buttons stay enabled, so the user can correct the card and save again.
+                        _cardViewManager.changeTracking.RefreshSaveButtons(explicitValue: true);
                         MessageBox.Show(errorMesssage, MELDADEX.APP.Resources.CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     else

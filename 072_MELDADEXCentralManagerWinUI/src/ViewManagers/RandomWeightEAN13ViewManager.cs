@@ -21,6 +21,8 @@ using UltraTabbedMdiManager = Infragistics.Win.UltraWinTabbedMdi.UltraTabbedMdiM
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {
+    using frmRandomWeightEAN13 = MELDADEX.Central.Manager.WinUI.Forms.frmRandomWeightEAN13;
+
     public class RandomWeightEAN13ViewManager : IViewManager<frmRandomWeightEAN13>
     {
         private frmRandomWeightEAN13 _form;

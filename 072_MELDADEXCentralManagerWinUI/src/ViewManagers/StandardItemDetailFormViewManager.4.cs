@@ -31,11 +31,9 @@ using MELDADEX.RMS.AR.BO;
 using MELDADEX.RMS.AR.Forms;
 using MELDADEX.RMSPOP.Common;
 using MELDADEX.RMSPOP.Forms;
-using ColorHelper = MELDADEX.Central.WinUI.Shared.Extensions.ColorHelper;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using FormHelper = MELDADEX.APP.Forms.FormHelper;
 using Nullable = Infragistics.Win.UltraWinGrid.Nullable;
-using RowColObjectIdHelper = MELDADEX.RMSPOP.Forms.RowColObjectIdHelper;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

@@ -305,7 +305,8 @@ namespace Infragistics.Win.UltraWinGrid
                 }
 
                 viewRows = VisibleRows;
-                view.RowCount = viewRows.Count;
+                // A DataGridView takes no rows before it has a column.
+                view.RowCount = view.ColumnCount > 0 ? viewRows.Count : 0;
                 view.ClearSelection();
                 foreach (UltraGridRow r in selected)
                 {
