@@ -31,6 +31,9 @@ namespace CentralManagerProgram.Tests
             form.Show();
             // The card fills its ten tax combos from the sales taxes when it is shown.
             CentralDatabase.PumpUntil(() => Find<UltraComboEditor>(form, "cmbTax1").DataSource != null);
+            // The load ends with the title, after the store groups (whose view manager reads the
+            // controller's context by reflection) are set up.
+            CentralDatabase.PumpUntil(() => form.Text.EndsWith(AppResource.LBL_NEW));
             Find<Control>(form, "txtCode").Text = "IT7";
             Find<Control>(form, "txtDescription").Text = "Garden tax";
             Find<UltraCheckEditor>(form, "chkWeight").Checked = true;

@@ -18,6 +18,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.Initialize(this, this.components);
         }
 
+        /// <summary>
+        /// The lookup codes of the items saved from the preview, set when it closes with OK.
+        /// </summary>
+        public string[] strItemLookupCodes { get; set; }
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)

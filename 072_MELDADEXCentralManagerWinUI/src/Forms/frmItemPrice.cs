@@ -19,6 +19,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.SetContext(context).Initialize(this, this.components);
         }
 
+        /// <summary>
+        /// The supplier cost entered in the dialog.
+        /// </summary>
+        public SupplierCostViewModel NewSupplierCost => ViewManager.NewSupplierCost;
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)

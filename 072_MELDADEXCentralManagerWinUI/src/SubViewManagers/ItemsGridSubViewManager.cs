@@ -389,8 +389,8 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
                     new MatrixItemDetailForm(_dataContext) {Owner = this._parentForm}.ShowDialog();
                     break;
 
-                case ItemType.Lot:
-                case ItemType.BillOfMaterials:
+                case ItemType.LotMatrix:
+                case ItemType.Assembly:
                     new LotAndAssemblyItemDetailForm(_dataContext, _dataContext.ItemType) {Owner = this._parentForm}
                         .ShowDialog();
                     break;

@@ -120,7 +120,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
 
         #region From ListForm
-        DataSourceKind IGridFormViewModel.DataSourceKind => DataSourceKind.DataTable;
+        DataSourceKind IGridFormViewModel.DataSourceKind => DataSourceKind.Items;
         object IGridFormViewModel.GridDataSource
         {
             get => _listGrid.DataSource;
@@ -139,7 +139,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         }
 
 
-        StatusInfo IGridFormViewModel.GridStatus => StatusInfo.Available;
+        StatusInfo IGridFormViewModel.GridStatus => StatusInfo.Active;
 
         /// <summary>
         /// Always 0 for this dialog.

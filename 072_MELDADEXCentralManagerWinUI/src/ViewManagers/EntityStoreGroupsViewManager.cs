@@ -168,10 +168,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
     private void loadModels()
     {
       // GetFields on the concrete type does not return private fields declared on its base
-      // classes. So _context is read from the direct base type, which must be the class that
-      // declares it.
+      // classes. So the context (BaseDetailController's bgp) is read from the direct base type,
+      // which must be the class that declares it.
       System.Collections.Generic.IEnumerable<System.Reflection.FieldInfo> entityStoreGroupFields = System.Linq.Enumerable.Where<System.Reflection.FieldInfo>(this._detailController.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetField), fld => fld.FieldType.GetInterface("MELDADEX.Central.Models.Interface.IEntityStoreGroupAssociatedStores") != null);
-      System.Reflection.FieldInfo contextField = this._detailController.GetType().BaseType.GetField("_context", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+      System.Reflection.FieldInfo contextField = this._detailController.GetType().BaseType.GetField("bgp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
       this._sourceContext = (MELDADEX.Central.Manager.ViewModels.DetailContext)contextField.GetValue(this._detailController);
 
       foreach (System.Reflection.FieldInfo fieldInfo in entityStoreGroupFields)

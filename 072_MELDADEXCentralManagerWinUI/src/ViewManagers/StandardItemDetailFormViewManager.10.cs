@@ -103,7 +103,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 {                    
                     case "Cost":
                         // The cost mask comes from the local currency setting for cost.
-                        item.MaskInput = WinUtils.GetCurrencyMaskForCost(isLocal: true);
+                        item.MaskInput = WinUtils.GetCurrencyMaskForCost();
                         item.MaskDisplayMode = MaskMode.IncludeLiterals;
                         break;
                     default:
@@ -127,11 +127,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         item.Format = priceFormat;
                         break;
                     case "Cost":
-                        item.MaskInput = WinUtils.GetCurrencyMaskForCost(isLocal: true);
+                        item.MaskInput = WinUtils.GetCurrencyMaskForCost();
                         item.MaskDisplayMode = MaskMode.IncludeLiterals;
                         break;
                     case "ProfitMargin":
-                        item.MaskInput = WinUtils.GetWindowSetting_PercentMask(isLocal: true);
+                        item.MaskInput = WinUtils.GetWindowSetting_PercentMask();
                         item.MaskDisplayMode = MaskMode.IncludeLiterals;
                         break;
                     default:

@@ -310,11 +310,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             catch (ValidationException ex)
             {
-                GlobalRMS.HandleValidation(ex.Message);
+                Dialog.HandleValidation(ex.Message);
             }
             catch (Exception ex)
             {
-                GlobalRMS.HandleError(this, ex);
+                Dialog.HandleError(this, ex);
             }
             if (flag == 0)
             {
@@ -347,11 +347,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             catch (ValidationException ex)
             {
-                GlobalRMS.HandleValidation(ex.Message);
+                Dialog.HandleValidation(ex.Message);
             }
             catch (Exception ex)
             {
-                GlobalRMS.HandleError(this, ex);
+                Dialog.HandleError(this, ex);
             }
         }
 
@@ -393,11 +393,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             catch (ValidationException ex)
             {
-                GlobalRMS.HandleValidation(ex.Message);
+                Dialog.HandleValidation(ex.Message);
             }
             catch (Exception ex)
             {
-                GlobalRMS.HandleError(this, ex);
+                Dialog.HandleError(this, ex);
             }
             if (flag == 0)
             {
@@ -444,11 +444,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             catch (ValidationException ex)
             {
-                GlobalRMS.HandleValidation(ex.Message);
+                Dialog.HandleValidation(ex.Message);
             }
             catch (Exception ex)
             {
-                GlobalRMS.HandleError(this, ex);
+                Dialog.HandleError(this, ex);
             }
             if (flag == 0)
             {
@@ -495,11 +495,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             catch (ValidationException ex)
             {
-                GlobalRMS.HandleValidation(ex.Message);
+                Dialog.HandleValidation(ex.Message);
             }
             catch (Exception ex)
             {
-                GlobalRMS.HandleError(this, ex);
+                Dialog.HandleError(this, ex);
             }
             if (flag == 0)
             {
@@ -545,11 +545,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             catch (ValidationException ex)
             {
-                GlobalRMS.HandleValidation(ex.Message);
+                Dialog.HandleValidation(ex.Message);
             }
             catch (Exception ex)
             {
-                GlobalRMS.HandleError(this, ex);
+                Dialog.HandleError(this, ex);
             }
             if (flag == 0)
             {

@@ -288,7 +288,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private void ExecuteAddSupp()
         {
             // A null result means no supplier was picked, and nothing is added.
-            var res = new LookupManager().ViewLookupDialog<SupplierModel>(DataSourceKind.Supplier, null);
+            var res = new LookupManager().ViewLookupDialog<SupplierModel>(DataSourceKind.Suppliers, null);
 
             if (res != null)
             {

@@ -58,7 +58,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             var currentItemId = ((DetailContext)_context).IsCopy ? 0 : _controller.CurrentItem.ID;
             switch (relatedTo)
             {
-                case RelatedEntity.SubstituteItem:
+                case RelatedEntity.Substitute:
                     errorMessage = await _controller.AddNewSubstituteOrGetErrorMessageAsync(currentItemId, entityId);
                     break;
                 case RelatedEntity.ParentItem:
@@ -73,7 +73,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     _controller.CurrentItem.TagAlongItem = currentItemId;
                     errorMessage = await _controller.SetTagAlongItemOrGetErrorMessageAsync(entityId);
                     break;
-                case RelatedEntity.KitItem:
+                case RelatedEntity.Kit:
                     errorMessage = await _controller.AddKitItemOrGetErrorMessageAsync(entityId);
                     break;
             }
@@ -142,13 +142,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                 // The fuel flag follows the item type. The Price getter depends on it being set
                 // here.
-                _isGasolineItem = value == ItemType.Fuel;
+                _isGasolineItem = value == ItemType.Gasoline;
                 // The Voucher tab is enabled only for voucher items.
                 _tabItem.Tabs["Voucher"].Enabled = value == ItemType.Voucher;
 
                 // This reads the combo back after SetValue rather than using value. The Serial tab
                 // is enabled for both serial and voucher items.
-                _tabItem.Tabs["Serial"].Enabled = (ItemType)_cmbItemType.Value == ItemType.Serial
+                _tabItem.Tabs["Serial"].Enabled = (ItemType)_cmbItemType.Value == ItemType.Serialized
                                                        || (ItemType)_cmbItemType.Value == ItemType.Voucher;
 
                 _tabItem.Tabs["Kit"].Enabled = value == ItemType.Kit;
@@ -156,7 +156,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 // Fuel prices show and accept three decimal places, for example 3.459. All other
                 // types use two, for example 3.46. Both the general and pricing boxes are switched
                 // together.
-                if (value == ItemType.Fuel)
+                if (value == ItemType.Gasoline)
                 {
                     _txtGPrice.FormatString = "c3";
                     _txtPPrice.FormatString = "c3";
@@ -245,7 +245,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             {
                 // For a fuel item, the last gasoline price entered takes precedence over the box.
                 // Otherwise the general price box is read.
-                if (_lastGasolinePriceInput != null && _cmbItemType.GetValue<ItemType>() == ItemType.Fuel)
+                if (_lastGasolinePriceInput != null && _cmbItemType.GetValue<ItemType>() == ItemType.Gasoline)
                 {
                     return _lastGasolinePriceInput.Value;
                 }
@@ -309,15 +309,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 {
                     switch (oneCaption.Style)
                     {
-                        case CustomCaptionStyle.SubDescript1:
+                        case CustomCaptionStyle.ItemSubDescription1:
                             _lblSubDescription1.Text = caption;
                             break;
 
-                        case CustomCaptionStyle.SubDescript2:
+                        case CustomCaptionStyle.ItemSubDescription2:
                             _lblSubDescription2.Text = caption;
                             break;
 
-                        case CustomCaptionStyle.SubDescript3:
+                        case CustomCaptionStyle.ItemSubDescription3:
                             _lblSubDescription3.Text = caption;
                             break;
                         default:

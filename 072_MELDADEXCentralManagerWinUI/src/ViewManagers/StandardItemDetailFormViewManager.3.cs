@@ -29,9 +29,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             get
             {
                 if (_optNoDiscount.Checked) return ViewQuantityDiscountType.None;
-                if (_optBuyXDiscount.Checked) return ViewQuantityDiscountType.BuyX;
-                if (_optMixDiscount.Checked) return ViewQuantityDiscountType.MixMatch;
-                if (_optQtyDiscount.Checked) return ViewQuantityDiscountType.Quantity;
+                if (_optBuyXDiscount.Checked) return ViewQuantityDiscountType.BuyXGetY;
+                if (_optMixDiscount.Checked) return ViewQuantityDiscountType.MixAndMatch;
+                if (_optQtyDiscount.Checked) return ViewQuantityDiscountType.PricingTable;
                 // When no option is checked, the getter reads as None, the same as the explicit
                 // no-discount option.
                 return ViewQuantityDiscountType.None;
@@ -50,13 +50,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 _cmbMixDiscount.Enabled = _cmbBuyDiscount.Enabled = _chkOddItems.Enabled = _grdPriceTable.Enabled = false;
                 switch (value)
                 {
-                    case ViewQuantityDiscountType.MixMatch:
+                    case ViewQuantityDiscountType.MixAndMatch:
                         _cmbMixDiscount.Enabled = _optMixDiscount.Checked = true;
                         break;
-                    case ViewQuantityDiscountType.BuyX:
+                    case ViewQuantityDiscountType.BuyXGetY:
                         _cmbBuyDiscount.Enabled = _optBuyXDiscount.Checked = true;
                         break;
-                    case ViewQuantityDiscountType.Quantity:
+                    case ViewQuantityDiscountType.PricingTable:
                         _grdPriceTable.Enabled = _chkOddItems.Enabled = _optQtyDiscount.Checked = true;
                         break;
                     // Any value other than MixMatch, BuyX or Quantity lands here and checks the

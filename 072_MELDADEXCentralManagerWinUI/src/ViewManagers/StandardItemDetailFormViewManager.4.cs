@@ -470,14 +470,14 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         public enumSerialNumberCount serialNumberCount
         {
             get { return _serialNumberCount; }
-            // Undefined is stored as Single, so the getter never returns Undefined after a set.
+            // Zero is stored as One, so the getter never returns Zero after a set.
             // The option control takes the enum's integer value.
             set
             {
                 _serialNumberCount = value;
-                if (_serialNumberCount == enumSerialNumberCount.Undefined)
+                if (_serialNumberCount == enumSerialNumberCount.Zero)
                 {
-                    _serialNumberCount = enumSerialNumberCount.Single;
+                    _serialNumberCount = enumSerialNumberCount.One;
                 }
                 _optSerialCount.Value = Convert.ToInt32(_serialNumberCount);
             }

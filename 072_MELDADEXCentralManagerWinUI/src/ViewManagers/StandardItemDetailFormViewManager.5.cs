@@ -191,7 +191,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
 				case "Substitutes":
 					{
-						var substituteForm = new ChooseItemForm(this, RelatedEntity.Substitutes);
+						var substituteForm = new ChooseItemForm(this, RelatedEntity.Substitute);
 						substituteForm.Owner = _form;
 						substituteForm.ShowDialog();
 
@@ -548,7 +548,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
 					// -- guard clause. The user did not select an item message to search for item
 					ItemMessageModel selectedItemMessage = lookUpManager.
-						ViewLookupDialog<ItemMessageModel>(DataSourceKind.ItemMessage);
+						ViewLookupDialog<ItemMessageModel>(DataSourceKind.ItemMessages);
 					// A cancelled lookup leaves the message and its ID unchanged.
 					if (selectedItemMessage == null)
 						return;

@@ -109,7 +109,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 // Each action answers to two button keys; either key runs the same branch.
                 case "lookup":
                 case "lookupTagAlongItem":
-                    var chooseItemForm = new ChooseItemForm(this, RelatedEntity.AllItem, null, 0, -1) { Owner = _form };
+                    var chooseItemForm = new ChooseItemForm(this, RelatedEntity.TagAlongItem, null, 0, -1) { Owner = _form };
                     chooseItemForm.ShowDialog();
                     // An empty tag-along box after the dialog means nothing was picked, so the
                     // tag-along item is reset to 0.
@@ -526,9 +526,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
             // The serial tab is enabled for adult products and vouchers. This overrides what the
             // global voucher checkbox last set.
-            _tabItem.Tabs["Serial"].Enabled = ((ItemType) _cmbItemType.Value == ItemType.AdultProduct ||
+            _tabItem.Tabs["Serial"].Enabled = ((ItemType) _cmbItemType.Value == ItemType.Serialized ||
                                                (ItemType) _cmbItemType.Value == ItemType.Voucher);
-            _tabItem.Tabs["Kit"].Enabled = (ItemType)_cmbItemType.Value == ItemType.KitItem;
+            _tabItem.Tabs["Kit"].Enabled = (ItemType)_cmbItemType.Value == ItemType.Kit;
 
             var NewItemType = _cmbItemType.GetValue<ItemType>();
             _isGasolineItem = (NewItemType == ItemType.Gasoline);
@@ -561,15 +561,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // leaves the columns as they were.
             switch (_serialNumberCount)
             {
-                case enumSerialNumberCount.OneSerialNumberPerItem:
+                case enumSerialNumberCount.One:
                     _grdSerialNumber.DisplayLayout.Bands[0].Columns["SerialNumber2"].Hidden = true;
                     _grdSerialNumber.DisplayLayout.Bands[0].Columns["SerialNumber3"].Hidden = true;
                     break;
-                case enumSerialNumberCount.TwoSerialNumberPerItem:
+                case enumSerialNumberCount.Two:
                     _grdSerialNumber.DisplayLayout.Bands[0].Columns["SerialNumber2"].Hidden = false;
                     _grdSerialNumber.DisplayLayout.Bands[0].Columns["SerialNumber3"].Hidden = true;
                     break;
-                case enumSerialNumberCount.ThreeSerialNumberPerItem:
+                case enumSerialNumberCount.Three:
                     _grdSerialNumber.DisplayLayout.Bands[0].Columns["SerialNumber2"].Hidden = false;
                     _grdSerialNumber.DisplayLayout.Bands[0].Columns["SerialNumber3"].Hidden = false;
                     break;

@@ -33,7 +33,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     case "WholeNumber":
                         // Inventory items can never be whole-number only: the flag is forced to
                         // false and the row is locked. Other types get the row editable again.
-                        if ((ItemType)_cmbItemType.SelectedItem.DataValue == ItemType.Inventory)
+                        if ((ItemType)_cmbItemType.SelectedItem.DataValue == ItemType.StockItem)
                         {
                             row.Cells["Value"].Value = false;
                             row.Activation = Activation.Disabled;
@@ -111,7 +111,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                         var gridColumn = _grdPriceTable.DisplayLayout.Bands[0].Columns["Quantity"];
                         gridColumn.MaskInput = "{LOC}-nnnnnnnnnnnn.nn";
-                        gridColumn.Format = FormHelper.GetDoubleFormat();
+                        gridColumn.Format = FormHelper.GetDoubleFormat(0);
                     }
                     break;
 

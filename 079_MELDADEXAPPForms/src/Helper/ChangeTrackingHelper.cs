@@ -52,6 +52,12 @@ namespace MELDADEX.APP.Forms.Helper
             }
         }
 
+        /// <summary>
+        /// Set by a card while it saves: the values the save writes back into its controls are not
+        /// changes of the user's.
+        /// </summary>
+        public bool IsSaving { get; set; }
+
         #endregion
 
         #region "Public methods"
@@ -569,6 +575,8 @@ namespace MELDADEX.APP.Forms.Helper
 
         private void ValueChangedEventHandler(object sender, EventArgs args)
         {
+            if (IsSaving)
+                return;
             var control = (Control)sender;
 
             //Status changes after we leave the edit mode. However if you assign new value (instead of clicking on radio) in editing mode it shoudl update.

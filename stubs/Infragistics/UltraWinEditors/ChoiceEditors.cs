@@ -88,7 +88,8 @@ namespace Infragistics.Win.UltraWinEditors
         public object[] MRUList { get; set; }
         public int MaxMRUItems { get; set; }
         public bool LimitToList { get; set; }
-        public bool Nullable { get; set; }
+        /// <summary>As the real editor: true unless set, and a non-nullable editable combo gives "" for no text.</summary>
+        public bool Nullable { get; set; } = true;
         public EditorButtonsCollection ButtonsRight { get; } = new EditorButtonsCollection();
 
         public event EditorButtonEventHandler EditorButtonClick;
@@ -226,7 +227,11 @@ namespace Infragistics.Win.UltraWinEditors
                 {
                     return item.DataValue;
                 }
-                return string.IsNullOrEmpty(Text) || base.DropDownStyle == ComboBoxStyle.DropDownList ? null : Text;
+                if (string.IsNullOrEmpty(Text))
+                {
+                    return Nullable || base.DropDownStyle == ComboBoxStyle.DropDownList ? null : string.Empty;
+                }
+                return base.DropDownStyle == ComboBoxStyle.DropDownList ? null : Text;
             }
             set
             {
@@ -384,7 +389,11 @@ namespace Infragistics.Win.UltraWinEditors
                     Checked = state.Checked;
                 }
             };
+            state.AfterCheckStateChanged += (s, e) => AfterEditorButtonCheckStateChanged?.Invoke(this, e);
         }
+
+        /// <summary>Raised after the check box among ButtonsLeft was checked or unchecked.</summary>
+        public event EditorButtonEventHandler AfterEditorButtonCheckStateChanged;
 
         protected override void OnValueChanged(EventArgs eventargs)
         {

@@ -44,6 +44,26 @@ namespace Infragistics.Win.UltraWinEditors
 
         public event EventHandler ValueChanged;
 
+        /// <summary>Raised when the editor loses the focus, before AfterExitEditMode; cancelling keeps the focus.</summary>
+        public event Infragistics.Win.UltraWinGrid.BeforeExitEditModeEventHandler BeforeExitEditMode;
+
+        /// <summary>Raised when the editor has lost the focus.</summary>
+        public event EventHandler AfterExitEditMode;
+
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            var exit = new Infragistics.Win.UltraWinGrid.BeforeExitEditModeEventArgs(false, false);
+            BeforeExitEditMode?.Invoke(this, exit);
+            e.Cancel = exit.Cancel;
+            base.OnValidating(e);
+        }
+
+        protected override void OnValidated(EventArgs e)
+        {
+            base.OnValidated(e);
+            AfterExitEditMode?.Invoke(this, EventArgs.Empty);
+        }
+
         public bool IsInEditMode { get { return Focused; } }
 
         public EmbeddableEditorBase Editor { get { return new EmbeddableEditorBase(this); } }
