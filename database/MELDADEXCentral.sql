@@ -1652,3 +1652,14 @@ ALTER TABLE QuantityDiscount ADD PercentOffPrice4 float NOT NULL DEFAULT 0;
 ALTER TABLE QuantityDiscount ADD PercentOffPrice4A float NOT NULL DEFAULT 0;
 ALTER TABLE QuantityDiscount ADD PercentOffPrice4B float NOT NULL DEFAULT 0;
 ALTER TABLE QuantityDiscount ADD PercentOffPrice4C float NOT NULL DEFAULT 0;
+
+-- The lists' saved layouts, settings and record limits, per login and form (072 CommandSettings).
+CREATE TABLE MELDADEX_LoginData (
+    LoginID int NOT NULL,
+    FormName nvarchar(500) NOT NULL,
+    [Type] tinyint NOT NULL,
+    Number tinyint NOT NULL DEFAULT 0,
+    [Text] nvarchar(50) NULL,
+    Data ntext NULL,
+    PRIMARY KEY (LoginID, FormName, [Type], Number)
+);
