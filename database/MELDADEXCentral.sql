@@ -1614,3 +1614,10 @@ CREATE TABLE POA_Item (
     HQId int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+
+-- The roles' screens (072): a role's row version and sync id, and a POS role's over/short limit.
+ALTER TABLE MELDADEX_ApplicationRole ADD OverShortLimitType int NOT NULL DEFAULT 0;
+ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortAmount money NOT NULL DEFAULT 0;
+ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortPercent float NOT NULL DEFAULT 0;
+ALTER TABLE MELDADEX_ApplicationRole ADD SyncGUID uniqueidentifier NULL;
+ALTER TABLE MELDADEX_ApplicationRole ADD LastUpdated datetime NULL;

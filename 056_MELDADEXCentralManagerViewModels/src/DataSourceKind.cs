@@ -163,5 +163,22 @@ namespace MELDADEX.Central.Manager.ViewModels
         WorksheetUpdateCosts,
         WorksheetUpdateItemTaxes,
         WorksheetUpdatePrices,
+        // The grids of the main window's menu (Config/UiConfig.json), named as their
+        // "<kind>GridSubViewManager" and "<kind>GridController".
+        ItemCreationWizard,
+        UnitOfMeasures,
+        Accounts,
+        ImportCustomers,
+        FinanceCharges,
+        StatementTypes,
+        ARReasonCodes,
+        PurchaseOrderHistory,
+        PayTerm,
+        ApproveWorksheets,
+        AcknowledgeWorksheets,
+        SalesReps,
+        NumberSeries,
+        CentralUserRoles,
+        Cashiers,
     }
 }

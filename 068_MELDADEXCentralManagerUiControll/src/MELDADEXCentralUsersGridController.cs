@@ -96,7 +96,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             // A rowId of 0 stands for a new record and gives index -1.
             var rowIndex = rowId == 0 ? -1 : rows.GetIndexOf(r => (int) r["ID"] == rowId);
 
-            return new DetailContext { GridRows = rows, CurrentRowIndex = rowIndex, GridController = this, ID = rowId, IsCopy = _IsCopy };
+            return new CentralUserModel { GridRows = rows, CurrentRowIndex = rowIndex, GridController = this, ID = rowId, IsCopy = _IsCopy };
 
         }
 

@@ -18,5 +18,8 @@ namespace MELDADEX.Central.Models.Configuration
         public bool AccountLockedCheck { get; set; }
         public int LockOutAttempts { get; set; }
         public int LockOutPeriod { get; set; }
+        public bool PasswordExpireCheck { get; set; }
+        public int PasswordWillExpire { get; set; }
+        public int ReminderPeriod { get; set; }
     }
 }

@@ -15,5 +15,9 @@ namespace MELDADEX.Central.Models.Enums
         ManagerUser = Central,
         CentralSecurity = POS,
         StoreCloud = POS,
+        // The central users' roles (the central users grid lists User roles).
+        OnlyCentralManager = User,
+        // The manager users' roles, whose rights the manager's own list builds (ManagerRights).
+        Dynamic = Central,
     }
 }

@@ -7,6 +7,8 @@ namespace MELDADEX.Central.Models.Enums
     {
         NoLimit = 0,
         LimitAmount = 1,
-        LimitPercentage = 2
+        LimitPercentage = 2,
+        FixedAmount = LimitAmount,
+        Percentage = LimitPercentage
     }
 }

@@ -99,7 +99,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             Infragistics.Win.UltraWinTabControl.UltraTab ultraTab1 = new Infragistics.Win.UltraWinTabControl.UltraTab();
             Infragistics.Win.Appearance appearance18 = new Infragistics.Win.Appearance();
             Infragistics.Win.UltraWinTabControl.UltraTab ultraTab3 = new Infragistics.Win.UltraWinTabControl.UltraTab();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmPrivilegesEditor));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CentralUserRoleDetailForm));
 
             this.ultraTabPageGeneral = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
             this.grdPrivileges = new Infragistics.Win.UltraWinGrid.UltraGrid();
@@ -435,7 +435,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     errorMessage = await _controller.TrySaveOrGetErrorMessageAsync();
                     if (errorMessage != null)
                     {
-                        _cardViewManager.changeTracking.RefreshSaveButtons(newRecord: true);
+                        _cardViewManager.changeTracking.RefreshSaveButtons(resetNew: false);
                         MessageBox.Show(errorMessage,MELDADEX.APP.Resources.CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     else
@@ -525,6 +525,19 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// null and is passed to Load as such. A new AccessRuleEditor is created on every call, so
         /// nothing carries over from the previous record.
         /// </summary>
+        /// <summary>
+        /// A central role holds no over/short limit; the values are kept as the controller sets them.
+        /// </summary>
+        short ICentralUserRoleDetailViewModel.OverShortLimitType { get { return _overShortLimitType; } set { _overShortLimitType = value; } }
+
+        decimal ICentralUserRoleDetailViewModel.MaxOverShortAmount { get { return _maxOverShortAmount; } set { _maxOverShortAmount = value; } }
+
+        double ICentralUserRoleDetailViewModel.MaxOverShortPercent { get { return _maxOverShortPercent; } set { _maxOverShortPercent = value; } }
+
+        private short _overShortLimitType;
+        private decimal _maxOverShortAmount;
+        private double _maxOverShortPercent;
+
         void ICentralUserRoleDetailViewModel.SetAccessRules(string privileges)
         {
             var rules = privileges?.Split('-');

@@ -100,6 +100,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         {
             // The services are resolved before any component is built. PopulateUi and the report
             // handlers use them later.
+            _current = this;
             _controller = ServiceFactory.Default.Resolve<MainFormUiController>();
             _csf= ServiceFactory.Default.Resolve<IConnectionStringFactory>();
             _settings = ServiceFactory.Default.Resolve<IRHSettings>();
@@ -131,7 +132,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     var validateSecResult = await _controller.ValidateRoleMember();
                     if (validateSecResult.Item1 == 0)
                     {
-                        MessageBox.Show(ResAppText.Text(CentralResource.MSG_INSUFFICIENT_PRIVILEGES_FOR_USER, validateSecResult.Item2));
+                        MessageBox.Show(MELDADEX.APP.Common.ResAppText.Text(CentralResource.MSG_INSUFFICIENT_PRIVILEGES_FOR_USER, validateSecResult.Item2));
                         Application.Exit();
                         return;
                     }

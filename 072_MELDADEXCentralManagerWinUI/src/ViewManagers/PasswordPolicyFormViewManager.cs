@@ -355,14 +355,14 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
                             // the user and the form stays open.
                             string errorMessage = await this._controller.TrySaveOrGetErrorMessageAsync();
                             if (errorMessage != null) {
-                                this._cardViewManager.changeTracking.RefreshSaveButtons(HasDataRecords: default, IsModified: default);
+                                this._cardViewManager.changeTracking.RefreshSaveButtons();
                                 _ = MessageBox.Show(errorMessage, CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return;
                             }
                         } else {
                             string errorMessage = await this._controller.TrySaveOrGetErrorMessageAsync();
                             if (errorMessage != null) {
-                                this._cardViewManager.changeTracking.RefreshSaveButtons(HasDataRecords: default, IsModified: default);
+                                this._cardViewManager.changeTracking.RefreshSaveButtons();
                                 _ = MessageBox.Show(errorMessage, CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return;
                             }
@@ -387,7 +387,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
                     if (!this._hasValidationError) {
                         string errorMessage = await this._controller.TrySaveOrGetErrorMessageAsync();
                         if (errorMessage != null) {
-                            this._cardViewManager.changeTracking.RefreshSaveButtons(HasDataRecords: default, IsModified: true);
+                            this._cardViewManager.changeTracking.RefreshSaveButtons(explicitValue: true);
                             _ = MessageBox.Show(errorMessage, CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
@@ -410,7 +410,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
                     if (!this._hasValidationError) {
                         string errorMessage = await this._controller.TrySaveOrGetErrorMessageAsync();
                         if (errorMessage != null) {
-                            this._cardViewManager.changeTracking.RefreshSaveButtons(HasDataRecords: default, IsModified: default);
+                            this._cardViewManager.changeTracking.RefreshSaveButtons();
                             _ = MessageBox.Show(errorMessage, CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }

@@ -281,8 +281,19 @@ namespace Infragistics.Win.UltraWinTree
         /// <summary>The node of this key anywhere in the tree, or null.</summary>
         public UltraTreeNode GetNodeByKey(string key)
         {
-            TreeNode[] found = base.Nodes.Find(key, true);
-            return found.Length == 0 ? null : (UltraTreeNode)found[0].Tag;
+            // Searched here: Mono's TreeNodeCollection.Find does not reach nested nodes.
+            return Find(base.Nodes, key);
+        }
+
+        private static UltraTreeNode Find(TreeNodeCollection nodes, string key)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Name == key) return (UltraTreeNode)node.Tag;
+                var found = Find(node.Nodes, key);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         public event BeforeNodeChangedEventHandler BeforeActivate;

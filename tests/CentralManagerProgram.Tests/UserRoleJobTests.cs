@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinTree;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.Services.Data.Sercurity;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models.Enums;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The users and roles screens: a central user role given a right in its privileges tree and
+    /// saved from its card.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class UserRoleJobTests
+    {
+        private readonly CentralDatabase central;
+
+        public UserRoleJobTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void ACentralUserRoleIsSavedWithTheRightTickedInItsTree()
+        {
+            // The context the central user roles grid opens a new role with.
+            var context = new UserRolesDetailContext { IsNew = true, PrivilegesType = PrivilegesType.OnlyCentralManager, Rules = CentralAccessTokens.Build() };
+            var form = new CentralUserRoleDetailForm(context);
+            form.Show();
+            var tree = (UltraTree)form.Controls.Find("utAccess", true)[0];
+            CentralDatabase.PumpUntil(() => tree.GetNodeByKey(CentralAccessTokens.LoyaltyPrivileges.KEY) != null);
+            form.Controls.Find("txtCode", true)[0].Text = "R1";
+            form.Controls.Find("txtName", true)[0].Text = "Loyalty desk";
+
+            // Ticking the loyalty group grants it and the right under it; the worksheets stay off.
+            tree.GetNodeByKey(CentralAccessTokens.LoyaltyPrivileges.KEY).CheckedState = CheckState.Checked;
+            Assert.Equal(CheckState.Checked, tree.GetNodeByKey(CentralAccessTokens.LoyaltyPrivileges.ALLOWED_TO_ACCESS_THE_LOYALTY_PROGRAM).CheckedState);
+            Assert.Equal(CheckState.Indeterminate, tree.GetNodeByKey("0").CheckedState);
+
+            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled).PerformClick();
+
+            CentralDatabase.PumpUntil(() => central.Scalar("SELECT Privileges FROM MELDADEX_ApplicationRole WHERE Code = 'R1'") as string != null);
+            var privileges = ((string)central.Scalar("SELECT Privileges FROM MELDADEX_ApplicationRole WHERE Code = 'R1'")).Split('-');
+            Assert.Contains(CentralAccessTokens.LoyaltyPrivileges.KEY, privileges);
+            Assert.Contains(CentralAccessTokens.Worksheets.POPlanner.SHOWCOSTINFO + ":0", privileges);
+            Assert.Equal((int)PrivilegesType.OnlyCentralManager, System.Convert.ToInt32(central.Scalar("SELECT PrivilegesType FROM MELDADEX_ApplicationRole WHERE Code = 'R1'")));
+            form.Dispose();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
