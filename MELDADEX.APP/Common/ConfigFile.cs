@@ -79,5 +79,19 @@ namespace MELDADEX.APP.Common
         {
             _doc.Root.Elements(name).Remove();
         }
+
+        /// <summary>
+        /// Gives everyone (the World SID) full control of the folder and what it holds, so that
+        /// every user of the machine can write the files the programs keep there.
+        /// </summary>
+        public static void AddDirectoryPermissions(string path)
+        {
+            var security = Directory.GetAccessControl(path);
+            var everyone = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
+            security.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyone, System.Security.AccessControl.FileSystemRights.FullControl,
+                System.Security.AccessControl.InheritanceFlags.ContainerInherit | System.Security.AccessControl.InheritanceFlags.ObjectInherit,
+                System.Security.AccessControl.PropagationFlags.None, System.Security.AccessControl.AccessControlType.Allow));
+            Directory.SetAccessControl(path, security);
+        }
     }
 }
