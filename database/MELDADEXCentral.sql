@@ -1615,6 +1615,17 @@ CREATE TABLE POA_Item (
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 
+-- The lists' saved layouts, settings and record limits, per login and form (072 CommandSettings).
+CREATE TABLE MELDADEX_LoginData (
+    LoginID int NOT NULL,
+    FormName nvarchar(500) NOT NULL,
+    [Type] tinyint NOT NULL,
+    Number tinyint NOT NULL DEFAULT 0,
+    [Text] nvarchar(50) NULL,
+    Data ntext NULL,
+    PRIMARY KEY (LoginID, FormName, [Type], Number)
+);
+
 -- The roles' screens (072): a role's row version and sync id, and a POS role's over/short limit.
 ALTER TABLE MELDADEX_ApplicationRole ADD OverShortLimitType int NOT NULL DEFAULT 0;
 ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortAmount money NOT NULL DEFAULT 0;

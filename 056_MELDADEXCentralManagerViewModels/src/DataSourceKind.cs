@@ -163,10 +163,20 @@ namespace MELDADEX.Central.Manager.ViewModels
         WorksheetUpdateCosts,
         WorksheetUpdateItemTaxes,
         WorksheetUpdatePrices,
+        // The kinds the grid window and the lookups name in their singular, legacy form.
+        Category,
+        Department,
+        PO,
+        vendor,
+        ER,
+        Transfer,
+        Itemprc,
+        Unknown,
+        ItemMaintenanceBulk,
+        UnitOfMeasures,
         // The grids of the main window's menu (Config/UiConfig.json), named as their
         // "<kind>GridSubViewManager" and "<kind>GridController".
         ItemCreationWizard,
-        UnitOfMeasures,
         Accounts,
         ImportCustomers,
         FinanceCharges,
