@@ -13,7 +13,7 @@ namespace CentralManagerProgram.Tests
 {
     /// <summary>
     /// The users and roles screens: a central user role given a right in its privileges tree and
-    /// saved from its card.
+    /// saved from its card; the password policy's reminder rule.
     /// </summary>
     [Collection("Central database")]
     public sealed class UserRoleJobTests
@@ -50,6 +50,42 @@ namespace CentralManagerProgram.Tests
             Assert.Contains(CentralAccessTokens.Worksheets.POPlanner.SHOWCOSTINFO + ":0", privileges);
             Assert.Equal((int)PrivilegesType.OnlyCentralManager, System.Convert.ToInt32(central.Scalar("SELECT PrivilegesType FROM MELDADEX_ApplicationRole WHERE Code = 'R1'")));
             form.Dispose();
+        }
+
+        [Fact]
+        public void APasswordReminderNotBeforeTheMaximumAgeIsRefusedAndAnEarlierOneSaved()
+        {
+            // The store configuration the password policy screen edits.
+            central.Scalar("INSERT INTO Configuration (StoreID, PasswordWillExpire, ReminderPeriod) VALUES (0, 10, 5)");
+            var form = new PasswordPolicyForm();
+            form.Show();
+            var maxAge = (Infragistics.Win.UltraWinEditors.UltraNumericEditor)form.Controls.Find("txtPasswordMaxAge", true)[0];
+            CentralDatabase.PumpUntil(() => System.Convert.ToInt32(maxAge.Value) == 10);
+            // The refusals are shown in message boxes; the timer closes them.
+            var closer = new Timer { Interval = 100 };
+            closer.Tick += (sender, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) box.Close(); };
+            closer.Start();
+            try
+            {
+            ((Infragistics.Win.UltraWinEditors.UltraCheckEditor)form.Controls.Find("chkPasswordExpiryPeriodically", true)[0]).Checked = true;
+            maxAge.Value = 30;
+            var reminder = (Infragistics.Win.UltraWinEditors.UltraNumericEditor)form.Controls.Find("txtShowReminder", true)[0];
+            reminder.Value = 30;
+            var save = All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1);
+            save.PerformClick();
+            for (var i = 0; i < 25; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.Equal(5, System.Convert.ToInt32(central.Scalar("SELECT ReminderPeriod FROM Configuration WHERE StoreID = 0")));
+
+            reminder.Value = 29;
+            save.PerformClick();
+            CentralDatabase.PumpUntil(() => System.Convert.ToInt32(central.Scalar("SELECT ReminderPeriod FROM Configuration WHERE StoreID = 0")) == 29);
+            Assert.Equal(30, System.Convert.ToInt32(central.Scalar("SELECT PasswordWillExpire FROM Configuration WHERE StoreID = 0")));
+            }
+            finally
+            {
+                closer.Dispose();
+                form.Dispose();
+            }
         }
 
         private static IEnumerable<Control> All(Control control)

@@ -14,8 +14,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         /// <summary>
         /// Opens the view a menu entry, a ribbon tool or a dialog names: "Register" and "HelpAbout"
-        /// (ribbon); a DataSourceKind ("Departments", "Sales::Items" with its subtype) opens its grid
-        /// window in the main window; any other name opens the form "&lt;name&gt;Form" as a dialog.
+        /// (ribbon); a name with a form "&lt;name&gt;Form" opens it as a dialog ("PasswordPolicy"); a
+        /// DataSourceKind ("Departments", "Sales::Items" with its subtype) opens its grid window in the
+        /// main window.
         /// </summary>
         public static void OpenView(string key)
         {
@@ -35,16 +36,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
 
             var name = PrepareDataSourceKindForParsing(key, out var subType);
-            if (Enum.TryParse(name, out DataSourceKind dsk))
-            {
-                manager.OpenGrid(dsk, string.IsNullOrEmpty(subType) ? null : subType);
-                return;
-            }
-
             var formType = typeof(MainForm).Assembly.GetType(typeof(MainForm).Namespace + "." + name + "Form", false);
             if (formType == null || !typeof(Form).IsAssignableFrom(formType) || formType.GetConstructor(Type.EmptyTypes) == null)
             {
-                MessageBox.Show("Cannot find view " + key, Application.ProductName);
+                if (Enum.TryParse(name, out DataSourceKind dsk))
+                    manager.OpenGrid(dsk, string.IsNullOrEmpty(subType) ? null : subType);
+                else
+                    MessageBox.Show("Cannot find view " + key, Application.ProductName);
                 return;
             }
 

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using MELDADEX.Central.Manager.Interfaces;
+using MELDADEX.Central.Manager.Services;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.ViewModels.Config;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The main window's menu (the embedded Config/UiConfig.json, read as the program reads it): each
+    /// entry opens, through OpenView, a grid whose sub view manager and controller the grid window
+    /// finds by name ("&lt;kind&gt;GridSubViewManager", "&lt;kind&gt;GridController"), or a form "&lt;name&gt;Form".
+    /// </summary>
+    public sealed class MainMenuTests
+    {
+        // The screens that stay out of the build for now (see README): their entries open nothing yet
+        // (number series also lacks its grid controller).
+        private static readonly string[] ScreensOut =
+        {
+            "Items", "ItemMessages", "ItemTaxes", "Discounts", "Tares", "UnitOfMeasures", "Schedules", "ItemCreationWizard",
+            "ItemCreationSetting", "InventoryWizard", "Customers", "Accounts", "ImportCustomers", "InvoicesAndCreditNotes",
+            "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems", "PurchaseAndTransferOrders",
+            "PurchaseOrderHistory", "Purchasers", "Charges", "PaymentTerms", "PayTerm", "ShippingCarriers", "ShippingMethods",
+            "InventoryOrderSetting", "Worksheet", "ApproveWorksheets", "AcknowledgeWorksheets", "ListOfWorksheets",
+            "Task190StoreSelector", "Stores", "StoreGroups", "StoreGroupAssignWizard", "TenderTypes", "Currencies", "SalesTaxes",
+            "ReasonCodes", "SalesReps", "NumberSeries", "Cashiers",
+        };
+
+        private sealed class EmbeddedUiConfig : IUiConfigJsonProvider
+        {
+            string IUiConfigJsonProvider.GetConfigJson()
+            {
+                using (var stream = typeof(GridForm).Assembly.GetManifestResourceStream("MELDADEX.Central.Manager.WinUI.Config.UiConfig.json"))
+                using (var reader = new StreamReader(stream))
+                    return reader.ReadToEnd();
+            }
+        }
+
+        [Fact]
+        public void EveryMenuEntryFindsItsGridOrForm()
+        {
+            var config = ((IUiConfigManager)new UiConfigManager(new EmbeddedUiConfig())).GetConfig();
+            var entries = config.OptionsMenu.Items.Where(o => o.UiType != UiType.Reports).SelectMany(o => o.Items).ToList();
+            Assert.NotEmpty(entries);
+
+            var unresolved = new List<string>();
+            foreach (var entry in entries)
+            {
+                Assert.False(string.IsNullOrEmpty(entry.Token), entry.Name);
+                if (ScreensOut.Contains(entry.Entity))
+                    continue;
+                if (typeof(GridForm).Assembly.GetType("MELDADEX.Central.Manager.WinUI.Forms." + entry.Entity + "Form") != null)
+                    continue;
+                if (!Enum.TryParse(entry.Entity, out DataSourceKind kind))
+                    unresolved.Add(entry.Entity);
+                else if (Type.GetType("MELDADEX.Central.Manager.UiControllers." + kind + "GridController, MELDADEX.Central.Manager.UiControllers") == null)
+                    unresolved.Add(kind + "GridController");
+                else if (Type.GetType("MELDADEX.Central.Manager.WinUI.SubViewManagers." + kind + "GridSubViewManager, MELDADEX.CentralManager") == null)
+                    unresolved.Add(kind + "GridSubViewManager");
+            }
+            Assert.Empty(unresolved);
+        }
+    }
+}
