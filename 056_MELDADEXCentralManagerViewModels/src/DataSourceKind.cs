@@ -195,5 +195,21 @@ namespace MELDADEX.Central.Manager.ViewModels
         Worksheet340,
         Worksheet351,
         Worksheet380,
+        // The grids of the main window's menu (Config/UiConfig.json), named as their
+        // "<kind>GridSubViewManager" and "<kind>GridController".
+        ItemCreationWizard,
+        Accounts,
+        ImportCustomers,
+        FinanceCharges,
+        StatementTypes,
+        ARReasonCodes,
+        PurchaseOrderHistory,
+        PayTerm,
+        ApproveWorksheets,
+        AcknowledgeWorksheets,
+        SalesReps,
+        NumberSeries,
+        CentralUserRoles,
+        Cashiers,
     }
 }
