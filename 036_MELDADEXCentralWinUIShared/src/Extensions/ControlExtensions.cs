@@ -6,9 +6,6 @@ namespace MELDADEX.Central.WinUI.Shared.Extensions
 {
     public static class ControlExtensions
     {
-        /// <summary>
-        /// Whether the control is of one of the given types (or derives from one).
-        /// </summary>
         /// <summary>True when the control is an instance of one of the types (or of a type derived from one).</summary>
         public static bool IsOneOf(this Control control, params Type[] types)
         {
