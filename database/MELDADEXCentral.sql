@@ -1750,6 +1750,7 @@ GO
 -- An AR account's balance: the sum of its ledger details (the accounts grid joins it by account ID).
 CREATE VIEW AR_AccountBalance AS
 SELECT AccountID AS ID, SUM(Amount) AS Amount FROM AR_LedgerEntryDetail GROUP BY AccountID
+GO
 -- The codes the AR accounts grid shows for an account's group and payment terms, and the account's role.
 ALTER TABLE AR_AccountGroup ADD Code nvarchar(20) NULL;
 ALTER TABLE AR_PaymentTerms ADD Code nvarchar(20) NULL;
