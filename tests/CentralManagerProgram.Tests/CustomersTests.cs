@@ -81,7 +81,7 @@ namespace CentralManagerProgram.Tests
             central.Scalar("INSERT INTO Store (ID, Name, StoreCode) VALUES (31, 'Harbour', 'H31'); INSERT INTO Store (ID, Name, StoreCode) VALUES (32, 'Hill', 'H32')");
             var form = new GLAccountDetailForm();
             form.Show();
-            // The card fills each store's accounting rows when it loads and shows the first store's.
+            // The card fills each store's accounting rows when it loads and shows the first store's (other tests' stores may come first).
             var batch = (UltraGrid)form.Controls.Find("grdBatchGL", true)[0];
             CentralDatabase.PumpUntil(() => batch.Rows.Count > 0);
             var paidTo = batch.Rows.Single(r => (string)r.Cells["FieldName"].Value == "PaidToAccount");
@@ -108,7 +108,7 @@ namespace CentralManagerProgram.Tests
 
             ClickTool(form, AppResource.TOOL_BTN_SAVE1);
 
-            CentralDatabase.PumpUntil(() => central.Scalar("SELECT COUNT(*) FROM Accounting WHERE StoreID IN (31, 32) AND FieldName = 'PaidToAccount' AND DebitAccount = '4000-31'") as int? == 2);
+            CentralDatabase.PumpUntil(() => central.Scalar($"SELECT COUNT(*) FROM Accounting WHERE StoreID IN ({shown}, {other}) AND FieldName = 'PaidToAccount' AND DebitAccount = '4000-31'") as int? == 2);
             form.Dispose();
         }
 
