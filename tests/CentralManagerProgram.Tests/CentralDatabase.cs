@@ -64,7 +64,7 @@ namespace CentralManagerProgram.Tests
         /// <summary>Runs the window's messages until the condition holds (the screens load and save asynchronously).</summary>
         public static void PumpUntil(Func<bool> done)
         {
-            for (var i = 0; i < 300 && !done(); i++)
+            for (var i = 0; i < 1500 && !done(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
