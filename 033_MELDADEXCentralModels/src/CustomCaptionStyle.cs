@@ -44,6 +44,9 @@ namespace MELDADEX.Central.Models
         SupplierDate2 = 30,
         SupplierDate3 = 31,
         SupplierDate4 = 32,
-        SupplierDate5 = 33
+        SupplierDate5 = 33,
+        MatrixSubDescription1 = ItemSubDescription1,
+        MatrixSubDescription2 = ItemSubDescription2,
+        MatrixSubDescription3 = ItemSubDescription3
     }
 }

@@ -15,5 +15,15 @@ namespace MELDADEX.Central.Manager.ViewModels
         public decimal Price { get; set; }
         public double TransferOut { get; set; }
         public string ItemLookupCode { get; set; }
+        public string Description { get; set; }
+        public decimal Cost { get; set; }
+        public int DepartmentID { get; set; }
+        public int CategoryID { get; set; }
+        public int BarcodeFormat { get; set; }
+        public int SupplierID { get; set; }
+        public string SubDescription1 { get; set; }
+        public string SubDescription2 { get; set; }
+        public string SubDescription3 { get; set; }
+        public string Notes { get; set; }
     }
 }

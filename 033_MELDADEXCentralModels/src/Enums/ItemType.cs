@@ -43,5 +43,7 @@ namespace MELDADEX.Central.Models.Enums
         NonItem = NonInventory,
         VoucherFixedValue = Voucher,
         Lot = LotMatrix,
+        LotMatrixComponent = LotMatrix,
+        AssemblyComponent = Assembly,
     }
 }

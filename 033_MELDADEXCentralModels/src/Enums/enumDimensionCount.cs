@@ -11,5 +11,15 @@ namespace MELDADEX.Central.Models.Enums
         fAttribute1 = DimensionOne,
         fAttribute2 = DimensionTwo,
         fAttribute3 = DimensionThree,
+        One = DimensionOne,
+        Two = DimensionTwo,
+        Three = DimensionThree,
+        /// <summary>
+        /// How the create-components dialog builds a component's code from its attributes.
+        /// </summary>
+        CODE_ONLY = 1,
+        DESC_ONLY = 2,
+        CODE_DESCRIPTION = 3,
+        COUNT_BASED = 4,
     }
 }

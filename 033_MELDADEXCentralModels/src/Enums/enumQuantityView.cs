@@ -11,5 +11,10 @@ namespace MELDADEX.Central.Models.Enums
         OnOrder = 3,
         TransferOut = 4,
         QtyOnHand = OnHand,
+        Available_Committed = 5,
+        OnHand_Committed = 6,
+        OHonHand = OnHand,
+        OHonOrd = OnOrder,
+        OHonPar = 7,
     }
 }

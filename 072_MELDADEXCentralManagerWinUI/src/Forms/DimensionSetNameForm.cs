@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -15,6 +16,13 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         public DimensionSetNameForm()
         {
             this.components = new Container();
+            this.ViewManager.Initialize(this, this.components);
+        }
+
+        public DimensionSetNameForm(DimensionDetailContext context)
+        {
+            this.components = new Container();
+            this.ViewManager.SetContext(context);
             this.ViewManager.Initialize(this, this.components);
         }
 

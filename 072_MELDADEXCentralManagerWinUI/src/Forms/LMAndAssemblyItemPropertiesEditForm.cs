@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.UiControllers;
+using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -16,6 +18,12 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         {
             this.components = new Container();
             this.ViewManager.Initialize(this, this.components);
+        }
+
+        public LMAndAssemblyItemPropertiesEditForm(ItemDetailContext context, ILotAndAssemblyItemDetailViewModel itemDetails, LotMAndAssemblyDetailController controller)
+        {
+            this.components = new Container();
+            this.ViewManager.SetContext(context, itemDetails, controller).Initialize(this, this.components);
         }
 
         private IContainer components;

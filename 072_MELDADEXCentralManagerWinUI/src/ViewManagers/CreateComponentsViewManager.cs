@@ -11,6 +11,7 @@ using Infragistics.Win.UltraWinEditors;
 using MELDADEX.RMSPOP.Forms;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Manager.WinBase;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.Services.Extensions;

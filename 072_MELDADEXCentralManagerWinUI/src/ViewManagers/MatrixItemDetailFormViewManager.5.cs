@@ -389,7 +389,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             maskededitormaskwithnegative.EditAs = EditAsType.Double;
 
             UltraMaskedEdit maskededitormaskwithdecimalnegative = new UltraMaskedEdit();
-            maskededitormaskwithdecimalnegative.InputMask = "-" + FormHelper.GetWindowSetting_NumberMask(columnform: false);
+            maskededitormaskwithdecimalnegative.InputMask = "-" + FormHelper.GetWindowSetting_NumberMask(false);
             maskededitormaskwithdecimalnegative.EditAs = EditAsType.Double;
             int i = 0;
             string check = string.Empty;
