@@ -208,5 +208,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         NumberSeries,
         CentralUserRoles,
         Cashiers,
+        // The pickers' lists (the shipping methods chooser), which no grid window opens.
+        DataView,
     }
 }

@@ -69,5 +69,9 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         /// A list whose rows have no status (a report): all of them.
         /// </summary>
         Ok = All,
+        /// <summary>
+        /// A picker's list, whose rows the controller filters itself: all of them.
+        /// </summary>
+        Complete = All,
     }
 }
