@@ -18,17 +18,16 @@ namespace CentralManagerProgram.Tests
     /// </summary>
     public sealed class MainMenuTests
     {
-        // The screens that stay out of the build for now (see README): their entries open nothing yet
-        // (number series also lacks its grid controller).
+        // The screens that stay out of the build for now (see README): their entries open nothing yet.
         private static readonly string[] ScreensOut =
         {
-            "Items", "ItemMessages", "ItemTaxes", "Discounts", "Tares", "UnitOfMeasures", "Schedules", "ItemCreationWizard",
+            "Items", "ItemTaxes", "Discounts", "Tares", "UnitOfMeasures", "Schedules", "ItemCreationWizard",
             "ItemCreationSetting", "InventoryWizard", "Customers", "Accounts", "ImportCustomers", "InvoicesAndCreditNotes",
             "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems", "PurchaseAndTransferOrders",
-            "PurchaseOrderHistory", "Purchasers", "Charges", "PaymentTerms", "PayTerm", "ShippingCarriers", "ShippingMethods",
+            "PurchaseOrderHistory", "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
             "InventoryOrderSetting", "Worksheet", "ApproveWorksheets", "AcknowledgeWorksheets", "ListOfWorksheets",
             "Task190StoreSelector", "Stores", "StoreGroups", "StoreGroupAssignWizard", "TenderTypes", "Currencies", "SalesTaxes",
-            "ReasonCodes", "SalesReps", "NumberSeries", "Cashiers",
+            "ReasonCodes", "SalesReps", "Cashiers",
         };
 
         private sealed class EmbeddedUiConfig : IUiConfigJsonProvider

@@ -26,5 +26,16 @@ namespace MELDADEX.Central.Models.Item
         }
 
         Func<IEnumerable<int>> IEntityStoreGroupAssociatedStores.Stores { get; set; }
+
+        /// <summary>
+        /// The names of the grid columns that show this model.
+        /// </summary>
+        public static class Property
+        {
+            public const string ID = "ID";
+            public const string Title = "Title";
+            public const string AgeLimit = "AgeLimit";
+            public const string Message = "Message";
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models.Item;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using ExcludeFromColumnChooser = Infragistics.Win.UltraWinGrid.ExcludeFromColumnChooser;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
@@ -95,7 +96,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 
         private void OpenAddOrEditItemMessageForm(int id)
         {
-            ItemMessageModel model = (ItemMessageModel)_manipulator.GenerateDataContextForRowWithId(id, false);
+            DetailContext model = _manipulator.GenerateDataContextForRowWithId(id, false);
 
             var itemMessageForm = new ItemMessageDetailForm(model) { Owner = _parentForm };
 

@@ -89,12 +89,12 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
             var layout = new rrListLayout();
             var band1 = layout.AddBand();
 
-            band1.AddColumn(new rrGridColumn(key: "Code", level: 0, width: 50, excludeFromColumnChooser: true, @fixed: true, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "Name", level: 1, width: 100, excludeFromColumnChooser: true, @fixed: true, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "Inactive", level: 2, width: 70, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "Prefix", level: 3, width: 50, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "NoOfDigit", level: 4, width: 70, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "LastUsed", level: 5, width: 80, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
+            band1.AddColumn(new rrGridColumn("Code", 0, 50, true, true, false));
+            band1.AddColumn(new rrGridColumn("Name", 1, 100, true, true, false));
+            band1.AddColumn(new rrGridColumn("Inactive", 2, 70, true, false, false));
+            band1.AddColumn(new rrGridColumn("Prefix", 3, 50, true, false, false));
+            band1.AddColumn(new rrGridColumn("NoOfDigit", 4, 70, true, false, false));
+            band1.AddColumn(new rrGridColumn("LastUsed", 5, 80, true, false, false));
 
             return layout;
         }

@@ -78,12 +78,12 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
             var layout = new rrListLayout();
             var band1 = layout.AddBand();
 
-            band1.AddColumn(new rrGridColumn(key: "Code", level: 0, width: 50, excludeFromColumnChooser: true, @fixed: true, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "Name", level: 1, width: 100, excludeFromColumnChooser: true, @fixed: true, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "Inactive", level: 2, width: 70, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "DateDueType", level: 3, width: 70, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "GracePeriod", level: 4, width: 70, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band1.AddColumn(new rrGridColumn(key: "MinimumPayment", level: 5, width: 80, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
+            band1.AddColumn(new rrGridColumn("Code", 0, 50, true, true, false));
+            band1.AddColumn(new rrGridColumn("Name", 1, 100, true, true, false));
+            band1.AddColumn(new rrGridColumn("Inactive", 2, 70, true, false, false));
+            band1.AddColumn(new rrGridColumn("DateDueType", 3, 70, true, false, false));
+            band1.AddColumn(new rrGridColumn("GracePeriod", 4, 70, true, false, false));
+            band1.AddColumn(new rrGridColumn("MinimumPayment", 5, 80, true, false, false));
 
             return layout;
         }
@@ -113,7 +113,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
         private void OpenAddOrEditForm(int id)
         {
             // Owner keeps the dialog above the parent form, and ShowDialog blocks until it closes.
-            var form = new PayTermDetailForm(dataContext: this._controller.GenerateDataContextForRowWithId(id: id, useSelectedData: false)) { Owner = _parentForm };
+            var form = new PayTermDetailForm(dataContext: this._controller.GenerateDataContextForRowWithId(id, false)) { Owner = _parentForm };
             form.ShowDialog();
         }
     }

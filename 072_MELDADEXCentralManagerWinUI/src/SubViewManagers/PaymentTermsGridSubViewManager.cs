@@ -114,12 +114,12 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
             rrListLayout layout = new rrListLayout();
             rrGridBand band0 = layout.AddBand();
 
-            band0.AddColumn(new rrGridColumn(key: "Code", level: 0, width: 50, excludeFromColumnChooser: true, @fixed: true, preventUpdate: false));
-            band0.AddColumn(new rrGridColumn(key: "Name", level: 1, width: 100, excludeFromColumnChooser: true, @fixed: true, preventUpdate: false));
-            band0.AddColumn(new rrGridColumn(key: "Inactive", level: 2, width: 70, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band0.AddColumn(new rrGridColumn(key: "DateDueType", level: 3, width: 70, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band0.AddColumn(new rrGridColumn(key: "GracePeriod", level: 4, width: 70, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
-            band0.AddColumn(new rrGridColumn(key: "MinimumPayment", level: 5, width: 80, excludeFromColumnChooser: true, @fixed: false, preventUpdate: false));
+            band0.AddColumn(new rrGridColumn("Code", 0, 50, true, true, false));
+            band0.AddColumn(new rrGridColumn("Name", 1, 100, true, true, false));
+            band0.AddColumn(new rrGridColumn("Inactive", 2, 70, true, false, false));
+            band0.AddColumn(new rrGridColumn("DateDueType", 3, 70, true, false, false));
+            band0.AddColumn(new rrGridColumn("GracePeriod", 4, 70, true, false, false));
+            band0.AddColumn(new rrGridColumn("MinimumPayment", 5, 80, true, false, false));
 
             return layout;
         }
