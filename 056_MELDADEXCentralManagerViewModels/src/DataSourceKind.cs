@@ -208,5 +208,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         NumberSeries,
         CentralUserRoles,
         Cashiers,
+        // The inventory wizard's item filter dialog, on the wizard's own table.
+        InvWizard_PopUp_ItemFilter,
     }
 }

@@ -39,7 +39,9 @@ namespace MELDADEX.APP.DB
 		Greater = GreaterThan,
 		Less = LessThan,
 		Default = Equals,
-		Range = 15
+		Range = 15,
+		// The inventory wizard's name for Between (both ends included).
+		BetweenIncluded = Between
 	}
 
 	public enum rrFilterLogicOperator
@@ -107,6 +109,8 @@ namespace MELDADEX.APP.DB
 		// The memorized reports' names.
 		Int = Integer,
 		Bool = Boolean,
+		// The inventory wizard's name for an option list.
+		Enum = Option,
 	}
 
 	/// <summary>

@@ -23,5 +23,10 @@ namespace MELDADEX.Central.Models.Enums
         ByOrderType = 7,
         Unified = 8,
         All = 9,
+        // The inventory wizard's names: the item filter, a file of items, and no valid task yet.
+        ByItem = Filter,
+        ByItemList = Filter,
+        ByFile = 10,
+        None = -1,
     }
 }

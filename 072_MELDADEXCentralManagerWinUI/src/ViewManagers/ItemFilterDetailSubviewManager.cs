@@ -91,9 +91,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // Init must come before Open.
             AdvFilter.Init(_controller.moduleContext);
             rrTable tbl = null;
-            // Bulk item maintenance and the memorized reports bring their own table in the context;
-            // other sources build one through the controller.
-            if (_context.DataSource == DataSourceKind.ItemMaintenanceBulk || _context.DataSource == DataSourceKind.ActiveReport)
+            // Bulk item maintenance, the memorized reports and the inventory wizard bring their own
+            // table in the context; other sources build one through the controller.
+            if (_context.DataSource == DataSourceKind.ItemMaintenanceBulk || _context.DataSource == DataSourceKind.ActiveReport
+                || _context.DataSource == DataSourceKind.InvWizard_PopUp_ItemFilter)
                 tbl = _context.rrtable;
             else
                 tbl = _controller.Build(_context.DataSource);
