@@ -210,5 +210,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         Cashiers,
         // The pickers' lists (the shipping methods chooser), which no grid window opens.
         DataView,
+        // The inventory wizard's item filter dialog, on the wizard's own table.
+        InvWizard_PopUp_ItemFilter,
     }
 }
