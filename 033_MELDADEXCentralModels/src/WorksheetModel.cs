@@ -14,5 +14,7 @@ namespace MELDADEX.Central.Models
         public int Status { get; set; }
         public string Notes { get; set; }
         public DateTime? FromDate { get; set; }
+        // Ticked in the approve and acknowledge lists (their queries read it as 0).
+        public bool Select { get; set; }
     }
 }

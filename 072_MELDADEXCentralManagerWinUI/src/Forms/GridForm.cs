@@ -27,6 +27,13 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         public string DataSourceKindSubType { get; }
 
         /// <summary>
+        /// The window's ribbon (the sub view managers add their buttons to it) and its list.
+        /// </summary>
+        public Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolBar => this.ViewManager.ToolBar;
+
+        public Infragistics.Win.UltraWinGrid.UltraGrid Grid => this.ViewManager.Grid;
+
+        /// <summary>
         /// The active row (column key to value), or null without one.
         /// </summary>
         public IDictionary<string, object> GetSelectedRow => this.ViewManager.GetSelectedRow();

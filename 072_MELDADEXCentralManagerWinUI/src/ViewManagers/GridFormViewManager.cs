@@ -114,6 +114,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         DataSourceKind IGridFormViewModel.DataSourceKind => _dataSourceKind;
 
         /// <summary>
+        /// The window's ribbon and its list, which the sub view managers add their buttons to and read.
+        /// </summary>
+        public UltraToolbarsManager ToolBar => _ultraTB;
+
+        public UltraGrid Grid => _listGrid;
+
+        /// <summary>
         /// The index is ignored; the sub view manager supplies the one layout. This method is
         /// handed to GridViewManager as its layout reader.
         /// </summary>
@@ -668,7 +675,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             this.ToolBarButtonEnableDisable();
             var tableSchemaCentral = new Table();
             // The table schema is looked up by the kind's name, for example "Item".
-            this._listView = new rrTableView(tableSchemaCentral[_dataSourceKind.ToString()]);
+            // A kind the schema does not list (the worksheet lists ...) gets the blank table named after it.
+            this._listView = new rrTableView(tableSchemaCentral[_dataSourceKind.ToString()]
+                ?? tableSchemaCentral.Blank(_dataSourceKind.ToString(), _controller.Title, _controller.RowIdKey));
 
             this._formData = new FormLayoutSettings();
             var data = new rrListDataExt(this._formData);

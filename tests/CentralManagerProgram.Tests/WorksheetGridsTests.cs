@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.UiControllers;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models.Security;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The worksheet lists of the main window's menu (approve, acknowledge), opened as OpenView opens
+    /// a grid: GridForm(kind) with its sub view manager and 068's controller.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class WorksheetGridsTests
+    {
+        private readonly CentralDatabase central;
+
+        public WorksheetGridsTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void ATickedWorksheetIsApprovedWithItsStoresAndAnUntickedOneIsNot()
+        {
+            var ticked = NewWorksheet("Approve me", 1);
+            var left = NewWorksheet("Leave me", 1);
+
+            TickAndClick(DataSourceKind.ApproveWorksheets, ticked, left, "Approve");
+
+            CentralDatabase.PumpUntil(() => Status(ticked) == 2);
+            Assert.Equal(2L, Convert.ToInt64(central.Scalar("SELECT Status FROM WorksheetStore WHERE WorksheetID = " + ticked)));
+            Assert.Equal(1, Status(left));
+        }
+
+        [Fact]
+        public void ATickedWorksheetIsAcknowledgedAsProcessed()
+        {
+            // 11: waiting for acknowledgement (WorksheetStatus.toacknowledge); 9: Processed.
+            var ticked = NewWorksheet("Acknowledge me", 11);
+            var left = NewWorksheet("Not yet", 11);
+            // Signed in as the program does after its sign-in window: the history names the user.
+            var signIn = ServiceFactory.Default.Resolve<MainFormUiController>().SetLoggedUserAsync(new HQUserModel { ID = 1, UserPrivileges = 1 << 6 });
+            CentralDatabase.PumpUntil(() => signIn.IsCompleted);
+
+            TickAndClick(DataSourceKind.AcknowledgeWorksheets, ticked, left, "Acknowledge");
+
+            CentralDatabase.PumpUntil(() => Status(ticked) == 9);
+            Assert.Equal(11, Status(left));
+            Assert.Equal(1L, Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM WorksheetHistory WHERE Status = 7 AND WorksheetID = " + ticked)));
+        }
+
+        private int NewWorksheet(string title, int status)
+        {
+            var id = Convert.ToInt32(central.Scalar("INSERT INTO Worksheet (Style, Status, Title, EffectiveDate) VALUES (303, " + status + ", '" + title + "', GETDATE()); SELECT SCOPE_IDENTITY()"));
+            central.Scalar("INSERT INTO WorksheetStore (WorksheetID, StoreID, Status) VALUES (" + id + ", 1, " + status + ")");
+            return id;
+        }
+
+        private int Status(int worksheet) => Convert.ToInt32(central.Scalar("SELECT Status FROM Worksheet WHERE ID = " + worksheet));
+
+        private static void TickAndClick(DataSourceKind kind, int ticked, int left, string caption)
+        {
+            var form = new GridForm(kind);
+            form.Show();
+            var grid = All(form).OfType<UltraGrid>().Single();
+            Func<int, UltraGridRow> row = id => grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => Convert.ToInt32(r.Cells["ID"].Value) == id);
+            CentralDatabase.PumpUntil(() => row(ticked) != null && row(left) != null);
+            row(ticked).Cells["Select"].Value = 1;
+            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == caption).PerformClick();
+            CentralDatabase.PumpUntil(() => row(ticked) == null);
+            form.Dispose();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
