@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Models.Item;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -14,11 +15,17 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
     {
         private ItemCreationWizardDetailFormViewManager ViewManager { get; } = ServiceFactory.Default.Resolve<ItemCreationWizardDetailFormViewManager>();
 
-        public ItemCreationWizardDetailForm(MaskDetailContex context, OpenFormType openFormType = OpenFormType.OpenFormFromICW)
+        public ItemCreationWizardDetailForm(MaskDetailContex context, OpenFormType openFormType = OpenFormType.OpenFormFromLotMatrix)
         {
             this.components = new Container();
             this.ViewManager.SetContext(context, openFormType).Initialize(this, this.components);
         }
+
+        /// <summary>
+        /// The items created when the wizard was opened for a lot matrix or assembly, set when it
+        /// closes with OK.
+        /// </summary>
+        public ItemModel[] itemModel { get; set; }
 
         private IContainer components;
 

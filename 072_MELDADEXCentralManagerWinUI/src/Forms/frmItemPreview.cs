@@ -1,6 +1,10 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Models.Item;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -16,6 +20,16 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         {
             this.components = new Container();
             this.ViewManager.Initialize(this, this.components);
+        }
+
+        /// <summary>
+        /// The preview of the items the wizard's entry makes (its item, child item, matrix class and
+        /// dimensions).
+        /// </summary>
+        public frmItemPreview(MaskDetailContex context, ItemCreationWizardModel itemModel, ItemCreationWizardModel itemModel2, ICW_ItemClassModel itemClass, DimensionsICWContext dimensionContext, OpenFormType openFormType)
+        {
+            this.components = new Container();
+            this.ViewManager.SetContext(context, itemModel, itemModel2, itemClass, dimensionContext, openFormType).Initialize(this, this.components);
         }
 
         /// <summary>

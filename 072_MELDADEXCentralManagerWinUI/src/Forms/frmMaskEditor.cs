@@ -19,6 +19,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.SetContext(context).Initialize(this, this.components);
         }
 
+        /// <summary>
+        /// The mask as edited, read after the editor closes with OK.
+        /// </summary>
+        public string Mask => ViewManager.Mask;
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)
