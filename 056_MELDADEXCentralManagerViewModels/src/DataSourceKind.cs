@@ -208,5 +208,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         NumberSeries,
         CentralUserRoles,
         Cashiers,
+        // The store quantity snapshot (task 190), which its store picker opens.
+        Task190,
     }
 }

@@ -45,5 +45,8 @@ namespace MELDADEX.Central.Models.Enums
         Lot = LotMatrix,
         LotMatrixComponent = LotMatrix,
         AssemblyComponent = Assembly,
+        MatrixParent = Matrix,
+        /// <summary>A matrix's component item, which the report drill-down opens in the standard card (no code of its own).</summary>
+        MatrixChild = 17,
     }
 }
