@@ -212,5 +212,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         DataView,
         // The inventory wizard's item filter dialog, on the wizard's own table.
         InvWizard_PopUp_ItemFilter,
+        // The store quantity snapshot (task 190), which its store picker opens.
+        Task190,
     }
 }
