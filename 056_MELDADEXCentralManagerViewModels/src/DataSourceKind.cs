@@ -210,5 +210,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         Cashiers,
         // The inventory wizard's item filter dialog, on the wizard's own table.
         InvWizard_PopUp_ItemFilter,
+        // A filter dialog on the table its caller hands over (the store group assign wizard's items).
+        RrtableCommon,
     }
 }

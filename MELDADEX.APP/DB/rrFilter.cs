@@ -41,7 +41,8 @@ namespace MELDADEX.APP.DB
 		Default = Equals,
 		Range = 15,
 		// The inventory wizard's name for Between (both ends included).
-		BetweenIncluded = Between
+		BetweenIncluded = Between,
+		InBetween = Between
 	}
 
 	public enum rrFilterLogicOperator

@@ -2,12 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinTabControl;
+using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models.Security;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Manager.WinUI.UserControls;
+using MELDADEX.Central.Models;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
@@ -54,6 +59,45 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => Status(ticked) == 9);
             Assert.Equal(11, Status(left));
             Assert.Equal(1L, Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM WorksheetHistory WHERE Status = 7 AND WorksheetID = " + ticked)));
+        }
+
+        [Fact]
+        public void StoreGroupAssignWizardMovesOnOnlyWithAStoreGroupTicked()
+        {
+            central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (51, 'Wharf', 'W51', 0)");
+            var group = Convert.ToInt32(central.Scalar("INSERT INTO MELDADEX_StoreGroup (Code, Description) VALUES ('SG51', 'Wharf group'); SELECT SCOPE_IDENTITY()"));
+            central.Scalar("INSERT INTO MELDADEX_StoreGroupStoreList (StoreGroupID, StoreID) VALUES (" + group + ", 51)");
+
+            // The main window's menu opens it as OpenView opens a form: "<entity>Form".
+            var wizard = new StoreGroupAssignWizardForm();
+            wizard.Show();
+            var tabs = All(wizard).OfType<UltraTabControl>().First(t => t.Name == "tabSGWizard");
+            var groups = All(wizard).OfType<EntityStoreGroupsUserControl>().Single().StoreGroups;
+            CentralDatabase.PumpUntil(() => groups.Rows.Cast<UltraGridRow>().Any(r => (r.ListObject as EntityStoreGroupModel)?.ID == group));
+            var next = All(wizard).OfType<UltraButton>().First(b => b.Name == "btnNext");
+
+            // Nothing ticked: refused with a message, the first page stays.
+            var refusals = 0;
+            var closer = new Timer { Interval = 100 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Text == CentralResource.LBL_STOREGROUP_ASSIGNWIZARD && f != wizard).ToList())
+                {
+                    refusals++;
+                    box.Close();
+                }
+            };
+            closer.Start();
+            next.PerformClick();
+            CentralDatabase.PumpUntil(() => refusals == 1);
+            Assert.Equal(0, tabs.SelectedTab.Index);
+
+            ((EntityStoreGroupModel)groups.Rows.Cast<UltraGridRow>().First(r => ((EntityStoreGroupModel)r.ListObject).ID == group).ListObject).Status = 1;
+            next.PerformClick();
+            CentralDatabase.PumpUntil(() => tabs.SelectedTab.Index == 1);
+            closer.Dispose();
+            wizard.Dispose();
+            Assert.Equal(1, refusals);
         }
 
         private int NewWorksheet(string title, int status)

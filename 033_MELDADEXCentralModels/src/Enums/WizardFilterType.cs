@@ -28,5 +28,11 @@ namespace MELDADEX.Central.Models.Enums
         ByItemList = Filter,
         ByFile = 10,
         None = -1,
+        // The store group assign wizard's names: every record, the item filter and the lists.
+        AllItems = All,
+        ApplyFilter = Unified,
+        DepartmentWise = Departments,
+        CategoryWise = Categories,
+        SupplierWise = Suppliers,
     }
 }

@@ -91,10 +91,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // Init must come before Open.
             AdvFilter.Init(_controller.moduleContext);
             rrTable tbl = null;
-            // Bulk item maintenance, the memorized reports and the inventory wizard bring their own
-            // table in the context; other sources build one through the controller.
+            // Bulk item maintenance, the memorized reports, the inventory and store group wizards bring
+            // their own table in the context; other sources build one through the controller.
             if (_context.DataSource == DataSourceKind.ItemMaintenanceBulk || _context.DataSource == DataSourceKind.ActiveReport
-                || _context.DataSource == DataSourceKind.InvWizard_PopUp_ItemFilter)
+                || _context.DataSource == DataSourceKind.InvWizard_PopUp_ItemFilter || _context.DataSource == DataSourceKind.RrtableCommon)
                 tbl = _context.rrtable;
             else
                 tbl = _controller.Build(_context.DataSource);

@@ -283,6 +283,31 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 			get { return _listOfFiltersBoxPage3.CheckedItems.Select(si => Convert.ToInt32(si.Key)).ToArray(); }
 		}
 
+		/// <summary>
+		/// The item filter's conditions as the SQL condition the item queries take, joined as the
+		/// store group wizard joins its own; empty without conditions.
+		/// </summary>
+		string IWorksheetWizardViewModel.SelectedItemFilter
+		{
+			get
+			{
+				var condition = new System.Text.StringBuilder();
+				if (_rrFilterConditionsEdit == null)
+					return string.Empty;
+				foreach (rrFilterConditionEdit filter in _rrFilterConditionsEdit)
+				{
+					if (condition.Length > 0)
+						condition.AppendFormat(" {0} ", filter.Name.Contains("AND") ? "AND" : "OR");
+					if (filter.Operator == rrFilterComparisionOperator.IsNull || filter.Operator == rrFilterComparisionOperator.Between)
+						condition.AppendFormat(" {0} ", rrCFilterCommon.FormatValue(filter.Operator, filter.Column, filter.Value, filter.Value2, true, null));
+					else
+						condition.AppendFormat("{0} {1} {2}", filter.Column.Name, rrFilterCommon.Operator(filter.Operator),
+							rrCFilterCommon.FormatValue(filter.Operator, filter.Column, filter.Value, filter.Value2, true, null));
+				}
+				return condition.ToString();
+			}
+		}
+
 
 		int[] IWorksheetWizardViewModel.SelectedMatrixCompItemsID
 		{

@@ -241,6 +241,8 @@ namespace Infragistics.Win.UltraWinListView
 
         public new UltraListViewItemsCollection Items { get; }
         public new UltraListViewSelectedItemsCollection SelectedItems { get; }
+        /// <summary>The items whose check box is ticked.</summary>
+        public new List<UltraListViewItem> CheckedItems { get { return Items.Where(i => i.CheckState == CheckState.Checked).ToList(); } }
         public ViewSettingsList ViewSettingsList { get; }
         public ViewSettingsDetails ViewSettingsDetails { get; } = new ViewSettingsDetails();
         public ItemSettings ItemSettings { get; }
