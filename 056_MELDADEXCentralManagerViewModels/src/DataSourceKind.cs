@@ -212,5 +212,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         InvWizard_PopUp_ItemFilter,
         // A filter dialog on the table its caller hands over (the store group assign wizard's items).
         RrtableCommon,
+        // The pickers' lists (the shipping methods chooser), which no grid window opens.
+        DataView,
     }
 }
