@@ -214,5 +214,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         InvWizard_PopUp_ItemFilter,
         // The store quantity snapshot (task 190), which its store picker opens.
         Task190,
+        // A filter dialog on the table its caller hands over (the store group assign wizard's items).
+        RrtableCommon,
     }
 }
