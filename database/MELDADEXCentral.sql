@@ -2082,3 +2082,49 @@ ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortAmount money NOT NULL DEFAU
 ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortPercent float NOT NULL DEFAULT 0;
 ALTER TABLE MELDADEX_ApplicationRole ADD SyncGUID uniqueidentifier NULL;
 ALTER TABLE MELDADEX_ApplicationRole ADD LastUpdated datetime NULL;
+GO
+
+-- The purchase order card (072): the order's header, its lines and charges as the card reads them.
+ALTER TABLE POD_Order ADD LinkID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD AllocationID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD SupplierTaxID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD LocationType int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD LocationID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_Order ADD ExternalDocNo nvarchar(50) NULL;
+ALTER TABLE POD_Order ADD SupplierDelNo nvarchar(50) NULL;
+ALTER TABLE PurchaseOrder ADD [ShipVia] nvarchar(255) NULL;
+ALTER TABLE PurchaseOrder ADD [Terms] nvarchar(255) NULL;
+ALTER TABLE POD_OrderEntry ADD LinkID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD LastUpdated datetime NULL;
+ALTER TABLE POD_OrderEntry ADD DBTimeStamp datetime NULL;
+ALTER TABLE POD_OrderEntry ADD LineType int NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD LineNumber int NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD ItemTaxID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD OrderNumber nvarchar(50) NULL;
+ALTER TABLE POD_OrderEntry ADD Description nvarchar(255) NULL;
+ALTER TABLE POD_OrderEntry ADD UOMID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD QtyToReceive float NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD QtyInvoiced float NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD QtyToInvoice float NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD QtyPerUOM float NOT NULL DEFAULT 1;
+ALTER TABLE POD_OrderEntry ADD BIDPrice bit NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD TaxRate float NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD LinkedEntryID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD ParentEntryID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD InventoryOfflineID int NOT NULL DEFAULT 0;
+ALTER TABLE POD_OrderEntry ADD Comment nvarchar(255) NULL;
+ALTER TABLE POA_UOM ADD Name nvarchar(50) NULL;
+CREATE TABLE POA_ShipVia (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL
+);
+-- The inventory order settings (application 1020) that the order card reads its cost view from.
+CREATE TABLE MELDADEX_OrderSetting (
+    AppID int NOT NULL DEFAULT 0,
+    ID int NOT NULL DEFAULT 0,
+    Text nvarchar(max) NULL,
+    Data nvarchar(max) NULL,
+    SyncGuid uniqueidentifier NULL
+);
+GO

@@ -208,7 +208,8 @@ namespace MELDADEX.Central.Manager.ViewModels
         NumberSeries,
         CentralUserRoles,
         Cashiers,
-        // The pickers' lists (the shipping methods chooser), which no grid window opens.
+        // The pickers' lists (the shipping methods and payment terms choosers), which no grid window opens.
         DataView,
+        PaymentTermsListFromInventory,
     }
 }

@@ -23,7 +23,7 @@ namespace CentralManagerProgram.Tests
         {
             "Items", "ItemTaxes", "Discounts", "Tares", "UnitOfMeasures", "Schedules", "ItemCreationWizard",
             "ItemCreationSetting", "InventoryWizard", "Customers", "Accounts", "ImportCustomers", "InvoicesAndCreditNotes",
-            "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems", "PurchaseAndTransferOrders",
+            "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems",
             "PurchaseOrderHistory", "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
             "InventoryOrderSetting", "Worksheet", "ApproveWorksheets", "AcknowledgeWorksheets", "ListOfWorksheets",
             "Task190StoreSelector", "Stores", "StoreGroups", "StoreGroupAssignWizard", "TenderTypes", "Currencies", "SalesTaxes",
@@ -51,12 +51,14 @@ namespace CentralManagerProgram.Tests
             foreach (var entry in entries)
             {
                 Assert.False(string.IsNullOrEmpty(entry.Token), entry.Name);
-                if (ScreensOut.Contains(entry.Entity))
+                // "PurchaseOrders::PurchaseAndTransferOrders": the grid's subtype before the kind, as OpenView reads it.
+                var entity = entry.Entity.Split(new[] { "::" }, StringSplitOptions.None).Last();
+                if (ScreensOut.Contains(entity))
                     continue;
-                if (typeof(GridForm).Assembly.GetType("MELDADEX.Central.Manager.WinUI.Forms." + entry.Entity + "Form") != null)
+                if (typeof(GridForm).Assembly.GetType("MELDADEX.Central.Manager.WinUI.Forms." + entity + "Form") != null)
                     continue;
-                if (!Enum.TryParse(entry.Entity, out DataSourceKind kind))
-                    unresolved.Add(entry.Entity);
+                if (!Enum.TryParse(entity, out DataSourceKind kind))
+                    unresolved.Add(entity);
                 else if (Type.GetType("MELDADEX.Central.Manager.UiControllers." + kind + "GridController, MELDADEX.Central.Manager.UiControllers") == null)
                     unresolved.Add(kind + "GridController");
                 else if (Type.GetType("MELDADEX.Central.Manager.WinUI.SubViewManagers." + kind + "GridSubViewManager, MELDADEX.CentralManager") == null)

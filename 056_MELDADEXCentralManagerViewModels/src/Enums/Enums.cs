@@ -73,5 +73,6 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         /// A picker's list, whose rows the controller filters itself: all of them.
         /// </summary>
         Complete = All,
+        InternalSuccessMessage = All,
     }
 }

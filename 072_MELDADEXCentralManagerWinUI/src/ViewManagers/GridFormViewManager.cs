@@ -668,7 +668,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             this.ToolBarButtonEnableDisable();
             var tableSchemaCentral = new Table();
             // The table schema is looked up by the kind's name, for example "Item".
-            this._listView = new rrTableView(tableSchemaCentral[_dataSourceKind.ToString()]);
+            // A kind the schema does not list (the worksheet lists ...) gets the blank table named after it
+            // (its controller's title may need the view model, which it gets only when the list loads).
+            this._listView = new rrTableView(tableSchemaCentral[_dataSourceKind.ToString()]
+                ?? tableSchemaCentral.Blank(_dataSourceKind.ToString(), _dataSourceKind.ToString(), _controller.RowIdKey));
 
             this._formData = new FormLayoutSettings();
             var data = new rrListDataExt(this._formData);

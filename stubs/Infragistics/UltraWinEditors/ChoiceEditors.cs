@@ -74,6 +74,14 @@ namespace Infragistics.Win.UltraWinEditors
         }
 
         public new ValueListItemsCollection Items { get { return ValueList.ValueListItems; } }
+
+        /// <summary>The chosen item's index; an index past the items chooses nothing new, as the editor does.</summary>
+        public override int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set { if (value < base.Items.Count) base.SelectedIndex = value; }
+        }
+
         public Appearance Appearance { get; set; } = new Appearance();
         public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
         public ButtonDisplayStyle DropDownButtonDisplayStyle { get; set; }

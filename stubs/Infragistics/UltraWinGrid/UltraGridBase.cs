@@ -76,13 +76,15 @@ namespace Infragistics.Win.UltraWinGrid
             Rebind(true);
         }
 
-        /// <summary>The list bound: a data set without a member shows its first table, as the grid does.</summary>
-        private string ListMember
+        /// <summary>The list bound: a data set without a member shows its first table's view (with the filter and sort set on it), as the grid does.</summary>
+        private IList BoundList
         {
             get
             {
                 var set = dataSource as System.Data.DataSet;
-                return dataMember == string.Empty && set != null && set.Tables.Count > 0 ? set.Tables[0].TableName : dataMember;
+                if (dataMember == string.Empty && set != null && set.Tables.Count > 0)
+                    return set.Tables[0].DefaultView;
+                return dataSource == null ? null : ListBindingHelper.GetList(dataSource, dataMember) as IList;
             }
         }
 
@@ -143,7 +145,7 @@ namespace Infragistics.Win.UltraWinGrid
                     watchedList.ListChanged -= OnListChanged;
                     watchedList = null;
                 }
-                IList list = dataSource == null ? null : ListBindingHelper.GetList(dataSource, ListMember) as IList;
+                IList list = BoundList;
                 UltraGridBand band = DisplayLayout.Bands[0];
                 if (list == null)
                 {
@@ -386,7 +388,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return false;
             }
-            IList list = ListBindingHelper.GetList(dataSource, ListMember) as IList;
+            IList list = BoundList;
             binding = true;
             try
             {

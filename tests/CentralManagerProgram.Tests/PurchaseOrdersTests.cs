@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGrid;
+using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.UiControllers;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models.Security;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The purchase and transfer orders as the main window's menu opens them (the orders grid of a
+    /// subtype) and the order card its double-click opens.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class PurchaseOrdersTests
+    {
+        private readonly CentralDatabase central;
+
+        public PurchaseOrdersTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void APurchaseOrderOpenedFromItsGridShowsItsLinesAndTaxedTotal()
+        {
+            SignIn(new HQUserModel { ID = 1, UserPrivileges = 1 << 6 });
+            InsertOrder(8101, 0, "PO-8101");
+            InsertOrder(8102, 2, "TI-8102");
+
+            string number = null;
+            decimal total = 0, tax = 0;
+            int lines = 0;
+            var listed = OpenOrder("PurchaseOrders", "PO-8101", card =>
+            {
+                number = Field(card, "txtOrderNo").Text;
+                total = ((UltraCurrencyEditor)Field(card, "numTotal")).Value;
+                tax = ((UltraCurrencyEditor)Field(card, "numTax")).Value;
+                lines = ((UltraGrid)Field(card, "ugItem")).Rows.Count;
+            });
+
+            Assert.Equal("PO-8101", number);
+            Assert.Equal(1, lines);
+            // 4 at 25.00 taxed at 10 %: the order's 100.00 and 10.00 tax.
+            Assert.Equal(10m, tax);
+            Assert.Equal(110m, total);
+            // The purchase orders' grid lists no transfer in.
+            Assert.DoesNotContain("TI-8102", listed);
+        }
+
+        /// <summary>
+        /// Field 7 of the order settings' cost view (1004) hides a purchase order's cost (its totals
+        /// greyed and disabled) from a user who is no administrator.
+        /// </summary>
+        [Fact]
+        public void AnOrdersCostIsHiddenFromAUserTheCostViewSettingKeepsOut()
+        {
+            InsertOrder(8201, 0, "PO-8201");
+            central.Scalar("INSERT INTO MELDADEX_OrderSetting (AppID, ID, Text) VALUES (1020, 1004, '0:0:0:0:0:0:0:1:0:0')");
+            SignIn(new HQUserModel { ID = 2, UserRoleID = 5 });
+            try
+            {
+                var taxShown = true;
+                OpenOrder("PurchaseOrders", "PO-8201", card => taxShown = Field(card, "numTax").Enabled, card => !Field(card, "numTotal").Enabled);
+                Assert.False(taxShown);
+            }
+            finally
+            {
+                SignIn(new HQUserModel { ID = 1, UserPrivileges = 1 << 6 });
+                central.Scalar("DELETE FROM MELDADEX_OrderSetting WHERE AppID = 1020 AND ID = 1004");
+            }
+        }
+
+        private static void SignIn(HQUserModel user)
+        {
+            var signIn = ServiceFactory.Default.Resolve<MainFormUiController>().SetLoggedUserAsync(user);
+            CentralDatabase.PumpUntil(() => signIn.IsCompleted);
+        }
+
+        /// <summary>
+        /// An order of the store, as the stores' sync writes it: the store's PurchaseOrder row, its
+        /// POD_Order under the given AutoID and one line of 4 at 25.00 taxed at 10 %.
+        /// </summary>
+        private void InsertOrder(int autoId, int docType, string number)
+        {
+            central.Scalar("IF NOT EXISTS (SELECT * FROM Store WHERE ID = 81) INSERT INTO Store (ID, Name) VALUES (81, 'Order Store')");
+            var supplierId = Convert.ToInt32(central.Scalar("INSERT INTO Supplier (SupplierName, Code) VALUES ('Bay Traders', 'BT1'); SELECT MAX(ID) FROM Supplier"));
+            var itemId = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description) VALUES (@code, 'Anchor chain'); SELECT MAX(ID) FROM Item",
+                new SqlParameter("@code", number + "-1")));
+            var taxId = Convert.ToInt32(central.Scalar("INSERT INTO Tax (Description, Percentage) VALUES ('VAT', 10); SELECT MAX(ID) FROM Tax"));
+            var itemTaxId = Convert.ToInt32(central.Scalar("INSERT INTO ItemTax (Description, Code, TaxID01) VALUES ('VAT', 'V10', @tax); SELECT MAX(ID) FROM ItemTax",
+                new SqlParameter("@tax", taxId)));
+            var rmsId = Convert.ToInt32(central.Scalar("INSERT INTO PurchaseOrder (PONumber, StoreID, SupplierID) VALUES (@number, 81, @supplier); SELECT MAX(ID) FROM PurchaseOrder",
+                new SqlParameter("@number", number), new SqlParameter("@supplier", supplierId)));
+            var orderId = Convert.ToInt32(central.Scalar(
+                "INSERT INTO POD_Order (AutoID, Number, StoreID, RmsID, DocType, SupplierID, TotalAmount, OrderDate) VALUES (@auto, @number, 81, @rms, @type, @supplier, 100, GETDATE()); SELECT MAX(ID) FROM POD_Order",
+                new SqlParameter("@auto", autoId), new SqlParameter("@number", number), new SqlParameter("@rms", rmsId),
+                new SqlParameter("@type", docType), new SqlParameter("@supplier", supplierId)));
+            central.Scalar("INSERT INTO POD_OrderEntry (OrderID, StoreID, LineNumber, EntryType, EntryID, Description, Quantity, UnitCost, ItemTaxID) VALUES (@order, 81, 1, 2, @item, 'Anchor chain', 4, 25, @itemTax)",
+                new SqlParameter("@order", orderId), new SqlParameter("@item", itemId), new SqlParameter("@itemTax", itemTaxId));
+        }
+
+        /// <summary>
+        /// Opens the orders grid of the subtype as the menu does, double-clicks the order's row and
+        /// hands the card, once loaded (and <paramref name="shown"/>), to <paramref name="read"/> before
+        /// closing it. Returns the order numbers the grid listed.
+        /// </summary>
+        private static List<string> OpenOrder(string subType, string number, Action<Form> read, Func<Form, bool> shown = null)
+        {
+            var form = new GridForm(DataSourceKind.PurchaseAndTransferOrders, subType);
+            form.Show();
+            var grid = All(form).OfType<UltraGrid>().Single();
+            UltraGridRow row = null;
+            CentralDatabase.PumpUntil(() => (row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => number.Equals(r.Cells["Number"].Value))) != null);
+            var listed = grid.Rows.Cast<UltraGridRow>().Select(r => Convert.ToString(r.Cells["Number"].Value)).ToList();
+
+            // The card opens modally: read it and close it from within its own message loop.
+            var opened = false;
+            var ticks = 0;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var card = Application.OpenForms.OfType<PurchaseOrderDetailForm>().FirstOrDefault();
+                if (card == null)
+                    return;
+                opened = Field(card, "txtOrderNo").Text == number && ((UltraCurrencyEditor)Field(card, "numTotal")).Value != 0 && (shown == null || shown(card));
+                if (opened || ++ticks > 600)
+                {
+                    timer.Stop();
+                    if (opened)
+                        read(card);
+                    card.Close();
+                }
+            };
+            timer.Start();
+            grid.ActiveRow = row;
+            var view = All(grid).OfType<DataGridView>().Single();
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { new DataGridViewCellEventArgs(0, grid.Rows.IndexOf(row)) });
+            timer.Dispose();
+            form.Dispose();
+            Assert.True(opened);
+            return listed;
+        }
+
+        private static Control Field(Control form, string name) => form.Controls.Find(name, true)[0];
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
