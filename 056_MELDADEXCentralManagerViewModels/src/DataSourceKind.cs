@@ -208,7 +208,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         NumberSeries,
         CentralUserRoles,
         Cashiers,
-        // The pickers' lists (the shipping methods chooser), which no grid window opens.
+        // The pickers' lists (the shipping methods and payment terms choosers), which no grid window opens.
         DataView,
         // The inventory wizard's item filter dialog, on the wizard's own table.
         InvWizard_PopUp_ItemFilter,
@@ -216,5 +216,6 @@ namespace MELDADEX.Central.Manager.ViewModels
         Task190,
         // A filter dialog on the table its caller hands over (the store group assign wizard's items).
         RrtableCommon,
+        PaymentTermsListFromInventory,
     }
 }
