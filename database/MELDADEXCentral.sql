@@ -2127,4 +2127,3 @@ CREATE TABLE MELDADEX_OrderSetting (
     Data nvarchar(max) NULL,
     SyncGuid uniqueidentifier NULL
 );
-GO
