@@ -23,5 +23,16 @@ namespace MELDADEX.Central.Models.Enums
         ByOrderType = 7,
         Unified = 8,
         All = 9,
+        // The inventory wizard's names: the item filter, a file of items, and no valid task yet.
+        ByItem = Filter,
+        ByItemList = Filter,
+        ByFile = 10,
+        None = -1,
+        // The store group assign wizard's names: every record, the item filter and the lists.
+        AllItems = All,
+        ApplyFilter = Unified,
+        DepartmentWise = Departments,
+        CategoryWise = Categories,
+        SupplierWise = Suppliers,
     }
 }
