@@ -19,6 +19,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.SetContext(context).Initialize(this, this.components);
         }
 
+        /// <summary>
+        /// The components made on OK, for the matrix card.
+        /// </summary>
+        public System.Data.DataSet getComponents => this.ViewManager.GetFinalOutput;
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)

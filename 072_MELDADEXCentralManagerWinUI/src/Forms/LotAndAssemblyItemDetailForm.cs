@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -12,10 +14,10 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
     {
         private LotAndAssemblyItemDetailFormViewManager ViewManager { get; } = ServiceFactory.Default.Resolve<LotAndAssemblyItemDetailFormViewManager>();
 
-        public LotAndAssemblyItemDetailForm()
+        public LotAndAssemblyItemDetailForm(ItemDetailContext context, ItemType itemType)
         {
             this.components = new Container();
-            this.ViewManager.Initialize(this, this.components);
+            this.ViewManager.SetContext(context, itemType).Initialize(this, this.components);
         }
 
         private IContainer components;

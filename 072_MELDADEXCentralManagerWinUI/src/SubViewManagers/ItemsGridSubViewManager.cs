@@ -16,6 +16,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+using Dialog = MELDADEX.Central.Manager.WinUI.ViewManagers.Dialog;
+using ResAppText = MELDADEX.APP.Resources.ResAppText;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

@@ -45,7 +45,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             _cardViewManager.Initialize(_form,container);
             // The toolbar exists only after _cardViewManager.Initialize, so the subscription and
             // the BeginInit on it below have to come after that call.
-            _cardViewManager.ToolBar.ToolClick += OnToolBarToolClick;
+            _cardViewManager.ToolBar.ToolClick += _toolBar_ToolClick;
 
             _ultraTabPageControl1 = new UltraTabPageControl();
 
