@@ -4,8 +4,10 @@ namespace MELDADEX.Central.Models
     /// <summary>
     /// An item being made by the item creation wizard.
     /// </summary>
-    public class ItemCreationWizardModel : SynchronizableModel
+    public class ItemCreationWizardModel : SynchronizableModel, Interface.IEntityStoreGroupAssociatedStores
     {
+        public System.Func<System.Collections.Generic.IEnumerable<int>> Stores { get; set; }
+        bool Interface.IEntityStoreGroupAssociatedStores.IsPrimaryEntity => true;
         public int ID { get; set; }
         public string Alias { get; set; }
         public string Attribute0 { get; set; }

@@ -45,5 +45,6 @@ namespace MELDADEX.Central.Models.Enums
         Lot = LotMatrix,
         LotMatrixComponent = LotMatrix,
         AssemblyComponent = Assembly,
+        GeneralItem = Standard,
     }
 }

@@ -34,5 +34,8 @@ namespace MELDADEX.Central.Models.Enums
         PO = Purchase,
         TI = TransferIn,
         TO = TransferOut,
+        PurchaseOrder = Purchase,
+        PurchaseInvoice = Invoice,
+        CreditCardInvoice = CreditNote,
     }
 }

@@ -10,6 +10,7 @@ namespace MELDADEX.Central.Models.Enums
         TagAlongItem,
         ParentItem,
         Kit,
-        Supplier
+        Supplier,
+        Item
     }
 }

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
+using MELDADEX.Central.Models.Item;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
 {
@@ -18,6 +19,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.components = new Container();
             this.ViewManager.SetContext(context).Initialize(this, this.components);
         }
+
+        /// <summary>
+        /// The components picked or created, set when the dialog closes with OK.
+        /// </summary>
+        public ItemModel[] ComponentItems { get; set; }
 
         private IContainer components;
 

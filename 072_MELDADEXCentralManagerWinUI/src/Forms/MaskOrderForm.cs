@@ -2,6 +2,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
 {
@@ -12,10 +14,10 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
     {
         private MaskOrderDetailVeiwManager ViewManager { get; } = ServiceFactory.Default.Resolve<MaskOrderDetailVeiwManager>();
 
-        public MaskOrderForm()
+        public MaskOrderForm(MaskViewModel mask, MaskOrderType orderType)
         {
             this.components = new Container();
-            this.ViewManager.Initialize(this, this.components);
+            this.ViewManager.SetContext(mask, orderType).Initialize(this, this.components);
         }
 
         private IContainer components;

@@ -34,9 +34,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private async void OnFormLoadAsync(object sender, EventArgs e)
         {
             await _controller.InitializeAsync(this, _context);
-            // A new record starts in the blank mode, which also decides whether the alias shows.
+            // A new entry starts in the standard mode (AutoMode): its items are made from the
+            // masks, as many as the quantity says; the blank mode is the one of a single item
+            // already in the batch.
             if (_context.ID >= 0)
-                cmbMode.SelectedIndex = 0;
+                cmbMode.SelectedIndex = 1;
         }
 
         /// <summary>
@@ -108,15 +110,17 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         }
 
         /// <summary>
-        /// Mode 1 links a child item (child quantity, child code and description), mode 2 builds a
-        /// matrix (dimension count, matrix button, matrix code and description).
+        /// Mode 1 makes a quantity of items, each with an optional linked child (child quantity,
+        /// child code and description); mode 2 builds a matrix (dimension count, matrix button,
+        /// matrix code and description).
         /// </summary>
         private void OnModeSelectionChanged(object sender, EventArgs e)
         {
             _controller.ChangeFormMode();
             var mode = cmbMode.SelectedIndex;
+            lblSubMode.Visible = txtAutoQty.Visible = mode == 1 || mode == 2;
             lblSubChild.Visible = txtChildQty.Visible = mode == 1;
-            lblSubMode.Visible = txtAutoQty.Visible = btnMatrix.Visible = mode == 2;
+            btnMatrix.Visible = mode == 2;
             ctlMatrixLookupCode.Visible = ctlMatrixDescription.Visible = mode == 1 || mode == 2;
             SetChildItemDesign();
         }

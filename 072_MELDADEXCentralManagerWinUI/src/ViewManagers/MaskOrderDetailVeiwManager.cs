@@ -351,7 +351,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 // the active row.
                 if (this._strConstant1 != "CI" && this._strConstant1 != "PI" && this.lblExample.Text.Length > 20)
                 {
-                    System.Windows.MessageBox.Show(string.Format(CentralResource.LBL_FIELDLENGTH_VALIDATION, AppResource.LBL_ORDER_NUMBER, "20"));
+                    MessageBox.Show(string.Format(CentralResource.LBL_FIELDLENGTH_VALIDATION, AppResource.LBL_ORDER_NUMBER, "20"));
                     this.grdMask.Rows[this.grdMask.ActiveRow.Index].Cells["Select"].Value = false;
                 }
             }
