@@ -2117,7 +2117,9 @@ ALTER TABLE POA_UOM ADD Name nvarchar(50) NULL;
 CREATE TABLE POA_ShipVia (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Code nvarchar(20) NULL,
-    Name nvarchar(50) NULL
+    Name nvarchar(50) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 -- The inventory order settings (application 1020) that the order card reads its cost view from.
 CREATE TABLE MELDADEX_OrderSetting (

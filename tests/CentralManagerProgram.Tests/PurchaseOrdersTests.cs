@@ -79,6 +79,42 @@ namespace CentralManagerProgram.Tests
             }
         }
 
+        /// <summary>
+        /// The shipping method picker, as the worksheet's order card opens it: it lists the active
+        /// methods only, and OK hands back the one chosen.
+        /// </summary>
+        [Fact]
+        public void AShippingMethodChosenInItsPickerIsHandedBack()
+        {
+            central.Scalar("INSERT INTO POA_ShipVia (Code, Name, Inactive) VALUES ('AIR', 'Air freight', 0), ('OLD', 'Old barge', 1)");
+            List<string> listed = null;
+            var ticks = 0;
+            using (var picker = new ChooseShippingMethodsForm())
+            {
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var grid = (UltraGrid)Field(picker, "listGrid");
+                    var row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => "AIR".Equals(r.Cells["Code"].Value));
+                    if (row == null)
+                    {
+                        if (++ticks > 600)
+                            picker.Close();
+                        return;
+                    }
+                    timer.Stop();
+                    listed = grid.Rows.Cast<UltraGridRow>().Select(r => Convert.ToString(r.Cells["Code"].Value)).ToList();
+                    grid.ActiveRow = row;
+                    ((Infragistics.Win.Misc.UltraButton)Field(picker, "cmdOK")).PerformClick();
+                };
+                timer.Start();
+                Assert.Equal(DialogResult.OK, picker.ShowDialog());
+                timer.Dispose();
+                Assert.Equal("Air freight", picker.ShippingMethodsSelected.Name);
+            }
+            Assert.DoesNotContain("OLD", listed);
+        }
+
         private static void SignIn(HQUserModel user)
         {
             var signIn = ServiceFactory.Default.Resolve<MainFormUiController>().SetLoggedUserAsync(user);

@@ -18,6 +18,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.ViewManager.Initialize(this, this.components);
         }
 
+        /// <summary>
+        /// The shipping method chosen with OK (the worksheet's order card reads it).
+        /// </summary>
+        public MELDADEX.Central.Models.Item.ShippingMethodsModel ShippingMethodsSelected => this.ViewManager.ShippingMethodsSelected;
+
         private IContainer components;
 
         protected override void Dispose(bool disposing)
