@@ -208,6 +208,10 @@ namespace MELDADEX.Central.Manager.ViewModels
         NumberSeries,
         CentralUserRoles,
         Cashiers,
+        // The inventory wizard's item filter dialog, on the wizard's own table.
+        InvWizard_PopUp_ItemFilter,
+        // A filter dialog on the table its caller hands over (the store group assign wizard's items).
+        RrtableCommon,
         // The pickers' lists (the shipping methods and payment terms choosers), which no grid window opens.
         DataView,
         PaymentTermsListFromInventory,

@@ -114,6 +114,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         DataSourceKind IGridFormViewModel.DataSourceKind => _dataSourceKind;
 
         /// <summary>
+        /// The window's ribbon and its list, which the sub view managers add their buttons to and read.
+        /// </summary>
+        public UltraToolbarsManager ToolBar => _ultraTB;
+
+        public UltraGrid Grid => _listGrid;
+
+        /// <summary>
         /// The index is ignored; the sub view manager supplies the one layout. This method is
         /// handed to GridViewManager as its layout reader.
         /// </summary>
