@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
+using MELDADEX.APP.DB;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
@@ -12,7 +14,10 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Models.Security;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.UserControls;
+using MELDADEX.Central.Manager.WinUI.ViewManagers;
 using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Models.InventoryWizard;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
@@ -98,6 +103,56 @@ namespace CentralManagerProgram.Tests
             closer.Dispose();
             wizard.Dispose();
             Assert.Equal(1, refusals);
+        }
+
+        /// <summary>
+        /// The inventory wizard's task 1010 as its form drives the view model: task, department filter,
+        /// the result page's entries, a new "do not order" value, commit.
+        /// </summary>
+        [Fact]
+        public void InventoryWizardSetsDoNotOrderOnTheItemsOfTheDepartmentsChosen()
+        {
+            var department = Convert.ToInt32(central.Scalar("INSERT INTO Department (Code, Name) VALUES ('IW', 'Wizard aisle'); SELECT SCOPE_IDENTITY()"));
+            var item = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DepartmentID, DoNotOrder) VALUES ('IW-1', 'Wizard hose', " + department + ", 0); SELECT SCOPE_IDENTITY()"));
+            var other = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DepartmentID, DoNotOrder) VALUES ('IW-2', 'Other hose', 0, 0); SELECT SCOPE_IDENTITY()"));
+            var wizard = ServiceFactory.Default.Resolve<InventoryWizardViewModel>();
+            wizard.SelectedTask = wizard.Tasks.Single(t => t.Code == "1010");
+
+            // The result page opens only with a department ticked.
+            Assert.False(wizard.IsValidPage(4, WizardFilterType.ByDepartment, new int[0]));
+            Assert.True(wizard.IsValidPage(4, WizardFilterType.ByDepartment, new[] { department }));
+            var entries = Run(wizard.GetEntriesAsync()).Cast<ItemOrderableModel>().ToList();
+            Assert.Equal(new[] { item }, entries.Select(e => e.ID));
+            entries[0].NewDoNotOrder = 1;
+            wizard.Entries = entries;
+
+            Assert.Equal("1", Run(wizard.Commit()));
+            Assert.True(Convert.ToBoolean(central.Scalar("SELECT DoNotOrder FROM Item WHERE ID = " + item)));
+            Assert.False(Convert.ToBoolean(central.Scalar("SELECT DoNotOrder FROM Item WHERE ID = " + other)));
+        }
+
+        [Fact]
+        public void InventoryWizardItemFilterChoosesTheItemsItsConditionsName()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DoNotOrder) VALUES ('IWF-1', 'Filtered rake', 0)");
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DoNotOrder) VALUES ('IWF-2', 'Other rake', 0)");
+            var wizard = ServiceFactory.Default.Resolve<InventoryWizardViewModel>();
+            wizard.SelectedTask = wizard.Tasks.Single(t => t.Code == "1010");
+            // The conditions the item filter dialog hands back (its "By Item Filter" option).
+            Assert.False(wizard.IsValidPage(4, WizardFilterType.ByItem, new int[0]));
+            var code = wizard.GetItemTableFilterSchema()["ItemLookupCode"];
+            wizard.ItemFilterConditions.Add(new rrFilterConditionEdit(new rrFilterCondition(code, rrFilterComparisionOperator.Equals, "IWF-1")));
+
+            Assert.True(wizard.IsValidPage(4, WizardFilterType.ByItem, new int[0]));
+            var entries = Run(wizard.GetEntriesAsync()).Cast<ItemOrderableModel>();
+            Assert.Equal(new[] { "IWF-1" }, entries.Select(e => e.ItemLookupCode));
+        }
+
+        /// <summary>The tests stay on the window thread (as the wizard's form does) while the task runs.</summary>
+        private static T Run<T>(Task<T> task)
+        {
+            CentralDatabase.PumpUntil(() => task.IsCompleted);
+            return task.Result;
         }
 
         private int NewWorksheet(string title, int status)
