@@ -47,6 +47,22 @@ namespace MELDADEX.Central.Models
         SupplierDate5 = 33,
         MatrixSubDescription1 = ItemSubDescription1,
         MatrixSubDescription2 = ItemSubDescription2,
-        MatrixSubDescription3 = ItemSubDescription3
+        MatrixSubDescription3 = ItemSubDescription3,
+        // The customer card's names of the customer fields.
+        Text1 = CustomerText1,
+        Text2 = CustomerText2,
+        Text3 = CustomerText3,
+        Text4 = CustomerText4,
+        Text5 = CustomerText5,
+        Number1 = CustomerNumber1,
+        Number2 = CustomerNumber2,
+        Number3 = CustomerNumber3,
+        Number4 = CustomerNumber4,
+        Number5 = CustomerNumber5,
+        Date1 = CustomerDate1,
+        Date2 = CustomerDate2,
+        Date3 = CustomerDate3,
+        Date4 = CustomerDate4,
+        Date5 = CustomerDate5
     }
 }

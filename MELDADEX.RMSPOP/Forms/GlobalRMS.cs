@@ -9,5 +9,20 @@ namespace MELDADEX.RMSPOP.Forms
         public static bool blnFormStatusNew;
 
         public static RmsDatabase DbRms { get; } = new RmsDatabase();
+
+        public static void HandleError(string message)
+        {
+            System.Windows.Forms.MessageBox.Show(message, System.Windows.Forms.Application.ProductName,
+                System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+        }
+
+        /// <summary>
+        /// Input the user has to correct.
+        /// </summary>
+        public static void HandleValidation(string message)
+        {
+            System.Windows.Forms.MessageBox.Show(message, System.Windows.Forms.Application.ProductName,
+                System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+        }
     }
 }

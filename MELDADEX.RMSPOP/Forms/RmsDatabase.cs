@@ -6,5 +6,10 @@ namespace MELDADEX.RMSPOP.Forms
     public class RmsDatabase
     {
         public RmsSession Session { get; } = new RmsSession();
+
+        /// <summary>
+        /// The legacy data objects: the commands by table.
+        /// </summary>
+        public RmsDataObjects DO { get; } = new RmsDataObjects();
     }
 }

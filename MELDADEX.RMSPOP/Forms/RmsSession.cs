@@ -7,5 +7,10 @@ namespace MELDADEX.RMSPOP.Forms
     public class RmsSession
     {
         public RmsTexts TextRms { get; } = new RmsTexts();
+
+        /// <summary>
+        /// The application's database (MELDADEX.APP's settings).
+        /// </summary>
+        public string ConnectionString => MELDADEX.APP.Core.Shared.AppSettings.Database.ConnectionString;
     }
 }

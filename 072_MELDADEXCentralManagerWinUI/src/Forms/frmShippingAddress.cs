@@ -12,6 +12,10 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using CommonHelper = MELDADEX.Central.Manager.WinUI.Helper.CommonHelper;
+using Dialog = MELDADEX.APP.Forms.Dialog;
+using ValidationException = MELDADEX.APP.Core.ValidationException;
+using CancellException = MELDADEX.APP.Core.CancelException;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
 {

@@ -12,6 +12,8 @@ using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 using MELDADEX.Central.Manager.WinUI.Helper;
+using Dialog = MELDADEX.Central.Manager.WinUI.ViewManagers.Dialog;
+using ResAppText = MELDADEX.APP.Resources.ResAppText;
 
 namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 {

@@ -30,6 +30,8 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using GlobalRMS = MELDADEX.RMSPOP.Forms.GlobalRMS;
+using ResAppText = MELDADEX.APP.Resources.ResAppText;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

@@ -20,6 +20,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+using GlobalRMS = MELDADEX.RMSPOP.Forms.GlobalRMS;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

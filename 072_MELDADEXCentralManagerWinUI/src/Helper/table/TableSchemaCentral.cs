@@ -70,6 +70,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "supplier":
                         return Supplier();
                     case "customer":
+                    case "customers":
                         return Customer();
                     case "itemclass":
                         return ItemClass();
