@@ -2082,3 +2082,14 @@ ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortAmount money NOT NULL DEFAU
 ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortPercent float NOT NULL DEFAULT 0;
 ALTER TABLE MELDADEX_ApplicationRole ADD SyncGUID uniqueidentifier NULL;
 ALTER TABLE MELDADEX_ApplicationRole ADD LastUpdated datetime NULL;
+GO
+-- The item messages (072, cm-grid): the columns the item messages grid and card read and write.
+CREATE TABLE ItemMessage (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HQID int NOT NULL DEFAULT 0,
+    Title nvarchar(30) NULL,
+    Message nvarchar(255) NULL,
+    AgeLimit smallint NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+GO

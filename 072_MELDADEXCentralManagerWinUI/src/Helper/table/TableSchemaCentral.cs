@@ -107,7 +107,14 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "qtydiscount":
                         return QuantityDiscount();
                     case "itemmessage":
+                    case "itemmessages":
                         return ItemMessage();
+                    case "numberseries":
+                        return NumberSeries();
+                    case "payterm":
+                        return PayTerm();
+                    case "paymentterms":
+                        return PaymentTerms();
                     case "touchscreenkeyboard":
                         return TouchScreenKeyboard();
 
@@ -393,6 +400,30 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
             itemMessage.AddColumn(new rrTableColumn("Title", "Title", rrTableColumnType.SCHAR));
             itemMessage.AddColumn(new rrTableColumn("Message", "Message", rrTableColumnType.SCHAR));
             return itemMessage;
+        }
+
+        private rrTable NumberSeries()
+        {
+            var numberSeries = new rrTable("RR_NumberSeries", "NumberSeries", "ID");
+            numberSeries.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
+            numberSeries.AddColumn(new rrTableColumn("Name", "Name", rrTableColumnType.SCHAR));
+            return numberSeries;
+        }
+
+        private rrTable PayTerm()
+        {
+            var payTerm = new rrTable("POA_PayTerm", "PayTerm", "ID");
+            payTerm.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
+            payTerm.AddColumn(new rrTableColumn("Name", "Name", rrTableColumnType.SCHAR));
+            return payTerm;
+        }
+
+        private rrTable PaymentTerms()
+        {
+            var paymentTerms = new rrTable("AR_PaymentTerms", "PaymentTerms", "ID");
+            paymentTerms.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
+            paymentTerms.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.SCHAR));
+            return paymentTerms;
         }
 
         private rrTable ItemTax()

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.RMS.AR.Forms;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The number series, payment terms and item messages lists, each opened in the grid
+    /// window as the main window opens it, with its card opened by a double-click on a row.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class ListGridsTests
+    {
+        private readonly CentralDatabase central;
+
+        public ListGridsTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void NumberSeriesRenamedInTheCardOpenedFromItsGridIsSaved()
+        {
+            central.Scalar("INSERT INTO RR_NumberSeries (Code, Name) VALUES ('NSG', 'Receipts')");
+            var saved = false;
+            DoubleClickRow(DataSourceKind.NumberSeries, "Code", "NSG", card => card is NumberSeriesDetailForm && (saved = SaveName(card, "txtName", "Receipts", "Refunds")));
+
+            Assert.True(saved);
+            CentralDatabase.PumpUntil(() => "Refunds".Equals(central.Scalar("SELECT Name FROM RR_NumberSeries WHERE Code = 'NSG'")));
+        }
+
+        [Fact]
+        public void ItemMessageChangedInTheCardOpenedFromItsGridIsSaved()
+        {
+            central.Scalar("INSERT INTO ItemMessage (Title, Message, AgeLimit) VALUES ('Age check', 'Ask for an ID', 18)");
+            var saved = false;
+            DoubleClickRow(DataSourceKind.ItemMessages, "Title", "Age check", card => card is ItemMessageDetailForm && (saved = SaveName(card, "txtMessage", "Ask for an ID", "Ask for a photo ID")));
+
+            Assert.True(saved);
+            CentralDatabase.PumpUntil(() => "Ask for a photo ID".Equals(central.Scalar("SELECT Message FROM ItemMessage WHERE Title = 'Age check'")));
+        }
+
+        [Fact]
+        public void PaymentTermsGridOpensTheARPaymentTermCard()
+        {
+            central.Scalar("INSERT INTO AR_PaymentTerms (Code, Description, GracePeriod) VALUES ('N30', 'Net 30', 30)");
+            var opened = false;
+            DoubleClickRow(DataSourceKind.PaymentTerms, "Code", "N30", card =>
+            {
+                if (!(card is frmPaymentTermCard)) return false;
+                card.Close();
+                return opened = true;
+            });
+
+            Assert.True(opened);
+        }
+
+        /// <summary>Types the new text over the old one in the card, then saves it with "Save and Close" once that is offered.</summary>
+        private static bool SaveName(Form card, string box, string oldText, string newText)
+        {
+            var editor = card.Controls.Find(box, true)[0];
+            if (editor.Text == oldText)
+            {
+                // The card counts a change only in a box the user has entered.
+                typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+                editor.Text = newText;
+            }
+            var save = All(card).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+            if (editor.Text != newText || save == null)
+                return false;
+            save.PerformClick();
+            return true;
+        }
+
+        /// <summary>
+        /// Opens the kind's grid window, waits for the row whose column holds the value, and
+        /// double-clicks it; the card opens modally, so a timer hands each open form to the step
+        /// until it returns true.
+        /// </summary>
+        private static void DoubleClickRow(DataSourceKind kind, string column, string value, Func<Form, bool> step)
+        {
+            var form = new GridForm(kind);
+            form.Show();
+            var grid = All(form).OfType<UltraGrid>().Single();
+            UltraGridRow row = null;
+            CentralDatabase.PumpUntil(() => (row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => value.Equals(r.Cells[column].Value))) != null);
+
+            // A card or message that stays open past 30 s is closed, so that the test fails instead of waiting.
+            var deadline = DateTime.Now.AddSeconds(30);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f != form).ToList();
+                if (open.Any(step))
+                    timer.Stop();
+                else if (DateTime.Now > deadline)
+                    open.ForEach(f => f.Close());
+            };
+            timer.Start();
+            grid.ActiveRow = row;
+            var view = All(grid).OfType<DataGridView>().Single();
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { new DataGridViewCellEventArgs(0, grid.Rows.IndexOf(row)) });
+            timer.Dispose();
+            form.Dispose();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
