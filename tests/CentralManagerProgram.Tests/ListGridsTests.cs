@@ -7,6 +7,8 @@ using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Manager.WinUI.Helper.table;
+using MELDADEX.Central.Manager.WinUI.SubViewManagers;
 using MELDADEX.RMS.AR.Forms;
 using Xunit;
 
@@ -61,6 +63,28 @@ namespace CentralManagerProgram.Tests
             });
 
             Assert.True(opened);
+        }
+
+        // The lists whose tables have no schema in TableSchemaCentral yet (see README): the grid window does not open them.
+        private static readonly string[] ListsWithoutSchema =
+        {
+            "ARReasonCodes", "Charges", "Currencies", "FinanceCharges", "MELDADEXCentralUsers", "Purchasers", "Schedules",
+            "ShippingMethods", "StatementTypes", "StoreGroups", "Stores", "UnitOfMeasures",
+        };
+
+        /// <summary>
+        /// The grid window builds its list view on the table schema it looks up under the kind's
+        /// name, and cannot open without one: every other grid sub view manager built must find it.
+        /// </summary>
+        [Fact]
+        public void EveryGridFindsItsTableSchema()
+        {
+            var schemas = new TableSchemaCentral();
+            var missing = typeof(GridForm).Assembly.GetTypes()
+                .Where(t => typeof(IGridSubViewManger).IsAssignableFrom(t) && t.Name.EndsWith("GridSubViewManager"))
+                .Select(t => t.Name.Substring(0, t.Name.Length - "GridSubViewManager".Length))
+                .Where(kind => schemas[kind] == null && !ListsWithoutSchema.Contains(kind)).ToList();
+            Assert.True(missing.Count == 0, string.Join(",", missing));
         }
 
         /// <summary>Types the new text over the old one in the card, then saves it with "Save and Close" once that is offered.</summary>

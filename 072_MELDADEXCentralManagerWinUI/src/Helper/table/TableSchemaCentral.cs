@@ -37,6 +37,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "netdisplaychannel":
                         return NetDisplayChannel();
                     case "reasoncode":
+                    case "reasoncodes":
                         return ReasonCode();
                     case "timeclock":
                         return TimeClock();
@@ -51,8 +52,10 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                         return Tender();
 
                     case "salesrepresentative":
+                    case "salesreps":
                         return SalesRepresentative();
                     case "shippingcarrier":
+                    case "shippingcarriers":
                         return ShippingCarrier();
                     case "registers":
                         return Registers();
@@ -66,6 +69,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "departments":
                         return Department();
                     case "category":
+                    case "categories":
                         return Category();
                     case "supplier":
                         return Supplier();
@@ -99,12 +103,15 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "matrixitemlist":
                         return MatrixItemList();
                     case "itemtax":
+                    case "itemtaxes":
                         return ItemTax();
                     case "dimensionlist":
                         return DimensionList();
                     case "salestax":
+                    case "salestaxes":
                         return SalesTax();
                     case "qtydiscount":
+                    case "discounts":
                         return QuantityDiscount();
                     case "itemmessage":
                     case "itemmessages":
@@ -154,6 +161,9 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "custombuttons":
                         return CustomPOSButton();
                     case "userrole":
+                    case "centraluserroles":
+                    case "manageruserroles":
+                    case "posuserroles":
                         return ApplicationRole();
                     case "meldadex_layout":
                         return MELDADEX_Layout();
@@ -164,6 +174,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "journallist":
                         return JournalTable();
                     case "meldadex_wam_tareconfig":
+                    case "tares":
                         return Tares();
                     case "taskpad":
                         return TaskPad();
