@@ -2129,3 +2129,13 @@ CREATE TABLE MELDADEX_OrderSetting (
     Data nvarchar(max) NULL,
     SyncGuid uniqueidentifier NULL
 );
+GO
+-- The item messages (072, cm-grid): the columns the item messages grid and card read and write.
+CREATE TABLE ItemMessage (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HQID int NOT NULL DEFAULT 0,
+    Title nvarchar(30) NULL,
+    Message nvarchar(255) NULL,
+    AgeLimit smallint NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -37,6 +37,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "netdisplaychannel":
                         return NetDisplayChannel();
                     case "reasoncode":
+                    case "reasoncodes":
                         return ReasonCode();
                     case "timeclock":
                         return TimeClock();
@@ -51,8 +52,10 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                         return Tender();
 
                     case "salesrepresentative":
+                    case "salesreps":
                         return SalesRepresentative();
                     case "shippingcarrier":
+                    case "shippingcarriers":
                         return ShippingCarrier();
                     case "registers":
                         return Registers();
@@ -66,6 +69,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "departments":
                         return Department();
                     case "category":
+                    case "categories":
                         return Category();
                     case "supplier":
                         return Supplier();
@@ -100,15 +104,25 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "matrixitemlist":
                         return MatrixItemList();
                     case "itemtax":
+                    case "itemtaxes":
                         return ItemTax();
                     case "dimensionlist":
                         return DimensionList();
                     case "salestax":
+                    case "salestaxes":
                         return SalesTax();
                     case "qtydiscount":
+                    case "discounts":
                         return QuantityDiscount();
                     case "itemmessage":
+                    case "itemmessages":
                         return ItemMessage();
+                    case "numberseries":
+                        return NumberSeries();
+                    case "payterm":
+                        return PayTerm();
+                    case "paymentterms":
+                        return PaymentTerms();
                     case "touchscreenkeyboard":
                         return TouchScreenKeyboard();
 
@@ -148,6 +162,9 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "custombuttons":
                         return CustomPOSButton();
                     case "userrole":
+                    case "centraluserroles":
+                    case "manageruserroles":
+                    case "posuserroles":
                         return ApplicationRole();
                     case "meldadex_layout":
                         return MELDADEX_Layout();
@@ -158,6 +175,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "journallist":
                         return JournalTable();
                     case "meldadex_wam_tareconfig":
+                    case "tares":
                         return Tares();
                     case "taskpad":
                         return TaskPad();
@@ -394,6 +412,30 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
             itemMessage.AddColumn(new rrTableColumn("Title", "Title", rrTableColumnType.SCHAR));
             itemMessage.AddColumn(new rrTableColumn("Message", "Message", rrTableColumnType.SCHAR));
             return itemMessage;
+        }
+
+        private rrTable NumberSeries()
+        {
+            var numberSeries = new rrTable("RR_NumberSeries", "NumberSeries", "ID");
+            numberSeries.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
+            numberSeries.AddColumn(new rrTableColumn("Name", "Name", rrTableColumnType.SCHAR));
+            return numberSeries;
+        }
+
+        private rrTable PayTerm()
+        {
+            var payTerm = new rrTable("POA_PayTerm", "PayTerm", "ID");
+            payTerm.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
+            payTerm.AddColumn(new rrTableColumn("Name", "Name", rrTableColumnType.SCHAR));
+            return payTerm;
+        }
+
+        private rrTable PaymentTerms()
+        {
+            var paymentTerms = new rrTable("AR_PaymentTerms", "PaymentTerms", "ID");
+            paymentTerms.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
+            paymentTerms.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.SCHAR));
+            return paymentTerms;
         }
 
         private rrTable ItemTax()
