@@ -2129,4 +2129,16 @@ CREATE TABLE MELDADEX_OrderSetting (
     Data nvarchar(max) NULL,
     SyncGuid uniqueidentifier NULL
 );
+-- The document number masks of the orders, invoices and credit notes (one a Type 0 to 4).
+CREATE TABLE POP_Mask (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Type] int NOT NULL DEFAULT 0,
+    Mask nvarchar(50) NULL,
+    Seperator nvarchar(10) NULL,
+    StartNumber bigint NOT NULL DEFAULT 0,
+    Constant1 nvarchar(50) NULL,
+    Constant2 nvarchar(50) NULL,
+    Constant3 nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NULL
+);
 GO

@@ -25,7 +25,7 @@ namespace CentralManagerProgram.Tests
             "ItemCreationSetting", "InventoryWizard", "Customers", "Accounts", "ImportCustomers", "InvoicesAndCreditNotes",
             "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems",
             "PurchaseOrderHistory", "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
-            "InventoryOrderSetting", "Worksheet", "ApproveWorksheets", "AcknowledgeWorksheets", "ListOfWorksheets",
+            "Worksheet", "ApproveWorksheets", "AcknowledgeWorksheets", "ListOfWorksheets",
             "Task190StoreSelector", "Stores", "StoreGroups", "StoreGroupAssignWizard", "TenderTypes", "Currencies", "SalesTaxes",
             "ReasonCodes", "SalesReps", "Cashiers",
         };

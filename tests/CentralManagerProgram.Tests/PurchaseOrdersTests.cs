@@ -80,6 +80,38 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// The inventory order settings, as the menu opens them: "hide the cost of purchase orders"
+        /// ticked and saved is field 7 of the order options (setting 1004 of application 1020),
+        /// the field the order card reads.
+        /// </summary>
+        [Fact]
+        public void HidingThePurchaseOrdersCostIsSavedInTheOrderSettings()
+        {
+            var form = new InventoryOrderSettingForm();
+            form.Show();
+            try
+            {
+                CentralDatabase.PumpUntil(() => ((UltraNumericEditor)Field(form, "numMtxColumns")).Value is int columns && columns == 2);
+                var hideCost = (UltraCheckEditor)Field(form, "chkHideCostOnPO");
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(hideCost, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0) });
+                hideCost.Checked = true;
+                // The save's notice (restart to take effect) is closed as the user does.
+                var closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f is not InventoryOrderSettingForm && f.Text == "Central Manager").ToList().ForEach(f => f.Close());
+                closer.Start();
+                All(form).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == MELDADEX.APP.Resources.AppResource.TOOL_BTN_SAVE1 && i.Enabled).PerformClick();
+                CentralDatabase.PumpUntil(() => central.Scalar("SELECT Text FROM MELDADEX_OrderSetting WHERE AppID = 1020 AND ID = 1004") is string text && text.Split(':')[7] == "1");
+                closer.Dispose();
+            }
+            finally
+            {
+                form.Dispose();
+                central.Scalar("DELETE FROM MELDADEX_OrderSetting");
+            }
+        }
+
+        /// <summary>
         /// The shipping method picker, as the worksheet's order card opens it: it lists the active
         /// methods only, and OK hands back the one chosen.
         /// </summary>
