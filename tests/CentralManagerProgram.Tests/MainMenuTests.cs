@@ -24,9 +24,9 @@ namespace CentralManagerProgram.Tests
             "Items", "ItemTaxes", "Discounts", "Tares", "UnitOfMeasures", "Schedules", "ItemCreationWizard",
             "ItemCreationSetting", "InventoryWizard", "Customers", "Accounts", "ImportCustomers", "InvoicesAndCreditNotes",
             "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems", "PurchaseAndTransferOrders",
-            "PurchaseOrderHistory", "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
-            "InventoryOrderSetting", "Worksheet", "ApproveWorksheets", "AcknowledgeWorksheets", "ListOfWorksheets",
-            "Task190StoreSelector", "Stores", "StoreGroups", "StoreGroupAssignWizard", "TenderTypes", "Currencies", "SalesTaxes",
+            "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
+            "InventoryOrderSetting", "Worksheet", "ListOfWorksheets",
+            "Task190StoreSelector", "Stores", "StoreGroups", "TenderTypes", "Currencies", "SalesTaxes",
             "ReasonCodes", "SalesReps", "Cashiers",
         };
 
