@@ -18,8 +18,11 @@ namespace CentralManagerProgram.Tests
     [Collection("Central database")]
     public sealed class ItemCardsTests
     {
+        private readonly CentralDatabase central;
+
         public ItemCardsTests(CentralDatabase central)
         {
+            this.central = central;
             // The head office's configuration row, which the cards read (its next number is
             // "number;increment"); the sign-in test's lockout settings are kept.
             central.Scalar("UPDATE HQConfiguration SET NextNumber = '1;1' WHERE NextNumber IS NULL");
@@ -66,6 +69,23 @@ namespace CentralManagerProgram.Tests
             // The type is shown once the controller has loaded the new item.
             Assert.NotNull(loadedType);
             Assert.Equal((int)ItemType.Standard, Convert.ToInt32(loadedType));
+        }
+
+        /// <summary>
+        /// The items grid names its sub-description columns after the head office's custom
+        /// captions; a blank caption keeps the default one.
+        /// </summary>
+        [Fact]
+        public void ItemsGridNamesItsSubDescriptionsAfterTheCustomCaptions()
+        {
+            central.Scalar("DELETE FROM CustomCaption WHERE Style IN (16, 17); INSERT INTO CustomCaption (Style, Caption) VALUES (16, 'Colour'); INSERT INTO CustomCaption (Style, Caption) VALUES (17, '')");
+            var grid = new GridForm(DataSourceKind.Items);
+            grid.Show();
+            var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+            CentralDatabase.PumpUntil(() => list.DisplayLayout.Bands.Count > 0 && list.DisplayLayout.Bands[0].Columns.Exists("SubDescription1")
+                && list.DisplayLayout.Bands[0].Columns["SubDescription1"].Header.Caption == "Colour");
+            Assert.Equal(AppResource.ITEM_COLCAP_SUBDESC2, list.DisplayLayout.Bands[0].Columns["SubDescription2"].Header.Caption);
+            grid.Dispose();
         }
 
         private static IEnumerable<Control> All(Control control)
