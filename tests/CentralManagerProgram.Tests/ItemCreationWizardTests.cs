@@ -53,6 +53,13 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => central.Scalar("SELECT Description FROM MELDADEX_ICW_Item WHERE ItemLookupCode = @Code", new SqlParameter("@Code", "WZ100")) as string == "Wizard shirt");
             timer.Dispose();
             form.Dispose();
+
+            // The wizard's list shows the batch.
+            var list = new GridForm(DataSourceKind.ItemCreationWizard);
+            list.Show();
+            var grid = All(list).OfType<Infragistics.Win.UltraWinGrid.UltraGrid>().Single();
+            CentralDatabase.PumpUntil(() => grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Any(r => "WZ100".Equals(r.Cells["ItemLookupCode"].Value)));
+            list.Dispose();
         }
 
         [Fact]
@@ -90,7 +97,7 @@ namespace CentralManagerProgram.Tests
         {
             var grid = ServiceFactory.Default.Resolve<ItemCreationWizardGridController>();
             grid.GetDataAsync().Wait();
-            var form = new ItemCreationWizardDetailForm((MaskDetailContex)grid.GenerateDataContextForRowWithId(0, false), OpenFormType.OpenFormFromICW);
+            var form = new ItemCreationWizardDetailForm((MaskDetailContex)grid.GenerateDataContextForRowWithId(0, false), OpenFormType.Modal);
             form.Show();
             // The wizard loads its entry when it is shown, then takes the standard mode.
             CentralDatabase.PumpUntil(() => ((Infragistics.Win.UltraWinEditors.UltraComboEditor)form.Controls.Find("cmbMode", true)[0]).SelectedIndex == 1);

@@ -34,8 +34,5 @@ namespace MELDADEX.Central.Models.Enums
         PO = Purchase,
         TI = TransferIn,
         TO = TransferOut,
-        PurchaseOrder = Purchase,
-        PurchaseInvoice = Invoice,
-        CreditCardInvoice = CreditNote,
     }
 }

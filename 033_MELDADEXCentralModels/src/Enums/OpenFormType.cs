@@ -7,6 +7,7 @@ namespace MELDADEX.Central.Models.Enums
     public enum OpenFormType
     {
         OpenFormFromICW,
-        OpenFormFromLotMatrix
+        OpenFormFromLotMatrix,
+        Modal
     }
 }

@@ -382,24 +382,24 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             this._mask.Constant1 = this._strConstant1;
             this._mask.Constant2 = this._strConstant2;
             this._mask.Constant3 = this._strConstant3;
-            // Type codes are PurchaseOrder 0, CreditCardInvoice 1, PurchaseInvoice 2, TransferIn 3
-            // and TransferOut 4. Any other order type leaves the mask's Type unchanged.
+            // Type codes are the order settings' positions, under which that screen reads the mask
+            // back: purchase order 0, transfer in 1, transfer out 2, invoice 3, credit note 4.
             switch (this._orderType)
             {
-                case MaskOrderType.PurchaseOrder:
+                case MaskOrderType.Purchase:
                     this._mask.Type = 0;
                     break;
-                case MaskOrderType.CreditCardInvoice:
-                    this._mask.Type = 1;
+                case MaskOrderType.CreditNote:
+                    this._mask.Type = 4;
                     break;
-                case MaskOrderType.PurchaseInvoice:
-                    this._mask.Type = 2;
-                    break;
-                case MaskOrderType.TransferIn:
+                case MaskOrderType.Invoice:
                     this._mask.Type = 3;
                     break;
+                case MaskOrderType.TransferIn:
+                    this._mask.Type = 1;
+                    break;
                 case MaskOrderType.TransferOut:
-                    this._mask.Type = 4;
+                    this._mask.Type = 2;
                     break;
             }
 
