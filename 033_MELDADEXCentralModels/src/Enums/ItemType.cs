@@ -46,5 +46,8 @@ namespace MELDADEX.Central.Models.Enums
         LotMatrixComponent = LotMatrix,
         AssemblyComponent = Assembly,
         GeneralItem = Standard,
+        MatrixParent = Matrix,
+        /// <summary>A matrix's component item, which the report drill-down opens in the standard card (no code of its own).</summary>
+        MatrixChild = 17,
     }
 }
