@@ -65,11 +65,12 @@ namespace CentralManagerProgram.Tests
             Assert.True(opened);
         }
 
-        // The lists whose tables have no schema in TableSchemaCentral yet (see README): the grid window does not open them.
+        // The lists whose tables have no schema in TableSchemaCentral yet (see README): the grid window lists them on a blank table.
         private static readonly string[] ListsWithoutSchema =
         {
             "ARReasonCodes", "Charges", "Currencies", "FinanceCharges", "MELDADEXCentralUsers", "Purchasers", "Schedules",
             "ShippingMethods", "StatementTypes", "StoreGroups", "Stores", "UnitOfMeasures",
+            "AcknowledgeWorksheets", "ApproveWorksheets", "ItemCreationWizard", "PurchaseAndTransferOrders", "PurchaseOrderHistory",
         };
 
         /// <summary>
