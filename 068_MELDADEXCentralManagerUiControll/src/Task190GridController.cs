@@ -78,7 +78,9 @@ namespace MELDADEX.Central.Manager.UiControllers
 
 		public async Task CommittedDataAsync()
 		{
-			DataView Dv = (_viewModel.GridDataSource as DataView);
+			// The rows the grid shows: a refresh binds the data set itself, a sort or search its first
+			// table's view, which both show.
+			DataView Dv = _dataSet.Tables[0].DefaultView;
 			List<Task190Model> committedModels = new List<Task190Model>();
 
 			foreach (DataRowView dr in Dv)

@@ -1,13 +1,15 @@
-using MELDADEX.Central.Manager.WinUI.Licensing;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.WinUI.Shared.Forms;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
 {
     /// <summary>
-    /// The start's licence check (what LicenseStartup.Validate does for Main): with the LicenseSpring
-    /// stand-in refusing, the check fails and asks for the licence dialog, so Main returns before
-    /// the main window. The service factory is initialized on the stand-in's database first, as
-    /// Main does.
+    /// The program's start: Program.Main, with the LicenseSpring stand-in refusing, asks once for the
+    /// licence dialog and returns on its no-licence path, before the main window.
     /// </summary>
     [Collection("Central database")]
     public sealed class LicenceStartTests
@@ -17,14 +19,36 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
-        public void WithoutALicenceTheCheckFailsAfterAskingForTheLicenceDialog()
+        public void MainWithoutALicenceEndsAfterTheLicenceDialogWithoutTheMainWindow()
         {
-            var dialogs = 0;
-            var coordinator = new LicenseCoordinator(status => { }, () => dialogs++);
-            coordinator.EnsureInitialized();
-
-            Assert.False(coordinator.ValidateLicense());
-            Assert.Equal(1, dialogs);
+            var dialogs = new HashSet<Form>();
+            var mainWindows = 0;
+            // The licence dialog is modal: the timer sees it and closes it, as a user without a key would.
+            var closer = new Timer { Interval = 100 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is LicenseSpringForm)
+                        dialogs.Add(form);
+                    else if (form is MainForm)
+                        mainWindows++;
+                    else
+                        continue;
+                    form.Close();
+                }
+            };
+            closer.Start();
+            try
+            {
+                typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            }
+            finally
+            {
+                closer.Dispose();
+            }
+            Assert.Single(dialogs);
+            Assert.Equal(0, mainWindows);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace CentralManagerProgram.Tests
             "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems", "PurchaseAndTransferOrders",
             "PurchaseOrderHistory", "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
             "InventoryOrderSetting", "Worksheet", "ApproveWorksheets", "AcknowledgeWorksheets", "ListOfWorksheets",
-            "Task190StoreSelector", "Stores", "StoreGroups", "StoreGroupAssignWizard", "TenderTypes", "Currencies", "SalesTaxes",
+            "Stores", "StoreGroups", "StoreGroupAssignWizard", "TenderTypes", "Currencies", "SalesTaxes",
             "ReasonCodes", "SalesReps", "Cashiers",
         };
 
