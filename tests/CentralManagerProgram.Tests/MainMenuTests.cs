@@ -26,7 +26,7 @@ namespace CentralManagerProgram.Tests
             "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems",
             "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
             "Worksheet", "ListOfWorksheets",
-            "Task190StoreSelector", "Stores", "StoreGroups", "TenderTypes", "Currencies", "SalesTaxes",
+            "Stores", "StoreGroups", "TenderTypes", "Currencies", "SalesTaxes",
             "ReasonCodes", "SalesReps", "Cashiers",
         };
 
