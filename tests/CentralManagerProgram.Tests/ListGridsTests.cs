@@ -70,7 +70,7 @@ namespace CentralManagerProgram.Tests
         {
             "ARReasonCodes", "Charges", "Currencies", "FinanceCharges", "MELDADEXCentralUsers", "Purchasers", "Schedules",
             "ShippingMethods", "StatementTypes", "StoreGroups", "Stores", "UnitOfMeasures",
-            "AcknowledgeWorksheets", "ApproveWorksheets", "ItemCreationWizard", "PurchaseAndTransferOrders", "PurchaseOrderHistory",
+            "AcknowledgeWorksheets", "ApproveWorksheets", "ItemCreationWizard", "PurchaseAndTransferOrders", "PurchaseOrderHistory", "Task190",
         };
 
         /// <summary>
