@@ -217,5 +217,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         // A filter dialog on the table its caller hands over (the store group assign wizard's items).
         RrtableCommon,
         PaymentTermsListFromInventory,
+        // The order worksheets, whose quick scan leaves out items marked "do not order".
+        Orders,
     }
 }

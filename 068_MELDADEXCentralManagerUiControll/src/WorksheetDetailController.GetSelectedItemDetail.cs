@@ -24,7 +24,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		/// </summary>
 		/// <param name="itemId">The selected item identifier.</param>
 		/// <returns>returns the error message of the validation, otherwise an empty string</returns>
-		public async Task<string> GetSelectedItemDetail(int itemId, int quantityOrderded = 1)
+		public async Task<string> AddNewItem(int itemId, int quantityOrderded = 1)
 		{
 			var worksheetDetailSource = _view.Contents;
 			var viewFilter = ((PopUpDetailContext)_context).DataSource;

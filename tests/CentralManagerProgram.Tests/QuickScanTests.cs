@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinEditors;
+using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Manager.WinUI.ViewManagers;
+using MELDADEX.Central.Models.Enums;
+using MELDADEX.Central.Models.InventoryWizard;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The quick scan as the inventory wizard's "Add" opens it on the wizard's view model.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class QuickScanTests
+    {
+        private readonly CentralDatabase central;
+
+        public QuickScanTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void QuickScanAddsTheItemOfTheCodeTypedToTheInventoryWizard()
+        {
+            var item = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DoNotOrder) VALUES ('QS-1', 'Scanned spade', 0); SELECT SCOPE_IDENTITY()"));
+            var wizard = ServiceFactory.Default.Resolve<InventoryWizardViewModel>();
+            wizard.SelectedTask = wizard.Tasks.Single(t => t.Code == "1010");
+            wizard.Entries = new List<object>();
+
+            using (var scan = new QuickScanForm(RelatedEntity.Item, null, null, wizard, -1))
+            {
+                scan.Show();
+                var code = (UltraTextEditor)scan.Controls.Find("txtCode", true)[0];
+                code.Text = "QS-1";
+                ((UltraButton)scan.Controls.Find("cmdAccept", true)[0]).PerformClick();
+                // Once added, the box is cleared for the next scan.
+                CentralDatabase.PumpUntil(() => code.Text == string.Empty);
+                scan.Close();
+            }
+            Assert.Equal(new[] { item }, wizard.Entries.Cast<ItemInventoryWizardModel>().Select(e => e.ID));
+        }
+    }
+}
