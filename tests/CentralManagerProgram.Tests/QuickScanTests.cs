@@ -46,5 +46,37 @@ namespace CentralManagerProgram.Tests
             }
             Assert.Equal(new[] { item }, wizard.Entries.Cast<ItemInventoryWizardModel>().Select(e => e.ID));
         }
+
+        /// <summary>A code that is neither an item's nor an alias opens the item chooser, and nothing is added.</summary>
+        [Fact]
+        public void QuickScanOpensTheChooserForACodeItDoesNotKnow()
+        {
+            var wizard = ServiceFactory.Default.Resolve<InventoryWizardViewModel>();
+            wizard.SelectedTask = wizard.Tasks.Single(t => t.Code == "1010");
+            wizard.Entries = new List<object>();
+            var chooserOpened = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var chooser = Application.OpenForms.OfType<ChooseItemForm>().FirstOrDefault(f => f.Visible);
+                if (chooser == null)
+                    return;
+                timer.Stop();
+                chooserOpened = true;
+                chooser.Close();
+            };
+
+            using (var scan = new QuickScanForm(RelatedEntity.Item, null, null, wizard, -1))
+            {
+                scan.Show();
+                scan.Controls.Find("txtCode", true)[0].Text = "QS-UNKNOWN";
+                timer.Start();
+                ((UltraButton)scan.Controls.Find("cmdAccept", true)[0]).PerformClick();
+                CentralDatabase.PumpUntil(() => chooserOpened);
+                scan.Close();
+            }
+            timer.Dispose();
+            Assert.Empty(wizard.Entries);
+        }
     }
 }
