@@ -56,23 +56,22 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
-        public void NewARAccountOpensTheAccountCardAndReloadsTheGrid()
+        public void NewARAccountFromTheGridWindowOpensTheAccountCard()
         {
-            var controller = ServiceFactory.Default.Resolve<AccountsGridController>();
-            var grid = new GridWindow();
-            controller.InitializeAsync(grid).Wait();
-            var loads = grid.Loads;
-
+            central.Scalar("INSERT INTO AR_Account (Number, Name) VALUES ('A-1', 'Babbage')");
+            var grid = new GridForm(DataSourceKind.Accounts);
+            grid.Show();
+            // New works once the list has loaded.
+            CentralDatabase.PumpUntil(() => All(grid).OfType<UltraGrid>().Single().Rows.Cast<UltraGridRow>().Any(r => r.Cells.Cast<UltraGridCell>().Any(c => "A-1".Equals(c.Value))));
             var cards = new List<Form>();
-            System.Threading.Tasks.Task opened;
             using (CloseWhenShown(f => f is frmAccountCard, cards))
-                opened = ServiceFactory.Default.Resolve<AccountDetailFormViewManager>().SetContext(controller.GenerateDataContextForRowWithId(0, false)).Initialize();
+            {
+                ClickTool(grid, AppResource.LBL_NEW);
+                CentralDatabase.PumpUntil(() => cards.Count > 0);
+            }
+            grid.Dispose();
 
             Assert.Single(cards);
-            // After the card, the grid reads its rows again.
-            CentralDatabase.PumpUntil(() => opened.IsCompleted);
-            opened.Wait();
-            Assert.True(grid.Loads > loads);
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace CentralManagerProgram.Tests
         private static readonly string[] ScreensOut =
         {
             "Items", "ItemTaxes", "Discounts", "Tares", "UnitOfMeasures", "Schedules", "ItemCreationWizard",
-            "ItemCreationSetting", "InventoryWizard", "Customers", "Accounts", "ImportCustomers", "InvoicesAndCreditNotes",
+            "ItemCreationSetting", "InventoryWizard", "ImportCustomers", "InvoicesAndCreditNotes",
             "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems",
             "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
             "Worksheet", "ListOfWorksheets",
