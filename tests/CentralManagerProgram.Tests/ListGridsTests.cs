@@ -65,16 +65,16 @@ namespace CentralManagerProgram.Tests
             Assert.True(opened);
         }
 
-        // The lists whose tables have no schema in TableSchemaCentral yet (see README): the grid window does not open them.
-        private static readonly string[] ListsWithoutSchema =
+        // The lists of other areas that the grid window still opens on the blank table named after the kind (see README).
+        private static readonly string[] ListsOnBlankTable =
         {
-            "ARReasonCodes", "Charges", "Currencies", "FinanceCharges", "MELDADEXCentralUsers", "Purchasers", "Schedules",
-            "ShippingMethods", "StatementTypes", "StoreGroups", "Stores", "UnitOfMeasures",
+            "AcknowledgeWorksheets", "ApproveWorksheets", "ItemCreationWizard", "PurchaseAndTransferOrders", "PurchaseOrderHistory",
         };
 
         /// <summary>
         /// The grid window builds its list view on the table schema it looks up under the kind's
-        /// name, and cannot open without one: every other grid sub view manager built must find it.
+        /// name (a kind it does not find gets a blank table without columns): every other grid
+        /// sub view manager built must find it.
         /// </summary>
         [Fact]
         public void EveryGridFindsItsTableSchema()
@@ -83,7 +83,7 @@ namespace CentralManagerProgram.Tests
             var missing = typeof(GridForm).Assembly.GetTypes()
                 .Where(t => typeof(IGridSubViewManger).IsAssignableFrom(t) && t.Name.EndsWith("GridSubViewManager"))
                 .Select(t => t.Name.Substring(0, t.Name.Length - "GridSubViewManager".Length))
-                .Where(kind => schemas[kind] == null && !ListsWithoutSchema.Contains(kind)).ToList();
+                .Where(kind => schemas[kind] == null && !ListsOnBlankTable.Contains(kind)).ToList();
             Assert.True(missing.Count == 0, string.Join(",", missing));
         }
 

@@ -123,6 +123,30 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                         return PayTerm();
                     case "paymentterms":
                         return PaymentTerms();
+                    case "arreasoncodes":
+                        return ARReasonCodes();
+                    case "charges":
+                        return Charges();
+                    case "currencies":
+                        return Currencies();
+                    case "financecharges":
+                        return FinanceCharges();
+                    case "meldadexcentralusers":
+                        return MELDADEXCentralUsers();
+                    case "purchasers":
+                        return Purchasers();
+                    case "schedules":
+                        return Schedules();
+                    case "shippingmethods":
+                        return ShippingMethods();
+                    case "statementtypes":
+                        return StatementTypes();
+                    case "storegroups":
+                        return StoreGroups();
+                    case "stores":
+                        return Stores();
+                    case "unitofmeasures":
+                        return UnitOfMeasures();
                     case "touchscreenkeyboard":
                         return TouchScreenKeyboard();
 
@@ -436,6 +460,134 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
             paymentTerms.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
             paymentTerms.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.SCHAR));
             return paymentTerms;
+        }
+
+        private rrTable ARReasonCodes()
+        {
+            var reasonCodes = new rrTable("AR_ReasonCode", "ARReasonCodes", "ID");
+            reasonCodes.AddColumn(new rrTableColumn("Code", AppResource.FRM_SELECT_CODE, rrTableColumnType.ALIAS));
+            reasonCodes.AddColumn(new rrTableColumn("Name", AppResource.FRM_SELECT_NAME, rrTableColumnType.SCHAR));
+            reasonCodes.AddColumn(new rrTableColumn("Inactive", AppResource.CARD_COLUMN_INACTIVE, rrTableColumnType.BOOLEAN));
+            reasonCodes.AddColumn(new rrTableColumn("Type", AppResource.COL_CAPTION_TYPE, rrTableColumnType.SINT));
+            return reasonCodes;
+        }
+
+        private rrTable Charges()
+        {
+            var charges = new rrTable("POA_Charge", "Charges", "ID");
+            charges.AddColumn(new rrTableColumn("Code", AppResource.FRM_SELECT_CODE, rrTableColumnType.ALIAS));
+            charges.AddColumn(new rrTableColumn("Description", AppResource.FLD_ITEM_DESC, rrTableColumnType.SCHAR));
+            charges.AddColumn(new rrTableColumn("Inactive", AppResource.LBL_INACTIVE, rrTableColumnType.BOOLEAN));
+            return charges;
+        }
+
+        private rrTable Currencies()
+        {
+            // The grid's rates are texts: its controller rounds and formats them.
+            var currencies = new rrTable("Currency", "Currencies", "ID");
+            currencies.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
+            currencies.AddColumn(new rrTableColumn("Description", AppResource.FRM_PRINT_LST_FLD2, rrTableColumnType.SCHAR));
+            currencies.AddColumn(new rrTableColumn("ConversionRate", AppResource.COL_CONVERSION_RATE, rrTableColumnType.SCHAR));
+            currencies.AddColumn(new rrTableColumn("ExchangeRate", AppResource.COL_EXCHANGE_RATE, rrTableColumnType.SCHAR));
+            return currencies;
+        }
+
+        private rrTable FinanceCharges()
+        {
+            var financeCharges = new rrTable("AR_FinanceCharge", "FinanceCharges", "ID");
+            financeCharges.AddColumn(new rrTableColumn("Code", AppResource.FRM_SELECT_CODE, rrTableColumnType.ALIAS));
+            financeCharges.AddColumn(new rrTableColumn("Name", AppResource.FRM_SELECT_NAME, rrTableColumnType.SCHAR));
+            financeCharges.AddColumn(new rrTableColumn("Inactive", AppResource.CARD_COLUMN_INACTIVE, rrTableColumnType.BOOLEAN));
+            financeCharges.AddColumn(new rrTableColumn("ApplyToFinCharge", AppResource.COL_APPLY_TO_FIN_CHARGE, rrTableColumnType.BOOLEAN));
+            financeCharges.AddColumn(new rrTableColumn("MinimumCharge", AppResource.COL_MIN_CHARGE, rrTableColumnType.Money));
+            financeCharges.AddColumn(new rrTableColumn("AnnualInterestRate", AppResource.COL_ANNUAL_INTREST_RATE, rrTableColumnType.FLOAT));
+            return financeCharges;
+        }
+
+        private rrTable MELDADEXCentralUsers()
+        {
+            // The role name is the joined MELDADEX_CentralLoginRole's role, as the users' query returns it.
+            var users = new rrTable("HQUser", "MELDADEXCentralUsers", "ID");
+            users.AddColumn(new rrTableColumn("Account", AppResource.LBL_USER_ID, rrTableColumnType.ALIAS));
+            users.AddColumn(new rrTableColumn("UserName", AppResource.LBL_USER_NAME, rrTableColumnType.SCHAR));
+            users.AddColumn(new rrTableColumn("CentralRoleName", CentralResource.LBL_CENTRAL_USER_ROLES, rrTableColumnType.SCHAR));
+            return users;
+        }
+
+        private rrTable Purchasers()
+        {
+            var purchasers = new rrTable("POA_Purchaser", "Purchasers", "ID");
+            purchasers.AddColumn(new rrTableColumn("Code", AppResource.FRM_SELECT_CODE, rrTableColumnType.ALIAS));
+            purchasers.AddColumn(new rrTableColumn("Name", AppResource.FRM_SELECT_NAME, rrTableColumnType.SCHAR));
+            purchasers.AddColumn(new rrTableColumn("Telephone", AppResource.SALESREP_COLUMN_TELEPHONE, rrTableColumnType.SCHAR));
+            purchasers.AddColumn(new rrTableColumn("Inactive", AppResource.CARD_COLUMN_INACTIVE, rrTableColumnType.BOOLEAN));
+            purchasers.AddColumn(new rrTableColumn("EmailAddress", "EmailAddress", rrTableColumnType.SCHAR));
+            return purchasers;
+        }
+
+        private rrTable Schedules()
+        {
+            var schedules = new rrTable("Schedule", "Schedules", "ID");
+            schedules.AddColumn(new rrTableColumn("Description", AppResource.DESCRIPTION_CAPTION, rrTableColumnType.SCHAR));
+            schedules.AddColumn(new rrTableColumn("Increment", AppResource.COL_INCREMENT, rrTableColumnType.SINT));
+            return schedules;
+        }
+
+        private rrTable ShippingMethods()
+        {
+            var shippingMethods = new rrTable("POA_ShipVia", "ShippingMethods", "ID");
+            shippingMethods.AddColumn(new rrTableColumn("Code", AppResource.COL_CAP_CODE, rrTableColumnType.ALIAS));
+            shippingMethods.AddColumn(new rrTableColumn("Name", AppResource.FRM_SELECT_NAME, rrTableColumnType.SCHAR));
+            shippingMethods.AddColumn(new rrTableColumn("Inactive", AppResource.LBL_INACTIVE, rrTableColumnType.BOOLEAN));
+            return shippingMethods;
+        }
+
+        private rrTable StatementTypes()
+        {
+            var statementTypes = new rrTable("AR_StatementType", "StatementTypes", "ID");
+            statementTypes.AddColumn(new rrTableColumn("Code", AppResource.COL_CAP_CODE, rrTableColumnType.ALIAS));
+            statementTypes.AddColumn(new rrTableColumn("Name", AppResource.FRM_SELECT_NAME, rrTableColumnType.SCHAR));
+            statementTypes.AddColumn(new rrTableColumn("Inactive", AppResource.CARD_COLUMN_INACTIVE, rrTableColumnType.BOOLEAN));
+            statementTypes.AddColumn(new rrTableColumn("DataSet", AppResource.LBL_DATASET, rrTableColumnType.SINT));
+            statementTypes.AddColumn(new rrTableColumn("Customized", AppResource.LBL_CUSTOMIZED, rrTableColumnType.BOOLEAN));
+            return statementTypes;
+        }
+
+        private rrTable StoreGroups()
+        {
+            var storeGroups = new rrTable("MELDADEX_StoreGroup", "StoreGroups", "ID");
+            storeGroups.AddColumn(new rrTableColumn("Code", AppResource.COL_CAP_CODE, rrTableColumnType.ALIAS));
+            storeGroups.AddColumn(new rrTableColumn("Description", AppResource.FLD_ITEM_DESC, rrTableColumnType.SCHAR));
+            return storeGroups;
+        }
+
+        private rrTable Stores()
+        {
+            // The stores grid's rows are keyed by AutoID; ID is the store number the user sees.
+            var stores = new rrTable("Store", "Stores", "AutoID");
+            stores.AddColumn(new rrTableColumn("ID", AppResource.STORE_ID, rrTableColumnType.SINT));
+            stores.AddColumn(new rrTableColumn("StoreCode", AppResource.COL_CAP_CODE, rrTableColumnType.ALIAS));
+            stores.AddColumn(new rrTableColumn("Name", AppResource.LBL_PROPERTYNAME, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("Region", AppResource.FRM_SNAP_GRID5, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("Address1", AppResource.LBL_ADDRESS1, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("Address2", AppResource.LBL_ADDRESS2, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("City", AppResource.COL_CITY, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("State", AppResource.COL_STATE, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("Zip", AppResource.COL_ZIP, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("Country", AppResource.COL_COUNTRY, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("PhoneNumber", AppResource.SUPPLIER_COLUMN_PHNO, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("FaxNumber", AppResource.CUST_FAXNUMBER, rrTableColumnType.SCHAR));
+            stores.AddColumn(new rrTableColumn("Inactive", AppResource.LBL_INACTIVE, rrTableColumnType.BOOLEAN));
+            return stores;
+        }
+
+        private rrTable UnitOfMeasures()
+        {
+            var unitOfMeasures = new rrTable("POA_UOM", "UnitOfMeasures", "ID");
+            unitOfMeasures.AddColumn(new rrTableColumn("Code", AppResource.COL_CAP_CODE, rrTableColumnType.ALIAS));
+            unitOfMeasures.AddColumn(new rrTableColumn("Name", AppResource.FRM_SELECT_NAME, rrTableColumnType.SCHAR));
+            unitOfMeasures.AddColumn(new rrTableColumn("Inactive", AppResource.CARD_COLUMN_INACTIVE, rrTableColumnType.BOOLEAN));
+            return unitOfMeasures;
         }
 
         private rrTable ItemTax()
