@@ -69,6 +69,7 @@ namespace CentralManagerProgram.Tests
         private static readonly string[] ListsOnBlankTable =
         {
             "AcknowledgeWorksheets", "ApproveWorksheets", "ItemCreationWizard", "PurchaseAndTransferOrders", "PurchaseOrderHistory",
+            "Accounts",
         };
 
         /// <summary>
