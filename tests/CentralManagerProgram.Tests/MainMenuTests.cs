@@ -21,13 +21,8 @@ namespace CentralManagerProgram.Tests
         // The screens that stay out of the build for now (see README): their entries open nothing yet.
         private static readonly string[] ScreensOut =
         {
-            "Items", "ItemTaxes", "Discounts", "Tares", "UnitOfMeasures", "Schedules", "ItemCreationWizard",
-            "ItemCreationSetting", "InventoryWizard", "ImportCustomers", "InvoicesAndCreditNotes",
-            "FinanceCharges", "StatementTypes", "ARReasonCodes", "Suppliers", "SupplierItems",
-            "Purchasers", "Charges", "ShippingCarriers", "ShippingMethods",
-            "Worksheet", "ListOfWorksheets",
-            "Stores", "StoreGroups", "TenderTypes", "Currencies", "SalesTaxes",
-            "ReasonCodes", "SalesReps", "Cashiers",
+            "ItemCreationSetting", "ImportCustomers", "InvoicesAndCreditNotes", "Suppliers", "SupplierItems",
+            "Worksheet", "ListOfWorksheets", "Cashiers",
         };
 
         private sealed class EmbeddedUiConfig : IUiConfigJsonProvider
