@@ -2151,3 +2151,17 @@ CREATE TABLE ItemMessage (
     AgeLimit smallint NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+GO
+-- The item creation settings (072, cm-icw): the user fields of the wizard (five a profile, 1 to 5 the
+-- general ones, FType 3 = a dimension's values, Format1 its ID) and the Data of a setting row.
+CREATE TABLE MELDADEX_ICW_UserField (
+    Number int NOT NULL PRIMARY KEY,
+    Name nvarchar(30) NULL,
+    FType smallint NOT NULL DEFAULT 0,
+    Length int NOT NULL DEFAULT 0,
+    Format nvarchar(30) NULL,
+    Format1 int NULL,
+    Format2 int NULL,
+    ListValues ntext NULL
+);
+ALTER TABLE MELDADEX_ICW_Config ADD Data ntext NULL;

@@ -12,5 +12,11 @@ namespace MELDADEX.APP.Forms
         CardFormActionView = View,
         CardFormActionNew = Add,
         CardFormActionEdit = Edit,
+        // The item creation settings forms' names.
+        Read = View,
+        New = Add,
+        ADD = Add,
+        AddAction = Add,
+        EditAction = Edit,
     }
 }

@@ -6,13 +6,15 @@ namespace MELDADEX.RMSPOP.Forms
     /// </summary>
     public class borUserField
     {
+        public enumID ID { get; set; }
+        public enumID UserField { get; set; }
         public int Number { get; set; }
         public string FieldName { get; set; }
         public enumFieldType FieldType { get; set; }
         public int MaxLength { get; set; }
         public string Format { get; set; }
         public int Format1 { get; set; }
-        public string Format2 { get; set; }
+        public int Format2 { get; set; }
         public string ListValue { get; set; }
     }
 }

@@ -19,6 +19,13 @@ namespace MELDADEX.RMSPOP.Forms
         Number = NUMBER,
         Database = LIST,
         List = ENUM,
-        YesNo = CHECKBOX
+        YesNo = CHECKBOX,
+        // The settings screen's names: its six kinds in the wizard's order (an Attributes field
+        // reads the values of the dimension named by Format1, FType 3, as Database does).
+        NONE = EMPTY,
+        Integer = NUMBER,
+        Attributes = LIST,
+        Combo = ENUM,
+        Dimension = CHECKBOX
     }
 }

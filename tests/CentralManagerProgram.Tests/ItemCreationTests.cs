@@ -66,7 +66,7 @@ namespace CentralManagerProgram.Tests
             form.Dispose();
         }
 
-        private static borItemProfile Fill(borItemProfile profile, string code, string description)
+        internal static borItemProfile Fill(borItemProfile profile, string code, string description)
         {
             profile.Code = code;
             profile.Description = description;

@@ -367,7 +367,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
                     retVal = true;
                 }
             }
-            catch (MELDADEX.RMSPOP.Common.CancellException)
+            catch (MELDADEX.APP.Core.CancelException)
             {
                 //The default control validation failed
             }

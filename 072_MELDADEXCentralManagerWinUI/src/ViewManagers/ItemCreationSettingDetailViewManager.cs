@@ -23,6 +23,7 @@ using MELDADEX.Central.Manager.WinUI.UserControls;
 using MELDADEX.Central.Models;
 using MELDADEX.RMSPOP.Common;
 using MELDADEX.RMSPOP.Forms;
+using GlobalRMS = MELDADEX.RMSPOP.Forms.GlobalRMS;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {
@@ -2479,7 +2480,7 @@ FROM         ItemTax";
                     {
                         frmItemProfile Profile = new frmItemProfile();
                         Profile.onUpdateItemProfile += () => { this.LoadItemProfile(); };
-                        if (Profile.InitRecord(RMSPOP.Forms.Base.CardFormAction.Add, 0))
+                        if (Profile.InitRecord(CardFormAction.Add, 0))
                         {
                             Profile.ShowDialog();
                         }
@@ -2497,7 +2498,7 @@ FROM         ItemTax";
                         int Profile_ID = Convert.ToInt32(this.ctlItemProfile1.UltraGrid.ActiveRow.Cells["ID"].Value);
                         frmItemProfile Profile = new frmItemProfile();
                         Profile.onUpdateItemProfile += () => { this.LoadItemProfile(); };
-                        Profile.EditRow(RMSPOP.Forms.Base.CardFormAction.Edit, Profile_ID);
+                        Profile.EditRow(CardFormAction.Edit, Profile_ID);
                         if (Profile.ShowDialog() == DialogResult.OK) ctlItemProfile1.LoadItemProfile();
                     }
                     break;

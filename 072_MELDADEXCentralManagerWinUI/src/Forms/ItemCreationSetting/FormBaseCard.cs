@@ -9,6 +9,10 @@ using MELDADEX.APP.Resources;
 using MELDADEX.RMSPOP.Common;
 using MELDADEX.RMSPOP.Forms;
 using UiHelper = MELDADEX.Entities.ExtendedProperties.UIHelper;
+using FrmBase = MELDADEX.APP.Forms.frmBase;
+using Dialog = MELDADEX.APP.Forms.Dialog;
+using ValidationException = MELDADEX.APP.Core.ValidationException;
+using CancellException = MELDADEX.APP.Core.CancelException;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
 {
@@ -890,7 +894,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
         /// </summary>
         protected DateTime _lastStamp = DateTime.MinValue;
         protected DateTime _lastFetch = DateTime.MinValue;
-        protected RMSPOP.Forms.frmFilter _formFilter;
+        protected MELDADEX.APP.Forms.frmFilter _formFilter;
         protected bool _hasSaveAccess = true;
         protected rrTableView _listView;
         protected rrFilterConditions _userflt;
