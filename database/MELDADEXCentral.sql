@@ -2151,3 +2151,35 @@ CREATE TABLE ItemMessage (
     AgeLimit smallint NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+GO
+-- The cashiers (072, cm-grid): the columns the cashiers grid and card read and write, the cashiers'
+-- POS and store manager roles (MELDADEX_LoginRole), the POS taskpads they name and their earlier
+-- passwords.
+ALTER TABLE [Cashier] ADD [AutoID] int IDENTITY(1,1) NOT NULL;
+ALTER TABLE [Cashier] ADD [HQID] int NOT NULL DEFAULT 0;
+ALTER TABLE [Cashier] ADD [CashDrawerNumber] smallint NOT NULL DEFAULT 0;
+ALTER TABLE [Cashier] ADD [FailedLogonAttempts] int NOT NULL DEFAULT 0;
+ALTER TABLE [Cashier] ADD [MaxOverShortAmount] money NOT NULL DEFAULT 0;
+ALTER TABLE [Cashier] ADD [MaxOverShortPercent] float NOT NULL DEFAULT 0;
+ALTER TABLE [Cashier] ADD [OverShortLimitType] int NOT NULL DEFAULT 0;
+ALTER TABLE [Cashier] ADD [PasswordResetFlag] bit NOT NULL DEFAULT 0;
+ALTER TABLE [Cashier] ADD [POSTaskpad] int NOT NULL DEFAULT 0;
+ALTER TABLE [Cashier] ADD [SyncGuid] uniqueidentifier NULL;
+CREATE TABLE MELDADEX_LoginRole (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CashierID int NOT NULL DEFAULT 0,
+    PosRoleID int NOT NULL DEFAULT 0,
+    ManagerRoleID int NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NULL
+);
+CREATE TABLE Taskpad (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TaskpadName nvarchar(50) NULL
+);
+CREATE TABLE MELDADEX_StoreUserPasswordHistory (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CashierAutoID int NOT NULL DEFAULT 0,
+    Password nvarchar(255) NULL,
+    LastUpdated datetime NULL
+);

@@ -12,5 +12,7 @@ namespace MELDADEX.APP.Forms
         CardFormActionView = View,
         CardFormActionNew = Add,
         CardFormActionEdit = Edit,
+        // The legacy list reopens its card on the record it moved to (072 frmBaseList).
+        Requery,
     }
 }

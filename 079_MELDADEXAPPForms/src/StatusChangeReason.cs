@@ -8,5 +8,9 @@ namespace MELDADEX.APP.Forms
         Blank,
         Load,
         Change,
+        // The legacy list's reasons (072 frmBaseList).
+        SelectionChanged,
+        ListChanged,
+        Closed,
     }
 }

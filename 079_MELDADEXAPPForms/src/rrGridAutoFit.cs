@@ -10,5 +10,7 @@ namespace MELDADEX.APP.Forms
         None,
         All,
         Last,
+        // The legacy list's setting (072 frmBaseList).
+        Both,
     }
 }

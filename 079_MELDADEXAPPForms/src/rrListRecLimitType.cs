@@ -7,6 +7,9 @@ namespace MELDADEX.APP.Forms
         /// </summary>
         None,
         MaxRec,
-        Full
+        Full,
+        // The legacy list's names (072 frmBaseList): a limited list whose filter may pop up first, and the whole list.
+        PopupWithLimit = Full,
+        LoadAll = None
     }
 }

@@ -6,6 +6,7 @@ namespace MELDADEX.APP.BO
     public enum ListLoadState
     {
         Complete,
-        Partial
+        Partial,
+        Paged = Partial
     }
 }

@@ -6,7 +6,7 @@ namespace MELDADEX.APP.DB
     /// <summary>
     /// Provide a relation to a specific foreign table
     /// </summary>
-    public class rrTableView
+    public partial class rrTableView
     {
         private rrTable _table;                         // Table schema
         private rrTableQuery _query;                    // Query definition

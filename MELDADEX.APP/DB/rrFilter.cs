@@ -112,6 +112,8 @@ namespace MELDADEX.APP.DB
 		Bool = Boolean,
 		// The inventory wizard's name for an option list.
 		Enum = Option,
+		// The cashier card's role picker (072).
+		SEARCH = Search,
 	}
 
 	/// <summary>

@@ -8,7 +8,7 @@ namespace MELDADEX.APP.DB
     /// using other information outside of this object (i.e. encapsulation).
     /// </summary>
     [Serializable]
-    public class rrSelectQuery
+    public partial class rrSelectQuery
     {
         /// <summary>
         /// SQL select portion, i.e., "A.[CDE] as [Code]".

@@ -10,7 +10,7 @@ namespace MELDADEX.APP.DB
     /// relational query.
     /// </summary>
     [Serializable]
-    public class rrTableQuery
+    public partial class rrTableQuery
     {
 
         /// <summary>

@@ -6,12 +6,17 @@ namespace MELDADEX.RMSPOP.Common
     /// One record a lookup picks: its id, code and name (as DbSelect reads them), and the grid row
     /// it was picked from.
     /// </summary>
-    public class recLookup
+    public class recLookup : MELDADEX.APP.BO.ILookupable
     {
         public int ID;
         public string Code;
         public string Name;
         public DataRowView ObjectType;
+
+        public string LookupCode
+        {
+            get { return Code; }
+        }
 
         public recLookup()
         {

@@ -22,7 +22,7 @@ namespace CentralManagerProgram.Tests
         private static readonly string[] ScreensOut =
         {
             "ItemCreationSetting", "ImportCustomers", "InvoicesAndCreditNotes", "Suppliers", "SupplierItems",
-            "Worksheet", "ListOfWorksheets", "Cashiers",
+            "Worksheet", "ListOfWorksheets",
         };
 
         private sealed class EmbeddedUiConfig : IUiConfigJsonProvider

@@ -24,6 +24,10 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
     using Dialog = MELDADEX.APP.Forms.Dialog;
     using FrmBase = MELDADEX.APP.Forms.frmBase;
     using MELDADEX.Central.Manager.WinUI.Forms.Layout;
+    using GridHelper2 = MELDADEX.APP.Forms.GridHelper;
+    using ResAppText = MELDADEX.APP.Common.ResAppText;
+    using CancellException = MELDADEX.APP.Core.CancelException;
+    using ValidationException = MELDADEX.APP.Core.ValidationException;
 
     /// <summary>
     /// Summary description for frmList.
@@ -985,11 +989,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
                 // _searchMode stops UpdateSearchText from clearing the box while this search moves
                 // the grid position and so raises cm_PositionChanged.
                 _searchMode = true;
-                int row = GridHelper.FindText(ultraGrid, (CurrencyManager)_listMng, txtSearch.Text);
+                int row = GridHelper.FindText(ultraGrid, txtSearch.Text);
                 // FindText returns a negative row when nothing matches, and the position then
                 // stays.
                 if (row >= 0) {
-                    GridHelper.ActivateGridRow(ultraGrid, row, true);
+                    GridHelper.ActivateRow(ultraGrid, row);
                 }
             }
             catch {
@@ -1359,7 +1363,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
                     }
                     PropertyDescriptor pd = cm.GetItemProperties()[keyColumn];
                     int row = ((IBindingList)cm.List).Find(pd, ID);
-                    GridHelper.ActivateGridRow(ultraGrid, row, true);
+                    GridHelper.ActivateRowByIndex(ultraGrid, row, true);
                     found = true;
                 }
             }
@@ -1383,7 +1387,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
                     IBindingList bl = (IBindingList)cm.List;
                     if (bl.Count > 0) {
                         int row = bl.Find(pd, ID);
-                        GridHelper.ActivateGridRow(ultraGrid, row, true);
+                        GridHelper.ActivateRowByIndex(ultraGrid, row, true);
                         found = true;
                     }
                     else {
@@ -1410,7 +1414,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
                     int row = ((IBindingList)cm.List).Find(pd, ItemLookUpCode);
 
                     if (row >= 0) {
-                        GridHelper.ActivateGridRow(ultraGrid, row, true);
+                        GridHelper.ActivateRowByIndex(ultraGrid, row, true);
                         found = true;
                     }
                 }
@@ -1439,7 +1443,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
                     int row = ((IBindingList)cm.List).Find(pd, value);
 
                     if (row >= 0) {
-                        GridHelper.ActivateGridRow(ultraGrid, row, true);
+                        GridHelper.ActivateRowByIndex(ultraGrid, row, true);
                         found = true;
                     }
                 }
@@ -2034,11 +2038,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
         /// </summary>
         public bool ShowFilter() {
             if (_formFilter == null) {
-                _formFilter = new frmFilter();
+                _formFilter = new frmFilter(_ctx);
             }
-            if (_formFilter.Init(_listView.UserFilters, _listView.Table, _listView.FilterColumn)) {
+            if (_formFilter.SetFilters(_listView.UserFilters, _listView.FilterColumn)) {
                 if (_formFilter.ShowDialog() == DialogResult.OK) {
-                    _listView.UserFilters.Copy(_formFilter.Filters);
+                    _listView.UserFilters.Copy(_formFilter.GetFilters());
                     return true;
                 }
             }
@@ -2124,7 +2128,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
             KeyColumn = KeyColumn ?? "ID";
             int currentId = Convert.ToInt32(curRow.Row[KeyColumn]);
             // The card reloads the record now active in the grid.
-            cardForm.OpenRecord(MELDADEX.RMSPOP.Forms.Base.CardFormAction.Requery, currentId);
+            cardForm.OpenRecord(CardFormAction.Requery, currentId);
         }
 
         #endregion

@@ -136,7 +136,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
         private void OpenAddOrEditCashierForm(int id)
         {
             // Owner keeps the dialog above the parent form, and ShowDialog blocks until it closes.
-            var form = new CashierDetailForm(dataContext: this._controller.GenerateDataContextForRowWithId(id: id, useSelectedData: false)) { Owner = _parentForm };
+            var form = new CashierDetailForm(dataContext: this._controller.GenerateDataContextForRowWithId(id, false)) { Owner = _parentForm };
             form.ShowDialog();
         }
     }

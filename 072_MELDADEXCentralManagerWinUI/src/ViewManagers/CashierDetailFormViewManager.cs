@@ -1430,7 +1430,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                         if (serr != null)
                         {
-                            _cardViewManager.changeTracking.RefreshSaveButtons(remarkChanged: true);
+                            _cardViewManager.changeTracking.RefreshSaveButtons(null, true);
                             MessageBox.Show(serr, CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             break;
                         }

@@ -172,6 +172,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                         return Category();
                     case "purchaseitem":
                         return ItemList();
+                    case "cashiers":
                     case "cashier":
                         return Cashier();
 

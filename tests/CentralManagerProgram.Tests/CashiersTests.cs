@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The cashiers (store users): the cashiers grid window as the main window opens it, the
+    /// cashier card its double-click opens, and the card's rules.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class CashiersTests
+    {
+        private readonly CentralDatabase central;
+
+        public CashiersTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void CashierDoubleClickedInItsGridOpensInTheCard()
+        {
+            AddCashier(911, "C911", "Ann");
+            string name = null;
+            DoubleClickCashier("C911", form =>
+            {
+                if (!(form is CashierDetailForm) || !form.Text.EndsWith("Ann - C911"))
+                    return false;
+                name = form.Controls.Find("txtName", true)[0].Text;
+                form.Close();
+                return true;
+            });
+
+            Assert.Equal("Ann", name);
+        }
+
+        [Fact]
+        public void CashierNumberTakenByAnotherCashierIsRefused()
+        {
+            AddCashier(921, "C921", "Bob");
+            AddCashier(922, "C922", "Cid");
+            string refusal = null;
+            var clicked = false;
+            DoubleClickCashier("C922", form =>
+            {
+                if (!clicked)
+                    return (clicked = Save(form, "txtLoginID", "C922", "C921")) && false;
+                // The card shows the controller's refusal in a message box and stays open.
+                if (form is CashierDetailForm || !form.Modal)
+                    return false;
+                refusal = form.Text;
+                form.Close();
+                Application.OpenForms.OfType<CashierDetailForm>().ToList().ForEach(card => card.Close());
+                return true;
+            });
+
+            Assert.Equal(CentralResource.LBL_CENTRAL_OPR_MANAGER, refusal);
+            Assert.Equal("C922", central.Scalar("SELECT Number FROM Cashier WHERE AutoID = 922"));
+        }
+
+        private void AddCashier(int autoId, string number, string name)
+        {
+            central.Scalar("SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (AutoID, Number, Name, Password, EmailAddress, Telephone) VALUES (@id, @number, @name, '', '', '')",
+                new SqlParameter("@id", autoId), new SqlParameter("@number", number), new SqlParameter("@name", name));
+        }
+
+        /// <summary>Types the new text over the old one, then clicks "Save and Close" once it is offered.</summary>
+        private static bool Save(Form card, string box, string oldText, string newText)
+        {
+            if (!(card is CashierDetailForm))
+                return false;
+            var editor = card.Controls.Find(box, true)[0];
+            if (editor.Text == oldText)
+            {
+                // The card counts a change only in a box the user has entered.
+                typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+                editor.Text = newText;
+            }
+            var save = All(card).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+            if (editor.Text != newText || save == null)
+                return false;
+            save.PerformClick();
+            return true;
+        }
+
+        /// <summary>
+        /// Opens the cashiers grid window, double-clicks the cashier's row, and hands each open form
+        /// to the step (a timer, as the card is modal) until it returns true; past 30 s the forms are closed.
+        /// </summary>
+        private static void DoubleClickCashier(string number, Func<Form, bool> step)
+        {
+            var form = new GridForm(DataSourceKind.Cashiers);
+            form.Show();
+            var grid = All(form).OfType<UltraGrid>().Single();
+            UltraGridRow row = null;
+            CentralDatabase.PumpUntil(() => (row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => number.Equals(r.Cells["Number"].Value))) != null);
+
+            var deadline = DateTime.Now.AddSeconds(30);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f != form).ToList();
+                if (open.Any(step))
+                    timer.Stop();
+                else if (DateTime.Now > deadline)
+                    open.ForEach(f => f.Close());
+            };
+            timer.Start();
+            grid.ActiveRow = row;
+            var view = All(grid).OfType<DataGridView>().Single();
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { new DataGridViewCellEventArgs(0, grid.Rows.IndexOf(row)) });
+            timer.Dispose();
+            form.Dispose();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
