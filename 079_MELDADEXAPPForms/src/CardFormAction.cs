@@ -18,5 +18,7 @@ namespace MELDADEX.APP.Forms
         ADD = Add,
         AddAction = Add,
         EditAction = Edit,
+        // The legacy list reopens its card on the record it moved to (072 frmBaseList).
+        Requery,
     }
 }
