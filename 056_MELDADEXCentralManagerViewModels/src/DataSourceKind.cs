@@ -219,5 +219,9 @@ namespace MELDADEX.Central.Manager.ViewModels
         PaymentTermsListFromInventory,
         // The order worksheets, whose quick scan leaves out items marked "do not order".
         Orders,
+        // The worksheet purchase order dialog's lookups.
+        PurchaserLookup,
+        PayTermLookup,
+        ShippingMethod,
     }
 }

@@ -22,5 +22,6 @@ namespace MELDADEX.Central.Models.Enums
         Editable = NotYetApproved,
         Approved = ApprovedForProcessing,
         Unprinted = 12,
+        Open = NotYetApproved,
     }
 }

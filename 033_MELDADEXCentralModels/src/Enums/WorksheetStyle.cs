@@ -27,5 +27,8 @@ namespace MELDADEX.Central.Models.Enums
         PurchaseOrderPurchaseOrderPlanner = Worksheet340_POPlanner,
         MerchandiseMovementWithPO = 360,
         MerchandiseMovementWithOutPO = 361,
+        // The worksheet purchase order dialog's names: a purchase order worksheet, a transfer (out).
+        PurchaseOrder = Worksheet340_POPlanner,
+        Inventory = Worksheet330_InventoryTransfer,
     }
 }
