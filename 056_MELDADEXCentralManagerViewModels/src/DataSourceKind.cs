@@ -223,5 +223,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         PurchaserLookup,
         PayTermLookup,
         ShippingMethod,
+        // The worksheets grid's pending worksheets, which it lists again after its wizard.
+        WorksheetGridDataSource_PendingWorksheet,
     }
 }

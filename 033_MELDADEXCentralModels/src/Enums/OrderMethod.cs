@@ -13,5 +13,9 @@ namespace MELDADEX.Central.Models.Enums
         OnOrder = OrderItemsBasedOnReOrderInfo,
         FixedQuantity = OrderItemsAtFixedQuantity,
         RecentlySold = OrderItemsThatHaveRecentlySold,
+        // The worksheet wizard's names of the three methods.
+        OrderItemsBasedOnReorderInfo = OrderItemsBasedOnReOrderInfo,
+        OrderItemsAtFixedQty = OrderItemsAtFixedQuantity,
+        OrderRecentlySoldItems = OrderItemsThatHaveRecentlySold,
     }
 }

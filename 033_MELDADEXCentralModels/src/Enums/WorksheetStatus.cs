@@ -23,5 +23,6 @@ namespace MELDADEX.Central.Models.Enums
         Approved = ApprovedForProcessing,
         Unprinted = 12,
         Open = NotYetApproved,
+        YetToBeApproved = NotYetApproved,
     }
 }

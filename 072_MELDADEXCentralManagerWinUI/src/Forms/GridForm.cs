@@ -19,12 +19,25 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         public GridForm(DataSourceKind dsk, string dataSourceKindSubType = null)
         {
             this.DataSourceKindSubType = dataSourceKindSubType;
+            this.dataSourceKind = dsk;
             ((IViewManagerV2)this.ViewManager).Initialize(dsk, dataSourceKindSubType);
             this.components = new Container();
             this.ViewManager.Initialize(this, this.components);
         }
 
         public string DataSourceKindSubType { get; }
+
+        private readonly DataSourceKind dataSourceKind;
+
+        /// <summary>
+        /// Lists the window's rows again under another subtype (the worksheets grid after its wizard: the style of
+        /// the worksheets just made, pending approval); the window's own kind and controller list them.
+        /// </summary>
+        public void ReloadDataAsync(DataSourceKind dsk, string dataSourceKindSubType)
+        {
+            ((IViewManagerV2)this.ViewManager).Initialize(this.dataSourceKind, dataSourceKindSubType);
+            this.ViewManager.ReloadDataAsync();
+        }
 
         /// <summary>
         /// The window's ribbon (the sub view managers add their buttons to it) and its list.

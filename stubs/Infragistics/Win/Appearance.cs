@@ -24,6 +24,7 @@ namespace Infragistics.Win
         public Alpha BackColorAlpha { get; set; }
         public System.Drawing.Color BorderColor3DBase { get; set; }
         public ImageBackgroundStyle ImageBackgroundStyle { get; set; }
+        public object ImageBackground { get; set; }
 
         public string TextHAlignAsString
         {
