@@ -22,6 +22,10 @@ namespace MELDADEX.Central.Manager.ViewModels
         /// </summary>
         public bool IsNew { get => isNew || ID == 0; set => isNew = value; }
         public bool IsReadOnly { get; set; }
+        /// <summary>
+        /// A worksheet's stores share one worksheet (the worksheet card reads it on any context).
+        /// </summary>
+        public bool IsMultipleStoreInOneWorksheet { get; set; }
 
         /// <summary>
         /// What the screen shows (a worksheet's kind, a list's source), and the filter table it

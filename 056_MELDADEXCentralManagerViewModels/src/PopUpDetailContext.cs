@@ -7,7 +7,10 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class PopUpDetailContext : DetailContext
     {
-        public bool IsMultipleStoreInOneWorksheet { get; set; }
         public Action OnPopupDialogClosed { get; set; }
+        /// <summary>
+        /// Told the worksheet a worksheet card saved or approved (its purchase order or transfer model for those kinds).
+        /// </summary>
+        public Action<MELDADEX.Central.Models.WorksheetModel> OnWorksheetUpdated { get; set; }
     }
 }

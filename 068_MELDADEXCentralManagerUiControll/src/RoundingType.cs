@@ -10,6 +10,11 @@ namespace MELDADEX.Central.Manager.UiControllers
         NoRounding = DoNotRound,
         SalesPriceRounding = RoundNearest,
         PurchasePrice = RoundUp,
-        CostPriceRounding = RoundDown
+        CostPriceRounding = RoundDown,
+        // The worksheet card's names, by the same places: none, to the penny, nickel, dime.
+        None = DoNotRound,
+        Penny = RoundNearest,
+        NearestNikel = RoundUp,
+        NearestDime = RoundDown
     }
 }

@@ -122,6 +122,8 @@ namespace MELDADEX.Central.Manager.UiControllers
 						newRowWithSupplierList.Add(copyRow);
 					}
 					break;
+				case DataSourceKind.ItemPricing:
+				case DataSourceKind.ItemPricingWithCosts:
 				case DataSourceKind.Allocation:
 				case DataSourceKind.RestockAllocation:
 					// A temporary negative ID is derived from the row count. For example, 4

@@ -11,6 +11,7 @@ namespace MELDADEX.Central.Models.Enums
         ParentItem,
         Kit,
         Supplier,
-        Item
+        Item,
+        WorksheetItem
     }
 }

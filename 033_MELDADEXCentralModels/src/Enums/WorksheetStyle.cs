@@ -30,5 +30,13 @@ namespace MELDADEX.Central.Models.Enums
         // The worksheet purchase order dialog's names: a purchase order worksheet, a transfer (out).
         PurchaseOrder = Worksheet340_POPlanner,
         Inventory = Worksheet330_InventoryTransfer,
+        // The styles the worksheet card names beside these: its ordering guidance (GMROI) styles.
+        Cards,
+        Program,
+        BuyPlan,
+        OrderingGuide,
+        DiscountBuyPlan,
+        PromoPlan,
+        MasterPOPPlanner = Worksheet340_POPlanner,
     }
 }

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -17,6 +18,17 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             this.components = new Container();
             this.ViewManager.Initialize(this, this.components);
         }
+
+        /// <summary>
+        /// Opens on the stores a worksheet already has ticked; the stores chosen are in <see cref="SelectedStores"/> after OK.
+        /// </summary>
+        public ChooseStoresForm(int[] worksheetStores)
+        {
+            this.components = new Container();
+            this.ViewManager.SetContext(worksheetStores).Initialize(this, this.components);
+        }
+
+        public IdAndName[] SelectedStores { get { return ViewManager.SelectedStores; } }
 
         private IContainer components;
 

@@ -15,6 +15,13 @@ namespace Infragistics.Win.Misc
         public UIElementBorderStyle BorderStyleInner { get; set; }
         public DefaultableBoolean UseHotTracking { get; set; }
         public bool UseAppStyling { get; set; }
+
+        /// <summary>The space around the text, its width left and right, its height above and below.</summary>
+        public new System.Drawing.Size Padding
+        {
+            get { return new System.Drawing.Size(base.Padding.Left, base.Padding.Top); }
+            set { base.Padding = new Padding(value.Width, value.Height, value.Width, value.Height); }
+        }
     }
 
     public class UltraButton : Button

@@ -83,6 +83,13 @@ namespace Infragistics.Win.UltraWinSchedule
         public bool AllowNull { get; set; }
         public string NullDateLabel { get; set; }
 
+        /// <summary>A read-only calendar takes no input.</summary>
+        public bool ReadOnly
+        {
+            get { return !Enabled; }
+            set { Enabled = !value; }
+        }
+
         public new object Value
         {
             get { return base.Value; }

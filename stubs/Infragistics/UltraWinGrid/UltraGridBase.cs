@@ -28,7 +28,14 @@ namespace Infragistics.Win.UltraWinGrid
             Selected = new Selected(this);
         }
 
-        public UltraGridLayout DisplayLayout { get; }
+        public UltraGridLayout DisplayLayout { get; private set; }
+
+        /// <summary>Drops the layout's settings (columns, overrides, appearances) for a fresh one, the data source's columns read again.</summary>
+        public void ResetDisplayLayout()
+        {
+            DisplayLayout = new UltraGridLayout(this);
+            Rebind(true);
+        }
         public RowsCollection Rows { get; }
         public Selected Selected { get; }
         public UpdateMode UpdateMode { get; set; }

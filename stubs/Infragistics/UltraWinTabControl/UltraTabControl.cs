@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinTabControl
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance ClientAreaAppearance { get; set; } = new Appearance();
         public bool UseAppStyling { get; set; }
-        public bool UseOsThemes { get; set; }
+        public DefaultableBoolean UseOsThemes { get; set; }
         public SharedControlsCollection SharedControls { get; }
 
         internal void ShowShared()

@@ -1,0 +1,168 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Dapper;
+using MELDADEX.Central.Manager.Interfaces.Data;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
+using CENTRALRES = MELDADEX.APP.Resources.CentralResource;
+
+namespace MELDADEX.Central.Manager.UiControllers
+{
+    public partial class WorksheetDetailController
+    {
+        /// <summary>
+        /// Rows an import could not match (ItemID 0, shown in orange) must be removed before the worksheet is saved or
+        /// approved: false, with a message, while any is left.
+        /// </summary>
+        public bool ValidateImportWorksheetContent()
+        {
+            if (_view.Contents == null || !_view.Contents.Tables[0].Columns.Contains("ItemID")) return true;
+
+            var notFound = _view.Contents.Tables[0].AsEnumerable()
+                .Count(row => row.RowState != DataRowState.Deleted && Convert.ToInt32(row["ItemID"] == DBNull.Value ? 0 : row["ItemID"]) == 0);
+            if (notFound == 0) return true;
+
+            MessageBox.Show(notFound + @" records(s) do not exist in the database. Remove the records displayed in Orange before saving this worksheet.",
+                CENTRALRES.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            return false;
+        }
+
+        /// <summary>
+        /// Saves the worksheet as the card shows it, in one transaction: a copy as a new worksheet with its stores, the
+        /// header (title, effective date, notes), the stores chosen, the contents deleted, added and changed, the charges
+        /// deleted; then approves it when asked. Returns the reason a save is refused (an item twice), else an empty
+        /// string.
+        /// </summary>
+        public async Task<string> SaveAsync(bool saveAndApprove = false, bool copyAndApprove = false)
+        {
+            var contents = _view.Contents?.Tables[0];
+            if (contents != null && contents.Columns.Contains("ItemID"))
+            {
+                var keys = contents.Columns.Contains("SupplierListID") ? new[] { "ItemID", "SupplierListID" } : new[] { "ItemID" };
+                if (!ValidateDuplicate(keys)) return CENTRALRES.MSG_ITEM_ALREADY_EXISTS;
+            }
+
+            SetDataFromView();
+            var isCopy = _context.IsCopy;
+
+            await ExecuteInTransactionAsync(async context =>
+            {
+                if (isCopy)
+                {
+                    _worksheet = await _commands.InsertWorksheetAsync(context, _worksheet);
+                    foreach (var store in _stores)
+                    {
+                        store.WorksheetID = _worksheet.ID;
+                        await _commands.InsertWorksheetStoreAsync(context, store);
+                    }
+                }
+                else
+                {
+                    await _commands.UpdateWorksheetAsync(context, _worksheet);
+                    if (_worksheetReceipientStoresHasChanged)
+                    {
+                        await context.Connection.ExecuteAsync(@"CREATE TABLE #WorksheetStores (StoreID int NOT NULL)", null, context.Transaction);
+                        foreach (var store in _stores)
+                        {
+                            await context.Connection.ExecuteAsync(@"INSERT INTO #WorksheetStores (StoreID) VALUES (@StoreID)", new { store.StoreID }, context.Transaction);
+                        }
+                        await _commands.UpdateWorksheetRecipientStoresAsync(context, _worksheet.ID, "#WorksheetStores");
+                        await context.Connection.ExecuteAsync(@"DROP TABLE #WorksheetStores", null, context.Transaction);
+                    }
+                }
+
+                if (_deletedContents.Any() && !isCopy)
+                {
+                    await _commands.DeleteWorksheetContentAsync(context, ContentKind, _deletedContents.ToArray());
+                }
+                if (_deletedCharges.Any() && !isCopy)
+                {
+                    await _commands.DeleteWorksheetPOChargesAsync(context, _deletedCharges.ToArray());
+                }
+
+                if (contents != null)
+                {
+                    foreach (var row in contents.AsEnumerable().Where(r => isCopy ? r.RowState != DataRowState.Deleted : r.RowState == DataRowState.Added || r.RowState == DataRowState.Modified))
+                    {
+                        await SaveContentRowAsync(context, row, isCopy);
+                    }
+                }
+
+                if (saveAndApprove || copyAndApprove)
+                {
+                    await ApproveCurrentWorksheetAsync(context);
+                }
+            });
+
+            _deletedContents.Clear();
+            _deletedCharges.Clear();
+            _worksheetReceipientStoresHasChanged = false;
+            contents?.AcceptChanges();
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The contents table the card's kind keeps its rows in, as the delete command names it.
+        /// </summary>
+        private DataSourceKind ContentKind
+        {
+            get
+            {
+                switch (_context.DataSource)
+                {
+                    case DataSourceKind.ItemPricing:
+                    case DataSourceKind.ItemPricingWithCosts:
+                    case DataSourceKind.ItemPricing351:
+                        return DataSourceKind.Prices;
+                    default:
+                        return _context.DataSource;
+                }
+            }
+        }
+
+        /// <summary>
+        /// One contents row: a new row (a negative ID, or any row of a copy) is inserted, a changed one updated.
+        /// </summary>
+        private async Task SaveContentRowAsync(IMeldadexTransactionContext context, DataRow row, bool isCopy)
+        {
+            switch (ContentKind)
+            {
+                case DataSourceKind.Prices:
+                    await _commands.UpdateWorksheetUpdateItemPricesAsync(context, new WorksheetUpdateItemPricesView
+                    {
+                        ID = isCopy ? 0 : Convert.ToInt32(row["ID"]),
+                        WorksheetID = _worksheet.ID,
+                        ItemID = Convert.ToInt32(row["ItemID"]),
+                        Price = Decimal(row, "Price"),
+                        Cost = Decimal(row, "Cost"),
+                        PriceLevelA = Decimal(row, "PriceLevelA"),
+                        PriceLevelB = Decimal(row, "PriceLevelB"),
+                        PriceLevelC = Decimal(row, "PriceLevelC"),
+                        MSRP = Decimal(row, "MSRP"),
+                        SalePrice = Decimal(row, "SalePrice"),
+                        SaleStartDate = Date(row, "SalesStartDate") ?? Date(row, "SaleStartDate"),
+                        SaleEndDate = Date(row, "SaleEndDate"),
+                        LowerBound = Decimal(row, "LowerBound"),
+                        UpperBound = Decimal(row, "UpperBound"),
+                        BuydownPrice = Decimal(row, "BuydownPrice"),
+                        BuydownQuantity = row.Table.Columns.Contains("BuydownQuantity") && row["BuydownQuantity"] != DBNull.Value ? Convert.ToDouble(row["BuydownQuantity"]) : 0,
+                        SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
+                    });
+                    break;
+            }
+        }
+
+        private static decimal Decimal(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToDecimal(row[column]) : 0m;
+        }
+
+        private static DateTime? Date(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToDateTime(row[column]) : (DateTime?)null;
+        }
+    }
+}
