@@ -128,9 +128,15 @@ namespace MELDADEX.Central.Manager.ViewModels
         ItemList,
         ItemPriceUpdate,
         ItemPricing,
+        // The worksheet card's layout of these price contents: the cost shown, and its margin.
+        CostMargin = ItemPricing,
+        // A price change worksheet (251) as the worksheets grid opens it in its card.
+        InventoryWorksheetDetail_PriceChange = ItemPricing,
         ItemPricing351,
         ItemPricingRegular,
         ItemPricingWithCosts,
+        // The worksheet card's layout of these price contents: the cost that may be typed.
+        AddMargin = ItemPricingWithCosts,
         ItemTransferScheduler,
         MasterInventory,
         MoveInventoryFromStoreItemsList,
@@ -219,5 +225,41 @@ namespace MELDADEX.Central.Manager.ViewModels
         PaymentTermsListFromInventory,
         // The order worksheets, whose quick scan leaves out items marked "do not order".
         Orders,
+        // The worksheet purchase order dialog's lookups.
+        PurchaserLookup,
+        PayTermLookup,
+        ShippingMethod,
+        // The worksheets grid's pending worksheets, which it lists again after its wizard.
+        WorksheetGridDataSource_PendingWorksheet,
+        // The worksheet card's names: its contents layouts, its pickers and its PO and transfer kinds.
+        ItemPricingPrice,
+        ChangeItemDescriptionItemPrice,
+        ItemPricingStock,
+        ChangeReorderRules,
+        TransferItemInfo,
+        PurchaseOrderPlannerItems,
+        StockTransferPlannerItems,
+        BlockItemSalesInfo,
+        ItemWorksheetDiscount,
+        Worksheet1851,
+        WorkSheet851,
+        Worksheet1857,
+        BF_ITEMS_SL_TPL_XNT,
+        BF_ITEMS_TPL_XNT,
+        GenericItemCodeWorksheetFormItemPicker,
+        GenericStateWorksheetFormItemPicker,
+        GenericStoreWorksheetFormItemPicker,
+        GenericWarehouseWorksheetFormItemPicker,
+        GenericStateGroupWorksheetFormItemPicker,
+        GenericSalesClassWorksheetFormItemPicker,
+        GenericForwardBeginItemPicker,
+        GenericForwardEndItemPicker,
+        GenericMakeToOrderStoreWorksheetFormPicker,
+        WorksheetMakeToOrderStore,
+        WorksheetCharges,
+        LookupCharges,
+        PurchaseOrderPlanning,
+        SalesPlanning,
+        WorksheetOrderPoint,
     }
 }

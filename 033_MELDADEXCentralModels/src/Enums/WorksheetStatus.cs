@@ -22,5 +22,7 @@ namespace MELDADEX.Central.Models.Enums
         Editable = NotYetApproved,
         Approved = ApprovedForProcessing,
         Unprinted = 12,
+        Open = NotYetApproved,
+        YetToBeApproved = NotYetApproved,
     }
 }

@@ -27,5 +27,16 @@ namespace MELDADEX.Central.Models.Enums
         PurchaseOrderPurchaseOrderPlanner = Worksheet340_POPlanner,
         MerchandiseMovementWithPO = 360,
         MerchandiseMovementWithOutPO = 361,
+        // The worksheet purchase order dialog's names: a purchase order worksheet, a transfer (out).
+        PurchaseOrder = Worksheet340_POPlanner,
+        Inventory = Worksheet330_InventoryTransfer,
+        // The styles the worksheet card names beside these: its ordering guidance (GMROI) styles.
+        Cards,
+        Program,
+        BuyPlan,
+        OrderingGuide,
+        DiscountBuyPlan,
+        PromoPlan,
+        MasterPOPPlanner = Worksheet340_POPlanner,
     }
 }
