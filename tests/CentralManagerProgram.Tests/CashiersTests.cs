@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
@@ -41,6 +42,51 @@ namespace CentralManagerProgram.Tests
             });
 
             Assert.Equal("Ann", name);
+        }
+
+        /// <summary>
+        /// The card's POS role button opens the role list (the legacy list window on the roles of
+        /// one kind): it lists the POS roles only, and the role picked with OK gives the cashier its
+        /// name and privileges.
+        /// </summary>
+        [Fact]
+        public void PosRolePickedInTheRoleListIsGivenToTheCashier()
+        {
+            central.Scalar("INSERT INTO MELDADEX_ApplicationRole (Code, Name, PrivilegesType, Privileges) VALUES ('SM9', 'Back office', 0, '0')");
+            central.Scalar("INSERT INTO MELDADEX_ApplicationRole (Code, Name, PrivilegesType, Privileges, OverShortLimitType, MaxOverShortAmount) VALUES ('PR9', 'Till', 1, '12', 1, 5)");
+            AddCashier(931, "C931", "Dee");
+            List<string> listed = null;
+            string role = null;
+            var clicked = false;
+            DoubleClickCashier("C931", form =>
+            {
+                var picker = form as frmUserRoleList;
+                if (picker != null)
+                {
+                    var grid = All(picker).OfType<UltraGrid>().First();
+                    listed = grid.Rows.Cast<UltraGridRow>().Select(r => Convert.ToString(r.Cells["Code"].Value)).ToList();
+                    All(picker).OfType<Button>().First(b => b.Text == AppResource.CMD_OK).PerformClick();
+                    return false;
+                }
+                if (!(form is CashierDetailForm) || !form.Text.EndsWith("Dee - C931"))
+                    return false;
+                var editor = (UltraTextEditor)form.Controls.Find("txtRMHPOSRole", true)[0];
+                if (!clicked)
+                {
+                    clicked = true;
+                    // Clicked outside the timer's tick: the role list is modal, and the timer does not tick again within its own tick.
+                    form.BeginInvoke((Action)(() => editor.PerformEditorButtonClick(editor.ButtonsRight.Cast<EditorButtonBase>().First(b => b.Key == "POSRole"))));
+                    return false;
+                }
+                if (listed == null)
+                    return false;
+                role = editor.Text;
+                form.Close();
+                return true;
+            });
+
+            Assert.Equal(new[] { "PR9" }, listed);
+            Assert.Equal("Till", role);
         }
 
         [Fact]
