@@ -41,31 +41,7 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
 
             // The card's own "Add" opens the quick scan, which adds the code typed.
-            var ticks = 0;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var scan = Application.OpenForms.OfType<QuickScanForm>().FirstOrDefault(f => f.Visible);
-                if (scan == null) return;
-                var code = scan.Controls.Find("txtCode", true)[0];
-                if (ticks++ == 0)
-                {
-                    code.Text = "WSC-2";
-                    ((UltraButton)scan.Controls.Find("cmdAccept", true)[0]).PerformClick();
-                }
-                else if (code.Text == string.Empty || ticks > 100)
-                {
-                    // Added (the box cleared for the next code), or given up: any message closed first.
-                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form && f != scan).ToList())
-                    {
-                        box.Close();
-                    }
-                    scan.Close();
-                }
-            };
-            timer.Start();
-            Button(form, "_btnAddRow").PerformClick();
-            timer.Dispose();
+            Assert.Equal(0, Scan(form, "WSC-2"));
             CentralDatabase.PumpUntil(() => grid.Rows.Count == 2);
 
             Row(grid, kept).Cells["Price"].Value = 6m;
@@ -76,6 +52,110 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(7m, Convert.ToDecimal(central.Scalar("SELECT Price FROM WorksheetUpdateItemPrices WHERE WorksheetID = " + worksheet + " AND ItemID = " + scanned)));
             form.Dispose();
         }
+
+        /// <summary>An item the worksheet holds already is refused by the quick scan, with a message, and not added twice.</summary>
+        [Fact]
+        public void ScanningAnItemTheWorksheetHoldsIsRefused()
+        {
+            SignIn(1 << 6);
+            var item = NewItem("WSC-4", 3);
+            var form = Open(NewPriceWorksheet(item));
+            var grid = Grid(form, "_grdContents");
+            CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+
+            Assert.Equal(1, Scan(form, "WSC-4"));
+            Assert.Equal(1, grid.Rows.Count);
+            form.Close();
+            form.Dispose();
+        }
+
+        /// <summary>
+        /// "Approve" on the card: refused (a message, the worksheet stays pending) for a user without the right; with it
+        /// the worksheet is saved and approved with its stores, one history row each, and the card closes.
+        /// </summary>
+        [Fact]
+        public void ApproveIsRefusedWithoutTheRightAndApprovesTheWorksheetWithIt()
+        {
+            var worksheet = NewPriceWorksheet(NewItem("WSC-3", 4));
+            try
+            {
+                SignIn(0);
+                var form = Open(worksheet);
+                // Offered once the card has read the worksheet as pending.
+                CentralDatabase.PumpUntil(() => Button(form, "_btnApprove").Enabled);
+                Assert.Equal(1, Answered(form, () => Button(form, "_btnApprove").PerformClick()));
+                Assert.True(form.Visible);
+                Assert.Equal(1, Status(worksheet));
+
+                SignIn(1);
+                Button(form, "_btnApprove").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+                form.Dispose();
+                Assert.Equal(2, Status(worksheet));
+                Assert.Equal(2L, Convert.ToInt64(central.Scalar("SELECT Status FROM WorksheetStore WHERE WorksheetID = " + worksheet)));
+                Assert.Equal(1L, Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM WorksheetHistory WHERE Status = 2 AND WorksheetID = " + worksheet)));
+            }
+            finally
+            {
+                SignIn(1 << 6);
+            }
+        }
+
+        /// <summary>
+        /// The card's "Add" with a code typed into the quick scan it opens; the scan is closed once the code is taken (the
+        /// box cleared) or a message it opened has been closed. Returns how many messages there were.
+        /// </summary>
+        private static int Scan(Form card, string code)
+        {
+            var ticks = 0;
+            var messages = 0;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var scan = Application.OpenForms.OfType<QuickScanForm>().FirstOrDefault(f => f.Visible);
+                if (scan == null) return;
+                var box = scan.Controls.Find("txtCode", true)[0];
+                if (ticks++ == 0)
+                {
+                    box.Text = code;
+                    ((UltraButton)scan.Controls.Find("cmdAccept", true)[0]).PerformClick();
+                    return;
+                }
+                foreach (var message in Application.OpenForms.Cast<Form>().Where(f => f != card && f != scan && f.Visible).ToList())
+                {
+                    messages++;
+                    message.Close();
+                }
+                if (box.Text == string.Empty || messages > 0 || ticks > 100)
+                    scan.Close();
+            };
+            timer.Start();
+            Button(card, "_btnAddRow").PerformClick();
+            timer.Dispose();
+            return messages;
+        }
+
+        /// <summary>Does what a click does while closing (and counting) the message boxes it opens over the card.</summary>
+        private static int Answered(Form card, Action click)
+        {
+            var boxes = 0;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != card && f.Visible).ToList())
+                {
+                    boxes++;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            click();
+            CentralDatabase.PumpUntil(() => boxes > 0);
+            timer.Dispose();
+            return boxes;
+        }
+
+        private int Status(int worksheet) => Convert.ToInt32(central.Scalar("SELECT Status FROM Worksheet WHERE ID = " + worksheet));
 
         /// <summary>Signed in as the program does after its sign-in window, with the privileges given (bit 6 the administrator's).</summary>
         private static void SignIn(int privileges)
