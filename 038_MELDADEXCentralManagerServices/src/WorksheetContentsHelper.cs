@@ -10,8 +10,8 @@ using MELDADEX.Central.Models.Item;
 namespace MELDADEX.Central.Manager.Services
 {
     /// <summary>
-    /// Puts the items a worksheet works on into a temporary table (one ID column) on the given
-    /// connection, and gives its name for the worksheet queries to join with.
+    /// Puts the items a worksheet works on into a temporary table (their ID, and WSStoreID 0: for
+    /// every store) on the given connection, and gives its name for the worksheet queries to join with.
     /// </summary>
     public static class WorksheetContentsHelper
     {
@@ -33,7 +33,7 @@ namespace MELDADEX.Central.Manager.Services
             var tableName = "#WorksheetItems" + Guid.NewGuid().ToString("N");
             var source = mappings?.FirstOrDefault(m => string.Equals(m.DestinationColumn, "ID", StringComparison.OrdinalIgnoreCase))?.SourceColumn;
             var column = source != null ? items.Columns[source] : items.Columns[0];
-            using (var command = new SqlCommand($"CREATE TABLE [{tableName}] ([ID] int NOT NULL)", connection, transaction))
+            using (var command = new SqlCommand($"CREATE TABLE [{tableName}] ([ID] int NOT NULL, [WSStoreID] int NOT NULL DEFAULT 0)", connection, transaction))
                 await command.ExecuteNonQueryAsync();
             foreach (DataRow row in items.Rows)
             {

@@ -225,5 +225,34 @@ namespace MELDADEX.Central.Manager.ViewModels
         ShippingMethod,
         // The worksheets grid's pending worksheets, which it lists again after its wizard.
         WorksheetGridDataSource_PendingWorksheet,
+        // The worksheet wizard's request of a full item count (501), whose worksheet has no contents.
+        CreateCommentsForEmployee,
+        // The worksheet wizard's kinds, one per worksheet style, named after the contents the worksheet card
+        // loads for that style (the worksheets grid opens the wizard and the card with the same kind).
+        UpdatePrices = ItemPricing,
+        UpdateMatrix = ItemPricingWithCosts,
+        DownLoadItems = Download,
+        ChangeItemOrderingInfo = WorksheetUpdateItemTaxes,
+        ItemPriceChange = ItemPricingRegular,
+        UpdateMinMax = RestockDetail,
+        AdjustItemSalesTax = WorksheetItemSalesTax,
+        POPlanner = PODataSourceItemsFilter,
+        UpdatePrices_COSTREGULAR = ItemPricing351,
+        ChangeItemBlockSales = ItemBlockSales,
+        ChangeItemDiscount = ItemDiscount,
+        // The worksheets grid's kinds of its styles, which it opens the wizard and the card with.
+        InventoryWorksheetDetail_PriceChange = UpdatePrices,
+        InventoryWorksheetDetail_MatrixPriceChange = UpdateMatrix,
+        WorksheetDetailDataSource_DownloadItem = DownLoadItems,
+        InventoryWorksheetDetail_Ordering = ChangeItemOrderingInfo,
+        InventoryWorksheetDetail_RegularPrice = ItemPriceChange,
+        InventoryWorksheetDetail_Restocking = UpdateMinMax,
+        InventoryWorksheetDetail_SalesTax = AdjustItemSalesTax,
+        InventoryWorksheetDetail_InventoryTransfer = InventoryTransfer,
+        InventoryWorksheetDetail_POPlanner = POPlanner,
+        InventoryWorksheetDetail_FullItemCount = CreateCommentsForEmployee,
+        InventoryWorksheetDetail_RegularPriceCostChange = UpdatePrices_COSTREGULAR,
+        InventoryWorksheetDetail_BlockSales = ChangeItemBlockSales,
+        InventoryWorksheetDetail_Discounts = ChangeItemDiscount,
     }
 }

@@ -12,7 +12,7 @@ namespace MELDADEX.Central.Manager.ViewModels
     {
         public void Add<T>(Tuple<T, WorksheetStoreModel> worksheetAndStore) where T : WorksheetModel
         {
-            Add(Tuple.Create((WorksheetModel)worksheetAndStore.Item1, worksheetAndStore.Item2));
+            base.Add(Tuple.Create((WorksheetModel)worksheetAndStore.Item1, worksheetAndStore.Item2));
         }
     }
 }

@@ -126,7 +126,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         private bool DoesBasicFilterContainThreeMonthEffectiveDate()
         {
-            string currentFilter = _viewModel != null ? _viewModel.BasicFilter : "";
+            string currentFilter = _viewModel?.BasicFilter ?? "";
             // This text is compared verbatim against BasicFilter, so it must match the filter
             // built elsewhere character for character, using the current culture's short-date and
             // long-time patterns.

@@ -146,6 +146,8 @@ sealed class Session : IDisposable
         db.CreateFunction("identity_value", () => identity);
         db.CreateFunction("trancount", () => trancount);
         db.CreateFunction("newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant());
+        // The head office database's own function dbo.GenerateSyncGuid(): a new sync GUID for each row inserted.
+        db.CreateFunction("generatesyncguid", () => Guid.NewGuid().ToString("D").ToUpperInvariant());
         db.CreateFunction("db_name", () => Database);
         db.CreateFunction("db_id", (string n) => DatabaseNames().ToList().FindIndex(x => x.Equals(n, StringComparison.OrdinalIgnoreCase)) is var i && i >= 0 ? i + 1 : (int?)null);
         db.CreateFunction("objname", (string n) => n == null ? null : TSql.Tokenize(n).LastOrDefault(t => t.IsName)?.Text);

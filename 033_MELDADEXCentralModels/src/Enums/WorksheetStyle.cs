@@ -30,5 +30,8 @@ namespace MELDADEX.Central.Models.Enums
         // The worksheet purchase order dialog's names: a purchase order worksheet, a transfer (out).
         PurchaseOrder = Worksheet340_POPlanner,
         Inventory = Worksheet330_InventoryTransfer,
+        // The list of worksheets' names of the same two.
+        Transfers = Worksheet330_InventoryTransfer,
+        Order = Worksheet340_POPlanner,
     }
 }

@@ -146,6 +146,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
         public StateButtonTool(string key) : base(key) { }
 
+        /// <summary>The option set's key is not kept: each button is checked on its own (the callers pass none).</summary>
+        public StateButtonTool(string key, string optionSetKey) : this(key) { }
+
         public bool Checked
         {
             get { return ((StateButtonTool)Root).isChecked; }

@@ -33,7 +33,7 @@ namespace Infragistics.Win
         public object DataValue { get; set; }
         public string DisplayText { get; set; }
         public object Tag { get; set; }
-        public Appearance Appearance { get; set; }
+        public Appearance Appearance { get; set; } = new Appearance();
         public System.Windows.Forms.CheckState CheckState { get; set; }
 
         /// <summary>The object of the bound list that this item stands for; null for an item added by hand.</summary>
