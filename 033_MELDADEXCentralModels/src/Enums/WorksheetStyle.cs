@@ -31,12 +31,15 @@ namespace MELDADEX.Central.Models.Enums
         PurchaseOrder = Worksheet340_POPlanner,
         Inventory = Worksheet330_InventoryTransfer,
         // The styles the worksheet card names beside these: its ordering guidance (GMROI) styles.
-        Cards,
+        Cards = 362,
         Program,
         BuyPlan,
         OrderingGuide,
         DiscountBuyPlan,
         PromoPlan,
         MasterPOPPlanner = Worksheet340_POPlanner,
+        // The list of worksheets' names of the same two.
+        Transfers = Worksheet330_InventoryTransfer,
+        Order = Worksheet340_POPlanner,
     }
 }
