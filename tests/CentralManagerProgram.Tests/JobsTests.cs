@@ -34,10 +34,26 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => "Anna".Equals(central.Scalar("SELECT Name FROM POA_Purchaser WHERE Code = 'JP1'")));
         }
 
+        [Fact]
+        public void ChargeRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO POA_Charge (Code, Description) VALUES ('JFR', 'Freight')");
+            Rename(DataSourceKind.Charges, "Freight", typeof(ChargesDetailForm), "txtDescription", "Sea freight");
+            CentralDatabase.PumpUntil(() => "Sea freight".Equals(central.Scalar("SELECT Description FROM POA_Charge WHERE Code = 'JFR'")));
+        }
+
+        [Fact]
+        public void StoreGroupRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO MELDADEX_StoreGroup (Code, Description) VALUES ('JSG', 'North')");
+            Rename(DataSourceKind.StoreGroups, "North", typeof(StoreGroupsDetailForm), "txtDescription", "North east");
+            CentralDatabase.PumpUntil(() => "North east".Equals(central.Scalar("SELECT Description FROM MELDADEX_StoreGroup WHERE Code = 'JSG'")));
+        }
+
         /// <summary>
         /// Opens the kind's grid window, double-clicks the row that holds the value, types the new
-        /// text into the card's box (entered first: the cards count a change only in a box the user
-        /// has entered) and saves with "Save and Close" once that is offered.
+        /// text over it in the card's box (entered first: the cards count a change only in a box
+        /// the user has entered) and saves with "Save and Close" once that is offered.
         /// </summary>
         private static void Rename(DataSourceKind kind, string value, Type card, string box, string newText)
         {
@@ -47,11 +63,14 @@ namespace CentralManagerProgram.Tests
                 if (!card.IsInstanceOfType(form))
                     return false;
                 var editor = form.Controls.Find(box, true)[0];
-                if (editor.Text != newText)
+                // Typed once the card has loaded the record: the box shows the value listed.
+                if (editor.Text == value)
                 {
                     typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
                     editor.Text = newText;
                 }
+                if (editor.Text != newText)
+                    return false;
                 var save = All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
                 if (save == null)
                     return false;
