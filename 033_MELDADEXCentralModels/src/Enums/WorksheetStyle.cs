@@ -30,6 +30,14 @@ namespace MELDADEX.Central.Models.Enums
         // The worksheet purchase order dialog's names: a purchase order worksheet, a transfer (out).
         PurchaseOrder = Worksheet340_POPlanner,
         Inventory = Worksheet330_InventoryTransfer,
+        // The styles the worksheet card names beside these: its ordering guidance (GMROI) styles.
+        Cards,
+        Program,
+        BuyPlan,
+        OrderingGuide,
+        DiscountBuyPlan,
+        PromoPlan,
+        MasterPOPPlanner = Worksheet340_POPlanner,
         // The list of worksheets' names of the same two.
         Transfers = Worksheet330_InventoryTransfer,
         Order = Worksheet340_POPlanner,
