@@ -146,8 +146,6 @@ sealed class Session : IDisposable
         db.CreateFunction("identity_value", () => identity);
         db.CreateFunction("trancount", () => trancount);
         db.CreateFunction("newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant());
-        // The head office database's own function dbo.GenerateSyncGuid(): a new sync GUID for each row inserted.
-        db.CreateFunction("generatesyncguid", () => Guid.NewGuid().ToString("D").ToUpperInvariant());
         db.CreateFunction("db_name", () => Database);
         db.CreateFunction("db_id", (string n) => DatabaseNames().ToList().FindIndex(x => x.Equals(n, StringComparison.OrdinalIgnoreCase)) is var i && i >= 0 ? i + 1 : (int?)null);
         db.CreateFunction("objname", (string n) => n == null ? null : TSql.Tokenize(n).LastOrDefault(t => t.IsName)?.Text);
@@ -213,6 +211,10 @@ sealed class Session : IDisposable
         using (var cmd = Command("SELECT name FROM __functions"))
         using (var r = cmd.ExecuteReader())
             while (r.Read()) Register(r.GetString(0));
+        // dbo.GenerateSyncGuid(), which the programs install at their start (a new sync GUID for each row inserted), for a
+        // database that has not got it yet; one created later is registered over it under the same name.
+        if (!functions.Contains("GenerateSyncGuid"))
+            db.CreateFunction("GenerateSyncGuid", (object[] args) => Guid.NewGuid().ToString("D").ToUpperInvariant());
         db.CreateFunction("format", (object v, string f) => v switch
         {
             null => null,
@@ -364,6 +366,15 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         nocount = false;
         vars.Clear();
         identity = null;
+        // As sp_reset_connection does, a connection taken again from the pool starts without its last user's #tables.
+        var tempTables = new List<string>();
+        using (var command = db.CreateCommand())
+        {
+            command.CommandText = "SELECT name FROM temp.sqlite_master WHERE type = 'table' AND name LIKE '#%'";
+            using var reader = command.ExecuteReader();
+            while (reader.Read()) tempTables.Add(reader.GetString(0));
+        }
+        foreach (var table in tempTables) Sql($"DROP TABLE IF EXISTS temp.\"{table}\"");
         if (!Database.Equals(loginDatabase, StringComparison.OrdinalIgnoreCase)) Use(loginDatabase);
         o.EnvChange(18, Array.Empty<byte>(), Array.Empty<byte>());
     }

@@ -11,6 +11,7 @@ using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Security;
 using Xunit;
 
@@ -101,6 +102,73 @@ namespace CentralManagerProgram.Tests
                 var row = form.Grid.Rows.Cast<UltraGridRow>().First(r => Convert.ToInt32(r.Cells["ID"].Value) == listed);
                 Assert.Equal("Grid me", row.Cells["Title"].Value);
                 Assert.Equal("Quay", row.Cells["storeName"].Value.ToString().Trim());
+            }
+        }
+
+        /// <summary>
+        /// A purchase order card's "Details..." opens the order header dialog on the card's own controller: the header
+        /// read from the database, OK on while the worksheet is open; the requisitioner changed and confirmed is what
+        /// the dialog shows when opened again.
+        /// </summary>
+        [Fact]
+        public void PurchaseOrderDialogShowsTheHeaderAndKeepsTheEditForTheCard()
+        {
+            var signIn = ServiceFactory.Default.Resolve<MainFormUiController>().SetLoggedUserAsync(new HQUserModel { ID = 1, UserPrivileges = 1 << 6 });
+            CentralDatabase.PumpUntil(() => signIn.IsCompleted);
+            var worksheet = Convert.ToInt32(central.Scalar("INSERT INTO Worksheet (Style, Status, Title, EffectiveDate) VALUES (340, 1, 'Order me', GETDATE()); SELECT SCOPE_IDENTITY()"));
+            central.Scalar("INSERT INTO WorksheetStore (WorksheetID, StoreID, Status) VALUES (" + worksheet + ", 62, 1)");
+            central.Scalar("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, Requisitioner, DateCreated, RequiredDate) VALUES (" + worksheet + ", 'PO-77', 'Ann', GETDATE(), GETDATE())");
+            var card = new WorksheetDetailForm(new PopUpDetailContext { ID = worksheet, DataSource = DataSourceKind.Worksheet1851 });
+            card.Show();
+            CentralDatabase.PumpUntil(() => card.Text == "Order me");
+            var details = All(card).OfType<UltraButton>().Single(b => b.Text == "Details...");
+
+            var shown = new List<string>();
+            var okEnabled = false;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<WorksheetPODetailForm>().FirstOrDefault(f => f.Visible);
+                    var number = dialog?.Controls.Find("txtPONo", true).FirstOrDefault();
+                    if (number == null || number.Text != "PO-77") return;
+                    var requisitioner = dialog.Controls.Find("txtRequisitioner", true)[0];
+                    shown.Add(requisitioner.Text);
+                    if (shown.Count == 1)
+                    {
+                        okEnabled = dialog.Controls.Find("btnOK", true)[0].Enabled;
+                        requisitioner.Text = "Bob";
+                        ((UltraButton)dialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                    }
+                    else
+                        dialog.Close();
+                };
+                timer.Start();
+                details.PerformClick();
+                details.PerformClick();
+            }
+            card.Dispose();
+
+            Assert.Equal(new[] { "Ann", "Bob" }, shown);
+            Assert.True(okEnabled);
+        }
+
+        /// <summary>The list of worksheets, opened as the wizard opens it on the worksheets it made, lists each with its store.</summary>
+        [Fact]
+        public void ListOfWorksheetsShowsTheWizardsWorksheetsWithTheirStores()
+        {
+            central.Scalar("IF NOT EXISTS (SELECT * FROM Store WHERE ID = 64) INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (64, 'Pier', 'P64', 0)");
+            var state = new WorksheetWizardState();
+            state.WorksheetsAndStores.Add(Tuple.Create(new WorksheetModel { ID = 901, Status = 1 }, new WorksheetStoreModel { StoreID = 64, Status = 1 }));
+            var context = new WizardDetailContext { WizardState = state, DataSource = DataSourceKind.UpdatePrices };
+
+            using (var list = (Form)Activator.CreateInstance(typeof(ListOfWorksheetsForm), context))
+            {
+                list.Show();
+                var grid = All(list).OfType<UltraGrid>().Single(g => g.Name == "gridWorksheets");
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+                Assert.Equal(901, Convert.ToInt32(grid.Rows[0].Cells["ID"].Value));
+                Assert.Equal("Pier", grid.Rows[0].Cells["Store"].Value);
             }
         }
 
