@@ -271,12 +271,11 @@ namespace MELDADEX.Central.Manager.ViewModels
         ItemPriceChange = ItemPricingRegular,
         UpdateMinMax = RestockDetail,
         AdjustItemSalesTax = WorksheetItemSalesTax,
-        POPlanner = PODataSourceItemsFilter,
+        POPlanner = Purchase,
         UpdatePrices_COSTREGULAR = ItemPricing351,
         ChangeItemBlockSales = ItemBlockSales,
         ChangeItemDiscount = ItemDiscount,
         // The worksheets grid's kinds of its styles, which it opens the wizard and the card with.
-        InventoryWorksheetDetail_PriceChange = UpdatePrices,
         InventoryWorksheetDetail_MatrixPriceChange = UpdateMatrix,
         WorksheetDetailDataSource_DownloadItem = DownLoadItems,
         InventoryWorksheetDetail_Ordering = ChangeItemOrderingInfo,

@@ -69,7 +69,7 @@ namespace CentralManagerProgram.Tests
         private static readonly string[] ListsOnBlankTable =
         {
             "AcknowledgeWorksheets", "ApproveWorksheets", "ItemCreationWizard", "PurchaseAndTransferOrders", "PurchaseOrderHistory", "Task190",
-            "Accounts",
+            "Accounts", "Worksheet",
         };
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace CentralManagerProgram.Tests
         private static readonly string[] ScreensOut =
         {
             "ImportCustomers", "InvoicesAndCreditNotes", "Suppliers", "SupplierItems",
-            "Worksheet", "ListOfWorksheets",
+            "ListOfWorksheets",
         };
 
         private sealed class EmbeddedUiConfig : IUiConfigJsonProvider
