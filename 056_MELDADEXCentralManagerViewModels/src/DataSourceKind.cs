@@ -130,6 +130,8 @@ namespace MELDADEX.Central.Manager.ViewModels
         ItemPricing,
         // The worksheet card's layout of these price contents: the cost shown, and its margin.
         CostMargin = ItemPricing,
+        // A price change worksheet (251) as the worksheets grid opens it in its card.
+        InventoryWorksheetDetail_PriceChange = ItemPricing,
         ItemPricing351,
         ItemPricingRegular,
         ItemPricingWithCosts,
