@@ -80,6 +80,11 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(CentralResource.MSG_RESTART_CENTRAL_MANAGER_TO_EFFECTIVE_CHANGES, message);
             Assert.Equal("12", central.Scalar("SELECT Value FROM MELDADEX_ICW_Config WHERE ID = 1000"));
             Assert.Equal("Colour", central.Scalar("SELECT Name FROM MELDADEX_ICW_UserField WHERE Number = 1"));
+            // Opened again, the screen shows what was saved.
+            form = Open();
+            Assert.Equal(12, Convert.ToInt32(((Infragistics.Win.UltraWinEditors.UltraNumericEditor)form.Controls.Find("txtLookupCodeLength", true)[0]).Value));
+            Assert.Equal("Colour", UserFieldRow(form, 0).Cells["FieldName"].Value);
+            form.Dispose();
         }
 
         [Fact]
