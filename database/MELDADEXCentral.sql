@@ -2151,3 +2151,19 @@ CREATE TABLE ItemMessage (
     AgeLimit smallint NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+GO
+-- The supplier discounts (072, cm-customers): the columns the supplier discount screen reads and writes.
+CREATE TABLE POC_SupplierDiscount (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SupplierID int NOT NULL DEFAULT 0,
+    EntryType int NOT NULL DEFAULT 0,
+    EntryID int NOT NULL DEFAULT 0,
+    StartingDate datetime NULL,
+    EndingDate datetime NULL,
+    UOMID int NOT NULL DEFAULT 0,
+    MinQuantity float NOT NULL DEFAULT 0,
+    Discount float NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+-- The purchase units the supplier discount dialog lists (the active ones).
+ALTER TABLE POA_UOM ADD Inactive bit NOT NULL DEFAULT 0;

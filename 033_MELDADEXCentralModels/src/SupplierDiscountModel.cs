@@ -16,6 +16,6 @@ namespace MELDADEX.Central.Models
         public DateTime? EndingDate { get; set; }
         public int UOMID { get; set; }
         public double MinQuantity { get; set; }
-        public decimal Discount { get; set; }
+        public double Discount { get; set; }
     }
 }

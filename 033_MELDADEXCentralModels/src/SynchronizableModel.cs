@@ -7,5 +7,7 @@ namespace MELDADEX.Central.Models {
   /// </summary>
   public abstract class SynchronizableModel : NotifyPropertyChangedBase {
     public virtual Guid SyncGuid { get; set; }
+    /// <summary>A row removed on a screen but kept (hidden) until the screen saves.</summary>
+    public bool IsDeleted { get; set; }
   }
 }

@@ -42,8 +42,11 @@ namespace MELDADEX.Central.Manager.Services
         /// </summary>
         private static IEnumerable<PropertyInfo> Properties(Type type)
         {
+            // A property marked [IgnoreField], or a delegate (the store list a model is handed), is
+            // no column of the model's table.
             return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.GetIndexParameters().Length == 0)
+                .Where(p => p.GetIndexParameters().Length == 0 && !typeof(Delegate).IsAssignableFrom(p.PropertyType)
+                    && !p.IsDefined(typeof(MELDADEX.Framework.Attributes.IgnoreFieldAttribute), true))
                 .GroupBy(p => p.Name, StringComparer.InvariantCultureIgnoreCase)
                 .Select(g => g.OrderByDescending(p => Depth(p.DeclaringType)).First());
         }

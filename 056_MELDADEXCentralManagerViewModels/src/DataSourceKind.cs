@@ -219,5 +219,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         PaymentTermsListFromInventory,
         // The order worksheets, whose quick scan leaves out items marked "do not order".
         Orders,
+        // One supplier's items (the suppliers grid's "Item list" and the menu's entry).
+        SupplierItems,
     }
 }

@@ -11,7 +11,6 @@ namespace MELDADEX.Central.Manager.ViewModels
         public int CurrencyID { get; set; }
         public DateTime? EndingDate { get; set; }
         public double? ExchangeRate { get; set; }
-        public bool IsDeleted { get; set; }
         public int ItemID { get; set; }
         public double MinQuantity { get; set; }
         public DateTime? StartingDate { get; set; }

@@ -7,7 +7,9 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class SupplierDiscountViewModel : MELDADEX.Central.Models.SupplierDiscountModel
     {
-        public bool IsDeleted { get; set; }
         public Func<IEnumerable<int>> Stores { get; set; }
+        public string EntryCode { get; set; }
+        public string EntryName { get; set; }
+        public string UOMCode { get; set; }
     }
 }

@@ -9,7 +9,6 @@ namespace MELDADEX.Central.Manager.ViewModels
     {
         public int CurrencyID { get; set; }
         public double? ExchangeRate { get; set; }
-        public bool IsDeleted { get; set; }
         public int Primary { get; set; }
         public string SupplierCode { get; set; }
         public string SupplierName { get; set; }

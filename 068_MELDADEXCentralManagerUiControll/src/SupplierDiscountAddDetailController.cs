@@ -18,14 +18,15 @@ namespace MELDADEX.Central.Manager.UiControllers
         private readonly IMiscellaneousQueries _miscQueries;
 
         /// <summary>
-        /// The entry types are always listed in this order: Percent, Amount, Formula. Each ID is
-        /// the enum's integer value, and each name is the enum member name.
+        /// The entries a discount can be on, as the dialog's lookup and the discount commands take
+        /// them: Department, Category, Item. Each ID is the enum's integer value, and each name is
+        /// the enum member name.
         /// </summary>
         private readonly IdAndName[] _entryTypes = new[]
         {
-            GetIdAndName(SupplierDiscountEntryType.Percent),
-            GetIdAndName(SupplierDiscountEntryType.Amount),
-            GetIdAndName(SupplierDiscountEntryType.Formula),
+            GetIdAndName(SupplierDiscountEntryType.Department),
+            GetIdAndName(SupplierDiscountEntryType.Category),
+            GetIdAndName(SupplierDiscountEntryType.Item),
         };
 
         public SupplierDiscountAddDetailController(

@@ -844,5 +844,46 @@ namespace MELDADEX.APP.Forms
                 // do nothing
             }
         }
+
+        /// <summary>
+        /// Fits the visible columns of the first band to their contents; a column carrying a Tag
+        /// keeps its width.
+        /// </summary>
+        public static void AutoResizeUltraGrid(UltraGridLayout l)
+        {
+            foreach (UltraGridColumn c in l.Bands[0].Columns)
+            {
+                if (!c.Hidden && c.Tag == null)
+                {
+                    c.PerformAutoResize();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A numeric editor entered: its whole value is selected, so that typing replaces it.
+        /// </summary>
+        public static void ActivateNumEditor(Infragistics.Win.UltraWinEditors.UltraNumericEditor editor)
+        {
+            editor.SelectAll();
+        }
+
+        /// <summary>
+        /// The grid entered: the named cell of the active row (else the first row) becomes active,
+        /// and enters edit mode when asked.
+        /// </summary>
+        public static void ActivateGridCell(UltraGrid g, string key, bool edit)
+        {
+            UltraGridRow row = g.ActiveRow ?? (g.Rows.Count > 0 ? g.Rows[0] : null);
+            if (row == null || !g.DisplayLayout.Bands[0].Columns.Exists(key))
+            {
+                return;
+            }
+            row.Cells[key].Activate();
+            if (edit)
+            {
+                g.PerformAction(UltraGridAction.EnterEditMode);
+            }
+        }
 	}
 }

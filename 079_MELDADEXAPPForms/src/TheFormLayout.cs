@@ -61,7 +61,7 @@ namespace MELDADEX.APP.Forms
         /// <param name="visible">Visibilità.</param>
         /// <param name="autoFit">Proporzionalità.</param>
         /// <param name="isfixed">Fissa in testata.</param>
-        public rrGridColumn(string name, int position, int width, bool visible, bool autoFit, bool isfixed)
+        public rrGridColumn(string name, int position, int width, bool visible, bool autoFit, bool isfixed = false)
             : this(name)
         {
             P = position;

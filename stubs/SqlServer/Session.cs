@@ -497,6 +497,9 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
 
     void Statement(List<Tok> t)
     {
+        // A query in parentheses, as SQL Server takes it: "(SELECT ...)".
+        while (t.Count > 2 && t[0].IsOp("(") && t[1].Is("SELECT") && TSql.Close(t, 0) == t.Count - 1)
+            t = t.GetRange(1, t.Count - 2);
         Current = t;
         var w = t[0].Kind == K.Word ? t[0].Text.ToUpperInvariant() : "";
         switch (w)

@@ -69,7 +69,7 @@ namespace CentralManagerProgram.Tests
         private static readonly string[] ListsOnBlankTable =
         {
             "AcknowledgeWorksheets", "ApproveWorksheets", "ItemCreationWizard", "PurchaseAndTransferOrders", "PurchaseOrderHistory", "Task190",
-            "Accounts",
+            "Accounts", "SupplierItems",
         };
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>Types the new text over the old one in the card, then saves it with "Save and Close" once that is offered.</summary>
-        private static bool SaveName(Form card, string box, string oldText, string newText)
+        internal static bool SaveName(Form card, string box, string oldText, string newText)
         {
             var editor = card.Controls.Find(box, true)[0];
             if (editor.Text == oldText)
@@ -110,7 +110,7 @@ namespace CentralManagerProgram.Tests
         /// double-clicks it; the card opens modally, so a timer hands each open form to the step
         /// until it returns true.
         /// </summary>
-        private static void DoubleClickRow(DataSourceKind kind, string column, string value, Func<Form, bool> step)
+        internal static void DoubleClickRow(DataSourceKind kind, string column, string value, Func<Form, bool> step)
         {
             var form = new GridForm(kind);
             form.Show();
@@ -121,11 +121,12 @@ namespace CentralManagerProgram.Tests
             // A card or message that stays open past 30 s is closed, so that the test fails instead of waiting.
             var deadline = DateTime.Now.AddSeconds(30);
             var timer = new Timer { Interval = 50 };
+            var done = false;
             timer.Tick += (s, e) =>
             {
                 var open = Application.OpenForms.Cast<Form>().Where(f => f != form).ToList();
-                if (open.Any(step))
-                    timer.Stop();
+                if (!done && open.Any(step))
+                    done = true;
                 else if (DateTime.Now > deadline)
                     open.ForEach(f => f.Close());
             };

@@ -21,7 +21,7 @@ namespace CentralManagerProgram.Tests
         // The screens that stay out of the build for now (see README): their entries open nothing yet.
         private static readonly string[] ScreensOut =
         {
-            "ItemCreationSetting", "ImportCustomers", "InvoicesAndCreditNotes", "Suppliers", "SupplierItems",
+            "ItemCreationSetting", "ImportCustomers", "InvoicesAndCreditNotes",
             "Worksheet", "ListOfWorksheets", "Cashiers",
         };
 

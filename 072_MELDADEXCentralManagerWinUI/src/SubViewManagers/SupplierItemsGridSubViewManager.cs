@@ -28,7 +28,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
             LookupManager _lui = new LookupManager();
             // The lookup returns null when nothing is chosen, and an item with ID 0 is treated the
             // same way. Both return before the supplier is loaded.
-            var itemModel = _lui.ViewLookupDialog<ItemModel>(DataSourceKind.ItemLookup);
+            var itemModel = _lui.ViewLookupDialog<ItemModel>(DataSourceKind.Items);
             if (itemModel == null)
             {
                 return;

@@ -245,7 +245,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
             var id = (int)sel["ID"];
             var frmitem = new frmSupplierItem();
             // The supplier ID is passed as text to the SupplierItem grid form.
-            var grdSuppItem = new GridForm(DataSourceKind.SupplierItem, Convert.ToString(id));
+            var grdSuppItem = new GridForm(DataSourceKind.SupplierItems, Convert.ToString(id));
             grdSuppItem.Owner = frmitem;
             grdSuppItem.Icon = Properties.Resources.SupplierIcon;
 

@@ -14,6 +14,7 @@ using MELDADEX.RMSPOP.Common;
 using MELDADEX.RMSPOP.Forms;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.Interfaces;
+using CancellException = MELDADEX.APP.Core.CancelException;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {
@@ -410,7 +411,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 {
                     case (int)SupplierDiscountEntryType.Department:
                         LookupManager departmentLookup = new LookupManager();
-                        var deptModel = departmentLookup.ViewLookupDialog<DepartmentModel>(DataSourceKind.DepartmentBOM, null);
+                        var deptModel = departmentLookup.ViewLookupDialog<DepartmentModel>(DataSourceKind.Departments, null);
 
                         // A null result means the lookup was dismissed, and the model and text
                         // boxes keep their previous entry.
@@ -426,7 +427,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         break;
                     case (int)SupplierDiscountEntryType.Category:
                         LookupManager categoryLookup = new LookupManager();
-                        var categModel = categoryLookup.ViewLookupDialog<CategoryModel>(DataSourceKind.CategoryBOM, null);
+                        var categModel = categoryLookup.ViewLookupDialog<CategoryModel>(DataSourceKind.Categories, null);
 
                         if (categModel == null) return;
 
@@ -439,7 +440,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         break;
                     case (int)SupplierDiscountEntryType.Item:
                         LookupManager itemLookup = new LookupManager();
-                        var itemModel = itemLookup.ViewLookupDialog<ItemModel>(DataSourceKind.ItemBOM, "SupplierID = 3");
+                        var itemModel = itemLookup.ViewLookupDialog<ItemModel>(DataSourceKind.Items, "SupplierID = 3");
 
                         if(itemModel == null) return;
 

@@ -24,6 +24,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Appearance = Infragistics.Win.Appearance;
 using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+using CancellException = MELDADEX.APP.Core.CancelException;
+using ValidationException = MELDADEX.APP.Core.ValidationException;
 
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {

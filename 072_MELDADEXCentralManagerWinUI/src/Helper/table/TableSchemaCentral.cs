@@ -72,6 +72,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "categories":
                         return Category();
                     case "supplier":
+                    case "suppliers":
                         return Supplier();
                     case "customer":
                     case "customers":

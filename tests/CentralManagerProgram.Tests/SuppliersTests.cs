@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGrid;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The supplier screens as the suppliers grid opens them: the supplier card, its discounts and
+    /// its items.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class SuppliersTests
+    {
+        private readonly CentralDatabase central;
+
+        public SuppliersTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void SupplierChangedInTheCardOpenedFromItsGridIsSaved()
+        {
+            central.Scalar("INSERT INTO Supplier (Code, SupplierName, ContactName) VALUES ('SUPA', 'Alder Farms', 'Ann')");
+            var saved = false;
+            ListGridsTests.DoubleClickRow(DataSourceKind.Suppliers, "Code", "SUPA", card => card is SupplierDetailForm && (saved = ListGridsTests.SaveName(card, "txtContact", "Ann", "Bea")));
+
+            Assert.True(saved);
+            CentralDatabase.PumpUntil(() => "Bea".Equals(central.Scalar("SELECT ContactName FROM Supplier WHERE Code = 'SUPA'")));
+        }
+    
+        [Fact]
+        public void DiscountOnADepartmentAddedFromTheSuppliersGridIsSaved()
+        {
+            var supplierId = central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SUPD', 'Dune Tools'); SELECT MAX(ID) FROM Supplier");
+            var departmentId = central.Scalar("INSERT INTO Department (Code, Name) VALUES ('GARDEN', 'Garden'); SELECT MAX(ID) FROM Department");
+            var grid = new GridForm(DataSourceKind.Suppliers);
+            grid.Show();
+            SelectRow(grid, "Code", "SUPD");
+
+            // The discount screen, its add dialog and the department lookup open modally, one over
+            // the other: each step acts in the newest one, opening the next one after its tick
+            // (a timer does not tick again inside its own tick); all are closed after 30 s.
+            var step = 0;
+            var deadline = DateTime.Now.AddSeconds(30);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f != grid && f.Visible).ToList();
+                var discounts = open.OfType<frmSupplierDiscount>().FirstOrDefault();
+                var add = open.OfType<frmSupplierDiscountAdd>().FirstOrDefault();
+                var lookup = open.OfType<GridForm>().FirstOrDefault();
+                if (DateTime.Now > deadline)
+                    open.ForEach(f => f.Close());
+                else if (step == 0 && discounts != null && Find<UltraButton>(discounts, "cmdAdd") is UltraButton cmdAdd)
+                {
+                    step = 1;
+                    discounts.BeginInvoke((Action)cmdAdd.PerformClick);
+                }
+                else if (step == 1 && add != null && Find<UltraComboEditor>(add, "cmbEntryType").Items.Count > 0)
+                {
+                    step = 2;
+                    var type = Find<UltraComboEditor>(add, "cmbEntryType");
+                    type.Value = 1; // Department
+                    typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(type, new object[] { new CancelEventArgs() });
+                    var code = Find<UltraTextEditor>(add, "txtCode");
+                    add.BeginInvoke((Action)(() => code.PerformEditorButtonClick(code.ButtonsRight["FL"])));
+                }
+                else if (step == 2 && lookup != null && SelectRow(lookup, "Code", "GARDEN", false) is UltraGridRow row)
+                {
+                    step = 3;
+                    var view = All(lookup).OfType<DataGridView>().Single();
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(view, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
+                }
+                else if (step == 3 && add != null && lookup == null && Find<UltraTextEditor>(add, "txtName").Text == "Garden")
+                {
+                    step = 4;
+                    Find<UltraNumericEditor>(add, "numDiscount").Value = 5.0;
+                    Tool(add, AppResource.TOOL_BTN_SAVE1).PerformClick();
+                }
+                else if (step == 4 && add == null && discounts != null && Tool(discounts, AppResource.TOOL_BTN_SAVE1) is ToolStripItem save)
+                {
+                    step = 5;
+                    save.PerformClick();
+                }
+            };
+            timer.Start();
+            // The grid's button opens the screen once it has read the supplier's stores.
+            Tool(grid, AppResource.MERCH_DISCOUNTS).PerformClick();
+            CentralDatabase.PumpUntil(() => (step == 5 || DateTime.Now > deadline) && !Application.OpenForms.Cast<Form>().Any(f => f != grid && f.Visible));
+            timer.Dispose();
+            grid.Dispose();
+
+            Assert.Equal(5, step);
+            Assert.Equal(5.0, Convert.ToDouble(central.Scalar("SELECT Discount FROM POC_SupplierDiscount WHERE SupplierID = @s AND EntryType = 1 AND EntryID = @d",
+                new System.Data.SqlClient.SqlParameter("@s", supplierId), new System.Data.SqlClient.SqlParameter("@d", departmentId))));
+        }
+
+        /// <summary>Makes the row whose column holds the value the grid window's active row, once it is listed.</summary>
+        private static UltraGridRow SelectRow(Form form, string column, string value, bool wait = true)
+        {
+            var grid = All(form).OfType<UltraGrid>().Single();
+            UltraGridRow row = null;
+            Func<bool> listed = () => (row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => value.Equals(r.Cells[column].Value))) != null;
+            if (wait)
+                CentralDatabase.PumpUntil(listed);
+            else if (!listed())
+                return null;
+            grid.ActiveRow = row;
+            return row;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control => form.Controls.Find(name, true).OfType<T>().FirstOrDefault();
+
+        private static ToolStripItem Tool(Control form, string caption) =>
+            All(form).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == caption && i.Enabled);
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
