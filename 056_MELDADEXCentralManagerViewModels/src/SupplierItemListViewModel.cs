@@ -7,5 +7,12 @@ namespace MELDADEX.Central.Manager.ViewModels
     /// </summary>
     public class SupplierItemListViewModel : MELDADEX.Central.Models.SupplierItemModel
     {
+        // The item's columns the list's query joins in, which the grid shows and its Edit reads.
+        public string ItemLookupCode { get; set; }
+        public int ItemType { get; set; }
+        public string Description { get; set; }
+        public Guid ItemSyncGuid { get; set; }
+        public int PrimarySupplierId { get; set; }
+        public decimal MinimumOrder { get; set; }
     }
 }

@@ -40,6 +40,59 @@ namespace CentralManagerProgram.Tests
         }
     
         [Fact]
+        public void NewSupplierWithoutANameIsRefusedAndSavedWithOne()
+        {
+            central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SUPO', 'Oak Mill')");
+            var grid = new GridForm(DataSourceKind.Suppliers);
+            grid.Show();
+            SelectRow(grid, "Code", "SUPO");
+            // The card opens modally from the grid's "New": typed into and saved from its own
+            // message loop; the refusal is a message box, closed as the user would.
+            var step = 0;
+            var messages = 0;
+            var deadline = DateTime.Now.AddSeconds(30);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var card = Application.OpenForms.OfType<SupplierDetailForm>().FirstOrDefault(f => f.Visible);
+                var boxes = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Namespace == typeof(Form).Namespace).ToList();
+                messages += boxes.Count;
+                boxes.ForEach(f => f.Close());
+                if (card == null || boxes.Count > 0)
+                    return;
+                if (DateTime.Now > deadline)
+                    card.Close();
+                else if (step == 0 && card.Text.EndsWith(AppResource.TXT_NEW))
+                {
+                    step = 1;
+                    Find<UltraTextEditor>(card, "txtCode").Text = "SUPN";
+                    card.BeginInvoke((Action)Tool(card, AppResource.TOOL_BTN_SAVE1).PerformClick);
+                }
+                else if (step == 1 && messages == 1)
+                {
+                    // A refused save turns the save buttons off until the user changes a field.
+                    step = 2;
+                    var name = Find<UltraTextEditor>(card, "txtName");
+                    typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(name, new object[] { EventArgs.Empty });
+                    name.Text = "Nettle Farm";
+                }
+                else if (step == 2 && Tool(card, AppResource.TOOL_BTN_SAVE1) is ToolStripItem save)
+                {
+                    step = 3;
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+            };
+            timer.Start();
+            Tool(grid, AppResource.LBL_NEW).PerformClick();
+            timer.Dispose();
+            grid.Dispose();
+
+            Assert.Equal(1, messages);
+            Assert.Equal("Nettle Farm", central.Scalar("SELECT SupplierName FROM Supplier WHERE Code = 'SUPN'"));
+            Assert.Equal(1, central.Scalar("SELECT COUNT(*) FROM POA_Supplier P JOIN Supplier S ON S.ID = P.ID WHERE S.Code = 'SUPN'"));
+        }
+
+        [Fact]
         public void DiscountOnADepartmentAddedFromTheSuppliersGridIsSaved()
         {
             var supplierId = central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SUPD', 'Dune Tools'); SELECT MAX(ID) FROM Supplier");
@@ -105,6 +158,36 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(5, step);
             Assert.Equal(5.0, Convert.ToDouble(central.Scalar("SELECT Discount FROM POC_SupplierDiscount WHERE SupplierID = @s AND EntryType = 1 AND EntryID = @d",
                 new System.Data.SqlClient.SqlParameter("@s", supplierId), new System.Data.SqlClient.SqlParameter("@d", departmentId))));
+        }
+
+        [Fact]
+        public void SupplierItemListOpenedFromTheSuppliersGridListsTheSuppliersItems()
+        {
+            var supplierId = central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SUPI', 'Iris Seeds'); SELECT MAX(ID) FROM Supplier");
+            var itemId = central.Scalar("INSERT INTO Item (ItemLookupCode, Description) VALUES ('SEED-01', 'Sunflower seeds'); SELECT MAX(ID) FROM Item");
+            central.Scalar("INSERT INTO SupplierList (SupplierID, ItemID, ReorderNumber) VALUES (@s, @i, 'R-1')",
+                new System.Data.SqlClient.SqlParameter("@s", supplierId), new System.Data.SqlClient.SqlParameter("@i", itemId));
+            var grid = new GridForm(DataSourceKind.Suppliers);
+            grid.Show();
+            SelectRow(grid, "Code", "SUPI");
+
+            // The list opens modally: read once it lists the item, then closed (after 30 s at the latest).
+            var listed = false;
+            var deadline = DateTime.Now.AddSeconds(30);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var list = Application.OpenForms.OfType<GridForm>().FirstOrDefault(f => f != grid && f.Visible);
+                if (list != null && (DateTime.Now > deadline || (listed = SelectRow(list, "ItemLookupCode", "SEED-01", false) != null)))
+                    list.Close();
+            };
+            timer.Start();
+            Tool(grid, AppResource.MERCH_ITEM).PerformClick();
+            CentralDatabase.PumpUntil(() => listed || DateTime.Now > deadline);
+            CentralDatabase.PumpUntil(() => !Application.OpenForms.Cast<Form>().Any(f => f != grid && f.Visible));
+            timer.Dispose();
+            grid.Dispose();
+            Assert.True(listed);
         }
 
         /// <summary>Makes the row whose column holds the value the grid window's active row, once it is listed.</summary>
