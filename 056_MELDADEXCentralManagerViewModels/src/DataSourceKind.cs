@@ -290,5 +290,7 @@ namespace MELDADEX.Central.Manager.ViewModels
         InventoryWorksheetDetail_RegularPriceCostChange = UpdatePrices_COSTREGULAR,
         InventoryWorksheetDetail_BlockSales = ChangeItemBlockSales,
         InventoryWorksheetDetail_Discounts = ChangeItemDiscount,
+        // One supplier's items (the suppliers grid's "Item list" and the menu's entry).
+        SupplierItems,
     }
 }
