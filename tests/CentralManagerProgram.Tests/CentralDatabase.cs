@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using MELDADEX.Central.Manager.IoC;
 using Xunit;
+using Xunit.Sdk;
 
 namespace CentralManagerProgram.Tests
 {
@@ -82,7 +83,31 @@ namespace CentralManagerProgram.Tests
     }
 
     [CollectionDefinition("Central database")]
+    [WindowsOnTheTestsThread]
     public sealed class CentralDatabaseCollection : ICollectionFixture<CentralDatabase>
     {
+    }
+
+    /// <summary>
+    /// The program runs its windows on one thread; xunit runs each test on a thread of the pool. Mono's
+    /// WindowsFormsSynchronizationContext posts every continuation (the screens' awaited loads and saves)
+    /// to one control, made on the first thread that used it, whose messages no later test on another
+    /// thread pumps: before each test it is made anew on the test's thread.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class WindowsOnTheTestsThreadAttribute : BeforeAfterTestAttribute
+    {
+        public override void Before(MethodInfo methodUnderTest)
+        {
+            var invokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+            if (invokeControl == null)
+                return;
+            // A control made installs Windows Forms' context on the thread; the test keeps the one it had.
+            var context = SynchronizationContext.Current;
+            var control = new Control();
+            control.CreateControl();
+            invokeControl.SetValue(null, control);
+            SynchronizationContext.SetSynchronizationContext(context);
+        }
     }
 }
