@@ -9,6 +9,7 @@ using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models.Cryptographer;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
@@ -111,6 +112,50 @@ namespace CentralManagerProgram.Tests
 
             Assert.Equal(CentralResource.LBL_CENTRAL_OPR_MANAGER, refusal);
             Assert.Equal("C922", central.Scalar("SELECT Number FROM Cashier WHERE AutoID = 922"));
+        }
+
+        /// <summary>
+        /// The store password policy on the card: a password among the cashier's last ones that the
+        /// policy keeps (the store users' password history) is refused, and nothing is written.
+        /// </summary>
+        [Fact]
+        public void PasswordKeptInTheCashiersHistoryIsRefused()
+        {
+            var added = Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Configuration WHERE StoreID = 0")) == 0;
+            if (added)
+                central.Scalar("INSERT INTO Configuration (StoreID) VALUES (0)");
+            central.Scalar("UPDATE Configuration SET KeepPasswordHistory = 1 WHERE StoreID = 0");
+            AddCashier(951, "C951", "Fay");
+            central.Scalar("INSERT INTO MELDADEX_StoreUserPasswordHistory (CashierAutoID, Password, LastUpdated) VALUES (951, @password, GETDATE())",
+                new SqlParameter("@password", Cryptographer.Encrypt("Harbour24")));
+            string refusal = null;
+            var clicked = false;
+            try
+            {
+                DoubleClickCashier("C951", form =>
+                {
+                    if (!clicked && form.Text.EndsWith("Fay - C951"))
+                    {
+                        // The refusal comes before the save's first wait, so its message box is shown
+                        // within the click: clicked outside the timer's tick, which does not tick again within itself.
+                        clicked = true;
+                        form.BeginInvoke((Action)(() => Save(form, "txtPassword", "", "Harbour24")));
+                    }
+                    if (form is CashierDetailForm || !form.Modal)
+                        return false;
+                    refusal = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string;
+                    form.Close();
+                    Application.OpenForms.OfType<CashierDetailForm>().ToList().ForEach(card => card.Close());
+                    return true;
+                });
+            }
+            finally
+            {
+                central.Scalar(added ? "DELETE FROM Configuration WHERE StoreID = 0" : "UPDATE Configuration SET KeepPasswordHistory = 0 WHERE StoreID = 0");
+            }
+
+            Assert.Equal("The password must differ from the last 1 passwords.", refusal);
+            Assert.Equal("", central.Scalar("SELECT Password FROM Cashier WHERE AutoID = 951"));
         }
 
         private void AddCashier(int autoId, string number, string name)
