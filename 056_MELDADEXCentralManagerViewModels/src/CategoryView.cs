@@ -6,6 +6,9 @@ namespace MELDADEX.Central.Manager.ViewModels
     public class CategoryView
     {
         public int ID { get; set; }
+        public string Code { get; set; }
         public string Name { get; set; }
+        public int DepartmentID { get; set; }
+        public string DepartmentName { get; set; }
     }
 }

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The issue's jobs that had no test yet: each list opened in the grid window as the main
+    /// window opens it, a row double-clicked, the card that opens changed and saved with "Save
+    /// and Close", and the change seen in the database.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class JobsTests
+    {
+        private readonly CentralDatabase central;
+
+        public JobsTests(CentralDatabase central)
+        {
+            this.central = central;
+        }
+
+        [Fact]
+        public void PurchaserRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO POA_Purchaser (Code, Name) VALUES ('JP1', 'Ann')");
+            Rename(DataSourceKind.Purchasers, "Ann", typeof(PurchaserDetailForm), "txtName", "Anna");
+            CentralDatabase.PumpUntil(() => "Anna".Equals(central.Scalar("SELECT Name FROM POA_Purchaser WHERE Code = 'JP1'")));
+        }
+
+        [Fact]
+        public void ChargeRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO POA_Charge (Code, Description) VALUES ('JFR', 'Freight')");
+            Rename(DataSourceKind.Charges, "Freight", typeof(ChargesDetailForm), "txtDescription", "Sea freight");
+            CentralDatabase.PumpUntil(() => "Sea freight".Equals(central.Scalar("SELECT Description FROM POA_Charge WHERE Code = 'JFR'")));
+        }
+
+        [Fact]
+        public void StoreGroupRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO MELDADEX_StoreGroup (Code, Description) VALUES ('JSG', 'North')");
+            Rename(DataSourceKind.StoreGroups, "North", typeof(StoreGroupsDetailForm), "txtDescription", "North east");
+            CentralDatabase.PumpUntil(() => "North east".Equals(central.Scalar("SELECT Description FROM MELDADEX_StoreGroup WHERE Code = 'JSG'")));
+        }
+
+        /// <summary>
+        /// Opens the kind's grid window, double-clicks the row that holds the value, types the new
+        /// text over it in the card's box (entered first: the cards count a change only in a box
+        /// the user has entered) and saves with "Save and Close" once that is offered.
+        /// </summary>
+        private static void Rename(DataSourceKind kind, string value, Type card, string box, string newText)
+        {
+            var saved = false;
+            DoubleClickRow(kind, value, form =>
+            {
+                if (!card.IsInstanceOfType(form))
+                    return false;
+                var editor = form.Controls.Find(box, true)[0];
+                // Typed once the card has loaded the record: the box shows the value listed.
+                if (editor.Text == value)
+                {
+                    typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+                    editor.Text = newText;
+                }
+                if (editor.Text != newText)
+                    return false;
+                var save = All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+                if (save == null)
+                    return false;
+                // Clicked after this tick: the save's message boxes run the timer's ticks again.
+                form.BeginInvoke((Action)save.PerformClick);
+                return saved = true;
+            });
+            Assert.True(saved);
+        }
+
+        /// <summary>
+        /// Opens the kind's grid window, waits for a row with a cell holding the value and
+        /// double-clicks it; the card opens modally, so a timer hands each open form to the step
+        /// until it returns true (a form still open after 30 s is closed, so that the test fails).
+        /// </summary>
+        private static void DoubleClickRow(DataSourceKind kind, string value, Func<Form, bool> step)
+        {
+            using (var form = new GridForm(kind))
+            {
+                form.Show();
+                var grid = All(form).OfType<UltraGrid>().Single();
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => value.Equals(c.Value)))) != null);
+
+                var deadline = DateTime.Now.AddSeconds(30);
+                var done = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var open = Application.OpenForms.Cast<Form>().Where(f => f != form).ToList();
+                        // A save that touches records of other store groups asks whether to align them: the user agrees.
+                        open.Where(f => f.Text == "Inconsistency Store Groups").ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+                        if (!done)
+                            done = open.Any(step);
+                        if (DateTime.Now > deadline)
+                            open.ForEach(f => f.Close());
+                    };
+                    timer.Start();
+                    grid.ActiveRow = row;
+                    var view = All(grid).OfType<DataGridView>().Single();
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(view, new object[] { new DataGridViewCellEventArgs(0, grid.Rows.IndexOf(row)) });
+                }
+            }
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
