@@ -2213,3 +2213,8 @@ CREATE TABLE POC_SupplierDiscount (
 );
 -- The purchase units the supplier discount dialog lists (the active ones).
 ALTER TABLE POA_UOM ADD Inactive bit NOT NULL DEFAULT 0;
+
+GO
+-- The columns the unit of measure card writes (its insert names ExtCode and SyncGuid).
+ALTER TABLE POA_UOM ADD ExtCode nvarchar(20) NULL;
+ALTER TABLE POA_UOM ADD SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID();

@@ -50,6 +50,40 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => "North east".Equals(central.Scalar("SELECT Description FROM MELDADEX_StoreGroup WHERE Code = 'JSG'")));
         }
 
+        [Fact]
+        public void CategoryRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO Department (Code, Name) VALUES ('JD', 'Food')");
+            central.Scalar("INSERT INTO Category (Code, Name, DepartmentID) VALUES ('JC', 'Fruit', (SELECT ID FROM Department WHERE Code = 'JD'))");
+            Rename(DataSourceKind.Categories, "Fruit", typeof(DepartmentCategoryDetailForm), "txtName", "Fresh fruit");
+            CentralDatabase.PumpUntil(() => "Fresh fruit".Equals(central.Scalar("SELECT Name FROM Category WHERE Code = 'JC'")));
+        }
+
+        [Fact]
+        public void ShippingMethodRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO POA_ShipVia (Code, Name) VALUES ('JSM', 'Road')");
+            Rename(DataSourceKind.ShippingMethods, "Road", typeof(ShippingMethodsDetailForm), "txtName", "Rail");
+            CentralDatabase.PumpUntil(() => "Rail".Equals(central.Scalar("SELECT Name FROM POA_ShipVia WHERE Code = 'JSM'")));
+        }
+
+        [Fact]
+        public void CurrencyRenamedInItsCardIsSaved()
+        {
+            // A currency carries the locale its card formats with (1033 = English, United States).
+            central.Scalar("INSERT INTO Currency (Code, Description, LocaleID) VALUES ('JCU', 'Crown', 1033)");
+            Rename(DataSourceKind.Currencies, "Crown", typeof(CurrencyDetailForm), "txtCurDescription", "Krone");
+            CentralDatabase.PumpUntil(() => "Krone".Equals(central.Scalar("SELECT Description FROM Currency WHERE Code = 'JCU'")));
+        }
+
+        [Fact]
+        public void UnitOfMeasureRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO POA_UOM (Code, Name) VALUES ('JKG', 'Kilo')");
+            Rename(DataSourceKind.UnitOfMeasures, "Kilo", typeof(UnitOfMeasuresDetailForm), "txtName", "Kilogram");
+            CentralDatabase.PumpUntil(() => "Kilogram".Equals(central.Scalar("SELECT Name FROM POA_UOM WHERE Code = 'JKG'")));
+        }
+
         /// <summary>
         /// Opens the kind's grid window, double-clicks the row that holds the value, types the new
         /// text over it in the card's box (entered first: the cards count a change only in a box

@@ -10,7 +10,7 @@ namespace MELDADEX.Central.Manager.WinUI.UserControls
     {
         public UltraTextEditor CategoryCodeText { get; } = new UltraTextEditor { Name = "txtCode", Location = new System.Drawing.Point(90, 8), Size = new System.Drawing.Size(120, 21) };
         public UltraTextEditor CategoryNameText { get; } = new UltraTextEditor { Name = "txtName", Location = new System.Drawing.Point(90, 36), Size = new System.Drawing.Size(300, 21) };
-        public UltraComboEditor DepartmentCombo { get; } = new UltraComboEditor { Name = "cmbDepartment", Location = new System.Drawing.Point(90, 64), Size = new System.Drawing.Size(300, 21) };
+        public UltraComboEditor DepartmentCombo { get; } = new UltraComboEditor { Name = "cmbDepartment", ValueMember = "Id", DisplayMember = "Name", Location = new System.Drawing.Point(90, 64), Size = new System.Drawing.Size(300, 21) };
 
         public DepartmentCategoryDetailUserControl()
         {
