@@ -62,5 +62,20 @@ namespace MELDADEX.Central.Models
         public string SupplierInvNo { get; set; }
         public string SupplierName { get; set; }
         public decimal TotalAmount { get; set; }
+
+        /// <summary>
+        /// The names of the grid columns that show an order or invoice.
+        /// </summary>
+        public static class Property
+        {
+            public const string StoreName = "StoreName";
+            public const string Number = "Number";
+            public const string SupplierCode = "SupplierCode";
+            public const string SupplierInvNo = "SupplierInvNo";
+            public const string SupplierInvDate = "SupplierInvDate";
+            public const string DatePosted = "DatePosted";
+            public const string Reference = "Reference";
+            public const string PurchaserCode = "PurchaserCode";
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace MELDADEX.Central.Manager.UiControllers
         /// </summary>
         private static ModuleManager _mmg;
 
-        private const int ARModuleNo = 110;
+        private const int ARModuleNo = 111;
         private IConnectionStringFactory _csf;
         private readonly IRHSettings _settings;
 

@@ -19,6 +19,7 @@ namespace MELDADEX.APP.Forms
         Boolean IsRemote { get; }
         ILookupFormRule LookupRule { get; }
         ILookupable LookupTable(String table, Int32 subtype, ILookupFormRule rule, String code);
+        IModuleLookup Lookup { get; }
 
         /// <summary>
         /// T is limited to reference types, so a missing interface can be returned as null.

@@ -54,6 +54,9 @@ namespace MELDADEX.APP.Forms {
 			// nothing to do
 			return null;
 		}
+		public virtual IModuleLookup Lookup {
+			get { return null; }
+		}
 		#endregion
 		#region Misc
 		public virtual void Clear() {

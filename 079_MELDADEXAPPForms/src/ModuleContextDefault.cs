@@ -48,6 +48,9 @@ namespace MELDADEX.APP.Forms {
 			// nothing to do
 			return null;
 		}
+		public IModuleLookup Lookup {
+			get { return null; }
+		}
 		#endregion
 		#region QueryInterface                              
 		public T QueryInterface<T>() where T : class {

@@ -1,4 +1,5 @@
-// Stand-in for the legacy AR module's context: it offers no applications of its own.
+// Stand-in for the legacy AR module's context: it offers no applications of its own; its lookup
+// finds accounts.
 using MELDADEX.APP.Common;
 using MELDADEX.APP.Forms;
 
@@ -18,6 +19,8 @@ namespace MELDADEX.RMS.AR.Forms
         public override void Execute(string key, string param, object filters = null)
         {
         }
+
+        public override IModuleLookup Lookup => new ModuleLookup(Context);
 
         public override ModuleAppBase[] GetApplications()
         {

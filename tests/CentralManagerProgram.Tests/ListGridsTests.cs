@@ -70,6 +70,7 @@ namespace CentralManagerProgram.Tests
         {
             "AcknowledgeWorksheets", "ApproveWorksheets", "ItemCreationWizard", "PurchaseAndTransferOrders", "PurchaseOrderHistory", "Task190",
             "Accounts", "Worksheet", "SupplierItems",
+            "ImportCustomers", "InvoicesAndCreditNotes",
         };
 
         /// <summary>

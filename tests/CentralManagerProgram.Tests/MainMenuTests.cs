@@ -21,7 +21,6 @@ namespace CentralManagerProgram.Tests
         // The screens that stay out of the build for now (see README): their entries open nothing yet.
         private static readonly string[] ScreensOut =
         {
-            "ImportCustomers", "InvoicesAndCreditNotes",
             "ListOfWorksheets",
         };
 

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using Form = System.Windows.Forms.Form;
 using MELDADEX.Central.Manager.WinUI.Forms.Layout;
@@ -94,8 +95,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
 
         private void OpenAddOrEditPurchaeOrderForm(int id)
         {
-            // The cast throws InvalidCastException if the controller returns another model type.
-            PurchaseOrderModel model = (PurchaseOrderModel)_controller.GenerateDataContextForRowWithId(id, false);
+            DetailContext model = _controller.GenerateDataContextForRowWithId(id, false);
 
             var purchaseOrderForm = new InvoicesDetailForm(model) {Owner = _parentForm};
 
