@@ -2213,3 +2213,46 @@ CREATE TABLE POC_SupplierDiscount (
 );
 -- The purchase units the supplier discount dialog lists (the active ones).
 ALTER TABLE POA_UOM ADD Inactive bit NOT NULL DEFAULT 0;
+GO
+-- The worksheet contents of the styles other than the price change (072, cm-wsheets): 304 regular prices, 308
+-- restocking, 320 sales tax, 321 block sales, 322 discounts, the columns their card and wizard read and write.
+CREATE TABLE Worksheet_ItemPrice (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [Price] money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemRestock (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [ReorderPoint] float NOT NULL DEFAULT 0,
+    [RestockLevel] float NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemTax (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [TaxID] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemBlockSales (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [BlockSalesType] int NOT NULL DEFAULT 0,
+    [BlockSalesReason] nvarchar(255) NULL,
+    [BlockSalesScheduleID] int NOT NULL DEFAULT 0,
+    [BlockSalesBeforeDate] datetime NULL,
+    [BlockSalesAfterDate] datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemDiscount (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [QuantityDiscountID] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

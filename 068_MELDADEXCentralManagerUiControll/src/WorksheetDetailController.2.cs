@@ -110,12 +110,12 @@ namespace MELDADEX.Central.Manager.UiControllers
 						{
 							ID = i.ID,
 							ItemID = i.ItemID,
-							LookupCode = i.ItemLookupCode,
+							ItemLookupCode = i.ItemLookupCode,
 							Description = i.Description,
 							OldReorderPoint = i.OldReorderPoint,
-							NewReorderPoint = i.ReorderPoint,
+							ReorderPoint = i.ReorderPoint,
 							OldRestockLevel = i.OldRestockLevel,
-							NewRestockLevel = i.RestockLevel,
+							RestockLevel = i.RestockLevel,
 							WorksheetID = i.WorksheetID,
 							StoreAvailability = i.StoreAvailability
 						})

@@ -27,7 +27,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 		public async Task<string> AddNewItem(int itemId, int quantityOrderded = 1)
 		{
 			var worksheetDetailSource = _view.Contents;
-			var viewFilter = ((PopUpDetailContext)_context).DataSource;
+			var viewFilter = ItemAddKind(((PopUpDetailContext)_context).DataSource);
 			if (worksheetDetailSource != null)
 			{
 				if (itemId == 0)
@@ -87,7 +87,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 			}
 			// The Item case never adds this row. It adds only the per-supplier copies built below.
 			newRow = worksheetDetailSource.Tables[0].NewRow();
-			switch (((PopUpDetailContext)_context).DataSource)
+			switch (viewFilter)
 			{
 				case DataSourceKind.Item:
 					foreach (var item in supplierSelectList)

@@ -117,6 +117,18 @@ namespace MELDADEX.Central.Manager.UiControllers
                     case DataSourceKind.ItemPricingWithCosts:
                     case DataSourceKind.ItemPricing351:
                         return DataSourceKind.Prices;
+                    case DataSourceKind.ItemPricingRegular:
+                        return DataSourceKind.PriceLevel;
+                    case DataSourceKind.RestockDetail:
+                        return DataSourceKind.ReOrder;
+                    case DataSourceKind.WorksheetItemSalesTax:
+                        return DataSourceKind.Tax;
+                    case DataSourceKind.Download:
+                        return DataSourceKind.Items;
+                    case DataSourceKind.ItemBlockSales:
+                        return DataSourceKind.BlockSales;
+                    case DataSourceKind.ItemDiscount:
+                        return DataSourceKind.QuantityDiscount;
                     default:
                         return _context.DataSource;
                 }
@@ -128,14 +140,16 @@ namespace MELDADEX.Central.Manager.UiControllers
         /// </summary>
         private async Task SaveContentRowAsync(IMeldadexTransactionContext context, DataRow row, bool isCopy)
         {
+            var id = isCopy ? 0 : Convert.ToInt32(row["ID"]);
+            var itemId = Convert.ToInt32(row["ItemID"]);
             switch (ContentKind)
             {
                 case DataSourceKind.Prices:
                     await _commands.UpdateWorksheetUpdateItemPricesAsync(context, new WorksheetUpdateItemPricesView
                     {
-                        ID = isCopy ? 0 : Convert.ToInt32(row["ID"]),
+                        ID = id,
                         WorksheetID = _worksheet.ID,
-                        ItemID = Convert.ToInt32(row["ItemID"]),
+                        ItemID = itemId,
                         Price = Decimal(row, "Price"),
                         Cost = Decimal(row, "Cost"),
                         PriceLevelA = Decimal(row, "PriceLevelA"),
@@ -152,6 +166,72 @@ namespace MELDADEX.Central.Manager.UiControllers
                         SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
                     });
                     break;
+                case DataSourceKind.PriceLevel:
+                    await _commands.UpdateWorksheetItemPricesAsync(context, new WorksheetUpdateItemPricesModel
+                    {
+                        ID = id, WorksheetID = _worksheet.ID, ItemID = itemId, Price = Decimal(row, "Price"), SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
+                    });
+                    break;
+                case DataSourceKind.ReOrder:
+                    await _commands.UpdateWorksheetItemRestockAsync(context, new WorksheetUpdateItemRestockModel
+                    {
+                        ID = id, WorksheetID = _worksheet.ID, ItemID = itemId,
+                        ReorderPoint = Convert.ToDouble(Decimal(row, "ReorderPoint")), RestockLevel = Convert.ToDouble(Decimal(row, "RestockLevel"))
+                    });
+                    break;
+                case DataSourceKind.Tax:
+                    await _commands.UpdateWorksheetItemTaxAsync(context, new Worksheet_ItemTaxModel
+                    {
+                        ID = id, WorksheetID = _worksheet.ID, ItemID = itemId, TaxID = (int)Decimal(row, "TaxID"), SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
+                    });
+                    break;
+                case DataSourceKind.Items:
+                    await _commands.InsertWorksheetDownloadItemsAsync(context, new WorksheetDownloadItemModel
+                    {
+                        ID = id, WorksheetID = _worksheet.ID, ItemID = itemId, SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
+                    });
+                    break;
+                case DataSourceKind.BlockSales:
+                    var blockSales = new Worksheet_ItemBlockSalesModel
+                    {
+                        WorksheetID = _worksheet.ID, ItemID = itemId, BlockSalesType = (int)Decimal(row, "BlockSalesType"),
+                        BlockSalesReason = row["BlockSalesReason"] as string, BlockSalesScheduleID = (int)Decimal(row, "BlockSalesScheduleID"),
+                        BlockSalesBeforeDate = Date(row, "BlockSalesBeforeDate"), BlockSalesAfterDate = Date(row, "BlockSalesAfterDate"),
+                        SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
+                    };
+                    // The command reads the row's own ID as the worksheet model's, which the model derives from.
+                    ((WorksheetModel)blockSales).ID = id;
+                    await _commands.UpdateWorksheetItemBlockSalesAsync(context, blockSales);
+                    break;
+                case DataSourceKind.QuantityDiscount:
+                    var discount = new Worksheet_ItemDiscountModel
+                    {
+                        WorksheetID = _worksheet.ID, ItemID = itemId, NewQuantityDiscountID = (int)Decimal(row, "NewQuantityDiscountID"),
+                        SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
+                    };
+                    ((WorksheetModel)discount).ID = id;
+                    await _commands.UpdateWorksheetItemDiscountsAsync(context, discount);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The name the item add gives each style's contents where it is not the kind the card loads them under
+        /// (the add's 351 rows are ItemForSale's, 304's R03Addition's, 308's a central server order's, 320's a retail
+        /// location order's, 261's an item list's, 322's TaxExempt's).
+        /// </summary>
+        private static DataSourceKind ItemAddKind(DataSourceKind kind)
+        {
+            switch (kind)
+            {
+                case DataSourceKind.ItemPricing351: return DataSourceKind.ItemForSale;
+                case DataSourceKind.ItemPricingRegular: return DataSourceKind.R03Addition;
+                case DataSourceKind.RestockDetail: return DataSourceKind.InventoryTransferInternalOrderCentralServer;
+                case DataSourceKind.WorksheetItemSalesTax: return DataSourceKind.InventoryTransferInternalOrderRetailLocation;
+                case DataSourceKind.Download: return DataSourceKind.ItemList;
+                case DataSourceKind.ItemBlockSales: return DataSourceKind.BlockSales;
+                case DataSourceKind.ItemDiscount: return DataSourceKind.TaxExempt;
+                default: return kind;
             }
         }
 

@@ -102,6 +102,71 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// A block sales worksheet (321): the item the card's "Add" takes comes with its block, and "OK" saves it in the
+        /// style's own table.
+        /// </summary>
+        [Fact]
+        public void ABlockSalesWorksheetTakesAScannedItemWithItsBlockAndIsSaved()
+        {
+            SignIn(1 << 6);
+            var scanned = NewItem("WSC-5", 3);
+            central.Scalar("UPDATE Item SET BlockSalesType = 1, BlockSalesReason = 'Recall' WHERE ID = " + scanned);
+            var worksheet = NewWorksheet(321, "Card blocks");
+            central.Scalar("INSERT INTO Worksheet_ItemBlockSales (WorksheetID, ItemID) VALUES (" + worksheet + ", " + NewItem("WSC-6", 3) + ")");
+
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_BlockSales, "Card blocks");
+            try
+            {
+                var grid = Grid(form, "_grdContents");
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+                Assert.Equal(0, Scan(form, "WSC-5"));
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 2);
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+
+                Assert.Equal("Recall", central.Scalar("SELECT BlockSalesReason FROM Worksheet_ItemBlockSales WHERE BlockSalesType = 1 AND WorksheetID = " + worksheet + " AND ItemID = " + scanned));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// A restocking worksheet (308), whose contents the card loads under the names its item add and layout use: the
+        /// item added takes the store's reorder point and restock level, a changed level of a row it held is saved too.
+        /// </summary>
+        [Fact]
+        public void ARestockingWorksheetTakesAScannedItemWithItsStoreLevelsAndIsSaved()
+        {
+            SignIn(1 << 6);
+            var kept = NewItem("WSC-7", 3);
+            var scanned = NewItem("WSC-8", 3);
+            central.Scalar("UPDATE ItemDynamic SET ReorderPoint = 4, RestockLevel = 12 WHERE ItemID = " + scanned);
+            var worksheet = NewWorksheet(308, "Card restock");
+            central.Scalar("INSERT INTO Worksheet_ItemRestock (WorksheetID, ItemID, ReorderPoint, RestockLevel) VALUES (" + worksheet + ", " + kept + ", 1, 2)");
+
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_Restocking, "Card restock");
+            try
+            {
+                var grid = Grid(form, "_grdContents");
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+                Assert.Equal(0, Scan(form, "WSC-8"));
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 2);
+                Row(grid, kept).Cells["RestockLevel"].Value = 5d;
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+
+                Assert.Equal(12d, Convert.ToDouble(central.Scalar("SELECT RestockLevel FROM Worksheet_ItemRestock WHERE ReorderPoint = 4 AND WorksheetID = " + worksheet + " AND ItemID = " + scanned)));
+                Assert.Equal(5d, Convert.ToDouble(central.Scalar("SELECT RestockLevel FROM Worksheet_ItemRestock WHERE WorksheetID = " + worksheet + " AND ItemID = " + kept)));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The card's "Add" with a code typed into the quick scan it opens; the scan is closed once the code is taken (the
         /// box cleared) or a message it opened has been closed. Returns how many messages there were.
         /// </summary>
@@ -173,23 +238,30 @@ namespace CentralManagerProgram.Tests
 
         private int NewPriceWorksheet(int item)
         {
+            var worksheet = NewWorksheet(251, "Card prices");
+            central.Scalar("INSERT INTO WorksheetUpdateItemPrices (WorksheetID, ItemID, Price, Cost) VALUES (" + worksheet + ", " + item + ", 5, 2)");
+            return worksheet;
+        }
+
+        /// <summary>A pending worksheet of the style given for the store 61, with no contents yet.</summary>
+        private int NewWorksheet(int style, string title)
+        {
             // The head office's configuration, which the price contents' margins read.
             central.Scalar("UPDATE HQConfiguration SET NextNumber = '1;1' WHERE NextNumber IS NULL");
             central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (AccountLockedCheck, LockOutAttempts, NextNumber) VALUES (1, 3, '1;1')");
             if (Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Store WHERE ID = 61")) == 0)
                 central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (61, 'Harbour', 'H61', 0)");
-            var worksheet = Convert.ToInt32(central.Scalar("INSERT INTO Worksheet (Style, Status, Title, EffectiveDate) VALUES (251, 1, 'Card prices', GETDATE()); SELECT SCOPE_IDENTITY()"));
+            var worksheet = Convert.ToInt32(central.Scalar("INSERT INTO Worksheet (Style, Status, Title, EffectiveDate) VALUES (" + style + ", 1, '" + title + "', GETDATE()); SELECT SCOPE_IDENTITY()"));
             central.Scalar("INSERT INTO WorksheetStore (WorksheetID, StoreID, Status) VALUES (" + worksheet + ", 61, 1)");
-            central.Scalar("INSERT INTO WorksheetUpdateItemPrices (WorksheetID, ItemID, Price, Cost) VALUES (" + worksheet + ", " + item + ", 5, 2)");
             return worksheet;
         }
 
-        private static WorksheetDetailForm Open(int worksheet)
+        private static WorksheetDetailForm Open(int worksheet, DataSourceKind kind = DataSourceKind.InventoryWorksheetDetail_PriceChange, string title = "Card prices")
         {
-            var form = new WorksheetDetailForm(new PopUpDetailContext { ID = worksheet, DataSource = DataSourceKind.InventoryWorksheetDetail_PriceChange });
+            var form = new WorksheetDetailForm(new PopUpDetailContext { ID = worksheet, DataSource = kind });
             form.Show();
             // Loaded (the title is the window's), then the contents tab chosen, which loads the contents.
-            CentralDatabase.PumpUntil(() => form.Text == "Card prices");
+            CentralDatabase.PumpUntil(() => form.Text == title);
             var tabs = All(form).OfType<UltraTabControl>().Single();
             tabs.SelectedTab = tabs.Tabs["Contents"];
             return form;

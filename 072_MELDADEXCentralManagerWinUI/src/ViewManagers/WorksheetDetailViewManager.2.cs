@@ -67,6 +67,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         // Read-only Current columns sit at positions 0 to 7. Their editable SL_
                         // counterparts follow at 8 to 12, so each new value can be compared with
                         // the current one on the same row.
+                        case Model.DataSourceKind.WorksheetUpdateItemTaxes:
                         case Model.DataSourceKind.ChangeItemDescriptionItemPrice:
                             {
                                 switch (col.Key)
@@ -185,6 +186,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                             }
                         // No visible positions are set for this kind, so the columns keep the
                         // order the grid already gives them.
+                        case Model.DataSourceKind.ItemPricing351:
                         case Model.DataSourceKind.ItemPricingPrice:
                             {
                                 switch (col.Key)
@@ -437,6 +439,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         // The current price is shown read-only under the plain price caption. The
                         // editable Price column carries the new price caption, so users edit the
                         // new value next to the old one.
+                        case Model.DataSourceKind.ItemPricingRegular:
                         case Model.DataSourceKind.ItemPricingStock:
                             {
                                 switch (col.Key)
@@ -482,6 +485,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                 }
                                 break;
                             }
+                        case Model.DataSourceKind.RestockDetail:
                         case Model.DataSourceKind.ChangeReorderRules:
                             {
                                 // When the central option named
@@ -547,6 +551,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                             }
                         // A transfer item info grid shows only the lookup code and the
                         // description, and both are read-only.
+                        case Model.DataSourceKind.Download:
                         case Model.DataSourceKind.TransferItemInfo:
                             {
                                 switch (col.Key)
@@ -568,6 +573,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                 }
                                 break;
                             }
+                        case Model.DataSourceKind.WorksheetItemSalesTax:
                         case Model.DataSourceKind.ItemTaxes:
                             {
                                 switch (col.Key)
@@ -693,6 +699,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                 break;
                             }
                         // Visible positions 0 to 6 fix the order of the block sales columns.
+                        case Model.DataSourceKind.ItemBlockSales:
                         case Model.DataSourceKind.BlockItemSalesInfo:
                             {
                                 switch (col.Key)
@@ -759,6 +766,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                 }
                                 break;
                             }
+                        case Model.DataSourceKind.ItemDiscount:
                         case Model.DataSourceKind.ItemWorksheetDiscount:
                             {
                                 switch (col.Key)
