@@ -2256,3 +2256,15 @@ CREATE TABLE Worksheet_ItemDiscount (
     [QuantityDiscountID] int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+-- 303 ordering info: the supplier entries' new values.
+CREATE TABLE Worksheet_SupplierList (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [SupplierListID] int NOT NULL DEFAULT 0,
+    [MinimumOrder] float NOT NULL DEFAULT 0,
+    [Cost] money NOT NULL DEFAULT 0,
+    [ReorderNumber] nvarchar(255) NULL,
+    [MasterPackQuantity] float NOT NULL DEFAULT 0,
+    [TaxRate] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -117,6 +117,8 @@ namespace MELDADEX.Central.Manager.UiControllers
                     case DataSourceKind.ItemPricingWithCosts:
                     case DataSourceKind.ItemPricing351:
                         return DataSourceKind.Prices;
+                    case DataSourceKind.WorksheetUpdateItemTaxes:
+                        return DataSourceKind.Worksheet_SupplierList;
                     case DataSourceKind.ItemPricingRegular:
                         return DataSourceKind.PriceLevel;
                     case DataSourceKind.RestockDetail:
@@ -165,6 +167,15 @@ namespace MELDADEX.Central.Manager.UiControllers
                         BuydownQuantity = row.Table.Columns.Contains("BuydownQuantity") && row["BuydownQuantity"] != DBNull.Value ? Convert.ToDouble(row["BuydownQuantity"]) : 0,
                         SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
                     });
+                    break;
+                case DataSourceKind.Worksheet_SupplierList:
+                    var supplierItem = new WorkSheet_SupplierList
+                    {
+                        ID = id, worksheetID = _worksheet.ID, SupplierListID = row["SupplierListID"], SL_MinimumOrder = (int)Decimal(row, "SL_MinimumOrder"),
+                        SL_Cost = (double)Decimal(row, "SL_Cost"), SL_ReorderNumber = row["SL_ReorderNumber"], SL_MasterPackQuantity = (int)Decimal(row, "SL_MasterPackQuantity"),
+                        SL_TaxRate = (int)Decimal(row, "SL_TaxRate"), SyncGuid = _syncGuidGenerator.GenerateSyncGuid()
+                    };
+                    await _commands.UpdateWorksheet_SupplierListAsync(context, supplierItem);
                     break;
                 case DataSourceKind.PriceLevel:
                     await _commands.UpdateWorksheetItemPricesAsync(context, new WorksheetUpdateItemPricesModel
@@ -217,13 +228,14 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         /// <summary>
         /// The name the item add gives each style's contents where it is not the kind the card loads them under
-        /// (the add's 351 rows are ItemForSale's, 304's R03Addition's, 308's a central server order's, 320's a retail
+        /// (the add's 303 rows are Item's, one per supplier, 351's ItemForSale's, 304's R03Addition's, 308's a central server order's, 320's a retail
         /// location order's, 261's an item list's, 322's TaxExempt's).
         /// </summary>
         private static DataSourceKind ItemAddKind(DataSourceKind kind)
         {
             switch (kind)
             {
+                case DataSourceKind.WorksheetUpdateItemTaxes: return DataSourceKind.Item;
                 case DataSourceKind.ItemPricing351: return DataSourceKind.ItemForSale;
                 case DataSourceKind.ItemPricingRegular: return DataSourceKind.R03Addition;
                 case DataSourceKind.RestockDetail: return DataSourceKind.InventoryTransferInternalOrderCentralServer;

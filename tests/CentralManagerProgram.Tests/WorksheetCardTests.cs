@@ -167,6 +167,38 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// An ordering info worksheet (303): the item the card's "Add" takes stands once for each of its suppliers, with
+        /// the supplier's values, and "OK" saves each entry with its changed cost.
+        /// </summary>
+        [Fact]
+        public void AnOrderingInfoWorksheetTakesAScannedItemOncePerSupplierAndIsSaved()
+        {
+            SignIn(1 << 6);
+            var scanned = NewItem("WSC-9", 3);
+            var supplier = Convert.ToInt32(central.Scalar("INSERT INTO Supplier (SupplierName) VALUES ('Card supplies'); SELECT SCOPE_IDENTITY()"));
+            var entries = new[] { 4, 6 }.Select(cost => Convert.ToInt32(central.Scalar("INSERT INTO SupplierList (ItemID, SupplierID, Cost, MinimumOrder, ReorderNumber) VALUES (" + scanned + ", " + supplier + ", " + cost + ", 2, 'R" + cost + "'); SELECT SCOPE_IDENTITY()"))).ToArray();
+            var worksheet = NewWorksheet(303, "Card ordering");
+
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_Ordering, "Card ordering");
+            try
+            {
+                var grid = Grid(form, "_grdContents");
+                Assert.Equal(0, Scan(form, "WSC-9"));
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 2);
+                grid.Rows.Cast<UltraGridRow>().Single(r => Convert.ToInt32(r.Cells["SupplierListID"].Value) == entries[1]).Cells["SL_Cost"].Value = 7d;
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+
+                Assert.Equal(4m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM Worksheet_SupplierList WHERE ReorderNumber = 'R4' AND WorksheetID = " + worksheet + " AND SupplierListID = " + entries[0])));
+                Assert.Equal(7m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM Worksheet_SupplierList WHERE WorksheetID = " + worksheet + " AND SupplierListID = " + entries[1])));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The card's "Add" with a code typed into the quick scan it opens; the scan is closed once the code is taken (the
         /// box cleared) or a message it opened has been closed. Returns how many messages there were.
         /// </summary>
