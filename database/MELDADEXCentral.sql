@@ -2218,3 +2218,58 @@ GO
 -- The columns the unit of measure card writes (its insert names ExtCode and SyncGuid).
 ALTER TABLE POA_UOM ADD ExtCode nvarchar(20) NULL;
 ALTER TABLE POA_UOM ADD SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID();
+GO
+-- The worksheet contents of the styles other than the price change (072, cm-wsheets): 304 regular prices, 308
+-- restocking, 320 sales tax, 321 block sales, 322 discounts, the columns their card and wizard read and write.
+CREATE TABLE Worksheet_ItemPrice (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [Price] money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemRestock (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [ReorderPoint] float NOT NULL DEFAULT 0,
+    [RestockLevel] float NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemTax (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [TaxID] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemBlockSales (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [BlockSalesType] int NOT NULL DEFAULT 0,
+    [BlockSalesReason] nvarchar(255) NULL,
+    [BlockSalesScheduleID] int NOT NULL DEFAULT 0,
+    [BlockSalesBeforeDate] datetime NULL,
+    [BlockSalesAfterDate] datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE Worksheet_ItemDiscount (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [QuantityDiscountID] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+-- 303 ordering info: the supplier entries' new values.
+CREATE TABLE Worksheet_SupplierList (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [SupplierListID] int NOT NULL DEFAULT 0,
+    [MinimumOrder] float NOT NULL DEFAULT 0,
+    [Cost] money NOT NULL DEFAULT 0,
+    [ReorderNumber] nvarchar(255) NULL,
+    [MasterPackQuantity] float NOT NULL DEFAULT 0,
+    [TaxRate] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
