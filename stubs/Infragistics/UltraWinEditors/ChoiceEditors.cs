@@ -393,7 +393,8 @@ namespace Infragistics.Win.UltraWinEditors
             }
             checkButton = state;
             ShowCheckBox = true;
-            state.Checked = Checked;
+            // The button keeps its own state (a new one is unchecked: no date until it is checked).
+            Checked = state.Checked;
             state.CheckStateChanged += (s, e) =>
             {
                 if (Checked != state.Checked)

@@ -133,13 +133,36 @@ namespace Infragistics.Win.UltraWinEditors
         }
     }
 
+    /// <summary>
+    /// Value is the object last given (null until one is; a null or DBNull shows as empty text),
+    /// or the text once it is typed or set as Text, as the callers that test an empty editor's
+    /// Value against null or DBNull expect.
+    /// </summary>
     public class TextEditorControlBase : EditorButtonControlBase
     {
+        private object value;
+        private bool settingValue;
+
         [Bindable(true)]
         public object Value
         {
-            get { return Text; }
-            set { Text = value == null || value == DBNull.Value ? string.Empty : Convert.ToString(value); }
+            get { return value; }
+            set
+            {
+                this.value = value;
+                settingValue = true;
+                try { Text = value == null || value == DBNull.Value ? string.Empty : Convert.ToString(value); }
+                finally { settingValue = false; }
+            }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            if (!settingValue)
+            {
+                value = Text;
+            }
+            base.OnTextChanged(e);
         }
     }
 
