@@ -2273,3 +2273,12 @@ CREATE TABLE Worksheet_SupplierList (
     [TaxRate] int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+-- 330 inventory transfer: the quantities to transfer.
+CREATE TABLE Worksheet_InventoryTransfer (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [DetailID] int NOT NULL DEFAULT 0,
+    [QuantityToTransfer] float NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -213,7 +213,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 							ItemDescription = i.ItemDescription,
 							Quantity = i.Quantity,
 							Price = i.Price,
-							Total = (decimal)i.Quantity * i.Price,
+							Extended = (decimal)i.Quantity * i.Price,
 							TaxPercent = i.TaxPercent,
 							StoreAvailability = i.StoreAvailability,
 							TaxRate = i.TaxRate,
@@ -223,6 +223,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
 					break;
 				}
+				case DataSourceKind.InventoryTransfer:
 				case DataSourceKind.StoreToStoreTransfer: {
 					// The source store is the first entry whose Originator is not ToStore, and the
 					// destination is the first that is. When no entry matches, the store ID falls
@@ -239,14 +240,14 @@ namespace MELDADEX.Central.Manager.UiControllers
 							ItemID = i.ItemID,
 							WorksheetID = i.WorksheetID,
 							ItemLookupCode = i.ItemLookupCode,
-							Cost = i.Price,
+							Price = i.Price,
 							ItemDescription = i.ItemDescription,
-							QtyAtSource = i.QuantityAtSource,
-							QtyAtDest = i.QuantityAtDestination,
-							QtyToTransfer = i.Quantity,
+							QuantityAtSource = i.QuantityAtSource,
+							QuantityAtDestination = i.QuantityAtDestination,
+							Quantity = i.Quantity,
 							StoreAvailability = i.StoreAvailability,
 							SourceStoreAvailability = i.SourceStoreAvailability,
-							TotalCost = (decimal)i.Quantity * i.Price
+							Extended = (decimal)i.Quantity * i.Price
 						})
 						.ToDataSet();
 					
@@ -405,7 +406,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
 			// Stores missing from the name map are left out. For transfers, every store that is
 			// not ToStore is labelled "From".
-			if (_context.DataSource == DataSourceKind.StoreToStoreTransfer)
+			if (_context.DataSource == DataSourceKind.StoreToStoreTransfer || _context.DataSource == DataSourceKind.InventoryTransfer)
 				_view.Stores = _stores.Where(s => _storeNamesById.ContainsKey(s.StoreID))
 					.Select(s => new
 					{

@@ -131,6 +131,8 @@ namespace MELDADEX.Central.Manager.UiControllers
                         return DataSourceKind.BlockSales;
                     case DataSourceKind.ItemDiscount:
                         return DataSourceKind.QuantityDiscount;
+                    case DataSourceKind.Purchase:
+                        return DataSourceKind.PurchaseOrders;
                     default:
                         return _context.DataSource;
                 }
@@ -223,13 +225,26 @@ namespace MELDADEX.Central.Manager.UiControllers
                     ((WorksheetModel)discount).ID = id;
                     await _commands.UpdateWorksheetItemDiscountsAsync(context, discount);
                     break;
+                case DataSourceKind.InventoryTransfer:
+                    await _commands.Update_Worksheet_InventoryTransfer(context, new WorksheetInventoryTransferOrderModel
+                    {
+                        ID = id, WorksheetID = _worksheet.ID, ItemID = itemId, Quantity = Convert.ToDouble(Decimal(row, "Quantity"))
+                    });
+                    break;
+                case DataSourceKind.PurchaseOrders:
+                    await _commands.UpdateWorksheetPurchaseOrderAsync(context, new WorksheetPurchaseOrderModel
+                    {
+                        ID = id, WorksheetID = _worksheet.ID, ItemID = itemId, ItemDescription = row["ItemDescription"] as string, OrderNumber = row["OrderNumber"] as string,
+                        Quantity = Convert.ToDouble(Decimal(row, "Quantity")), Price = Decimal(row, "Price"), TaxRate = Convert.ToDouble(Decimal(row, "TaxRate"))
+                    });
+                    break;
             }
         }
 
         /// <summary>
         /// The name the item add gives each style's contents where it is not the kind the card loads them under
         /// (the add's 303 rows are Item's, one per supplier, 351's ItemForSale's, 304's R03Addition's, 308's a central server order's, 320's a retail
-        /// location order's, 261's an item list's, 322's TaxExempt's).
+        /// location order's, 261's an item list's, 322's TaxExempt's, 330's a customer fulfilment transfer's, 340's BaseItemForSale's).
         /// </summary>
         private static DataSourceKind ItemAddKind(DataSourceKind kind)
         {
@@ -243,6 +258,8 @@ namespace MELDADEX.Central.Manager.UiControllers
                 case DataSourceKind.Download: return DataSourceKind.ItemList;
                 case DataSourceKind.ItemBlockSales: return DataSourceKind.BlockSales;
                 case DataSourceKind.ItemDiscount: return DataSourceKind.TaxExempt;
+                case DataSourceKind.InventoryTransfer: return DataSourceKind.InventoryTransferInternalOrderCustomerFulfilment;
+                case DataSourceKind.Purchase: return DataSourceKind.BaseItemForSale;
                 default: return kind;
             }
         }

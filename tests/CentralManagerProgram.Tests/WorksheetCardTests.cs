@@ -199,6 +199,41 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// An inventory transfer worksheet (330) from a source store to the worksheet's store, whose contents the card
+        /// loads under the names its layout and item add use: a row it held shows the source's quantity, and "OK" saves
+        /// its changed quantity to transfer.
+        /// </summary>
+        [Fact]
+        public void AnInventoryTransferWorksheetShowsTheSourceQuantityAndSavesAChangedQuantity()
+        {
+            SignIn(1 << 6);
+            var kept = NewItem("WSC-10", 3);
+            var worksheet = NewWorksheet(330, "Card transfer");
+            if (Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Store WHERE ID = 62")) == 0)
+                central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (62, 'Quay', 'Q62', 0)");
+            central.Scalar("INSERT INTO WorksheetStore (WorksheetID, StoreID, Status, Originator) VALUES (" + worksheet + ", 62, 1, 1)");
+            central.Scalar("INSERT INTO ItemDynamic (ItemID, StoreID, Quantity) VALUES (" + kept + ", 62, 8)");
+            central.Scalar("INSERT INTO Worksheet_InventoryTransfer (WorksheetID, ItemID, QuantityToTransfer) VALUES (" + worksheet + ", " + kept + ", 2)");
+
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_InventoryTransfer, "Card transfer");
+            try
+            {
+                var grid = Grid(form, "_grdContents");
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+                Assert.Equal(8d, Convert.ToDouble(Row(grid, kept).Cells["QuantityAtSource"].Value));
+                Row(grid, kept).Cells["Quantity"].Value = 5d;
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+
+                Assert.Equal(5d, Convert.ToDouble(central.Scalar("SELECT QuantityToTransfer FROM Worksheet_InventoryTransfer WHERE WorksheetID = " + worksheet + " AND ItemID = " + kept)));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The card's "Add" with a code typed into the quick scan it opens; the scan is closed once the code is taken (the
         /// box cleared) or a message it opened has been closed. Returns how many messages there were.
         /// </summary>

@@ -602,6 +602,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                 }
                                 break;
                             }
+                        case Model.DataSourceKind.Purchase:
                         case Model.DataSourceKind.PurchaseOrderPlannerItems:
                             {
                                 switch (col.Key)
@@ -665,6 +666,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                 }
                                 break;
                             }
+                        case Model.DataSourceKind.InventoryTransfer:
                         case Model.DataSourceKind.StockTransferPlannerItems:
                             {
                                 // Every column in a stock transfer planner starts out read-only
