@@ -2273,3 +2273,22 @@ CREATE TABLE Worksheet_SupplierList (
     [TaxRate] int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+GO
+-- The sales reps (072, cm-grid): the columns the sales reps grid and card read and write, and the
+-- extended properties (the inactive flag) kept as XML in SalesRepExt.
+ALTER TABLE [SalesRep] ADD [AutoID] int IDENTITY(1,1) NOT NULL;
+ALTER TABLE [SalesRep] ADD [HQID] int NOT NULL DEFAULT 0;
+ALTER TABLE [SalesRep] ADD [Name] nvarchar(30) NOT NULL DEFAULT '';
+ALTER TABLE [SalesRep] ADD [Telephone] nvarchar(30) NOT NULL DEFAULT '';
+ALTER TABLE [SalesRep] ADD [EmailAddress] nvarchar(255) NOT NULL DEFAULT '';
+ALTER TABLE [SalesRep] ADD [PercentOfSale] float NOT NULL DEFAULT 0;
+ALTER TABLE [SalesRep] ADD [PercentOfProfit] float NOT NULL DEFAULT 0;
+ALTER TABLE [SalesRep] ADD [FixedRate] money NOT NULL DEFAULT 0;
+ALTER TABLE [SalesRep] ADD [LastUpdated] datetime NULL;
+ALTER TABLE [SalesRep] ADD [SyncGuid] uniqueidentifier NULL;
+CREATE TABLE [SalesRepExt] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SalesRepId] int NOT NULL DEFAULT 0,
+    [XmlData] xml NOT NULL DEFAULT '',
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -77,6 +77,14 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void SalesRepRenamedInItsCardIsSaved()
+        {
+            central.Scalar("SET IDENTITY_INSERT SalesRep ON; INSERT INTO SalesRep (AutoID, ID, StoreID, Number, Name) VALUES (71, 71, 0, 'JSR', 'Bob')");
+            Rename(DataSourceKind.SalesReps, "Bob", typeof(SalesRepDetailForm), "txtName", "Robert");
+            CentralDatabase.PumpUntil(() => "Robert".Equals(central.Scalar("SELECT Name FROM SalesRep WHERE Number = 'JSR'")));
+        }
+
+        [Fact]
         public void UnitOfMeasureRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO POA_UOM (Code, Name) VALUES ('JKG', 'Kilo')");

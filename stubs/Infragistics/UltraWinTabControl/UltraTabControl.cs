@@ -265,6 +265,8 @@ namespace Infragistics.Win.UltraWinTabControl
         public void EndInit()
         {
             ShowTabs();
+            // the shared controls are shown on the selected tab, wherever the designer put them meanwhile
+            ShowShared();
         }
 
         protected override Control.ControlCollection CreateControlsInstance()
