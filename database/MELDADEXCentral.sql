@@ -2292,3 +2292,13 @@ CREATE TABLE [SalesRepExt] (
     [XmlData] xml NOT NULL DEFAULT '',
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+GO
+-- The tares (072, cm-grid): the tare list that the tares grid and card read and write, as the stores hold it.
+CREATE TABLE [MELDADEX_WAM_TareConfig] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Weight] float NOT NULL DEFAULT 0,
+    [Percent] float NOT NULL DEFAULT 0,
+    [Label] varchar(200) NOT NULL DEFAULT '',
+    [LastUpdated] datetime NOT NULL DEFAULT GETDATE(),
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -85,6 +85,22 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void ScheduleRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO Schedule (Description) VALUES ('Lunch')");
+            Rename(DataSourceKind.Schedules, "Lunch", typeof(ScheduleDetailForm), "txtDescription", "Late lunch");
+            CentralDatabase.PumpUntil(() => "Late lunch".Equals(central.Scalar("SELECT Description FROM Schedule WHERE Description LIKE 'Late%'")));
+        }
+
+        [Fact]
+        public void TareRelabelledInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO MELDADEX_WAM_TareConfig (Label, Weight) VALUES ('Tray', 0.05)");
+            Rename(DataSourceKind.Tares, "Tray", typeof(TaresDetailForm), "txtLabel", "Deep tray");
+            CentralDatabase.PumpUntil(() => "Deep tray".Equals(central.Scalar("SELECT Label FROM MELDADEX_WAM_TareConfig WHERE Weight = 0.05")));
+        }
+
+        [Fact]
         public void UnitOfMeasureRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO POA_UOM (Code, Name) VALUES ('JKG', 'Kilo')");
