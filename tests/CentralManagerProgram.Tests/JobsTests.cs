@@ -77,6 +77,30 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void SalesRepRenamedInItsCardIsSaved()
+        {
+            central.Scalar("SET IDENTITY_INSERT SalesRep ON; INSERT INTO SalesRep (AutoID, ID, StoreID, Number, Name) VALUES (71, 71, 0, 'JSR', 'Bob')");
+            Rename(DataSourceKind.SalesReps, "Bob", typeof(SalesRepDetailForm), "txtName", "Robert");
+            CentralDatabase.PumpUntil(() => "Robert".Equals(central.Scalar("SELECT Name FROM SalesRep WHERE Number = 'JSR'")));
+        }
+
+        [Fact]
+        public void ScheduleRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO Schedule (Description) VALUES ('Lunch')");
+            Rename(DataSourceKind.Schedules, "Lunch", typeof(ScheduleDetailForm), "txtDescription", "Late lunch");
+            CentralDatabase.PumpUntil(() => "Late lunch".Equals(central.Scalar("SELECT Description FROM Schedule WHERE Description LIKE 'Late%'")));
+        }
+
+        [Fact]
+        public void TareRelabelledInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO MELDADEX_WAM_TareConfig (Label, Weight) VALUES ('Tray', 0.05)");
+            Rename(DataSourceKind.Tares, "Tray", typeof(TaresDetailForm), "txtLabel", "Deep tray");
+            CentralDatabase.PumpUntil(() => "Deep tray".Equals(central.Scalar("SELECT Label FROM MELDADEX_WAM_TareConfig WHERE Weight = 0.05")));
+        }
+
+        [Fact]
         public void UnitOfMeasureRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO POA_UOM (Code, Name) VALUES ('JKG', 'Kilo')");
