@@ -84,6 +84,33 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => "Kilogram".Equals(central.Scalar("SELECT Name FROM POA_UOM WHERE Code = 'JKG'")));
         }
 
+        [Fact]
+        public void CentralConfigurationOptionTickedIsSaved()
+        {
+            // The ribbon's "STORE_CONFIG" opens the form; option 8 (worksheet 304 leaves central data) is bit 128.
+            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (AccountLockedCheck, LockOutAttempts) VALUES (1, 3)");
+            central.Scalar("UPDATE HQConfiguration SET NextNumber = '0;1' WHERE NextNumber IS NULL");
+            var form = new CentralConfigurationForm();
+            try
+            {
+                form.Show();
+                var grid = All(form).OfType<UltraGrid>().Single();
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => Convert.ToInt16(r.Cells["BytePosition"].Value) == 8)) != null);
+                // The user ticks the box with the space key on its cell.
+                grid.ActiveRow = row;
+                grid.ActiveCell = row.Cells["Value"];
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Space) });
+                row.Cells["Value"].Value = true;
+                All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled).PerformClick();
+                CentralDatabase.PumpUntil(() => Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM HQConfiguration WHERE HQOptions & 128 = 128")) > 0);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
         /// <summary>
         /// Opens the kind's grid window, double-clicks the row that holds the value, types the new
         /// text over it in the card's box (entered first: the cards count a change only in a box
