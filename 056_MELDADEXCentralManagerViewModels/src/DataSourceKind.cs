@@ -290,7 +290,10 @@ namespace MELDADEX.Central.Manager.ViewModels
         InventoryWorksheetDetail_RegularPriceCostChange = UpdatePrices_COSTREGULAR,
         InventoryWorksheetDetail_BlockSales = ChangeItemBlockSales,
         InventoryWorksheetDetail_Discounts = ChangeItemDiscount,
-        // One supplier's items (the suppliers grid's "Item list" and the menu's entry).
-        SupplierItems,
+        // One supplier's items (the suppliers grid's "Item list" and the menu's entry), numbered apart: following the
+        // aliases above, it took ItemForSale's number, and the kind's name read back was ItemForSale's.
+        SupplierItems = 1100,
+        // The item custom properties' grid (the menu's "Item Properties").
+        ItemCustomProperties,
     }
 }

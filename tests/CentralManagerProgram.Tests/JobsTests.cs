@@ -109,6 +109,14 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void ItemCustomPropertyRenamedInItsCardIsSaved()
+        {
+            central.Scalar("INSERT INTO ItemCustomProperty (Name, Type) VALUES ('Colour', 0)");
+            Rename(DataSourceKind.ItemCustomProperties, "Colour", typeof(ItemCustomPropertyDetailForm), "txtName", "Shade");
+            CentralDatabase.PumpUntil(() => Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM ItemCustomProperty WHERE Name = 'Shade'")) == 1);
+        }
+
+        [Fact]
         public void CentralConfigurationOptionTickedIsSaved()
         {
             // The ribbon's "STORE_CONFIG" opens the form; option 8 (worksheet 304 leaves central data) is bit 128.
@@ -189,6 +197,8 @@ namespace CentralManagerProgram.Tests
                         var open = Application.OpenForms.Cast<Form>().Where(f => f != form).ToList();
                         // A save that touches records of other store groups asks whether to align them: the user agrees.
                         open.Where(f => f.Text == "Inconsistency Store Groups").ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+                        // The save of an existing item custom property asks to be confirmed: the user answers yes.
+                        open.Where(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
                         if (!done)
                             done = open.Any(step);
                         if (DateTime.Now > deadline)

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.ViewManagers;
 
 namespace MELDADEX.Central.Manager.WinUI.Forms
@@ -12,10 +13,10 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
     {
         private ItemCustomPropertyDetailFormViewManager ViewManager { get; } = ServiceFactory.Default.Resolve<ItemCustomPropertyDetailFormViewManager>();
 
-        public ItemCustomPropertyDetailForm()
+        public ItemCustomPropertyDetailForm(DetailContext context)
         {
             this.components = new Container();
-            this.ViewManager.Initialize(this, this.components);
+            this.ViewManager.SetContext(context).Initialize(this, this.components);
         }
 
         private IContainer components;

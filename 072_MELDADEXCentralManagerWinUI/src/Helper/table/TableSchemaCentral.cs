@@ -118,6 +118,8 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
                     case "itemmessage":
                     case "itemmessages":
                         return ItemMessage();
+                    case "itemcustomproperties":
+                        return ItemCustomProperties();
                     case "numberseries":
                         return NumberSeries();
                     case "payterm":
@@ -472,6 +474,14 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
             reasonCodes.AddColumn(new rrTableColumn("Inactive", AppResource.CARD_COLUMN_INACTIVE, rrTableColumnType.BOOLEAN));
             reasonCodes.AddColumn(new rrTableColumn("Type", AppResource.COL_CAPTION_TYPE, rrTableColumnType.SINT));
             return reasonCodes;
+        }
+
+        private rrTable ItemCustomProperties()
+        {
+            var itemCustomProperties = new rrTable("ItemCustomProperty", "Item Properties", "ID");
+            itemCustomProperties.AddColumn(new rrTableColumn("Name", AppResource.LBL_PROPERTYNAME, rrTableColumnType.SCHAR));
+            itemCustomProperties.AddColumn(new rrTableColumn("Inactive", AppResource.LBL_INACTIVE, rrTableColumnType.BOOLEAN));
+            return itemCustomProperties;
         }
 
         private rrTable Charges()
