@@ -12,7 +12,8 @@ namespace MELDADEX.Central.Manager.Services
     /// The seat a signed-in head office user holds. Signing in needs a registered users licence
     /// (product 30428) and the user among the seat holders; the seat is then held by a connection
     /// named after the user ("MELDEZOU_database:user"), which the licensing screen counts, for as
-    /// long as the program runs. Anything else refuses the sign-in.
+    /// long as the program runs. Anything else refuses the sign-in, with a plain exception: the sign-in
+    /// window shows it and stays as it is (a ValidationException would send it to the password change).
     /// </summary>
     public sealed class InstanceManager : IInstanceManager, IDisposable
     {
@@ -35,7 +36,7 @@ namespace MELDADEX.Central.Manager.Services
             var license = LicenseManager.GetLicense(connectionString, UsersProduct);
             if (license.LicenseMode != EnumLicenseMode.LicenseModeRegistered || license.ExpireDate < DateTime.Today)
             {
-                throw new ValidationException(AppResource.MSG_LIC_INVALID);
+                throw new Exception(AppResource.MSG_LIC_INVALID);
             }
 
             var isHolder = System.Threading.Tasks.Task.Run(async () =>
@@ -47,7 +48,7 @@ namespace MELDADEX.Central.Manager.Services
             }).Result;
             if (!isHolder)
             {
-                throw new ValidationException(AppResource.MSG_LIC_INVALID);
+                throw new Exception(AppResource.MSG_LIC_INVALID);
             }
 
             var builder = new SqlConnectionStringBuilder(connectionString);

@@ -185,7 +185,7 @@ namespace CentralManager.Tests
 
             await fixture.Resolve<IUserLoginQueries>().InsertDefaultUserAsync();
             var admin = await fixture.Resolve<IUserLoginQueries>().GetUserDetailsByAccountNameAsync("Administrator");
-            Assert.Throws<ValidationException>(() => fixture.Resolve<IInstanceManager>().InitInstance(admin.ID));
+            Assert.Throws<Exception>(() => fixture.Resolve<IInstanceManager>().InitInstance(admin.ID));
         }
 
         /// <summary>
