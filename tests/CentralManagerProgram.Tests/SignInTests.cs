@@ -106,6 +106,33 @@ namespace CentralManagerProgram.Tests
             }
         }
 
+        [Fact]
+        public void ALockedAccountIsRefusedUntilItsLockOutPeriodHasPassed()
+        {
+            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (AccountLockedCheck, LockOutAttempts) VALUES (1, 3)");
+            central.Scalar("UPDATE HQConfiguration SET LockOutPeriod = 15");
+            // Both locked by three failed sign-ins: one just now, one 30 minutes ago (the lock lasts 15).
+            central.Scalar("INSERT INTO HQUser (ACCOUNT, USERNAME, Password, FailedLogonAttempts, LastUpdated) VALUES ('locked', 'Locked', @password, 3, GETDATE())", new SqlParameter("@password", Cryptographer.Encrypt("Sesame-1")));
+            central.Scalar("INSERT INTO HQUser (ACCOUNT, USERNAME, Password, FailedLogonAttempts, LastUpdated) VALUES ('lapsed', 'Lapsed', @password, 3, DATEADD(minute, -30, GETDATE()))", new SqlParameter("@password", Cryptographer.Encrypt("Sesame-1")));
+            try
+            {
+                foreach (var (user, message, attempts) in new[] { ("locked", AppResource.MSG_LOGON_ATTEMPTS_FAIL, 3), ("lapsed", AppResource.MSG_LIC_INVALID, 0) })
+                {
+                    var messages = new List<string>();
+                    using (var form = SignIn(user, "Sesame-1", messages))
+                    {
+                        CentralDatabase.PumpUntil(() => messages.Count == 1);
+                        Assert.Equal(message, messages[0]);
+                        Assert.Equal(attempts, (int)central.Scalar("SELECT FailedLogonAttempts FROM HQUser WHERE ACCOUNT = @user", new SqlParameter("@user", user)));
+                    }
+                }
+            }
+            finally
+            {
+                central.Scalar("UPDATE HQConfiguration SET LockOutPeriod = 0");
+            }
+        }
+
         /// <summary>
         /// Opens the sign-in window and clicks OK with the user and password; a timer reads and closes each
         /// message box the window shows (Mono's keeps its text in a field of its own).
