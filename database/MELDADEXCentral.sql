@@ -182,10 +182,10 @@ CREATE TABLE ReasonCode (
 );
 
 CREATE TABLE SalesRep (
+    AutoID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ID int NOT NULL,
-    StoreID int NOT NULL,
-    Number nvarchar(20) NOT NULL DEFAULT '',
-    PRIMARY KEY (ID, StoreID)
+    StoreID int NOT NULL DEFAULT 0,
+    Number nvarchar(20) NOT NULL DEFAULT ''
 );
 
 CREATE TABLE [Transaction] (
@@ -2285,7 +2285,6 @@ CREATE TABLE Worksheet_InventoryTransfer (
 GO
 -- The sales reps (072, cm-grid): the columns the sales reps grid and card read and write, and the
 -- extended properties (the inactive flag) kept as XML in SalesRepExt.
-ALTER TABLE [SalesRep] ADD [AutoID] int IDENTITY(1,1) NOT NULL;
 ALTER TABLE [SalesRep] ADD [HQID] int NOT NULL DEFAULT 0;
 ALTER TABLE [SalesRep] ADD [Name] nvarchar(30) NOT NULL DEFAULT '';
 ALTER TABLE [SalesRep] ADD [Telephone] nvarchar(30) NOT NULL DEFAULT '';
@@ -2311,3 +2310,8 @@ CREATE TABLE [MELDADEX_WAM_TareConfig] (
     [LastUpdated] datetime NOT NULL DEFAULT GETDATE(),
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+GO
+-- The purchase payment terms (072, cm-grid): the columns the pay term card's commands write.
+ALTER TABLE POA_PayTerm ADD ExtCode nvarchar(20) NULL;
+ALTER TABLE POA_PayTerm ADD Inactive bit NOT NULL DEFAULT 0;
+ALTER TABLE POA_PayTerm ADD SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID();

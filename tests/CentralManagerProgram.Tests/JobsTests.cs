@@ -85,6 +85,48 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void NewSalesRepTypedIntoTheCardFromItsGridIsSaved()
+        {
+            central.Scalar("SET IDENTITY_INSERT SalesRep ON; INSERT INTO SalesRep (AutoID, ID, StoreID, Number, Name) VALUES (81, 81, 0, 'JSN', 'Carl')");
+            using (var grid = new GridForm(DataSourceKind.SalesReps))
+            {
+                grid.Show();
+                var list = All(grid).OfType<UltraGrid>().Single();
+                CentralDatabase.PumpUntil(() => list.Rows.Cast<UltraGridRow>().Any(r => r.Cells.Any(c => "Carl".Equals(c.Value))));
+                // The card opens modally from the grid's "New"; a timer types into it and saves it.
+                var deadline = DateTime.Now.AddSeconds(30);
+                var saved = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var card = Application.OpenForms.OfType<SalesRepDetailForm>().FirstOrDefault(f => f.Visible);
+                        if (card == null)
+                            return;
+                        var save = All(card).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+                        if (DateTime.Now > deadline)
+                            card.Close();
+                        else if (!saved && card.Text.EndsWith(AppResource.TXT_NEW) && save != null)
+                        {
+                            saved = true;
+                            foreach (var (box, text) in new[] { ("txtID", "JSM"), ("txtName", "Dora") })
+                            {
+                                var editor = card.Controls.Find(box, true)[0];
+                                typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+                                editor.Text = text;
+                            }
+                            card.BeginInvoke((Action)save.PerformClick);
+                        }
+                    };
+                    timer.Start();
+                    All(grid).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.LBL_NEW && i.Enabled).PerformClick();
+                }
+                Assert.True(saved);
+            }
+            Assert.Equal("Dora", central.Scalar("SELECT Name FROM SalesRep WHERE Number = 'JSM'"));
+        }
+
+        [Fact]
         public void ScheduleRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO Schedule (Description) VALUES ('Lunch')");

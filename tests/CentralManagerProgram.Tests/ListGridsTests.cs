@@ -51,6 +51,17 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void PayTermRenamedInTheCardOpenedFromItsGridIsSaved()
+        {
+            central.Scalar("INSERT INTO POA_PayTerm (Code, Name) VALUES ('PT30', '30 days')");
+            var saved = false;
+            DoubleClickRow(DataSourceKind.PayTerm, "Code", "PT30", card => card is PayTermDetailForm && (saved = SaveName(card, "txtName", "30 days", "Thirty days")));
+
+            Assert.True(saved);
+            CentralDatabase.PumpUntil(() => "Thirty days".Equals(central.Scalar("SELECT Name FROM POA_PayTerm WHERE Code = 'PT30'")));
+        }
+
+        [Fact]
         public void PaymentTermsGridOpensTheARPaymentTermCard()
         {
             central.Scalar("INSERT INTO AR_PaymentTerms (Code, Description, GracePeriod) VALUES ('N30', 'Net 30', 30)");
