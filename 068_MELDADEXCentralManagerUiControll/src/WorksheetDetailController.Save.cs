@@ -32,8 +32,8 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         /// <summary>
         /// Saves the worksheet as the card shows it, in one transaction: a copy as a new worksheet with its stores, the
-        /// header (title, effective date, notes), the stores chosen, the contents deleted, added and changed, the charges
-        /// deleted; then approves it when asked. Returns the reason a save is refused (an item twice), else an empty
+        /// header (title, effective date, notes), the stores chosen, the contents deleted, added and changed, an order's
+        /// header and charges; then approves it when asked. Returns the reason a save is refused (an item twice), else an empty
         /// string.
         /// </summary>
         public async Task<string> SaveAsync(bool saveAndApprove = false, bool copyAndApprove = false)
@@ -45,6 +45,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 if (!ValidateDuplicate(keys)) return CENTRALRES.MSG_ITEM_ALREADY_EXISTS;
             }
 
+            var charges = (_view as IWorksheetPODetailViewModel)?.Charges?.Tables[0];
             SetDataFromView();
             var isCopy = _context.IsCopy;
 
@@ -91,6 +92,20 @@ namespace MELDADEX.Central.Manager.UiControllers
                     }
                 }
 
+                // An order's header, as its PO dialog left it, and its charges (order rows holding the charge's ID negated).
+                if (_poHeaderModel != null && !isCopy)
+                {
+                    await _commands.UpdateWorksheetHeaderPurchaseOrderAsync(context, _poHeaderModel);
+                }
+                foreach (var row in charges?.AsEnumerable().Where(r => !isCopy && (r.RowState == DataRowState.Added || r.RowState == DataRowState.Modified)) ?? Enumerable.Empty<DataRow>())
+                {
+                    await _commands.UpdateWorksheetPurchaseOrderAsync(context, new WorksheetPurchaseOrderModel
+                    {
+                        ID = Convert.ToInt32(row["ID"]), WorksheetID = _worksheet.ID, ItemID = Convert.ToInt32(row["ItemID"]), ItemDescription = row["ItemDescription"] as string,
+                        Quantity = Convert.ToDouble(Decimal(row, "Quantity")), Price = Decimal(row, "Price"), TaxRate = Convert.ToDouble(Decimal(row, "TaxRate"))
+                    });
+                }
+
                 if (saveAndApprove || copyAndApprove)
                 {
                     await ApproveCurrentWorksheetAsync(context);
@@ -101,6 +116,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             _deletedCharges.Clear();
             _worksheetReceipientStoresHasChanged = false;
             contents?.AcceptChanges();
+            charges?.AcceptChanges();
             return string.Empty;
         }
 

@@ -377,6 +377,10 @@ static class TSql
                         i = c;
                         continue;
                     }
+                    case "OBJECT_NAME":
+                        o.AddRange(Tokenize("( SELECT objn.name FROM sys_objects objn WHERE objn.object_id = " + Emit(Rewrite(t.GetRange(i + 2, c - i - 2), s)) + " )"));
+                        i = c;
+                        continue;
                     case "GETDATE": case "SYSDATETIME":
                         o.Add(new Tok(K.Word, Now)); i = c; continue;
                     case "GETUTCDATE": case "SYSUTCDATETIME":
@@ -512,7 +516,7 @@ static class TSql
                 var next = t[i + 2];
                 if (k.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase)) { i++; continue; }
                 if (next.IsOp(".")) { i += 2; continue; } // db..table
-                if (i + 3 < t.Count && t[i + 3].IsOp(".") && next.IsName && !(i > 0 && t[i - 1].IsOp(".")))
+                if (i + 3 < t.Count && t[i + 3].IsOp(".") && next.IsName && !(i > 0 && t[i - 1].IsOp(".")) && !k.Text.Equals("sys", StringComparison.OrdinalIgnoreCase)) // not sys.objects.name
                 {
                     // db.schema.table
                     i += 3;

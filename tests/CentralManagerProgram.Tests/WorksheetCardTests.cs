@@ -234,6 +234,87 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// An inventory transfer worksheet (330): the item the card's "Add" takes comes with the source store's quantity
+        /// and one to transfer, and "OK" saves it.
+        /// </summary>
+        [Fact]
+        public void AnInventoryTransferWorksheetTakesAScannedItemWithTheSourceQuantityAndIsSaved()
+        {
+            SignIn(1 << 6);
+            var scanned = NewItem("WSC-11", 3);
+            var worksheet = NewWorksheet(330, "Card transfer add");
+            if (Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Store WHERE ID = 62")) == 0)
+                central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (62, 'Quay', 'Q62', 0)");
+            central.Scalar("INSERT INTO WorksheetStore (WorksheetID, StoreID, Status, Originator) VALUES (" + worksheet + ", 62, 1, 1)");
+            central.Scalar("INSERT INTO ItemDynamic (ItemID, StoreID, Quantity) VALUES (" + scanned + ", 62, 9)");
+
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_InventoryTransfer, "Card transfer add");
+            try
+            {
+                var grid = Grid(form, "_grdContents");
+                Assert.Equal(0, Scan(form, "WSC-11"));
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+                Assert.Equal(9d, Convert.ToDouble(Row(grid, scanned).Cells["QuantityAtSource"].Value));
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+
+                Assert.Equal(1d, Convert.ToDouble(central.Scalar("SELECT QuantityToTransfer FROM Worksheet_InventoryTransfer WHERE WorksheetID = " + worksheet + " AND ItemID = " + scanned)));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// A purchase order card (340, with its order dialog and charges): the requisitioner changed in "Details..." and
+        /// the price of a charge it held are saved with "OK".
+        /// </summary>
+        [Fact]
+        public void APurchaseOrderCardSavesItsHeaderAndAChangedCharge()
+        {
+            SignIn(1 << 6);
+            var worksheet = NewWorksheet(340, "Card order");
+            central.Scalar("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, Requisitioner, DateCreated, RequiredDate) VALUES (" + worksheet + ", 'PO-88', 'Ann', GETDATE(), GETDATE())");
+            var charge = Convert.ToInt32(central.Scalar("INSERT INTO POA_Charge (Code, Description) VALUES ('WFR', 'Card freight'); SELECT SCOPE_IDENTITY()"));
+            central.Scalar("INSERT INTO Worksheet_PurchaseOrder (WorksheetID, ItemID, ItemDescription, QuantityOrdered, Price) VALUES (" + worksheet + ", " + -charge + ", 'Card freight', 1, 4)");
+
+            var form = new WorksheetDetailForm(new PopUpDetailContext { ID = worksheet, DataSource = DataSourceKind.Worksheet1851 });
+            try
+            {
+                form.Show();
+                CentralDatabase.PumpUntil(() => form.Text == "Card order");
+                var tabs = All(form).OfType<UltraTabControl>().Single();
+                tabs.SelectedTab = tabs.Tabs["Charges"];
+                var charges = Grid(form, "grdCharges");
+                CentralDatabase.PumpUntil(() => charges.Rows.Count == 1);
+                charges.Rows[0].Cells["Price"].Value = 12.5m;
+
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<WorksheetPODetailForm>().FirstOrDefault(f => f.Visible);
+                        if (dialog?.Controls.Find("txtPONo", true).FirstOrDefault()?.Text != "PO-88") return;
+                        dialog.Controls.Find("txtRequisitioner", true)[0].Text = "Bob";
+                        ((UltraButton)dialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                    };
+                    timer.Start();
+                    All(form).OfType<UltraButton>().Single(b => b.Text == "Details...").PerformClick();
+                }
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+
+                Assert.Equal("Bob", central.Scalar("SELECT Requisitioner FROM WorksheetHeader_PurchaseOrder WHERE WorksheetID = " + worksheet));
+                Assert.Equal(12.5m, Convert.ToDecimal(central.Scalar("SELECT Price FROM Worksheet_PurchaseOrder WHERE WorksheetID = " + worksheet + " AND ItemID = " + -charge)));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The card's "Add" with a code typed into the quick scan it opens; the scan is closed once the code is taken (the
         /// box cleared) or a message it opened has been closed. Returns how many messages there were.
         /// </summary>
