@@ -117,6 +117,53 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void NewItemCustomPropertyUnderATakenNameIsRefused()
+        {
+            central.Scalar("INSERT INTO ItemCustomProperty (Name, Type) VALUES ('Material', 0)");
+            var refused = false;
+            using (var form = new GridForm(DataSourceKind.ItemCustomProperties))
+            {
+                form.Show();
+                var grid = All(form).OfType<UltraGrid>().Single();
+                CentralDatabase.PumpUntil(() => (grid.ActiveRow = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => "Material".Equals(r.Cells["Name"].Value))) != null);
+                ToolStripItem add = null;
+                CentralDatabase.PumpUntil(() => (add = All(form).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.LBL_NEW && i.Enabled)) != null);
+                var deadline = DateTime.Now.AddSeconds(30);
+                var saving = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var card = Application.OpenForms.OfType<ItemCustomPropertyDetailForm>().FirstOrDefault();
+                        var message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER);
+                        if (message != null)
+                        {
+                            // The card shows why it refused and stays open: the user closes both.
+                            refused = card != null;
+                            message.DialogResult = DialogResult.OK;
+                            card?.Close();
+                        }
+                        else if (card != null && !saving && card.Text.EndsWith(AppResource.TXT_NEW))
+                        {
+                            var editor = card.Controls.Find("txtName", true)[0];
+                            typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+                            editor.Text = "Material";
+                            var save = All(card).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+                            if (saving = save != null)
+                                card.BeginInvoke((Action)save.PerformClick);
+                        }
+                        if (DateTime.Now > deadline)
+                            Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.Close());
+                    };
+                    timer.Start();
+                    add.PerformClick();
+                }
+            }
+            Assert.True(refused);
+            Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM ItemCustomProperty WHERE Name = 'Material'")));
+        }
+
+        [Fact]
         public void CentralConfigurationOptionTickedIsSaved()
         {
             // The ribbon's "STORE_CONFIG" opens the form; option 8 (worksheet 304 leaves central data) is bit 128.
