@@ -127,6 +127,45 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void CentralUserGivenAnotherUsersAccountInItsCardIsRefused()
+        {
+            central.Scalar("INSERT INTO HQUser (ACCOUNT, USERNAME, UserPrivileges) VALUES ('jann', 'Jann', 64), ('jbob', 'Jbob', 0)");
+            // Opened from the central users grid; the accounts are compared without regard to case.
+            var step = 0;
+            var messages = new List<string>();
+            DoubleClickRow(DataSourceKind.MELDADEXCentralUsers, "Jbob", form =>
+            {
+                if (form.GetType().Namespace == typeof(Form).Namespace && form.Visible)
+                {
+                    messages.Add(form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string);
+                    form.Close();
+                    step = step == 1 ? 2 : step;
+                    return false;
+                }
+                if (!(form is HQUserDetailForm))
+                    return false;
+                var account = form.Controls.Find("txtUserID", true)[0];
+                var save = All(form).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+                if (step == 0 && account.Text == "jbob")
+                {
+                    typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(account, new object[] { EventArgs.Empty });
+                    account.Text = "JANN";
+                }
+                if (step == 0 && account.Text == "JANN" && save != null)
+                {
+                    step = 1;
+                    form.BeginInvoke((Action)save.PerformClick);
+                }
+                if (step != 2)
+                    return false;
+                form.Close();
+                return true;
+            });
+            Assert.Equal(new[] { string.Format(AppResource.MSG_NOT_UNIQUE, AppResource.LBL_USER_ID) }, messages);
+            Assert.Equal(1, central.Scalar("SELECT COUNT(*) FROM HQUser WHERE ACCOUNT = 'jbob'"));
+        }
+
+        [Fact]
         public void ScheduleRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO Schedule (Description) VALUES ('Lunch')");
