@@ -88,11 +88,16 @@ namespace CentralManagerProgram.Tests
                 Assert.True(form.Controls.Find("txtNewPassword", true)[0].Visible);
                 Assert.NotEqual(DialogResult.OK, form.DialogResult);
 
-                form.Controls.Find("txtNewPassword", true)[0].Text = "New-pass2";
-                form.Controls.Find("txtConfirmPassword", true)[0].Text = "New-pass2";
-                ((Button)form.Controls.Find("cmdOK", true)[0]).PerformClick();
-                CentralDatabase.PumpUntil(() => messages.Count == 2);
-                Assert.Equal(CentralResource.MSG_HQUSER_PASSWORD_UPDATE, messages[1]);
+                // The old password again is refused, and the window stays in change-password mode.
+                foreach (var password in new[] { "Old-pass1", "New-pass2" })
+                {
+                    form.Controls.Find("txtNewPassword", true)[0].Text = password;
+                    form.Controls.Find("txtConfirmPassword", true)[0].Text = password;
+                    ((Button)form.Controls.Find("cmdOK", true)[0]).PerformClick();
+                    CentralDatabase.PumpUntil(() => messages.Count == (password == "Old-pass1" ? 2 : 3));
+                }
+                Assert.Equal(AppResource.MSG_CANNOT_SAME_OLD_PASSWORD, messages[1]);
+                Assert.Equal(CentralResource.MSG_HQUSER_PASSWORD_UPDATE, messages[2]);
                 // Back in sign-in mode: the user signs in again with the new password.
                 Assert.False(form.Controls.Find("txtNewPassword", true)[0].Visible);
                 Assert.Equal("New-pass2", Cryptographer.Decrypt((string)central.Scalar("SELECT Password FROM HQUser WHERE ACCOUNT = 'roamer'")));
