@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
@@ -310,6 +311,55 @@ namespace CentralManagerProgram.Tests
             }
             finally
             {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// A purchase order card's "Add" on its charges tab opens the charges grid as a lookup: the charge double-clicked
+        /// there is a row of the order, saved with "OK".
+        /// </summary>
+        [Fact]
+        public void AChargePickedInTheLookupIsSavedWithThePurchaseOrder()
+        {
+            SignIn(1 << 6);
+            var worksheet = NewWorksheet(340, "Card lookup");
+            central.Scalar("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, Requisitioner, DateCreated, RequiredDate) VALUES (" + worksheet + ", 'PO-89', 'Ann', GETDATE(), GETDATE())");
+            var charge = Convert.ToInt32(central.Scalar("INSERT INTO POA_Charge (Code, Description, Inactive) VALUES ('WLK', 'Lookup handling', 0); SELECT SCOPE_IDENTITY()"));
+
+            var form = new WorksheetDetailForm(new PopUpDetailContext { ID = worksheet, DataSource = DataSourceKind.Worksheet1851 });
+            var timer = new Timer { Interval = 100 };
+            try
+            {
+                form.Show();
+                CentralDatabase.PumpUntil(() => form.Text == "Card lookup");
+                var tabs = All(form).OfType<UltraTabControl>().Single();
+                tabs.SelectedTab = tabs.Tabs["Charges"];
+                var charges = Grid(form, "grdCharges");
+
+                // The lookup is modal: once it lists the charge, its row is double-clicked, which picks it.
+                timer.Tick += (s, e) =>
+                {
+                    var lookup = Application.OpenForms.OfType<GridForm>().FirstOrDefault(f => f.Visible);
+                    var grid = lookup == null ? null : All(lookup).OfType<UltraGrid>().Single();
+                    var row = grid?.Rows.Cast<UltraGridRow>().FirstOrDefault(r => "WLK".Equals(r.Cells["Code"].Value));
+                    if (row == null) return;
+                    timer.Stop();
+                    grid.ActiveRow = row;
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(All(lookup).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, row.Index) });
+                };
+                timer.Start();
+                Button(form, "_btnAddChargeRow").PerformClick();
+                CentralDatabase.PumpUntil(() => charges.Rows.Count == 1);
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+
+                Assert.Equal("Lookup handling", central.Scalar("SELECT ItemDescription FROM Worksheet_PurchaseOrder WHERE WorksheetID = " + worksheet + " AND ItemID = " + -charge));
+            }
+            finally
+            {
+                timer.Dispose();
                 form.Dispose();
             }
         }

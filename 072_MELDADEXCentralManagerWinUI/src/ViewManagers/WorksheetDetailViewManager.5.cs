@@ -712,7 +712,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private async void btnAddChargesRow_Click(object sender, EventArgs e)
         {
             LookupManager manager = new LookupManager();
-            var _model = manager.ViewLookupDialog<ChargesModel>(DataSourceKind.LookupCharges, "Inactive=0");
+            var _model = manager.ViewLookupDialog<ChargesModel>(DataSourceKind.Charges, "Inactive=0");
 
             // A null result or ID 0 means nothing was picked. When adding fails, the error is
             // shown and the delete button keeps its state.
