@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using MELDADEX.Central.Manager.IoC;
@@ -337,10 +338,13 @@ namespace CentralManagerProgram.Tests
                 tabs.SelectedTab = tabs.Tabs["Charges"];
                 var charges = Grid(form, "grdCharges");
 
-                // The lookup is modal: once it lists the charge, its row is double-clicked, which picks it.
+                // The lookup is modal: once it lists the charge, its row is double-clicked, which picks it (all closed after 30 s).
+                var deadline = DateTime.Now.AddSeconds(30);
                 timer.Tick += (s, e) =>
                 {
                     var lookup = Application.OpenForms.OfType<GridForm>().FirstOrDefault(f => f.Visible);
+                    if (DateTime.Now > deadline)
+                        Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
                     var grid = lookup == null ? null : All(lookup).OfType<UltraGrid>().Single();
                     var row = grid?.Rows.Cast<UltraGridRow>().FirstOrDefault(r => "WLK".Equals(r.Cells["Code"].Value));
                     if (row == null) return;
@@ -356,6 +360,73 @@ namespace CentralManagerProgram.Tests
                 CentralDatabase.PumpUntil(() => !form.Visible);
 
                 Assert.Equal("Lookup handling", central.Scalar("SELECT ItemDescription FROM Worksheet_PurchaseOrder WHERE WorksheetID = " + worksheet + " AND ItemID = " + -charge));
+            }
+            finally
+            {
+                timer.Dispose();
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The purchaser's lookup button in a purchase order card's "Details..." opens the purchasers grid: the purchaser
+        /// double-clicked there is the order's, saved with "OK".
+        /// </summary>
+        [Fact]
+        public void APurchaserPickedInTheOrderDialogsLookupIsSaved()
+        {
+            SignIn(1 << 6);
+            var worksheet = NewWorksheet(340, "Card purchaser");
+            central.Scalar("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, Requisitioner, DateCreated, RequiredDate) VALUES (" + worksheet + ", 'PO-90', 'Ann', GETDATE(), GETDATE())");
+            central.Scalar("INSERT INTO POA_Purchaser (Code, Name) VALUES ('WPB', 'Card buyer')");
+
+            var form = new WorksheetDetailForm(new PopUpDetailContext { ID = worksheet, DataSource = DataSourceKind.Worksheet1851 });
+            var step = 0;
+            var timer = new Timer { Interval = 100 };
+            try
+            {
+                form.Show();
+                CentralDatabase.PumpUntil(() => form.Text == "Card purchaser");
+
+                // The order dialog and the lookup over it are modal: each tick acts in the newest one; the lookup opens
+                // after the tick; all are closed after 30 s.
+                var deadline = DateTime.Now.AddSeconds(30);
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<WorksheetPODetailForm>().FirstOrDefault(f => f.Visible);
+                    var lookup = Application.OpenForms.OfType<GridForm>().FirstOrDefault(f => f.Visible);
+                    if (DateTime.Now > deadline)
+                        Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
+                    if (dialog?.Controls.Find("txtPONo", true).FirstOrDefault()?.Text != "PO-90") return;
+                    var code = dialog.Controls.Find("txtPurchaserCode", true).OfType<UltraTextEditor>().Single();
+                    if (step == 0)
+                    {
+                        step = 1;
+                        dialog.BeginInvoke((Action)(() => code.PerformEditorButtonClick(code.ButtonsRight["Purchaser"])));
+                    }
+                    else if (step == 1 && lookup != null)
+                    {
+                        var grid = All(lookup).OfType<UltraGrid>().Single();
+                        var row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => "WPB".Equals(r.Cells["Code"].Value));
+                        if (row == null) return;
+                        step = 2;
+                        grid.ActiveRow = row;
+                        typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(All(lookup).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, row.Index) });
+                    }
+                    else if (step == 2 && lookup == null && code.Text == "WPB")
+                    {
+                        step = 3;
+                        ((UltraButton)dialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                    }
+                };
+                timer.Start();
+                All(form).OfType<UltraButton>().Single(b => b.Text == "Details...").PerformClick();
+                timer.Stop();
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+
+                Assert.Equal("WPB", central.Scalar("SELECT ConfirmingTo FROM WorksheetHeader_PurchaseOrder WHERE WorksheetID = " + worksheet));
             }
             finally
             {

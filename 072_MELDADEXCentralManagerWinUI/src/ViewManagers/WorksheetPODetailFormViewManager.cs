@@ -1053,7 +1053,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private async void BtnLookup_Click(object sender, EventArgs e)
         {
             LookupManager manager = new LookupManager();
-            var supplier = manager.ViewLookupDialog<SupplierModel>(DataSourceKind.Supplier);
+            var supplier = manager.ViewLookupDialog<SupplierModel>(DataSourceKind.Suppliers);
             if (supplier == null) return; //user canceled
 
             _supplier = supplier;
@@ -1345,19 +1345,19 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             switch (e.Button.Key)
             {
                 case "Purchaser":
-                    PurchaserModel purchaserType = manager.ViewLookupDialog<PurchaserModel>(DataSourceKind.PurchaserLookup, "Inactive=0");
+                    PurchaserModel purchaserType = manager.ViewLookupDialog<PurchaserModel>(DataSourceKind.Purchasers, "Inactive=0");
                     if (purchaserType == null) return; //user canceled
                     txtPurchaserCode.Text = purchaserType.Code;
                     txtPurchaserName.Text = purchaserType.Name;
                     break;
                 case "ShippingMethods":
-                    ShippingMethodsModel shippingMethods = manager.ViewLookupDialog<ShippingMethodsModel>(DataSourceKind.ShippingMethod, "Inactive=0");
+                    ShippingMethodsModel shippingMethods = manager.ViewLookupDialog<ShippingMethodsModel>(DataSourceKind.ShippingMethods, "Inactive=0");
                     if (shippingMethods == null) return; //user canceled
                     txtShipingMethodsCode.Text = shippingMethods.Code;
                     txtShipingMethodsName.Text = shippingMethods.Name;
                     break;
                 case "PaymentTerms":
-                    PayTermModel payTermType = manager.ViewLookupDialog<PayTermModel>(DataSourceKind.PayTermLookup, "Inactive=0");
+                    PayTermModel payTermType = manager.ViewLookupDialog<PayTermModel>(DataSourceKind.PayTerm, "Inactive=0");
                     if (payTermType == null) return; //user canceled
                     txtPaymentTermsCode.Text = payTermType.Code;
                     txtPaymentTermsName.Text = payTermType.Name;
