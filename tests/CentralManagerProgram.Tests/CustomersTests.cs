@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinTree;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
@@ -175,6 +177,31 @@ namespace CentralManagerProgram.Tests
                 yield return child;
                 foreach (var grandChild in All(child))
                     yield return grandChild;
+            }
+        }
+
+        /// <summary>
+        /// The main window's receivables report "Accounts list", selected in its report tree (filled, as once the
+        /// user has signed in), opens a window that lists the accounts.
+        /// </summary>
+        [Fact]
+        public void TheMainWindowsAccountsListReportListsTheAccounts()
+        {
+            central.Scalar("INSERT INTO AR_Account (Number, Name) VALUES ('ARL-1', 'Lister')");
+            using (var main = new MainForm())
+            {
+                var manager = typeof(MainFormViewManager).GetField("_current", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                typeof(MainFormViewManager).GetMethod("LoadARReports", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, null);
+                var tree = (UltraTree)main.Controls.Find("trArReports", true).Single();
+                tree.CreateControl();
+                Assert.NotEqual(IntPtr.Zero, tree.Handle);
+                tree.GetNodeByKey("ACC_LIST").Selected = true;
+
+                using (var report = main.OwnedForms.Single())
+                {
+                    var rows = ((DataTable)((DataGridView)report.Controls.Find("grdReport", true).Single()).DataSource).Rows.Cast<DataRow>();
+                    Assert.Equal("Lister", rows.Single(r => "ARL-1".Equals(r["Number"]))["Name"]);
+                }
             }
         }
 

@@ -1,15 +1,27 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.Services.Legacy;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Manager.WinUI.ViewManagers;
+using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
 using MELDADEX.Central.Models.Security;
 using Xunit;
 
@@ -145,6 +157,105 @@ namespace CentralManagerProgram.Tests
                 Assert.Equal("Air freight", picker.ShippingMethodsSelected.Name);
             }
             Assert.DoesNotContain("OLD", listed);
+        }
+
+        /// <summary>
+        /// A purchase order e-mailed as its order dialog's "E-mail" does it (the report view manager the service
+        /// factory gives the dialog): refused with a message, nothing sent, while the SMTP settings name no sender;
+        /// with a sender and the settings' mail server (a listener on this machine), the address typed into the
+        /// mail dialog gets the order's report attached as a PDF.
+        /// </summary>
+        [Fact]
+        public void APurchaseOrderIsEmailedWithItsReportAttached()
+        {
+            central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (66, 'Mole', 'M66', 0)");
+            var item = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description) VALUES ('POM-1', 'Mooring line'); SELECT SCOPE_IDENTITY()"));
+            var entries = new DataTable();
+            foreach (var name in new[] { "ItemID", "ItemLookupCode", "ItemDescription", "OrderNumber", "Quantity", "Price", "TaxPercent" })
+                entries.Columns.Add(name);
+            entries.Rows.Add(item, "POM-1", "Mooring line", "ML-3", 3, 12, 0);
+            var header = new WorksheetHeaderPurchaseOrderModel { PONumber = "PO-88", DateCreated = DateTime.Today, RequiredDate = DateTime.Today };
+            var stores = new[] { new WorksheetStoreModel { StoreID = 66 } };
+            var manager = ServiceFactory.Default.Resolve<PurchaseAndInvTransferReportViewManager>();
+            var settings = ServiceFactory.Default.Resolve<IRHSettings>();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string mail = null;
+            Task.Run(() => mail = ReceiveMail(listener));
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var messages = 0;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER).ToList())
+                {
+                    messages++;
+                    box.Close();
+                }
+                var send = Application.OpenForms.OfType<frmSendEmail>().FirstOrDefault(f => f.Visible);
+                if (send != null)
+                {
+                    Field(send, "txtTo").Text = "buyer@example.com";
+                    ((Button)Field(send, "cmdOK")).PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                Assert.False(manager.EmailOrder(WorksheetStyle.PurchaseOrderPurchaseOrderPlanner, stores, header, entries, null).GetAwaiter().GetResult());
+                Assert.Equal(1, messages);
+
+                settings.SmtpHost = "127.0.0.1";
+                settings.SmtpPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+                settings.EmailFrom = "hq@example.com";
+                var sending = manager.EmailOrder(WorksheetStyle.PurchaseOrderPurchaseOrderPlanner, stores, header, entries, null);
+                CentralDatabase.PumpUntil(() => sending.IsCompleted);
+                Assert.True(sending.Result);
+            }
+            finally
+            {
+                timer.Dispose();
+                listener.Stop();
+                settings.EmailFrom = null;
+                settings.SmtpHost = "localhost";
+                settings.SmtpPort = 25;
+            }
+
+            Assert.Contains("To: buyer@example.com", mail);
+            Assert.Contains("Subject: Purchase Order: PO-88", mail);
+            // The attachment's lines, after its headers, up to the next part's boundary.
+            var parts = mail.Substring(mail.IndexOf("PurchaseOrder.pdf")).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            var pdf = Encoding.ASCII.GetString(Convert.FromBase64String(string.Concat(parts.SkipWhile(l => l.Length > 0).Skip(1).TakeWhile(l => !l.StartsWith("--")))));
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Contains("PO-88", pdf);
+            Assert.Contains("POM-1", pdf);
+        }
+
+        /// <summary>A mail server for one message: takes the SMTP commands of one connection and returns its data.</summary>
+        private static string ReceiveMail(TcpListener listener)
+        {
+            using (var client = listener.AcceptTcpClient())
+            using (var stream = client.GetStream())
+            {
+                var reader = new StreamReader(stream, Encoding.ASCII);
+                var writer = new StreamWriter(stream, Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
+                writer.WriteLine("220 localhost");
+                var data = new StringBuilder();
+                for (var line = reader.ReadLine(); line != null && !line.StartsWith("QUIT"); line = reader.ReadLine())
+                {
+                    if (!line.StartsWith("DATA"))
+                    {
+                        writer.WriteLine("250 OK");
+                        continue;
+                    }
+                    writer.WriteLine("354 Go ahead");
+                    for (var text = reader.ReadLine(); text != "."; text = reader.ReadLine())
+                        data.Append(text).Append("\r\n");
+                    writer.WriteLine("250 Queued");
+                    return data.ToString();
+                }
+                return null;
+            }
         }
 
         private static void SignIn(HQUserModel user)

@@ -10,14 +10,21 @@ namespace MELDADEX.Central.Manager.Services.Helpers
     public static class SecurityHelper
     {
         /// <summary>
-        /// Lets every user of the machine read and change the file.
+        /// Lets every user of the machine read and change the file. Where files have no access
+        /// lists (Mono on Unix), the file keeps its mode.
         /// </summary>
         public static void AddFilePermissions(string fileName)
         {
             var file = new FileInfo(fileName);
-            var security = file.GetAccessControl();
-            security.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.Modify, AccessControlType.Allow));
-            file.SetAccessControl(security);
+            try
+            {
+                var security = file.GetAccessControl();
+                security.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.Modify, AccessControlType.Allow));
+                file.SetAccessControl(security);
+            }
+            catch (System.PlatformNotSupportedException)
+            {
+            }
         }
     }
 }
