@@ -231,6 +231,86 @@ namespace CentralManagerProgram.Tests
             Assert.Contains("POM-1", pdf);
         }
 
+        /// <summary>
+        /// The order report's own "email" tool in the report viewer (the order dialog's "Print"): the report exported
+        /// to a PDF in the export dialog goes to the address typed, and the user is told it was sent.
+        /// </summary>
+        [Fact]
+        public void AnOrderReportIsEmailedFromTheReportViewer()
+        {
+            central.Scalar("IF NOT EXISTS (SELECT * FROM Store WHERE ID = 66) INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (66, 'Mole', 'M66', 0)");
+            var entries = new DataTable();
+            foreach (var name in new[] { "ItemID", "ItemLookupCode", "ItemDescription", "OrderNumber", "Quantity", "Price", "TaxPercent" })
+                entries.Columns.Add(name);
+            var header = new WorksheetHeaderPurchaseOrderModel { PONumber = "PO-89", DateCreated = DateTime.Today, RequiredDate = DateTime.Today };
+            var manager = ServiceFactory.Default.Resolve<PurchaseAndInvTransferReportViewManager>();
+            var settings = ServiceFactory.Default.Resolve<IRHSettings>();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string mail = null;
+            Task.Run(() => mail = ReceiveMail(listener));
+            settings.SmtpHost = "127.0.0.1";
+            settings.SmtpPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            settings.EmailFrom = "hq@example.com";
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var messages = 0;
+            var clicked = false;
+            var ticks = 0;
+            string exported = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER).ToList())
+                {
+                    messages++;
+                    box.Close();
+                }
+                var export = Application.OpenForms.OfType<frmMailExport>().FirstOrDefault(f => f.Visible);
+                if (export != null)
+                {
+                    exported = Field(export, "txtFile").Text;
+                    ((Button)Field(export, "cmdOK")).PerformClick();
+                }
+                var send = Application.OpenForms.OfType<frmSendEmail>().FirstOrDefault(f => f.Visible);
+                if (send != null)
+                {
+                    Field(send, "txtTo").Text = "buyer@example.com";
+                    ((Button)Field(send, "cmdOK")).PerformClick();
+                }
+                var viewer = Application.OpenForms.OfType<ReportViewerForm>().FirstOrDefault(f => f.Visible);
+                if (viewer != null && !clicked)
+                {
+                    clicked = true;
+                    // Clicked outside the tick: its dialogs and message open from the viewer's own loop.
+                    var tool = All(viewer).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == "email");
+                    viewer.BeginInvoke((Action)tool.PerformClick);
+                }
+                else if (viewer != null && (messages > 0 || clicked && ++ticks > 300))
+                    viewer.Close();
+            };
+            timer.Start();
+            try
+            {
+                var preview = manager.PrintPreviewOrder(WorksheetStyle.PurchaseOrderPurchaseOrderPlanner, new[] { new WorksheetStoreModel { StoreID = 66 } }, header, entries, null);
+                CentralDatabase.PumpUntil(() => preview.IsCompleted);
+            }
+            finally
+            {
+                timer.Dispose();
+                listener.Stop();
+                settings.EmailFrom = null;
+                settings.SmtpHost = "localhost";
+                settings.SmtpPort = 25;
+                if (exported != null)
+                    File.Delete(exported);
+            }
+
+            Assert.Equal(1, messages);
+            Assert.Contains("To: buyer@example.com", mail);
+            Assert.Contains("Subject: Purchase Order: PO-89", mail);
+            Assert.Contains(Path.GetFileName(exported), mail);
+        }
+
         /// <summary>A mail server for one message: takes the SMTP commands of one connection and returns its data.</summary>
         private static string ReceiveMail(TcpListener listener)
         {
