@@ -193,7 +193,7 @@ namespace CentralManagerProgram.Tests
                 var manager = typeof(MainFormViewManager).GetField("_current", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 typeof(MainFormViewManager).GetMethod("LoadARReports", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, null);
                 var tree = (UltraTree)main.Controls.Find("trArReports", true).Single();
-                tree.CreateControl();
+                // A tree selects a node once it has its window (the main window's is made when shown).
                 Assert.NotEqual(IntPtr.Zero, tree.Handle);
                 tree.GetNodeByKey("ACC_LIST").Selected = true;
 

@@ -168,7 +168,7 @@ namespace CentralManagerProgram.Tests
         [Fact]
         public void APurchaseOrderIsEmailedWithItsReportAttached()
         {
-            central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (66, 'Mole', 'M66', 0)");
+            central.Scalar("IF NOT EXISTS (SELECT * FROM Store WHERE ID = 66) INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (66, 'Mole', 'M66', 0)");
             var item = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description) VALUES ('POM-1', 'Mooring line'); SELECT SCOPE_IDENTITY()"));
             var entries = new DataTable();
             foreach (var name in new[] { "ItemID", "ItemLookupCode", "ItemDescription", "OrderNumber", "Quantity", "Price", "TaxPercent" })
