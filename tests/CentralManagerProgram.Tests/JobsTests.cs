@@ -55,7 +55,8 @@ namespace CentralManagerProgram.Tests
         {
             central.Scalar("INSERT INTO Department (Code, Name) VALUES ('JD', 'Food')");
             central.Scalar("INSERT INTO Category (Code, Name, DepartmentID) VALUES ('JC', 'Fruit', (SELECT ID FROM Department WHERE Code = 'JD'))");
-            Rename(DataSourceKind.Categories, "Fruit", typeof(DepartmentCategoryDetailForm), "txtName", "Fresh fruit");
+            // Typed once the card is ready: its title names the category after its departments are listed.
+            Rename(DataSourceKind.Categories, "Fruit", typeof(DepartmentCategoryDetailForm), "txtName", "Fresh fruit", f => f.Text.EndsWith(" - JC"));
             CentralDatabase.PumpUntil(() => "Fresh fruit".Equals(central.Scalar("SELECT Name FROM Category WHERE Code = 'JC'")));
         }
 
@@ -276,7 +277,7 @@ namespace CentralManagerProgram.Tests
         /// text over it in the card's box (entered first: the cards count a change only in a box
         /// the user has entered) and saves with "Save and Close" once that is offered.
         /// </summary>
-        private static void Rename(DataSourceKind kind, string value, Type card, string box, string newText)
+        private static void Rename(DataSourceKind kind, string value, Type card, string box, string newText, Func<Form, bool> loaded = null)
         {
             var saved = false;
             DoubleClickRow(kind, value, form =>
@@ -285,7 +286,7 @@ namespace CentralManagerProgram.Tests
                     return false;
                 var editor = form.Controls.Find(box, true)[0];
                 // Typed once the card has loaded the record: the box shows the value listed.
-                if (editor.Text == value)
+                if (editor.Text == value && (loaded == null || loaded(form)))
                 {
                     typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
                     editor.Text = newText;

@@ -102,8 +102,9 @@ namespace CentralManagerProgram.Tests
             SelectRow(grid, "Code", "SUPD");
 
             // The discount screen, its add dialog and the department lookup open modally, one over
-            // the other: each step acts in the newest one, opening the next one after its tick
-            // (a timer does not tick again inside its own tick); all are closed after 30 s.
+            // the other: each step acts in the newest one once it has loaded (its title names the
+            // supplier), clicking after its tick (a timer does not tick again inside its own tick,
+            // so a message box opened there would spin); all are closed after 30 s.
             var step = 0;
             var deadline = DateTime.Now.AddSeconds(30);
             var timer = new Timer { Interval = 50 };
@@ -115,12 +116,12 @@ namespace CentralManagerProgram.Tests
                 var lookup = open.OfType<GridForm>().FirstOrDefault();
                 if (DateTime.Now > deadline)
                     open.ForEach(f => f.Close());
-                else if (step == 0 && discounts != null && Find<UltraButton>(discounts, "cmdAdd") is UltraButton cmdAdd)
+                else if (step == 0 && discounts != null && discounts.Text.Contains("SUPD") && Find<UltraButton>(discounts, "cmdAdd") is UltraButton cmdAdd)
                 {
                     step = 1;
                     discounts.BeginInvoke((Action)cmdAdd.PerformClick);
                 }
-                else if (step == 1 && add != null && Find<UltraComboEditor>(add, "cmbEntryType").Items.Count > 0)
+                else if (step == 1 && add != null && add.Text.Contains("SUPD"))
                 {
                     step = 2;
                     var type = Find<UltraComboEditor>(add, "cmbEntryType");
@@ -140,12 +141,12 @@ namespace CentralManagerProgram.Tests
                 {
                     step = 4;
                     Find<UltraNumericEditor>(add, "numDiscount").Value = 5.0;
-                    Tool(add, AppResource.TOOL_BTN_SAVE1).PerformClick();
+                    add.BeginInvoke((Action)Tool(add, AppResource.TOOL_BTN_SAVE1).PerformClick);
                 }
                 else if (step == 4 && add == null && discounts != null && Tool(discounts, AppResource.TOOL_BTN_SAVE1) is ToolStripItem save)
                 {
                     step = 5;
-                    save.PerformClick();
+                    discounts.BeginInvoke((Action)save.PerformClick);
                 }
             };
             timer.Start();
