@@ -965,8 +965,8 @@ static class TSql
         return names;
     }
 
-    /// <summary>The type each item of a SELECT list gives, where the item is an expression with a known type.</summary>
-    public static List<SqlType> SelectHints(List<Tok> t, Session s)
+    /// <summary>The items of a SELECT list.</summary>
+    static List<List<Tok>> SelectItems(List<Tok> t)
     {
         if (t.Count == 0 || !t[0].Is("SELECT")) return null;
         int i = 1;
@@ -984,8 +984,15 @@ static class TSql
             else if (depth == 0 && (t[end].Is("FROM") || t[end].Is("INTO") || t[end].Is("WHERE") || t[end].Is("GROUP")
                                     || t[end].Is("ORDER") || t[end].Is("UNION") || t[end].Is("HAVING"))) break;
         }
+        return Split(t, i, end);
+    }
+
+    /// <summary>The type each item of a SELECT list gives, where the item is an expression with a known type.</summary>
+    public static List<SqlType> SelectHints(List<Tok> t, Session s, bool columns = false)
+    {
+        if (SelectItems(t) is not { } items) return null;
         var hints = new List<SqlType>();
-        foreach (var whole in Split(t, i, end))
+        foreach (var whole in items)
         {
             var item = whole;
             if (item.Count == 0 || item[^1].IsOp("*")) return null;
@@ -1021,8 +1028,76 @@ static class TSql
                      && item.Skip(v).LastOrDefault(x => x.Kind == K.Str) is { } xmlType)
                 h = SqlType.Parse(xmlType.Text); // xml .value('path', 'type')
             else if (f.Kind == K.Var && (item.Count == 1 || item[1].Is("AS") || item[1].IsName)) h = s.VarType(f.Text);
-            hints.Add(h);
+            hints.Add(h ?? ExprType(t, Unaliased(item), s, columns));
         }
+        int union = 1;
+        for (int d = 0; union < t.Count && !(d == 0 && t[union].Is("UNION")); union++)
+            d += t[union].IsOp("(") ? 1 : t[union].IsOp(")") ? -1 : 0;
+        if (hints.Contains(null) && union + 1 < t.Count && SelectHints(t.Skip(t[union + 1].Is("ALL") ? union + 2 : union + 1).ToList(), s, columns) is { } next && next.Count == hints.Count)
+            for (int k = 0; k < hints.Count; k++) hints[k] ??= next[k]; // a UNION column typed by a later SELECT where the first gives no type
         return hints;
+    }
+
+    /// <summary>An item of a SELECT list without its alias.</summary>
+    static List<Tok> Unaliased(List<Tok> item) =>
+        item.Count > 2 && item[^2].Is("AS") ? item.GetRange(0, item.Count - 2)
+        : item.Count > 2 && item[0].IsName && item[1].IsOp("=") ? item.GetRange(2, item.Count - 2)
+        : item.Count > 1 && item[^1].IsName && !item[^1].Is("END") && !item[^2].IsOp(".") ? item.GetRange(0, item.Count - 1) : item;
+
+    /// <summary>
+    /// The type SQL Server gives an expression that SQLite leaves untyped: a string literal, a CASE or ISNULL of
+    /// strings, a concatenation with a string, a string function, arithmetic on typed operands, a column of a derived
+    /// table (FROM (SELECT ...) A), and with columns, a table's column.
+    /// </summary>
+    static SqlType ExprType(List<Tok> t, List<Tok> e, Session s, bool columns)
+    {
+        if (e.Count == 0) return null;
+        if (e.Count == 1 && e[0].Kind == K.Str) return SqlType.Parse("nvarchar(" + Math.Max(1, e[0].Text.Length) + ")");
+        if (e[0].Is("CASE"))
+        {
+            for (int j = 1, d = 0, from = -1; j < e.Count; j++)
+            {
+                if (e[j].IsOp("(") || e[j].Is("CASE")) d++;
+                else if (e[j].IsOp(")") || (e[j].Is("END") && d > 0)) d--;
+                else if (d == 0 && (e[j].Is("WHEN") || e[j].Is("THEN") || e[j].Is("ELSE") || e[j].Is("END")))
+                {
+                    if (from > 0 && !e[j].Is("THEN") && ExprType(t, e.GetRange(from, j - from), s, columns) is { } branch) return branch;
+                    from = e[j].Is("THEN") || e[j].Is("ELSE") ? j + 1 : -1;
+                }
+            }
+            return null;
+        }
+        if (e.Count > 2 && e[1].IsOp("(") && Close(e, 1) == e.Count - 1)
+        {
+            if (e[0].Is("SUBSTRING") || e[0].Is("LEFT") || e[0].Is("RIGHT") || e[0].Is("LTRIM") || e[0].Is("RTRIM") || e[0].Is("UPPER")
+                || e[0].Is("LOWER") || e[0].Is("REPLACE") || e[0].Is("STUFF") || e[0].Is("CONCAT")) return SqlType.Parse("nvarchar(4000)");
+            if (e[0].Is("ISNULL") || e[0].Is("COALESCE"))
+                return Split(e, 2, e.Count - 1).Select(a => ExprType(t, a, s, columns) ?? (a.Count == 1 && a[0].IsName ? s.ColumnType(t, a[0].Text) : null)).FirstOrDefault(x => x != null);
+        }
+        if (e.Any(x => x.Kind == K.Str) && e.Any(x => x.IsOp("+"))) return SqlType.Parse("nvarchar(4000)");
+        var operands = new List<List<Tok>> { new() };
+        for (int j = 0, d = 0; j < e.Count; j++)
+        {
+            d += e[j].IsOp("(") ? 1 : e[j].IsOp(")") ? -1 : 0;
+            if (d == 0 && (e[j].IsOp("+") || e[j].IsOp("-") || e[j].IsOp("*") || e[j].IsOp("/"))) operands.Add(new());
+            else operands[^1].Add(e[j]);
+        }
+        if (operands.Count > 1) // arithmetic: the operand type of the highest precedence
+            return operands.Where(o => o.Count > 0).Select(o => ExprType(t, o, s, true)).Where(x => x != null)
+                .OrderByDescending(x => x.Tds switch { SqlType.NVARCHAR => 5, SqlType.DATETIMN => 4, SqlType.FLTN => 3, SqlType.DECIMALN or SqlType.MONEYN => 2, _ => 1 })
+                .ThenByDescending(x => x.Size).FirstOrDefault();
+        if (e.Count is 1 or 3 && e[^1].IsName && (e.Count == 1 || e[1].IsOp(".")))
+            for (int k = 1; k + 1 < t.Count; k++)
+            {
+                if (!t[k].IsOp("(") || !t[k + 1].Is("SELECT") || !(t[k - 1].Is("FROM") || t[k - 1].Is("JOIN"))) continue;
+                int c = Close(t, k);
+                var alias = c + 1 < t.Count && t[c + 1].Is("AS") ? c + 2 : c + 1;
+                if (alias >= t.Count || (e.Count == 3 && !string.Equals(t[alias].Text, e[0].Text, StringComparison.OrdinalIgnoreCase))) continue;
+                var inner = t.GetRange(k + 1, c - k - 1);
+                var names = SelectItems(inner)?.Select(x => Unaliased(x) is var u && u.Count == x.Count - 2 && !x[^2].Is("AS") ? x[0].Text : x[^1].Text).ToList();
+                var index = names?.FindIndex(n => string.Equals(n, e[^1].Text, StringComparison.OrdinalIgnoreCase)) ?? -1;
+                if (index >= 0 && SelectHints(inner, s, true) is { } types && index < types.Count) return types[index];
+            }
+        return columns && e.Count is 1 or 3 && e[^1].IsName && (e.Count == 1 || e[1].IsOp(".")) ? s.ColumnType(t, e[^1].Text) : null;
     }
 }

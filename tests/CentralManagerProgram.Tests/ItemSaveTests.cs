@@ -35,13 +35,10 @@ namespace CentralManagerProgram.Tests
         [Fact]
         public void NewStandardItemSavedFromItsCardIsInTheDatabase()
         {
-            // The grid lists an item already, with an extended description: the SQL Server stand-in
-            // types an expression column by its values (int when all are null), and the saved row's
-            // text would not merge into such a column.
-            central.Scalar("IF NOT EXISTS (SELECT * FROM Item WHERE ItemLookupCode = 'GARDEN-RAKE') INSERT INTO Item (ItemLookupCode, Description, ExtendedDescription, SyncGuid) VALUES ('GARDEN-RAKE', 'Garden rake', 'Steel rake', '6c1f0e52-3b7a-4c8e-9d21-5a4f8b7e2c10')");
             var grid = new GridForm(DataSourceKind.Items);
             var saved = false;
-            OnEachTick(grid, () =>
+            var listed = false;
+            var closed = OnEachTick(grid, () =>
             {
                 var chooser = Application.OpenForms.OfType<ItemTypeForm>().FirstOrDefault();
                 var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
@@ -54,26 +51,25 @@ namespace CentralManagerProgram.Tests
                     saved = true;
                     card.BeginInvoke((Action)SaveAndClose(card).PerformClick);
                 }
-                else if (card != null && saved && central.Scalar("SELECT ID FROM Item WHERE ItemLookupCode = 'GARDEN-HOSE'") != null)
-                {
-                    // Saved. The card does not close itself yet on the stand-in (see README), so it is closed here.
-                    card.Dispose();
-                }
             }, () =>
             {
-                CentralDatabase.PumpUntil(() => ((UltraGrid)grid.Controls.Find("listGrid", true)[0]).DataSource != null);
+                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+                CentralDatabase.PumpUntil(() => list.DataSource != null);
                 ItemsTests.Click(grid, AppResource.LBL_NEW);
+                listed = list.Rows.Cast<UltraGridRow>().Any(r => r.Cells.Any(c => "GARDEN-HOSE".Equals(c.Value)));
             });
 
             Assert.True(saved);
+            Assert.True(closed, "the card closes itself after its save");
+            Assert.True(listed, "the grid lists the saved item");
             Assert.Equal("Garden hose", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'GARDEN-HOSE'"));
         }
 
         /// <summary>
         /// Runs the action (which opens modal cards) with the step on a timer; a form still open
-        /// after 60 s is disposed, so that the test fails instead of waiting.
+        /// after 60 s is disposed, so that the test fails instead of waiting. Tells whether the action ended before that.
         /// </summary>
-        private static void OnEachTick(Form window, Action step, Action action)
+        private static bool OnEachTick(Form window, Action step, Action action)
         {
             var deadline = DateTime.Now.AddSeconds(60);
             var timer = new Timer { Interval = 100 };
@@ -89,6 +85,7 @@ namespace CentralManagerProgram.Tests
                 timer.Start();
                 window.Show();
                 action();
+                return DateTime.Now < deadline;
             }
             finally
             {

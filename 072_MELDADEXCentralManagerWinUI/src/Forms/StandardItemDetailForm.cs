@@ -21,6 +21,27 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
 
         private IContainer components;
 
+        // Mono ignores a close asked for while the form is disabled (.NET closes it); the view manager
+        // disables the card for each toolbar command, "Save and Close" too, so it closes once enabled again.
+        private bool closeWhenEnabled;
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == 0x10 && !Enabled) // WM_CLOSE
+                closeWhenEnabled = true;
+            base.WndProc(ref m);
+        }
+
+        protected override void OnEnabledChanged(System.EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            if (Enabled && closeWhenEnabled)
+            {
+                closeWhenEnabled = false;
+                Close();
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
