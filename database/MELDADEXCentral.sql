@@ -2311,3 +2311,34 @@ CREATE TABLE [MELDADEX_WAM_TareConfig] (
     [LastUpdated] datetime NOT NULL DEFAULT GETDATE(),
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+GO
+-- The supplier costs of an item (072, cm-items): a cost per supplier, currency, unit and minimum quantity, which the
+-- standard item card's purchase tab lists and saves.
+CREATE TABLE [POC_ItemPrice] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [DBTimeStamp] timestamp NULL,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [SupplierID] int NOT NULL DEFAULT 0,
+    [CurrencyID] int NOT NULL DEFAULT 0,
+    [StartingDate] datetime NULL,
+    [EndingDate] datetime NULL,
+    [UOMID] int NOT NULL DEFAULT 0,
+    [MinQuantity] float NOT NULL DEFAULT 0,
+    [UnitCost] money NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+ALTER TABLE POA_Item ADD DBTimeStamp timestamp NULL;
+-- An item's substitutes and kit components, which the standard item card reads and saves with an existing item.
+CREATE TABLE [Substitute] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [SubstituteItemID] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [Kit] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [KitItemID] int NOT NULL DEFAULT 0,
+    [ComponentItemID] int NOT NULL DEFAULT 0,
+    [Quantity] float NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
+);

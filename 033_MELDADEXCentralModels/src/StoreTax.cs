@@ -5,5 +5,10 @@ namespace MELDADEX.Central.Models
     /// </summary>
     public class StoreTax
     {
+        public int ItemDynamicID { get; set; }
+        public int ItemID { get; set; }
+        public int StoreID { get; set; }
+        public string StoreName { get; set; }
+        public int TaxID { get; set; }
     }
 }

@@ -66,6 +66,45 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// An item listed in the items grid, double-clicked, its description changed in the standard
+        /// card and saved with "Save and Close": the card closes and the item is changed in the database.
+        /// </summary>
+        [Fact]
+        public void ExistingItemDoubleClickedInTheGridIsChangedAndSaved()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('WATER-CAN', 'Watering can', 0, '0d6f3c2a-8e41-4b7f-a5c9-2e7d1b9f4a63')");
+            var grid = new GridForm(DataSourceKind.Items);
+            var typed = false;
+            var closed = OnEachTick(grid, () =>
+            {
+                var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
+                if (card == null || !card.Visible || !OpenPurchaseTab(card))
+                    return;
+                if (!typed && card.Controls.Find("txtDescription", true)[0].Text == "Watering can")
+                {
+                    Type(card, "txtDescription", "Watering can, 10 l");
+                    typed = true;
+                }
+                else if (typed && SaveAndClose(card) is ToolStripItem save)
+                {
+                    typed = false;
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+            }, () =>
+            {
+                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "WATER-CAN".Equals(c.Value)))) != null);
+                list.ActiveRow = row;
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
+            });
+
+            Assert.True(closed, "the card closes itself after its save");
+            Assert.Equal("Watering can, 10 l", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'WATER-CAN'"));
+        }
+
+        /// <summary>
         /// Runs the action (which opens modal cards) with the step on a timer; a form still open
         /// after 60 s is disposed, so that the test fails instead of waiting. Tells whether the action ended before that.
         /// </summary>
