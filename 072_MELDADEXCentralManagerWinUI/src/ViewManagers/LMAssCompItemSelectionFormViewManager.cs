@@ -84,10 +84,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 if (_lstItemType.Items[0].IsSelected)
                 {
                     var chooseItem = new ChooseItemForm(this) {Owner = _form};
-                    if (chooseItem.ShowDialog() == DialogResult.OK)
+                    // The chooser's OK sets no DialogResult: a pick is told by EntityPicked.
+                    chooseItem.ShowDialog();
+                    if (chooseItem.EntityPicked)
                     {
-                        // _item is set only through TryPickEntityAsync. If nothing was picked, the
-                        // form still closes with OK and ComponentItems is left untouched.
+                        // _item is set only through TryPickEntityAsync.
                         if (_item != null)
                         {
                             // If an assembly, lot matrix or matrix item is used in an assembly item, its members are offered for the consumption table too
