@@ -30,7 +30,8 @@ namespace CentralManagerProgram.Tests
         public void PurchaserRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO POA_Purchaser (Code, Name) VALUES ('JP1', 'Ann')");
-            Rename(DataSourceKind.Purchasers, "Ann", typeof(PurchaserDetailForm), "txtName", "Anna");
+            // Typed once the card is ready: its title names the record after its store groups are listed.
+            Rename(DataSourceKind.Purchasers, "Ann", typeof(PurchaserDetailForm), "txtName", "Anna", f => f.Text.EndsWith(" - JP1"));
             CentralDatabase.PumpUntil(() => "Anna".Equals(central.Scalar("SELECT Name FROM POA_Purchaser WHERE Code = 'JP1'")));
         }
 
@@ -38,7 +39,8 @@ namespace CentralManagerProgram.Tests
         public void ChargeRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO POA_Charge (Code, Description) VALUES ('JFR', 'Freight')");
-            Rename(DataSourceKind.Charges, "Freight", typeof(ChargesDetailForm), "txtDescription", "Sea freight");
+            // Typed once the card is ready: it lists its store groups after the record.
+            Rename(DataSourceKind.Charges, "Freight", typeof(ChargesDetailForm), "txtDescription", "Sea freight", ListGridsTests.StoreGroupsLoaded);
             CentralDatabase.PumpUntil(() => "Sea freight".Equals(central.Scalar("SELECT Description FROM POA_Charge WHERE Code = 'JFR'")));
         }
 
@@ -64,7 +66,8 @@ namespace CentralManagerProgram.Tests
         public void ShippingMethodRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO POA_ShipVia (Code, Name) VALUES ('JSM', 'Road')");
-            Rename(DataSourceKind.ShippingMethods, "Road", typeof(ShippingMethodsDetailForm), "txtName", "Rail");
+            // Typed once the card is ready: its title names the record after its store groups are listed.
+            Rename(DataSourceKind.ShippingMethods, "Road", typeof(ShippingMethodsDetailForm), "txtName", "Rail", f => f.Text.EndsWith(" - JSM"));
             CentralDatabase.PumpUntil(() => "Rail".Equals(central.Scalar("SELECT Name FROM POA_ShipVia WHERE Code = 'JSM'")));
         }
 
@@ -81,7 +84,8 @@ namespace CentralManagerProgram.Tests
         public void SalesRepRenamedInItsCardIsSaved()
         {
             central.Scalar("SET IDENTITY_INSERT SalesRep ON; INSERT INTO SalesRep (AutoID, ID, StoreID, Number, Name) VALUES (71, 71, 0, 'JSR', 'Bob')");
-            Rename(DataSourceKind.SalesReps, "Bob", typeof(SalesRepDetailForm), "txtName", "Robert");
+            // Typed once the card is ready: its title names the record after its store groups are listed.
+            Rename(DataSourceKind.SalesReps, "Bob", typeof(SalesRepDetailForm), "txtName", "Robert", f => f.Text.EndsWith(" - JSR"));
             CentralDatabase.PumpUntil(() => "Robert".Equals(central.Scalar("SELECT Name FROM SalesRep WHERE Number = 'JSR'")));
         }
 
@@ -170,7 +174,8 @@ namespace CentralManagerProgram.Tests
         public void ScheduleRenamedInItsCardIsSaved()
         {
             central.Scalar("INSERT INTO Schedule (Description) VALUES ('Lunch')");
-            Rename(DataSourceKind.Schedules, "Lunch", typeof(ScheduleDetailForm), "txtDescription", "Late lunch");
+            // Typed once the card is ready: it lists its store groups after the record.
+            Rename(DataSourceKind.Schedules, "Lunch", typeof(ScheduleDetailForm), "txtDescription", "Late lunch", ListGridsTests.StoreGroupsLoaded);
             CentralDatabase.PumpUntil(() => "Late lunch".Equals(central.Scalar("SELECT Description FROM Schedule WHERE Description LIKE 'Late%'")));
         }
 

@@ -9,6 +9,7 @@ using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Manager.WinUI.Helper.table;
 using MELDADEX.Central.Manager.WinUI.SubViewManagers;
+using MELDADEX.Central.Manager.WinUI.UserControls;
 using MELDADEX.RMS.AR.Forms;
 using Xunit;
 
@@ -44,7 +45,7 @@ namespace CentralManagerProgram.Tests
         {
             central.Scalar("INSERT INTO ItemMessage (Title, Message, AgeLimit) VALUES ('Age check', 'Ask for an ID', 18)");
             var saved = false;
-            DoubleClickRow(DataSourceKind.ItemMessages, "Title", "Age check", card => card is ItemMessageDetailForm && (saved = SaveName(card, "txtMessage", "Ask for an ID", "Ask for a photo ID")));
+            DoubleClickRow(DataSourceKind.ItemMessages, "Title", "Age check", card => card is ItemMessageDetailForm && StoreGroupsLoaded(card) && (saved = SaveName(card, "txtMessage", "Ask for an ID", "Ask for a photo ID")));
 
             Assert.True(saved);
             CentralDatabase.PumpUntil(() => "Ask for a photo ID".Equals(central.Scalar("SELECT Message FROM ItemMessage WHERE Title = 'Age check'")));
@@ -55,7 +56,7 @@ namespace CentralManagerProgram.Tests
         {
             central.Scalar("INSERT INTO POA_PayTerm (Code, Name) VALUES ('PT30', '30 days')");
             var saved = false;
-            DoubleClickRow(DataSourceKind.PayTerm, "Code", "PT30", card => card is PayTermDetailForm && (saved = SaveName(card, "txtName", "30 days", "Thirty days")));
+            DoubleClickRow(DataSourceKind.PayTerm, "Code", "PT30", card => card is PayTermDetailForm && StoreGroupsLoaded(card) && (saved = SaveName(card, "txtName", "30 days", "Thirty days")));
 
             Assert.True(saved);
             CentralDatabase.PumpUntil(() => "Thirty days".Equals(central.Scalar("SELECT Name FROM POA_PayTerm WHERE Code = 'PT30'")));
@@ -99,6 +100,9 @@ namespace CentralManagerProgram.Tests
                 .Where(kind => schemas[kind] == null && !ListsOnBlankTable.Contains(kind)).ToList();
             Assert.True(missing.Count == 0, string.Join(",", missing));
         }
+
+        /// <summary>True once the card has listed its store groups, the last step of the cards that load them after their record.</summary>
+        internal static bool StoreGroupsLoaded(Form card) => All(card).OfType<EntityStoreGroupsUserControl>().Any(c => c.StoreGroups.DataSource != null);
 
         /// <summary>Types the new text over the old one in the card, then saves it with "Save and Close" once that is offered.</summary>
         internal static bool SaveName(Form card, string box, string oldText, string newText)

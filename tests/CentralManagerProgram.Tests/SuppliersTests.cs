@@ -33,7 +33,7 @@ namespace CentralManagerProgram.Tests
         {
             central.Scalar("INSERT INTO Supplier (Code, SupplierName, ContactName) VALUES ('SUPA', 'Alder Farms', 'Ann')");
             var saved = false;
-            ListGridsTests.DoubleClickRow(DataSourceKind.Suppliers, "Code", "SUPA", card => card is SupplierDetailForm && (saved = ListGridsTests.SaveName(card, "txtContact", "Ann", "Bea")));
+            ListGridsTests.DoubleClickRow(DataSourceKind.Suppliers, "Code", "SUPA", card => card is SupplierDetailForm && ListGridsTests.StoreGroupsLoaded(card) && (saved = ListGridsTests.SaveName(card, "txtContact", "Ann", "Bea")));
 
             Assert.True(saved);
             CentralDatabase.PumpUntil(() => "Bea".Equals(central.Scalar("SELECT ContactName FROM Supplier WHERE Code = 'SUPA'")));
@@ -62,7 +62,7 @@ namespace CentralManagerProgram.Tests
                     return;
                 if (DateTime.Now > deadline)
                     card.Close();
-                else if (step == 0 && card.Text.EndsWith(AppResource.TXT_NEW))
+                else if (step == 0 && card.Text.EndsWith(AppResource.TXT_NEW) && ListGridsTests.StoreGroupsLoaded(card))
                 {
                     step = 1;
                     Find<UltraTextEditor>(card, "txtCode").Text = "SUPN";
