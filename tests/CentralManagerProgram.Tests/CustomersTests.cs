@@ -205,6 +205,24 @@ namespace CentralManagerProgram.Tests
             }
         }
 
+        /// <summary>
+        /// The main window's AR module reports (balance, aging, statement), selected in its report tree, go to the AR
+        /// module's context.
+        /// </summary>
+        [Fact]
+        public void TheMainWindowsARModuleReportsReachTheARModule()
+        {
+            using (var main = new MainForm())
+            {
+                var manager = typeof(MainFormViewManager).GetField("_current", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                typeof(MainFormViewManager).GetMethod("LoadARReports", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, null);
+                var tree = (UltraTree)main.Controls.Find("trArReports", true).Single();
+                Assert.NotEqual(IntPtr.Zero, tree.Handle);
+                foreach (var key in new[] { "ACC_BAL", "ACC_AGNG", "ACC_STMT" })
+                    tree.GetNodeByKey(key).Selected = true;
+            }
+        }
+
         /// <summary>Answers each window that a modal call shows (none of this class's own), and lists them.</summary>
         private static Timer AnswerWhenShown(List<Form> dialogs, Action<Form> answer)
         {

@@ -2003,7 +2003,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         void showRMSARReport(string reportKey)
         {
             var uiController = ServiceFactory.Default.Resolve<AccountReceivableDetailFormController>();
-            var arModuleContext = (IModuleContext)(MELDADEX.RMS.AR.Forms.ModuleContext)uiController.ARModuleContext.Manager[110];
+            var arModuleContext = (IModuleContext)(MELDADEX.RMS.AR.Forms.ModuleContext)uiController.ARModuleContext.Manager[111];
             arModuleContext.Execute(reportKey, "");
         }
         #endregion
