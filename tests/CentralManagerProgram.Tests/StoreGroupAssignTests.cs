@@ -35,13 +35,60 @@ namespace CentralManagerProgram.Tests
         [Fact]
         public void ItemsOfADepartmentAssignedToAStoreGroupAreInItsStoresCatalogue()
         {
-            central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (53, 'Quay', 'Q53', 0)");
-            var group = Convert.ToInt32(central.Scalar("INSERT INTO MELDADEX_StoreGroup (Code, Description) VALUES ('SG53', 'Quay group'); SELECT SCOPE_IDENTITY()"));
-            central.Scalar("INSERT INTO MELDADEX_StoreGroupStoreList (StoreGroupID, StoreID) VALUES (" + group + ", 53)");
             var departmentGuid = Guid.NewGuid();
             var itemGuid = Guid.NewGuid();
             var department = Convert.ToInt32(central.Scalar("INSERT INTO Department (Code, Name, SyncGuid) VALUES ('SGA', 'Assigned aisle', @g); SELECT SCOPE_IDENTITY()", new SqlParameter("@g", departmentGuid)));
             var item = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DepartmentID, SyncGuid) VALUES ('SGA-1', 'Assigned rake', " + department + ", @g); SELECT SCOPE_IDENTITY()", new SqlParameter("@g", itemGuid)));
+
+            Assign(53, "Item", itemGuid, (wizard, next) =>
+            {
+                // The department list is the items' default filter.
+                var departments = (UltraListView)wizard.Controls.Find("_listOfFiltersBoxPage3", true).Single();
+                CentralDatabase.PumpUntil(() => departments.Items.Any(i => i.Key == department.ToString()));
+                departments.Items.Single(i => i.Key == department.ToString()).CheckState = CheckState.Checked;
+            });
+
+            Assert.Equal(1L, Catalogued(53, "Item", itemGuid));
+            Assert.Equal(1L, Catalogued(53, "Department", departmentGuid));
+            Assert.Equal(1L, Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM ItemDynamic WHERE StoreID = 53 AND ItemID = " + item)));
+        }
+
+        /// <summary>
+        /// Another entity than items is chosen through the advanced filter: without a condition the filter page
+        /// refuses to move on; with one, the suppliers it names are in the store's global catalogue.
+        /// </summary>
+        [Fact]
+        public void ASupplierNeedsAFilterConditionAndIsThenInTheStoresCatalogue()
+        {
+            var supplierGuid = Guid.NewGuid();
+            central.Scalar("INSERT INTO Supplier (Code, SupplierName, SyncGuid) VALUES ('SGS-1', 'Assigned supplies', @g)", new SqlParameter("@g", supplierGuid));
+
+            Assign(54, "Supplier", supplierGuid, (wizard, next) =>
+            {
+                var refused = boxes;
+                next.PerformClick();
+                CentralDatabase.PumpUntil(() => boxes == refused + 1);
+                Assert.Equal(2, ((UltraTabControl)wizard.Controls.Find("tabSGWizard", true).Single()).SelectedTab.Index);
+
+                // A condition on the supplier's currency (its list starts at "none", which this supplier has).
+                ((UltraComboEditor)wizard.Controls.Find("cmbField", true).Single()).Value = "CurrencyID";
+                ((Button)wizard.Controls.Find("cmdAdd", true).Single()).PerformClick();
+            });
+
+            Assert.Equal(1L, Catalogued(54, "Supplier", supplierGuid));
+        }
+
+        private int boxes;
+
+        /// <summary>
+        /// Opens the wizard, ticks a new store group holding the store, picks the entity, lets <paramref name="filter"/>
+        /// fill the filter page, and finishes with the record <paramref name="syncGuid"/> ticked in the result page.
+        /// </summary>
+        private void Assign(int store, string entity, Guid syncGuid, Action<Form, UltraButton> filter)
+        {
+            central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (" + store + ", 'Quay', 'Q" + store + "', 0)");
+            var group = Convert.ToInt32(central.Scalar("INSERT INTO MELDADEX_StoreGroup (Code, Description) VALUES ('SG" + store + "', 'Quay group'); SELECT SCOPE_IDENTITY()"));
+            central.Scalar("INSERT INTO MELDADEX_StoreGroupStoreList (StoreGroupID, StoreID) VALUES (" + group + ", " + store + ")");
 
             var wizard = new StoreGroupAssignWizardForm();
             // The wizard's refusals and its closing message are message boxes: each is answered.
@@ -49,7 +96,10 @@ namespace CentralManagerProgram.Tests
             closer.Tick += (s, e) =>
             {
                 foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != wizard && f.Visible).ToList())
+                {
+                    boxes++;
                     box.Close();
+                }
             };
             try
             {
@@ -64,17 +114,17 @@ namespace CentralManagerProgram.Tests
                 CentralDatabase.PumpUntil(() => tabs.SelectedTab.Index == 1);
 
                 var entities = (UltraComboEditor)wizard.Controls.Find("cmbEntityName", true).Single();
-                entities.SelectedItem = entities.Items.Cast<ValueListItem>().Single(i => ((Tuple<string, Type>)i.ListObject).Item1 == "Item");
+                entities.SelectedItem = entities.Items.Cast<ValueListItem>().Single(i => ((Tuple<string, Type>)i.ListObject).Item1 == entity);
                 next.PerformClick();
                 CentralDatabase.PumpUntil(() => tabs.SelectedTab.Index == 2);
 
-                // The department list is the items' default filter.
-                var departments = (UltraListView)wizard.Controls.Find("_listOfFiltersBoxPage3", true).Single();
-                CentralDatabase.PumpUntil(() => departments.Items.Any(i => i.Key == department.ToString()));
-                departments.Items.Single(i => i.Key == department.ToString()).CheckState = CheckState.Checked;
+                filter(wizard, next);
                 next.PerformClick();
                 var result = (UltraGrid)wizard.Controls.Find("grdResult", true).Single();
-                CentralDatabase.PumpUntil(() => result.Rows.Count == 1);
+                CentralDatabase.PumpUntil(() => result.Rows.Count > 0);
+                // Only this test's record stays ticked (other tests' records may pass the filter too).
+                foreach (var row in result.Rows.Cast<UltraGridRow>().Where(r => !syncGuid.Equals(r.Cells["SyncGuid"].Value)))
+                    row.Cells["SG_SG" + store].Value = false;
 
                 next.PerformClick();
                 CentralDatabase.PumpUntil(() => !wizard.Visible);
@@ -84,10 +134,11 @@ namespace CentralManagerProgram.Tests
                 closer.Dispose();
                 wizard.Dispose();
             }
+        }
 
-            Assert.Equal(1L, Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM GlobalCatalog WHERE StoreId = 53 AND TableName = 'Item' AND IsActive = 1 AND SyncGuid = @g", new SqlParameter("@g", itemGuid))));
-            Assert.Equal(1L, Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM GlobalCatalog WHERE StoreId = 53 AND TableName = 'Department' AND SyncGuid = @g", new SqlParameter("@g", departmentGuid))));
-            Assert.Equal(1L, Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM ItemDynamic WHERE StoreID = 53 AND ItemID = " + item)));
+        private long Catalogued(int store, string table, Guid syncGuid)
+        {
+            return Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM GlobalCatalog WHERE StoreId = " + store + " AND TableName = '" + table + "' AND IsActive = 1 AND SyncGuid = @g", new SqlParameter("@g", syncGuid)));
         }
     }
 }
