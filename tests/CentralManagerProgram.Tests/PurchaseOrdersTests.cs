@@ -312,7 +312,7 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>A mail server for one message: takes the SMTP commands of one connection and returns its data.</summary>
-        private static string ReceiveMail(TcpListener listener)
+        internal static string ReceiveMail(TcpListener listener)
         {
             using (var client = listener.AcceptTcpClient())
             using (var stream = client.GetStream())

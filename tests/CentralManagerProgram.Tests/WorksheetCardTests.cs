@@ -1,15 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.Services.Legacy;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Models.Security;
 using Xunit;
@@ -433,6 +440,80 @@ namespace CentralManagerProgram.Tests
                 timer.Dispose();
                 form.Dispose();
             }
+        }
+
+        /// <summary>
+        /// A purchase order worksheet (340) opened as the worksheets grid opens it shows "Details...": its order dialog's
+        /// "E-mail" sends the order with the worksheet's item line through the settings' mail server (a listener here).
+        /// </summary>
+        [Fact]
+        public void APurchaseOrderWorksheetFromTheGridIsEmailedFromItsOrderDialog()
+        {
+            SignIn(1 << 6);
+            var item = NewItem("WSC-12", 4);
+            var worksheet = NewWorksheet(340, "Card e-mail");
+            central.Scalar("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, Requisitioner, DateCreated, RequiredDate) VALUES (" + worksheet + ", 'PO-91', 'Ann', GETDATE(), GETDATE())");
+            central.Scalar("INSERT INTO Worksheet_PurchaseOrder (WorksheetID, ItemID, ItemDescription, QuantityOrdered, Price) VALUES (" + worksheet + ", " + item + ", 'Card WSC-12', 2, 4)");
+            var settings = ServiceFactory.Default.Resolve<IRHSettings>();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string mail = null;
+            Task.Run(() => mail = PurchaseOrdersTests.ReceiveMail(listener));
+            settings.SmtpHost = "127.0.0.1";
+            settings.SmtpPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            settings.EmailFrom = "hq@example.com";
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_POPlanner, "Card e-mail");
+            var step = 0;
+            var timer = new Timer { Interval = 100 };
+            try
+            {
+                // "E-mail" clicked outside the tick; the mail dialog filled; the message that it was sent closed, then the
+                // order dialog (all closed after 30 s).
+                var deadline = DateTime.Now.AddSeconds(30);
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<WorksheetPODetailForm>().FirstOrDefault(f => f.Visible);
+                    var send = Application.OpenForms.OfType<frmSendEmail>().FirstOrDefault(f => f.Visible);
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER);
+                    if (DateTime.Now > deadline)
+                        Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
+                    if (dialog?.Controls.Find("txtPONo", true).FirstOrDefault()?.Text != "PO-91") return;
+                    if (step == 0)
+                    {
+                        step = 1;
+                        dialog.BeginInvoke((Action)((UltraButton)dialog.Controls.Find("btnEmail", true)[0]).PerformClick);
+                    }
+                    else if (send != null)
+                    {
+                        send.Controls.Find("txtTo", true)[0].Text = "buyer@example.com";
+                        ((Button)send.Controls.Find("cmdOK", true)[0]).PerformClick();
+                    }
+                    else if (box != null)
+                    {
+                        step = 2;
+                        box.Close();
+                    }
+                    else if (step == 2)
+                        dialog.Close();
+                };
+                timer.Start();
+                All(form).OfType<UltraButton>().Single(b => b.Text == "Details...").PerformClick();
+                CentralDatabase.PumpUntil(() => mail != null);
+            }
+            finally
+            {
+                timer.Dispose();
+                listener.Stop();
+                settings.EmailFrom = null;
+                settings.SmtpHost = "localhost";
+                settings.SmtpPort = 25;
+                form.Dispose();
+            }
+
+            Assert.Equal(2, step);
+            Assert.Contains("Subject: Purchase Order: PO-91", mail);
+            var parts = mail.Substring(mail.IndexOf("PurchaseOrder.pdf")).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Contains("WSC-12", Encoding.ASCII.GetString(Convert.FromBase64String(string.Concat(parts.SkipWhile(l => l.Length > 0).Skip(1).TakeWhile(l => !l.StartsWith("--"))))));
         }
 
         /// <summary>
