@@ -463,6 +463,8 @@ namespace CentralManagerProgram.Tests
             settings.SmtpPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             settings.EmailFrom = "hq@example.com";
             var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_POPlanner, "Card e-mail");
+            var grid = Grid(form, "_grdContents");
+            CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
             var step = 0;
             var timer = new Timer { Interval = 100 };
             try
@@ -514,6 +516,67 @@ namespace CentralManagerProgram.Tests
             Assert.Contains("Subject: Purchase Order: PO-91", mail);
             var parts = mail.Substring(mail.IndexOf("PurchaseOrder.pdf")).Split(new[] { "\r\n" }, StringSplitOptions.None);
             Assert.Contains("WSC-12", Encoding.ASCII.GetString(Convert.FromBase64String(string.Concat(parts.SkipWhile(l => l.Length > 0).Skip(1).TakeWhile(l => !l.StartsWith("--"))))));
+        }
+
+        /// <summary>
+        /// A transfer worksheet (330) opened as the worksheets grid opens it: its order dialog's "Print" shows the transfer
+        /// out report of the worksheet's rows in the report window.
+        /// </summary>
+        [Fact]
+        public void ATransferWorksheetFromTheGridIsPrintedFromItsOrderDialog()
+        {
+            SignIn(1 << 6);
+            var item = NewItem("WSC-13", 3);
+            var worksheet = NewWorksheet(330, "Card print");
+            if (Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Store WHERE ID = 62")) == 0)
+                central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (62, 'Quay', 'Q62', 0)");
+            central.Scalar("INSERT INTO WorksheetStore (WorksheetID, StoreID, Status, Originator) VALUES (" + worksheet + ", 62, 1, 1)");
+            central.Scalar("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, Requisitioner, DateCreated, RequiredDate) VALUES (" + worksheet + ", 'TO-92', 'Ann', GETDATE(), GETDATE())");
+            central.Scalar("INSERT INTO Worksheet_InventoryTransfer (WorksheetID, ItemID, QuantityToTransfer) VALUES (" + worksheet + ", " + item + ", 2)");
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_InventoryTransfer, "Card print");
+            var grid = Grid(form, "_grdContents");
+            CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+            string title = null, page = null;
+            var step = 0;
+            var timer = new Timer { Interval = 100 };
+            try
+            {
+                // "Print" clicked outside the tick; the report window read and closed, then the order dialog (all closed
+                // after 30 s).
+                var deadline = DateTime.Now.AddSeconds(30);
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<WorksheetPODetailForm>().FirstOrDefault(f => f.Visible);
+                    var viewer = Application.OpenForms.OfType<ReportViewerForm>().FirstOrDefault(f => f.Visible);
+                    if (DateTime.Now > deadline)
+                        Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
+                    if (dialog?.Controls.Find("txtPONo", true).FirstOrDefault()?.Text != "TO-92") return;
+                    if (step == 0)
+                    {
+                        step = 1;
+                        dialog.BeginInvoke((Action)((UltraButton)dialog.Controls.Find("btnPrint", true)[0]).PerformClick);
+                    }
+                    else if (viewer != null)
+                    {
+                        step = 2;
+                        title = viewer.Text;
+                        page = All(viewer).OfType<TextBox>().Single().Text;
+                        viewer.Close();
+                    }
+                    else if (step == 2)
+                        dialog.Close();
+                };
+                timer.Start();
+                All(form).OfType<UltraButton>().Single(b => b.Text == "Details...").PerformClick();
+            }
+            finally
+            {
+                timer.Dispose();
+                form.Dispose();
+            }
+
+            Assert.Equal("Transfer Out: TO-92", title);
+            Assert.Contains("WSC-13", page);
         }
 
         /// <summary>
