@@ -1,15 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.Services.Legacy;
 using MELDADEX.Central.Manager.IoC;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Models.Security;
 using Xunit;
@@ -433,6 +440,143 @@ namespace CentralManagerProgram.Tests
                 timer.Dispose();
                 form.Dispose();
             }
+        }
+
+        /// <summary>
+        /// A purchase order worksheet (340) opened as the worksheets grid opens it shows "Details...": its order dialog's
+        /// "E-mail" sends the order with the worksheet's item line through the settings' mail server (a listener here).
+        /// </summary>
+        [Fact]
+        public void APurchaseOrderWorksheetFromTheGridIsEmailedFromItsOrderDialog()
+        {
+            SignIn(1 << 6);
+            var item = NewItem("WSC-12", 4);
+            var worksheet = NewWorksheet(340, "Card e-mail");
+            central.Scalar("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, Requisitioner, DateCreated, RequiredDate) VALUES (" + worksheet + ", 'PO-91', 'Ann', GETDATE(), GETDATE())");
+            central.Scalar("INSERT INTO Worksheet_PurchaseOrder (WorksheetID, ItemID, ItemDescription, QuantityOrdered, Price) VALUES (" + worksheet + ", " + item + ", 'Card WSC-12', 2, 4)");
+            var settings = ServiceFactory.Default.Resolve<IRHSettings>();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string mail = null;
+            Task.Run(() => mail = PurchaseOrdersTests.ReceiveMail(listener));
+            settings.SmtpHost = "127.0.0.1";
+            settings.SmtpPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            settings.EmailFrom = "hq@example.com";
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_POPlanner, "Card e-mail");
+            var grid = Grid(form, "_grdContents");
+            CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+            var step = 0;
+            var timer = new Timer { Interval = 100 };
+            try
+            {
+                // "E-mail" clicked outside the tick; the mail dialog filled; the message that it was sent closed, then the
+                // order dialog (all closed after 30 s).
+                var deadline = DateTime.Now.AddSeconds(30);
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<WorksheetPODetailForm>().FirstOrDefault(f => f.Visible);
+                    var send = Application.OpenForms.OfType<frmSendEmail>().FirstOrDefault(f => f.Visible);
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER);
+                    if (DateTime.Now > deadline)
+                        Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
+                    if (dialog?.Controls.Find("txtPONo", true).FirstOrDefault()?.Text != "PO-91") return;
+                    if (step == 0)
+                    {
+                        step = 1;
+                        dialog.BeginInvoke((Action)((UltraButton)dialog.Controls.Find("btnEmail", true)[0]).PerformClick);
+                    }
+                    else if (send != null)
+                    {
+                        send.Controls.Find("txtTo", true)[0].Text = "buyer@example.com";
+                        ((Button)send.Controls.Find("cmdOK", true)[0]).PerformClick();
+                    }
+                    else if (box != null)
+                    {
+                        step = 2;
+                        box.Close();
+                    }
+                    else if (step == 2)
+                        dialog.Close();
+                };
+                timer.Start();
+                All(form).OfType<UltraButton>().Single(b => b.Text == "Details...").PerformClick();
+                CentralDatabase.PumpUntil(() => mail != null);
+            }
+            finally
+            {
+                timer.Dispose();
+                listener.Stop();
+                settings.EmailFrom = null;
+                settings.SmtpHost = "localhost";
+                settings.SmtpPort = 25;
+                form.Dispose();
+            }
+
+            Assert.Equal(2, step);
+            Assert.Contains("Subject: Purchase Order: PO-91", mail);
+            var parts = mail.Substring(mail.IndexOf("PurchaseOrder.pdf")).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Contains("WSC-12", Encoding.ASCII.GetString(Convert.FromBase64String(string.Concat(parts.SkipWhile(l => l.Length > 0).Skip(1).TakeWhile(l => !l.StartsWith("--"))))));
+        }
+
+        /// <summary>
+        /// A transfer worksheet (330) opened as the worksheets grid opens it: its order dialog's "Print" shows the transfer
+        /// out report of the worksheet's rows in the report window.
+        /// </summary>
+        [Fact]
+        public void ATransferWorksheetFromTheGridIsPrintedFromItsOrderDialog()
+        {
+            SignIn(1 << 6);
+            var item = NewItem("WSC-13", 3);
+            var worksheet = NewWorksheet(330, "Card print");
+            if (Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Store WHERE ID = 62")) == 0)
+                central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (62, 'Quay', 'Q62', 0)");
+            central.Scalar("INSERT INTO WorksheetStore (WorksheetID, StoreID, Status, Originator) VALUES (" + worksheet + ", 62, 1, 1)");
+            central.Scalar("INSERT INTO WorksheetHeader_PurchaseOrder (WorksheetID, PONumber, Requisitioner, DateCreated, RequiredDate) VALUES (" + worksheet + ", 'TO-92', 'Ann', GETDATE(), GETDATE())");
+            central.Scalar("INSERT INTO Worksheet_InventoryTransfer (WorksheetID, ItemID, QuantityToTransfer) VALUES (" + worksheet + ", " + item + ", 2)");
+            var form = Open(worksheet, DataSourceKind.InventoryWorksheetDetail_InventoryTransfer, "Card print");
+            var grid = Grid(form, "_grdContents");
+            CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+            string title = null, page = null;
+            var step = 0;
+            var timer = new Timer { Interval = 100 };
+            try
+            {
+                // "Print" clicked outside the tick; the report window read and closed, then the order dialog (all closed
+                // after 30 s).
+                var deadline = DateTime.Now.AddSeconds(30);
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<WorksheetPODetailForm>().FirstOrDefault(f => f.Visible);
+                    var viewer = Application.OpenForms.OfType<ReportViewerForm>().FirstOrDefault(f => f.Visible);
+                    if (DateTime.Now > deadline)
+                        Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
+                    if (dialog?.Controls.Find("txtPONo", true).FirstOrDefault()?.Text != "TO-92") return;
+                    if (step == 0)
+                    {
+                        step = 1;
+                        dialog.BeginInvoke((Action)((UltraButton)dialog.Controls.Find("btnPrint", true)[0]).PerformClick);
+                    }
+                    else if (viewer != null)
+                    {
+                        step = 2;
+                        title = viewer.Text;
+                        page = All(viewer).OfType<TextBox>().Single().Text;
+                        viewer.Close();
+                    }
+                    else if (step == 2)
+                        dialog.Close();
+                };
+                timer.Start();
+                All(form).OfType<UltraButton>().Single(b => b.Text == "Details...").PerformClick();
+            }
+            finally
+            {
+                timer.Dispose();
+                form.Dispose();
+            }
+
+            Assert.Equal("Transfer Out: TO-92", title);
+            Assert.Contains("WSC-13", page);
         }
 
         /// <summary>
