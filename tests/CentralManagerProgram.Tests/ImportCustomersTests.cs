@@ -89,6 +89,32 @@ namespace CentralManagerProgram.Tests
             }
         }
 
+        [Fact]
+        public void CreditNotesGridListsCreditNotesOnlyAndOpensTheCreditNoteCard()
+        {
+            central.Scalar("INSERT INTO POD_Invoice (ID, StoreID, DocType, Status, Number, SupplierInvNo, DateCreated, DatePosted, SupplierInvDate) VALUES (18, 31, 0, 0, 'INV-18', 'S-18', GETDATE(), GETDATE(), GETDATE())");
+            central.Scalar("INSERT INTO POD_Invoice (ID, StoreID, DocType, Status, Number, SupplierInvNo, DateCreated, DatePosted, SupplierInvDate) VALUES (19, 31, 1, 0, 'CN-19', 'S-19', GETDATE(), GETDATE(), GETDATE())");
+            using (var form = new GridForm(DataSourceKind.InvoicesAndCreditNotes, "CreditNotes"))
+            {
+                form.Show();
+                var grid = All(form).OfType<UltraGrid>().Single();
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = grid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => "CN-19".Equals(r.Cells["Number"].Value))) != null);
+                Assert.DoesNotContain(grid.Rows.Cast<UltraGridRow>(), r => "INV-18".Equals(r.Cells["Number"].Value));
+
+                var cards = new List<string>();
+                var deadline = DateTime.Now.AddSeconds(10);
+                using (Answer(f => f is InvoicesDetailForm && (f.Text.Contains("CN-19") || DateTime.Now > deadline), f => { cards.Add(f.Text); f.Close(); }))
+                {
+                    grid.ActiveRow = row;
+                    var view = All(grid).OfType<DataGridView>().Single();
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(view, new object[] { new DataGridViewCellEventArgs(0, grid.Rows.IndexOf(row)) });
+                }
+                Assert.Equal(AppResource.INV_CR_NOTE + " : CN-19", Assert.Single(cards));
+            }
+        }
+
         /// <summary>The import grid as the menu opens it: its first load opens the AR import wizard, finished with OK.</summary>
         private static GridForm OpenImportGrid(out UltraGrid grid)
         {

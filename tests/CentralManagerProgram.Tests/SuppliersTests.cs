@@ -191,6 +191,70 @@ namespace CentralManagerProgram.Tests
             Assert.True(listed);
         }
 
+        [Fact]
+        public void SupplierItemChangedInItsDialogOpenedFromTheSupplierItemListIsSaved()
+        {
+            // The item's sync job reads the head office's configuration.
+            central.Scalar("UPDATE HQConfiguration SET NextNumber = '1;1' WHERE NextNumber IS NULL");
+            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (AccountLockedCheck, LockOutAttempts, NextNumber) VALUES (1, 3, '1;1')");
+            var supplierId = central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SUPR', 'Rowan Bulbs'); SELECT MAX(ID) FROM Supplier");
+            var itemId = central.Scalar("INSERT INTO Item (ItemLookupCode, Description, SupplierID) VALUES ('BULB-01', 'Tulip bulbs', @s); SELECT MAX(ID) FROM Item",
+                new System.Data.SqlClient.SqlParameter("@s", supplierId));
+            central.Scalar("INSERT INTO SupplierList (SupplierID, ItemID, ReorderNumber) VALUES (@s, @i, 'R-2')",
+                new System.Data.SqlClient.SqlParameter("@s", supplierId), new System.Data.SqlClient.SqlParameter("@i", itemId));
+            var grid = new GridForm(DataSourceKind.Suppliers);
+            grid.Show();
+            SelectRow(grid, "Code", "SUPR");
+
+            // The list and the item's dialog open modally, one over the other: the row is edited
+            // from the list's "Edit" (a double-click in a modal list picks the row and closes it),
+            // its reorder number changed in the dialog and saved; all are closed after 30 s.
+            var step = 0;
+            var deadline = DateTime.Now.AddSeconds(30);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f != grid && f.Visible).ToList();
+                var list = open.OfType<GridForm>().FirstOrDefault();
+                var edit = open.OfType<frmSupplierItemEdit>().FirstOrDefault();
+                var rows = edit == null ? null : Find<UltraGrid>(edit, "ugSupl")?.Rows.Cast<UltraGridRow>().ToList();
+                if (DateTime.Now > deadline)
+                    open.ForEach(f => f.Close());
+                else if (step == 0 && list != null && SelectRow(list, "ItemLookupCode", "BULB-01", false) != null && Tool(list, AppResource.ATN_Edit) is ToolStripItem edit1)
+                {
+                    step = 1;
+                    list.BeginInvoke((Action)edit1.PerformClick);
+                }
+                else if (step == 1 && edit != null && edit.Text.Contains("BULB-01") && rows?.Count == 1)
+                {
+                    // Typed into as a user does: the cell made active first (the card tracks changes from there).
+                    step = 2;
+                    var supplierGrid = Find<UltraGrid>(edit, "ugSupl");
+                    supplierGrid.ActiveRow = rows[0];
+                    supplierGrid.ActiveCell = rows[0].Cells["ReorderNumber"];
+                    rows[0].Cells["ReorderNumber"].Value = "R-3";
+                }
+                else if (step == 2 && edit != null && Tool(edit, AppResource.TOOL_BTN_SAVE1) is ToolStripItem save)
+                {
+                    step = 3;
+                    edit.BeginInvoke((Action)save.PerformClick);
+                }
+                else if (step == 3 && edit == null && list != null)
+                {
+                    step = 4;
+                    list.Close();
+                }
+            };
+            timer.Start();
+            Tool(grid, AppResource.MERCH_ITEM).PerformClick();
+            CentralDatabase.PumpUntil(() => (step == 4 || DateTime.Now > deadline) && !Application.OpenForms.Cast<Form>().Any(f => f != grid && f.Visible));
+            timer.Dispose();
+            grid.Dispose();
+
+            Assert.Equal(4, step);
+            Assert.Equal("R-3", central.Scalar("SELECT ReorderNumber FROM SupplierList WHERE ItemID = @i", new System.Data.SqlClient.SqlParameter("@i", itemId)));
+        }
+
         /// <summary>Makes the row whose column holds the value the grid window's active row, once it is listed.</summary>
         private static UltraGridRow SelectRow(Form form, string column, string value, bool wait = true)
         {
