@@ -20,5 +20,6 @@ namespace MELDADEX.Central.Models
         public Func<IEnumerable<int>> Stores { get; set; }
         public double TaxRate { get; set; }
         public int MasterPackQuantity { get; set; }
+        public decimal MinimumOrder { get; set; }
     }
 }

@@ -35,14 +35,17 @@ namespace MELDADEX.Central.Manager.WinUI
                     break;
             }
 
+            // The row is read as the dialog closes: a grid whose controller is disposed once the
+            // form has closed (the items grid) lists no rows by the time ShowDialog returns.
+            System.Collections.Generic.IDictionary<string, object> row = null;
+            f.FormClosing += (s, e) => row = f.GetSelectedRow;
             var dialogResult = f.ShowDialog();
 
-            if (dialogResult != DialogResult.OK || f.GetSelectedRow == null)
+            if (dialogResult != DialogResult.OK || row == null)
             {
                 return null;
             }
 
-            var row = f.GetSelectedRow;
             var model = new T();
 
             foreach (var property in typeof(T).GetProperties(BindingFlags.Instance | BindingFlags.Public))
@@ -63,8 +66,9 @@ namespace MELDADEX.Central.Manager.WinUI
                     else
                     {
                         // The value is assigned unconverted, so its type must fit the property or
-                        // SetValue throws.
-                        property.SetValue(model, row[property.Name]);
+                        // SetValue throws; but a decimal property takes any number (the items
+                        // list's Price and Cost, a UNION of money and float columns, read as double).
+                        property.SetValue(model, property.PropertyType == typeof(decimal) ? Convert.ToDecimal(row[property.Name]) : row[property.Name]);
                    }
 
                 }

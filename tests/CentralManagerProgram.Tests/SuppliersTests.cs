@@ -255,6 +255,64 @@ namespace CentralManagerProgram.Tests
             Assert.Equal("R-3", central.Scalar("SELECT ReorderNumber FROM SupplierList WHERE ItemID = @i", new System.Data.SqlClient.SqlParameter("@i", itemId)));
         }
 
+        [Fact]
+        public void ItemAddedThroughTheSupplierItemListsNewIsSavedAsTheSuppliersItem()
+        {
+            central.Scalar("UPDATE HQConfiguration SET NextNumber = '1;1' WHERE NextNumber IS NULL");
+            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (AccountLockedCheck, LockOutAttempts, NextNumber) VALUES (1, 3, '1;1')");
+            var supplierId = central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SUPW', 'Willow Pots'); SELECT MAX(ID) FROM Supplier");
+            var itemId = central.Scalar("INSERT INTO Item (ItemLookupCode, Description) VALUES ('POT-01', 'Clay pot'); SELECT MAX(ID) FROM Item");
+            var grid = new GridForm(DataSourceKind.Suppliers);
+            grid.Show();
+            SelectRow(grid, "Code", "SUPW");
+
+            // The list's "New" opens the items lookup (a double-click picks the item), then the
+            // item's dialog with the supplier listed, which is saved; all are closed after 30 s.
+            var step = 0;
+            GridForm list = null;
+            var deadline = DateTime.Now.AddSeconds(30);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f != grid && f.Visible).ToList();
+                var lookup = open.OfType<GridForm>().FirstOrDefault(f => f != list);
+                var edit = open.OfType<frmSupplierItemEdit>().FirstOrDefault();
+                if (DateTime.Now > deadline)
+                    open.ForEach(f => f.Close());
+                else if (step == 0 && lookup != null && Tool(lookup, AppResource.LBL_NEW) is ToolStripItem add)
+                {
+                    step = 1;
+                    list = lookup;
+                    list.BeginInvoke((Action)add.PerformClick);
+                }
+                else if (step == 1 && lookup != null && SelectRow(lookup, "ItemLookupCode", "POT-01", false) is UltraGridRow row)
+                {
+                    step = 2;
+                    var view = All(lookup).OfType<DataGridView>().Single();
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(view, new object[] { new DataGridViewCellEventArgs(0, row.Index) });
+                }
+                else if (step == 2 && edit != null && edit.Text.Contains("POT-01") && Find<UltraGrid>(edit, "ugSupl")?.Rows.Count == 1 && Tool(edit, AppResource.TOOL_BTN_SAVE1) is ToolStripItem save)
+                {
+                    step = 3;
+                    edit.BeginInvoke((Action)save.PerformClick);
+                }
+                else if (step == 3 && edit == null && list != null)
+                {
+                    step = 4;
+                    list.Close();
+                }
+            };
+            timer.Start();
+            Tool(grid, AppResource.MERCH_ITEM).PerformClick();
+            CentralDatabase.PumpUntil(() => (step == 4 || DateTime.Now > deadline) && !Application.OpenForms.Cast<Form>().Any(f => f != grid && f.Visible));
+            timer.Dispose();
+            grid.Dispose();
+
+            Assert.Equal(4, step);
+            Assert.Equal(supplierId, central.Scalar("SELECT SupplierID FROM SupplierList WHERE ItemID = @i", new System.Data.SqlClient.SqlParameter("@i", itemId)));
+        }
+
         /// <summary>Makes the row whose column holds the value the grid window's active row, once it is listed.</summary>
         private static UltraGridRow SelectRow(Form form, string column, string value, bool wait = true)
         {
