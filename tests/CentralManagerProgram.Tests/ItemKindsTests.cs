@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinTabControl;
+using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models.Enums;
+using Xunit;
+
+namespace CentralManagerProgram.Tests
+{
+    /// <summary>
+    /// The kinds and tabs of the standard item card that save otherwise than a plain standard item,
+    /// the card opened as the items grid's "New" opens it.
+    /// </summary>
+    [Collection("Central database")]
+    public sealed class ItemKindsTests
+    {
+        private readonly CentralDatabase central;
+
+        public ItemKindsTests(CentralDatabase central)
+        {
+            this.central = central;
+            central.Scalar("UPDATE HQConfiguration SET NextNumber = '1;1' WHERE NextNumber IS NULL");
+            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (AccountLockedCheck, LockOutAttempts, NextNumber) VALUES (1, 3, '1;1')");
+        }
+
+        /// <summary>
+        /// A voucher (the card's item type), global: saved without its tender it is refused, with the
+        /// voucher tender picked on the voucher tab it is saved with its type, tender and global flag.
+        /// </summary>
+        [Fact]
+        public void GlobalVoucherIsRefusedWithoutItsTenderAndSavedWithIt()
+        {
+            central.Scalar("INSERT INTO Tender (Description, Code, AdditionalDetailType) VALUES ('Gift voucher K', 'GVK', 8)");
+            var tender = Convert.ToInt32(central.Scalar("SELECT ID FROM Tender WHERE Code = 'GVK'"));
+            var messages = new List<string>();
+            var step = 0;
+            object tenders = null;
+            var closed = NewItem(card =>
+            {
+                var type = ItemsTests.Find<UltraComboEditor>(card, "cmbItemType");
+                var tenderCombo = ItemsTests.Find<UltraComboEditor>(card, "cmbVoucherTender");
+                if (step == 0)
+                {
+                    Type(card, "txtItemlookupcode", "GIFT-K50");
+                    Type(card, "txtDescription", "Gift voucher 50");
+                    type.SelectedIndex = Index(type, (int)ItemType.Voucher);
+                    step = 1;
+                }
+                else if (step == 1 && Index(tenderCombo, tender) > 0)
+                {
+                    tenders = tenderCombo.DataSource;
+                    ItemsTests.Find<UltraCheckEditor>(card, "chkGlobal").Checked = true;
+                    step = 2;
+                }
+                else if (step == 2 && tenderCombo.DataSource != tenders && Save(card) != null)
+                {
+                    step = 3;
+                    Later(card, Save(card).PerformClick);
+                }
+                else if (step == 3 && messages.Count > 0 && card.Enabled)
+                {
+                    step = 4;
+                    Enter(tenderCombo);
+                    tenderCombo.SelectedIndex = Index(tenderCombo, tender);
+                }
+                else if (step == 4 && Save(card) != null)
+                {
+                    step = 5;
+                    Later(card, Save(card).PerformClick);
+                }
+            }, messages);
+
+            Assert.True(5 == step, step + ": " + string.Join(" | ", messages));
+            Assert.Equal(new[] { CentralResource.MSG_GLOBALITEM_ASSOCIATEDTENDER }, messages);
+            Assert.True(closed, "the card closes itself after its save");
+            Assert.Equal((int)ItemType.Voucher, Convert.ToInt32(central.Scalar("SELECT ItemType FROM Item WHERE ItemLookupCode = 'GIFT-K50'")));
+            Assert.Equal(tender, Convert.ToInt32(central.Scalar("SELECT TenderID FROM Item WHERE ItemLookupCode = 'GIFT-K50'")));
+            Assert.True(Convert.ToBoolean(central.Scalar("SELECT IsGlobalvoucher FROM Item WHERE ItemLookupCode = 'GIFT-K50'")));
+        }
+
+        /// <summary>
+        /// The items grid's "New" and the item type dialog's OK (a standard item); once the card has
+        /// loaded, the step runs on each tick. The message boxes shown are closed and their texts kept;
+        /// the forms still open after 60 s are disposed. Tells whether the card closed before that.
+        /// </summary>
+        private static bool NewItem(Action<Form> step, List<string> messages)
+        {
+            var grid = new GridForm(DataSourceKind.Items);
+            var deadline = DateTime.Now.AddSeconds(60);
+            var loaded = false;
+            Exception error = null;
+            // The message boxes are closed by a timer of their own, as a user closes them.
+            var closer = new Timer { Interval = 100 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER).ToList())
+                {
+                    // Mono's message box draws its text, kept in a field.
+                    messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box));
+                    box.Close();
+                }
+            };
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != grid).ToList();
+                var chooser = open.OfType<ItemTypeForm>().FirstOrDefault();
+                var card = open.OfType<StandardItemDetailForm>().FirstOrDefault();
+                if (DateTime.Now > deadline)
+                    open.ForEach(f => { f.AutoValidate = AutoValidate.Disable; f.Dispose(); });
+                else if (chooser != null)
+                    ((Button)chooser.Controls.Find("btnOk", true)[0]).PerformClick();
+                else if (card != null && (loaded || (loaded = Save(card) != null && OpenPurchaseTab(card))))
+                {
+                    // An exception thrown out of a tick stops Mono's timer for good: it is kept and thrown after.
+                    try { step(card); }
+                    catch (Exception ex) { error = error ?? ex; }
+                }
+            };
+            try
+            {
+                timer.Start();
+                closer.Start();
+                grid.Show();
+                CentralDatabase.PumpUntil(() => ((Infragistics.Win.UltraWinGrid.UltraGrid)grid.Controls.Find("listGrid", true)[0]).DataSource != null);
+                ItemsTests.Click(grid, AppResource.LBL_NEW);
+                if (error != null)
+                    throw new InvalidOperationException("a step failed", error);
+                return DateTime.Now < deadline;
+            }
+            finally
+            {
+                timer.Dispose();
+                closer.Dispose();
+                grid.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Clicks after the tick (a click that opens a message box must not run inside it), under the
+        /// loop's synchronization context, as a user's click runs.
+        /// </summary>
+        private static void Later(Control owner, Action click)
+        {
+            var context = System.Threading.SynchronizationContext.Current;
+            owner.BeginInvoke((Action)(() =>
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                click();
+            }));
+        }
+
+        /// <summary>The index of the combo's entry with this value, or -1.</summary>
+        private static int Index(UltraComboEditor combo, int value)
+        {
+            for (var i = 0; i < combo.Items.Count; i++)
+                if (value.Equals(combo.Items[i].DataValue))
+                    return i;
+            return -1;
+        }
+
+        /// <summary>
+        /// Shows the card's purchase tab and tells when its units of measure are loaded (Mono's close
+        /// validates every field, the purchase units too).
+        /// </summary>
+        private static bool OpenPurchaseTab(Form card)
+        {
+            var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
+            if (tabs.SelectedTab.Key != "Purchase")
+                tabs.SelectedTab = tabs.Tabs["Purchase"];
+            return ItemsTests.Find<UltraComboEditor>(card, "cmbUnitOfMeasure").DataSource != null;
+        }
+
+        private static ToolStripItem Save(Form card) => Tool(card, AppResource.TOOL_BTN_SAVE1);
+
+        /// <summary>The card's enabled and visible toolbar button with this caption, or null.</summary>
+        private static ToolStripItem Tool(Form card, string caption)
+        {
+            return All(card).OfType<ToolStrip>().Where(t => t.Enabled).SelectMany(t => t.Items.OfType<ToolStripItem>())
+                .FirstOrDefault(i => i.Text == caption && i.Enabled && i.Available);
+        }
+
+        /// <summary>Types the text into the card's box as a user does (the card counts a change only in a box the user has entered).</summary>
+        private static void Type(Form card, string box, string text)
+        {
+            var editor = card.Controls.Find(box, true)[0];
+            Enter(editor);
+            editor.Text = text;
+        }
+
+        private static void Enter(Control editor)
+        {
+            typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+    }
+}
