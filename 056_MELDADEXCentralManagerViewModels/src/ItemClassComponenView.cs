@@ -25,5 +25,20 @@ namespace MELDADEX.Central.Manager.ViewModels
         public string SubDescription2 { get; set; }
         public string SubDescription3 { get; set; }
         public string Notes { get; set; }
+        public int? ID { get; set; }
+        public string BinLocation { get; set; }
+        public string ExtendedDescription { get; set; }
+        public bool Inactive { get; set; }
+        public decimal MSRP { get; set; }
+        public decimal PriceA { get; set; }
+        public decimal PriceB { get; set; }
+        public decimal PriceC { get; set; }
+        public double ReorderPoint { get; set; }
+        public double RestockLevel { get; set; }
+        public System.DateTime? SaleEndDate { get; set; }
+        public decimal SalePrice { get; set; }
+        public System.DateTime? SaleStartDate { get; set; }
+        public System.Guid? ItemSyncGuid { get; set; }
+        public System.Guid? ICCSyncGuid { get; set; }
     }
 }

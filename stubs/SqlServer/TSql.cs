@@ -334,7 +334,7 @@ static class TSql
     /// <summary>Rewrites the tokens of an expression or a DML statement for SQLite.</summary>
     public static List<Tok> Rewrite(List<Tok> t, Session s)
     {
-        t = XmlPath(Aliases(Names(t, s)));
+        t = XmlPath(OrderNames(Aliases(Names(t, s))));
         if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
         if (t.Count > 1 && (t[0].Is("UPDATE") || t[0].Is("DELETE"))) t = JoinedDml(t);
         var o = new List<Tok>();
@@ -724,6 +724,34 @@ static class TSql
                     list.Add(new Tok(K.Quoted, item[0].Text));
                 }
                 else list.AddRange(item);
+            }
+            t = t.Take(i + 1).Concat(list).Concat(t.Skip(end)).ToList();
+        }
+        return t;
+    }
+
+    /// <summary>ORDER BY name takes the SELECT list's column x.name in T-SQL, where SQLite takes only an alias: that column gets AS name.</summary>
+    static List<Tok> OrderNames(List<Tok> t)
+    {
+        for (int i = t.Count - 1; i >= 0; i--)
+        {
+            if (!t[i].Is("SELECT")) continue;
+            int end = ListEnd(t, i + 1), order = -1, depth = 0, j = end;
+            for (; j < t.Count && depth >= 0; j++)
+            {
+                if (t[j].IsOp("(")) depth++;
+                else if (t[j].IsOp(")")) depth--;
+                else if (depth == 0 && t[j].Is("ORDER") && order < 0) order = j;
+            }
+            if (order < 0) continue;
+            var sorted = Enumerable.Range(order, j - order).Where(k => t[k].IsName && !t[k - 1].IsOp(".") && !(k + 1 < t.Count && t[k + 1].IsOp("."))).Select(k => t[k].Text).ToList();
+            var list = new List<Tok>();
+            foreach (var item in Split(t, i + 1, end))
+            {
+                if (list.Count > 0) list.Add(new Tok(K.Op, ","));
+                list.AddRange(item);
+                if (item.Count == 3 && item[0].IsName && item[1].IsOp(".") && item[2].IsName && sorted.Contains(item[2].Text, StringComparer.OrdinalIgnoreCase))
+                    list.AddRange(new[] { new Tok(K.Word, "AS"), item[2] });
             }
             t = t.Take(i + 1).Concat(list).Concat(t.Skip(end)).ToList();
         }

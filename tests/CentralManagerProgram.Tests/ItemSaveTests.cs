@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTabControl;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Manager.WinUI.UserControls;
+using MELDADEX.Central.Models.Enums;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
@@ -102,6 +106,73 @@ namespace CentralManagerProgram.Tests
 
             Assert.True(closed, "the card closes itself after its save");
             Assert.Equal("Watering can, 10 l", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'WATER-CAN'"));
+        }
+
+        /// <summary>
+        /// The items grid's "New" (a matrix item), its code, description and one dimension typed into the
+        /// matrix card, its components made with "Create components", saved with "Save and Close": the
+        /// matrix item and its component item are in the database.
+        /// </summary>
+        [Fact]
+        public void NewMatrixItemWithItsComponentsSavedFromItsCardIsInTheDatabase()
+        {
+            var grid = new GridForm(DataSourceKind.Items);
+            var step = 0;
+            var closed = OnEachTick(grid, () =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != grid).ToList();
+                var chooser = open.OfType<ItemTypeForm>().FirstOrDefault();
+                var card = open.OfType<MatrixItemDetailForm>().FirstOrDefault();
+                var components = open.OfType<CreateComponentsForm>().FirstOrDefault();
+                open.Where(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                if (chooser != null)
+                {
+                    var list = ItemsTests.Find<UltraListView>(chooser, "lstItemType");
+                    list.SelectedItems.Clear();
+                    list.SelectedItems.Add(list.Items.Cast<UltraListViewItem>().Single(i => i.Key == ((int)ItemType.Matrix).ToString()));
+                    ItemsTests.Find<UltraButton>(chooser, "btnOk").PerformClick();
+                }
+                else if (components != null && step == 2)
+                {
+                    step = 3;
+                    components.BeginInvoke((Action)ItemsTests.Find<UltraButton>(components, "btnOk").PerformClick);
+                }
+                else if (card != null && step == 0 && card.Text.EndsWith("NEW") && SaveAndClose(card) != null)
+                {
+                    step = 1;
+                    ItemsTests.Find<Control>(card, "txtLookupCode").Text = "RAIN-COAT";
+                    ItemsTests.Find<Control>(card, "txtDescription").Text = "Rain coat";
+                    ItemsTests.Find<UltraTabControl>(card, "tabMatrix").Tabs["CompItem"].Selected = true;
+                }
+                else if (card != null && step == 1 && ItemsTests.Find<UltraTabControl>(card, "tabMatrix") is var tabs && tabs.Enabled && tabs.SelectedTab.Key == "CompItem")
+                {
+                    step = 2;
+                    var colour = All(card).OfType<DimensionControl>().Single(d => 1.Equals(d.Tag));
+                    colour.DimensionText = "Colour";
+                    var values = colour.DimensionAttributes.Tables[0];
+                    var row = values.NewRow();
+                    row["Attribute"] = "Red";
+                    row["Code"] = "RD";
+                    row["ID"] = 0; // as the card's AfterRowInsert marks a new value (the grid stand-in raises no AfterRowInsert)
+                    values.Rows.Add(row);
+                    card.BeginInvoke((Action)ItemsTests.Find<UltraButton>(card, "btnCreateComp").PerformClick);
+                }
+                else if (card != null && step == 3 && ItemsTests.Find<UltraGrid>(card, "grdCompItem").Rows.Count > 0 && SaveAndClose(card) is ToolStripItem save)
+                {
+                    step = 4;
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+            }, () =>
+            {
+                CentralDatabase.PumpUntil(() => ((UltraGrid)grid.Controls.Find("listGrid", true)[0]).DataSource != null);
+                ItemsTests.Click(grid, AppResource.LBL_NEW);
+            });
+
+            Assert.Equal(4, step);
+            Assert.True(closed, "the card closes itself after its save");
+            Assert.Equal((int)ClassType.MatrixItem, Convert.ToInt32(central.Scalar("SELECT ClassType FROM ItemClass WHERE ItemLookupCode = 'RAIN-COAT'")));
+            // its one component: the code and description parts the create-components dialog's combos chose
+            Assert.Equal("RAIN-COATRD|Rain coat Red", central.Scalar("SELECT i.ItemLookupCode + '|' + i.Description FROM ItemClassComponent c JOIN ItemClass k ON k.ID = c.ItemClassID JOIN Item i ON i.ID = c.ItemID WHERE k.ItemLookupCode = 'RAIN-COAT' AND c.Detail1 = 'Red'"));
         }
 
         /// <summary>

@@ -306,8 +306,9 @@ namespace Infragistics.Win.UltraWinEditors
             for (int i = 0; i < list.Count; i++)
             {
                 object row = list[i];
-                object v = value == null ? row : value.GetValue(row);
-                object d = display == null ? (value == null ? row : v) : display.GetValue(row);
+                // With no value member, a data row's value is its first column (the callers read it as the row's ID or name).
+                object v = value != null ? value.GetValue(row) : row is System.Data.DataRowView r && r.Row.Table.Columns.Count > 0 ? r[0] : row;
+                object d = display == null ? v : display.GetValue(row);
                 items[i] = new ValueListItem(v, Convert.ToString(d)) { ListObject = row, ListIndex = i };
             }
             ValueList.ValueListItems.Clear();
