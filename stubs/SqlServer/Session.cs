@@ -517,9 +517,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
 
     void Statement(List<Tok> t)
     {
-        // SQLite lets one connection write a file at a time, SQL Server a second session beside an open transaction: a write of a
-        // session with no transaction, while another session of its database holds one open, runs on that session's connection
-        // (so its rows go with that transaction's commit or rollback).
+        // SQLite admits one writer a file: a write of a session with no transaction runs on that of one holding a transaction open (its rows go with its commit or rollback).
         var holder = trancount == 0 && (t[0].Is("INSERT") || t[0].Is("UPDATE") || t[0].Is("DELETE") || t[0].Is("MERGE"))
             && !t.Any(x => x.Text.StartsWith('#') || IsTableVariable(x.Text))
             ? Logins.Keys.FirstOrDefault(s => s != this && s.trancount > 0 && s.Database.Equals(Database, StringComparison.OrdinalIgnoreCase)) : null;
