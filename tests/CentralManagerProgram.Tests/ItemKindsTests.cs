@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
@@ -83,6 +84,59 @@ namespace CentralManagerProgram.Tests
             Assert.Equal((int)ItemType.Voucher, Convert.ToInt32(central.Scalar("SELECT ItemType FROM Item WHERE ItemLookupCode = 'GIFT-K50'")));
             Assert.Equal(tender, Convert.ToInt32(central.Scalar("SELECT TenderID FROM Item WHERE ItemLookupCode = 'GIFT-K50'")));
             Assert.True(Convert.ToBoolean(central.Scalar("SELECT IsGlobalvoucher FROM Item WHERE ItemLookupCode = 'GIFT-K50'")));
+        }
+
+        /// <summary>
+        /// An existing item with a price level and a cost, double-clicked in the items grid, its
+        /// description changed and saved: its price level and cost are kept (the card fills its
+        /// other tabs from the item, and its save reads them back).
+        /// </summary>
+        [Fact]
+        public void ExistingItemChangedInItsCardKeepsItsPriceAndCost()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, PriceA, Cost, SyncGuid) VALUES ('HOSE-K25', 'Garden hose', 0, 19, 7, '5b2e8f41-3c7a-4d96-b1e0-9a4f6c2d7e18')");
+            var grid = new GridForm(DataSourceKind.Items);
+            var deadline = DateTime.Now.AddSeconds(60);
+            var typed = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
+                if (DateTime.Now > deadline)
+                    Application.OpenForms.Cast<Form>().Where(f => f != grid).ToList().ForEach(f => { f.AutoValidate = AutoValidate.Disable; f.Dispose(); });
+                else if (card == null || !card.Visible || !OpenPurchaseTab(card))
+                    return;
+                else if (!typed && card.Controls.Find("txtDescription", true)[0].Text == "Garden hose")
+                {
+                    Type(card, "txtDescription", "Garden hose, 25 m");
+                    typed = true;
+                }
+                else if (typed && Save(card) is ToolStripItem save)
+                {
+                    typed = false;
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+            };
+            try
+            {
+                timer.Start();
+                grid.Show();
+                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "HOSE-K25".Equals(c.Value)))) != null);
+                list.ActiveRow = row;
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
+                Assert.True(DateTime.Now < deadline, "the card closes itself after its save");
+            }
+            finally
+            {
+                timer.Dispose();
+                grid.Dispose();
+            }
+            Assert.Equal("Garden hose, 25 m", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'HOSE-K25'"));
+            Assert.Equal(19m, Convert.ToDecimal(central.Scalar("SELECT PriceA FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
+            Assert.Equal(7m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
         }
 
         /// <summary>
