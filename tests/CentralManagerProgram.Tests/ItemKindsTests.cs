@@ -94,7 +94,7 @@ namespace CentralManagerProgram.Tests
         [Fact]
         public void ExistingItemChangedInItsCardKeepsItsPriceAndCost()
         {
-            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, PriceA, Cost, SyncGuid) VALUES ('HOSE-K25', 'Garden hose', 0, 19, 7, '5b2e8f41-3c7a-4d96-b1e0-9a4f6c2d7e18')");
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, PriceA, Cost, SyncGuid) VALUES ('HOSE-K25', 'Garden hose', 0, 19.5, 7.25, '5b2e8f41-3c7a-4d96-b1e0-9a4f6c2d7e18')");
             var grid = new GridForm(DataSourceKind.Items);
             var deadline = DateTime.Now.AddSeconds(60);
             var typed = false;
@@ -135,8 +135,8 @@ namespace CentralManagerProgram.Tests
                 grid.Dispose();
             }
             Assert.Equal("Garden hose, 25 m", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'HOSE-K25'"));
-            Assert.Equal(19m, Convert.ToDecimal(central.Scalar("SELECT PriceA FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
-            Assert.Equal(7m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
+            Assert.Equal(19.5m, Convert.ToDecimal(central.Scalar("SELECT PriceA FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
+            Assert.Equal(7.25m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
         }
 
         /// <summary>

@@ -419,6 +419,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             _txtBuydownprice.Name = "txtBuydownprice";
             _txtSalePrice.Name = "txtSalePrice";
             _txtUpperBound.Name = "txtUpperBound";
+            // The amounts the card reads as decimal keep their cents (a numeric editor is whole by default).
+            foreach (var amount in new[] { _txtGPrice, _txtGCost, _txtReplacementcost, _txtLastCost, _txtPriceA, _txtPriceB, _txtPriceC, _txtMSRP,
+                _txtLowerBound, _txtUpperBound, _txtSalePrice, _txtBuydownprice, _txtFixedAmt, _txtMaxCommission })
+                amount.NumericType = NumericType.Decimal;
             _ultraLabel53.Name = "ultraLabel53";
             _txtTagAlongItem.Name = "txtTagAlongItem";
             _ultraLabel61.Name = "ultraLabel61";
