@@ -104,7 +104,7 @@ namespace CentralManagerProgram.Tests
                 var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
                 if (DateTime.Now > deadline)
                     Application.OpenForms.Cast<Form>().Where(f => f != grid).ToList().ForEach(f => { f.AutoValidate = AutoValidate.Disable; f.Dispose(); });
-                else if (card == null || !card.Visible || !OpenPurchaseTab(card))
+                else if (card == null || !card.Visible || !ItemSaveTests.OpenPurchaseTab(card))
                     return;
                 else if (!typed && card.Controls.Find("txtDescription", true)[0].Text == "Garden hose")
                 {
@@ -171,7 +171,7 @@ namespace CentralManagerProgram.Tests
                     open.ForEach(f => { f.AutoValidate = AutoValidate.Disable; f.Dispose(); });
                 else if (chooser != null)
                     ((Button)chooser.Controls.Find("btnOk", true)[0]).PerformClick();
-                else if (card != null && (loaded || (loaded = Save(card) != null && OpenPurchaseTab(card))))
+                else if (card != null && (loaded || (loaded = Save(card) != null && ItemSaveTests.OpenPurchaseTab(card))))
                 {
                     // An exception thrown out of a tick stops Mono's timer for good: it is kept and thrown after.
                     try { step(card); }
@@ -218,18 +218,6 @@ namespace CentralManagerProgram.Tests
                 if (value.Equals(combo.Items[i].DataValue))
                     return i;
             return -1;
-        }
-
-        /// <summary>
-        /// Shows the card's purchase tab and tells when its units of measure are loaded (Mono's close
-        /// validates every field, the purchase units too).
-        /// </summary>
-        private static bool OpenPurchaseTab(Form card)
-        {
-            var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
-            if (tabs.SelectedTab.Key != "Purchase")
-                tabs.SelectedTab = tabs.Tabs["Purchase"];
-            return ItemsTests.Find<UltraComboEditor>(card, "cmbUnitOfMeasure").DataSource != null;
         }
 
         private static ToolStripItem Save(Form card) => Tool(card, AppResource.TOOL_BTN_SAVE1);

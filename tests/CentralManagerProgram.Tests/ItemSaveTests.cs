@@ -205,16 +205,20 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
-        /// Shows the card's purchase tab (once its load has ended) and tells when its units of measure are loaded. Mono's
+        /// Shows the card's purchase tab (once its load has ended) and tells when the tab's load has ended (the
+        /// controller marks it loaded after its units of measure, suppliers and purchase record). Mono's
         /// close validates every field (.NET validates none on a modal dialog's close), the units
         /// of measure too, which need the purchase tab loaded.
         /// </summary>
-        private static bool OpenPurchaseTab(Form card)
+        internal static bool OpenPurchaseTab(Form card)
         {
             var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
             if (tabs.SelectedTab.Key != "Purchase")
                 tabs.SelectedTab = tabs.Tabs["Purchase"];
-            return ItemsTests.Find<UltraComboEditor>(card, "cmbUnitOfMeasure").DataSource != null;
+            const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+            var manager = card.GetType().GetProperty("ViewManager", own).GetValue(card);
+            var controller = manager.GetType().GetField("_controller", own).GetValue(manager);
+            return ((List<string>)controller.GetType().GetField("_loadedTabs", own).GetValue(controller)).Contains("Purchase");
         }
 
         private static ToolStripItem SaveAndClose(Form card)
