@@ -242,9 +242,9 @@ namespace MELDADEX.Central.Manager.ViewModels
         StockTransferPlannerItems,
         BlockItemSalesInfo,
         ItemWorksheetDiscount,
-        // The worksheets grid's purchase order (340) and transfer (330) kinds, as the worksheet card reads them.
+        // The worksheets grid's purchase order (340), price (251) and transfer (330) kinds, as the worksheet card reads them.
         Worksheet1851 = Purchase,
-        WorkSheet851 = 1010,
+        WorkSheet851 = ItemPricing,
         Worksheet1857 = InventoryTransfer,
         BF_ITEMS_SL_TPL_XNT = 1012,
         BF_ITEMS_TPL_XNT,

@@ -579,6 +579,123 @@ namespace CentralManagerProgram.Tests
             Assert.Contains("WSC-13", page);
         }
 
+        /// <summary>A price worksheet's (251) changed price gives its row the margin the controller recalculates.</summary>
+        [Fact]
+        public void APriceChangedOnAPriceWorksheetRecalculatesItsMargin()
+        {
+            SignIn(1 << 6);
+            var kept = NewItem("WSC-14", 5);
+            var form = Open(NewPriceWorksheet(kept));
+            try
+            {
+                var grid = Grid(form, "_grdContents");
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+                Row(grid, kept).Cells["Price"].Value = 8m;
+                CentralDatabase.PumpUntil(() => Convert.ToDouble(Row(grid, kept).Cells["ProfitMargin"].Value) == 75d);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>A regular price worksheet (304): the scanned item comes with its price, a held row's new price is saved.</summary>
+        [Fact]
+        public void ARegularPriceWorksheetTakesAScannedItemAndIsSavedWithAChangedPrice()
+        {
+            var worksheet = NewWorksheet(304, "Card regular");
+            var kept = NewItem("WSC-15", 3);
+            central.Scalar("INSERT INTO Worksheet_ItemPrice (WorksheetID, ItemID, Price) VALUES (" + worksheet + ", " + kept + ", 3)");
+            var scanned = NewItem("WSC-16", 4);
+            ScanChangeAndSave(worksheet, DataSourceKind.InventoryWorksheetDetail_RegularPrice, "Card regular", kept, "WSC-16", "Price", 9m);
+
+            Assert.Equal(9m, Convert.ToDecimal(central.Scalar("SELECT Price FROM Worksheet_ItemPrice WHERE WorksheetID = " + worksheet + " AND ItemID = " + kept)));
+            Assert.Equal(4m, Convert.ToDecimal(central.Scalar("SELECT Price FROM Worksheet_ItemPrice WHERE WorksheetID = " + worksheet + " AND ItemID = " + scanned)));
+        }
+
+        /// <summary>A sales tax worksheet (320): the scanned item comes with its store's tax, a held row's new tax is saved.</summary>
+        [Fact]
+        public void ASalesTaxWorksheetTakesAScannedItemAndIsSavedWithAChangedTax()
+        {
+            var taxes = new[] { "Card tax A", "Card tax B" }.Select(name => Convert.ToInt32(central.Scalar("INSERT INTO ItemTax (Description) VALUES ('" + name + "'); SELECT SCOPE_IDENTITY()"))).ToArray();
+            var worksheet = NewWorksheet(320, "Card taxes");
+            var kept = NewItem("WSC-17", 3);
+            central.Scalar("INSERT INTO Worksheet_ItemTax (WorksheetID, ItemID, TaxID) VALUES (" + worksheet + ", " + kept + ", " + taxes[0] + ")");
+            var scanned = NewItem("WSC-18", 3);
+            central.Scalar("UPDATE ItemDynamic SET TaxID = " + taxes[0] + " WHERE ItemID = " + scanned);
+            ScanChangeAndSave(worksheet, DataSourceKind.InventoryWorksheetDetail_SalesTax, "Card taxes", kept, "WSC-18", "TaxID", taxes[1]);
+
+            Assert.Equal(taxes[1], Convert.ToInt32(central.Scalar("SELECT TaxID FROM Worksheet_ItemTax WHERE WorksheetID = " + worksheet + " AND ItemID = " + kept)));
+            Assert.Equal(taxes[0], Convert.ToInt32(central.Scalar("SELECT TaxID FROM Worksheet_ItemTax WHERE WorksheetID = " + worksheet + " AND ItemID = " + scanned)));
+        }
+
+        /// <summary>A discount worksheet (322): the scanned item comes with no new discount, a held row's new discount is saved.</summary>
+        [Fact]
+        public void ADiscountWorksheetTakesAScannedItemAndIsSavedWithAChangedDiscount()
+        {
+            var discount = Convert.ToInt32(central.Scalar("INSERT INTO QuantityDiscount (Description, Type) VALUES ('Card QD', 1); SELECT SCOPE_IDENTITY()"));
+            var worksheet = NewWorksheet(322, "Card discounts");
+            var kept = NewItem("WSC-19", 3);
+            central.Scalar("INSERT INTO Worksheet_ItemDiscount (WorksheetID, ItemID) VALUES (" + worksheet + ", " + kept + ")");
+            var scanned = NewItem("WSC-20", 3);
+            ScanChangeAndSave(worksheet, DataSourceKind.InventoryWorksheetDetail_Discounts, "Card discounts", kept, "WSC-20", "NewQuantityDiscountID", discount);
+
+            Assert.Equal(discount, Convert.ToInt32(central.Scalar("SELECT QuantityDiscountID FROM Worksheet_ItemDiscount WHERE WorksheetID = " + worksheet + " AND ItemID = " + kept)));
+            Assert.Equal(0, Convert.ToInt32(central.Scalar("SELECT QuantityDiscountID FROM Worksheet_ItemDiscount WHERE WorksheetID = " + worksheet + " AND ItemID = " + scanned)));
+        }
+
+        /// <summary>An item list worksheet (261): the scanned item is saved beside the one it held.</summary>
+        [Fact]
+        public void AnItemListWorksheetTakesAScannedItemAndIsSaved()
+        {
+            var worksheet = NewWorksheet(261, "Card list");
+            var kept = NewItem("WSC-21", 3);
+            central.Scalar("INSERT INTO Worksheet_ItemUpdate (WorksheetID, ItemID) VALUES (" + worksheet + ", " + kept + ")");
+            var scanned = NewItem("WSC-22", 3);
+            ScanChangeAndSave(worksheet, DataSourceKind.WorksheetDetailDataSource_DownloadItem, "Card list", kept, "WSC-22", null, null);
+
+            Assert.Equal(2L, Convert.ToInt64(central.Scalar("SELECT COUNT(*) FROM Worksheet_ItemUpdate WHERE WorksheetID = " + worksheet + " AND ItemID IN (" + kept + ", " + scanned + ")")));
+        }
+
+        /// <summary>A price and cost worksheet (351): the scanned item comes with its price and cost, a held row's new price is saved.</summary>
+        [Fact]
+        public void APriceAndCostWorksheetTakesAScannedItemAndIsSavedWithAChangedPrice()
+        {
+            var worksheet = NewWorksheet(351, "Card costs");
+            var kept = NewItem("WSC-23", 3);
+            central.Scalar("INSERT INTO WorksheetUpdateItemPrices (WorksheetID, ItemID, Price, Cost) VALUES (" + worksheet + ", " + kept + ", 3, 2)");
+            var scanned = NewItem("WSC-24", 4);
+            ScanChangeAndSave(worksheet, DataSourceKind.InventoryWorksheetDetail_RegularPriceCostChange, "Card costs", kept, "WSC-24", "Price", 6m);
+
+            Assert.Equal(6m, Convert.ToDecimal(central.Scalar("SELECT Price FROM WorksheetUpdateItemPrices WHERE WorksheetID = " + worksheet + " AND ItemID = " + kept)));
+            Assert.Equal(2m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM WorksheetUpdateItemPrices WHERE Price = 4 AND WorksheetID = " + worksheet + " AND ItemID = " + scanned)));
+        }
+
+        /// <summary>
+        /// Opens the worksheet as the grid does, waits for the row it held, has the card's "Add" take the code scanned,
+        /// sets a cell of the held row (when a column is given) and saves with "OK".
+        /// </summary>
+        private static void ScanChangeAndSave(int worksheet, DataSourceKind kind, string title, int held, string code, string column, object value)
+        {
+            SignIn(1 << 6);
+            var form = Open(worksheet, kind, title);
+            try
+            {
+                var grid = Grid(form, "_grdContents");
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 1);
+                Assert.Equal(0, Scan(form, code));
+                CentralDatabase.PumpUntil(() => grid.Rows.Count == 2);
+                if (column != null)
+                    Row(grid, held).Cells[column].Value = value;
+                Button(form, "_btnOk").PerformClick();
+                CentralDatabase.PumpUntil(() => !form.Visible);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
         /// <summary>
         /// The card's "Add" with a code typed into the quick scan it opens; the scan is closed once the code is taken (the
         /// box cleared) or a message it opened has been closed. Returns how many messages there were.
