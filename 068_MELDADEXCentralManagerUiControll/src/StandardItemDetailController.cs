@@ -928,13 +928,17 @@ namespace MELDADEX.Central.Manager.UiControllers
 			viewGeneral.ExtendedDescription = _currentItem.ExtendedDescription;
 			viewGeneral.ItemType = _currentItem.ItemType;
 
+			viewGeneral.Departments = (await _miscQueries.GetIdAndNameForDepartmentsAsync()).ToArray();
 			viewGeneral.DepartmentID = _currentItem.DepartmentID; // load departments list
+			viewGeneral.Categories = (await _miscQueries.GetIdAndNameForCategoriesofDepartmentAsync(_currentItem.DepartmentID)).ToArray();
+			viewGeneral.CategoryID = _currentItem.CategoryID;
 
 			viewGeneral.StyleID = _currentItem.StyleID;
 			viewGeneral.LanguageID = _currentItem.LanguageID;
 		    viewGeneral.MultiLanguage = _currentItem.MultiLanguageDescription;
 			viewGeneral.Languages = llo.ToArray();
 
+			viewGeneral.Barcodes = Barcodes;
 			viewGeneral.BarcodeID = ((int)_currentItem.BarcodeFormat);
 			viewGeneral.Price = _currentItem.Price;
 			viewGeneral.Cost = _currentItem.Cost;
@@ -996,6 +1000,18 @@ namespace MELDADEX.Central.Manager.UiControllers
 
 			// An item without a quantity discount gets a blank model.
 			_currentQuantityDiscount = await GetCurrentQuantityDiscountAsync(_currentItem);
+
+			// The discount tab, as the save reads it back: the lists, the item's kind and its pick.
+			var discountView = _view as IDiscountTabStandardItemDetailViewModel;
+			discountView.MixAndMatrixDiscounts = await _itemsManager.GetQuantityDiscountsByTypeAsync(QuantityDiscountType.AbsoluteQuantityDiscount, QuantityDiscountType.QuantityDiscountNoItemsMinimum);
+			discountView.BuyXGetYDiscounts = await _itemsManager.GetQuantityDiscountsByTypeAsync(QuantityDiscountType.BuyXGetY, QuantityDiscountType.QuantityDiscountBuyXGetY);
+			discountView.DiscountPriceTableDataSource = _currentQuantityDiscount.ExtractDataSource();
+			discountView.DiscountOddItems = _currentQuantityDiscount.DiscountOddItems;
+			discountView.ViewQuantityDiscountType = GetViewQuantityDiscountType(_currentQuantityDiscount);
+			if (discountView.ViewQuantityDiscountType == ViewQuantityDiscountType.BuyXGetY)
+				discountView.BuyXGeyYQuantityDiscountSelectedId = _currentItem.QuantityDiscountID;
+			else if (discountView.ViewQuantityDiscountType == ViewQuantityDiscountType.AbsoluteQuantityDiscount)
+				discountView.MixAndMatchQuantityDiscountSelectedId = _currentItem.QuantityDiscountID;
 		}
 
 		public async Task<IEnumerable<IdAndName>> GetlinkedTendersAsync(int ItemID, bool IsGlobal)

@@ -95,6 +95,39 @@ namespace CentralManagerProgram.Tests
         public void ExistingItemChangedInItsCardKeepsItsPriceAndCost()
         {
             central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, PriceA, Cost, SyncGuid) VALUES ('HOSE-K25', 'Garden hose', 0, 19.5, 7.25, '5b2e8f41-3c7a-4d96-b1e0-9a4f6c2d7e18')");
+            ChangeDescription("HOSE-K25", "Garden hose", "Garden hose, 25 m");
+            Assert.Equal("Garden hose, 25 m", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'HOSE-K25'"));
+            Assert.Equal(19.5m, Convert.ToDecimal(central.Scalar("SELECT PriceA FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
+            Assert.Equal(7.25m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
+        }
+
+        /// <summary>
+        /// An existing item whose category is not its department's first, with a mix and match
+        /// quantity discount, its description changed and saved: its category and discount are kept
+        /// (the card fills the department, category and discount tab from the item).
+        /// </summary>
+        [Fact]
+        public void ExistingItemChangedInItsCardKeepsItsCategoryAndQuantityDiscount()
+        {
+            var department = Convert.ToInt32(central.Scalar("INSERT INTO Department (Code, Name) VALUES ('GK', 'Garden K'); SELECT ID FROM Department WHERE Code = 'GK'"));
+            central.Scalar("INSERT INTO Category (Code, Name, DepartmentID) VALUES ('GKH', 'Hoses K', " + department + ")");
+            var category = Convert.ToInt32(central.Scalar("INSERT INTO Category (Code, Name, DepartmentID) VALUES ('GKS', 'Sprinklers K', " + department + "); SELECT ID FROM Category WHERE Code = 'GKS'"));
+            var discount = Convert.ToInt32(central.Scalar("INSERT INTO QuantityDiscount (Description, Type) VALUES ('Any 3 K', 1); SELECT ID FROM QuantityDiscount WHERE Description = 'Any 3 K'"));
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, DepartmentID, CategoryID, QuantityDiscountID, SyncGuid) VALUES ('SPRK-K1', 'Sprinkler', 0, "
+                + department + ", " + category + ", " + discount + ", '7c41d2e9-0b5f-4a83-9e26-d1f80a3b6c57')");
+            ChangeDescription("SPRK-K1", "Sprinkler", "Sprinkler, round");
+            Assert.Equal("Sprinkler, round", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'SPRK-K1'"));
+            Assert.Equal(department, Convert.ToInt32(central.Scalar("SELECT DepartmentID FROM Item WHERE ItemLookupCode = 'SPRK-K1'")));
+            Assert.Equal(category, Convert.ToInt32(central.Scalar("SELECT CategoryID FROM Item WHERE ItemLookupCode = 'SPRK-K1'")));
+            Assert.Equal(discount, Convert.ToInt32(central.Scalar("SELECT QuantityDiscountID FROM Item WHERE ItemLookupCode = 'SPRK-K1'")));
+        }
+
+        /// <summary>
+        /// The item double-clicked in the items grid, its description changed in the standard card
+        /// and saved; asserts that the card closes itself after its save.
+        /// </summary>
+        private static void ChangeDescription(string code, string description, string changed)
+        {
             var grid = new GridForm(DataSourceKind.Items);
             var deadline = DateTime.Now.AddSeconds(60);
             var typed = false;
@@ -106,9 +139,9 @@ namespace CentralManagerProgram.Tests
                     Application.OpenForms.Cast<Form>().Where(f => f != grid).ToList().ForEach(f => { f.AutoValidate = AutoValidate.Disable; f.Dispose(); });
                 else if (card == null || !card.Visible || !ItemSaveTests.OpenPurchaseTab(card))
                     return;
-                else if (!typed && card.Controls.Find("txtDescription", true)[0].Text == "Garden hose")
+                else if (!typed && card.Controls.Find("txtDescription", true)[0].Text == description)
                 {
-                    Type(card, "txtDescription", "Garden hose, 25 m");
+                    Type(card, "txtDescription", changed);
                     typed = true;
                 }
                 else if (typed && Save(card) is ToolStripItem save)
@@ -123,7 +156,7 @@ namespace CentralManagerProgram.Tests
                 grid.Show();
                 var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
                 UltraGridRow row = null;
-                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "HOSE-K25".Equals(c.Value)))) != null);
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => code.Equals(c.Value)))) != null);
                 list.ActiveRow = row;
                 typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
@@ -134,9 +167,6 @@ namespace CentralManagerProgram.Tests
                 timer.Dispose();
                 grid.Dispose();
             }
-            Assert.Equal("Garden hose, 25 m", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'HOSE-K25'"));
-            Assert.Equal(19.5m, Convert.ToDecimal(central.Scalar("SELECT PriceA FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
-            Assert.Equal(7.25m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM Item WHERE ItemLookupCode = 'HOSE-K25'")));
         }
 
         /// <summary>
