@@ -123,10 +123,46 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
-        /// The item double-clicked in the items grid, its description changed in the standard card
-        /// and saved; asserts that the card closes itself after its save.
+        /// An existing item with a supplier: a supplier cost added on its purchase tab (the cost
+        /// group's "Add", the supplier cost dialog's save) is saved with the item.
         /// </summary>
-        private static void ChangeDescription(string code, string description, string changed)
+        [Fact]
+        public void SupplierCostAddedInTheCardOfAnExistingItemIsSaved()
+        {
+            var supplier = Convert.ToInt32(central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SCK', 'Cost supplies K'); SELECT ID FROM Supplier WHERE Code = 'SCK'"));
+            central.Scalar("IF NOT EXISTS (SELECT * FROM Currency) INSERT INTO Currency (Code, Description) VALUES ('SCKC', 'Crown K')");
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('RAKE-K1', 'Rake', 0, '2d8e4b71-6f3a-4c05-8b9d-e1a7c35f0d42')");
+            var item = Convert.ToInt32(central.Scalar("SELECT ID FROM Item WHERE ItemLookupCode = 'RAKE-K1'"));
+            central.Scalar("INSERT INTO SupplierList (ItemID, SupplierID) VALUES (" + item + ", " + supplier + ")");
+            var step = 0;
+            ChangeDescription("RAKE-K1", "Rake", "Rake, wide", card =>
+            {
+                var dialog = Application.OpenForms.OfType<frmItemPrice>().FirstOrDefault(f => f.Visible);
+                var currency = dialog == null ? null : ItemsTests.Find<UltraComboEditor>(dialog, "cmbCurrency");
+                if (step == 0 && All(card).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>())
+                    .LastOrDefault(i => i.Text == AppResource.BTN_ADD && i.Enabled && i.Available) is ToolStripItem add)
+                {
+                    step = 1;
+                    Later(card, add.PerformClick);
+                }
+                else if (step == 1 && currency?.SelectedItem != null && Save(dialog) != null)
+                {
+                    step = 2;
+                    ((UltraCurrencyEditor)dialog.Controls.Find("numUnitCost", true)[0]).Value = 4.75m;
+                    Later(dialog, Save(dialog).PerformClick);
+                }
+                return step == 2 && dialog == null;
+            });
+            Assert.Equal(supplier, Convert.ToInt32(central.Scalar("SELECT SupplierID FROM POC_ItemPrice WHERE ItemID = " + item)));
+            Assert.Equal(4.75m, Convert.ToDecimal(central.Scalar("SELECT UnitCost FROM POC_ItemPrice WHERE ItemID = " + item)));
+        }
+
+        /// <summary>
+        /// The item double-clicked in the items grid, its description changed in the standard card
+        /// (after the first step, when given, has ended) and saved; asserts that the card closes itself
+        /// after its save.
+        /// </summary>
+        private static void ChangeDescription(string code, string description, string changed, Func<Form, bool> first = null)
         {
             var grid = new GridForm(DataSourceKind.Items);
             var deadline = DateTime.Now.AddSeconds(60);
@@ -137,7 +173,7 @@ namespace CentralManagerProgram.Tests
                 var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
                 if (DateTime.Now > deadline)
                     Application.OpenForms.Cast<Form>().Where(f => f != grid).ToList().ForEach(f => { f.AutoValidate = AutoValidate.Disable; f.Dispose(); });
-                else if (card == null || !card.Visible || !ItemSaveTests.OpenPurchaseTab(card))
+                else if (card == null || !card.Visible || !ItemSaveTests.OpenPurchaseTab(card) || (first != null && !first(card)))
                     return;
                 else if (!typed && card.Controls.Find("txtDescription", true)[0].Text == description)
                 {
