@@ -81,8 +81,8 @@ namespace MELDADEX.APP.DB
 		Date = 6,
 		Time = 7,
 		DateTime = 8,
-		// Entered as text and compared as a number (a code or number the user searches for).
-		Search = 9,
+		// The advanced filter's name for text (a code or name the user searches for, as the cashier's role picker).
+		Search = Text,
 		// Floating and money amounts, entered in a numeric editor.
 		Number = 10,
 		Money = 11,

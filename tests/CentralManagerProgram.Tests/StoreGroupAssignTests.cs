@@ -78,6 +78,26 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(1L, Catalogued(54, "Supplier", supplierGuid));
         }
 
+        /// <summary>
+        /// A text column's condition (the item tax's code) takes the typed value: the item taxes whose code starts
+        /// with it are listed and assigned.
+        /// </summary>
+        [Fact]
+        public void AnItemTaxChosenByItsCodeIsInTheStoresCatalogue()
+        {
+            var itemTaxGuid = Guid.NewGuid();
+            central.Scalar("INSERT INTO ItemTax (Code, Description, SyncGuid) VALUES ('SGT-1', 'Assigned tax', @g)", new SqlParameter("@g", itemTaxGuid));
+
+            Assign(55, "ItemTax", itemTaxGuid, (wizard, next) =>
+            {
+                ((UltraComboEditor)wizard.Controls.Find("cmbField", true).Single()).Value = "Code";
+                ((UltraTextEditor)wizard.Controls.Find("valFilterText1", true).Single()).Text = "SGT";
+                ((Button)wizard.Controls.Find("cmdAdd", true).Single()).PerformClick();
+            });
+
+            Assert.Equal(1L, Catalogued(55, "ItemTax", itemTaxGuid));
+        }
+
         private int boxes;
 
         /// <summary>
