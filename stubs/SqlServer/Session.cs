@@ -41,8 +41,12 @@ sealed class Session : IDisposable
     public void Dispose()
     {
         Logins.TryRemove(this, out _);
-        if (trancount > 0) try { Sql("ROLLBACK"); } catch (SqliteException) { }
-        db?.Dispose();
+        lock (Gate)
+        {
+            if (trancount > 0) try { Sql("ROLLBACK"); } catch (SqliteException) { }
+            trancount = 0;
+            db?.Dispose();
+        }
     }
 
     /// <summary>Stops the statement that runs now (the client sent an attention).</summary>
@@ -508,7 +512,30 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
     /// <summary>The statement that runs now, whose tables tell the types of its columns.</summary>
     public List<Tok> Current = new();
 
+    /// <summary>Held while a request runs on the session's connection, which another session may borrow (below).</summary>
+    public readonly object Gate = new();
+
     void Statement(List<Tok> t)
+    {
+        // SQLite admits one writer a file: a write of a session with no transaction that still meets another's open transaction after 2 s runs on that one's connection (its rows go with its commit or rollback).
+        Session Holder() => Logins.Keys.FirstOrDefault(s => s != this && s.trancount > 0 && s.Database.Equals(Database, StringComparison.OrdinalIgnoreCase));
+        var holder = trancount == 0 && (t[0].Is("INSERT") || t[0].Is("UPDATE") || t[0].Is("DELETE") || t[0].Is("MERGE"))
+            && !t.Any(x => x.Text.StartsWith('#') || IsTableVariable(x.Text)) ? Holder() : null;
+        for (var waited = 0; holder != null && waited < 2000; waited += 50) { Thread.Sleep(50); holder = Holder(); }
+        if (holder != null)
+            lock (holder.Gate) // the holder runs no request meanwhile (TdsConnection.Handle)
+                if (holder.trancount > 0)
+                {
+                    var own = db;
+                    db = holder.db;
+                    try { RunStatement(t); }
+                    finally { db = own; }
+                    return;
+                }
+        RunStatement(t);
+    }
+
+    void RunStatement(List<Tok> t)
     {
         // A query in parentheses, as SQL Server takes it: "(SELECT ...)".
         while (t.Count > 2 && t[0].IsOp("(") && t[1].Is("SELECT") && TSql.Close(t, 0) == t.Count - 1)
@@ -1253,8 +1280,9 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
 
     public void Begin(Out output)
     {
-        if (trancount++ > 0) return;
+        if (trancount > 0) { trancount++; return; }
         Sql("BEGIN IMMEDIATE");
+        trancount = 1; // only now may another session's write run on this connection (above)
         transaction = BitConverter.GetBytes(Interlocked.Increment(ref transactions));
         output.EnvChange(8, transaction, Array.Empty<byte>());
     }

@@ -180,6 +180,7 @@ sealed class TdsConnection
         var o = new Out();
         if (type == 6) { o.Done(Out.DONE, 0x20, 0, 0); Send(o); return true; } // attention after the answer
         lock (requests) busy = true;
+        lock (session?.Gate ?? o) // another session's write may run on this session's connection between its requests (Session.Statement)
         try
         {
             if (session != null && (status & 0x18) != 0) session.Reset(o);

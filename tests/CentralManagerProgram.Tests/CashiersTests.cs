@@ -158,6 +158,26 @@ namespace CentralManagerProgram.Tests
             Assert.Equal("", central.Scalar("SELECT Password FROM Cashier WHERE AutoID = 951"));
         }
 
+        /// <summary>
+        /// A cashier renamed in its card and saved: the row is changed, and its password is kept in
+        /// the store users' password history (written on a connection of its own while the save's
+        /// transaction is open).
+        /// </summary>
+        [Fact]
+        public void CashierChangedInItsCardIsSavedWithItsPasswordHistory()
+        {
+            AddCashier(961, "C961", "Gus");
+            var clicked = false;
+            DoubleClickCashier("C961", form =>
+            {
+                clicked = clicked || Save(form, "txtName", "Gus", "Gustav");
+                return false; // the card closes itself once saved
+            });
+
+            Assert.Equal("Gustav", central.Scalar("SELECT Name FROM Cashier WHERE AutoID = 961"));
+            Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_StoreUserPasswordHistory WHERE CashierAutoID = 961")));
+        }
+
         private void AddCashier(int autoId, string number, string name)
         {
             central.Scalar("SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (AutoID, Number, Name, Password, EmailAddress, Telephone) VALUES (@id, @number, @name, '', '', '')",

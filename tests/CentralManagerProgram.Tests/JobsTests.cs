@@ -170,6 +170,20 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(1, central.Scalar("SELECT COUNT(*) FROM HQUser WHERE ACCOUNT = 'jbob'"));
         }
 
+        /// <summary>
+        /// A central user renamed in its card and saved: the row is changed, and its password is kept
+        /// in the central users' password history (written on a connection of its own while the
+        /// save's transaction is open).
+        /// </summary>
+        [Fact]
+        public void CentralUserRenamedInItsCardIsSavedWithItsPasswordHistory()
+        {
+            central.Scalar("INSERT INTO HQUser (ACCOUNT, USERNAME, UserPrivileges, Password) VALUES ('jdee', 'Jdee', 0, '')");
+            Rename(DataSourceKind.MELDADEXCentralUsers, "Jdee", typeof(HQUserDetailForm), "txtName", "Deirdre");
+            CentralDatabase.PumpUntil(() => "Deirdre".Equals(central.Scalar("SELECT USERNAME FROM HQUser WHERE ACCOUNT = 'jdee'")));
+            Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_CentralUserPasswordHistory WHERE HQUserID = (SELECT ID FROM HQUser WHERE ACCOUNT = 'jdee')")));
+        }
+
         [Fact]
         public void ScheduleRenamedInItsCardIsSaved()
         {
