@@ -41,6 +41,8 @@ namespace MELDADEX.Central.Models
         public decimal Value14 { get; set; }
         public decimal Charge15 { get; set; }
         public decimal Value15 { get; set; }
+        // The service command's insert names it; nothing sets it, so a service is written without one.
+        public System.DateTime? LastUpdated { get; set; }
 
         public decimal? GetCharge(int i)
         {

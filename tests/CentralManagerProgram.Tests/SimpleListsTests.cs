@@ -143,6 +143,20 @@ namespace CentralManagerProgram.Tests
             form.Dispose();
         }
 
+        [Fact]
+        public void ShippingCarrierRenamedInTheCardOpenedFromItsGridIsSavedWithItsServices()
+        {
+            central.Scalar("INSERT INTO ShippingCarrier (Code, Name) VALUES ('JSC', 'Parcel post')");
+            central.Scalar("INSERT INTO ShippingService (CarrierID, Name, Charge1) VALUES ((SELECT ID FROM ShippingCarrier WHERE Code = 'JSC'), 'Express', 7.5)");
+            var saved = false;
+            ListGridsTests.DoubleClickRow(DataSourceKind.ShippingCarriers, "Name", "Parcel post", card => card is ShippingCarrierDetailForm && ListGridsTests.StoreGroupsLoaded(card) && (saved = ListGridsTests.SaveName(card, "txtName", "Parcel post", "Parcel express")));
+
+            Assert.True(saved);
+            CentralDatabase.PumpUntil(() => "Parcel express".Equals(central.Scalar("SELECT Name FROM ShippingCarrier WHERE Code = 'JSC'")));
+            // The save writes the carrier's services anew: the one it had is kept.
+            Assert.Equal(7.5m, central.Scalar("SELECT s.Charge1 FROM ShippingService s JOIN ShippingCarrier c ON c.ID = s.CarrierID WHERE c.Code = 'JSC' AND s.Name = 'Express'"));
+        }
+
         /// <summary>Types the code into a new number series card and saves it; returns the caption of the message the card shows, if any.</summary>
         private string SaveNumberSeries(string code, bool refused)
         {
