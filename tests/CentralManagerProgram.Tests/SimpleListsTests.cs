@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
@@ -155,6 +156,55 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => "Parcel express".Equals(central.Scalar("SELECT Name FROM ShippingCarrier WHERE Code = 'JSC'")));
             // The save writes the carrier's services anew: the one it had is kept.
             Assert.Equal(7.5m, central.Scalar("SELECT s.Charge1 FROM ShippingService s JOIN ShippingCarrier c ON c.ID = s.CarrierID WHERE c.Code = 'JSC' AND s.Name = 'Express'"));
+        }
+
+        [Fact]
+        public void NewShippingCarrierWithAServiceTypedInItsDialogIsSaved()
+        {
+            central.Scalar("INSERT INTO ShippingCarrier (Code, Name) VALUES ('JSD', 'Courier')");
+            var step = 0;
+            using (var grid = new GridForm(DataSourceKind.ShippingCarriers))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                grid.Show();
+                var deadline = DateTime.Now.AddSeconds(30);
+                // The card opens modally from the grid's "New", and its "Add" opens the service dialog modally.
+                timer.Tick += (s, e) =>
+                {
+                    var card = Application.OpenForms.OfType<ShippingCarrierDetailForm>().FirstOrDefault(f => f.Visible);
+                    var service = Application.OpenForms.OfType<ShippingServiceDetailForm>().FirstOrDefault(f => f.Visible);
+                    if (DateTime.Now > deadline)
+                        Application.OpenForms.Cast<Form>().Where(f => f != grid).ToList().ForEach(f => f.Close());
+                    else if (step == 0 && card != null && ListGridsTests.StoreGroupsLoaded(card))
+                    {
+                        step = 1;
+                        Find(card, "txtName").Text = "Air cargo";
+                        ((Infragistics.Win.UltraWinTabControl.UltraTabControl)Find(card, "tabShippingCarrier")).Tabs[1].Selected = true;
+                        card.BeginInvoke((Action)((Button)Find(card, "btnAdd")).PerformClick);
+                    }
+                    else if (step == 1 && service != null && service.Text.EndsWith("New"))
+                    {
+                        step = 2;
+                        Find(service, "txtServiceName").Text = "Overnight";
+                        service.BeginInvoke((Action)(() => Save(service)));
+                    }
+                    else if (step == 2 && service == null && card != null)
+                    {
+                        step = 3;
+                        card.BeginInvoke((Action)(() => Save(card)));
+                    }
+                };
+                var list = All(grid).OfType<UltraGrid>().Single();
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => "Courier".Equals(r.Cells["Name"].Value))) != null);
+                // Its controller offers "New" only while a row is active.
+                list.ActiveRow = row;
+                timer.Start();
+                All(grid).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.LBL_NEW && i.Enabled).PerformClick();
+            }
+            Assert.Equal(3, step);
+            // The new carrier gets its ID from the insert, and its service is written under it.
+            Assert.Equal(1, System.Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM ShippingService s JOIN ShippingCarrier c ON c.ID = s.CarrierID WHERE c.Name = 'Air cargo' AND s.Name = 'Overnight'")));
         }
 
         /// <summary>Types the code into a new number series card and saves it; returns the caption of the message the card shows, if any.</summary>

@@ -23,7 +23,7 @@ namespace MELDADEX.Central.Manager.ViewModels.Enums
         Edit = CanEdit,
         Update = CanEdit,
         AllowUpdate = CanEdit,
-        ReadWrite = CanEdit,
+        ReadWrite = CanEdit | CanAdd, // the lists that return it (carriers, shipping methods, sales taxes) open a card for a new record too
         Copy = CanCopy,
         AllowCopy = CanCopy,
         Delete = CanDelete,
