@@ -2077,7 +2077,7 @@ ALTER TABLE QuantityDiscount ADD PercentOffPrice4B float NOT NULL DEFAULT 0;
 ALTER TABLE QuantityDiscount ADD PercentOffPrice4C float NOT NULL DEFAULT 0;
 
 -- The roles' screens (072): a role's row version and sync id, and a POS role's over/short limit.
-ALTER TABLE MELDADEX_ApplicationRole ADD OverShortLimitType int NOT NULL DEFAULT 0;
+ALTER TABLE MELDADEX_ApplicationRole ADD OverShortLimitType smallint NOT NULL DEFAULT 0;
 ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortAmount money NOT NULL DEFAULT 0;
 ALTER TABLE MELDADEX_ApplicationRole ADD MaxOverShortPercent float NOT NULL DEFAULT 0;
 ALTER TABLE MELDADEX_ApplicationRole ADD SyncGUID uniqueidentifier NULL;

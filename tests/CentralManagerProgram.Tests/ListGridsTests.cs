@@ -77,6 +77,43 @@ namespace CentralManagerProgram.Tests
             Assert.True(opened);
         }
 
+        [Fact]
+        public void APosRolesRightTickedInItsCardIsSavedAndGivenToItsCashiers()
+        {
+            central.Scalar("INSERT INTO MELDADEX_ApplicationRole (Code, Name, PrivilegesType, Privileges) VALUES ('JPR', 'Till staff', 1, '0')");
+            central.Scalar("SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (AutoID, ID, Number, Name, Privileges) VALUES (961, 961, 'J961', 'Tilly', 0)");
+            central.Scalar("INSERT INTO MELDADEX_LoginRole (CashierID, PosRoleID) VALUES (961, (SELECT ID FROM MELDADEX_ApplicationRole WHERE Code = 'JPR'))");
+            var saved = false;
+            try
+            {
+                DoubleClickRow(DataSourceKind.POSUserRoles, "Name", "Till staff", form =>
+                {
+                    // The changed rights of a role are saved once the user confirms it: the user answers yes.
+                    if (form.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER)
+                        form.DialogResult = DialogResult.Yes;
+                    var rights = form is POSUserRolesDetailForm ? (UltraGrid)form.Controls.Find("ultraGridSecurity", true)[0] : null;
+                    if (saved || rights == null || rights.Rows.Count < 3)
+                        return false;
+                    // "Allowed to exit the POS", the third right: its bit is 4.
+                    rights.ActiveRow = rights.Rows[2];
+                    rights.ActiveCell = rights.Rows[2].Cells["Id"];
+                    rights.ActiveCell.Value = 1;
+                    form.BeginInvoke((Action)All(form).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled).PerformClick);
+                    saved = true;
+                    return false;
+                });
+
+                Assert.True(saved);
+                CentralDatabase.PumpUntil(() => "4".Equals(central.Scalar("SELECT Privileges FROM MELDADEX_ApplicationRole WHERE Code = 'JPR'")));
+                Assert.Equal(4, central.Scalar("SELECT Privileges FROM Cashier WHERE ID = 961"));
+            }
+            finally
+            {
+                // The cashier card's role list test expects its own POS role alone.
+                central.Scalar("DELETE FROM MELDADEX_ApplicationRole WHERE Code = 'JPR'");
+            }
+        }
+
         // The lists of other areas that the grid window still opens on the blank table named after the kind (see README).
         private static readonly string[] ListsOnBlankTable =
         {
