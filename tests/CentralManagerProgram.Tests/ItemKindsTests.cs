@@ -158,6 +158,39 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// An existing item without a discount: the price table option of its discount tab, a row of the
+        /// table (a quantity and its price) typed in and saved: the table is saved as the item's discount.
+        /// </summary>
+        [Fact]
+        public void PriceTableDiscountEnteredInTheCardOfAnExistingItemIsSaved()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('SEED-K1', 'Seeds', 0, '9a3c6e14-2b7d-4f58-a0c1-5e8d2f7b4c93')");
+            var step = 0;
+            ChangeDescription("SEED-K1", "Seeds", "Seeds, mixed", card =>
+            {
+                var table = (UltraGrid)card.Controls.Find("grdPriceTable", true)[0];
+                // The card's load has ended once its toolbar is enabled again.
+                if (step == 0 && All(card).OfType<ToolStrip>().Any(t => t.Enabled && t.Items.OfType<ToolStripItem>().Any(i => i.Text == AppResource.TOOL_BTN_SAVE1)))
+                {
+                    step = 1;
+                    ((RadioButton)card.Controls.Find("optQtyDiscount", true)[0]).Checked = true;
+                }
+                else if (step == 1 && table.Enabled)
+                {
+                    step = 2;
+                    table.Rows[0].Cells["Quantity"].Value = 6d;
+                    table.Rows[0].Cells["Unit Price"].Value = 2.25m;
+                }
+                return step == 2;
+            });
+            var discount = Convert.ToInt32(central.Scalar("SELECT QuantityDiscountID FROM Item WHERE ItemLookupCode = 'SEED-K1'"));
+            Assert.NotEqual(0, discount);
+            Assert.Equal(0, Convert.ToInt32(central.Scalar("SELECT Type FROM QuantityDiscount WHERE ID = " + discount)));
+            Assert.Equal(6d, Convert.ToDouble(central.Scalar("SELECT Quantity1 FROM QuantityDiscount WHERE ID = " + discount)));
+            Assert.Equal(2.25m, Convert.ToDecimal(central.Scalar("SELECT Price1 FROM QuantityDiscount WHERE ID = " + discount)));
+        }
+
+        /// <summary>
         /// The item double-clicked in the items grid, its description changed in the standard card
         /// (after the first step, when given, has ended) and saved; asserts that the card closes itself
         /// after its save.
