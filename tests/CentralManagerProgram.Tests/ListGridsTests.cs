@@ -81,8 +81,8 @@ namespace CentralManagerProgram.Tests
         public void APosRolesRightTickedInItsCardIsSavedAndGivenToItsCashiers()
         {
             central.Scalar("INSERT INTO MELDADEX_ApplicationRole (Code, Name, PrivilegesType, Privileges) VALUES ('JPR', 'Till staff', 1, '0')");
-            central.Scalar("SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (AutoID, ID, Number, Name, Privileges) VALUES (961, 961, 'J961', 'Tilly', 0)");
-            central.Scalar("INSERT INTO MELDADEX_LoginRole (CashierID, PosRoleID) VALUES (961, (SELECT ID FROM MELDADEX_ApplicationRole WHERE Code = 'JPR'))");
+            central.Scalar("SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (AutoID, ID, Number, Name, Privileges) VALUES (967, 967, 'J967', 'Tilly', 0)");
+            central.Scalar("INSERT INTO MELDADEX_LoginRole (CashierID, PosRoleID) VALUES (967, (SELECT ID FROM MELDADEX_ApplicationRole WHERE Code = 'JPR'))");
             var saved = false;
             try
             {
@@ -105,7 +105,7 @@ namespace CentralManagerProgram.Tests
 
                 Assert.True(saved);
                 CentralDatabase.PumpUntil(() => "4".Equals(central.Scalar("SELECT Privileges FROM MELDADEX_ApplicationRole WHERE Code = 'JPR'")));
-                Assert.Equal(4, central.Scalar("SELECT Privileges FROM Cashier WHERE ID = 961"));
+                Assert.Equal(4, central.Scalar("SELECT Privileges FROM Cashier WHERE ID = 967"));
             }
             finally
             {
