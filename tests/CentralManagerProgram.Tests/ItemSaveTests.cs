@@ -176,6 +176,64 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// An item double-clicked in the items grid, its description changed, an alias added beside the one
+        /// it has on the standard card's alias tab ("New", the alias dialog's OK), saved with "Save and Close":
+        /// the alias and the description are in the database.
+        /// </summary>
+        [Fact]
+        public void AliasAddedOnTheItemsAliasTabIsSaved()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('RAKE-12', 'Rake, 12 teeth', 0, '5b0c8e7d-2f14-4c9a-b6e3-8d1a7f2c9e40')");
+            central.Scalar("INSERT INTO Alias (ItemID, Alias) SELECT ID, 'RAKE-TWELVE' FROM Item WHERE ItemLookupCode = 'RAKE-12'");
+            var grid = new GridForm(DataSourceKind.Items);
+            var step = 0;
+            var closed = OnEachTick(grid, () =>
+            {
+                var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
+                var dialog = Application.OpenForms.OfType<NewAliasForm>().FirstOrDefault();
+                if (card == null || !card.Visible)
+                    return;
+                var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
+                if (step == 0 && card.Controls.Find("txtDescription", true)[0].Text == "Rake, 12 teeth" && OpenPurchaseTab(card))
+                {
+                    step = 1;
+                    Type(card, "txtDescription", "Rake, 14 teeth");
+                    tabs.SelectedTab = tabs.Tabs["Aliases"];
+                }
+                else if (step == 1 && tabs.SelectedTab.Key == "Aliases" && card.Enabled)
+                {
+                    step = 2;
+                    card.BeginInvoke((Action)(() => ItemsTests.Click(card, AppResource.LBL_NEW)));
+                }
+                else if (step == 2 && dialog != null && dialog.Visible)
+                {
+                    step = 3;
+                    dialog.Controls.Find("txtAlias", true)[0].Text = "4006381333931";
+                    dialog.BeginInvoke((Action)ItemsTests.Find<UltraButton>(dialog, "btnOk").PerformClick);
+                }
+                else if (step == 3 && dialog == null && SaveAndClose(card) is ToolStripItem save)
+                {
+                    step = 4;
+                    tabs.SelectedTab = tabs.Tabs["Purchase"];
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+            }, () =>
+            {
+                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "RAKE-12".Equals(c.Value)))) != null);
+                list.ActiveRow = row;
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
+            });
+
+            Assert.Equal(4, step);
+            Assert.True(closed, "the card closes itself after its save");
+            Assert.Equal("RAKE-12", central.Scalar("SELECT i.ItemLookupCode FROM Alias a JOIN Item i ON i.ID = a.ItemID WHERE a.Alias = '4006381333931'"));
+            Assert.Equal("Rake, 14 teeth", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'RAKE-12'"));
+        }
+
+        /// <summary>
         /// Runs the action (which opens modal cards) with the step on a timer; a form still open
         /// after 60 s is disposed, so that the test fails instead of waiting. Tells whether the action ended before that.
         /// </summary>

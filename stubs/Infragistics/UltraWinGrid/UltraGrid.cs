@@ -133,7 +133,8 @@ namespace Infragistics.Win.UltraWinGrid
             get
             {
                 DataGridViewCell c = view.CurrentCell;
-                if (c == null || c.RowIndex < 0 || c.RowIndex >= viewRows.Count || c.ColumnIndex >= viewColumns.Count)
+                // The view's current cell is the active cell only in the active row (the view places one on its own when rows are shown).
+                if (c == null || c.RowIndex < 0 || c.RowIndex >= viewRows.Count || c.ColumnIndex >= viewColumns.Count || viewRows[c.RowIndex] != base.ActiveRow)
                 {
                     return base.ActiveCell;
                 }
