@@ -149,12 +149,11 @@ namespace CentralManagerProgram.Tests
                     step = 2;
                     var colour = All(card).OfType<DimensionControl>().Single(d => 1.Equals(d.Tag));
                     colour.DimensionText = "Colour";
-                    var values = colour.DimensionAttributes.Tables[0];
-                    var row = values.NewRow();
-                    row["Attribute"] = "Red";
-                    row["Code"] = "RD";
-                    row["ID"] = 0; // as the card's AfterRowInsert marks a new value (the grid stand-in raises no AfterRowInsert)
-                    values.Rows.Add(row);
+                    // typed into the dimension grid's add row (the last row of the view)
+                    var values = All(colour).OfType<DataGridView>().Single();
+                    var added = values.RowCount - 1;
+                    values.Rows[added].Cells["Attribute"].Value = "Red";
+                    values.Rows[added].Cells["Code"].Value = "RD";
                     card.BeginInvoke((Action)ItemsTests.Find<UltraButton>(card, "btnCreateComp").PerformClick);
                 }
                 else if (card != null && step == 3 && ItemsTests.Find<UltraGrid>(card, "grdCompItem").Rows.Count > 0 && SaveAndClose(card) is ToolStripItem save)

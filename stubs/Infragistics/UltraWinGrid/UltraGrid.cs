@@ -307,7 +307,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                 viewRows = VisibleRows;
                 // A DataGridView takes no rows before it has a column.
-                view.RowCount = view.ColumnCount > 0 ? viewRows.Count : 0;
+                view.RowCount = view.ColumnCount > 0 ? viewRows.Count + (AddRowShown ? 1 : 0) : 0;
                 view.ClearSelection();
                 foreach (UltraGridRow r in selected)
                 {
@@ -421,9 +421,31 @@ namespace Infragistics.Win.UltraWinGrid
         private void OnCellValuePushed(object sender, DataGridViewCellValueEventArgs e)
         {
             UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
+            object added = null;
+            if (cell == null && e.RowIndex == viewRows.Count && e.ColumnIndex < viewColumns.Count && AddRowShown)
+            {
+                // A value typed into the add row: a new object of the list, its row (the active one) raised as inserted, then committed with the value.
+                added = ((IBindingList)BoundList).AddNew();
+                UltraGridRow row = Rows.List.First(r => r.ListObject == added);
+                ActiveRow = row;
+                AfterRowInsert?.Invoke(this, new RowEventArgs(row));
+                cell = row.Cells[viewColumns[e.ColumnIndex]];
+            }
             if (cell != null && !ValueList.SameValue(cell.Value, e.Value))
             {
                 SetCellValue(cell, e.Value, true);
+            }
+            (added as IEditableObject)?.EndEdit();
+        }
+
+        /// <summary>Whether band 0 shows the add row (FixedAddRowOnTop; the view shows it below the rows).</summary>
+        private bool AddRowShown
+        {
+            get
+            {
+                UltraGridOverride band = DisplayLayout.Bands[0].Override;
+                AllowAddNew allow = band.AllowAddNew == AllowAddNew.Default ? DisplayLayout.Override.AllowAddNew : band.AllowAddNew;
+                return allow == AllowAddNew.FixedAddRowOnTop && BoundList is IBindingList list && list.AllowNew;
             }
         }
 
@@ -431,7 +453,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
             CellClickAction click = DisplayLayout.Override.CellClickAction;
-            if (cell == null || !CanEdit(cell) || click == CellClickAction.RowSelect || click == CellClickAction.CellSelect)
+            if ((cell == null ? e.RowIndex != viewRows.Count || !AddRowShown : !CanEdit(cell)) || click == CellClickAction.RowSelect || click == CellClickAction.CellSelect)
             {
                 e.Cancel = true;
                 return;
@@ -439,7 +461,7 @@ namespace Infragistics.Win.UltraWinGrid
             var before = new CancelEventArgs();
             BeforeEnterEditMode?.Invoke(this, before);
             e.Cancel = before.Cancel;
-            if (!e.Cancel)
+            if (!e.Cancel && cell != null)
             {
                 cell.OriginalValue = cell.Value;
                 AfterEnterEditMode?.Invoke(this, EventArgs.Empty);

@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>The list bound: a data set without a member shows its first table's view (with the filter and sort set on it), as the grid does.</summary>
-        private IList BoundList
+        internal IList BoundList
         {
             get
             {
