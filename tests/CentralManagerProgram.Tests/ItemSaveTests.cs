@@ -233,6 +233,71 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// Another item's lookup code typed as an alias in the alias dialog is refused: a message, the
+        /// dialog stays open, no alias is written.
+        /// </summary>
+        [Fact]
+        public void AnotherItemsCodeIsRefusedAsAlias()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('HOE-1', 'Hoe', 0, '8e2d4c61-7a3b-4f05-9c18-3b6e5a0d2f71')");
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('HOE-2', 'Hoe, long', 0, '1f7a9b3c-5d2e-4a68-8b04-6c3d2e1f0a95')");
+            var grid = new GridForm(DataSourceKind.Items);
+            var step = 0;
+            var closed = OnEachTick(grid, () =>
+            {
+                var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
+                var dialog = Application.OpenForms.OfType<NewAliasForm>().FirstOrDefault();
+                var message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER);
+                if (card == null || !card.Visible)
+                    return;
+                var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
+                if (step == 0 && card.Controls.Find("txtDescription", true)[0].Text == "Hoe" && OpenPurchaseTab(card))
+                {
+                    step = 1;
+                    tabs.SelectedTab = tabs.Tabs["Aliases"];
+                }
+                else if (step == 1 && tabs.SelectedTab.Key == "Aliases" && card.Enabled)
+                {
+                    step = 2;
+                    card.BeginInvoke((Action)(() => ItemsTests.Click(card, AppResource.LBL_NEW)));
+                }
+                else if (step == 2 && dialog != null && dialog.Visible)
+                {
+                    step = 3;
+                    dialog.Controls.Find("txtAlias", true)[0].Text = "HOE-2";
+                    dialog.BeginInvoke((Action)ItemsTests.Find<UltraButton>(dialog, "btnOk").PerformClick);
+                }
+                else if (step == 3 && message != null && message.Visible)
+                {
+                    step = 4;
+                    message.DialogResult = DialogResult.OK;
+                }
+                else if (step == 4 && message == null && dialog != null && dialog.Visible)
+                {
+                    step = 5;
+                    dialog.BeginInvoke((Action)ItemsTests.Find<UltraButton>(dialog, "btnCancel").PerformClick);
+                }
+                else if (step == 5 && dialog == null)
+                {
+                    step = 6;
+                    card.BeginInvoke((Action)card.Close);
+                }
+            }, () =>
+            {
+                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "HOE-1".Equals(c.Value)))) != null);
+                list.ActiveRow = row;
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
+            });
+
+            Assert.Equal(6, step);
+            Assert.True(closed);
+            Assert.Equal(0, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Alias WHERE Alias = 'HOE-2'")));
+        }
+
+        /// <summary>
         /// Runs the action (which opens modal cards) with the step on a timer; a form still open
         /// after 60 s is disposed, so that the test fails instead of waiting. Tells whether the action ended before that.
         /// </summary>
