@@ -149,12 +149,11 @@ namespace CentralManagerProgram.Tests
                     step = 2;
                     var colour = All(card).OfType<DimensionControl>().Single(d => 1.Equals(d.Tag));
                     colour.DimensionText = "Colour";
-                    var values = colour.DimensionAttributes.Tables[0];
-                    var row = values.NewRow();
-                    row["Attribute"] = "Red";
-                    row["Code"] = "RD";
-                    row["ID"] = 0; // as the card's AfterRowInsert marks a new value (the grid stand-in raises no AfterRowInsert)
-                    values.Rows.Add(row);
+                    // typed into the dimension grid's add row (the last row of the view)
+                    var values = All(colour).OfType<DataGridView>().Single();
+                    var added = values.RowCount - 1;
+                    values.Rows[added].Cells["Attribute"].Value = "Red";
+                    values.Rows[added].Cells["Code"].Value = "RD";
                     card.BeginInvoke((Action)ItemsTests.Find<UltraButton>(card, "btnCreateComp").PerformClick);
                 }
                 else if (card != null && step == 3 && ItemsTests.Find<UltraGrid>(card, "grdCompItem").Rows.Count > 0 && SaveAndClose(card) is ToolStripItem save)
@@ -173,6 +172,129 @@ namespace CentralManagerProgram.Tests
             Assert.Equal((int)ClassType.MatrixItem, Convert.ToInt32(central.Scalar("SELECT ClassType FROM ItemClass WHERE ItemLookupCode = 'RAIN-COAT'")));
             // its one component: the code and description parts the create-components dialog's combos chose
             Assert.Equal("RAIN-COATRD|Rain coat Red", central.Scalar("SELECT i.ItemLookupCode + '|' + i.Description FROM ItemClassComponent c JOIN ItemClass k ON k.ID = c.ItemClassID JOIN Item i ON i.ID = c.ItemID WHERE k.ItemLookupCode = 'RAIN-COAT' AND c.Detail1 = 'Red'"));
+        }
+
+        /// <summary>
+        /// An item double-clicked in the items grid, its description changed, an alias added beside the one
+        /// it has on the standard card's alias tab ("New", the alias dialog's OK), saved with "Save and Close":
+        /// the alias and the description are in the database.
+        /// </summary>
+        [Fact]
+        public void AliasAddedOnTheItemsAliasTabIsSaved()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('RAKE-12', 'Rake, 12 teeth', 0, '5b0c8e7d-2f14-4c9a-b6e3-8d1a7f2c9e40')");
+            central.Scalar("INSERT INTO Alias (ItemID, Alias) SELECT ID, 'RAKE-TWELVE' FROM Item WHERE ItemLookupCode = 'RAKE-12'");
+            var grid = new GridForm(DataSourceKind.Items);
+            var step = 0;
+            var closed = OnEachTick(grid, () =>
+            {
+                var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
+                var dialog = Application.OpenForms.OfType<NewAliasForm>().FirstOrDefault();
+                if (card == null || !card.Visible)
+                    return;
+                var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
+                if (step == 0 && card.Controls.Find("txtDescription", true)[0].Text == "Rake, 12 teeth" && OpenPurchaseTab(card))
+                {
+                    step = 1;
+                    Type(card, "txtDescription", "Rake, 14 teeth");
+                    tabs.SelectedTab = tabs.Tabs["Aliases"];
+                }
+                else if (step == 1 && tabs.SelectedTab.Key == "Aliases" && card.Enabled)
+                {
+                    step = 2;
+                    card.BeginInvoke((Action)(() => ItemsTests.Click(card, AppResource.LBL_NEW)));
+                }
+                else if (step == 2 && dialog != null && dialog.Visible)
+                {
+                    step = 3;
+                    dialog.Controls.Find("txtAlias", true)[0].Text = "4006381333931";
+                    dialog.BeginInvoke((Action)ItemsTests.Find<UltraButton>(dialog, "btnOk").PerformClick);
+                }
+                else if (step == 3 && dialog == null && SaveAndClose(card) is ToolStripItem save)
+                {
+                    step = 4;
+                    tabs.SelectedTab = tabs.Tabs["Purchase"];
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+            }, () =>
+            {
+                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "RAKE-12".Equals(c.Value)))) != null);
+                list.ActiveRow = row;
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
+            });
+
+            Assert.Equal(4, step);
+            Assert.True(closed, "the card closes itself after its save");
+            Assert.Equal("RAKE-12", central.Scalar("SELECT i.ItemLookupCode FROM Alias a JOIN Item i ON i.ID = a.ItemID WHERE a.Alias = '4006381333931'"));
+            Assert.Equal("Rake, 14 teeth", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'RAKE-12'"));
+        }
+
+        /// <summary>
+        /// Another item's lookup code typed as an alias in the alias dialog is refused: a message, the
+        /// dialog stays open, no alias is written.
+        /// </summary>
+        [Fact]
+        public void AnotherItemsCodeIsRefusedAsAlias()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('HOE-1', 'Hoe', 0, '8e2d4c61-7a3b-4f05-9c18-3b6e5a0d2f71')");
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('HOE-2', 'Hoe, long', 0, '1f7a9b3c-5d2e-4a68-8b04-6c3d2e1f0a95')");
+            var grid = new GridForm(DataSourceKind.Items);
+            var step = 0;
+            var closed = OnEachTick(grid, () =>
+            {
+                var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
+                var dialog = Application.OpenForms.OfType<NewAliasForm>().FirstOrDefault();
+                var message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER);
+                if (card == null || !card.Visible)
+                    return;
+                var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
+                if (step == 0 && card.Controls.Find("txtDescription", true)[0].Text == "Hoe" && OpenPurchaseTab(card))
+                {
+                    step = 1;
+                    tabs.SelectedTab = tabs.Tabs["Aliases"];
+                }
+                else if (step == 1 && tabs.SelectedTab.Key == "Aliases" && card.Enabled)
+                {
+                    step = 2;
+                    card.BeginInvoke((Action)(() => ItemsTests.Click(card, AppResource.LBL_NEW)));
+                }
+                else if (step == 2 && dialog != null && dialog.Visible)
+                {
+                    step = 3;
+                    dialog.Controls.Find("txtAlias", true)[0].Text = "HOE-2";
+                    dialog.BeginInvoke((Action)ItemsTests.Find<UltraButton>(dialog, "btnOk").PerformClick);
+                }
+                else if (step == 3 && message != null && message.Visible)
+                {
+                    step = 4;
+                    message.DialogResult = DialogResult.OK;
+                }
+                else if (step == 4 && message == null && dialog != null && dialog.Visible)
+                {
+                    step = 5;
+                    dialog.BeginInvoke((Action)ItemsTests.Find<UltraButton>(dialog, "btnCancel").PerformClick);
+                }
+                else if (step == 5 && dialog == null)
+                {
+                    step = 6;
+                    card.BeginInvoke((Action)card.Close);
+                }
+            }, () =>
+            {
+                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "HOE-1".Equals(c.Value)))) != null);
+                list.ActiveRow = row;
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
+            });
+
+            Assert.Equal(6, step);
+            Assert.True(closed);
+            Assert.Equal(0, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Alias WHERE Alias = 'HOE-2'")));
         }
 
         /// <summary>
