@@ -1203,7 +1203,8 @@ CREATE TABLE [Cashier] (
     [Inactive] bit NOT NULL DEFAULT 0,
     [Password] nvarchar(255) NULL,
     [PasswordChangedDate] datetime NULL,
-    [LastUpdated] datetime NULL
+    [LastUpdated] datetime NULL,
+    [AutoID] int IDENTITY(1,1) NOT NULL
 );
 
 ALTER TABLE [Transaction] ADD
@@ -2169,7 +2170,6 @@ GO
 -- The cashiers (072, cm-grid): the columns the cashiers grid and card read and write, the cashiers'
 -- POS and store manager roles (MELDADEX_LoginRole), the POS taskpads they name and their earlier
 -- passwords.
-ALTER TABLE [Cashier] ADD [AutoID] int IDENTITY(1,1) NOT NULL;
 ALTER TABLE [Cashier] ADD [HQID] int NOT NULL DEFAULT 0;
 ALTER TABLE [Cashier] ADD [CashDrawerNumber] smallint NOT NULL DEFAULT 0;
 ALTER TABLE [Cashier] ADD [FailedLogonAttempts] int NOT NULL DEFAULT 0;

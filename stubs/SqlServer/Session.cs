@@ -390,6 +390,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         o = output;
         depth = 0;
         scopeIdentity = null;
+        borrowed = null;
         Guarded(() => Run(sql));
         DropTableVariables();
         o.Done(Out.DONE, 0, 0, 0);
@@ -398,6 +399,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
     public void Rpc(string name, List<Param> ps, Out output, bool last)
     {
         o = output;
+        borrowed = null;
         int status = 0;
         var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         bool ok = Guarded(() =>
@@ -515,18 +517,22 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
     /// <summary>Held while a request runs on the session's connection, which another session may borrow (below).</summary>
     public readonly object Gate = new();
 
+    /// <summary>The session whose connection this request's writes borrowed (Statement): the rest of the request runs there too.</summary>
+    Session borrowed;
+
     void Statement(List<Tok> t)
     {
         // SQLite admits one writer a file: a write of a session with no transaction that still meets another's open transaction after 2 s runs on that one's connection (its rows go with its commit or rollback).
         Session Holder() => Logins.Keys.FirstOrDefault(s => s != this && s.trancount > 0 && s.Database.Equals(Database, StringComparison.OrdinalIgnoreCase));
-        var holder = trancount == 0 && (t[0].Is("INSERT") || t[0].Is("UPDATE") || t[0].Is("DELETE") || t[0].Is("MERGE"))
-            && !t.Any(x => x.Text.StartsWith('#') || IsTableVariable(x.Text)) ? Holder() : null;
-        for (var waited = 0; holder != null && waited < 2000; waited += 50) { Thread.Sleep(50); holder = Holder(); }
+        var holder = borrowed ?? (trancount == 0 && (t[0].Is("INSERT") || t[0].Is("UPDATE") || t[0].Is("DELETE") || t[0].Is("MERGE"))
+            && !t.Any(x => x.Text.StartsWith('#') || IsTableVariable(x.Text)) ? Holder() : null);
+        for (var waited = 0; holder != null && borrowed == null && waited < 2000; waited += 50) { Thread.Sleep(50); holder = Holder(); }
         if (holder != null)
             lock (holder.Gate) // the holder runs no request meanwhile (TdsConnection.Handle)
                 if (holder.trancount > 0)
                 {
                     var own = db;
+                    borrowed = holder;
                     db = holder.db;
                     try { RunStatement(t); }
                     finally { db = own; }

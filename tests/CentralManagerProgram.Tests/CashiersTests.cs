@@ -178,6 +178,51 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_StoreUserPasswordHistory WHERE CashierAutoID = 961")));
         }
 
+        /// <summary>
+        /// A cashier typed into the card that the grid's "New" opens and saved: the row gets its own
+        /// number (AutoID, an identity), and its password is kept in the store users' password history.
+        /// </summary>
+        [Fact]
+        public void NewCashierTypedIntoTheCardFromItsGridIsSaved()
+        {
+            AddCashier(970, "C970", "Hal");
+            using (var grid = new GridForm(DataSourceKind.Cashiers))
+            {
+                grid.Show();
+                var list = All(grid).OfType<UltraGrid>().Single();
+                CentralDatabase.PumpUntil(() => list.Rows.Cast<UltraGridRow>().Any(r => "C970".Equals(r.Cells["Number"].Value)));
+                var deadline = DateTime.Now.AddSeconds(30);
+                var saved = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var card = Application.OpenForms.OfType<CashierDetailForm>().FirstOrDefault(f => f.Visible);
+                        if (card == null)
+                            return;
+                        if (DateTime.Now > deadline)
+                            card.Close();
+                        else if (((UltraGrid)card.Controls.Find("ultraGridSecurity", true)[0]).Rows.Count == 0)
+                            return; // the card's load ends with its privileges listed
+                        else if (!saved && card.Controls.Find("txtName", true)[0].Text == "")
+                        {
+                            var name = card.Controls.Find("txtName", true)[0];
+                            typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(name, new object[] { EventArgs.Empty });
+                            name.Text = "Ivy";
+                        }
+                        else if (!saved)
+                            card.BeginInvoke((Action)(() => saved = saved || Save(card, "txtLoginID", "", "C971")));
+                    };
+                    timer.Start();
+                    All(grid).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.LBL_NEW && i.Enabled).PerformClick();
+                }
+                Assert.True(saved);
+            }
+            var autoId = central.Scalar("SELECT AutoID FROM Cashier WHERE Number = 'C971'");
+            Assert.Equal("Ivy", central.Scalar("SELECT Name FROM Cashier WHERE Number = 'C971'"));
+            Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_StoreUserPasswordHistory WHERE CashierAutoID = @id", new SqlParameter("@id", autoId))));
+        }
+
         private void AddCashier(int autoId, string number, string name)
         {
             central.Scalar("SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (AutoID, Number, Name, Password, EmailAddress, Telephone) VALUES (@id, @number, @name, '', '', '')",

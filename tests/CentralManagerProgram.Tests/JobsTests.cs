@@ -184,6 +184,54 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_CentralUserPasswordHistory WHERE HQUserID = (SELECT ID FROM HQUser WHERE ACCOUNT = 'jdee')")));
         }
 
+        /// <summary>
+        /// A central user typed into the card that the grid's "New" opens and saved: the row is
+        /// written, and its password is kept in the central users' password history.
+        /// </summary>
+        [Fact]
+        public void NewCentralUserTypedIntoTheCardFromItsGridIsSaved()
+        {
+            central.Scalar("INSERT INTO HQUser (ACCOUNT, USERNAME, UserPrivileges, Password) VALUES ('jfay', 'Jfay', 0, '')");
+            using (var grid = new GridForm(DataSourceKind.MELDADEXCentralUsers))
+            {
+                grid.Show();
+                var list = All(grid).OfType<UltraGrid>().Single();
+                CentralDatabase.PumpUntil(() => list.Rows.Cast<UltraGridRow>().Any(r => r.Cells.Any(c => "Jfay".Equals(c.Value))));
+                var deadline = DateTime.Now.AddSeconds(30);
+                var saved = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var card = Application.OpenForms.OfType<HQUserDetailForm>().FirstOrDefault(f => f.Visible);
+                        if (card == null)
+                            return;
+                        var save = All(card).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+                        if (DateTime.Now > deadline)
+                            card.Close();
+                        else if (!saved && card.Text == AppResource.REC_USER_TITLE1)
+                        {
+                            foreach (var (box, text) in new[] { ("txtUserID", "jgil"), ("txtName", "Gil") })
+                            {
+                                var editor = card.Controls.Find(box, true)[0];
+                                typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+                                editor.Text = text;
+                            }
+                            if (save == null)
+                                return;
+                            saved = true;
+                            card.BeginInvoke((Action)save.PerformClick);
+                        }
+                    };
+                    timer.Start();
+                    All(grid).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.LBL_NEW && i.Enabled).PerformClick();
+                }
+                Assert.True(saved);
+            }
+            Assert.Equal("Gil", central.Scalar("SELECT USERNAME FROM HQUser WHERE ACCOUNT = 'jgil'"));
+            Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_CentralUserPasswordHistory WHERE HQUserID = (SELECT ID FROM HQUser WHERE ACCOUNT = 'jgil')")));
+        }
+
         [Fact]
         public void ScheduleRenamedInItsCardIsSaved()
         {
