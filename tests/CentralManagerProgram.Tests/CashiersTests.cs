@@ -48,7 +48,7 @@ namespace CentralManagerProgram.Tests
         /// <summary>
         /// The card's POS role button opens the role list (the legacy list window on the roles of
         /// one kind): it lists the POS roles only, and the role picked with OK gives the cashier its
-        /// name and privileges.
+        /// name and privileges; saved, the cashier's login role names it.
         /// </summary>
         [Fact]
         public void PosRolePickedInTheRoleListIsGivenToTheCashier()
@@ -82,12 +82,18 @@ namespace CentralManagerProgram.Tests
                 if (listed == null)
                     return false;
                 role = editor.Text;
-                form.Close();
+                // Saved with the role: the card closes itself once saved.
+                var save = All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+                if (save == null)
+                    return false;
+                form.BeginInvoke((Action)save.PerformClick);
                 return true;
             });
 
             Assert.Equal(new[] { "PR9" }, listed);
             Assert.Equal("Till", role);
+            CentralDatabase.PumpUntil(() => Application.OpenForms.OfType<CashierDetailForm>().All(f => !f.Visible));
+            Assert.Equal(central.Scalar("SELECT ID FROM MELDADEX_ApplicationRole WHERE Code = 'PR9'"), central.Scalar("SELECT PosRoleID FROM MELDADEX_LoginRole WHERE CashierID = (SELECT ID FROM Cashier WHERE AutoID = 931)"));
         }
 
         [Fact]
@@ -225,7 +231,7 @@ namespace CentralManagerProgram.Tests
 
         private void AddCashier(int autoId, string number, string name)
         {
-            central.Scalar("SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (AutoID, Number, Name, Password, EmailAddress, Telephone) VALUES (@id, @number, @name, '', '', '')",
+            central.Scalar("SET IDENTITY_INSERT Cashier ON; INSERT INTO Cashier (AutoID, ID, Number, Name, Password, EmailAddress, Telephone) VALUES (@id, @id, @number, @name, '', '', '')",
                 new SqlParameter("@id", autoId), new SqlParameter("@number", number), new SqlParameter("@name", name));
         }
 
