@@ -168,6 +168,7 @@ CREATE TABLE ItemDynamic (
     [SnapShotRestockLevel] float NOT NULL DEFAULT 0,
     [SnapShotTaxID] int NOT NULL DEFAULT 0,
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [ID] int IDENTITY(1,1) NOT NULL,
     PRIMARY KEY (ItemID, StoreID)
 );
 
@@ -1590,7 +1591,6 @@ CREATE TABLE QuantityDiscount (
     Type int NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
-ALTER TABLE ItemDynamic ADD ID int NOT NULL DEFAULT 0;
 CREATE TABLE ItemExt (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ItemId int NOT NULL DEFAULT 0,
