@@ -178,8 +178,13 @@ namespace Infragistics.Win.UltraWinEditors
         public string MaskInput { get; set; }
         public string FormatString { get; set; }
         public bool Nullable { get; set; }
-        public object MinValue { get; set; }
-        public object MaxValue { get; set; }
+        private object minValue, maxValue;
+
+        /// <summary>The least value allowed; unset, the least of the type that NumericType names.</summary>
+        public object MinValue { get { return minValue ?? Limit(false); } set { minValue = value; } }
+
+        /// <summary>The greatest value allowed; unset, the greatest of the type that NumericType names.</summary>
+        public object MaxValue { get { return maxValue ?? Limit(true); } set { maxValue = value; } }
         public char PromptChar { get; set; } = ' ';
         public ButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
         public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get; set; }
@@ -215,6 +220,16 @@ namespace Infragistics.Win.UltraWinEditors
                 IFormatProvider provider = FormatProvider ?? CultureInfo.CurrentCulture;
                 decimal d = System.Convert.ToDecimal(value, provider);
                 Text = string.IsNullOrEmpty(FormatString) ? ((IFormattable)Convert(d)).ToString(null, provider) : d.ToString(FormatString, provider);
+            }
+        }
+
+        private object Limit(bool greatest)
+        {
+            switch (NumericType)
+            {
+                case NumericType.Double: return greatest ? double.MaxValue : double.MinValue;
+                case NumericType.Decimal: return greatest ? decimal.MaxValue : decimal.MinValue;
+                default: return greatest ? int.MaxValue : int.MinValue;
             }
         }
 
