@@ -298,6 +298,60 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// An item of a store group with a store, double-clicked in the items grid, its price in that store
+        /// typed on the standard card's store prices tab, saved with "Save and Close": the store's
+        /// <c>ItemDynamic</c> row holds the price.
+        /// </summary>
+        [Fact]
+        public void StorePriceTypedOnTheStorePricesTabIsSaved()
+        {
+            central.Scalar("INSERT INTO Store (ID, Name, StoreCode, Inactive) VALUES (47, 'Lock', 'L47', 0)");
+            var group = central.Scalar("INSERT INTO MELDADEX_StoreGroup (Code, Description) VALUES ('SG47', 'Lock group'); SELECT SCOPE_IDENTITY()");
+            central.Scalar("INSERT INTO MELDADEX_StoreGroupStoreList (StoreGroupID, StoreID) VALUES (" + group + ", 47)");
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, Price, SyncGuid) VALUES ('SPADE-1', 'Spade', 0, 12, '3c9e1a7b-6d24-4f8e-a1b5-7e2c4d9f0b36')");
+            central.Scalar("INSERT INTO GlobalCatalog (SyncGuid, StoreId, TableName) VALUES ('3c9e1a7b-6d24-4f8e-a1b5-7e2c4d9f0b36', 47, 'Item')");
+            var grid = new GridForm(DataSourceKind.Items);
+            var step = 0;
+            var closed = OnEachTick(grid, () =>
+            {
+                var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
+                if (card == null || !card.Visible)
+                    return;
+                var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
+                var prices = ItemsTests.Find<UltraGrid>(card, "grdStorePrices");
+                if (step == 0 && card.Controls.Find("txtDescription", true)[0].Text == "Spade" && OpenPurchaseTab(card))
+                {
+                    step = 1;
+                    tabs.SelectedTab = tabs.Tabs["StorePrices"];
+                }
+                else if (step == 1 && prices.Rows.Cast<UltraGridRow>().FirstOrDefault(r => 47.Equals(r.Cells["StoreID"].Value)) is UltraGridRow row)
+                {
+                    step = 2;
+                    prices.ActiveCell = row.Cells["Price"];
+                    row.Cells["Price"].Value = 9.5m;
+                }
+                else if (step == 2 && SaveAndClose(card) is ToolStripItem save)
+                {
+                    step = 3;
+                    tabs.SelectedTab = tabs.Tabs["Purchase"];
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+            }, () =>
+            {
+                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+                UltraGridRow row = null;
+                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "SPADE-1".Equals(c.Value)))) != null);
+                list.ActiveRow = row;
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
+            });
+
+            Assert.Equal(3, step);
+            Assert.True(closed, "the card closes itself after its save");
+            Assert.Equal(9.5m, Convert.ToDecimal(central.Scalar("SELECT d.Price FROM ItemDynamic d JOIN Item i ON i.ID = d.ItemID WHERE i.ItemLookupCode = 'SPADE-1' AND d.StoreID = 47")));
+        }
+
+        /// <summary>
         /// Runs the action (which opens modal cards) with the step on a timer; a form still open
         /// after 60 s is disposed, so that the test fails instead of waiting. Tells whether the action ended before that.
         /// </summary>
