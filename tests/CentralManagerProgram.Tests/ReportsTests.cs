@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.DB;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
@@ -121,6 +123,52 @@ namespace CentralManagerProgram.Tests
 
             Assert.Equal(new[] { "Item Lookup Code", "Description", "Department", "Price" }, result.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new[] { "RPQ-1 Anchor Marine", "RPQ-3 Buoy Marine" }, result.Rows.Cast<DataRow>().Select(r => $"{r[0]} {r[1]} {r[2]}"));
+        }
+
+        [Fact]
+        public void MemorizedReportsPriceFilterChangedInItsDialogListsTheItemsAboveIt()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, Price) VALUES ('DBL-1', 'Brass lamp', 9.5), ('DBL-2', 'Wick', 2)");
+            // A memorized report saved with a filter on its price (a Double column): over 50.
+            var file = Path.Combine(Path.GetTempPath(), "Lamps over.qrp");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ActiveReports", "Item List.qrp"))
+                + "\n[Filter]\nFieldName=Item.Price\nFilterOperator=Greater\nFilterLoLimit=50\n");
+            // Its filter dialog opens first, on the saved condition: the user makes it over 5 ("Change"), then OK.
+            // A message box (an error of the dialog or of the report's query) is closed and fails the test.
+            var boxes = new List<string>();
+            var dialog = new System.Windows.Forms.Timer { Interval = 100 };
+            dialog.Tick += (sender, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is ItemFilter)).ToList())
+                {
+                    boxes.Add(box.Text);
+                    box.Close();
+                }
+                var filter = Application.OpenForms.OfType<ItemFilter>().FirstOrDefault();
+                if (filter == null || filter.Tag != null)
+                    return;
+                filter.Tag = "changed";
+                filter.Controls.Find("valFilterNumber1", true).OfType<Infragistics.Win.UltraWinEditors.UltraNumericEditor>().Single().Value = 5;
+                // Clicked after the tick, so that the timer closes a box they show.
+                filter.BeginInvoke((Action)(() =>
+                {
+                    foreach (var button in new[] { "cmdEdit", "cmdOK" })
+                        filter.Controls.Find(button, true).OfType<Infragistics.Win.Misc.UltraButton>().Single().PerformClick();
+                }));
+            };
+            dialog.Start();
+            using (var report = new ActiveReportForm(file))
+            {
+                report.Show();
+                var grid = report.Controls.Find("listGrid", true).OfType<UltraGrid>().Single();
+                CentralDatabase.PumpUntil(() => grid.Rows.Count > 0);
+                var codes = grid.Rows.Cast<UltraGridRow>().Select(r => r.Cells["Item Lookup Code"].Value).ToList();
+                Assert.Contains("DBL-1", codes);
+                Assert.DoesNotContain("DBL-2", codes);
+            }
+            Assert.Empty(boxes);
+            dialog.Dispose();
+            File.Delete(file);
         }
     }
 }
