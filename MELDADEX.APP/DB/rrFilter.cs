@@ -83,7 +83,7 @@ namespace MELDADEX.APP.DB
 		DateTime = 8,
 		// The advanced filter's name for text (a code or name the user searches for, as the cashier's role picker).
 		Search = Text,
-		// Whole and money amounts, entered in a numeric editor; Double (the memorized reports' and the item
+		// Floating and money amounts, entered in a numeric editor; Double (the memorized reports' and the item
 		// filters' prices and costs) is the advanced filter's name for money.
 		Number = 10,
 		Money = 11,
