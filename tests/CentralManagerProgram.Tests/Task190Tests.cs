@@ -29,8 +29,8 @@ namespace CentralManagerProgram.Tests
         {
             central.Scalar("INSERT INTO Store (ID, Name) VALUES (190, 'Snapshot store')");
             var itemId = System.Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description) VALUES ('T190-1', 'Counted tin'); SELECT ID FROM Item WHERE ItemLookupCode = 'T190-1'"));
-            central.Scalar($"INSERT INTO ItemDynamic (ID, ItemID, StoreID, Quantity, SnapShotQuantity) VALUES (19001, {itemId}, 190, 12, 10)");
-            central.Scalar($"INSERT INTO ItemDynamic (ID, ItemID, StoreID, Quantity, SnapShotQuantity) VALUES (19002, {itemId}, 191, 12, 4)");
+            central.Scalar($"SET IDENTITY_INSERT ItemDynamic ON; INSERT INTO ItemDynamic (ID, ItemID, StoreID, Quantity, SnapShotQuantity) VALUES (19001, {itemId}, 190, 12, 10)");
+            central.Scalar($"SET IDENTITY_INSERT ItemDynamic ON; INSERT INTO ItemDynamic (ID, ItemID, StoreID, Quantity, SnapShotQuantity) VALUES (19002, {itemId}, 191, 12, 4)");
 
             using (var main = new MainForm())
             {
