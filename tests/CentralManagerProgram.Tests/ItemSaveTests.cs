@@ -94,15 +94,7 @@ namespace CentralManagerProgram.Tests
                     typed = false;
                     card.BeginInvoke((Action)save.PerformClick);
                 }
-            }, () =>
-            {
-                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
-                UltraGridRow row = null;
-                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "WATER-CAN".Equals(c.Value)))) != null);
-                list.ActiveRow = row;
-                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
-            });
+            }, () => DoubleClickItem(grid, "WATER-CAN"));
 
             Assert.True(closed, "the card closes itself after its save");
             Assert.Equal("Watering can, 10 l", central.Scalar("SELECT Description FROM Item WHERE ItemLookupCode = 'WATER-CAN'"));
@@ -216,15 +208,7 @@ namespace CentralManagerProgram.Tests
                     tabs.SelectedTab = tabs.Tabs["Purchase"];
                     card.BeginInvoke((Action)save.PerformClick);
                 }
-            }, () =>
-            {
-                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
-                UltraGridRow row = null;
-                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "RAKE-12".Equals(c.Value)))) != null);
-                list.ActiveRow = row;
-                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
-            });
+            }, () => DoubleClickItem(grid, "RAKE-12"));
 
             Assert.Equal(4, step);
             Assert.True(closed, "the card closes itself after its save");
@@ -282,15 +266,7 @@ namespace CentralManagerProgram.Tests
                     step = 6;
                     card.BeginInvoke((Action)card.Close);
                 }
-            }, () =>
-            {
-                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
-                UltraGridRow row = null;
-                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "HOE-1".Equals(c.Value)))) != null);
-                list.ActiveRow = row;
-                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
-            });
+            }, () => DoubleClickItem(grid, "HOE-1"));
 
             Assert.Equal(6, step);
             Assert.True(closed);
@@ -336,19 +312,22 @@ namespace CentralManagerProgram.Tests
                     tabs.SelectedTab = tabs.Tabs["Purchase"];
                     card.BeginInvoke((Action)save.PerformClick);
                 }
-            }, () =>
-            {
-                var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
-                UltraGridRow row = null;
-                CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => "SPADE-1".Equals(c.Value)))) != null);
-                list.ActiveRow = row;
-                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
-            });
+            }, () => DoubleClickItem(grid, "SPADE-1"));
 
             Assert.Equal(3, step);
             Assert.True(closed, "the card closes itself after its save");
             Assert.Equal(9.5m, Convert.ToDecimal(central.Scalar("SELECT d.Price FROM ItemDynamic d JOIN Item i ON i.ID = d.ItemID WHERE i.ItemLookupCode = 'SPADE-1' AND d.StoreID = 47")));
+        }
+
+        /// <summary>Waits for the item's row in the items grid window and double-clicks it (its card opens modally).</summary>
+        private static void DoubleClickItem(Form grid, string code)
+        {
+            var list = (UltraGrid)grid.Controls.Find("listGrid", true)[0];
+            UltraGridRow row = null;
+            CentralDatabase.PumpUntil(() => (row = list.Rows.Cast<UltraGridRow>().FirstOrDefault(r => r.Cells.Any(c => code.Equals(c.Value)))) != null);
+            list.ActiveRow = row;
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(All(list).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, list.Rows.IndexOf(row)) });
         }
 
         /// <summary>
