@@ -1126,6 +1126,7 @@ CREATE TABLE CustomerExt (
 -- The central POS extension (064): the tables and columns that the jobs of a store's tills write at central
 -- (its rule files, 064_MELDADEXCentralPOSExtensionTrans/RuleFiles/V2), keyed as the rule files key them.
 CREATE TABLE [AR_Transaction] (
+    [ID] int NOT NULL DEFAULT 0,
     [CustomerID] int NOT NULL DEFAULT 0,
     [OrderID] int NOT NULL DEFAULT 0,
     [DocumentType] int NOT NULL DEFAULT 0,
@@ -1319,12 +1320,14 @@ ALTER TABLE [Customer] ADD
     [LastUpdated] datetime NULL;
 
 CREATE TABLE [CustomerAlias] (
+    [ID] int NOT NULL DEFAULT 0,
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
     [AccountNumber] nvarchar(255) NULL,
     [AccountAlias] nvarchar(255) NULL
 );
 
 CREATE TABLE [ShipTo] (
+    [ID] int NOT NULL DEFAULT 0,
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
     [CustomerID] int NOT NULL DEFAULT 0,
     [StoreID] int NOT NULL DEFAULT 0,
@@ -1447,6 +1450,7 @@ CREATE TABLE [TimeClock] (
 );
 
 CREATE TABLE [Coupon] (
+    [ID] int NOT NULL DEFAULT 0,
     [CouponNumber] nvarchar(255) NULL,
     [AccountNumber] nvarchar(255) NULL,
     [TransactionNumber] int NOT NULL DEFAULT 0,

@@ -1727,3 +1727,512 @@ CREATE TABLE [dbo].[AR_FinanceCharge] (
     [Code] [nvarchar](20) NULL,
     [Description] [nvarchar](50) NULL
 );
+-- The head office tables that the export of a store database (009 ExportStoreDatabase, its
+-- TableHelper) copies into a new store database, with the head office's columns
+-- (database/MELDADEXCentral.sql). Coupon, CustomerAlias and POA_Charge also hold the key and
+-- columns the POS gives them where it makes them itself.
+CREATE TABLE [dbo].[Accounting] (
+    HQID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    TableName nvarchar(30) NULL,
+    FieldName nvarchar(30) NULL,
+    DetailID int NOT NULL DEFAULT 0,
+    Description nvarchar(50) NULL,
+    DisplayPosition int NOT NULL DEFAULT 0,
+    DebitAccount nvarchar(100) NULL,
+    CreditAccount nvarchar(100) NULL,
+    DBTimeStamp timestamp NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[Coupon] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [CouponNumber] nvarchar(255) NULL,
+    [AccountNumber] nvarchar(255) NULL,
+    [TransactionNumber] int NOT NULL DEFAULT 0,
+    [CouponValue] money NOT NULL DEFAULT 0,
+    [DiscountType] int NOT NULL DEFAULT 0,
+    [IssuedOn] datetime NULL,
+    [IssuedAtStoreID] int NOT NULL DEFAULT 0,
+    [ValidFrom] datetime NULL,
+    [ValidThrough] datetime NULL,
+    [MultiUse] bit NOT NULL DEFAULT 0,
+    [IsRedeemed] bit NOT NULL DEFAULT 0,
+    [RedeemedOn] datetime NULL,
+    [RedeemedAtStoreID] int NOT NULL DEFAULT 0,
+    [RedeemedTransactionNumber] int NOT NULL DEFAULT 0,
+    [ApplicationMethod] int NOT NULL DEFAULT 0,
+    [ApplicationScope] int NOT NULL DEFAULT 0,
+    [ApplicationCode] varchar(50) NULL,
+    [MaxCount] int NOT NULL DEFAULT 0,
+    [SyncGUID] uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [LastUpdate] datetime NULL
+);
+CREATE TABLE [dbo].[CustomerAlias] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [AccountNumber] nvarchar(255) NULL,
+    [AccountAlias] nvarchar(255) NULL
+);
+CREATE TABLE [dbo].[CustomerExt] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CustomerId int NOT NULL DEFAULT 0,
+    XmlData xml NOT NULL DEFAULT ''
+);
+CREATE TABLE [dbo].[ItemCustomProperty] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(50) NULL,
+    Type int NOT NULL DEFAULT 0,
+    ListValue nvarchar(max) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[ItemExt] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ItemId int NOT NULL DEFAULT 0,
+    XmlData xml NULL,
+    ItemCustomPropertyXmlData xml NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[MatrixAttributeDisplayOrder] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ItemClassID int NOT NULL DEFAULT 0,
+    Dimension int NOT NULL DEFAULT 0,
+    Attribute nvarchar(20) NULL,
+    Code nvarchar(5) NULL,
+    DisplayOrder int NOT NULL DEFAULT 0,
+    Inactive bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POA_Charge] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    ExtCode nvarchar(20) NULL,
+    Description nvarchar(50) NULL,
+    ExtendedDescription nvarchar(255) NULL,
+    TaxGroupID int NOT NULL DEFAULT 0,
+    Priority int NOT NULL DEFAULT 0,
+    Assignment int NOT NULL DEFAULT 0,
+    Inactive bit NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [HQId] int NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[POA_Item] (
+    ID int NOT NULL PRIMARY KEY,
+    LastUpdated datetime NULL,
+    ExtCode nvarchar(50) NULL,
+    TaxGroupID int NOT NULL DEFAULT 0,
+    ChildReorder smallint NOT NULL DEFAULT 0,
+    UnitOfMeasure int NOT NULL DEFAULT 0,
+    PurchaseUOM int NOT NULL DEFAULT 0,
+    PurchUOMID1 int NOT NULL DEFAULT 0,
+    PurchQtyUOM1 float NOT NULL DEFAULT 0,
+    PurchUOMID2 int NOT NULL DEFAULT 0,
+    PurchQtyUOM2 float NOT NULL DEFAULT 0,
+    PurchUOMID3 int NOT NULL DEFAULT 0,
+    PurchQtyUOM3 float NOT NULL DEFAULT 0,
+    HQId int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID(),
+    DBTimeStamp timestamp NULL
+);
+CREATE TABLE [dbo].[POA_PayTerm] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    ExtCode nvarchar(20) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POA_Purchaser] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID(),
+    ExtCode nvarchar(20) NULL,
+    EmailAddress nvarchar(255) NULL,
+    Telephone nvarchar(30) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    HQID int NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[POA_ShipVia] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POA_Supplier] (
+    [ID] int NOT NULL DEFAULT 0,
+    [ExtCode] nvarchar(255) NULL,
+    [GroupID] int NOT NULL DEFAULT 0,
+    [TaxGroupID] int NOT NULL DEFAULT 0,
+    [PurchaserID] int NOT NULL DEFAULT 0,
+    [ShipViaID] int NOT NULL DEFAULT 0,
+    [PayTermID] int NOT NULL DEFAULT 0,
+    [MinOrderValue] money NOT NULL DEFAULT 0,
+    [Inactive] bit NOT NULL DEFAULT 0,
+    [HQId] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POA_UOM] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    ExtCode nvarchar(20) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POC_ItemPrice] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [DBTimeStamp] timestamp NULL,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [SupplierID] int NOT NULL DEFAULT 0,
+    [CurrencyID] int NOT NULL DEFAULT 0,
+    [StartingDate] datetime NULL,
+    [EndingDate] datetime NULL,
+    [UOMID] int NOT NULL DEFAULT 0,
+    [MinQuantity] float NOT NULL DEFAULT 0,
+    [UnitCost] money NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POC_SupplierDiscount] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SupplierID int NOT NULL DEFAULT 0,
+    EntryType int NOT NULL DEFAULT 0,
+    EntryID int NOT NULL DEFAULT 0,
+    StartingDate datetime NULL,
+    EndingDate datetime NULL,
+    UOMID int NOT NULL DEFAULT 0,
+    MinQuantity float NOT NULL DEFAULT 0,
+    Discount float NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POD_Invoice] (
+    AutoID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    DBTimeStamp timestamp NULL,
+    LastUpdated datetime NULL,
+    DocType int NOT NULL DEFAULT 0,
+    DocOption int NOT NULL DEFAULT 0,
+    Number nvarchar(20) NULL,
+    Status int NOT NULL DEFAULT 0,
+    SupplierID int NOT NULL DEFAULT 0,
+    SupplierTaxID int NOT NULL DEFAULT 0,
+    DateCreated datetime NULL,
+    DatePosted datetime NULL,
+    UserID int NOT NULL DEFAULT 0,
+    Reference nvarchar(50) NULL,
+    AddrTo nvarchar(255) NULL,
+    ShipTo nvarchar(255) NULL,
+    OrderID int NOT NULL DEFAULT 0,
+    OrderNo int NOT NULL DEFAULT 0,
+    PurchaserID int NOT NULL DEFAULT 0,
+    PayTermID int NOT NULL DEFAULT 0,
+    CurrencyID int NOT NULL DEFAULT 0,
+    ExchangeRate float NOT NULL DEFAULT 1,
+    InvDiscMode int NOT NULL DEFAULT 0,
+    InvDiscValue float NOT NULL DEFAULT 0,
+    Comment nvarchar(255) NULL,
+    ExternalDocNo nvarchar(50) NULL,
+    SupplierInvNo nvarchar(50) NULL,
+    SupplierInvDate datetime NULL,
+    SupplierInvAmt money NOT NULL DEFAULT 0,
+    TotalAmount money NOT NULL DEFAULT 0,
+    TotalTax money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POD_InvoiceEntry] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DBTimeStamp timestamp NULL,
+    LastUpdated datetime NULL,
+    InvoiceID int NOT NULL DEFAULT 0,
+    LineType int NOT NULL DEFAULT 0,
+    LineNumber int NOT NULL DEFAULT 0,
+    EntryType int NOT NULL DEFAULT 0,
+    EntryID int NOT NULL DEFAULT 0,
+    ItemTaxID int NOT NULL DEFAULT 0,
+    OrderNumber nvarchar(20) NULL,
+    Description nvarchar(255) NULL,
+    UOMID int NOT NULL DEFAULT 0,
+    Quantity float NOT NULL DEFAULT 0,
+    QtyReceived float NOT NULL DEFAULT 0,
+    QtyPerUOM float NOT NULL DEFAULT 1,
+    UnitCost money NOT NULL DEFAULT 0,
+    LineDiscRate float NOT NULL DEFAULT 0,
+    UnitCharge money NOT NULL DEFAULT 0,
+    UnitCostRMS money NOT NULL DEFAULT 0,
+    UnitCostInv money NOT NULL DEFAULT 0,
+    OrderType int NOT NULL DEFAULT 0,
+    OrderEntryID int NOT NULL DEFAULT 0,
+    ReceiptEntryID int NOT NULL DEFAULT 0,
+    InvoiceEntryID int NOT NULL DEFAULT 0,
+    Comment nvarchar(255) NULL,
+    BIDPrice int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POD_Order] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Number] nvarchar(255) NULL,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [RmsID] int NOT NULL DEFAULT 0,
+    [DocType] int NOT NULL DEFAULT 0,
+    [Status] int NOT NULL DEFAULT 0,
+    [DelStatus] int NOT NULL DEFAULT 0,
+    [InvStatus] int NOT NULL DEFAULT 0,
+    [TotalAmount] money NOT NULL DEFAULT 0,
+    [TotalTax] money NOT NULL DEFAULT 0,
+    [InvDiscMode] int NOT NULL DEFAULT 0,
+    [InvDiscValue] money NOT NULL DEFAULT 0,
+    [DatePlaced] datetime NULL,
+    [LastUpdated] datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID(),
+    AutoID int NOT NULL DEFAULT 0,
+    DocSource int NOT NULL DEFAULT 0,
+    DocOption int NOT NULL DEFAULT 0,
+    SupplierID int NOT NULL DEFAULT 0,
+    SupplierDocNo nvarchar(50) NULL,
+    AddrTo nvarchar(255) NULL,
+    ShipTo nvarchar(255) NULL,
+    OrderDate datetime NULL,
+    RequiredDate datetime NULL,
+    Reference nvarchar(50) NULL,
+    PurchaserID int NOT NULL DEFAULT 0,
+    DateCreated datetime NULL,
+    Requisitioner nvarchar(50) NULL,
+    ShipViaID int NOT NULL DEFAULT 0,
+    FOBPoint nvarchar(50) NULL,
+    Freight nvarchar(50) NULL,
+    PayTermID int NOT NULL DEFAULT 0,
+    CurrencyID int NOT NULL DEFAULT 0,
+    ExchangeRate float NOT NULL DEFAULT 1,
+    Comment nvarchar(255) NULL,
+    SupplierDelDate datetime NULL,
+    SupplierInvNo nvarchar(50) NULL,
+    SupplierInvDate datetime NULL,
+    SupplierInvAmt money NOT NULL DEFAULT 0,
+    PostingComment nvarchar(255) NULL,
+    POType int NOT NULL DEFAULT 0,
+    LinkID int NOT NULL DEFAULT 0,
+    AllocationID int NOT NULL DEFAULT 0,
+    SupplierTaxID int NOT NULL DEFAULT 0,
+    LocationType int NOT NULL DEFAULT 0,
+    LocationID int NOT NULL DEFAULT 0,
+    ExternalDocNo nvarchar(50) NULL,
+    SupplierDelNo nvarchar(50) NULL
+);
+CREATE TABLE [dbo].[POD_OrderEntry] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [RmsID] int NOT NULL DEFAULT 0,
+    [EntryID] int NOT NULL DEFAULT 0,
+    [EntryType] int NOT NULL DEFAULT 0,
+    [Quantity] float NOT NULL DEFAULT 0,
+    [QtyReceived] float NOT NULL DEFAULT 0,
+    [UnitCost] money NOT NULL DEFAULT 0,
+    [LineDiscRate] money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID(),
+    LinkID int NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    DBTimeStamp datetime NULL,
+    LineType int NOT NULL DEFAULT 0,
+    LineNumber int NOT NULL DEFAULT 0,
+    ItemTaxID int NOT NULL DEFAULT 0,
+    OrderNumber nvarchar(50) NULL,
+    Description nvarchar(255) NULL,
+    UOMID int NOT NULL DEFAULT 0,
+    QtyToReceive float NOT NULL DEFAULT 0,
+    QtyInvoiced float NOT NULL DEFAULT 0,
+    QtyToInvoice float NOT NULL DEFAULT 0,
+    QtyPerUOM float NOT NULL DEFAULT 1,
+    BIDPrice bit NOT NULL DEFAULT 0,
+    TaxRate float NOT NULL DEFAULT 0,
+    LinkedEntryID int NOT NULL DEFAULT 0,
+    ParentEntryID int NOT NULL DEFAULT 0,
+    InventoryOfflineID int NOT NULL DEFAULT 0,
+    Comment nvarchar(255) NULL
+);
+CREATE TABLE [dbo].[POD_OrderEntryExt] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [OrderID] int NOT NULL DEFAULT 0,
+    [POD_OrderEntryID] int NOT NULL DEFAULT 0,
+    [XmlData] xml NULL
+);
+CREATE TABLE [dbo].[POD_OrderExt] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [POD_OrderID] int NOT NULL DEFAULT 0,
+    [XmlData] xml NULL
+);
+CREATE TABLE [dbo].[POD_Receipt] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    OrderID int NOT NULL DEFAULT 0,
+    Number nvarchar(20) NULL,
+    OrderDate datetime NULL
+);
+CREATE TABLE [dbo].[POD_ReceiptEntry] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ReceiptID int NOT NULL DEFAULT 0,
+    Quantity float NOT NULL DEFAULT 0,
+    QtyInvoiced float NOT NULL DEFAULT 0,
+    UnitCostRMS money NOT NULL DEFAULT 0
+);
+CREATE TABLE [dbo].[POD_SerialNumber] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SerialID] int NOT NULL DEFAULT 0,
+    [EntryID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [Source] int NOT NULL DEFAULT 0,
+    [SerialNumber1] nvarchar(255) NULL,
+    [SerialNumber2] nvarchar(255) NULL,
+    [SerialNumber3] nvarchar(255) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POE_Accounting] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AutoID int NOT NULL DEFAULT 0,
+    StoreID int NOT NULL DEFAULT 0,
+    AccountType int NOT NULL DEFAULT 0,
+    DepartmentID int NOT NULL DEFAULT 0,
+    AccountNo nvarchar(50) NULL,
+    Description nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[POP_Mask] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Type] int NOT NULL DEFAULT 0,
+    Mask nvarchar(50) NULL,
+    Seperator nvarchar(10) NULL,
+    StartNumber bigint NOT NULL DEFAULT 0,
+    Constant1 nvarchar(50) NULL,
+    Constant2 nvarchar(50) NULL,
+    Constant3 nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NULL
+);
+CREATE TABLE [dbo].[PurchaseOrder] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PONumber] nvarchar(255) NULL,
+    [WorksheetID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [SupplierID] int NOT NULL DEFAULT 0,
+    [DateCreated] datetime NULL,
+    [Status] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [POType] int NOT NULL DEFAULT 0,
+    [OtherStoreID] int NOT NULL DEFAULT 0,
+    [OtherPOId] int NOT NULL DEFAULT 0,
+    [IsPlaced] bit NOT NULL DEFAULT 0,
+    [DatePlaced] datetime NULL,
+    [LastUpdated] datetime NULL,
+    [ShipVia] nvarchar(255) NULL,
+    [Terms] nvarchar(255) NULL
+);
+CREATE TABLE [dbo].[PurchaseOrderEntry] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PurchaseOrderID] int NOT NULL DEFAULT 0,
+    [StoreID] int NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [QuantityOrdered] float NOT NULL DEFAULT 0,
+    [QuantityReceived] float NOT NULL DEFAULT 0,
+    [QuantityReceivedToDate] float NOT NULL DEFAULT 0,
+    [LastQuantityReceived] float NOT NULL DEFAULT 0,
+    [Price] money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[RR_NumberSeries] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NOT NULL DEFAULT '',
+    Name nvarchar(50) NULL,
+    Inactive bit NOT NULL DEFAULT 0,
+    Prefix nvarchar(10) NULL,
+    NoOfDigit int NOT NULL DEFAULT 0,
+    LastUsed int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[SalesRepExt] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SalesRepId] int NOT NULL DEFAULT 0,
+    [XmlData] xml NOT NULL DEFAULT '',
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[ShippingCarrier] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Code nvarchar(20) NULL,
+    Name nvarchar(50) NULL,
+    URL nvarchar(255) NULL,
+    TrackingURL nvarchar(255) NULL,
+    ShippingURL nvarchar(255) NULL,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[ShippingService] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CarrierID int NOT NULL DEFAULT 0,
+    Name nvarchar(50) NULL,
+    ChargeByWeight int NOT NULL DEFAULT 0,
+    Interpolate bit NOT NULL DEFAULT 0,
+    Value1 money NOT NULL DEFAULT 0,
+    Charge1 money NOT NULL DEFAULT 0,
+    Value2 money NOT NULL DEFAULT 0,
+    Charge2 money NOT NULL DEFAULT 0,
+    Value3 money NOT NULL DEFAULT 0,
+    Charge3 money NOT NULL DEFAULT 0,
+    Value4 money NOT NULL DEFAULT 0,
+    Charge4 money NOT NULL DEFAULT 0,
+    Value5 money NOT NULL DEFAULT 0,
+    Charge5 money NOT NULL DEFAULT 0,
+    Value6 money NOT NULL DEFAULT 0,
+    Charge6 money NOT NULL DEFAULT 0,
+    Value7 money NOT NULL DEFAULT 0,
+    Charge7 money NOT NULL DEFAULT 0,
+    Value8 money NOT NULL DEFAULT 0,
+    Charge8 money NOT NULL DEFAULT 0,
+    Value9 money NOT NULL DEFAULT 0,
+    Charge9 money NOT NULL DEFAULT 0,
+    Value10 money NOT NULL DEFAULT 0,
+    Charge10 money NOT NULL DEFAULT 0,
+    Value11 money NOT NULL DEFAULT 0,
+    Charge11 money NOT NULL DEFAULT 0,
+    Value12 money NOT NULL DEFAULT 0,
+    Charge12 money NOT NULL DEFAULT 0,
+    Value13 money NOT NULL DEFAULT 0,
+    Charge13 money NOT NULL DEFAULT 0,
+    Value14 money NOT NULL DEFAULT 0,
+    Charge14 money NOT NULL DEFAULT 0,
+    Value15 money NOT NULL DEFAULT 0,
+    Charge15 money NOT NULL DEFAULT 0,
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[Store] (
+    ID int NOT NULL,
+    Name nvarchar(50) NOT NULL DEFAULT '',
+    Address1 nvarchar(50) NOT NULL DEFAULT '',
+    Address2 nvarchar(50) NOT NULL DEFAULT '',
+    City nvarchar(50) NOT NULL DEFAULT '',
+    State nvarchar(20) NOT NULL DEFAULT '',
+    Zip nvarchar(15) NOT NULL DEFAULT '',
+    Country nvarchar(20) NOT NULL DEFAULT '',
+    PhoneNumber nvarchar(30) NOT NULL DEFAULT '',
+    Inactive bit NOT NULL DEFAULT 0,
+    [StoreCode] nvarchar(255) NULL,
+    [Region] nvarchar(255) NULL,
+    [FaxNumber] nvarchar(255) NULL,
+    [LastUpdated] datetime NULL,
+    [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID(),
+    [StoreKey] nvarchar(255) NULL,
+    [AutoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+CREATE TABLE [dbo].[SupplierList] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [MinimumOrder] money NOT NULL DEFAULT 0,
+    [ItemID] int NOT NULL DEFAULT 0,
+    [SupplierID] int NOT NULL DEFAULT 0,
+    [Cost] money NOT NULL DEFAULT 0,
+    [ReorderNumber] nvarchar(255) NULL,
+    [MasterPackQuantity] float NOT NULL DEFAULT 0,
+    [TaxRate] float NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using MELDADEX.Central.Admin.UiControllers;
+using MELDADEX.Central.Admin.UiControllers.Models;
+using Xunit;
+
+namespace CentralAdmin.Tests
+{
+    /// <summary>
+    /// A store's database exported from a head office database by the worker the export wizard
+    /// (007 frmExportDb) starts, and imported back by the one the import window starts.
+    /// </summary>
+    [Collection("admin")]
+    public class ExportStoreDatabaseTests
+    {
+        private readonly AdminFixture _fixture;
+
+        public ExportStoreDatabaseTests(AdminFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private string NewDatabase(string prefix, string script)
+        {
+            string cs = AdminFixture.Server + "Initial Catalog=" + AdminFixture.NewDatabase(prefix) + ";";
+            if (script != null) AdminFixture.RunScript(cs, File.ReadAllText(Path.Combine(_fixture.Folder, script)));
+            return cs;
+        }
+
+        [Fact]
+        public void AStoreDatabaseIsExportedWithTheStoresRowsAndImportedBack()
+        {
+            // A head office database of its own, as the import empties the central tables.
+            string central = NewDatabase("AdminExport", "MELDADEXCentral.sql");
+            AdminFixture.Execute(central, @"INSERT INTO Store (ID, Name, City, Inactive) VALUES (1, 'Main street', 'Porto', 0);
+                INSERT INTO Store (ID, Name, City, Inactive) VALUES (2, 'Harbour', 'Faro', 0);
+                INSERT INTO Department (Code, Name) VALUES ('GARDEN', 'Garden');
+                INSERT INTO Item (ItemLookupCode, Description, Price, DepartmentID) VALUES ('LAMP-01', 'Lamp', 20, 1);
+                INSERT INTO ItemDynamic (ItemID, StoreID, Price, Quantity) VALUES (1, 1, 18.5, 4);
+                INSERT INTO ShipTo (ID, CustomerID, StoreID, Name, City) VALUES (7, 3, 1, 'Back door', 'Porto');
+                INSERT INTO ShipTo (ID, CustomerID, StoreID, Name, City) VALUES (7, 3, 2, 'Quay', 'Faro');
+                INSERT INTO POD_Order (Number, StoreID, SupplierID) VALUES ('PO-1', 1, 4)");
+            // The template: a store database as the stores' programs make it.
+            string template = NewDatabase("AdminTemplate", "RMHStore.sql");
+            // The new store database takes the template's tables from SMO's Scripter
+            // (InitializeNewDatabaseAsync), whose SQL client does not run under Mono: here it takes
+            // them from the template's own script.
+            string store = NewDatabase("AdminStore", "RMHStore.sql");
+
+            var export = new ExportStoreDatabase();
+            export.BackupTemplateDataAsync(template, central, 1).GetAwaiter().GetResult();
+            bool done = false;
+            export.RunWorkerCompleted += (s, e) => done = true;
+            export.RunWorkerAsync(new ExportStoreDBParams(template, store, central, 1));
+            AdminFixture.Pump(() => done, 120);
+
+            string errors = export._errorsInExporting.ToString();
+            Assert.True(errors == "", errors);
+            Assert.Equal("Lamp", AdminFixture.Scalar(store, "SELECT Description FROM Item WHERE ItemLookupCode = 'LAMP-01'"));
+            Assert.Equal(18.5, Convert.ToDouble(AdminFixture.Scalar(store, "SELECT Price FROM Item WHERE ItemLookupCode = 'LAMP-01'")));
+            Assert.Equal("Back door", AdminFixture.Scalar(store, "SELECT Name FROM ShipTo WHERE ID = 7"));
+            Assert.Equal("PO-1", AdminFixture.Scalar(store, "SELECT Number FROM POD_Order"));
+            Assert.Equal("Main street", AdminFixture.Scalar(store, "SELECT StoreName FROM Configuration"));
+        }
+    }
+}
