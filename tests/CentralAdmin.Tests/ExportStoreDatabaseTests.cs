@@ -8,7 +8,8 @@ namespace CentralAdmin.Tests
 {
     /// <summary>
     /// A store's database exported from a head office database by the worker the export wizard
-    /// (007 frmExportDb) starts, and imported back by the one the import window starts.
+    /// (007 frmExportDb) starts, and a store database imported into a head office database by the
+    /// worker the import window (frmImportDb) starts.
     /// </summary>
     [Collection("admin")]
     public class ExportStoreDatabaseTests
@@ -28,14 +29,12 @@ namespace CentralAdmin.Tests
         }
 
         [Fact]
-        public void AStoreDatabaseIsExportedWithTheStoresRowsAndImportedBack()
+        public void AStoreDatabaseIsExportedWithTheStoresRows()
         {
-            // A head office database of its own, as the import empties the central tables.
             string central = NewDatabase("AdminExport", "MELDADEXCentral.sql");
             AdminFixture.Execute(central, @"INSERT INTO Store (ID, Name, City, Inactive) VALUES (1, 'Main street', 'Porto', 0);
                 INSERT INTO Store (ID, Name, City, Inactive) VALUES (2, 'Harbour', 'Faro', 0);
-                INSERT INTO Department (Code, Name) VALUES ('GARDEN', 'Garden');
-                INSERT INTO Item (ItemLookupCode, Description, Price, DepartmentID) VALUES ('LAMP-01', 'Lamp', 20, 1);
+                INSERT INTO Item (ItemLookupCode, Description, Price) VALUES ('LAMP-01', 'Lamp', 20);
                 INSERT INTO ItemDynamic (ItemID, StoreID, Price, Quantity) VALUES (1, 1, 18.5, 4);
                 INSERT INTO ShipTo (ID, CustomerID, StoreID, Name, City) VALUES (7, 3, 1, 'Back door', 'Porto');
                 INSERT INTO ShipTo (ID, CustomerID, StoreID, Name, City) VALUES (7, 3, 2, 'Quay', 'Faro');
@@ -61,6 +60,30 @@ namespace CentralAdmin.Tests
             Assert.Equal("Back door", AdminFixture.Scalar(store, "SELECT Name FROM ShipTo WHERE ID = 7"));
             Assert.Equal("PO-1", AdminFixture.Scalar(store, "SELECT Number FROM POD_Order"));
             Assert.Equal("Main street", AdminFixture.Scalar(store, "SELECT StoreName FROM Configuration"));
+        }
+
+        [Fact]
+        public void AStoreDatabaseIsImportedIntoTheHeadOfficeDatabase()
+        {
+            // A head office database of its own, as the import empties the central tables.
+            string central = NewDatabase("AdminImport", "MELDADEXCentral.sql");
+            AdminFixture.Execute(central, "INSERT INTO Department (Code, Name) VALUES ('GARDEN', 'Garden')");
+            string store = NewDatabase("AdminStore", "RMHStore.sql");
+            AdminFixture.Execute(store, "INSERT INTO Department (Code, Name) VALUES ('TOOLS', 'Tools')");
+
+            var import = new ImportStoreDatabase();
+            bool done = false;
+            import.RunWorkerCompleted += (s, e) => done = true;
+            import.RunWorkerAsync(Tuple.Create(central, store));
+            AdminFixture.Pump(() => done, 120);
+
+            // Its last steps, after the tables, stop at the first head office table without a
+            // SyncGuid column (see README).
+            string errors = import.ErrorsInfor.ToString();
+            Assert.True(errors == "", errors);
+            // The head office's departments are replaced by the store's.
+            Assert.Equal("Tools", AdminFixture.Scalar(central, "SELECT Name FROM Department"));
+            Assert.Equal(1, Convert.ToInt32(AdminFixture.Scalar(central, "SELECT COUNT(*) FROM Department")));
         }
     }
 }
