@@ -363,10 +363,10 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         o.Error(5701, $"Changed database context to '{Database}'.", 0, "", info: true);
     }
 
-    public void Reset(Out output)
+    public void Reset(Out output, bool keepTransaction = false)
     {
         o = output;
-        if (trancount > 0) Rollback(o);
+        if (trancount > 0 && !keepTransaction) Rollback(o);
         nocount = false;
         vars.Clear();
         identity = null;

@@ -183,7 +183,8 @@ sealed class TdsConnection
         lock (session?.Gate ?? o) // another session's write may run on this session's connection between its requests (Session.Statement)
         try
         {
-            if (session != null && (status & 0x18) != 0) session.Reset(o);
+            // RESETCONNECTION (0x08), or RESETCONNECTIONSKIPTRAN (0x10): a pooled connection still enlisted in a System.Transactions transaction keeps it
+            if (session != null && (status & 0x18) != 0) session.Reset(o, keepTransaction: (status & 0x10) != 0);
             switch (type)
             {
                 case 0x12:

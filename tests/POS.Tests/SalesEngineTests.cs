@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Transactions;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
+using SelneRia.POS.Core.Shared.Helpers.Database;
 using SelneRia.POS.Models.Transaction;
 using Xunit;
 
@@ -32,15 +34,20 @@ namespace POS.Tests
             int itemID = NewItem("TEA-1", 2.50m, 10);
             var batch = OpenBatch();
 
-            // Transaction_PostExecute: the header first, then its lines, stock, tax and tenders.
+            // Transaction_PostExecute: in the posting scope, the header first, then its lines, stock, tax and tenders.
             var sale = new PurchaseHistoryModel { StoreID = 1, BatchNumber = batch.BatchNumber, Time = DateTime.Now, CashierID = 1, Total = 5.50m, SalesTax = 0.50m };
-            Assert.True(EngineDatabase.Factory<IPurchaseHistoryFactory>("PurchaseHistoryFactory").Save(sale));
-            var line = new PurchaseHistoryEntryModel { TransactionNumber = sale.TransactionNumber, StoreID = 1, ItemID = itemID, Price = 2.50m, FullPrice = 2.50m, Quantity = 2, SalesTax = 0.50m, TransactionTime = sale.Time };
-            Assert.True(EngineDatabase.Factory<IPurchaseHistoryEntryFactory>("PurchaseHistoryEntryFactory").InsertBulk(new[] { line }).Result.Item1);
-            var item = EngineDatabase.Factory<IItemFactory>("ItemFactory").GetFullByID(itemID);
-            Assert.True(EngineDatabase.Factory<IItemFactory>("ItemFactory").UpdateItemQuantity(new List<IUpdatingItem> { new UpdatingItemModel(item) { Quantity = 2 } }).Item1);
-            Assert.True(EngineDatabase.Factory<ITaxEntryFactory>("TaxEntryFactory").Save(new[] { (ITaxEntry)new TaxEntryModel { TransactionNumber = sale.TransactionNumber, TransactionEntryID = line.ID, StoreID = 1, TaxID = 1, Tax = 0.50m, TaxableAmount = 5m } }));
-            Assert.True(EngineDatabase.Factory<ITenderEntryFactory>("TenderEntryFactory").Save(new[] { (ITenderEntry)new TenderEntryModel { TransactionNumber = sale.TransactionNumber, BatchNumber = batch.BatchNumber, StoreID = 1, TenderID = 1, Description = "Cash", Amount = 5.50m } }));
+            var line = new PurchaseHistoryEntryModel { StoreID = 1, ItemID = itemID, Price = 2.50m, FullPrice = 2.50m, Quantity = 2, SalesTax = 0.50m, TransactionTime = sale.Time };
+            using (ConnectionHelper.Instance.StartPosting(true))
+            {
+                Assert.True(EngineDatabase.Factory<IPurchaseHistoryFactory>("PurchaseHistoryFactory").SaveAsync(sale).Result.Item1);
+                line.TransactionNumber = sale.TransactionNumber;
+                Assert.True(EngineDatabase.Factory<IPurchaseHistoryEntryFactory>("PurchaseHistoryEntryFactory").InsertBulk(new[] { line }).Result.Item1);
+                var item = EngineDatabase.Factory<IItemFactory>("ItemFactory").GetFullByID(itemID);
+                Assert.True(EngineDatabase.Factory<IItemFactory>("ItemFactory").UpdateItemQuantity(new List<IUpdatingItem> { new UpdatingItemModel(item) { Quantity = 2 } }).Item1);
+                Assert.True(EngineDatabase.Factory<ITaxEntryFactory>("TaxEntryFactory").SaveAsync(new[] { (ITaxEntry)new TaxEntryModel { TransactionNumber = sale.TransactionNumber, TransactionEntryID = line.ID, StoreID = 1, TaxID = 1, Tax = 0.50m, TaxableAmount = 5m } }).Result.Item1);
+                Assert.True(EngineDatabase.Factory<ITenderEntryFactory>("TenderEntryFactory").SaveAsync(new[] { (ITenderEntry)new TenderEntryModel { TransactionNumber = sale.TransactionNumber, BatchNumber = batch.BatchNumber, StoreID = 1, TenderID = 1, Description = "Cash", Amount = 5.50m } }).Result.Item1);
+            }
+            ConnectionHelper.Instance.StopDefer();
 
             var posted = EngineDatabase.Factory<IPurchaseHistoryFactory>("PurchaseHistoryFactory").GetByTransactionNumber(sale.TransactionNumber);
             Assert.Equal(5.50m, posted.Total);
@@ -48,6 +55,30 @@ namespace POS.Tests
             Assert.Equal(new[] { 0.50m }, EngineDatabase.Factory<ITaxEntryFactory>("TaxEntryFactory").GetCollectionByTransactionNumber(sale.TransactionNumber).Select(t => t.Tax));
             Assert.Equal(new[] { 5.50m }, EngineDatabase.Factory<ITenderEntryFactory>("TenderEntryFactory").GetCollectionByTransactionNumber(sale.TransactionNumber).Select(t => t.Amount));
             Assert.Equal(8.0, Convert.ToDouble(db.Scalar("SELECT Quantity FROM Item WHERE ID = @ID", new SqlParameter("@ID", itemID))));
+        }
+
+        [Fact]
+        public void APostingWhoseTransactionAbortsLeavesNoRowAndTheNextPostingIsCommitted()
+        {
+            var batch = OpenBatch();
+            var sales = EngineDatabase.Factory<IPurchaseHistoryFactory>("PurchaseHistoryFactory");
+
+            // The posting's transaction aborts (as a deadlock victim's does): the end of its scope
+            // throws, which Transaction_PostExecute catches, and Transaction_Post posts again.
+            Assert.Throws<TransactionAbortedException>(() =>
+            {
+                using (ConnectionHelper.Instance.StartPosting(true))
+                {
+                    Assert.True(sales.SaveAsync(new PurchaseHistoryModel { StoreID = 1, BatchNumber = batch.BatchNumber, Time = DateTime.Now, CashierID = 1, Total = 1m }).Result.Item1);
+                    Transaction.Current.Rollback();
+                }
+            });
+            using (ConnectionHelper.Instance.StartPosting(true))
+            {
+                Assert.True(sales.SaveAsync(new PurchaseHistoryModel { StoreID = 1, BatchNumber = batch.BatchNumber, Time = DateTime.Now, CashierID = 1, Total = 2m }).Result.Item1);
+            }
+
+            Assert.Equal(2m, Convert.ToDecimal(db.Scalar("SELECT SUM(Total) FROM [Transaction] WHERE BatchNumber = @Batch", new SqlParameter("@Batch", batch.BatchNumber))));
         }
 
         [Fact]

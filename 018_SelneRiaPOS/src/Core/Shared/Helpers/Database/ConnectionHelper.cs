@@ -47,19 +47,28 @@ namespace SelneRia.POS.Core.Shared.Helpers.Database
 
         public void StopDefer()
         {
-            if (this.Connection != null)
+            // The scope ends while its connection is open (Mono's System.Transactions rolls back a
+            // transaction that commits after its connection closed), and is let go even when ending it throws.
+            var ending = this.scope;
+            this.scope = null;
+            try
             {
-                this.Connection.Dispose();
-                this.Connection = null;
-            }
-            if (this.scope != null)
-            {
-                if (!this.failed)
+                if (ending != null)
                 {
-                    this.scope.Complete();
+                    if (!this.failed)
+                    {
+                        ending.Complete();
+                    }
+                    ending.Dispose();
                 }
-                this.scope.Dispose();
-                this.scope = null;
+            }
+            finally
+            {
+                if (this.Connection != null)
+                {
+                    this.Connection.Dispose();
+                    this.Connection = null;
+                }
             }
         }
 
