@@ -168,6 +168,7 @@ sealed class Session : IDisposable
         db.CreateFunction("xml_query", (string xml, string path) => xml == null ? null : XmlAll(xml, path));
         db.CreateFunction("xml_nodes", (string xml, string path) => xml == null ? "[]" : System.Text.Json.JsonSerializer.Serialize(XmlNodes(xml, path)));
         db.CreateFunction("xml_exist", (string xml, string path) => xml == null ? (long?)null : Xml(xml, path) != null ? 1 : 0);
+        db.CreateFunction("xml_modify", (object[] a) => a[0] is string xml ? XmlModify(xml, (string)a[1], a[2..]) : null);
         db.CreateFunction("col_length", (string t, string c) =>
         {
             using var cmd = Command("SELECT type FROM pragma_table_info(@__t) WHERE name = @__c COLLATE NOCASE");
@@ -245,6 +246,44 @@ sealed class Session : IDisposable
         var doc = new System.Xml.XmlDocument();
         doc.LoadXml(xml);
         return doc.CreateNavigator().Select(path).Cast<System.Xml.XPath.XPathNavigator>().Select(n => n.OuterXml).ToList();
+    }
+
+    /// <summary>The variables that an xml modify names (sql:variable("@v")), each once, in order.</summary>
+    public static List<string> XmlVariables(string dml) => Regex.Matches(dml, @"sql:variable\(""(@\w+)""\)").Select(m => m.Groups[1].Value).Distinct().ToList();
+
+    /// <summary>
+    /// xml.modify: "delete path", "replace value of path with (sql:variable("@v") | "text")" and "insert &lt;xml/&gt; into path"
+    /// (as the last child; {sql:variable("@v")} inside it is the variable's text); values are those of XmlVariables(dml).
+    /// </summary>
+    static string XmlModify(string xml, string dml, object[] values)
+    {
+        var names = XmlVariables(dml);
+        string Text(string expr)
+        {
+            var v = Regex.Match(expr, @"^\{?sql:variable\(""(@\w+)""\)\}?$");
+            return v.Success ? SqlType.ToText(values[names.IndexOf(v.Groups[1].Value)]) ?? "" : expr.Trim('"', '\'');
+        }
+        var doc = new System.Xml.XmlDocument();
+        doc.LoadXml(xml);
+        Match m;
+        var options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+        if ((m = Regex.Match(dml, @"^\s*delete\s+(.+?)\s*$", options)).Success)
+            foreach (System.Xml.XmlNode n in doc.SelectNodes(m.Groups[1].Value))
+                if (n is System.Xml.XmlAttribute a) a.OwnerElement.Attributes.Remove(a); else n.ParentNode.RemoveChild(n);
+        else if ((m = Regex.Match(dml, @"^\s*replace\s+value\s+of\s+(.+?)\s+with\s+(.+?)\s*$", options)).Success)
+        {
+            var n = doc.SelectSingleNode(m.Groups[1].Value);
+            if (n is System.Xml.XmlElement e) e.InnerText = Text(m.Groups[2].Value);
+            else if (n != null) n.Value = Text(m.Groups[2].Value);
+        }
+        else if ((m = Regex.Match(dml, @"^\s*insert\s+(<.+>)\s+into\s+(.+?)\s*$", options)).Success)
+        {
+            var fragment = doc.CreateDocumentFragment();
+            fragment.InnerXml = Regex.Replace(m.Groups[1].Value, @"\{sql:variable\(""@\w+""\)\}", x => System.Security.SecurityElement.Escape(Text(x.Value)));
+            doc.SelectSingleNode(m.Groups[2].Value)?.AppendChild(fragment);
+        }
+        else throw new SqlError(40000, $"The xml modify '{dml}' is not supported by the stand-in.");
+        return doc.OuterXml;
     }
 
     static object XmlValue(string v, SqlType type) => v == null ? null : type?.Tds switch
@@ -447,7 +486,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
         var text = m.Success ? m.Groups[1].Value : e.Message;
         Match x;
         if ((x = Regex.Match(text, "^no such table: (.*)")).Success) return new SqlError(208, $"Invalid object name '{x.Groups[1].Value}'.");
-        if ((x = Regex.Match(text, "^no such column: (.*)")).Success) return new SqlError(207, $"Invalid column name '{x.Groups[1].Value}'.");
+        if ((x = Regex.Match(text, "^no such column: (.*)")).Success) return new SqlError(207, $"Invalid column name '{x.Groups[1].Value.Split('.')[^1]}'."); // a qualified column by its own name, as SQL Server gives it
         if ((x = Regex.Match(text, "^UNIQUE constraint failed: ([^.]*)")).Success)
             return new SqlError(2627, $"Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key in object 'dbo.{x.Groups[1].Value}'. ({text})");
         if ((x = Regex.Match(text, @"^NOT NULL constraint failed: ([^.]*)\.(.*)")).Success)

@@ -424,10 +424,11 @@ static class TSql
             }
             else if (k.Is("CURRENT_TIMESTAMP")) k = new Tok(K.Word, Now);
             else if (k.Is("CURRENT_USER") || k.Is("SESSION_USER")) k = new Tok(K.Word, "'dbo'");
-            else if (k.IsOp(".") && i + 2 < t.Count && t[i + 2].IsOp("(") && (t[i + 1].Is("value") || t[i + 1].Is("query") || t[i + 1].Is("exist"))
+            else if (k.IsOp(".") && i + 2 < t.Count && t[i + 2].IsOp("(") && (t[i + 1].Is("value") || t[i + 1].Is("query") || t[i + 1].Is("exist") || t[i + 1].Is("modify"))
                      && o.Count > 0 && o[^1].IsName)
             {
-                // xml column methods: col.value('xpath', 'type'), col.query('xpath'), col.exist('xpath')
+                // xml column methods: col.value('xpath', 'type'), col.query('xpath'), col.exist('xpath'), col.modify('xml dml') (SET col =
+                // col.modify(...) from JoinedDml), which also takes the values of the sql:variable("@v") that the dml names, in order
                 int start = o.Count - 1;
                 while (start >= 2 && o[start - 1].IsOp(".") && o[start - 2].IsName) start -= 2;
                 var column = o.GetRange(start, o.Count - start);
@@ -437,7 +438,10 @@ static class TSql
                 o.Add(new Tok(K.Op, "("));
                 o.AddRange(column);
                 o.Add(new Tok(K.Op, ","));
-                o.AddRange(Rewrite(t.GetRange(i + 3, c - i - 3), s));
+                var args = Rewrite(t.GetRange(i + 3, c - i - 3), s);
+                o.AddRange(args);
+                if (t[i + 1].Is("modify"))
+                    foreach (var v in Session.XmlVariables(args[0].Text)) o.AddRange(new[] { new Tok(K.Op, ","), new Tok(K.Var, v) });
                 o.Add(new Tok(K.Op, ")"));
                 i = c;
                 continue;
@@ -635,13 +639,17 @@ static class TSql
         int set = TopLevel(t, 1, "SET");
         if (set < 0) return t;
         int fromAt = TopLevel(t, set + 1, "FROM");
-        var assigns = Split(t, set + 1, fromAt < 0 ? (TopLevel(t, set + 1, "WHERE") is var w && w >= 0 ? w : t.Count) : fromAt);
+        int end = fromAt < 0 ? (TopLevel(t, set + 1, "WHERE") is var w && w >= 0 ? w : t.Count) : fromAt;
+        var assigns = Split(t, set + 1, end);
         foreach (var a in assigns)
+        {
+            if (a.Count > 3 && a[1].IsOp(".") && a[2].Is("modify") && a[3].IsOp("(")) a.InsertRange(0, new[] { a[0], new Tok(K.Op, "=") }); // SET col.modify(...): col = col.modify(...)
             while (a.Count > 2 && a[1].IsOp(".")) a.RemoveRange(0, 2); // SET t.col = ...
+        }
         var head = t.Take(set + 1).ToList();
         List<Tok> Assigned(Func<List<Tok>, IEnumerable<Tok>> value) =>
             assigns.SelectMany((a, i) => (i > 0 ? new[] { new Tok(K.Op, ",") } : Array.Empty<Tok>()).Append(a[0]).Append(a[1]).Concat(value(a.Skip(2).ToList()))).ToList();
-        if (fromAt < 0) return head.Concat(Assigned(v => v)).Concat(t.Skip(head.Count + assigns.Sum(a => a.Count) + assigns.Count - 1)).ToList();
+        if (fromAt < 0) return head.Concat(Assigned(v => v)).Concat(t.Skip(end)).ToList();
         var rest = t.Skip(fromAt + 1).ToList();
         var targetName = t[set - 1];
         var table = TableOf(rest, targetName.Text);

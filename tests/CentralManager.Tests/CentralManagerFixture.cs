@@ -107,7 +107,7 @@ namespace CentralManager.Tests
                         while (reader.Read())
                         {
                             var businessObject = JObject.Parse(DataStringHelper.Decompress(reader.GetString(0)));
-                            if ((JobOperation)(int)businessObject["JobOperation"] != operation)
+                            if ((int?)businessObject["JobOperation"] != (int)operation) // a business command has none
                                 continue;
                             var job = businessObject["Jobs"].FirstOrDefault(j => (Guid)j["SyncGuid"] == syncGuid);
                             if (job != null)
