@@ -3,6 +3,7 @@ namespace MELDADEX.Central.Communication.Central.Extension.BackwardCompatibility
 using Newtonsoft.Json;
 using MELDADEX.Central.Communication.Central.Extension.BackwardCompatibility.Helpers;
 using MELDADEX.Central.Communication.Central.Extension.BackwardCompatibility.Models;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Field;

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using MELDADEX.Central.Data.Managers;
 using MELDADEX.Central.Data.Models;
 using MELDADEX.Central.FlashBridge.Arguments;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using Newtonsoft.Json;
@@ -16,7 +17,7 @@ namespace MELDADEX.Central.FlashBridge.Components
 {
     /// <summary>
     /// The job holder of central: a business object (or business command) handed to it is queued, then written on its
-    /// own connection, compressed, as one CentralHolderUpstream row for each store of its
+    /// own connection, in a DataRootObject envelope, compressed, as one CentralHolderUpstream row for each store of its
     /// destination, where the communication service picks it up for that store. The writing waits
     /// (up to 30 seconds) until the database is free, so a job handed in inside a transaction is
     /// written once that transaction ends.
@@ -129,7 +130,14 @@ namespace MELDADEX.Central.FlashBridge.Components
 
         private void Write(object payload, Guid syncGuid, Destination destination)
         {
-            var job = DataStringHelper.Compress(JsonConvert.SerializeObject(payload));
+            var envelope = new DataRootObject
+            {
+                Data = JsonConvert.SerializeObject(payload),
+                DataRootType = payload is BusinessCommand ? DataRootType.BusinessCommand : DataRootType.BusinessObject,
+                OriginalSyncGuid = syncGuid,
+                Version = 2
+            };
+            var job = DataStringHelper.Compress(JsonConvert.SerializeObject(envelope));
             using (var connection = new SqlConnection(ConnectionString))
             {
                 connection.Open();

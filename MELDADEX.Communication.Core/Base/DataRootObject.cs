@@ -1,11 +1,19 @@
+using System;
+
 namespace MELDADEX.Communication.Core.Base
 {
     /// <summary>
-    /// The envelope a central API reply may carry its business object in: the object's JSON in
-    /// Data.
+    /// The envelope a job travels in between hubs, in the classic holder and in a central API
+    /// reply: its data (JSON, possibly compressed), what the data is, and the job it was made from.
     /// </summary>
     public class DataRootObject
     {
         public string Data { get; set; }
+
+        public DataRootType DataRootType { get; set; }
+
+        public Guid OriginalSyncGuid { get; set; }
+
+        public int Version { get; set; }
     }
 }

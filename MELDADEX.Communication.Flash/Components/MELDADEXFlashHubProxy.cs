@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Flash.Models.VaultEntries;

@@ -2,8 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.Central.FlashBridge.Arguments;
+using MELDADEX.Central.FlashBridge.Components;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
+using MELDADEX.Communication.Core.Models.Jobs;
 using MELDADEX.Communication.Flash.Components;
 using MELDADEX.Communication.Flash.Models.VaultEntries;
 using Newtonsoft.Json;
@@ -14,7 +18,7 @@ namespace CentralCommunication.Tests
     /// <summary>
     /// The backward compatibility extension (099) as the service runs it: a store not yet upgraded
     /// (14) takes its jobs from the classic holder, dbo.CentralHolderUpstream, and an upgraded one
-    /// (11) from its vault.
+    /// (11) from its vault, where the jobs that the Central Manager queues through FlashBridge go.
     /// </summary>
     [Collection("central service")]
     public class BackwardCompatibilityTests
@@ -43,6 +47,18 @@ namespace CentralCommunication.Tests
             // Each job leaves its first place right after it reaches the other.
             await CentralServiceFixture.WaitFor(() => !vault.GetTopAvailableBO(10).Any());
             await CentralServiceFixture.WaitFor(() => Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM CentralHolderUpstream WHERE SyncGuid = '{toFlash}'")) == 0);
+        }
+
+        [Fact]
+        public async Task A_job_the_Central_Manager_queues_through_FlashBridge_reaches_the_vault_of_its_store()
+        {
+            MELDADEXFlashBridge.Instance.Initialize(new MELDADEXFlashBridgeInitArgument { ConnectionString = service.ConnectionString, StoreID = 0 });
+            var renamed = new BusinessObject { SyncGuid = Guid.NewGuid(), Name = "Department renamed", Jobs = { new Job { Table = "Department" } } };
+
+            MELDADEXFlashBridge.Instance.AddJobToHolderSync(renamed, new Destination(12));
+
+            var job = await CentralServiceFixture.WaitFor(() => service.Jobs(12).FirstOrDefault(o => o.SyncGuid == renamed.SyncGuid));
+            Assert.Equal("Department", Assert.Single(job.Jobs).Table);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using Newtonsoft.Json;
@@ -46,7 +47,7 @@ namespace CentralCommunication.Tests
                     {
                         while (reader.Read())
                         {
-                            jobs.Add(JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress(reader.GetString(0))));
+                            jobs.Add(JsonConvert.DeserializeObject<BusinessObject>(JsonConvert.DeserializeObject<DataRootObject>(DataStringHelper.Decompress(reader.GetString(0))).Data));
                         }
                     }
                 }

@@ -8,8 +8,10 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models.Enums;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -106,7 +108,7 @@ namespace CentralManager.Tests
                     {
                         while (reader.Read())
                         {
-                            var businessObject = JObject.Parse(DataStringHelper.Decompress(reader.GetString(0)));
+                            var businessObject = JObject.Parse(JsonConvert.DeserializeObject<DataRootObject>(DataStringHelper.Decompress(reader.GetString(0))).Data);
                             if ((JobOperation)(int)businessObject["JobOperation"] != operation)
                                 continue;
                             var job = businessObject["Jobs"].FirstOrDefault(j => (Guid)j["SyncGuid"] == syncGuid);

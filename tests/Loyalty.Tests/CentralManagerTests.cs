@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
@@ -102,7 +103,7 @@ namespace Loyalty.Tests
                     {
                         job = LoyaltyStore.Run(catalog, "SELECT [Job] FROM [CentralHolderUpstream] WHERE [StoreID] = @store", new SqlParameter("@store", storeId));
                     }
-                    var sent = JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress((string)job)).Jobs.Single();
+                    var sent = JsonConvert.DeserializeObject<BusinessObject>(JsonConvert.DeserializeObject<DataRootObject>(DataStringHelper.Decompress((string)job)).Data).Jobs.Single();
                     Assert.Equal(new object[] { "RHL_Loyalty", JobOperation.Insert, program.ID.ToString(), "Central program" },
                         new object[] { sent.Table, sent.Operation, sent.Fields.Single(o => o.IsSyncKey).Value, sent.Fields.Single(o => o.Name == "Name").Value });
                 }

@@ -6,6 +6,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using MELDADEX.Communication.Core.Generators;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
@@ -48,7 +49,7 @@ namespace Loyalty.Tests
                 {
                     job = LoyaltyStore.Run(catalog, "SELECT [Job] FROM [CentralHolderUpstream] WHERE [StoreID] = 2");
                 }
-                var sent = JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress((string)job)).Jobs.Single();
+                var sent = JsonConvert.DeserializeObject<BusinessObject>(JsonConvert.DeserializeObject<DataRootObject>(DataStringHelper.Decompress((string)job)).Data).Jobs.Single();
                 Assert.Equal(new object[] { "RHL_Loyalty", JobOperation.Update, program.ID.ToString(), "Renamed program" },
                     new object[] { sent.Table, sent.Operation, sent.Fields.Single(o => o.IsSyncKey).Value, sent.Fields.Single(o => o.Name == "Name").Value });
             }

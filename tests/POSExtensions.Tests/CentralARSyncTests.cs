@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using MELDADEX.Central.FlashBridge.Arguments;
 using MELDADEX.Central.FlashBridge.Components;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using Moq;
@@ -70,7 +71,7 @@ namespace POSExtensions.Tests
             for (int wait = 0; wait < 100; wait++)
             {
                 if (database.Run(database.Name, "SELECT Job FROM CentralHolderUpstream WHERE StoreID = 0") is string job)
-                    return JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress(job));
+                    return JsonConvert.DeserializeObject<BusinessObject>(JsonConvert.DeserializeObject<DataRootObject>(DataStringHelper.Decompress(job)).Data);
                 Thread.Sleep(100);
             }
             throw new TimeoutException("No job for central in the holder.");

@@ -7,6 +7,7 @@ using MELDADEX.Central.Communication.Generators;
 using MELDADEX.Central.FlashBridge.Arguments;
 using MELDADEX.Central.FlashBridge.Components;
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
@@ -52,7 +53,7 @@ namespace POSExtensions.Tests
                 MELDADEXFlashBridge.Instance.AddJobToHolderSync(job, Destination.Central);
             }
 
-            var queued = JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress((string)database.Run(database.Name, "SELECT Job FROM CentralHolderUpstream WHERE StoreID = 0")));
+            var queued = JsonConvert.DeserializeObject<BusinessObject>(JsonConvert.DeserializeObject<DataRootObject>(DataStringHelper.Decompress((string)database.Run(database.Name, "SELECT Job FROM CentralHolderUpstream WHERE StoreID = 0"))).Data);
             Assert.Equal("12.5", queued.Jobs.Single(j => j.Table == "Transaction").Fields.Single(f => f.Name == "Total").Value.TrimEnd('0'));
             Assert.Equal("900", queued.Jobs.Single(j => j.Table == "TransactionEntry").Fields.Single(f => f.Name == "TransactionNumber").Value);
         }

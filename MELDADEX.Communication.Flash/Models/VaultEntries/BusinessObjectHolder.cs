@@ -1,4 +1,5 @@
 using System;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using Newtonsoft.Json;

@@ -1,4 +1,4 @@
-namespace MELDADEX.Communication.Flash.Models.VaultEntries
+namespace MELDADEX.Communication.Core.Base
 {
     /// <summary>
     /// What the data of a vault entry is.
