@@ -15,8 +15,9 @@ namespace MELDADEX.Central.Communication.Generators
     /// <summary>
     /// The central server's SQL generator: the commands that write a business object's jobs (each
     /// followed by its linked jobs) into the central database, the row named by the job's sync key
-    /// fields. Delete deletes it; Update and Change update it; Insert inserts it; InsertOrUpdate
-    /// and Replace update it where it exists and insert it where not. A foreign field writes the
+    /// fields. Delete deletes it; Change updates it; Insert inserts it; Update (Modified: a store's
+    /// row central may not hold yet, or 003's matching order for central), InsertOrUpdate and
+    /// Replace update it where it exists and insert it where not. A foreign field writes the
     /// ReferenceReturn of the ReferenceTable row whose ReferenceColumn holds its value. Values are
     /// parameters of the fields' types.
     /// </summary>
@@ -45,7 +46,7 @@ namespace MELDADEX.Central.Communication.Generators
                 command.CommandText = $"DELETE FROM [{table}] WHERE {where}";
             else if (operation == JobOperation.Insert || keys.Count == 0)
                 command.CommandText = insert;
-            else if (operation == JobOperation.Update || operation == JobOperation.Change)
+            else if (operation == JobOperation.Change)
                 command.CommandText = update ?? string.Empty;
             else
                 command.CommandText = update == null

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Flash.Arguments;
+using MELDADEX.Communication.Flash.Models.DTOPackages;
 using Newtonsoft.Json;
 
 namespace MELDADEX.Communication.Flash.Components
@@ -54,6 +57,15 @@ namespace MELDADEX.Communication.Flash.Components
         public void Stop()
         {
             cancellation?.Cancel();
+        }
+
+        /// <summary>
+        /// Sends a report on a group to the hub of the destination over its wire; whether it took it.
+        /// </summary>
+        public bool FeedbackBoGroupStatus(Destination destination, RMHDTOFeedbackBoGroupStatusPackage package)
+        {
+            var wire = OutputWires.FirstOrDefault(o => o.ToService.ToDestination == destination);
+            return wire != null && wire.ToService.FeedbackBoGroupStatus(JsonConvert.SerializeObject(package));
         }
 
         protected virtual void OnWireHandshake()

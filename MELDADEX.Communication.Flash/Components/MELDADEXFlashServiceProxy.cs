@@ -28,9 +28,22 @@ namespace MELDADEX.Communication.Flash.Components
         /// </summary>
         public string Handshake(string content)
         {
+            return Post("api/hub/handshake", content);
+        }
+
+        /// <summary>
+        /// Sends this hub's report on a group of business objects; whether the other hub took it.
+        /// </summary>
+        public bool FeedbackBoGroupStatus(string content)
+        {
+            return Post("api/hub/feedbackbogroupstatus", content) != null;
+        }
+
+        private string Post(string route, string content)
+        {
             try
             {
-                var response = client.PostAsync(Url + "api/hub/handshake", new StringContent(content, Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
+                var response = client.PostAsync(Url + route, new StringContent(content, Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
                 return response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().GetAwaiter().GetResult() : null;
             }
             catch (Exception ex) when (ex is HttpRequestException || ex is OperationCanceledException)

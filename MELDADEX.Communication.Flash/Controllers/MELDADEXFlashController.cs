@@ -12,8 +12,8 @@ namespace MELDADEX.Communication.Flash.Controllers
 {
     /// <summary>
     /// Runs one hub service: Initialize reads its config, GetServiceConfig finds the service the
-    /// command line names, Run verifies, loads the extensions, opens the gateways and serves until
-    /// the process is stopped.
+    /// command line names, Run verifies, loads the extensions, opens the gateways, starts the job
+    /// processor and serves until the process is stopped.
     /// </summary>
     public abstract class MELDADEXFlashController<THub, TInputGateway, TOutputGateway, TBOProcessor, TCustomService> : IRMHFlashController
         where THub : MELDADEXFlashHub, new()
@@ -47,6 +47,8 @@ namespace MELDADEX.Communication.Flash.Controllers
         public TOutputGateway OutputGateway { get; private set; }
 
         public TCustomService CustomService { get; private set; }
+
+        public TBOProcessor BOProcessor { get; private set; }
 
         public void Initialize(MELDADEXFlashControllerInitArgument argument)
         {
@@ -89,10 +91,13 @@ namespace MELDADEX.Communication.Flash.Controllers
             CustomService.LoadExtensions();
             OutputGateway = new TOutputGateway { Logger = Logger, FlashContext = FlashContext, Config = config };
             OutputGateway.Initialize(new MELDADEXFlashOutputGatewayInitArgument { Hub = Hub, ProxyManager = ProxyManager });
+            BOProcessor = new TBOProcessor { Logger = Logger, FlashContext = FlashContext, Config = config };
             InputGateway = new TInputGateway { Logger = Logger, FlashContext = FlashContext, Config = config };
             await InputGateway.Start(Hub, CustomService);
             OutputGateway.Start();
+            BOProcessor.Start(CustomService, OutputGateway);
             await InputGateway.WaitForShutdown();
+            BOProcessor.Stop();
             CustomService.StopExtensions();
             OutputGateway.Stop();
         }

@@ -1,8 +1,18 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using MELDADEX.Communication.Core.Models;
+using MELDADEX.Communication.Core.Models.Enums;
+using MELDADEX.Communication.Core.Models.Field;
+using MELDADEX.Communication.Core.Models.Jobs;
+using MELDADEX.Communication.Flash.Components;
+using MELDADEX.Communication.Flash.Models.VaultEntries;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -56,6 +66,43 @@ namespace CentralCommunication.Tests
             Assert.Equal(HttpStatusCode.OK, known.StatusCode);
             Assert.Equal("[]", await known.Content.ReadAsStringAsync());
             Assert.Equal(HttpStatusCode.NotFound, unknown.StatusCode);
+        }
+
+        [Fact]
+        public async Task A_job_for_central_that_fails_stays_in_its_vault_with_its_error_logged()
+        {
+            var central = new MELDADEXFlashVault(Destination.Central, Path.Combine(service.VaultFolder, "0"));
+            var failing = Department("NoSuchTable");
+            var applied = Department("Department");
+            var errors = new StringWriter();
+            var console = Console.Error;
+            Console.SetError(errors);
+            try
+            {
+                central.Insert(new BusinessObjectHolder { SyncGuid = failing.SyncGuid, Destination = Destination.Central }.Assign(failing));
+                central.Insert(new BusinessObjectHolder { SyncGuid = applied.SyncGuid, Destination = Destination.Central }.Assign(applied));
+
+                await CentralServiceFixture.WaitFor(() => Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM Department WHERE Code = '{applied.SyncGuid}'")) == 1);
+            }
+            finally
+            {
+                Console.SetError(console);
+            }
+
+            Assert.Contains($"Job {failing.SyncGuid} (Department added) could not be applied", errors.ToString());
+            Assert.Equal(new[] { failing.SyncGuid }, central.GetTopAvailableBO(int.MaxValue).Select(o => o.SyncGuid).Where(o => o == failing.SyncGuid || o == applied.SyncGuid));
+            central.Delete<BusinessObjectHolder>(failing.SyncGuid);
+        }
+
+        /// <summary>
+        /// A store's new department, as a job into the table.
+        /// </summary>
+        private static BusinessObject Department(string table)
+        {
+            var syncGuid = Guid.NewGuid();
+            var job = new Job { Table = table, Operation = JobOperation.Insert, SyncGuid = syncGuid };
+            job.Fields.Add(new Field { Name = "Code", Type = SqlDbType.NVarChar, Value = syncGuid.ToString() });
+            return new BusinessObject { SyncGuid = syncGuid, Name = "Department added", Jobs = { job } };
         }
     }
 }

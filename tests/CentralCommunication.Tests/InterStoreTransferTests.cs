@@ -54,6 +54,36 @@ namespace CentralCommunication.Tests
         public void The_store_hub_sends_its_purchase_order_to_central_as_a_replace_job()
         {
             TransferOut();
+
+            var job = Assert.Single(ReportToStoreHub(), o => o.PackageName.Contains(number));
+
+            var order = Newtonsoft.Json.JsonConvert.DeserializeObject<BusinessObject>(MELDADEX.Communication.Core.Helpers.DataStringHelper.Decompress(job.Data));
+            Assert.Equal(JobOperation.Replace, order.JobOperation);
+            Assert.Equal("PurchaseOrderEntry", Assert.Single(order.Jobs.Single(o => o.Table == "PurchaseOrder").LinkedJobs).Table);
+            Assert.Equal("POD_OrderEntry", Assert.Single(order.Jobs.Single(o => o.Table == "POD_Order").LinkedJobs).Table);
+        }
+
+        [Fact]
+        public async Task The_store_order_for_central_is_applied_and_its_report_makes_the_matching_transfer_that_central_applies_too()
+        {
+            TransferOut();
+            var central = new MELDADEXFlashVault(Destination.Central, Path.Combine(service.VaultFolder, "0"));
+            central.Insert(Assert.Single(ReportToStoreHub(), o => o.PackageName.Contains(number)));
+
+            // Central's hub applies the order and hands its report to 003, which makes the matching transfer
+            // in for store 12 and central's own copy of it; the hub applies that copy too.
+            await CentralServiceFixture.WaitFor(() => !central.GetTopAvailableBO(int.MaxValue).Any(o => o.PackageName.Contains(number))
+                && Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM PurchaseOrder WHERE PONumber = '00011_{number}' AND StoreID = 12")) > 0);
+
+            Assert.Contains(service.Jobs(12), o => o.Name.EndsWith($"(PO Number: 00011_{number})"));
+        }
+
+        /// <summary>
+        /// Store 11's report on its order, taken by 028 in a store hub made of the same framework: the jobs
+        /// that hub's vault for central then holds.
+        /// </summary>
+        private System.Collections.Generic.List<MELDADEX.Communication.Flash.Models.VaultEntries.BusinessObjectHolder> ReportToStoreHub()
+        {
             var folder = Path.Combine(service.VaultFolder, "..", "Store11Vault");
             var config = new MELDADEXFlashHubConfig { ServiceId = Guid.NewGuid(), Destination = new Destination(11) };
             config.Vaults.Add(new MELDADEXFlashVaultConfig { Destination = Destination.Central });
@@ -72,11 +102,7 @@ namespace CentralCommunication.Tests
 
             extension.FeedbackBoGroupStatus(new RMHDTOFeedbackBoGroupStatusPackage { Data = $"{{\"PONumber\":\"{number}\",\"StoreId\":11}}" });
 
-            var job = Assert.Single(vaults.GetVault(config.Vaults[0]).GetTopAvailableBO(10), o => o.PackageName.Contains(number));
-            var order = Newtonsoft.Json.JsonConvert.DeserializeObject<BusinessObject>(MELDADEX.Communication.Core.Helpers.DataStringHelper.Decompress(job.Data));
-            Assert.Equal(JobOperation.Replace, order.JobOperation);
-            Assert.Equal("PurchaseOrderEntry", Assert.Single(order.Jobs.Single(o => o.Table == "PurchaseOrder").LinkedJobs).Table);
-            Assert.Equal("POD_OrderEntry", Assert.Single(order.Jobs.Single(o => o.Table == "POD_Order").LinkedJobs).Table);
+            return vaults.GetVault(config.Vaults[0]).GetTopAvailableBO(10).ToList();
         }
 
         /// <summary>

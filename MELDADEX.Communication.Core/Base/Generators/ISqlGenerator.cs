@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using MELDADEX.Communication.Core.Models;
+
 namespace MELDADEX.Communication.Core.Base.Generators
 {
     /// <summary>
@@ -5,5 +9,6 @@ namespace MELDADEX.Communication.Core.Base.Generators
     /// </summary>
     public interface ISqlGenerator
     {
+        List<SqlCommand> GenerateCommand(BusinessObject businessObject);
     }
 }
