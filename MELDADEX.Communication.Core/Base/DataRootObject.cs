@@ -3,8 +3,9 @@ using System;
 namespace MELDADEX.Communication.Core.Base
 {
     /// <summary>
-    /// The envelope a job travels in between hubs, in the classic holder and in a central API
-    /// reply: its data (JSON, possibly compressed), what the data is, and the job it was made from.
+    /// The envelope a job stands in in the classic holder (CentralHolderUpstream) and in a central
+    /// API reply: its data (JSON, possibly compressed), what the data is, and the job it was made
+    /// from.
     /// </summary>
     public class DataRootObject
     {

@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using MELDADEX.Communication.Flash.Enums;
 using MELDADEX.Communication.Flash.Models;
 using MELDADEX.Communication.Flash.Models.DTOPackages;
+using MELDADEX.Communication.Flash.Models.VaultEntries;
 using MELDADEX.Framework.Extensions;
 using MELDADEX.Framework.Structural.Models;
 using Microsoft.AspNetCore.Builder;
@@ -18,7 +20,8 @@ namespace MELDADEX.Communication.Flash.Components
     /// <summary>
     /// The hub's HTTP side, on the addresses its config lists under InputGateways:
     /// POST api/hub/handshake (another hub shakes hands), POST api/hub/feedbackbogroupstatus
-    /// (another hub reports on a group of business objects), GET api/hub/status (the hubs
+    /// (another hub reports on a group of business objects), POST api/hub/jobs (another hub sends
+    /// the jobs for this one), GET api/hub/status (the hubs
     /// connected to this one, for the assistant) and GET/POST
     /// api/extension/{name}/{action} (the API extensions).
     /// </summary>
@@ -39,6 +42,7 @@ namespace MELDADEX.Communication.Flash.Components
             // The health check the POS extensions make before each call (ApiConsumerHelper).
             app.MapGet("api/ping", () => "pong");
             app.MapPost("api/hub/feedbackbogroupstatus", context => FeedbackBoGroupStatus(customService, context));
+            app.MapPost("api/hub/jobs", Jobs);
             app.MapGet("api/hub/status", context => context.Response.WriteAsync(JsonConvert.SerializeObject(FlashContext.OverseaHubStatuses.Select(o => new MELDADEXFlashOverseaHubStatus { Destination = o.Key.StoreID, Version = o.Value.Version, LastHandshake = o.Value.LastHandshake, CurrentState = MELDADEXFlashNodeStatusEnum.Connected }))));
             app.MapGet("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, false));
             app.MapPost("api/extension/{name}/{action}", context => customService.ExecuteApiAction(context, true));
@@ -83,6 +87,32 @@ namespace MELDADEX.Communication.Flash.Components
                 return;
             }
             await Task.Run(() => customService.FeedbackBoGroupStatus(package));
+        }
+
+        /// <summary>
+        /// Puts the jobs another hub sends (its vault entries for this hub) into this hub's own vault,
+        /// for its job processor.
+        /// </summary>
+        private async Task Jobs(HttpContext context)
+        {
+            string content;
+            using (var reader = new StreamReader(context.Request.Body))
+            {
+                content = await reader.ReadToEndAsync();
+            }
+            var entries = JsonConvert.DeserializeObject<List<BusinessObjectHolder>>(content);
+            if (entries == null)
+            {
+                context.Response.StatusCode = StatusCodes.Status400BadRequest;
+                return;
+            }
+            foreach (var vault in FlashContext.GetRelatedVaults(CurrentDestination))
+            {
+                foreach (var entry in entries)
+                {
+                    vault.Insert(entry);
+                }
+            }
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Flash.Arguments;
 using MELDADEX.Communication.Flash.Models.DTOPackages;
+using MELDADEX.Communication.Flash.Models.VaultEntries;
 using Newtonsoft.Json;
 
 namespace MELDADEX.Communication.Flash.Components
@@ -13,7 +14,7 @@ namespace MELDADEX.Communication.Flash.Components
     /// <summary>
     /// Connects this hub to the hubs its config lists under OutputGateways and shakes hands with
     /// each of them every RuntimeConfig.HandshakeInterval seconds; the hub accepts or refuses the
-    /// answer.
+    /// answer. Each second it sends each accepting hub the jobs of that hub's vault.
     /// </summary>
     public class MELDADEXFlashOutputGateway : MELDADEXFlashServiceComponent
     {
@@ -46,10 +47,23 @@ namespace MELDADEX.Communication.Flash.Components
             var token = cancellation.Token;
             Task.Run(async () =>
             {
+                var handshake = DateTime.MinValue;
                 while (!token.IsCancellationRequested)
                 {
-                    OnWireHandshake();
-                    await Task.Delay(TimeSpan.FromSeconds(Config.RuntimeConfig.HandshakeInterval), token).ContinueWith(_ => { });
+                    if (DateTime.UtcNow >= handshake)
+                    {
+                        OnWireHandshake();
+                        handshake = DateTime.UtcNow.AddSeconds(Config.RuntimeConfig.HandshakeInterval);
+                    }
+                    try
+                    {
+                        SendJobs();
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(ex);
+                    }
+                    await Task.Delay(1000, token).ContinueWith(_ => { });
                 }
             });
         }
@@ -66,6 +80,30 @@ namespace MELDADEX.Communication.Flash.Components
         {
             var wire = OutputWires.FirstOrDefault(o => o.ToService.ToDestination == destination);
             return wire != null && wire.ToService.FeedbackBoGroupStatus(JsonConvert.SerializeObject(package));
+        }
+
+        /// <summary>
+        /// Over each wire whose handshake succeeded, the oldest jobs of the vault of its hub (up to
+        /// RuntimeConfig.BoProcessorBatchSize), removed once that hub has put them in its vault.
+        /// </summary>
+        private void SendJobs()
+        {
+            foreach (var wire in OutputWires.Where(o => o.IsHandshake))
+            {
+                foreach (var vault in FlashContext.GetRelatedVaults(wire.ToService.ToDestination))
+                {
+                    var entries = vault.GetTopAvailableBO(Config.RuntimeConfig.BoProcessorBatchSize).ToList();
+                    if (entries.Count == 0 || !wire.ToService.SendJobs(JsonConvert.SerializeObject(entries)))
+                    {
+                        continue;
+                    }
+                    foreach (var entry in entries)
+                    {
+                        vault.Delete<BusinessObjectHolder>(entry.SyncGuid);
+                    }
+                    Logger.Event(CurrentDestination, wire.ToService.ToDestination, $"Sent {entries.Count} jobs.");
+                }
+            }
         }
 
         protected virtual void OnWireHandshake()

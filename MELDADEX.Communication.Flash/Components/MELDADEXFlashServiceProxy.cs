@@ -39,6 +39,14 @@ namespace MELDADEX.Communication.Flash.Components
             return Post("api/hub/feedbackbogroupstatus", content) != null;
         }
 
+        /// <summary>
+        /// Sends vault entries to the other hub's vault; whether it took them.
+        /// </summary>
+        public bool SendJobs(string content)
+        {
+            return Post("api/hub/jobs", content) != null;
+        }
+
         private string Post(string route, string content)
         {
             try

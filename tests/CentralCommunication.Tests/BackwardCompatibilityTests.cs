@@ -7,7 +7,6 @@ using MELDADEX.Central.FlashBridge.Components;
 using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
-using MELDADEX.Communication.Core.Models.Jobs;
 using MELDADEX.Communication.Flash.Components;
 using MELDADEX.Communication.Flash.Models.VaultEntries;
 using Newtonsoft.Json;
@@ -18,7 +17,8 @@ namespace CentralCommunication.Tests
     /// <summary>
     /// The backward compatibility extension (099) as the service runs it: a store not yet upgraded
     /// (14) takes its jobs from the classic holder, dbo.CentralHolderUpstream, and an upgraded one
-    /// (11) from its vault, where the jobs that the Central Manager queues through FlashBridge go.
+    /// (11) from its vault, where the jobs that the Central Manager queues through FlashBridge go on
+    /// their way to the store's hub.
     /// </summary>
     [Collection("central service")]
     public class BackwardCompatibilityTests
@@ -50,15 +50,15 @@ namespace CentralCommunication.Tests
         }
 
         [Fact]
-        public async Task A_job_the_Central_Manager_queues_through_FlashBridge_reaches_the_vault_of_its_store()
+        public async Task A_job_the_Central_Manager_queues_through_FlashBridge_reaches_its_store_hub_database()
         {
+            var store = StoreHub.Start(service);
             MELDADEXFlashBridge.Instance.Initialize(new MELDADEXFlashBridgeInitArgument { ConnectionString = service.ConnectionString, StoreID = 0 });
-            var renamed = new BusinessObject { SyncGuid = Guid.NewGuid(), Name = "Department renamed", Jobs = { new Job { Table = "Department" } } };
+            var department = CentralHubTests.Department("Department");
 
-            MELDADEXFlashBridge.Instance.AddJobToHolderSync(renamed, new Destination(12));
+            MELDADEXFlashBridge.Instance.AddJobToHolderSync(department, new Destination(StoreHub.StoreId));
 
-            var job = await CentralServiceFixture.WaitFor(() => service.Jobs(12).FirstOrDefault(o => o.SyncGuid == renamed.SyncGuid));
-            Assert.Equal("Department", Assert.Single(job.Jobs).Table);
+            await CentralServiceFixture.WaitFor(() => Convert.ToInt32(store.Scalar($"SELECT COUNT(*) FROM Department WHERE Code = '{department.SyncGuid}'")) == 1);
         }
     }
 }

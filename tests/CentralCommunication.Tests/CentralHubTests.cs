@@ -94,10 +94,21 @@ namespace CentralCommunication.Tests
             central.Delete<BusinessObjectHolder>(failing.SyncGuid);
         }
 
+        [Fact]
+        public async Task A_store_job_for_central_goes_over_the_store_hub_wire_and_is_applied()
+        {
+            var store = StoreHub.Start(service);
+            var department = Department("Department");
+
+            await store.HubProxy.AddJobToHolder(department, department.SyncGuid, Destination.Central);
+
+            await CentralServiceFixture.WaitFor(() => Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM Department WHERE Code = '{department.SyncGuid}'")) == 1);
+        }
+
         /// <summary>
         /// A store's new department, as a job into the table.
         /// </summary>
-        private static BusinessObject Department(string table)
+        internal static BusinessObject Department(string table)
         {
             var syncGuid = Guid.NewGuid();
             var job = new Job { Table = table, Operation = JobOperation.Insert, SyncGuid = syncGuid };

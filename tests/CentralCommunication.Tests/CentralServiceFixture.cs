@@ -23,8 +23,9 @@ namespace CentralCommunication.Tests
     /// <summary>
     /// Starts the central communication service once, in this process, through its Main: a fresh
     /// central database on the SQL Server stand-in with the stores its hub keeps vaults for (11,
-    /// 12, 14 and 15; 13 is inactive; 14 is not upgraded from the classic central), a config file
-    /// with a free port, and an extension folder holding the API and background extensions, each
+    /// 12, 14, 15 and 16; 13 is inactive; 14 is not upgraded from the classic central; 16 has a hub,
+    /// StoreHub), a config file with free ports for it and that store hub, and an extension folder
+    /// holding the API and background extensions, each
     /// background one in a folder of its own as its build leaves it.
     /// </summary>
     public sealed class CentralServiceFixture : IAsyncLifetime
@@ -43,6 +44,8 @@ namespace CentralCommunication.Tests
         public string VaultFolder { get; private set; }
 
         public HttpClient Client { get; private set; }
+
+        public int StoreHubPort { get; private set; }
 
         public string ConnectionString { get; private set; }
 
@@ -83,13 +86,16 @@ namespace CentralCommunication.Tests
             var database = "MELDADEXCentral_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             CreateDatabase(database);
             ConnectionString = $"Data Source=127.0.0.1;Initial Catalog={database};User ID=sa;Password=MELDADEX;";
-            Execute("INSERT INTO Store (ID, Name) VALUES (11, 'North'), (12, 'South'), (14, 'Classic'), (15, 'Busy'); INSERT INTO Store (ID, Name, Inactive) VALUES (13, 'Closed', 1)");
+            Execute("INSERT INTO Store (ID, Name) VALUES (11, 'North'), (12, 'South'), (14, 'Classic'), (15, 'Busy'), (16, 'Hub'); INSERT INTO Store (ID, Name, Inactive) VALUES (13, 'Closed', 1)");
 
             var port = FreePort();
+            StoreHubPort = FreePort();
             var config = Path.Combine(folder, "MELDEZOCentralHub.config");
             File.WriteAllText(config, $@"{{ ""ServiceId"": ""{ServiceId}"", ""ServiceName"": ""MELDADEX Central Hub"",
   ""MainDatabaseConnectionString"": ""{ConnectionString}"",
-  ""InputGateways"": [ {{ ""StoreID"": 0, ""Host"": ""127.0.0.1"", ""Port"": {port} }} ] }}");
+  ""InputGateways"": [ {{ ""StoreID"": 0, ""Host"": ""127.0.0.1"", ""Port"": {port} }} ],
+  ""OutputGateways"": [ {{ ""StoreID"": {StoreHub.StoreId}, ""Host"": ""127.0.0.1"", ""Port"": {StoreHubPort} }} ],
+  ""RuntimeConfig"": {{ ""HandshakeInterval"": 1 }} }}");
             var service = Task.Run(() => Program.Main(new[] { "0", ServiceId, "-c", config }));
 
             Client = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{port}/") };
@@ -126,7 +132,12 @@ namespace CentralCommunication.Tests
 
         public object Scalar(string sql)
         {
-            using (var conn = new SqlConnection(ConnectionString))
+            return Scalar(ConnectionString, sql);
+        }
+
+        public static object Scalar(string connectionString, string sql)
+        {
+            using (var conn = new SqlConnection(connectionString))
             using (var cmd = new SqlCommand(sql, conn))
             {
                 conn.Open();
@@ -160,7 +171,7 @@ namespace CentralCommunication.Tests
             throw new TimeoutException("The service did not get there.");
         }
 
-        private static void CreateDatabase(string database)
+        public static string CreateDatabase(string database)
         {
             using (var conn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=master;User ID=sa;Password=MELDADEX;"))
             {
@@ -177,6 +188,7 @@ namespace CentralCommunication.Tests
                     }
                 }
             }
+            return database;
         }
 
         private static int FreePort()
