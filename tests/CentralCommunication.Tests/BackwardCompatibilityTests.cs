@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using MELDADEX.Central.FlashBridge.Arguments;
+using MELDADEX.Central.FlashBridge.Components;
+using MELDADEX.Communication.Core.Base;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Flash.Components;
@@ -14,7 +17,8 @@ namespace CentralCommunication.Tests
     /// <summary>
     /// The backward compatibility extension (099) as the service runs it: a store not yet upgraded
     /// (14) takes its jobs from the classic holder, dbo.CentralHolderUpstream, and an upgraded one
-    /// (11) from its vault.
+    /// (11) from its vault, where the jobs that the Central Manager queues through FlashBridge go on
+    /// their way to the store's hub.
     /// </summary>
     [Collection("central service")]
     public class BackwardCompatibilityTests
@@ -43,6 +47,18 @@ namespace CentralCommunication.Tests
             // Each job leaves its first place right after it reaches the other.
             await CentralServiceFixture.WaitFor(() => !vault.GetTopAvailableBO(10).Any());
             await CentralServiceFixture.WaitFor(() => Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM CentralHolderUpstream WHERE SyncGuid = '{toFlash}'")) == 0);
+        }
+
+        [Fact]
+        public async Task A_job_the_Central_Manager_queues_through_FlashBridge_reaches_its_store_hub_database()
+        {
+            var store = StoreHub.Start(service);
+            MELDADEXFlashBridge.Instance.Initialize(new MELDADEXFlashBridgeInitArgument { ConnectionString = service.ConnectionString, StoreID = 0 });
+            var department = CentralHubTests.Department("Department");
+
+            MELDADEXFlashBridge.Instance.AddJobToHolderSync(department, new Destination(StoreHub.StoreId));
+
+            await CentralServiceFixture.WaitFor(() => Convert.ToInt32(store.Scalar($"SELECT COUNT(*) FROM Department WHERE Code = '{department.SyncGuid}'")) == 1);
         }
     }
 }
