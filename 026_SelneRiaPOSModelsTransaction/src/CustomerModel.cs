@@ -11,12 +11,16 @@ namespace SelneRia.POS.Models.Transaction
     public class CustomerModel : BaseValidationModel, ICustomer
     {
         /// <summary>
-        /// A new customer's account opens, and is last visited, now.
+        /// A new customer's account opens, and is last visited, now; it gets its SyncGuid (the Customer
+        /// table's, read by the factory, by which central links the customer's AR account).
         /// </summary>
         public CustomerModel()
         {
             AccountOpened = LastVisit = LastUpdated = DateTime.Now;
+            SyncGuid = Guid.NewGuid();
         }
+
+        public Guid SyncGuid { get; set; }
 
         public bool IsARCustomer { get; set; }
         public int AccountID { get; set; }

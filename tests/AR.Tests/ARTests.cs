@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ARAddin.ARModels;
+using ARAddin.ARModels.DTOs;
 using ARAddin.BusinessLogicLayer;
 using ARAddin.Model;
 using MELDADEX.APP.BO;
@@ -9,6 +10,7 @@ using MELDADEX.APP.Core.Shared.Contracts;
 using MELDADEX.Central.POS.Extension.Transaction.Helpers;
 using MELDADEX.RMS.AR.BO;
 using Moq;
+using Newtonsoft.Json;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Service.Logging;
@@ -48,8 +50,10 @@ namespace AR.Tests
         private CustomerModel Customer(bool central, Guid syncGuid)
         {
             var number = "C-" + syncGuid.ToString("N").Substring(0, 8);
-            var id = Convert.ToInt32(fixture.Run(fixture.Store, $"INSERT INTO Customer (AccountNumber, FirstName, LastName, SyncGuid) VALUES ('{number}', 'Ann', 'Lee', '{syncGuid}'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
-            var customer = new CustomerModel { ID = id, AccountNumber = number, FirstName = "Ann", LastName = "Lee", StoreID = 1 };
+            var id = Convert.ToInt32(fixture.Run(fixture.Store, $"INSERT INTO Customer (AccountNumber, FirstName, LastName, StoreID, SyncGuid) VALUES ('{number}', 'Ann', 'Lee', 1, '{syncGuid}'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            // The till's customer, as its Customer_Get reads it (the engine's CustomerFactory).
+            var factory = typeof(CustomerModel).Assembly.GetType("SelneRia.POS.Models.Transaction.Factories.CustomerFactory", true);
+            var customer = (CustomerModel)((ICustomerFactory)factory.GetProperty("Instance").GetValue(null)).GetCustomerFull(id);
             till.SetupAllProperties();
             till.Object.IsMELDADEXCentralEnabled = central;
             till.Object.Customer = customer;
@@ -97,7 +101,7 @@ namespace AR.Tests
         }
 
         [Fact]
-        public void An_account_opened_through_central_takes_a_charge_and_gives_its_balance_and_credit_limit()
+        public void An_account_opened_through_central_is_linked_to_its_customer_and_takes_a_charge_and_gives_its_balance_and_credit_limit()
         {
             fixture.StartCentral();
             ApiConsumerHelper.RestServerUrl = fixture.CentralUrl;
@@ -111,9 +115,10 @@ namespace AR.Tests
             Assert.Equal(customer.AccountNumber, account.Number);
             Assert.Equal(500m, account.CreditLimit);
             Assert.True(ARInternalService.Instance.IsCreatedARAccount(customer));
-            // The till's customer carries no SyncGuid, so central links the account to its customer when the
-            // store's customer reaches it (the sync's part); here the link is made as that does.
-            fixture.Run(fixture.CentralDatabase, $"INSERT INTO AR_AccountLink (AccountID, LinkType, LinkID) SELECT A.ID, 0, C.AutoID FROM AR_Account A, Customer C WHERE A.Number = '{customer.AccountNumber}' AND C.SyncGuid = '{syncGuid}'");
+            // Central linked it to the customer by the customer's SyncGuid, by which the till asks for it
+            // when the customer is selected.
+            var linked = ApiConsumerHelper.QueryApi("extension/ar/getaraccount?id=" + customer.SyncGuid).Result;
+            Assert.Equal(customer.AccountNumber, JsonConvert.DeserializeObject<ARAccountDTO>(linked).AccountModel.Number);
             var state = Charge(40m).PostTransaction("TR", 1001);
             Assert.Equal(40m, state.Balance);
             Assert.Equal(500m, state.CreditLimit);
