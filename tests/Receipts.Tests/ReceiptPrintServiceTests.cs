@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Threading;
-using SelneRia.POS.Core.Shared.Helpers;
 using SelneRia.POS.Core.Shared.Contracts.Factories;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
@@ -61,7 +60,10 @@ namespace Receipts.Tests
             var batch = OpenBatch();
             PostSale(batch, "Mug", 6m, 1);
 
-            string report = new ReceiptReport().Receipt_GenerateXReport(RHSettingsBase.ConnectionString, batch.BatchNumber, 1);
+            // As the engine's Batch_PrintXReport has it printed.
+            register.Transaction.Object.Transaction_TransactionType = TransactionType.XReport;
+            register.Printer.Init(batch, 1, false);
+            string report = register.Printer.GetXmlReceipt();
             string printed = Paper.Printed(() => PrintReceipt.PrintToOPOSPrinter(register.Configuration.Register.Printer1Name, report));
 
             Assert.Matches(@"Corner Shop\s+X Report\s+Register 1\s+Batch " + batch.BatchNumber + @"\s+Batch total +Amount\s+Opening +\$20\.00\s+Sales +\$6\.00\s+Tax +\$0\.00\s+Total in +\$26\.00\s+Closing +\$0\.00\s+Over/short +\(\$26\.00\)\s+Customers +1\s+" +
