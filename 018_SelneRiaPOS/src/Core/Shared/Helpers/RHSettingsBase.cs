@@ -133,13 +133,21 @@ namespace SelneRia.POS.Core.Shared.Helpers
             conFile = File.Create(path);
 
             //give everyone full access to the file
-            FileSecurity fSecurity = File.GetAccessControl(path);
-            SecurityIdentifier everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+            try
+            {
+                // A best effort, as UpdateConfigSecurity's: where the platform keeps no Windows
+                // ACLs (Mono) it throws, and the root element is written all the same.
+                FileSecurity fSecurity = File.GetAccessControl(path);
+                SecurityIdentifier everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
 
-            FileSystemAccessRule ace = new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow);
-            fSecurity.AddAccessRule(ace);
+                FileSystemAccessRule ace = new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow);
+                fSecurity.AddAccessRule(ace);
 
-            File.SetAccessControl(path, fSecurity);
+                File.SetAccessControl(path, fSecurity);
+            }
+            catch (Exception)
+            {
+            }
 
             //create the root element
             string root = string.Format("<?xml version=\"1.0\" encoding=\"utf-8\" ?><{0} />", CONFIG_ROOT);
