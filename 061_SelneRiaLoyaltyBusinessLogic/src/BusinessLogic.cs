@@ -642,7 +642,8 @@ namespace SelneRia.Loyalty.BusinessLogic
             // without a check.
             LoyaltyBatchModel batch = this.LoyaltyTransactionModel.GetOpenLoyaltyBatch(group.LoyaltyProgramID, this.Transaction.Customer.AccountNumber);
             group.LoyaltyBatchID = batch.ID;
-            if (batch.BatchStatus == LoyaltyBatchStatus.Open)
+            // A new batch (None) is opened by its first collection; an open one stays as it is.
+            if (batch.BatchStatus == LoyaltyBatchStatus.None)
             {
                 batch.OpenBatch(group);
                 ((CustomExtension.Framework.Data.TransactionModelBase)this.LoyaltyTransactionModel).UpdateModel<LoyaltyBatchModel>(batch);

@@ -100,6 +100,10 @@ namespace Loyalty.Tests
                 return o.Result.Request.Url.PathAndQuery;
             });
             store.Scalar($"INSERT INTO [ConfigurationExt] ([XmlData]) VALUES ('<Configuration><CentralMode>1</CentralMode><ServerURL>http://127.0.0.1:{port}/</ServerURL></Configuration>')");
+            // The till reads these settings once, when the extension loads, which another test may
+            // have done already: what it read is set as they now are.
+            CentralExtensionHelper.Instance.MeldadexCentralModel.CentralMode = true;
+            CentralExtensionHelper.Instance.MeldadexCentralModel.ServerURL = $"http://127.0.0.1:{port}/";
 
             // As the POS extension (006) does when the till has downloaded a customer.
             CentralExtensionHelper.Instance.GetJobFromServer($"Extension/MeldadexLoyalty/GetCustomerPoint?syncguid={customer}").GetAwaiter().GetResult();

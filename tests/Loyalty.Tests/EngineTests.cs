@@ -1,23 +1,26 @@
 using System;
+using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Linq;
 using Moq;
 using SelneRia.Loyalty.BusinessLogic;
 using SelneRia.Loyalty.BusinessLogic.Factory;
+using SelneRia.Loyalty.Extension;
 using SelneRia.Loyalty.Common.Models;
 using SelneRia.Loyalty.Common.Models.Enums;
 using SelneRia.Loyalty.Common.Models.Helper;
 using SelneRia.Loyalty.Resources;
 using SelneRia.POS.Core.Shared.Contracts.Models;
+using SelneRia.POS.Core.Shared.Extensions;
 using Xunit;
 using static Loyalty.Tests.LoyaltyStore;
 
 namespace Loyalty.Tests
 {
     /// <summary>
-    /// The loyalty engine (061) on the programs of the store database, where it runs without the
-    /// sale: the POS engine's ITransaction names a WPF type, so the sale-driven jobs do not load
-    /// under Mono (see README).
+    /// The loyalty engine (061) on the programs of the store database: a posted sale through the
+    /// till's extension (006), and the engine's rules on their own. The sale is the POS engine's
+    /// transaction, a mock (the engine needs WPF).
     /// </summary>
     [Collection("store")]
     public class EngineTests
@@ -46,6 +49,43 @@ namespace Loyalty.Tests
 
             var row = panel.Models.Single(o => o.LoyaltyID == program.ID);
             Assert.Equal(new object[] { "Panel points", "$pts", 70.0, 30.0, Strings.Global_Label_Yes }, new object[] { row.LoyaltyName, row.LoyaltyType, row.Points, row.RemainPoint, row.Eligible });
+        }
+
+        /// <summary>
+        /// The loyalty extension (006) as the till loads it, on a sale of two $10 teas to a
+        /// customer who joined the program at an earlier sale (30 points, an open batch): at
+        /// tender the engine takes the sale's lines, and once the sale is posted the extension has
+        /// the engine collect the customer's points (BusinessLogic.TransactionPosted) into the open
+        /// batch and commit them.
+        /// </summary>
+        [Fact]
+        public void APostedSaleEarnsTheCustomerPointsInTheHistoryAndTheTotal()
+        {
+            var program = store.AddProgram("Sale points", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }, "5/50");
+            var batch = store.Model.GetNewItemAndInsert<LoyaltyBatchModel>();
+            batch.LoyaltyProgramID = program.ID;
+            batch.AccountNumber = "S500";
+            batch.BatchStatus = LoyaltyBatchStatus.Open;
+            batch.BatchOpened = DateTime.Now;
+            store.AddHistory(program.ID, "S500", 30, 700).LoyaltyBatchID = batch.ID;
+            store.Model.CommitData();
+            store.Model.RecalculatePointData("S500");
+            var itemId = store.AddItem("LP-TEA", 10m);
+            store.Customer = Mock.Of<ICustomer>(o => o.AccountNumber == "S500");
+            var line = Mock.Of<ITransactionItem>(o => o.ItemLookupCode == "LP-TEA" && o.Quantity == 2 && o.EffectivePrice == 10m && o.Price == 10m && o.Item == Mock.Of<IItem>(i => i.ID == itemId));
+            store.Transaction.SetupGet(o => o.TransactionItemCollection).Returns(new ObservableCollectionEx<ITransactionItem> { line });
+            store.Transaction.SetupGet(o => o.Transaction_Number).Returns(901);
+            store.Transaction.SetupGet(o => o.Transaction_Time).Returns(DateTime.Now);
+            new LoyaltyExtensionController();
+
+            // At tender the extension hands the sale to the engine, then refreshes its info panel,
+            // a WPF view; the engine's part is taken as it calls it.
+            BusinessLogic.Instance.TenderBefore();
+            store.Transaction.Raise(o => o.TransactionEvent_PostedAfter += null, new CancelEventArgs());
+
+            Assert.Equal(20.0, store.Scalar("SELECT PointsCollected FROM RHL_PointsHistory WHERE AccountNumber = 'S500' AND TransactionNumber = 901 AND LoyaltyProgramID = @p", new SqlParameter("@p", program.ID)));
+            Assert.Equal(batch.ID, store.Scalar("SELECT LoyaltyBatchID FROM RHL_PointsHistory WHERE AccountNumber = 'S500' AND TransactionNumber = 901 AND LoyaltyProgramID = @p", new SqlParameter("@p", program.ID)));
+            Assert.Equal(50.0, store.Scalar("SELECT PointsRunning FROM RHL_PointsTotal WHERE AccountNumber = 'S500' AND LoyaltyProgramID = @p", new SqlParameter("@p", program.ID)));
         }
 
         [Fact]

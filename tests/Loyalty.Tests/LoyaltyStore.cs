@@ -32,9 +32,9 @@ namespace Loyalty.Tests
         /// <summary>
         /// Mono has no WPF, and the POS engine's contract (ITransaction) names one of its types,
         /// System.Windows.Visibility (LicenseStatusVisibility), without which no object of the
-        /// contract can be made. Here PresentationCore resolves to an assembly holding that type
-        /// alone. (What shows a dialog, the engine's collection at posting and its reward at
-        /// tender, still does not load: see README.)
+        /// contract can be made; the extension (006) is an info panel content, whose contract
+        /// names UIElement. Here PresentationCore resolves to an assembly holding these types
+        /// alone (the few PresentationFramework types the engine's sale methods name are in Wpf/).
         /// </summary>
         static LoyaltyStore()
         {
@@ -46,7 +46,9 @@ namespace Loyalty.Tests
                 if (presentationCore == null)
                 {
                     var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(e.Name), AssemblyBuilderAccess.Run);
-                    builder.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte)).CreateType();
+                    var module = builder.DefineDynamicModule("PresentationCore");
+                    module.DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte)).CreateType();
+                    module.DefineType("System.Windows.UIElement", TypeAttributes.Public).CreateType();
                     presentationCore = builder;
                 }
                 return presentationCore;
@@ -67,9 +69,9 @@ namespace Loyalty.Tests
             ModelHelper.SetConnectionString(ConnectionString);
 
             // The till's sale (its customer), as the POS engine hands it to its extensions.
-            var transaction = new Mock<ITransaction>();
-            transaction.SetupGet(o => o.Customer).Returns(() => Customer);
-            Register(typeof(ITransaction), transaction.Object);
+            Transaction.SetupGet(o => o.Customer).Returns(() => Customer);
+            Register(typeof(ITransaction), Transaction.Object);
+            Register(typeof(IConfiguration), Mock.Of<IConfiguration>(o => o.StoreID == 3));
 
             // As the POS extension (006) does when it is loaded.
             var loyaltyTransaction = new LoyaltyTransactionModel();
@@ -101,6 +103,11 @@ namespace Loyalty.Tests
         /// The customer of the sale on the till.
         /// </summary>
         public ICustomer Customer { get; set; }
+
+        /// <summary>
+        /// The till's sale: the POS engine's transaction, which its extensions subscribe to.
+        /// </summary>
+        public readonly Mock<ITransaction> Transaction = new Mock<ITransaction>();
 
         public LoyaltyTransactionModel Model => (LoyaltyTransactionModel)ModelHelper.ServiceProvider.GetService(typeof(LoyaltyTransactionModel));
 
