@@ -2346,3 +2346,12 @@ CREATE TABLE [Kit] (
     [Quantity] float NOT NULL DEFAULT 0,
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+
+-- The head office database's version (038's DatabaseManagerCommands, 082's ForceInstallTables): the highest version of the
+-- scripts the upgrade ran, the program's build, and the names of those scripts (compressed), which a later upgrade skips.
+CREATE TABLE [MELDADEX_VERSIONHISTORY] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Version] float NOT NULL DEFAULT 0,
+    [Description] nvarchar(255) NULL,
+    [ScriptCache] nvarchar(max) NULL
+);

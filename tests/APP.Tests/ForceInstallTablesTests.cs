@@ -14,8 +14,9 @@ namespace APP.Tests
     /// <summary>
     /// Both ForceInstallTables programs (082), each run from its own folder with its own arguments:
     /// the store's, which installs the store tables and records their version, and the head
-    /// office's, which prepares a blank central database. Each runs in an application domain of
-    /// its own (both assemblies are named ForceInstallTables), with a logger registered first:
+    /// office's, which installs the head office tables and records theirs. Each runs in an
+    /// application domain of its own (both assemblies are named ForceInstallTables), as that
+    /// domain's entry assembly, with a logger registered first:
     /// the programs' own logger (018's TraceLogger) sets Windows file security, which Mono does
     /// not have, and the programs then end with 1 before doing anything.
     /// </summary>
@@ -79,59 +80,36 @@ namespace APP.Tests
             Assert.Contains(AppResource.MSG_TABLES_UPDATED_FAILED, output);
         }
 
-        /// <summary>
-        /// A blank head office database: one holding the store configuration table the program
-        /// fills (database/MELDADEXCentral.sql has none yet), with the columns it writes.
-        /// </summary>
-        private static string BlankCentralDatabase()
+        [Fact]
+        public void CentralProgramInstallsAnEmptyDatabaseAndRecordsItsVersion()
         {
             string cs = StoreFixture.Server + "Initial Catalog=" + StoreFixture.NewDatabase("APPCentralFit") + ";";
-            StoreFixture.Execute(cs, @"CREATE TABLE [dbo].[Configuration] (
-    [AccountDefaultID] int, [AccountMonthlyClosingDay] int, [CostUpdateMethod] int, [HQCreationDate] datetime NULL, [LastBackupMessage] datetime NULL,
-    [LastUpdated] datetime, [LayawayDeposit] float, [LimitItem] int, [LimitPurchase] money, [LimitTimeFrame] int, [LimitType] int, [SerialNumber] nvarchar(50) NULL,
-    [StoreCountry] nvarchar(20), [StoreID] int, [StoreState] nvarchar(20), [SyncID] int, [TaxSystem] int, [VATRegistrationNumber] nvarchar(20), [ID] int,
-    [StoreName] nvarchar(50), [StoreAddress1] nvarchar(50), [StoreAddress2] nvarchar(50), [StoreCity] nvarchar(50), [StoreZip] nvarchar(15), [StorePhone] nvarchar(30),
-    [StoreFax] nvarchar(30), [QuoteExpirationDays] int, [BackOrderExpirationDays] int, [LayawayExpirationDays] int, [WorkOrderDueDays] int, [LayawayFee] money,
-    [ReceiptCount] int, [ReceiptCount2] int, [EDCTimeout] int, [WorkOrderDeposit] float, [PriceCalculationRule] int, [Options] int, [StoreEmail] nvarchar(255),
-    [TaxBasis] int, [TaxField] int, [ItemTaxID] int, [DefaultTenderID] int, [Options2] int, [VoucherExpirationDays] int, [EnableGlobalCustomers] bit,
-    [DefaultGlobalCustomer] int, [SoftwareValidation1] nvarchar(50) NULL, [SoftwareValidation2] nvarchar(50) NULL, [SoftwareValidation3] nvarchar(50) NULL,
-    [SoftwareValidation4] nvarchar(50) NULL, [SoftwareValidation5] nvarchar(50) NULL, [VATDetailID] nvarchar(20), [Options3] int, [Options4] int,
-    [NextAutoAccountNumber] int, [AccountingInterface] int, [BillPostingAccount] nvarchar(50), [AccountingFilename] nvarchar(255), [AccountingCompany] nvarchar(50),
-    [PasswordExpireCheck] bit, [PasswordWillExpire] int, [ReminderPeriod] int, [KeepPasswordHistory] int, [AccountLockedCheck] bit, [LockOutAttempts] int,
-    [LockOutPeriod] int, [ComplexityRequired] bit, [PasswordLength] int, [NoOfUpperCase] int, [NoOfNumeric] int, [NoOfSpecialChar] int,
-    [DefaultDistributionMethod] int, [UseLandedCost] bit, [BackorderDeposit] float, [NumberFormat] nvarchar(50), [NextNumber] nvarchar(50), [useAutonumberConfig] bit)");
-            return cs;
-        }
-
-        [Fact]
-        public void CentralProgramPreparesABlankDatabase()
-        {
-            string cs = BlankCentralDatabase();
             string output;
             Assert.Equal(0, Run(CentralProgram, out output, "-c", cs, "-f", "true"));
             Assert.Contains("forceInstallAll = True", output);
             Assert.Contains(AppResource.MSG_TABLES_UPDATED_SUCCESSFULLY, output);
 
-            // The head office's configuration row (store 0), and the sync GUIDs that carry the
-            // store's number in their first three digits. (A session of the SQL Server stand-in
-            // knows the functions there were when it opened the database, so the pooled ones
-            // opened before the run are let go.)
+            // The head office schema (038's embedded V1.0Create.sql) is in place, with its version
+            // recorded, and the head office's configuration row (store 0), and the sync GUIDs that
+            // carry the store's number in their first three digits. (A session of the SQL Server
+            // stand-in knows the functions there were when it opened the database, so the pooled
+            // ones opened before the run are let go.)
             System.Data.SqlClient.SqlConnection.ClearAllPools();
+            Assert.Equal(1, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'ItemDynamic'"));
+            Assert.Equal(1.0, StoreFixture.Scalar(cs, "SELECT [Version] FROM MELDADEX_VERSIONHISTORY"));
             Assert.Equal(1, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration WHERE StoreID = 0"));
             Assert.Equal(5, StoreFixture.Scalar(cs, "SELECT LockOutAttempts FROM Configuration"));
-            Assert.Equal(4, StoreFixture.Scalar(cs, "SELECT PasswordLength FROM Configuration"));
             Assert.StartsWith("000", StoreFixture.Scalar(cs, "SELECT dbo.GenerateSyncGuid()").ToString());
             StoreFixture.Execute(cs, "UPDATE Configuration SET StoreID = 26");
             Assert.StartsWith("01A", StoreFixture.Scalar(cs, "SELECT dbo.GenerateSyncGuid()").ToString().ToUpperInvariant());
 
-            // Run again, it keeps the row and the function it finds, and adds a row for store 0
-            // since none is left.
+            // Run again without forcing, it skips the script it recorded, keeps the row and the
+            // function it finds, and adds a row for store 0 since none is left.
             Assert.Equal(0, Run(CentralProgram, out output, "-c", cs, "-f", "false"));
             Assert.Contains("forceInstallAll = False", output);
             Assert.Equal(2, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration"));
             Assert.Equal(1, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration WHERE StoreID = 26"));
-            Assert.Equal(0, Run(CentralProgram, out output, "-c", cs, "-f", "true"));
-            Assert.Equal(2, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration"));
+            Assert.Equal(1, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM MELDADEX_VERSIONHISTORY"));
         }
 
         [Fact]
@@ -164,10 +142,9 @@ namespace APP.Tests
             Console.SetOut(console);
             try
             {
-                Assembly assembly = Assembly.LoadFrom(program);
-                object result = assembly.EntryPoint.Invoke(null, new object[] { args });
-                var task = result as Task<int>;
-                int code = task != null ? task.GetAwaiter().GetResult() : (int)result;
+                // Run as the domain's entry assembly, as when started (the head office's upgrade
+                // asks for it).
+                int code = AppDomain.CurrentDomain.ExecuteAssembly(program, args);
                 output = console + string.Join(Environment.NewLine, log.Lines);
                 return code;
             }

@@ -211,10 +211,6 @@ EXEC Sp_executesql @sql;
             {
                 await sql.OpenAsync();
 
-                // This must run before the version query, because GenerateSyncGuid reads StoreID
-                // from Configuration.
-                this.PrepareForBlankDB(sql);
-
                 var dbVer = (await sql.QueryAsync(sqlGetCurrentDBVersion)).FirstOrDefault();
                 // The result row is dynamic. Casting it to a dictionary allows a case-insensitive
                 // check that a ScriptCache column exists before reading it.
@@ -320,6 +316,10 @@ EXEC Sp_executesql @sql;
                         executedScriptsCount++;
                     }
                 }
+
+                // The store 0 configuration row goes into the Configuration table the scripts
+                // make (an empty database has none before them).
+                this.PrepareForBlankDB(sql);
 
                 if (!string.IsNullOrEmpty(qryPrepareCentral))
                 {
