@@ -1,6 +1,9 @@
 -- The central (head office) database of the central communication service: the tables that the
 -- service itself (065), the returns-and-availability extension (014) and the global voucher
 -- extension (039) read and write, with the columns they use.
+-- Run on a database that holds it already (the head office upgrade's forced install, 038), it makes nothing up to
+-- the version table at its end.
+IF OBJECT_ID('dbo.ConfigurationExt') IS NOT NULL SET NOEXEC ON;
 
 CREATE TABLE ConfigurationExt (
     XmlData xml NULL,
@@ -2346,9 +2349,12 @@ CREATE TABLE [Kit] (
     [Quantity] float NOT NULL DEFAULT 0,
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+SET NOEXEC OFF;
+GO
 
 -- The head office database's version (038's DatabaseManagerCommands, 082's ForceInstallTables): the highest version of the
 -- scripts the upgrade ran, the program's build, and the names of those scripts (compressed), which a later upgrade skips.
+IF OBJECT_ID('dbo.MELDADEX_VERSIONHISTORY') IS NULL
 CREATE TABLE [MELDADEX_VERSIONHISTORY] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Version] float NOT NULL DEFAULT 0,

@@ -30,6 +30,8 @@ sealed class Session : IDisposable
     SqliteConnection db;
     Out o;
     bool nocount, fmtonly;
+    /// <summary>SET NOEXEC ON: the session's statements are taken and not run, up to SET NOEXEC OFF.</summary>
+    bool noexec;
     int depth, trancount;
     byte[] transaction = new byte[8];
     long? scopeIdentity, identity;
@@ -466,6 +468,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
 
     void Exec(Node n)
     {
+        if (noexec && !(n is Simple { T: [var set, var option, ..] } && set.Is("SET") && option.Is("NOEXEC"))) return;
         switch (n)
         {
             case Simple s: Statement(s.T); break;
@@ -1234,6 +1237,7 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
         }
         if (t[1].Is("NOCOUNT")) nocount = t[2].Is("ON");
         if (t[1].Is("FMTONLY")) fmtonly = t[2].Is("ON"); // only the columns of results, as SchemaOnly and SqlBulkCopy ask
+        if (t[1].Is("NOEXEC")) noexec = t[2].Is("ON");
         // Other SET options (ANSI_NULLS, XACT_ABORT, IDENTITY_INSERT, TRANSACTION ISOLATION LEVEL ...) change nothing here.
     }
 

@@ -110,6 +110,11 @@ namespace APP.Tests
             Assert.Equal(2, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration"));
             Assert.Equal(1, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration WHERE StoreID = 26"));
             Assert.Equal(1, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM MELDADEX_VERSIONHISTORY"));
+
+            // Forced, it runs the script again, which makes nothing on a database that holds it.
+            Assert.Equal(0, Run(CentralProgram, out output, "-c", cs, "-f", "true"));
+            Assert.Equal(2, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM Configuration"));
+            Assert.Equal(1, StoreFixture.Scalar(cs, "SELECT COUNT(*) FROM MELDADEX_VERSIONHISTORY"));
         }
 
         [Fact]
