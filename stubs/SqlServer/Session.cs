@@ -355,7 +355,16 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_columns AS
     CASE WHEN p.type LIKE '%char%' OR p.type LIKE '%binary%' THEN CAST(substr(p.type, instr(p.type, '(') + 1) AS INTEGER) END AS CHARACTER_MAXIMUM_LENGTH
   FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type IN ('table', 'view') AND " + Hidden + @";
 CREATE TEMP VIEW IF NOT EXISTS information_schema_routines AS
-  SELECT db_name() AS ROUTINE_CATALOG, 'dbo' AS ROUTINE_SCHEMA, name AS ROUTINE_NAME, 'PROCEDURE' AS ROUTINE_TYPE FROM main.__procs;";
+  SELECT db_name() AS ROUTINE_CATALOG, 'dbo' AS ROUTINE_SCHEMA, name AS ROUTINE_NAME, 'PROCEDURE' AS ROUTINE_TYPE FROM main.__procs;
+CREATE TEMP VIEW IF NOT EXISTS information_schema_table_constraints AS
+  SELECT db_name() AS CONSTRAINT_CATALOG, 'dbo' AS CONSTRAINT_SCHEMA, ifnull(o.name, 'PK_' || m.name) COLLATE NOCASE AS CONSTRAINT_NAME,
+    db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME, 'PRIMARY KEY' AS CONSTRAINT_TYPE
+  FROM main.sqlite_master m LEFT JOIN main.__objects o ON o.parent = m.name AND o.type = 'PK'
+  WHERE m.type = 'table' AND EXISTS (SELECT 1 FROM pragma_table_info(m.name, 'main') WHERE pk > 0) AND " + Hidden + @";
+CREATE TEMP VIEW IF NOT EXISTS information_schema_key_column_usage AS
+  SELECT c.CONSTRAINT_CATALOG, c.CONSTRAINT_SCHEMA, c.CONSTRAINT_NAME, c.TABLE_CATALOG, c.TABLE_SCHEMA, c.TABLE_NAME,
+    p.name COLLATE NOCASE AS COLUMN_NAME, p.pk AS ORDINAL_POSITION
+  FROM information_schema_table_constraints c JOIN pragma_table_info(c.TABLE_NAME, 'main') p WHERE p.pk > 0;";
 
     void Use(string name)
     {

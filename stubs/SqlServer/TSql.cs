@@ -306,6 +306,7 @@ static class TSql
                         "EXEC" or "EXECUTE" => first == "INSERT" && !source,
                         "WITH" => !(p + 2 < t.Count && t[p + 1].IsName && (t[p + 2].Is("AS") || t[p + 2].IsOp("("))),
                         "DROP" or "ALTER" => first == "ALTER",
+                        "ROLLBACK" => first == "ALTER" && prev == "WITH", // ALTER DATABASE ... WITH ROLLBACK IMMEDIATE
                         _ => false,
                     };
                     if (!goOn) break;
@@ -529,6 +530,11 @@ static class TSql
                     "information_schema.tables" => "information_schema_tables",
                     "information_schema.columns" => "information_schema_columns",
                     "information_schema.routines" => "information_schema_routines",
+                    // the tables' primary keys (each under the name it was added with, else PK_<table>) and their columns;
+                    // the stand-in keeps no foreign keys
+                    "information_schema.table_constraints" => "information_schema_table_constraints",
+                    "information_schema.key_column_usage" => "information_schema_key_column_usage",
+                    "information_schema.referential_constraints" => "( SELECT '' AS CONSTRAINT_NAME, '' AS UNIQUE_CONSTRAINT_NAME WHERE 0 )",
                     "sys.objects" or "sys.all_objects" or "sys.sysobjects" => "sys_objects",
                     "sys.tables" => "sys_tables",
                     "sys.views" => "sys_views",
