@@ -14,7 +14,7 @@ namespace CYVANO.MultiLicensingManager.Helper
     /// Grid list settings plus one layout file, Layoutgrid.xml, under
     /// Application.CommonAppDataPath. AutoFit all columns and a search box are the defaults.
     /// </summary>
-    public class FormLayoutSettings
+    public class FormLayoutSettings : FormSettings
     {
         private int _maxlistrows;
         private rrListSettings _settings;        
@@ -58,7 +58,7 @@ namespace CYVANO.MultiLicensingManager.Helper
         /// Every call reads the same file whatever objectid is. A missing file or a layout that
         /// does not parse gives an rrListData with Layouts left unset.
         /// </summary>
-        public rrListData GetListData(string objectid)
+        public override rrListData GetListData(string objectid)
         {
             List<rrListLayout> lo = new List<rrListLayout>();
             rrListLayout xmlOL;
@@ -88,7 +88,7 @@ namespace CYVANO.MultiLicensingManager.Helper
         /// the text into XmlDocument first means malformed output throws before the file is
         /// touched.
         /// </summary>
-        public void SaveLayout(string objectid, byte number, rrListLayout layout)
+        public override void SaveLayout(string objectid, byte number, rrListLayout layout)
         {
             if (layout == null) throw new System.ArgumentNullException("layout");
             string strXML;
