@@ -2346,3 +2346,15 @@ CREATE TABLE [Kit] (
     [Quantity] float NOT NULL DEFAULT 0,
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+-- The licence each terminal holds, by product (AppID) and register: the licensing manager's (025) terminal list reads
+-- its type (1 perpetual, 2 subscription) and expiry, and its commands write it; the columns are those of 051's
+-- Command.CreateRR_AppLinkTerminal.
+CREATE TABLE [dbo].[RR_AppLinkTerminal] (
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AppID] [int] NOT NULL,
+    [RegisterID] [int] NOT NULL,
+    [Code] [nvarchar](50) NULL,
+    [Type] [int] NOT NULL DEFAULT 0,
+    [Expiry] [datetime] NULL
+);
+GO

@@ -7,7 +7,7 @@ namespace CYVANO.MultiLicensingManager.Interfaces
 {
     /// <summary>
     /// BeginTransactionAsync opens a connection and transaction, and EndTransactionAsync commits
-    /// and closes. Dispose rolls back only if Error was set.
+    /// and closes. Dispose rolls back only if Error was set, and closes the connection.
     /// </summary>
     public sealed class MeldadexTransactionContext : IMeldadexTransactionContext, IDisposable
     {
@@ -54,6 +54,9 @@ namespace CYVANO.MultiLicensingManager.Interfaces
                 _transaction?.Rollback();
                 _logger.LogError(_this.Error);
             }
+            // A caller that leaves without ending the transaction (the terminal list, which only
+            // reads in it) closes the connection here, which rolls back what it began.
+            _connection?.Dispose();
         }
 
         private SqlConnection _connection;

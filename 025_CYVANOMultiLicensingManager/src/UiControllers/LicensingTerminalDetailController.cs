@@ -254,7 +254,7 @@ namespace CYVANO.MultiLicensingManager.UiControllers
                     // The subscription license id is stored on product before the loop because
                     // InsertSubscriptionLicensingHolderAsync receives product.
                     var ret = _commands.GetSubscriptionID(context, product.Code, product.ID);
-                    product.SubsriptionLicenseID = ret.Result;
+                    product.SubsriptionLicenseID = await ret;
                     // Each selected holder is handled by comparing its existing assignments
                     // (result is perpetual, result1 is subscription) with the product's license
                     // type.
