@@ -6,12 +6,17 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using CYVANO.MultiLicensingManager.Forms;
 using CYVANO.MultiLicensingManager.Interfaces;
 using CYVANO.MultiLicensingManager.Interfaces.MultiLicense;
 using CYVANO.MultiLicensingManager.IoC;
+using CYVANO.MultiLicensingManager.Shared;
 using CYVANO.MultiLicensingManager.UiControllers;
 using CYVANO.MultiLicensingManager.ViewManagers;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
 using Licensing.Tests;
+using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.ProdLicense.Rules;
 using Xunit;
 
@@ -54,6 +59,9 @@ namespace MELDADEX.Licensing.Tests
             try
             {
                 ServiceFactory.Default.Resolve<IConnectionStringFactory>().GetConnectionString();
+                // The data provider's transactions come from a second container (IServiceFactory is
+                // also wired to its class by name), which reads them too.
+                ServiceFactory.Default.Resolve<IServiceFactory>().Resolve<IConnectionStringFactory>().GetConnectionString();
             }
             finally
             {
@@ -127,6 +135,87 @@ namespace MELDADEX.Licensing.Tests
                 var refusal = await Assert.ThrowsAsync<MELDADEX.APP.Core.ValidationException>(() => controller.PerformReLicense());
                 Assert.Contains("needs to close all running", refusal.Message);
             }
+        }
+
+        [Fact]
+        public void TheLicenceListOpensBehindTheChecks()
+        {
+            // As the start does once the licence server, sign-in and token checks have passed.
+            using (var boxes = new MessageBoxes())
+            using (var main = new MainForm())
+            {
+                var manager = typeof(MainForm).GetProperty("ViewManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                manager.GetType().GetMethod("OpenView", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, new object[] { "MultiLicensing" });
+
+                var list = main.MdiChildren.OfType<CYVANO.MultiLicensingManager.GridForm>().Single();
+                Assert.Equal(DataSourceKind.MultiLicensing, list.DataSourceKind);
+                Assert.Equal(new[] { "Refresh", "EditStore", "Licensing", "Diagnostics", "ResetStore", "DatabaseWizard", "Help" },
+                    list.ToolBar.Ribbon.Tabs["HOME"].Groups["BATCHOPERATION"].Tools.Cast<ToolBase>().Select(t => t.Key));
+                // The licences come from the licence server, which does not answer here.
+                Application.DoEvents();
+                Assert.Equal(0, list.Grid.Rows.Count);
+                Assert.Empty(boxes.Messages);
+            }
+        }
+
+        [Fact]
+        public void ATerminalTickedInTheTerminalListIsAssignedToTheLicence()
+        {
+            _db.Execute("INSERT INTO Register (Number, Description) VALUES ('1', 'Front'), ('2', 'Back')");
+            try
+            {
+                var storeManager = new RRAppKeyModel { ID = MainFormViewManager.MELDADEXStoreManagerProduct, Code = "RR-KEY", Name = "Store Manager", LicProductType = EnumLicenseType.Perpetual };
+                // The licence card prepares its tables as it loads; its Terminals button opens the list.
+                ServiceFactory.Default.Resolve<LicensingDetailController>().PrepareLicenseAsync().Wait();
+                var terminals = OpenTerminals(storeManager, list =>
+                {
+                    list.Single(t => t.Name == "Front").Selected = true;
+                    return "Save";
+                });
+                Assert.All(terminals, t => Assert.Equal("None", t.LicenseType));
+
+                terminals = OpenTerminals(storeManager, list => "Close");
+                Assert.Equal(new[] { "Front" }, terminals.Where(t => t.Selected).Select(t => t.Name));
+                Assert.Equal("Perpetual", terminals.Single(t => t.Name == "Front").LicenseType);
+                Assert.Equal(new[] { terminals.Single(t => t.Name == "Front").RecID }, Registers());
+            }
+            finally
+            {
+                _db.Execute("DELETE FROM Register");
+            }
+        }
+
+        /// <summary>
+        /// The terminal list of a store licence of two seats, as it loads; <paramref name="act"/> changes
+        /// its rows and names the tool clicked then.
+        /// </summary>
+        private static List<LicenseHolderViewModel> OpenTerminals(RRAppKeyModel product, Func<List<LicenseHolderViewModel>, string> act)
+        {
+            using (var form = new LicensingTerminalListDetailForm(CYVANO.MultiLicensingManager.Models.LicenseProductType.store, product, 2))
+            {
+                form.Show();
+                var grid = All(form).OfType<UltraGrid>().Single();
+                for (var waited = 0; grid.DataSource == null && waited < 200; waited++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                var terminals = ((IEnumerable<LicenseHolderViewModel>)grid.DataSource).ToList();
+                var tool = act(terminals);
+                All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == tool).PerformClick();
+                for (var waited = 0; form.Visible && waited < 200; waited++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.False(form.Visible);
+                return terminals;
+            }
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         private List<int> Registers()
