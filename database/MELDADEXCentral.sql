@@ -200,6 +200,7 @@ CREATE TABLE [Transaction] (
     CustomerID int NOT NULL DEFAULT 0,
     Total money NOT NULL DEFAULT 0,
     SalesTax money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NULL,
     PRIMARY KEY (TransactionNumber, StoreID)
 );
 
@@ -221,6 +222,7 @@ CREATE TABLE TransactionEntry (
     SalesRepID int NOT NULL DEFAULT 0,
     DiscountReasonCodeID int NOT NULL DEFAULT 0,
     TaxChangeReasonCodeID int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NULL,
     PRIMARY KEY (ID, StoreID)
 );
 
@@ -231,7 +233,8 @@ CREATE TABLE TaxEntry (
     TransactionEntryID int NOT NULL,
     TaxID int NOT NULL,
     Tax money NOT NULL DEFAULT 0,
-    TaxableAmount money NOT NULL DEFAULT 0
+    TaxableAmount money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NULL
 );
 
 CREATE TABLE VoucherOnline (
@@ -239,7 +242,8 @@ CREATE TABLE VoucherOnline (
     ItemID int NOT NULL,
     VoucherNumber nvarchar(50) NOT NULL,
     Balance money NOT NULL DEFAULT 0,
-    LastUpdatedDate datetime NULL
+    LastUpdatedDate datetime NULL,
+    SyncGuid uniqueidentifier NULL
 );
 
 CREATE TABLE Voucher (
@@ -251,7 +255,8 @@ CREATE TABLE Voucher (
     Balance money NOT NULL DEFAULT 0,
     ExpirationDate datetime NULL,
     voucheronlineID int NOT NULL DEFAULT 0,
-    DBTimeStamp rowversion
+    DBTimeStamp rowversion,
+    SyncGuid uniqueidentifier NULL
 );
 
 CREATE TABLE VoucherEntry (
@@ -264,7 +269,8 @@ CREATE TABLE VoucherEntry (
     StoreID int NOT NULL,
     TenderEntryID int NOT NULL DEFAULT 0,
     TransactionEntryID int NOT NULL DEFAULT 0,
-    TransactionNumber int NOT NULL DEFAULT 0
+    TransactionNumber int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NULL
 );
 
 CREATE TABLE Serial (
@@ -275,13 +281,15 @@ CREATE TABLE Serial (
     Status int NOT NULL DEFAULT 0,
     StoreID int NOT NULL DEFAULT 0,
     TransactionEntryID int NOT NULL DEFAULT 0,
-    LastUpdated datetime NULL
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NULL
 );
 
 CREATE TABLE VoucherFormatNumber (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ItemID int NOT NULL,
-    SeedNumber int NOT NULL DEFAULT 1
+    SeedNumber int NOT NULL DEFAULT 1,
+    SyncGuid uniqueidentifier NULL
 );
 
 -- The Central Manager's tables (033/038): what its data services read and write, with the columns
@@ -671,7 +679,8 @@ CREATE TABLE WorksheetStoreJob (
     [WorksheetStyle] int NOT NULL DEFAULT 0,
     [StoreID] int NOT NULL DEFAULT 0,
     [JobSyncGuid] uniqueidentifier NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
-    [Status] int NOT NULL DEFAULT 0
+    [Status] int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE WorksheetUpdateItemPrices (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -750,13 +759,15 @@ CREATE TABLE POD_OrderEntry (
 CREATE TABLE POD_OrderExt (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [POD_OrderID] int NOT NULL DEFAULT 0,
-    [XmlData] xml NULL
+    [XmlData] xml NULL,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE POD_OrderEntryExt (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [OrderID] int NOT NULL DEFAULT 0,
     [POD_OrderEntryID] int NOT NULL DEFAULT 0,
-    [XmlData] xml NULL
+    [XmlData] xml NULL,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE POD_SerialNumber (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -770,7 +781,8 @@ CREATE TABLE POD_SerialNumber (
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 CREATE TABLE Configuration (
-    [StoreID] int NOT NULL DEFAULT 0
+    [StoreID] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 -- Accounts receivable (the AR extension 066): the AR settings (RR_APPDATA 101100001, colon-separated,
@@ -778,7 +790,8 @@ CREATE TABLE Configuration (
 -- customers, account groups and payment terms, the ledger entries and their amounts (details).
 CREATE TABLE RR_APPDATA (
     ID int NOT NULL PRIMARY KEY,
-    [TEXT] nvarchar(max) NULL
+    [TEXT] nvarchar(max) NULL,
+    SyncGuid uniqueidentifier NULL
 );
 
 CREATE TABLE AR_PaymentTerms (
@@ -945,7 +958,8 @@ CREATE TABLE [dbo].[RR_AppKey] (
     [Data3] [int] NOT NULL DEFAULT 0,
     [KeyDate] [datetime] NULL,
     [ExpDate] [datetime] NULL,
-    [ExtData] [nvarchar](2000) NULL
+    [ExtData] [nvarchar](2000) NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 CREATE TABLE [dbo].[MLM_AppKey] (
     [ID] [int] NOT NULL PRIMARY KEY,
@@ -957,7 +971,8 @@ CREATE TABLE [dbo].[MLM_AppKey] (
     [Data3] [int] NOT NULL DEFAULT 0,
     [KeyDate] [datetime] NULL,
     [ExpDate] [datetime] NULL,
-    [ExtData] [nvarchar](2000) NULL
+    [ExtData] [nvarchar](2000) NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 CREATE TABLE [dbo].[MELDADEX_Subscription] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -970,7 +985,8 @@ CREATE TABLE [dbo].[MELDADEX_Subscription] (
     [Data3] [int] NOT NULL DEFAULT 0,
     [KeyDate] [datetime] NULL,
     [ExpDate] [datetime] NULL,
-    [ExtData] [nvarchar](2000) NULL
+    [ExtData] [nvarchar](2000) NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 CREATE TABLE [dbo].[MLM_Subscription] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -983,20 +999,23 @@ CREATE TABLE [dbo].[MLM_Subscription] (
     [Data3] [int] NOT NULL DEFAULT 0,
     [KeyDate] [datetime] NULL,
     [ExpDate] [datetime] NULL,
-    [ExtData] [nvarchar](2000) NULL
+    [ExtData] [nvarchar](2000) NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 -- The registers (terminals) the licences are assigned to, and the assignments by product (AppID).
 CREATE TABLE [dbo].[Register] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Number] [nvarchar](20) NULL,
     [Description] [nvarchar](50) NULL,
-    [StoreID] [int] NOT NULL DEFAULT 0
+    [StoreID] [int] NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 CREATE TABLE [dbo].[RR_AppTerminal] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [AppID] [int] NOT NULL,
     [RegisterID] [int] NOT NULL,
-    [SubscriptionID] [int] NOT NULL DEFAULT 0
+    [SubscriptionID] [int] NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 -- The customer's account number, by which the loyalty extension (022) finds a customer's points;
@@ -1117,13 +1136,15 @@ CREATE TABLE MELDADEX_ApplicationRole (
 CREATE TABLE MELDADEX_CentralLoginRole (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     UserID int NOT NULL,
-    UserRoleID int NOT NULL DEFAULT 0
+    UserRoleID int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NULL
 );
 ALTER TABLE HQUser ADD DBTimeStamp timestamp NULL;
 CREATE TABLE CustomerExt (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     CustomerId int NOT NULL DEFAULT 0,
-    XmlData xml NOT NULL DEFAULT ''
+    XmlData xml NOT NULL DEFAULT '',
+    SyncGuid uniqueidentifier NULL
 );
 
 -- The central POS extension (064): the tables and columns that the jobs of a store's tills write at central
@@ -1155,7 +1176,8 @@ CREATE TABLE [NonTenderTransaction] (
     [Time] datetime NULL,
     [CashierID] int NOT NULL DEFAULT 0,
     [Comment] nvarchar(255) NULL,
-    [ReasonCodeID] int NOT NULL DEFAULT 0
+    [ReasonCodeID] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [Batch] (
@@ -1191,7 +1213,8 @@ CREATE TABLE [Batch] (
     [CashBackSurcharge] money NOT NULL DEFAULT 0,
     [CustomerDepositMade] money NOT NULL DEFAULT 0,
     [CustomerDepositRedeemed] money NOT NULL DEFAULT 0,
-    [LastUpdated] datetime NULL
+    [LastUpdated] datetime NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [Cashier] (
@@ -1244,7 +1267,8 @@ CREATE TABLE [TenderEntry] (
     [Description] nvarchar(255) NULL,
     [Amount] money NOT NULL DEFAULT 0,
     [AmountForeign] money NOT NULL DEFAULT 0,
-    [RoundingError] money NOT NULL DEFAULT 0
+    [RoundingError] money NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [TenderTotals] (
@@ -1259,7 +1283,8 @@ CREATE TABLE [TenderTotals] (
     [OpenForeign] money NOT NULL DEFAULT 0,
     [CloseForeign] money NOT NULL DEFAULT 0,
     [ShiftForeign] money NOT NULL DEFAULT 0,
-    [ShiftRoundingError] money NOT NULL DEFAULT 0
+    [ShiftRoundingError] money NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [TaxTotals] (
@@ -1269,7 +1294,8 @@ CREATE TABLE [TaxTotals] (
     [BatchNumber] int NOT NULL DEFAULT 0,
     [TaxID] int NOT NULL DEFAULT 0,
     [Total] money NOT NULL DEFAULT 0,
-    [SalesTax] money NOT NULL DEFAULT 0
+    [SalesTax] money NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [InventoryTransferLog] (
@@ -1284,7 +1310,8 @@ CREATE TABLE [InventoryTransferLog] (
     [CashierID] int NOT NULL DEFAULT 0,
     [Type] int NOT NULL DEFAULT 0,
     [Cost] money NOT NULL DEFAULT 0,
-    [BatchNumber] int NOT NULL DEFAULT 0
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [InventoryOffline] (
@@ -1295,7 +1322,8 @@ CREATE TABLE [InventoryOffline] (
     [ReasonCodeID] int NOT NULL DEFAULT 0,
     [Quantity] float NOT NULL DEFAULT 0,
     [Comment] nvarchar(255) NULL,
-    [Date] datetime NULL
+    [Date] datetime NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 ALTER TABLE [Customer] ADD
@@ -1354,7 +1382,8 @@ CREATE TABLE [DailySales] (
     [Date] datetime NULL,
     [Type] int NOT NULL DEFAULT 0,
     [Total] money NOT NULL DEFAULT 0,
-    [TypeID] int NOT NULL DEFAULT 0
+    [TypeID] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [DropPayout] (
@@ -1366,7 +1395,8 @@ CREATE TABLE [DropPayout] (
     [Amount] money NOT NULL DEFAULT 0,
     [Comment] nvarchar(255) NULL,
     [Recipient] nvarchar(255) NULL,
-    [ReasonCodeID] int NOT NULL DEFAULT 0
+    [ReasonCodeID] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [Order] (
@@ -1385,7 +1415,8 @@ CREATE TABLE [Order] (
     [Taxable] bit NOT NULL DEFAULT 0,
     [SalesRepID] int NOT NULL DEFAULT 0,
     [ReferenceNumber] nvarchar(255) NULL,
-    [LastUpdated] datetime NULL
+    [LastUpdated] datetime NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [OrderHistory] (
@@ -1397,7 +1428,8 @@ CREATE TABLE [OrderHistory] (
     [CashierID] int NOT NULL DEFAULT 0,
     [DeltaDeposit] money NOT NULL DEFAULT 0,
     [TransactionNumber] int NOT NULL DEFAULT 0,
-    [Comment] nvarchar(255) NULL
+    [Comment] nvarchar(255) NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [OrderEntry] (
@@ -1427,7 +1459,8 @@ CREATE TABLE [Payment] (
     [CustomerID] int NOT NULL DEFAULT 0,
     [Time] datetime NULL,
     [Amount] money NOT NULL DEFAULT 0,
-    [Comment] nvarchar(255) NULL
+    [Comment] nvarchar(255) NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 ALTER TABLE [Register] ADD
@@ -1440,7 +1473,8 @@ CREATE TABLE [TimeCard] (
     [RegisterID] int NOT NULL DEFAULT 0,
     [CashierID] int NOT NULL DEFAULT 0,
     [TimeIn] datetime NULL,
-    [TimeOut] datetime NULL
+    [TimeOut] datetime NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [TimeClock] (
@@ -1449,7 +1483,8 @@ CREATE TABLE [TimeClock] (
     [CashierID] int NOT NULL DEFAULT 0,
     [TimeIn] datetime NULL,
     [TimeOut] datetime NULL,
-    [BatchNumber] int NOT NULL DEFAULT 0
+    [BatchNumber] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 CREATE TABLE [Coupon] (
@@ -1467,7 +1502,8 @@ CREATE TABLE [Coupon] (
     [IsRedeemed] bit NOT NULL DEFAULT 0,
     [RedeemedOn] datetime NULL,
     [RedeemedAtStoreID] int NOT NULL DEFAULT 0,
-    [RedeemedTransactionNumber] int NOT NULL DEFAULT 0
+    [RedeemedTransactionNumber] int NOT NULL DEFAULT 0,
+    [SyncGuid] uniqueidentifier NULL
 );
 
 -- The Central Manager's grids (068): customers with their account fields, tenders and their
@@ -1561,7 +1597,8 @@ CREATE TABLE MELDADEX_CentralUserPasswordHistory (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     HQUserID int NOT NULL DEFAULT 0,
     Password nvarchar(255) NULL,
-    LastUpdated datetime NULL
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE CustomCaption (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1590,7 +1627,8 @@ CREATE TABLE ItemCustomProperty (
 );
 CREATE TABLE MELDADEX_Language (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Name nvarchar(50) NULL
+    Name nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE QuantityDiscount (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1631,6 +1669,7 @@ CREATE TABLE MELDADEX_LoginData (
     Number tinyint NOT NULL DEFAULT 0,
     [Text] nvarchar(50) NULL,
     Data ntext NULL,
+    SyncGuid uniqueidentifier NULL,
     PRIMARY KEY (LoginID, FormName, [Type], Number)
 );
 
@@ -1736,14 +1775,16 @@ CREATE TABLE POD_Receipt (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     OrderID int NOT NULL DEFAULT 0,
     Number nvarchar(20) NULL,
-    OrderDate datetime NULL
+    OrderDate datetime NULL,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE POD_ReceiptEntry (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ReceiptID int NOT NULL DEFAULT 0,
     Quantity float NOT NULL DEFAULT 0,
     QtyInvoiced float NOT NULL DEFAULT 0,
-    UnitCostRMS money NOT NULL DEFAULT 0
+    UnitCostRMS money NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE POA_PayTerm (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1895,7 +1936,8 @@ CREATE TABLE TenderDenominations (
 CREATE TABLE MELDADEX_ICW_Dimension (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Title nvarchar(30) NULL,
-    Type int NOT NULL DEFAULT 1
+    Type int NOT NULL DEFAULT 1,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE MELDADEX_ICW_DimDetail (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1936,7 +1978,8 @@ CREATE TABLE MELDADEX_ICW_Profile (
     PriceCFormula nvarchar(50) NULL,
     ItemTaxID int NOT NULL DEFAULT 0,
     ItemBarcodeFormat smallint NOT NULL DEFAULT 0,
-    SupplierTaxRate float NOT NULL DEFAULT 0
+    SupplierTaxRate float NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NULL
 );
 -- The wizard's batch: the items and matrix classes it prepared, until the batch is committed into Item and ItemClass.
 CREATE TABLE MELDADEX_ICW_Item (
@@ -2019,7 +2062,8 @@ CREATE TABLE MELDADEX_ICW_ItemClass (
 );
 CREATE TABLE MELDADEX_ICW_Config (
     ID int NOT NULL PRIMARY KEY,
-    Value nvarchar(255) NULL
+    Value nvarchar(255) NULL,
+    SyncGuid uniqueidentifier NULL
 );
 -- A matrix's items and the order of its dimensions' attributes (what the wizard's batch commit writes for a matrix).
 CREATE TABLE ItemClassComponent (
@@ -2170,7 +2214,8 @@ CREATE TABLE MELDADEX_ICW_UserField (
     Format nvarchar(30) NULL,
     Format1 int NULL,
     Format2 int NULL,
-    ListValues ntext NULL
+    ListValues ntext NULL,
+    SyncGuid uniqueidentifier NULL
 );
 ALTER TABLE MELDADEX_ICW_Config ADD Data ntext NULL;
 GO
@@ -2196,13 +2241,15 @@ CREATE TABLE MELDADEX_LoginRole (
 );
 CREATE TABLE Taskpad (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    TaskpadName nvarchar(50) NULL
+    TaskpadName nvarchar(50) NULL,
+    SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE MELDADEX_StoreUserPasswordHistory (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     CashierAutoID int NOT NULL DEFAULT 0,
     Password nvarchar(255) NULL,
-    LastUpdated datetime NULL
+    LastUpdated datetime NULL,
+    SyncGuid uniqueidentifier NULL
 );
 GO
 -- The supplier discounts (072, cm-customers): the columns the supplier discount screen reads and writes.
@@ -2362,7 +2409,8 @@ CREATE TABLE [dbo].[RR_AppLinkTerminal] (
     [RegisterID] [int] NOT NULL,
     [Code] [nvarchar](50) NULL,
     [Type] [int] NOT NULL DEFAULT 0,
-    [Expiry] [datetime] NULL
+    [Expiry] [datetime] NULL,
+    [SyncGuid] uniqueidentifier NULL
 );
 GO
 SET NOEXEC OFF;
@@ -2375,5 +2423,6 @@ CREATE TABLE [MELDADEX_VERSIONHISTORY] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Version] float NOT NULL DEFAULT 0,
     [Description] nvarchar(255) NULL,
-    [ScriptCache] nvarchar(max) NULL
+    [ScriptCache] nvarchar(max) NULL,
+    [SyncGuid] uniqueidentifier NULL
 );

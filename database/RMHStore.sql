@@ -101,7 +101,8 @@ CREATE TABLE [dbo].[Tax] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 CREATE TABLE [dbo].[Configuration] (
-    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY
+    [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SyncGuid] [uniqueidentifier] NULL
 );
 CREATE TABLE [dbo].[ItemTax] (
     [ID] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY

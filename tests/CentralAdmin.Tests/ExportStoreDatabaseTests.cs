@@ -69,21 +69,26 @@ namespace CentralAdmin.Tests
             string central = NewDatabase("AdminImport", "MELDADEXCentral.sql");
             AdminFixture.Execute(central, "INSERT INTO Department (Code, Name) VALUES ('GARDEN', 'Garden')");
             string store = NewDatabase("AdminStore", "RMHStore.sql");
-            AdminFixture.Execute(store, "INSERT INTO Department (Code, Name) VALUES ('TOOLS', 'Tools')");
+            AdminFixture.Execute(store, @"INSERT INTO Department (Code, Name) VALUES ('TOOLS', 'Tools');
+                SET IDENTITY_INSERT Customer ON; INSERT INTO Customer (ID, AccountNumber) VALUES (5, 'C-5'); SET IDENTITY_INSERT Customer OFF;
+                INSERT INTO AR_AccountLink (AccountID, LinkType, LinkID) VALUES (1, 0, 5)");
 
             var import = new ImportStoreDatabase();
             bool done = false;
-            import.RunWorkerCompleted += (s, e) => done = true;
+            Exception error = null;
+            import.RunWorkerCompleted += (s, e) => { error = e.Error; done = true; };
             import.RunWorkerAsync(Tuple.Create(central, store));
             AdminFixture.Pump(() => done, 120);
 
-            // Its last steps, after the tables, stop at the first head office table without a
-            // SyncGuid column (see README).
             string errors = import.ErrorsInfor.ToString();
             Assert.True(errors == "", errors);
+            Assert.Null(error);
             // The head office's departments are replaced by the store's.
             Assert.Equal("Tools", AdminFixture.Scalar(central, "SELECT Name FROM Department"));
             Assert.Equal(1, Convert.ToInt32(AdminFixture.Scalar(central, "SELECT COUNT(*) FROM Department")));
+            // Its last step links the account to the customer's AutoID, not the store's ID.
+            Assert.Equal(AdminFixture.Scalar(central, "SELECT AutoID FROM Customer WHERE AccountNumber = 'C-5'"),
+                AdminFixture.Scalar(central, "SELECT LinkID FROM AR_AccountLink"));
         }
     }
 }
