@@ -16,7 +16,8 @@ namespace MELDADEX.Central.Communication.Generators
     /// job template (the template of the entity's table, else the one that takes its type), its
     /// fields read from the entity's properties. Foreign fields get the key the foreign key holder
     /// finds: looked up through the connection or transaction the generator was made with,
-    /// else in the holder it was given; without one they are left out. A foreign field that names
+    /// else in the holder it was given, else in the row among the parameters it names (same table
+    /// and ID); without one they are left out. A foreign field that names
     /// a row of a table the rule file also holds makes that row a prerequisite: its job is built
     /// from the database and put before the others.
     /// </summary>
@@ -55,6 +56,11 @@ namespace MELDADEX.Central.Communication.Generators
 
         private JobTemplateCollection templates;
 
+        /// <summary>
+        /// The parameters of the job being built, each with the template that takes it.
+        /// </summary>
+        private List<(JobTemplate Template, object Parameter)> rows = new List<(JobTemplate Template, object Parameter)>();
+
         public BusinessObject GenerateJob(string ruleFile, JobOperation jobOperation, Destination originalSource, params object[] parameters)
         {
             templates = JobTemplate.Load(ruleFile);
@@ -72,18 +78,17 @@ namespace MELDADEX.Central.Communication.Generators
         {
             businessObject.ModuleName = moduleName;
             var firstParameter = parameters.FirstOrDefault();
-            foreach (var template in templates)
+            rows = templates.SelectMany(template => parameters.Where(p => p != null && (GetTableName(p) != null ? string.Equals(GetTableName(p), template.Table, StringComparison.OrdinalIgnoreCase) : template.Takes(p, firstParameter)))
+                .Select(parameter => (template, parameter))).ToList();
+            foreach (var (template, parameter) in rows)
             {
-                foreach (var parameter in parameters.Where(p => p != null && (GetTableName(p) != null ? string.Equals(GetTableName(p), template.Table, StringComparison.OrdinalIgnoreCase) : template.Takes(p, firstParameter))))
+                foreach (var job in MapJob(template, parameter))
                 {
-                    foreach (var job in MapJob(template, parameter))
-                    {
-                        job.Operation = jobOperation;
-                        OnVerifyJob(job);
-                        businessObject.Jobs.Add(job);
-                        if (job.SyncKey != null)
-                            JobCached[job.SyncKey] = job;
-                    }
+                    job.Operation = jobOperation;
+                    OnVerifyJob(job);
+                    businessObject.Jobs.Add(job);
+                    if (job.SyncKey != null)
+                        JobCached[job.SyncKey] = job;
                 }
             }
             var prerequisites = new PrerequisiteCollection(businessObject.Jobs.SelectMany(o => o.ForeignFields)
@@ -141,7 +146,35 @@ namespace MELDADEX.Central.Communication.Generators
                 if (properties.TryGetValue(field.Name, out var property) && property.GetIndexParameters().Length == 0)
                     values[field.Name] = property.GetValue(model);
             }
-            yield return MELDADEX.Communication.Core.Generators.SqlBOGenerator.BuildJob(template, values, ForeignKeyHolder);
+            yield return MELDADEX.Communication.Core.Generators.SqlBOGenerator.BuildJob(template, values, new ParameterKeyHolder(this));
+        }
+
+        /// <summary>
+        /// The key the generator's holder finds, else the one of a row among the parameters: the
+        /// row of the foreign field's table whose ReferenceReturn holds the value gives its
+        /// ReferenceColumn (a row the database does not hold yet is found there only).
+        /// </summary>
+        private sealed class ParameterKeyHolder : ForeignKeyHolder
+        {
+            private readonly MELDEZOServerJobGenerator generator;
+
+            public ParameterKeyHolder(MELDEZOServerJobGenerator generator)
+            {
+                this.generator = generator;
+            }
+
+            public override object GetForeignKey(ForeignField foreignField, string value)
+            {
+                return generator.ForeignKeyHolder.GetForeignKey(foreignField, value) ?? generator.rows
+                    .Where(o => string.Equals(o.Template.Table, foreignField.ReferenceTable, StringComparison.OrdinalIgnoreCase) && value != null && Read(o.Parameter, foreignField.ReferenceReturn) == value)
+                    .Select(o => Read(o.Parameter, foreignField.ReferenceColumn)).FirstOrDefault(o => o != null);
+            }
+
+            private static string Read(object model, string name)
+            {
+                var property = model.GetType().GetProperties().FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase) && p.GetIndexParameters().Length == 0);
+                return property == null ? null : MELDADEX.Communication.Core.Generators.SqlBOGenerator.ToText(property.GetValue(model));
+            }
         }
 
         /// <summary>

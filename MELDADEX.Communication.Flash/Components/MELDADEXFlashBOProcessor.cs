@@ -72,20 +72,30 @@ namespace MELDADEX.Communication.Flash.Components
             }
             foreach (var entry in vault.GetTopAvailableBO(Config.RuntimeConfig.BoProcessorBatchSize).Where(o => o.DataRootType == DataRootType.BusinessObject))
             {
-                BusinessObject businessObject;
-                try
-                {
-                    businessObject = JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress(entry.Data));
-                    Apply(businessObject);
-                }
-                catch (Exception ex)
-                {
-                    Logger.Error($"Job {entry.SyncGuid} ({entry.PackageName}) could not be applied: {ex}");
-                    continue;
-                }
-                vault.Delete<BusinessObjectHolder>(entry.SyncGuid);
-                Report(businessObject.Group);
+                Apply(entry, () => vault.Delete<BusinessObjectHolder>(entry.SyncGuid));
             }
+        }
+
+        /// <summary>
+        /// Applies one job, then runs applied (its removal from the vault) and reports its group;
+        /// false, with the error logged, when it could not be applied.
+        /// </summary>
+        public bool Apply(BusinessObjectHolder entry, Action applied = null)
+        {
+            BusinessObject businessObject;
+            try
+            {
+                businessObject = JsonConvert.DeserializeObject<BusinessObject>(DataStringHelper.Decompress(entry.Data));
+                Apply(businessObject);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error($"Job {entry.SyncGuid} ({entry.PackageName}) could not be applied: {ex}");
+                return false;
+            }
+            applied?.Invoke();
+            Report(businessObject.Group);
+            return true;
         }
 
         private void Apply(BusinessObject businessObject)

@@ -31,6 +31,8 @@ namespace MELDADEX.Communication.Flash.Components
 
         private readonly CancellationTokenSource cancellation = new CancellationTokenSource();
 
+        public MELDADEXFlashBOProcessor BOProcessor { get; set; }
+
         public List<IRMHFlashApiExtension> ApiExtensions { get; private set; } = new List<IRMHFlashApiExtension>();
 
         public List<IRMHFlashBackgroundExtension> BackgroundExtensions { get; private set; } = new List<IRMHFlashBackgroundExtension>();
@@ -61,7 +63,7 @@ namespace MELDADEX.Communication.Flash.Components
                 extension.Initialize(CreateInitArgument(folder, extension.Name));
                 Logger.Info($"API extension {extension.Name} {extension.ExtensionGuid} loaded.");
             }
-            var hubProxy = new MELDADEXFlashHubProxy { Logger = Logger, FlashContext = FlashContext, Config = Config };
+            var hubProxy = new MELDADEXFlashHubProxy { Logger = Logger, FlashContext = FlashContext, Config = Config, BOProcessor = BOProcessor };
             foreach (var extension in container.GetExports<IRMHFlashBackgroundExtension>())
             {
                 try

@@ -14,10 +14,20 @@ namespace MELDADEX.Communication.Flash.Components
 
         public Guid FromServiceID => Config.ServiceId;
 
+        /// <summary>
+        /// The hub's processor: a job for this hub itself is applied at once, and waits in the vault
+        /// for the processor only when that fails.
+        /// </summary>
+        public MELDADEXFlashBOProcessor BOProcessor { get; set; }
+
         public Task AddJobToHolder(BusinessObject businessObject, Guid syncGuid, Destination destination)
         {
             businessObject.Destination = destination.ToString();
-            Insert(new BusinessObjectHolder { SyncGuid = syncGuid, Destination = destination, SourceService = FromServiceID }.Assign(businessObject), destination);
+            var entry = new BusinessObjectHolder { SyncGuid = syncGuid, Destination = destination, SourceService = FromServiceID }.Assign(businessObject);
+            if (destination != CurrentDestination || BOProcessor?.Apply(entry) != true)
+            {
+                Insert(entry, destination);
+            }
             return Task.CompletedTask;
         }
 

@@ -87,11 +87,11 @@ namespace MELDADEX.Communication.Flash.Controllers
             }
             var config = ConfigManager.HubConfig;
             Hub = new THub { Logger = Logger, FlashContext = FlashContext, Config = config };
-            CustomService = new TCustomService { Logger = Logger, FlashContext = FlashContext, Config = config };
+            BOProcessor = new TBOProcessor { Logger = Logger, FlashContext = FlashContext, Config = config };
+            CustomService = new TCustomService { Logger = Logger, FlashContext = FlashContext, Config = config, BOProcessor = BOProcessor };
             CustomService.LoadExtensions();
             OutputGateway = new TOutputGateway { Logger = Logger, FlashContext = FlashContext, Config = config };
             OutputGateway.Initialize(new MELDADEXFlashOutputGatewayInitArgument { Hub = Hub, ProxyManager = ProxyManager });
-            BOProcessor = new TBOProcessor { Logger = Logger, FlashContext = FlashContext, Config = config };
             InputGateway = new TInputGateway { Logger = Logger, FlashContext = FlashContext, Config = config };
             await InputGateway.Start(Hub, CustomService);
             OutputGateway.Start();

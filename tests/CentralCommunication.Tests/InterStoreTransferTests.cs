@@ -75,7 +75,11 @@ namespace CentralCommunication.Tests
             await CentralServiceFixture.WaitFor(() => !central.GetTopAvailableBO(int.MaxValue).Any(o => o.PackageName.Contains(number))
                 && Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM PurchaseOrder WHERE PONumber = '00011_{number}' AND StoreID = 12")) > 0);
 
-            Assert.Contains(service.Jobs(12), o => o.Name.EndsWith($"(PO Number: 00011_{number})"));
+            Assert.Equal(1, Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM PurchaseOrder WHERE PONumber = '00011_{number}' AND StoreID = 12")));
+            var order = Convert.ToInt32(service.Scalar($"SELECT ID FROM PurchaseOrder WHERE PONumber = '00011_{number}'"));
+            Assert.Equal(1, Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM PurchaseOrderEntry WHERE PurchaseOrderID = {order}")));
+            Assert.Equal(order, Convert.ToInt32(service.Scalar($"SELECT RmsID FROM POD_Order WHERE Number = '00011_{number}'")));
+            Assert.Single(service.Jobs(12), o => o.Name.EndsWith($"(PO Number: 00011_{number})"));
         }
 
         /// <summary>
