@@ -18,7 +18,7 @@ namespace SelneRia.Loyalty.Common.Factories {
 As
 (Select -91933321 As ID,'<Full Access>' As Code,'<Full Access Role>' As Name,0 As PrivilegesType,'00' as Privileges
 UNION ALL 
-Select -19828853 As ID,'<View Only Access>' As Code,'<View Only Access>' As Name,0 As PrivilegesType,'00' as Privileges
+Select -19828853 As ID,'<View Only Access>' As Code,'<View Only Access>' As Name,0 As PrivilegesType,'00:v' as Privileges
 UNION ALL 
 SELECT [MELDADEX_ApplicationRole].ID, [MELDADEX_ApplicationRole].Code, [MELDADEX_ApplicationRole].Name, [MELDADEX_ApplicationRole].PrivilegesType, [MELDADEX_ApplicationRole].Privileges 
 FROM MELDADEX_ApplicationRole
@@ -97,8 +97,8 @@ WHERE ([Cashier].ID = {0})";
                 if (cashier.StoreManagerRoleID == FULL_ACCESS_ROLE)
                     return true;
 
-                if (cashier.StoreManagerRolePrivileges.Contains(KEY_GALOYALTY_PRIVILEGES) ||
-                    cashier.StoreManagerRolePrivileges.Contains(KEY_ALLOWED_TO_ACCESS_THE_LOYALTY_PROGRAM) ||
+                if (ContainsFullPrivilege(cashier.StoreManagerRolePrivileges, KEY_GALOYALTY_PRIVILEGES) ||
+                    ContainsFullPrivilege(cashier.StoreManagerRolePrivileges, KEY_ALLOWED_TO_ACCESS_THE_LOYALTY_PROGRAM) ||
                     cashier.StoreManagerRolePrivileges.Trim().Equals(KEY_FULL_PRIVILEGES)) {
                     hasViewOnlyAccess = false;
                     return true;
@@ -114,6 +114,19 @@ WHERE ([Cashier].ID = {0})";
         }
 
         #endregion Methods
+
+        private static bool ContainsFullPrivilege(string privileges, string key) {
+            int index = privileges.IndexOf(key, StringComparison.Ordinal);
+            while (index >= 0) {
+                int end = index + key.Length;
+                while (end < privileges.Length && (char.IsDigit(privileges[end]) || privileges[end] == '.'))
+                    end++;
+                if (string.Compare(privileges, end, VIEW_ONLY_SUFFIX, 0, VIEW_ONLY_SUFFIX.Length, StringComparison.Ordinal) != 0)
+                    return true;
+                index = privileges.IndexOf(key, index + 1, StringComparison.Ordinal);
+            }
+            return false;
+        }
 
         #region Protected Methods
         protected override string GetTableName() {
