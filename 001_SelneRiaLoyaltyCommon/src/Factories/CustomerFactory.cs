@@ -28,7 +28,7 @@ namespace SelneRia.Loyalty.Common.Factories
         {
             var query = $"SELECT TOP(1) [SyncGuid] FROM [Customer] WHERE [AccountNumber]='{SqlValueHelper.QualifyStringValueForQuery(accountNumber)}'";
             var retVal = DataHelpers.QueryAsync<Guid>(ConnectionString, query).GetAwaiter().GetResult();
-            if (retVal == null)
+            if (retVal == null || !retVal.Any())
                 return null;
 
             return retVal.FirstOrDefault();
