@@ -35,7 +35,7 @@ namespace SelneRia.Loyalty.Common.Factories {
 
         protected override bool OnDelete(IncentiveGroupEntryModel model) {
             bool result = base.OnDelete(model);
-            if (result && model.Parent != null && model.Parent.ModelState != ModelState.New)
+            if (result && model.Parent != null && model.Parent.ModelState != ModelState.Deleted)
                 model.Parent.RemoveChild(model);
             return result;
         }
