@@ -204,7 +204,7 @@ namespace SelneRia.Loyalty.Common.Factories
 		                                ,[BatchClosed] = GETDATE()
 		                                ,[BatchClosedTransacionID] = 0
 		                                ,[BatchClosedPointsHistoryID] = '00000000-0000-0000-0000-000000000000'
-	                                WHERE ([BatchStatus] = 2 AND [BatchClosed] IS NULL) OR [BatchStatus] = 1 AND [AccountNumber] = '" + accountNumber + @"'
+	                                WHERE (([BatchStatus] = 2 AND [BatchClosed] IS NULL) OR [BatchStatus] = 1) AND [AccountNumber] = '" + accountNumber + @"'
 
 	                                -- Open new Loyalty Batch with correct Points Running
 	                                INSERT INTO [RHL_LoyaltyBatch]
