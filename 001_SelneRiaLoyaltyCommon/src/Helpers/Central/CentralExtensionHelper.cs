@@ -84,9 +84,8 @@ namespace SelneRia.Loyalty.Common.Helpers.Central
                     if (response.IsSuccessStatusCode)
                     {
                         string json = await response.Content.ReadAsStringAsync();
-                        // An empty body or one that is not compressed ends the call without
-                        // touching the database.
-                        if (string.IsNullOrWhiteSpace(json) || !DataStringHelper.IsCompressed(json))
+                        // An empty body ends the call without touching the database.
+                        if (string.IsNullOrWhiteSpace(json))
                         {
                             return;
                         }
