@@ -184,6 +184,11 @@ namespace SelneRia.Loyalty.Common.Helpers.Central
             XmlAttribute attribute = null;
             XmlNode node = GetNodeBySection(configDoc, section, attributeName);
             if (node != null) { attribute = node.Attributes[attributeName]; }
+            if (attribute == null)
+            {
+                XmlNode item = configDoc.SelectSingleNode(string.Format("/{0}/{1}/{2}[@{3}='{4}']", CONFIG_ROOT, section, CONFIG_ITEM_ELEMENT_NAME, CONFIG_ITEM_ELEMENT_ATTRIBUTE_KEY_NAME, attributeName));
+                if (item != null) { attribute = item.Attributes[CONFIG_ITEM_ELEMENT_ATTRIBUTE_VALUE_NAME]; }
+            }
             return attribute;
         }
         private static XmlNode GetNodeForKey(XmlDocument configDoc, string section)
@@ -621,6 +626,8 @@ namespace SelneRia.Loyalty.Common.Helpers.Central
         static string GetValueForConnectionString(string type)
         {
             var result = string.Empty;
+            var stored = GetValue(STORE_CONNECTION_GROUP, type, type == CONNECTION_STRING_PASSWORD);
+            if (!string.IsNullOrEmpty(stored)) { return stored; }
             var setting = GetValue(STORE_CONNECTION_GROUP, CONFIG_ITEM_ELEMENT_ATTRIBUTE_VALUE_NAME, true);
             if (!string.IsNullOrWhiteSpace(setting))
             {
