@@ -178,7 +178,7 @@ namespace SelneRia.Loyalty.Common.Models
                     // parent, the check is skipped.
                     if (RuleEnumHelper<AcceleratorRule>.IsSingle(AcceleratorRule) && Parent != null)
                     {
-                        if (Parent.Children.Any(o => o.AcceleratorRule == AcceleratorRule))
+                        if (Parent.Children.Any(o => !ReferenceEquals(o, this) && o.AcceleratorRule == AcceleratorRule))
                             return string.Format(Strings.ModelValidation_RuleExists,
                                 AcceleratorRule.GetLocalizedDescription());
                     }
@@ -187,7 +187,7 @@ namespace SelneRia.Loyalty.Common.Models
                 case ValueProperty:
                     // An entry with the same rule and the same Value counts as a duplicate. The
                     // string comparison is ordinal and case-sensitive.
-                    if (Parent != null && Parent.Children.Any(o => o.AcceleratorRule == AcceleratorRule && o.Value == Value))
+                    if (Parent != null && Parent.Children.Any(o => !ReferenceEquals(o, this) && o.AcceleratorRule == AcceleratorRule && o.Value == Value))
                     {
                         return string.Format(Strings.ModelValidation_RuleDuplicate, AcceleratorRule.GetLocalizedDescription());
                     }
