@@ -215,6 +215,9 @@ namespace SelneRia.Loyalty.Common.Models
         /// </summary>
         private string ValidateEntryValue()
         {
+            if (Parent == null)
+                return string.Empty;
+
             if (CollectionRule == PointCollectionRule.ExcludeItemIncentiveGroup)
             {
                 var includeEntry = Parent.Children.FirstOrDefault(o => 
