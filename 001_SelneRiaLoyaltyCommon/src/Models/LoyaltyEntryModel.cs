@@ -209,7 +209,7 @@ namespace SelneRia.Loyalty.Common.Models
                     // 不能输入重复输入的规则
                     if (RuleEnumHelper<LoyaltyRule>.IsSingle(this.LoyaltyRule)
                         && this.Parent != null
-                        && this.Parent.Children.Any(o => o.LoyaltyRule == this.LoyaltyRule))
+                        && this.Parent.Children.Any(o => !ReferenceEquals(o, this) && o.LoyaltyRule == this.LoyaltyRule))
                     {
                         result = string.Format(Strings.ModelValidation_RuleExists, this.LoyaltyRule.GetLocalizedDescription());
                     }
@@ -220,7 +220,7 @@ namespace SelneRia.Loyalty.Common.Models
                 case ValueProperty:
 
                     // 不允许存在值依然的规则
-                    if (this.Parent != null && this.Parent.Children.Any(o => o.LoyaltyRule == this.LoyaltyRule && o.Value == this.Value))
+                    if (this.Parent != null && this.Parent.Children.Any(o => !ReferenceEquals(o, this) && o.LoyaltyRule == this.LoyaltyRule && o.Value == this.Value))
                     {
                         return string.Format(Strings.ModelValidation_RuleDuplicate, this.LoyaltyRule.GetLocalizedDescription());
                     }
