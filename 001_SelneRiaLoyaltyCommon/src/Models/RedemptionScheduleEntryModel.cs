@@ -103,9 +103,9 @@ namespace SelneRia.Loyalty.Common.Models
 						}
 					  if (this.RedemptionRule == model.RedemptionRule)
 					  {
-						  // Values compare as strings, so "10" sorts before "9". This instance's
-						  // Value must not be null here.
-						  return this.Value.CompareTo(model.Value);
+						  // Values compare as strings, so "10" sorts before "9". A null Value
+						  // sorts before any other value.
+						  return string.Compare(this.Value, model.Value);
 					  }
 					  // The enum comparison follows the rules' underlying numeric values.
 					  return this.RedemptionRule.CompareTo(model.RedemptionRule);
