@@ -169,6 +169,7 @@ namespace SelneRia.Loyalty.Common.PosModels
             // by the copy itself.
             return new ItemModel()
             {
+                Alias = this.Alias,
                 Description = this.Description,
                 ID = this.ID,
                 ItemLookupCode = this.ItemLookupCode,
@@ -191,6 +192,7 @@ namespace SelneRia.Loyalty.Common.PosModels
                 throw new Exception(String.Format("Cannot clone from \"{0}\"", source.GetType().Name));
             }
             
+            this.Alias = sourceT.Alias;
             this.Description = sourceT.Description;
             this.ID = sourceT.ID;
             this.ItemLookupCode = sourceT.ItemLookupCode;
