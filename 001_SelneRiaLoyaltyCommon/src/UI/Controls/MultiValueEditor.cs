@@ -67,9 +67,10 @@ namespace SelneRia.Loyalty.Common.UI.Controls
 
 		void MultiValueEditor_Loaded(object sender, RoutedEventArgs e)
 		{
-			// Every Loaded replaces Value with a fresh T, so a value bound or set before loading
-			// is overwritten. Removing before adding keeps exactly one subscription.
-			Value = Activator.CreateInstance<T>();
+			// When no value was bound or set before loading, Value gets a fresh T.
+			// Removing before adding keeps exactly one subscription.
+			if (Value == null)
+				Value = Activator.CreateInstance<T>();
 
 			if (Value != null)
 			{
