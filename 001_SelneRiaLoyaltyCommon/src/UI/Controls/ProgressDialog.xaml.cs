@@ -163,6 +163,9 @@ namespace SelneRia.Loyalty.Common.UI.Controls
 		{
 			if (this.OnDoWork != null)
 				this.OnDoWork(this.worker);
+
+			if (this.worker.CancellationPending)
+				e.Cancel = true;
 		}
 
 		/// <summary>
