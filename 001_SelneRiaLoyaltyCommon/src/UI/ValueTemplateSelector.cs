@@ -23,7 +23,7 @@ namespace SelneRia.Loyalty.Common.UI
                 return TextValueTemplate;
             }
 
-            var textValue = Converter.Convert(item, typeof(string), null, Thread.CurrentThread.CurrentCulture).ToString().ToLower();
+            var textValue = Converter.Convert(item, typeof(string), null, Thread.CurrentThread.CurrentCulture)?.ToString()?.ToLower();
 
             if (textValue == "true")
             {
