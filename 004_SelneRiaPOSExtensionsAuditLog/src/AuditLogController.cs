@@ -60,8 +60,8 @@ namespace SelneRia.POS.Extensions.AuditLog
         public AuditLogController()
         {
             // Transaction is assigned only when ITransaction is registered; otherwise it keeps its
-            // default null. The subscriptions below dereference it, so ITransaction must be
-            // registered before MEF creates this export.
+            // default null. The subscriptions below are made only when Transaction is set, so
+            // without a registered ITransaction this export loads but writes no audit rows.
             if (serviceProvider.IsRegistered(typeof(ITransaction)))
             {
                 // The cast is direct, so a registered service that does not implement ITransaction
@@ -72,11 +72,14 @@ namespace SelneRia.POS.Extensions.AuditLog
             // CreateAndSaveAuditLog, so each raise writes one audit row. The handlers are never
             // removed, so the Transaction keeps this controller reachable for as long as the
             // Transaction itself is alive.
-            Transaction.ReceiptEvent_Printed += ReceiptEvent_Printed;
-            Transaction.ReceiptEvent_InvokeJournalViewed += Transaction_ReceiptEvent_InvokeJournalViewed;
-            Transaction.SecurityEvent_LoginFailed += Transaction_SecurityEvent_LoginFailed;            
-            Transaction.SecurityEvent_LockedAccount += Transaction_SecurityEvent_LockedAccount;
-            Transaction.SecurityEvent_InvalidLogin += Transaction_SecurityEvent_InvalidLogin;
+            if (Transaction != null)
+            {
+                Transaction.ReceiptEvent_Printed += ReceiptEvent_Printed;
+                Transaction.ReceiptEvent_InvokeJournalViewed += Transaction_ReceiptEvent_InvokeJournalViewed;
+                Transaction.SecurityEvent_LoginFailed += Transaction_SecurityEvent_LoginFailed;            
+                Transaction.SecurityEvent_LockedAccount += Transaction_SecurityEvent_LockedAccount;
+                Transaction.SecurityEvent_InvalidLogin += Transaction_SecurityEvent_InvalidLogin;
+            }
         }
         #region "Event Handlers"
         /// <summary>
