@@ -53,6 +53,10 @@ namespace SelneRia.POS.Receipt.Helpers
                     {
                         return null;
                     }
+                    if (type.GetGenericArguments()[0].BaseType == typeof(Enum))
+                    {
+                        return ToEnum(type.GetGenericArguments()[0], value);
+                    }
                     return Convert.ChangeType(value, type.GetGenericArguments()[0], DataSavingCulture);
                 }
                 return Convert.ChangeType(value, type, DataSavingCulture);
