@@ -20,7 +20,8 @@ namespace SelneRia.POS.Receipt.Models.ReceiptNode
         /// <param name="source">Source node.</param>
         public NewPageNode(XmlNode source) : base(source)
         {
-            this.CutPercent = 75;
+            if (source == null || source["PAPERCUTPERCENT"] == null)
+                this.CutPercent = 75;
         }
 
         /// <summary>
