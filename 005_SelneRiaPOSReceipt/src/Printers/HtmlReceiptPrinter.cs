@@ -43,6 +43,11 @@ namespace SelneRia.POS.Receipt.Printers
         /// </summary>
         private List<HtmlNode> specialTextNodes = new List<HtmlNode>();
 
+        /// <summary>
+        /// Page number (1-based) on which each node holding a page-number placeholder was written.
+        /// </summary>
+        private Dictionary<HtmlNode, Int32> specialTextPages = new Dictionary<HtmlNode, Int32>();
+
         #endregion Membros
 
         #region Constructor
@@ -108,6 +113,7 @@ namespace SelneRia.POS.Receipt.Printers
         protected override void OnPrint(INode root, Boolean isGift, Boolean printDuplicate)
         {
            this.specialTextNodes.Clear();
+           this.specialTextPages.Clear();
             
             var context = new WindowPrintContext
             {
@@ -179,6 +185,7 @@ namespace SelneRia.POS.Receipt.Printers
             // the barcode. That way the caption is written only once, as its own row below.
             this.isRenderingBarCode = true;
             base.OnPrintNode(node, context);
+            this.isRenderingBarCode = false;
 
             if (null == this.CurrentPage
                || this.CurrentPage.Children.Count == 0)
@@ -239,15 +246,20 @@ namespace SelneRia.POS.Receipt.Printers
         }
         /// <summary>
         /// Replaces the placeholders in every registered node. The patterns are the literal
-        /// two-character sequences backslash-p and backslash-t. Backslash-p always becomes "1",
-        /// whatever page the node is on. Backslash-t becomes the page count, so with 3 pages "Page
-        /// \p of \t" reads "Page 1 of 3".
+        /// two-character sequences backslash-p and backslash-t. Backslash-p becomes the number of
+        /// the page the node was written on. Backslash-t becomes the page count, so with 3 pages
+        /// "Page \p of \t" on the first page reads "Page 1 of 3".
         /// </summary>
         protected override void OnProcessTotalSpecialCharacter()
         {
             foreach (var node in specialTextNodes)
             {
-                node.InnerText = node.InnerText.Replace(@"\p", "1");
+                Int32 pageNumber;
+                if (!this.specialTextPages.TryGetValue(node, out pageNumber))
+                {
+                    pageNumber = 1;
+                }
+                node.InnerText = node.InnerText.Replace(@"\p", pageNumber.ToString());
                 node.InnerText = node.InnerText.Replace(@"\t", this.Pages.Count.ToString());
             }
         }
@@ -280,6 +292,7 @@ namespace SelneRia.POS.Receipt.Printers
             // Setting currentDocument makes CurrentWriter return the new page's document from here
             // on.
             this.currentDocument = new HtmlDocument();
+            this.currentFont = null;
             this.OpenTag(HtmlTags.Head);
             this.OpenTag(HtmlTags.Meta);
             this.CurrentWriter.AddAttribute("http-equiv", "X-UA-Compatible");
@@ -665,6 +678,7 @@ namespace SelneRia.POS.Receipt.Printers
             if (text.Contains(@"\p"))
             {
                 specialTextNodes.Add(this.CurrentWriter.CurrentNode);
+                this.specialTextPages[this.CurrentWriter.CurrentNode] = this.Writers.IndexOf(this.CurrentWriter) + 1;
             }
             this.CloseTag();
         }
