@@ -487,18 +487,23 @@ namespace SelneRia.POS.Receipt.Printers
                     if (canvasWidth <= 0) canvasWidth = 1;
                     if (canvasHeight <= 0) canvasHeight = 1;
 
-                    // The canvas is shrunk proportionally so it never exceeds the receipt line
-                    // width.
+                    // The canvas and image are shrunk proportionally so the canvas never exceeds
+                    // the receipt line width.
                     if (canvasWidth > CurrentPrinter.RecLineWidth)
                     {
                         double wback = (double)CurrentPrinter.RecLineWidth / (double)canvasWidth;
                         canvasWidth = (int)(canvasWidth * wback);
                         canvasHeight = (int)(canvasHeight * wback);
+                        alignment = (int)(alignment * wback);
+                        imageWidth = (int)(imageWidth * wback);
+                        imageHeight = (int)(imageHeight * wback);
                     }
 
                     // GetTempFileName serves only to get a unique name; the bitmap is written to a
                     // .bmp with that name.
-                    string fileName = $"{Path.GetTempPath()}{ Path.GetFileNameWithoutExtension(Path.GetTempFileName())}.bmp";
+                    string tempName = Path.GetTempFileName();
+                    TempFiles.Add(tempName);
+                    string fileName = $"{Path.GetTempPath()}{ Path.GetFileNameWithoutExtension(tempName)}.bmp";
 
                     // The offset is drawn into the bitmap on a white background, so transparent
                     // areas print blank and the bitmap is sent left-aligned when an offset is set.
