@@ -116,9 +116,10 @@ namespace SelneRia.POS.Receipt.Printers
 
     public void ClearFont(string fontName)
     {
-      // Pops only when the name matches the current font; any other name leaves the stack as it
-      // is.
-      if (this.CurrentFont == null || fontName != this.CurrentFont.Name)
+      // Pops only when the name, or the font ApplyFont resolved it to, matches the current font;
+      // any other name leaves the stack as it is.
+      FontNode font = this.FontNodes.FirstOrDefault(o => o.Name == fontName) ?? this.FontNodes.FirstOrDefault(o => string.IsNullOrWhiteSpace(o.Name)) ?? (this.FontNodes.Count > 0 ? this.FontNodes.First() : (FontNode) null);
+      if (this.CurrentFont == null || fontName != this.CurrentFont.Name && (font == null || font.Name != this.CurrentFont.Name))
         return;
       this.OnClearFont();
     }
