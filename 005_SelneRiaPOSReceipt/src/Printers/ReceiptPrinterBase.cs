@@ -65,14 +65,16 @@ namespace SelneRia.POS.Receipt.Printers {
             }
             
             try {
-                // Open reports failures in a message box instead of throwing, so IsOpened can
-                // still be false here and then nothing prints.
-                if (IsOpened) {
-                    OnPrint(root, isGift, printDuplicate);
-                }
-
-                if(toClose) {
-                    Close();
+                try {
+                    // Open reports failures in a message box instead of throwing, so IsOpened can
+                    // still be false here and then nothing prints.
+                    if (IsOpened) {
+                        OnPrint(root, isGift, printDuplicate);
+                    }
+                } finally {
+                    if(toClose) {
+                        Close();
+                    }
                 }
             } catch(DeviceNotFoundException) {
                 // Possibly the Printer not found
