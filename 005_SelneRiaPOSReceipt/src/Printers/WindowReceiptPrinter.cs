@@ -350,6 +350,7 @@ namespace SelneRia.POS.Receipt.Printers
                     if (table.RowDefinitions.Count <= 2)
                     {
                         CreateNewPage(context);
+                        rowIndex += 1;
                     }
                     else
                     {
@@ -809,14 +810,14 @@ namespace SelneRia.POS.Receipt.Printers
             {
                 // The key is the page that is current when the block is created, which is before
                 // AddElement decides which page receives it.
-                int currentPageIndex = Pages.IndexOf(CurrentPage);
+                int currentPageIndex = Math.Max(Pages.IndexOf(CurrentPage), 0);
                 if (specialTextElement.ContainsKey(currentPageIndex))
                 {
                     specialTextElement[currentPageIndex].Add(block);
                 }
                 else
                 {
-                    specialTextElement.Add(Pages.IndexOf(CurrentPage), new List<TextBlock> { block });
+                    specialTextElement.Add(currentPageIndex, new List<TextBlock> { block });
                 }
             }
         }
