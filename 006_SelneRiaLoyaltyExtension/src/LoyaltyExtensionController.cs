@@ -218,7 +218,7 @@ namespace SelneRia.Loyalty.Extension
         private void Transaction_CustomerEvent_Selected(ICustomer customer, EventArgs e)
         {
             BusinessLogic.BusinessLogic.Instance.RefreshSession();
-            InfoPanelContentViewModel.IsMELDADEXCentralEnabled = CentralExtensionHelper.Instance.MeldadexCentralModel.CentralMode;
+            InfoPanelContentViewModel.IsMELDADEXCentralEnabled = CentralExtensionHelper.Instance.MeldadexCentralModel != null && CentralExtensionHelper.Instance.MeldadexCentralModel.CentralMode;
             InfoPanelContentViewModel.Customer = customer;
             InfoPanelContentViewModel.RefreshData();
         }
