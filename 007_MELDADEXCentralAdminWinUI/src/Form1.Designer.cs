@@ -140,6 +140,7 @@ namespace MELDADEX.Central.Admin.WinUI
         /// </summary>
         private void InitializeComponents()
         {
+            this.components = new System.ComponentModel.Container();
 
             this._appearance1 = new Infragistics.Win.Appearance();
             this._appearance2 = new Infragistics.Win.Appearance();
@@ -1863,6 +1864,14 @@ namespace MELDADEX.Central.Admin.WinUI
             // folderBrowser
             // 
             this.folderBrowser = new System.Windows.Forms.FolderBrowserDialog();
+            // 
+            // Form1
+            // 
+            this.Controls.Add(this._frmSetup_Fill_Panel);
+            this.Controls.Add(this._frmSetup_Toolbars_Dock_Area_Left);
+            this.Controls.Add(this._frmSetup_Toolbars_Dock_Area_Right);
+            this.Controls.Add(this._frmSetup_Toolbars_Dock_Area_Bottom);
+            this.Controls.Add(this._frmSetup_Toolbars_Dock_Area_Top);
             this._tabPageDatabase.ResumeLayout(false);
             this._panel3.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this._ultraGroupBox5)).EndInit();
