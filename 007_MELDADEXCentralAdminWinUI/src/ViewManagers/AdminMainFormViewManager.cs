@@ -195,6 +195,7 @@ namespace MELDADEX.Central.Admin.WinUI.ViewManagers
 					_ultrEBAdmin.Groups["DB"].Items["CHANGE_COLL"].Settings.Enabled = DefaultableBoolean.True;
 					_ultrEBAdmin.Groups["DB"].Items["DELETE"].Settings.Enabled = DefaultableBoolean.True;
 					_ultrEBAdmin.Groups["DB"].Items["FORCEINSTALL"].Settings.Enabled = DefaultableBoolean.True;
+					_ultrEBAdmin.Groups["DB"].Items["IMPORT_STORE_DB"].Settings.Enabled = DefaultableBoolean.True;
 				}
 				GlobalMELDADEXCentral.ConnectionString =  _dbConnected.ConnectionString;
 			}
@@ -857,6 +858,10 @@ namespace MELDADEX.Central.Admin.WinUI.ViewManagers
 
 				if (e.Item.Key == "DB_SETNTN")
 					MessageBox.Show(AppResource.MSG_OPRT_CANCELLED, CentralResource.RMHCENTRALADMINISTRATOR, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			}
+			catch (SqlException Exc)
+			{
+				Dialog.HandleError(Exc.Message);
 			}
 		}
 
