@@ -374,6 +374,11 @@ namespace MELDADEX.Central.Admin.WinUI.ViewManagers
             {
                 Dialog.HandleError(ex.Message);
             }
+            finally
+            {
+                _buttonTestDbConnection.Enabled = true;
+                _buttonTestDbConnection.Text = CentralResource.TestDatabaseConnection;
+            }
         }
 
         private async void OnButtonSaveAndCloseClick(object sender, ToolClickEventArgs toolClickEventArgs)
@@ -2765,7 +2770,7 @@ namespace MELDADEX.Central.Admin.WinUI.ViewManagers
         public static void ProcessBase64Image(System.Net.Mail.MailMessage message)
         {
             String body = message.Body;
-            Regex reg = new Regex("src=\"(.+?)*\"");
+            Regex reg = new Regex("src=\"(.*?)\"");
             int imagePosEnd = 0;
             int imagePosStart = -1;
             while (imagePosEnd >= 0 && imagePosEnd < body.Length)
