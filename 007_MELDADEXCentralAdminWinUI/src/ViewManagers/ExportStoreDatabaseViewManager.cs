@@ -936,6 +936,10 @@ namespace MELDADEX.Central.Admin.WinUI.ViewManagers
                 {
                     this._controller.CancelExporting();
                 }
+                else
+                {
+                    return;
+                }
 
             }
             this._form.Close();
