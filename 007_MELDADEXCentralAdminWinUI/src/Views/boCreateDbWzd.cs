@@ -52,6 +52,8 @@ namespace MELDADEX.Central.Admin.WinUI.Views {
             } catch (Exception ex) {
                 Dialog.HandleError(ex.Message);
                 return null;
+            } finally {
+                __SQLConn.Dispose();
             }
         }
 
