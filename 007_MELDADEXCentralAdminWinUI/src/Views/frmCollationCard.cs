@@ -180,7 +180,7 @@ namespace MELDADEX.Central.Admin.WinUI.Views
             }
             catch (Exception ex)
             {
-                throw ex;
+                Dialog.HandleError(ex.Message);
             }
 
         }
