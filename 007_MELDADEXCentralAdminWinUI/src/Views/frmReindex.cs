@@ -76,8 +76,9 @@ namespace MELDADEX.Central.Admin.WinUI.Views
             // single quotes are doubled so it stays inside the string literal. A null name becomes
             // an empty one.
             string quotedName = (tableName ?? string.Empty).Replace("]", "]]").Replace("'", "''");
-            StringBuilder sqlCommand = new StringBuilder("DBCC DBREINDEX('[" + quotedName + "]') WITH NO_INFOMSGS ");
+            StringBuilder sqlCommand = new StringBuilder("DECLARE @name nvarchar(776); SET @name = ISNULL((SELECT TOP 1 QUOTENAME(SCHEMA_NAME(schema_id)) + '.' + QUOTENAME(name) FROM sys.tables WHERE name = @t ORDER BY CASE WHEN schema_id = SCHEMA_ID() THEN 0 ELSE 1 END), '[" + quotedName + "]'); DBCC DBREINDEX(@name) WITH NO_INFOMSGS ");
             SqlCommand sCommand = new SqlCommand(sqlCommand.ToString(), connection);
+            sCommand.Parameters.AddWithValue("@t", tableName ?? string.Empty);
 
 
             // Zero removes the command time limit, since rebuilding a large table can take longer
