@@ -52,7 +52,7 @@ namespace SelneRia.POS
         /// </summary>
         public App()
         {
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             ServicePointManager.Expect100Continue = true;
         }
 
@@ -119,7 +119,7 @@ namespace SelneRia.POS
                 // Check for the filename of the config
                 if (args.Any(x => x.ToUpper().Contains("-C:")))
                 {
-                    config = args.FirstOrDefault(x => x.ToUpper().Contains("-C:")).Split(':')[1];
+                    config = args.FirstOrDefault(x => x.ToUpper().Contains("-C:")).Split(new[] { ':' }, 2)[1];
                 }
                 else
                 {
