@@ -72,9 +72,9 @@ namespace SelneRia.POS.Helpers
 
             switch (Transaction.WAM_Region)
             {
-                // EU records the fixed constant, not the hash computed from the file.
+                // EU records the hash computed from the loaded file.
                 case WAMRegion.EU:
-                    Transaction.WAM_Checksum = WAM_CHECKSUM_EU;
+                    Transaction.WAM_Checksum = wamCheckSum;
                     break;
                 default:
                     Transaction.WAM_Checksum = wamCheckSum;
