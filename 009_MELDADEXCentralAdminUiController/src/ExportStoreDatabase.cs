@@ -374,8 +374,12 @@ namespace MELDADEX.Central.Admin.UiControllers
                         new { tableName = t1.Name });
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        _errorsInExporting.AppendLine();
+                        _errorsInExporting.AppendFormat("Error while creating {0}", t1.Name);
+                        _errorsInExporting.AppendLine();
+                        _errorsInExporting.Append(ex.ToString());
 
                     }
                 }
@@ -1021,6 +1025,7 @@ EXEC Sp_executesql @sql;
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
