@@ -529,17 +529,22 @@ namespace MELDADEX.Central.Admin.UiControllers
                     }
                 }
 
-                // Configuration is kept through the table scripts and emptied only after they run.
-                await con.ExecuteAsync(@"EXEC sp_MSForEachTable 'IF OBJECT_ID(''?'') 
-                NOT IN(ISNULL(OBJECT_ID(''[dbo].[Configuration]''), 0))  TRUNCATE TABLE ?'");
-
-                foreach (var item in views)
+                try
                 {
-                    try
+                    // Configuration is kept through the table scripts and emptied only after they run.
+                    await con.ExecuteAsync(@"EXEC sp_MSForEachTable 'IF OBJECT_ID(''?'') 
+                NOT IN(ISNULL(OBJECT_ID(''[dbo].[Configuration]''), 0))  TRUNCATE TABLE ?'");
+                }
+                finally
+                {
+                    foreach (var item in views)
                     {
-                        await con.ExecuteAsync(item.Item1);
+                        try
+                        {
+                            await con.ExecuteAsync(item.Item1);
+                        }
+                        catch { }
                     }
-                    catch { }
                 }
 
                 var scripts = DatabaseHelper.GetCreateTableScripts();
