@@ -42,11 +42,12 @@ namespace MELDADEX.Central.Admin.UiControllers
 
         private async void ImportStoreDatabase_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The error text goes to the view whether or not the run was cancelled.
-            var errorString = _importStoreDatabase.ErrorsInfor.ToString();
+            // The error text goes to the view whether or not the run was cancelled, with the
+            // worker's own error when it failed.
+            var errorString = _importStoreDatabase.ErrorsInfor.ToString() + (e.Error != null ? e.Error.ToString() : "");
             _view.ImportFinished(errorString);
-            // The success box is shown only when the run was not cancelled.
-            if (!e.Cancelled)
+            // The success box is shown only when the run was not cancelled and did not fail.
+            if (!e.Cancelled && e.Error == null)
             {
                 MessageBox.Show(CentralResource.MSG_IMPORTSTOREDB_SUCCESS, CentralResource.LBL_IMPORTSTOREDB, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
