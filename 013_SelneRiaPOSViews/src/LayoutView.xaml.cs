@@ -573,7 +573,10 @@ namespace SelneRia.POS.Views
             {
                 this.TransactionViewModel.UrlString = url;
             }
-            WebBrowser.Source = new Uri(url, UriKind.Absolute);
+            if (WebBrowser != null)
+            {
+                WebBrowser.Source = new Uri(url, UriKind.Absolute);
+            }
         }
     }
 }
