@@ -413,7 +413,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Builders
             var regex = new Regex("\\s\\.(\\d)*");
             var matches = regex.Matches(template);
 
-            foreach(var match in matches)
+            foreach(var match in matches.Cast<Match>().Reverse())
             {
                 template = template.Insert(((Match)match).Index + 1, "0");
             }
