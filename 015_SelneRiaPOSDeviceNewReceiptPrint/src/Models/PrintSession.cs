@@ -47,6 +47,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models
                 {
                     printer = value;
                     template = null;
+                    FinalXMLReceipt = string.Empty;
                 }
             }
         }
