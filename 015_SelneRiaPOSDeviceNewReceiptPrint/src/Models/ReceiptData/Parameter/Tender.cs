@@ -293,7 +293,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
                     if (this.tenderItem.Voucher.ItemID > 0)
                     {
                         var  item=this.Transaction.Item_GetByID(this.tenderItem.Voucher.ItemID);
-                        if (item!=null)
+                        if (item!=null && this.Descriptor != null)
                         {
                             this.Descriptor.TenderItemLookupCode =item.ItemLookupCode;
                         }
