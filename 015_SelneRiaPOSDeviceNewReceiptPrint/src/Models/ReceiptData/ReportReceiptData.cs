@@ -116,10 +116,10 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData
             }
             var models = ReceiptFactory.GetTenderModelForReportByBatchNumberAndRegisterID(batchNumber, invoiceBatchNumber, this.batch.RegisterID.ToString()).ToList();
 
-            // Only tenders with a negative LocaleID get a culture here. -2 is mapped to 1031 and
+            // Every tender gets a culture here. -2 is mapped to 1031 and
             // then handled by the positive branch, and other negative values use the current
             // culture.
-            foreach (var item in models.Where(a => a.LocaleID < 0))
+            foreach (var item in models)
             {
                 try
                 {
