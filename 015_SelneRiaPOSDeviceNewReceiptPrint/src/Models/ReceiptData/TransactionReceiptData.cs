@@ -82,10 +82,12 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData
                         // The prefix is written onto the transaction item before the entry is
                         // built, so the entry picks up the prefixed text. It applies only to food
                         // stamp items paid by EBT with a nonzero exempt percent.
+                        var originalDescription = item.Description;
                         if (item.IsFoodStampItem && item.FoodStampTaxExcemptPercent > 0 && item.IsUsedEBT)
                             item.Description = "(Exempted Taxes Food Item) " + item.Description;
                         Parameter.Entry entry = new Parameter.Transaction.TransactionEntry(item, this.IsGift);
                         entry.Build();
+                        item.Description = originalDescription;
                         items.Add(entry);
                     }
                 }
@@ -164,6 +166,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData
                     tenders.Add(innerTender);
                 }
             }
+            if (Transaction.TenderEntryCollection != null)
             foreach (var item in Transaction.TenderEntryCollection)
             {
                 // Zero-amount tender entries never appear on the receipt.
