@@ -256,7 +256,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter
             
             if (printer == (int)Printer.One)
             {
-                if (CheckTemplateForRegister((short)Printer.One, false))
+                if (this.Configuration.Register.Receipt1Template != null && CheckTemplateForRegister((short)Printer.One, false))
                 {
                     this.Transaction.OnReceiptEvent_BeforePrint();
                     // Let any one who is observing the Transaction object know that about to print a receipt.
@@ -280,7 +280,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter
             }
             else if (printer == (short)Printer.Two)
             {
-                if (CheckTemplateForRegister((short)Printer.Two, false))
+                if (this.Configuration.Register.Receipt2Template != null && CheckTemplateForRegister((short)Printer.Two, false))
                 {
                     this.Transaction.OnReceiptEvent_BeforePrint();
                     // Let any one who is observing the Transaction object know that about to print a receipt.
