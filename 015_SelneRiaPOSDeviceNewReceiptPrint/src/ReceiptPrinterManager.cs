@@ -176,7 +176,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter
 
         public void InitPrintSession(Int32 printerNumber, IReceiptData receiptData, Boolean isGift, String template)
         {
-            this.InitPrintSession(printerNumber, receiptData, isGift, false, null);
+            this.InitPrintSession(printerNumber, receiptData, isGift, false, template);
         }
 
         public void ClearPrintSession()
