@@ -43,7 +43,9 @@ namespace SelneRia.POS.Core.Controls
                 ApplyBindingDataControl(control);
             }
 
+            control.Loaded -= new RoutedEventHandler(Control_Loaded);
             control.Loaded += new RoutedEventHandler(Control_Loaded);
+            DependencyPropertyDescriptor.FromProperty(DataControl.ItemsSourceProperty, typeof(DataControl)).RemoveValueChanged(control, new EventHandler(OnItemSourceChanged));
             DependencyPropertyDescriptor.FromProperty(DataControl.ItemsSourceProperty, typeof(DataControl)).AddValueChanged(control, new EventHandler(OnItemSourceChanged));
         }
 
@@ -58,12 +60,16 @@ namespace SelneRia.POS.Core.Controls
 
         private static void Control_Loaded(object sender, RoutedEventArgs e)
         {
+            (sender as DataControl).Unloaded -= new RoutedEventHandler(Control_Unloaded);
             (sender as DataControl).Unloaded += new RoutedEventHandler(Control_Unloaded);
+            DependencyPropertyDescriptor.FromProperty(DataControl.ItemsSourceProperty, typeof(DataControl)).RemoveValueChanged(sender, new EventHandler(OnItemSourceChanged));
+            DependencyPropertyDescriptor.FromProperty(DataControl.ItemsSourceProperty, typeof(DataControl)).AddValueChanged(sender, new EventHandler(OnItemSourceChanged));
             ApplyBindingDataControl(sender as DataControl);
         }
 
         private static void Control_Unloaded(object sender, RoutedEventArgs e)
         {
+            DependencyPropertyDescriptor.FromProperty(DataControl.ItemsSourceProperty, typeof(DataControl)).RemoveValueChanged(sender, new EventHandler(OnItemSourceChanged));
             ClearBindingDataControl(sender as DataControl);
         }
 
