@@ -70,7 +70,10 @@ namespace SelneRia.POS.Core.Controls
                 AdornerLayer layer = AdornerLayer.GetAdornerLayer(resizeThumb);
                 adorner = new DragAdorner(resizeThumb);
                 adorner.IsHitTestVisible = false;
-                layer.Add(adorner);
+                if (layer != null)
+                {
+                    layer.Add(adorner);
+                }
             }
         }
 
