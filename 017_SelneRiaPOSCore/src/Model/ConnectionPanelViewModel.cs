@@ -47,6 +47,7 @@ namespace SelneRia.POS.Core.Model
         private int _timeout = DefaultTimeout;
         private bool _isTrustedConnection;
         private bool _isDirty;
+        private int _checkCount;
         public void LoadSettings()
         {
             // A blank stored value leaves the current field as it is instead of blanking it.
@@ -111,24 +112,31 @@ namespace SelneRia.POS.Core.Model
         /// </summary>
         async private void CheckConnection()
         {
-            // Runs only when all four text fields are filled, even for a trusted connection.
-            // Otherwise IsConnected keeps its previous value.
+            // Runs only when database and server are filled, and user name and password too
+            // unless the connection is trusted. Otherwise IsConnected keeps its previous value.
             if (!string.IsNullOrWhiteSpace(Database) &&
             !string.IsNullOrWhiteSpace(ServerName) &&
-            !string.IsNullOrWhiteSpace(UserName) &&
-            !string.IsNullOrWhiteSpace(Password))
+            (IsTrustedConnection ||
+            (!string.IsNullOrWhiteSpace(UserName) &&
+            !string.IsNullOrWhiteSpace(Password))))
             {
                 // Setting IsConnecting to true forces IsConnected to false first, so Save is
                 // disabled while the test runs.
                 this.IsConnecting = true;
+                int check = ++_checkCount;
 
 
                 // The test runs off the UI thread. Tests started by successive edits are not
-                // cancelled, and whichever finishes last sets IsConnected.
-                await Task.Run(() => { return IsConnected = TestDBConnection(); });
+                // cancelled, but only the most recently started one sets IsConnected.
+                bool connected = await Task.Run(() => TestDBConnection());
+                if (check != _checkCount)
+                {
+                    return;
+                }
+                IsConnected = connected;
                 this.IsConnecting = false;
                 // Makes bound commands re-query CanExecuteSave once the result is in, since the
-                // result was set from a worker thread.
+                // result arrives after the test ends.
                 CommandManager.InvalidateRequerySuggested();
             }
         }
