@@ -36,6 +36,8 @@ namespace SelneRia.POS.Core.Model
 
         private const int DefaultTimeout = 15;
         private Thread SetConStatusThread;
+        private readonly object statusLock = new object();
+        private bool retestPending;
         private bool _isConnected;
         private string _serverName;
         private string _userName;
@@ -85,29 +87,49 @@ namespace SelneRia.POS.Core.Model
         }
         private void SetConnectionStatus()
         {
-            // A new test starts only when none is running. Edits made during a test start no new
-            // one, so the result may reflect earlier values.
-            if (this.SetConStatusThread == null || !this.SetConStatusThread.IsAlive)
+            // A new test starts only when none is running. Edits made during a test ask the
+            // running thread to test again once it finishes, so the result follows the latest values.
+            lock (statusLock)
             {
-                this.SetConStatusThread = new Thread(new ThreadStart(this.SetConnectionStatusStart));
-                this.SetConStatusThread.IsBackground = true;
-                // Named so the thread can be identified when debugging.
-                this.SetConStatusThread.Name = "SetHQConnectionStatus";
-                this.SetConStatusThread.Start();
+                if (this.SetConStatusThread == null || !this.SetConStatusThread.IsAlive)
+                {
+                    this.SetConStatusThread = new Thread(new ThreadStart(this.SetConnectionStatusStart));
+                    this.SetConStatusThread.IsBackground = true;
+                    // Named so the thread can be identified when debugging.
+                    this.SetConStatusThread.Name = "SetHQConnectionStatus";
+                    this.SetConStatusThread.Start();
+                }
+                else
+                {
+                    retestPending = true;
+                }
             }
         }
         private void SetConnectionStatusStart()
         {
-            try
+            bool again;
+            do
             {
-                // Set from this worker thread. Any exception from the test is logged and leaves
-                // IsConnected unchanged.
-                IsConnected = TestDBConnection();
-            }
-            catch (Exception ex)
-            {
-                Logger.WriteException(ex);
-            }
+                try
+                {
+                    // Set from this worker thread. Any exception from the test is logged and leaves
+                    // IsConnected unchanged.
+                    IsConnected = TestDBConnection();
+                }
+                catch (Exception ex)
+                {
+                    Logger.WriteException(ex);
+                }
+                lock (statusLock)
+                {
+                    again = retestPending;
+                    retestPending = false;
+                    if (!again)
+                    {
+                        this.SetConStatusThread = null;
+                    }
+                }
+            } while (again);
         }
         public bool TestDBConnection()
         {
