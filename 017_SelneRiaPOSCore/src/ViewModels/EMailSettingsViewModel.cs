@@ -141,9 +141,9 @@ namespace SelneRia.POS.Core.ViewModels
             this.SmtpPort = RHSettings.SmtpPort;
             this.EmailFrom = RHSettings.EmailFrom;
             this.EmailSubject = RHSettings.EmailSubject;
-            // Clears the flag that the setters above raised. Writing the field directly sends no
+            // Clears the flag that the setters above raised. Setting the property sends an
             // IsDirty change notification.
-            this._isDirty = false;
+            this.IsDirty = false;
         }
 
 
