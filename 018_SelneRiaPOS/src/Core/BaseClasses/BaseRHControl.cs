@@ -22,6 +22,8 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
 
         private ITransaction transaction;
         private RHDialogViewModelBase viewModel;
+        private InitRHDialogArgument initArgument;
+        private bool viewModelDisposed;
         protected DialogTypeEnum dialogType;
 
         #endregion
@@ -93,6 +95,8 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
 
         public void Init(InitRHDialogArgument argument)
         {
+            this.initArgument = argument;
+            this.viewModelDisposed = false;
             this.OnInit(argument);
         }
 
@@ -148,6 +152,7 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
             if (this.ViewModel != null)
             {
                 this.ViewModel.Dispose();
+                this.viewModelDisposed = true;
                 GC.Collect();
             }
         }
@@ -176,6 +181,12 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
             // Subscribed on every load and removed in the handler itself, so each load/unload
             // cycle has exactly one Unloaded subscription.
             this.Unloaded += this.BaseRHControl_Unloaded;
+            if (this.viewModelDisposed && this.initArgument != null)
+            {
+                this.viewModelDisposed = false;
+                this.OnInit(this.initArgument);
+            }
+
             this.SetupControl();
         }
 
