@@ -229,7 +229,7 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
             }
 
             var document = new System.Xml.XmlDocument();
-            XmlDeclaration xmldecl = document.CreateXmlDeclaration("1.1", "UTF-16", null);
+            XmlDeclaration xmldecl = document.CreateXmlDeclaration("1.0", "UTF-16", null);
             XmlElement root = document.DocumentElement;
             document.InsertBefore(xmldecl, root);
             
