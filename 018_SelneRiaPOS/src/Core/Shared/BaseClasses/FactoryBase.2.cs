@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using SelneRia.POS.Core.Shared.Extensions;
@@ -138,9 +139,9 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
                     }
                 }
 
-                // Convert.ChangeType follows the current culture, so "1.5" parses differently
+                // Parsed with the invariant culture, so "1.5" reads the same
                 // under a culture that uses a comma as decimal separator.
-                return Convert.ChangeType(stringValue, t);
+                return Convert.ChangeType(stringValue, t, CultureInfo.InvariantCulture);
             }
 
             return null;
