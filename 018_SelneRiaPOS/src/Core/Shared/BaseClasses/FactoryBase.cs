@@ -722,7 +722,8 @@ namespace SelneRia.POS.Core.Shared.BaseClasses
                 try
                 {
                     sqlCommand.Connection = ConnectionHelper.Instance.Connection;
-                    return sqlCommand.ExecuteNonQuery() > 0;
+                    sqlCommand.ExecuteNonQuery();
+                    return true;
                 }
                 catch (Exception exp)
                 {
