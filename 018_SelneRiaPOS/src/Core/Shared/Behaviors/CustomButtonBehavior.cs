@@ -59,6 +59,7 @@ namespace SelneRia.POS.Core.Shared.Behaviors
             base.OnDetaching();
 
             // Unhooking stops the window from routing key presses into a detached behavior.
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
             Buttons.Clear();
             if (Parent != null)
             {
@@ -191,7 +192,7 @@ namespace SelneRia.POS.Core.Shared.Behaviors
                     DependencyObject dependencyObject = VisualTreeHelper.GetChild(AssociatedObject, i);
                     // A ContentPresenter is looked through to its first child, so a button
                     // produced by a template still counts.
-                    if (dependencyObject is ContentPresenter)
+                    if (dependencyObject is ContentPresenter && VisualTreeHelper.GetChildrenCount(dependencyObject) > 0)
                     {
                         dependencyObject = VisualTreeHelper.GetChild(dependencyObject, 0);
                     }
