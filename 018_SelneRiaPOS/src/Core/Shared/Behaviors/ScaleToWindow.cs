@@ -172,7 +172,22 @@ namespace SelneRia.POS.Core.Shared.Behaviors
                 return;
             }
             
-            Window window = Window.GetWindow(element);
+            // The element has already left the visual tree here, so its window is found from the
+            // registrations rather than from Window.GetWindow.
+            Window window = null;
+            foreach (KeyValuePair<Window, List<FrameworkElement>> pair in elements)
+            {
+                if (pair.Value.Contains(element))
+                {
+                    window = pair.Key;
+                    break;
+                }
+            }
+
+            element.Unloaded -= Element_Unloaded;
+            element.Loaded -= Element_Loaded;
+            element.Loaded += Element_Loaded;
+
             if (window != null && elements.ContainsKey(window))
             {
                 List<FrameworkElement> windowElements = elements[window];
