@@ -13,9 +13,9 @@ namespace SelneRia.POS.Core.Shared.Helpers
         /// <returns></returns>
         public static decimal FloatToDecimal(this float floatValue)
         {
-            // Through double, up to 15 significant digits are kept, so 0.1f becomes
-            // 0.100000001490116, not 0.1.
-            return (decimal)(double)floatValue;
+            // Converted directly, up to 7 significant digits are kept, so 0.1f becomes
+            // 0.1, not 0.100000001490116.
+            return (decimal)floatValue;
         }
     }
 }
