@@ -658,7 +658,7 @@ BEGIN
 
     IF @CentralMode = 1 AND NOT EXISTS(SELECT * FROM sys.columns WHERE Name = N'SyncGuid' AND Object_ID = Object_ID(N'CustomerPolicy'))
 
-        ALTER TABLE[dbo].[CustomerPolicy] ADD[SyncGuid][uniqueidentifier] NOT NULL
+        ALTER TABLE[dbo].[CustomerPolicy] ADD[SyncGuid][uniqueidentifier] NOT NULL DEFAULT newid()
 END
 ";
                 sqlConn.ConnectionString = connectionString;
