@@ -38,8 +38,8 @@ namespace SelneRia.POS.Core.Shared.Helpers
 
                 if (string.IsNullOrEmpty(serverName)) return false;
                 if (string.IsNullOrEmpty(database)) return false;
-                if (string.IsNullOrEmpty(userName)) return false;
-                if (password == null) return false;
+                if (!isTrustedConnection && string.IsNullOrEmpty(userName)) return false;
+                if (!isTrustedConnection && password == null) return false;
                 var connectionString = RHSettingsBase.GetConnectionString(serverName, database, timeout, userName, password, isTrustedConnection, RHSettingsBase.AppID);
 
                 return IsConnected(connectionString);
