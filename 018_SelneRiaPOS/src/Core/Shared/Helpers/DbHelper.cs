@@ -917,7 +917,7 @@ namespace SelneRia.POS.Core.Shared.Helpers
                     if (str != string.Empty)
                         str += ", ";
 
-                    str += e.Key.Replace("@", "") + " = " + ((e.Value.GetType().ToString() == "System.String" || e.Value.GetType().ToString() == "System.Date") ? "'" + e.Value.ToString().Replace("'", "''") + "'" : e.Value.ToString());
+                    str += e.Key.Replace("@", "") + " = " + ((e.Value.GetType().ToString() == "System.String" || e.Value.GetType().ToString() == "System.DateTime") ? "'" + e.Value.ToString().Replace("'", "''") + "'" : e.Value.ToString());
                 }
                 cm = string.Format(cm, tableName, str, condition);
                 return cm;
