@@ -31,7 +31,8 @@ namespace SelneRia.POS.Core.Shared.Helpers
                     }
                 }
 
-                Image image = Image.FromFile(imagePath);
+                using (Image image = Image.FromFile(imagePath))
+                {
                 if (image.Width <= thumbSize && image.Height <= thumbSize)
                 {
                     // No thumbnail file is written in this case; callers get imagePath back.
@@ -54,6 +55,7 @@ namespace SelneRia.POS.Core.Shared.Helpers
                 var thumb = image.GetThumbnailImage(newWidth, newHeight, () => false, IntPtr.Zero);
                 thumb.Save(thumbPath);
                 return thumbPath;
+                }
             }
             catch (Exception exc)
             {
