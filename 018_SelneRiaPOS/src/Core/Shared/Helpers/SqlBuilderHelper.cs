@@ -31,7 +31,7 @@ namespace SelneRia.POS.Core.Shared.Helpers
         public static string ToSQLString(this DateTime source)
         {
             // Milliseconds are dropped, so 10:15:30.750 gives "... 10:15:30".
-            return source.ToString(SQLDateTimeFormatInfo);
+            return source.ToString(SQLDateTimeFormatInfo, CultureInfo.InvariantCulture);
         }
     }
 }
