@@ -33,7 +33,7 @@ namespace SelneRia.POS.Core.Shared
         public static double DoubleConverter(object value)
         {
             double convertedValue;
-            if (double.TryParse(value.ToString(), NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture, out convertedValue))
+            if (double.TryParse(value.ToString(), NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.CurrentCulture, out convertedValue))
                 return convertedValue;
             else if (double.TryParse(value.ToString(), NumberStyles.Any, infoUS, out convertedValue))
                 return convertedValue;
@@ -44,7 +44,7 @@ namespace SelneRia.POS.Core.Shared
         public static float FloatConverter(object value)
         {
             float convertedValue;
-            if (float.TryParse(value.ToString(), NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture, out convertedValue))
+            if (float.TryParse(value.ToString(), NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.CurrentCulture, out convertedValue))
                 return convertedValue;
             else if (float.TryParse(value.ToString(), NumberStyles.Any, infoUS, out convertedValue))
                 return convertedValue;
