@@ -153,6 +153,7 @@ namespace SelneRia.POS.Core.Shared
         {
             get
             {
+                _useDashboard = GetValueBool(APP_GENERAL, "IsUseDashboard", true);
                 return _useDashboard;
             }
             set
@@ -448,7 +449,8 @@ namespace SelneRia.POS.Core.Shared
         {
             get
             {
-                _smtpAuth = (SmtpAuthentication)GetValueInt(APP_SMTP, "SmtpAuth");
+                SmtpAuthentication smtpAuth;
+                _smtpAuth = Enum.TryParse(GetValue(APP_SMTP, "SmtpAuth", false), out smtpAuth) ? smtpAuth : SmtpAuthentication.Anonimous;
                 return _smtpAuth;
             }
             set
@@ -581,8 +583,8 @@ namespace SelneRia.POS.Core.Shared
         }
 
         /// <summary>
-        /// The SmtpAuth getter casts the stored integer to this enum, so member order fixes the
-        /// meaning: 0 is Anonimous, 1 is Default, 2 is Custom. Reordering or inserting members
+        /// The SmtpAuth getter parses the stored member name or integer, so member order fixes the
+        /// meaning of an integer: 0 is Anonimous, 1 is Default, 2 is Custom. Reordering or inserting members
         /// changes how existing config files are read.
         /// </summary>
         public enum SmtpAuthentication
