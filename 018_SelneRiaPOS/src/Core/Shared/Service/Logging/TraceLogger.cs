@@ -102,7 +102,7 @@ using Core.Shared.Service.Logging;
         }
 
         /// <summary>
-        /// Gives every Windows account full control of the log file. Any failure while setting the
+        /// Gives every Windows account read and write access to the log file. Any failure while setting the
         /// rule is ignored and setup goes on.
         /// </summary>
         private void UpdateConfigSecurity()
@@ -117,7 +117,7 @@ using Core.Shared.Service.Logging;
                     var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
                     AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
 
-                    fs.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.FullControl, AccessControlType.Allow));
+                    fs.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.Read | FileSystemRights.Write, AccessControlType.Allow));
                     File.SetAccessControl(LogFilePath, fs);
                 }
                 catch (Exception)
