@@ -102,7 +102,7 @@ namespace SelneRia.POS.Core.Shared.TransactionViewSource
             
         /// <summary>
         /// A parent sorts before its TagAlongItem, and an item with ParentTagAlongItem sorts as its
-        /// parent does. Ties fall to Key and then to -1, so two items are never reported equal.
+        /// parent does. Ties fall to Key; items with equal sort fields and keys are reported equal.
         /// </summary>
         public override int Compare(object o1, object o2)
         {
@@ -143,19 +143,6 @@ namespace SelneRia.POS.Core.Shared.TransactionViewSource
                     if (this.SortFields.Count == 0)
                     {
                         result = this.DefaultKeySortDirection == ListSortDirection.Ascending ? result : -result;
-                    }
-                }
-
-                if (result == 0)
-                {
-                    if (this.SortFields.Count == 0)
-                    {
-                        // With no sort fields, the tie order follows DefaultKeySortDirection.
-                        result = this.DefaultKeySortDirection == ListSortDirection.Ascending ? -1 : 1;
-                    }
-                    else
-                    {
-                        result = -1;
                     }
                 }
                 return result;
