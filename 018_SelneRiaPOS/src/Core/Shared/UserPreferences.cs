@@ -210,7 +210,12 @@ namespace SelneRia.POS.Core.Shared
                         configDoc = GetConfiguration(false, true);
                     }
                 }
-                // else keep going. this is all just local state anyway, so this is not a critical issue.
+                else
+                {
+                    // this is all just local state anyway, so start again with an empty configuration.
+                    CreateConfigFile(configFileFullName, true);
+                    configDoc.Load(configFileFullName);
+                }
             }
             catch (Exception ex)
             {
@@ -289,8 +294,9 @@ namespace SelneRia.POS.Core.Shared
 
         private static void RemoveNodeList(XmlNodeList list)
         {
-            foreach (XmlNode node in list)
+            for (var i = list.Count - 1; i >= 0; i--)
             {
+                var node = list[i];
                 node.ParentNode.RemoveChild(node);
             }
         }
@@ -616,6 +622,11 @@ namespace SelneRia.POS.Core.Shared
             if (varName != null)
             {
                 CatchExecptionForXmlNodeName(varName);
+            }
+
+            if (configDoc == null)
+            {
+                configDoc = GetConfiguration(true);
             }
 
             RemoveNodeList(GetNodeListForSection(varName));
