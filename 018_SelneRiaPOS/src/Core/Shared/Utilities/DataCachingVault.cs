@@ -85,13 +85,14 @@ namespace SelneRia.POS.Core.Shared.Utilities
 
                                 lastUpdateTime[kvp.Key] = DateTime.Now;
 
-                                // If CacheAll fails, the flag stays false and the error is only
-                                // logged. The timer then still counts this factory as loading.
+                                // If CacheAll fails, the error is logged and the factory is still
+                                // marked loaded, so the timer does not wait on it forever.
                                 kvp.Value.IsLoadedAllCacheData = true;
                             }
                             catch (Exception ex)
                             {
                                 Logger.WriteDebug("POS Cache Load", string.Format("ERROR caching {0} | Exception: {1}", kvp.Key, ex));
+                                kvp.Value.IsLoadedAllCacheData = true;
                             }
                         }
                     }
