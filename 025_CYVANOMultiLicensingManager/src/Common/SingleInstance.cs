@@ -9,7 +9,7 @@ namespace CYVANO.MultiLicensingManager.Common
 	public static class SingleInstance
 	{
 		private static Mutex mutex = null;
-		public static readonly int WMShowfirstinstance = WinApi.RegisterWindowMessage("WM_SHOWFIRSTINSTANCE|" + AssemblyGuid + _instanceDatabaseAndRegisterNumber);
+		public static int WMShowfirstinstance = WinApi.RegisterWindowMessage("WM_SHOWFIRSTINSTANCE|" + AssemblyGuid + _instanceDatabaseAndRegisterNumber);
 		private static string _instanceDatabaseAndRegisterNumber;
 
 		/// <summary>
@@ -19,6 +19,7 @@ namespace CYVANO.MultiLicensingManager.Common
 		public static bool Start(bool global, string instanceDatabaseAndRegisterNumber = "")
 		{
 			_instanceDatabaseAndRegisterNumber = instanceDatabaseAndRegisterNumber;
+			WMShowfirstinstance = WinApi.RegisterWindowMessage("WM_SHOWFIRSTINSTANCE|" + AssemblyGuid + _instanceDatabaseAndRegisterNumber);
 			string id = string.Format(CultureInfo.InvariantCulture, @"{0}\{1}", global ? "Global" : "Local", AssemblyGuid + instanceDatabaseAndRegisterNumber);
 			mutex = new Mutex(true, id, out bool firstInstance);
 			return firstInstance;
