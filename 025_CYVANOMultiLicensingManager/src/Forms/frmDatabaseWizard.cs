@@ -130,6 +130,7 @@ namespace CYVANO.MultiLicensingManager.Forms
                 {
                     // Both options run Process at step 2. For the template option, the block below
                     // then finishes the job.
+                    folderPath = txtEditorbtn.Text;
                     Process();
                 }
             }
@@ -194,6 +195,14 @@ namespace CYVANO.MultiLicensingManager.Forms
                             this.cmdFinish.Visible = true;
                             this.cmdFinish.Enabled = true;
                             Global.IsSuccess = true;
+                        }
+                        else
+                        {
+                            this.lblStatus.Height = 70;
+                            this.lblStatus.Text = "Please select another path to take Template backup.";
+                            this.lblStatus.Visible = true;
+                            this.btnCancel.Visible = true;
+                            this.btnCancel.Enabled = true;
                         }
                     }
                     catch (Exception dbex)
@@ -415,14 +424,16 @@ namespace CYVANO.MultiLicensingManager.Forms
                         sb.IntegratedSecurity = false;
                         sb.UserID = sb1.UserID;
                         sb.Password = sb1.Password;
+                        string finalBackup = null;
+                        Exception failure = null;
                         using (var dbConnection = new SqlConnection(sb.ToString()))
                         {
                             dbConnection.Open();
                             try
                             {
                                 // A failure while dropping tables or inserting store details is
-                                // swallowed. The copy is still backed up to strpath in whatever
-                                // state it reached.
+                                // passed to the outer handler once the copy is dropped, and the
+                                // copy is not backed up to strpath.
                                 Global.DropTableForDiagnosticsBackup(dbConnection);
                                 SqlTransaction sqlTransaction = null;
                                 sqlTransaction = dbConnection.BeginTransaction();
@@ -448,10 +459,12 @@ namespace CYVANO.MultiLicensingManager.Forms
                                 }
                                 sqlTransaction.Commit();
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                failure = ex;
                             }
-                            Global.BackUpDatabase(dbConnection, strpath);
+                            if (failure == null)
+                                finalBackup = Global.BackUpDatabase(dbConnection, strpath);
                         }
                         // Only the restored copy is dropped. connection still points at the
                         // application's own database.
@@ -459,9 +472,20 @@ namespace CYVANO.MultiLicensingManager.Forms
                         {
                             Global.DropDatabase(connection, name);
                         }
-                        if (backup == "-1")
+                        if (failure != null)
+                            throw failure;
+                        if (backup == "-1" && finalBackup == "-1")
                         {
                             Global.IsSuccess = true;
+                        }
+                        else
+                        {
+                            this.lblStatus.Height = 70;
+                            this.lblStatus.Text = "Please select another path to take diagnostics backup.";
+                            issuccess = false;
+                            this.btnCancel.Visible = true;
+                            this.btnCancel.Enabled = true;
+                            this._currentStep = 0;
                         }
                     }
                     catch (Exception dbex)
@@ -759,8 +783,8 @@ namespace CYVANO.MultiLicensingManager.Forms
                 DialogResult result = fbd.ShowDialog();
                 if (result == DialogResult.OK)
                 {
-                    // folderPath changes only through this dialog. Text typed into txtEditorbtn
-                    // passes the non-empty check at step 2 but is not used as the folder.
+                    // folderPath is also taken from txtEditorbtn at step 2, so text typed into it
+                    // is used as the folder.
                     folderPath = fbd.SelectedPath;
                     txtEditorbtn.Text = folderPath;
 
