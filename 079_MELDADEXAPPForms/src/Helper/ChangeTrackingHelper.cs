@@ -195,7 +195,7 @@ namespace MELDADEX.APP.Forms.Helper
                     switch (ctl.GetType().Name)
                     {
                         case "TextBox":
-                            eventName = "ValueChanged";
+                            eventName = "TextChanged";
                             break;
                         case "RadioButton":
                         case "UltraCheckEditor":
@@ -297,7 +297,7 @@ namespace MELDADEX.APP.Forms.Helper
                             // This must match a key stored by cacheCurrentCell. For example,
                             // column "Qty" in list row 3 gives "Qty.3". The indexer below throws
                             // if the cell was never cached.
-                            var key = $"{c.Column.Key}.{c.Band.Layout.Grid.ActiveRow.ListIndex}";
+                            var key = $"{c.Column.Key}.{c.Row.ListIndex}";
 
                             // A cell counts as changed when its original is non-null and differs,
                             // or when the original is null and the new value is not. Null to null
@@ -602,7 +602,7 @@ namespace MELDADEX.APP.Forms.Helper
             {
                 // Converting to the original's type lets equal values of different types compare
                 // as equal. For example, an int 5 checked against an original 5m becomes 5m.
-                if (controlValue != null && controlValue != DBNull.Value)
+                if (controlValue != null && controlValue != DBNull.Value && _propertyValueHolder[control.Name].Item1 != null)
                     controlValue = Convert.ChangeType(controlValue, _propertyValueHolder[control.Name].Item1.GetType());
             }
 
