@@ -161,13 +161,13 @@ namespace MELDADEX.APP.DB
                     case rrFilterComparisionOperator.NotEquals:
                         Operator = rrFilterComparisionOperator.Equals; break;
                     case rrFilterComparisionOperator.LessThan:
-                        Operator = rrFilterComparisionOperator.GreaterThan; break;
-                    case rrFilterComparisionOperator.LessThanOrEqualTo:
                         Operator = rrFilterComparisionOperator.GreaterThanOrEqualTo; break;
+                    case rrFilterComparisionOperator.LessThanOrEqualTo:
+                        Operator = rrFilterComparisionOperator.GreaterThan; break;
                     case rrFilterComparisionOperator.GreaterThan:
-                        Operator = rrFilterComparisionOperator.LessThan; break;
-                    case rrFilterComparisionOperator.GreaterThanOrEqualTo:
                         Operator = rrFilterComparisionOperator.LessThanOrEqualTo; break;
+                    case rrFilterComparisionOperator.GreaterThanOrEqualTo:
+                        Operator = rrFilterComparisionOperator.LessThan; break;
                     default: LogicalNot = true; break;
                 }
             }
@@ -582,9 +582,9 @@ namespace MELDADEX.APP.DB
                 pc = fc;
                 sql = fs; fss[t] = sql;
             }
-            // The last condition's close count is set, not added, to the open count of the last
-            // group start. Any close count given to it earlier in the loop is replaced.
-            sql.CloseBrackets = prev.OpenBrackets;
+            // The last condition's close count is set, not added, to close the last group's
+            // bracket, if any group was started. Any close count given to it earlier in the loop is replaced.
+            sql.CloseBrackets = (prev == first) ? 0 : 1;
             // A same-column OR run still open at the end is bracketed here, unless it began at the
             // last group start.
             if (logor != null && logor != prev)
