@@ -146,7 +146,7 @@ namespace CYVANO.MultiLicensingManager.Models.Item
 
 
         /// <summary>
-        /// Same rule as Expiry, except that null yields an empty string.
+        /// Same rule as Expiry, except that null or empty yields an empty string.
         /// </summary>
         private string _EP_Expiry = "";
 
@@ -155,7 +155,7 @@ namespace CYVANO.MultiLicensingManager.Models.Item
         {
             get
             {
-                if (_EP_Expiry != null)
+                if (!string.IsNullOrEmpty(_EP_Expiry))
                     return Convert.ToDateTime(_EP_Expiry).ToString("dd-MMM-yyyy");
                 else
                     return _EP_Expiry = "";
@@ -180,7 +180,7 @@ namespace CYVANO.MultiLicensingManager.Models.Item
             get
             {
                 // Reformats on read, using the same parse rule as Expiry.
-                if (_CreatedAt != null)
+                if (!string.IsNullOrEmpty(_CreatedAt))
                     return Convert.ToDateTime(_CreatedAt).ToString("dd-MMM-yyyy");
                 else
                     return _CreatedAt = "";
@@ -294,7 +294,7 @@ namespace CYVANO.MultiLicensingManager.Models.Item
         {
             get
             {
-                if (_EP_Expiry != null)
+                if (!string.IsNullOrEmpty(_EP_Expiry))
                     return Convert.ToDateTime(_EP_Expiry).ToString("dd-MMM-yyyy");
                 else
                     return _EP_Expiry = "";
