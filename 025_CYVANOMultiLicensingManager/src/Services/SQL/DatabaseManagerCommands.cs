@@ -65,7 +65,7 @@ namespace CYVANO.MultiLicensingManager.Services.SQL
             /// inside the outer string. This needs GenerateSyncGuid to exist already.
             /// </summary>
             public const string UpdateSyncGuidColumnDefault = "EXEC sp_msforeachtable\r\n" +
-                                                              "\u00A0\u00A0\u00A0\u00A0\u00A0'IF EXISTS(select * from information_schema.columns where table_name = ''?''\r\n" +
+                                                              "\u00A0\u00A0\u00A0\u00A0\u00A0'IF EXISTS(select * from information_schema.columns where table_name = PARSENAME(''?'', 1) and table_schema = PARSENAME(''?'', 2)\r\n" +
                                                               "\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0and column_name = ''SyncGuid'' \r\n" +
                                                               "\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0and column_default is NULL)\r\n" +
                                                               "\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0\u00A0BEGIN\r\n" +
@@ -230,7 +230,7 @@ namespace CYVANO.MultiLicensingManager.Services.SQL
                         double scriptVersion;
                         // "V2.1Create.sql" yields 2.1, and an underscore after the dot is stripped
                         // first. A name that does not parse counts as 0.
-                        double.TryParse(Regex.Match(scriptResName, @".*V?(?<version>\d+\._?.\d*).?(create|fix).sql", RegexOptions.IgnoreCase).Groups["version"]?.Value.Replace("_",string.Empty),
+                        double.TryParse(Regex.Match(scriptResName, @".*V?(?<version>(?<!\d)\d+\._?.\d*).?(create|fix).sql", RegexOptions.IgnoreCase).Groups["version"]?.Value.Replace("_",string.Empty),
                             out scriptVersion);
 
                         // The maximum is taken before the cache check, so skipped scripts still
@@ -340,7 +340,7 @@ namespace CYVANO.MultiLicensingManager.Services.SQL
                     try
                     {
                         double scriptVersion;
-                        double.TryParse(Regex.Match(scriptResName, @".*V?(?<version>\d+\._?.\d*).?(create|fix).sql", RegexOptions.IgnoreCase).Groups["version"]?.Value.Replace("_", string.Empty),
+                        double.TryParse(Regex.Match(scriptResName, @".*V?(?<version>(?<!\d)\d+\._?.\d*).?(create|fix).sql", RegexOptions.IgnoreCase).Groups["version"]?.Value.Replace("_", string.Empty),
                             out scriptVersion);
 
                         if (scriptVersion > appMaxVersion)
@@ -409,7 +409,9 @@ namespace CYVANO.MultiLicensingManager.Services.SQL
                 ms.Position = 0;
                 using (var zip = new GZipStream(ms, CompressionMode.Decompress))
                 {
-                    zip.Read(buffer, 0, buffer.Length);
+                    int read = 0, n;
+                    while (read < buffer.Length && (n = zip.Read(buffer, read, buffer.Length - read)) > 0)
+                        read += n;
                 }
 
                 return Encoding.UTF8.GetString(buffer);
