@@ -49,7 +49,7 @@ namespace CYVANO.MultiLicensingManager.Services.Store
            ,@LastUpdated
            ,@Inactive
            ,@SyncGuid)
-            SELECT Ident_current('Store')";
+            SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// Rows are matched by AutoID. SyncGuid is never changed, and LastUpdated takes whatever
