@@ -2,6 +2,7 @@ using MELDADEX.Central.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Threading.Tasks;
 using CYVANO.MultiLicensingManager.Interfaces.Store;
 using CYVANO.MultiLicensingManager.IoC;
@@ -134,19 +135,20 @@ namespace CYVANO.MultiLicensingManager.UiControllers
             // Single quotes are removed so the text cannot end the quoted LIKE literal; "O'Brien"
             // becomes "OBrien".
             string search = _viewModel.SearchText.Replace("'", "").Trim();
-            string prefix = (String.IsNullOrEmpty(BasicFilter) ? "" : (BasicFilter + " AND "));
+            string baseFilter = (BasicFilter + (String.IsNullOrEmpty(BaseBasicFilter) ? "" : " " + BaseBasicFilter));
+            string prefix = (String.IsNullOrEmpty(baseFilter) ? "" : (baseFilter + " AND "));
             string filter = null;
-            // An empty search gives an empty filter, which also drops BasicFilter.
+            // An empty search gives the base filters alone.
             if (String.IsNullOrEmpty(search))
-                filter = "";
+                filter = baseFilter;
             else if (type == typeof(string))
                 filter = prefix + _selectedColumnKey + " LIKE '%" + search + "%'";
             else if (type == typeof(double) && double.TryParse(search, out double result))
-                filter = prefix + _selectedColumnKey + "=" + result;
+                filter = prefix + _selectedColumnKey + "=" + result.ToString(CultureInfo.InvariantCulture);
             else if (type == typeof(bool) && bool.TryParse(search, out bool result1))
                 filter = prefix + _selectedColumnKey + "=" + (result1 ? 1 : 0);
             else if (type == typeof(decimal) && decimal.TryParse(search, out decimal result2))
-                filter = prefix + _selectedColumnKey + "=" + result2;
+                filter = prefix + _selectedColumnKey + "=" + result2.ToString(CultureInfo.InvariantCulture);
             else if (type == typeof(int) && int.TryParse(search, out int result3))
                 filter = prefix + _selectedColumnKey + "=" + result3;
 
