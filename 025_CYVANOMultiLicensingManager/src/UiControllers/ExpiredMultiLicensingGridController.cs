@@ -180,8 +180,8 @@ namespace CYVANO.MultiLicensingManager.UiControllers
         {
             var gridRows = GetCurrentDataView().Table.Rows.Cast<DataRow>().ToArray();
             // A rowId of 0 means no current row (index -1). Other ids are matched against the
-            // BatchID column.
-            var currentRowIndex = rowId == 0 ? -1 : gridRows.GetIndexOf(r => (int)r["BatchID"] == rowId);
+            // RowIdKey column.
+            var currentRowIndex = rowId == 0 ? -1 : gridRows.GetIndexOf(r => Convert.ToString(r[RowIdKey]) == rowId.ToString());
             return new DetailContext() { GridRows = gridRows, CurrentRowIndex = currentRowIndex, GridController = this, ID = rowId };
         }
         /// <summary>
