@@ -266,7 +266,7 @@ namespace CYVANO.MultiLicensingManager.UiControllers
             //rowId obtained in parameters is not an index of row in grid!
             //it is value of some column (in that case with name rowIdKey)
             //so we need to found index for that value
-            int gridRowIndex = rowId == 0 ? -1 : gridRows.GetIndexOf(r => (int)r["BatchID"] == rowId);
+            int gridRowIndex = rowId == 0 ? -1 : gridRows.GetIndexOf(r => (int)r[RowIdKey] == rowId);
             return new DetailContext
             {
                 GridRows = gridRows,
