@@ -30,7 +30,7 @@ namespace SelneRia.POS.Models.Transaction
 
         public byte Type { get; set; }
 
-        public int Role { get;  }
+        public int Role { get; set; }
         public byte Status { get; set; }
 
         public int BillingAccount { get; set; }
