@@ -11,7 +11,7 @@ namespace SelneRia.POS.Models.Transaction
         // Private Fields 
 
         // Public Properties 
-        public ObservableCollection<IAccountReceivable> AccountReceivables { get; }
+        public ObservableCollection<IAccountReceivable> AccountReceivables { get; } = new ObservableCollection<IAccountReceivable>();
         public decimal AppliedCredit { get; set; }
         public decimal TotalPayments { get; set; }
         public int ReceivableId { get; set; }
