@@ -464,7 +464,7 @@ WHERE [Item].ID = @ID
                     dep = depCat;
                 }
                 
-                retVal = retVal.Where(o => o.Description.Contains(searchCriteria));
+                retVal = retVal.Where(o => o.Description != null && o.Description.Contains(searchCriteria));
 
                 if (!string.IsNullOrWhiteSpace(depCat))
                 {
