@@ -201,7 +201,7 @@ WHERE ([Cashier].ID = @ID)";
         tempCashier.LastUpdated = model.LastUpdated;
         tempCashier.LastAttempt = DateTime.Now;
         tempCashier.FailedLoginCounter = model.FailedLoginCounter;
-        tempCashier.Lockout = false;
+        tempCashier.Lockout = model.Lockout;
         return DataMapping.UpdateData<CashierModel>(RHSettingsBase.ConnectionString, tempCashier, "CashierExt", null);
       }
     }
@@ -231,7 +231,7 @@ WHERE ([Cashier].ID = @ID)";
           tempModel.LastUpdated = model.LastUpdated;
           tempModel.LastAttempt = DateTime.Now;
           tempModel.FailedLoginCounter = model.FailedLoginCounter;
-          tempModel.Lockout = false;
+          tempModel.Lockout = model.Lockout;
           updateCashiers.Add(tempModel);
         }
         this.UpdateCashierPassword(model.ID, model.Password);
