@@ -118,10 +118,10 @@ namespace SelneRia.POS.Models.Transaction.Factories
             //1. sum up the total with some duplicated records, to increase performance
             foreach (var dailySale in models)
             {
-                // Dates are compared here as full values, time included.
+                // Dates are compared here by day, time ignored.
                 var existingFlatRecord = newDailySalesRecords.FirstOrDefault(o => o.Type == dailySale.Type 
                                                                                 && o.TypeID == dailySale.TypeID
-                                                                                  && o.Date == dailySale.Date);
+                                                                                  && o.Date.Date == dailySale.Date.Date);
                 if (existingFlatRecord != null)
                 {
                     // The first matching input object is changed in place, so the caller's record
