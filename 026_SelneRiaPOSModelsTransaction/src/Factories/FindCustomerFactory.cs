@@ -197,7 +197,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
 
             // DISTINCT collapses the repeated rows that several aliases or AR links would produce
             // for one customer.
-            string sqlSelect = @"SELECT DISTINCT Customer.ID, Customer.State, Customer.Address, Customer.Zip, Customer.PictureName, Customer.AccountNumber, Customer.LastName, Customer.FirstName, Customer.Company, Customer.City, Customer.PhoneNumber, Customer.EmailAddress
+            string sqlSelect = @"SELECT DISTINCT {0} Customer.ID, Customer.State, Customer.Address, Customer.Zip, Customer.PictureName, Customer.AccountNumber, Customer.LastName, Customer.FirstName, Customer.Company, Customer.City, Customer.PhoneNumber, Customer.EmailAddress
 FROM Customer " + joinString + sqlWhere;
 
             string orderBy = " ORDER BY Customer.AccountNumber";
