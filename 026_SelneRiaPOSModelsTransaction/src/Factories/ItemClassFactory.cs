@@ -60,7 +60,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
 
             string SqlOrderBy = " ORDER BY [Description]";
 
-            string finalSql = sqlSelectStr + " WHERE " + SqlWhereStr + " AND ClassType = 0" + SqlOrderBy;
+            string finalSql = sqlSelectStr + " WHERE (" + SqlWhereStr + ") AND ClassType = 0" + SqlOrderBy;
 
             SqlCommand cmdSelect = new SqlCommand(finalSql);
             // A null criteria is sent as an empty string, so the prefix test becomes LIKE '%' and
