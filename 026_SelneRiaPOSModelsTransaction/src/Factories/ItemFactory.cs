@@ -72,6 +72,9 @@ WHERE ItemID = @ItemID";
 
         private static IItemFactory instance;
 
+        [ThreadStatic]
+        private static HashSet<int> loadingItemIds;
+
         #endregion
 
         #region Constructors and Destructors
@@ -529,15 +532,29 @@ WHERE ItemID = @ItemID";
             }
 
             // Tag-along and parent items are loaded fully and bypass the cache. Their own
-            // tag-along and parent items are then loaded in turn.
-            if (currentItemModel.TagAlongItem != 0)
+            // tag-along and parent items are then loaded in turn, except items already being
+            // loaded further up the same chain, which are left untouched.
+            if (loadingItemIds == null)
             {
-                currentItemModel.TagAlongItemEntity = GetFullByID(currentItemModel.TagAlongItem, false);
+                loadingItemIds = new HashSet<int>();
             }
 
-            if (currentItemModel.ParentItem != 0)
+            loadingItemIds.Add(currentItemModel.ID);
+            try
             {
-                currentItemModel.ParentItemEntity = GetFullByID(currentItemModel.ParentItem, false);
+                if (currentItemModel.TagAlongItem != 0 && !loadingItemIds.Contains(currentItemModel.TagAlongItem))
+                {
+                    currentItemModel.TagAlongItemEntity = GetFullByID(currentItemModel.TagAlongItem, false);
+                }
+
+                if (currentItemModel.ParentItem != 0 && !loadingItemIds.Contains(currentItemModel.ParentItem))
+                {
+                    currentItemModel.ParentItemEntity = GetFullByID(currentItemModel.ParentItem, false);
+                }
+            }
+            finally
+            {
+                loadingItemIds.Remove(currentItemModel.ID);
             }
 
             if (currentItemModel.BlockSalesScheduleID != 0)
@@ -581,7 +598,7 @@ WHERE ItemID = @ItemID";
                         bool wholeNumber = false;
                         // TryParse accepts "true" or "false" in any letter case. Any other text
                         // leaves WholeNumber as it was.
-                        if (bool.TryParse(currentItemModel.ExtendedPropertyCollection["WholeNumber"], out wholeNumber))
+                        if (currentItemModel.ExtendedPropertyCollection.ContainsKey("WholeNumber") && bool.TryParse(currentItemModel.ExtendedPropertyCollection["WholeNumber"], out wholeNumber))
                         {
                             currentItemModel.WholeNumber = wholeNumber;
                         }
