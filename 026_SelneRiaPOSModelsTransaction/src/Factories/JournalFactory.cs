@@ -501,9 +501,10 @@ ORDER BY [Journal].[ID] DESC";
                 }
             }
 
-            // This runs on every path, including text that was already valid XML. "A & B" becomes
+            // This runs only when the resulting text is not valid XML. "A & B" becomes
             // "A &amp; B".
-            journal.ReceiptText = FormatText(journal.ReceiptText);
+            if (!XmlHelper.ValidateXML(journal.ReceiptText))
+                journal.ReceiptText = FormatText(journal.ReceiptText);
             journal.ReceiptText = XmlHelper.CleanInvalidXmlChars(journal.ReceiptText);
         }
 
