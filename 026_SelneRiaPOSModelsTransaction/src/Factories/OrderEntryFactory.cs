@@ -1,6 +1,7 @@
 using SelneRia.POS.Core.Shared.BaseClasses;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.SqlClient;
 
 namespace SelneRia.POS.Models.Transaction.Factories
@@ -71,9 +72,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
         /// <returns></returns>
         public IOrderEntry GetFullByOrderID(int id)
         {
-            var cmd = new SqlCommand(SQL_SELECT_BY_ORDER_ID);
-            cmd.Parameters.AddWithValue("@ID", id);
-            return OnGetFirstModel(cmd);
+            return GetCollectionByOrderID(id).FirstOrDefault();
         }
 
         /// <summary>
