@@ -24,7 +24,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
     INTO #Temp1
     FROM DailySales
     LEFT OUTER JOIN @TableName ON @TableName.ID = DailySales.TypeID
-    WHERE Date >= DATEADD(yy, DATEDIFF(yy,0,getdate()), 0) AND Date < DATEADD(d, 1, @StartDate) AND Type = @Type
+    WHERE Date >= DATEADD(yy, DATEDIFF(yy,0,getdate()), 0) AND Date <= @EndDate AND Type = @Type
     GROUP BY TypeID, @ColumnName
     SELECT 0 As StoreID, ID, @TableName.@ColumnName As Name, 
     0 As Value
@@ -80,7 +80,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
                 case StatsPeriod.ThisWeek:
                     // Monday is 1 in DayOfWeek. For a Wednesday (3) this is -2, which steps back
                     // to that week's Monday.
-                    int dayChange = (int)DayOfWeek.Monday - (int)dateTime.DayOfWeek;
+                    int dayChange = -(((int)dateTime.DayOfWeek + 6) % 7);
                     DateTime calculatedDate = dateTime.AddDays(dayChange);
                     startDate = calculatedDate.Date;
                     endDate = calculatedDate.Date.AddDays(7).AddTicks(-1);
@@ -88,14 +88,14 @@ namespace SelneRia.POS.Models.Transaction.Factories
                 case StatsPeriod.ThisMonth:
                     // First day of the month at midnight; the time part of dateTime is dropped.
                     startDate = new DateTime(dateTime.Year, dateTime.Month, 1);
-                    endDate = startDate.Date.AddDays(System.DateTime.DaysInMonth(startDate.AddMonths(1).Year, startDate.AddMonths(1).Month)).AddTicks(-1);
+                    endDate = startDate.Date.AddMonths(1).AddTicks(-1);
                     break;
                 case StatsPeriod.ThisQuarter:
-                    startDate = new DateTime(dateTime.Year, dateTime.Month, 1);
-                    endDate = startDate.Date.AddMonths(2).AddDays(System.DateTime.DaysInMonth(startDate.AddMonths(3).Year, startDate.AddMonths(3).Month)).AddTicks(-1);
+                    startDate = new DateTime(dateTime.Year, ((dateTime.Month - 1) / 3) * 3 + 1, 1);
+                    endDate = startDate.Date.AddMonths(3).AddTicks(-1);
                     break;
                 case StatsPeriod.ThisSixMonth:
-                    startDate = new DateTime(dateTime.Year, dateTime.Month, 1);
+                    startDate = new DateTime(dateTime.Year, ((dateTime.Month - 1) / 6) * 6 + 1, 1);
                     endDate = startDate.Date.AddMonths(5).AddDays(System.DateTime.DaysInMonth(startDate.AddMonths(6).Year, startDate.AddMonths(6).Month)).AddTicks(-1);
                     break;
                 case StatsPeriod.ThisYear:
@@ -153,7 +153,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
                     SQL_SELECT_ALL_BY_Filter = SQL_SELECT_ALL_BY_Filter.Replace("@Period", "SUM(Case WHEN Date >= @StartDate THEN Total ELSE 0 END) As Value ");
                     break;
                 case StatsPeriod.ThisWeek:
-                    SQL_SELECT_ALL_BY_Filter = SQL_SELECT_ALL_BY_Filter.Replace("@Period", "SUM(Case WHEN Date >= @EndDate THEN Total ELSE 0 END) As Value ");
+                    SQL_SELECT_ALL_BY_Filter = SQL_SELECT_ALL_BY_Filter.Replace("@Period", "SUM(Case WHEN Date >= @StartDate THEN Total ELSE 0 END) As Value ");
                     break;
                 case StatsPeriod.ThisMonth:
                 case StatsPeriod.ThisQuarter:
