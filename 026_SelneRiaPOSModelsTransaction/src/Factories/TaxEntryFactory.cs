@@ -67,7 +67,10 @@ namespace SelneRia.POS.Models.Transaction.Factories
         public ITaxEntry GetFullByID(int id)
         {
             var model = GetByID(id);
-            FinalizeModel(model);
+            if (model != null)
+            {
+                FinalizeModel(model);
+            }
             return model;
         }
 
@@ -82,7 +85,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
                     model.PurchaseHistoryEntryModel = Transaction.PurchaseHistoryEntry_GetByID(model.TransactionEntryID);
                 }
 
-                if (model.TransactionEntryID != 0)
+                if (model.TaxID != 0)
                 {
                     model.SalesTax = Transaction.SalesTax_GetByID(model.TaxID);
                 }
