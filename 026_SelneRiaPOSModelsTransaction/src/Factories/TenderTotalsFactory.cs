@@ -100,7 +100,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
                     model.CloseForeign = value;
                 }
 
-                OnUpdate(model);
+                return OnUpdate(model);
             }
 
             return false;
@@ -144,7 +144,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
                     model.CloseForeign = tenderEntry.AmountForeign;
                 }
 
-                OnUpdate(model);
+                return OnUpdate(model);
             }
 
             return false;
