@@ -30,8 +30,7 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         public static    double             SignificantTruncate_Double(double num, int significantDigits)
         {
-            double multiplicator = Math.Pow(10, significantDigits);
-            return Math.Truncate ( num * multiplicator) / multiplicator;
+            return (double)SignificantTruncate_Decimal((decimal)num, significantDigits);
         }
 
 
