@@ -61,8 +61,8 @@ namespace SelneRia.POS.Models.Transaction
         private Double _availableQuantity;
         /// <summary>
         /// Once the cache holds a nonzero value, it keeps that value until the setter overwrites
-        /// it. The AvailableQuantity events raised by Quantity and QuantityCommitted do not
-        /// recompute it.
+        /// it. A change to Quantity or QuantityCommitted clears it, so the next read
+        /// recomputes it.
         /// </summary>
         public Double AvailableQuantity
         {
@@ -239,6 +239,7 @@ namespace SelneRia.POS.Models.Transaction
                     // AvailableQuantity depends on Quantity, so its binding is told to refresh as
                     // well.
                     quantity = value;
+                    _availableQuantity = 0;
                     NotifyPropertyChanged("Quantity");
                     NotifyPropertyChanged("AvailableQuantity");
                 }
@@ -267,6 +268,7 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     // Like Quantity, a change here also signals AvailableQuantity as changed.
                     quantityCommitted = value;
+                    _availableQuantity = 0;
                     NotifyPropertyChanged("QuantityCommitted");
                     NotifyPropertyChanged("AvailableQuantity");
                 }
