@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using SelneRia.POS.Core.Shared;
@@ -1033,8 +1034,10 @@ namespace SelneRia.POS.Models.TransactionView
 
                 decimal discountValue;
                 // Decimal.TryParse follows the current culture's number format, so the decimal
-                // separator in the parameter text must match the culture of the till.
-                if (args.Length > 0 && Decimal.TryParse(args[0], out discountValue))
+                // separator in the parameter text must match the culture of the till. Group
+                // separators are not accepted, so a mismatched separator is refused rather than
+                // read as a value ten or a hundred times too large.
+                if (args.Length > 0 && Decimal.TryParse(args[0], NumberStyles.Float, CultureInfo.CurrentCulture, out discountValue))
                 {
                     //parameter supplied is valid
                     discountCommandArgs.DiscountValue = discountValue;
