@@ -722,11 +722,11 @@ namespace SelneRia.POS.Models.TransactionView
         {
             try
             {
-                // A string parameter goes to TransactionItem_Remove by lookup code. Only a
+                // A string parameter duplicates the sale item with that lookup code. Only a
                 // non-string parameter duplicates the selected item.
                 if (parameter is string)
                 {
-                    Transaction.TransactionItem_Remove(parameter as string);
+                    Transaction.TransactionItem_Duplicate(parameter as string);
                 }
                 else if (Transaction.SelectedItem != null)
                 {
