@@ -472,6 +472,7 @@ namespace SelneRia.POS.Models.TransactionView
             {
                 return false;
             }
+            url = url.Trim('“').Trim('"');
             if (!url.StartsWith(SharedConstants.CONTROL_ACTION_HTTP_MESSAGE) && !url.StartsWith(SharedConstants.CONTROL_ACTION_HTTPS_MESSAGE))
             {
                 url = SharedConstants.CONTROL_ACTION_HTTP_MESSAGE + url;
