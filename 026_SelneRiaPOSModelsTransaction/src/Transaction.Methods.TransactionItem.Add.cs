@@ -280,7 +280,7 @@ namespace SelneRia.POS.Models.Transaction
 
             if (transactionItem.Item != null)
             {
-                if (transactionItem.Item.ItemType == ItemType.Voucher)
+                if (transactionItem.Item.ItemType == ItemType.Voucher && selectedSerial != null)
                 {
                     // For vouchers, the serial number doubles as the voucher number.
                     newTransactionItem.Voucher_Number = selectedSerial.SerialNumber;
