@@ -277,7 +277,7 @@ namespace SelneRia.POS.Models.Transaction
                         decimal saleCommission = Item.CommissionPercentSale > 0 ? price * (decimal)Item.CommissionPercentSale / 100 : 0;
                         commission = Item.CommissionAmount + profitCommission + saleCommission;
                         if (Item.CommissionMaximum > 0 && commission > Item.CommissionMaximum)
-                            return Item.CommissionMaximum;
+                            commission = Item.CommissionMaximum;
                     }
 
                     // The quantity includes back-ordered and RTD units.
@@ -455,7 +455,7 @@ namespace SelneRia.POS.Models.Transaction
                     double discountedItemsQuantity = transaction.TransactionItemCollection
                         .Where(i => i.Item != null && i.Item.QuantityDiscount != null && i.Item.QuantityDiscount.ID == QuantityDiscount.ID && i.IsBuyXQuantityDiscountItem)
                         .Sum(i => i.Quantity);
-                    double totalQuantity = notDiscountedItems.Sum(x => x.Quantity) + discountedItemsQuantity + Quantity;
+                    double totalQuantity = notDiscountedItems.Sum(x => x.Quantity) + discountedItemsQuantity;
                     double numberOfDiscountedItems = GetNumberOfBuyXDiscountedItem(totalQuantity);
                     if (numberOfDiscountedItems > discountedItemsQuantity)
                     {
@@ -1045,7 +1045,7 @@ namespace SelneRia.POS.Models.Transaction
             }
 
             if (IsCustomerDiscount &&
-                (_priceSource != PriceSource.PriceLevelA || _priceSource != PriceSource.PriceLevelB || _priceSource != PriceSource.PriceLevelC))
+                (_priceSource == PriceSource.PriceLevelA || _priceSource == PriceSource.PriceLevelB || _priceSource == PriceSource.PriceLevelC))
             {
                 IsManuallyDiscount = false;
                 return;
@@ -1312,9 +1312,11 @@ namespace SelneRia.POS.Models.Transaction
                 if (taxSystem == TaxSystem.TaxIncluded)
                 {
                     decimal fixedAmount = transactionSalesTaxes.Sum(x => x.SalesTax.FixedAmount);
+                    decimal grossPrice = price;
 
                     foreach (var transactionSalesTax in transactionSalesTaxes)
                     {
+                        price = grossPrice;
                         decimal calculatedSalesTax = 0;
 
                         decimal fixedSalesTax = transactionSalesTax.SalesTax.FixedAmount;
@@ -1462,6 +1464,7 @@ namespace SelneRia.POS.Models.Transaction
                                 // than the rounded EffectivePrice. The ByPriceCost and ByCost
                                 // cases below still replace this base.
                                 if (IsNoTaxVAT) show_price = _priceForVAT;
+                                transactionSalesTax.TaxableAmount = show_price * (1 - FoodStampTaxExcemptPercent);
 
                                 var computeTaxType = transactionSalesTax.ComputeTaxType;
 
@@ -1628,6 +1631,7 @@ namespace SelneRia.POS.Models.Transaction
                         {
                             decimal calculatedSalesTax = 0;
                             decimal showPrice = this._priceForVAT;
+                            transactionSalesTax.TaxableAmount = showPrice * (1 - FoodStampTaxExcemptPercent);
 
                             decimal fixedSalesTax = transactionSalesTax.SalesTax.FixedAmount;
 
@@ -2030,6 +2034,7 @@ namespace SelneRia.POS.Models.Transaction
                                     }
                                     tempTax = Math.Round(((decimal)(Item.Weight) * itemTax.SalesTax.FixedAmount), 7, MidpointRounding.AwayFromZero);
                                     tempTax = Math.Round(tempTax * (1 - FoodStampTaxExcemptPercent), 4);
+                                    itemTax.Amount = tempTax * (decimal)quantity;
                                     // Holds the per-unit amounts of earlier entries for
                                     // IncludePreviousTax, as relatedSalesTaxAmount does in
                                     // CalculateSalesTaxFor1Item.
