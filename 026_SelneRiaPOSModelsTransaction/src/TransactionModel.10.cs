@@ -395,6 +395,8 @@ namespace SelneRia.POS.Models.Transaction
                 // Cost basis when there is no customer: the manual price if one is set, else
                 // Item.Price, else the current price. For example, a manual price of 0 with
                 // Item.Price 4.50 gives 4.50. With a customer, the current EffectivePrice is used.
+                if (item.Item == null)
+                    continue;
                 var itemCost = item.EffectivePrice;
                 if (customer == null)
                     itemCost = item.PriceManuallyChanged == decimal.Zero
