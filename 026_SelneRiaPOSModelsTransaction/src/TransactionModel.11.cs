@@ -191,9 +191,9 @@ namespace SelneRia.POS.Models.Transaction
             {
                 // Quantity is the scaled embedded value divided by the catalogue price, rounded to
                 // item.DecimalPoint places with halves away from zero. A value of 5.00, a price of
-                // 2.00 and DecimalPoint 3 give 2.500. The test above uses the effective price, but
-                // the divisor is item.Price.
-                quantity = Math.Round((double)(scaleItemPrice / item.Price), item.DecimalPoint, MidpointRounding.AwayFromZero);
+                // 2.00 and DecimalPoint 3 give 2.500. With no catalogue price the effective price
+                // that the test above checked is the divisor.
+                quantity = Math.Round((double)(scaleItemPrice / (item.Price != 0 ? item.Price : scaleItemEffectivePrice)), item.DecimalPoint, MidpointRounding.AwayFromZero);
 
                 item.IsRandomWeightItemWithEvenPrice = true;
             }
