@@ -358,6 +358,12 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     mixSchemaDict[tmpSchemaItem.Key] -= quantity;
                 }
+                if (schemaItemList.ContainsKey(tmpSchemaItem.Key))
+                {
+                    schemaItemList[tmpSchemaItem.Key] -= quantity;
+                    if (schemaItemList[tmpSchemaItem.Key] <= 0)
+                        schemaItemList.Remove(tmpSchemaItem.Key);
+                }
             }
         }
 
