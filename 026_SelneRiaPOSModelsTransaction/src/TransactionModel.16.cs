@@ -140,7 +140,7 @@ namespace SelneRia.POS.Models.Transaction
                         {
                             TransactionItem_AddToTransaction(cloneTransactionItem);
                         }
-                        _isOnDuplicatingProcess = true;
+                        _isOnDuplicatingProcess = false;
                     }
 
 
@@ -378,7 +378,8 @@ namespace SelneRia.POS.Models.Transaction
             if ((transactionItem.Item.ItemType == ItemType.Serial)
                 || (transactionItem.Item.ItemType == ItemType.VoucherSold)
                 || (transactionItem.Item.ItemType == ItemType.GiftCard)
-                || transactionItem.IsBuyXQuantityDiscountItem)
+                || transactionItem.IsBuyXQuantityDiscountItem
+                || transactionItem.IsBuyXQuantityDiscountPackItem)
             {
                 return transactionItems;
             }
