@@ -130,7 +130,7 @@ namespace SelneRia.POS.Models.Transaction
 
       // This reads the unfiltered input, so a kit line is flagged from its components whether or
       // not it passed the pickup filter above.
-      foreach (var i in transactionItems.Where(x => x.Item.ItemType == ItemType.Kit))
+      foreach (var i in transactionItems.Where(x => x.Item != null && x.Item.ItemType == ItemType.Kit))
       {
         if (CheckOutOfStockForKitItem(i.Item, i.KitItems))
         {
