@@ -105,10 +105,13 @@ namespace SelneRia.POS.Models.Transaction
                     if ((!selectedTransactionItem.IsCancelDiscount && selectedTransactionItem.IsDiscounted) || isCustomerDiscount)
                     {
                         // A zero value normally counts as taking the discount off, so the reason
-                        // code is removed. Level prices A, B and C and a reset customer discount
-                        // still need a reason code even when value is zero.
+                        // code is removed. Level prices A, B and C, fixed price, cost, markup, T2
+                        // and a reset customer discount still need a reason code even when value
+                        // is zero.
                         if (value != decimal.Zero || discountItemMethod == DiscountItemMethod.FixPriceA ||
                             discountItemMethod == DiscountItemMethod.FixPriceB || discountItemMethod == DiscountItemMethod.FixPriceC ||
+                            discountItemMethod == DiscountItemMethod.FixPrice || discountItemMethod == DiscountItemMethod.FixCost ||
+                            discountItemMethod == DiscountItemMethod.MarkUp || discountItemMethod == DiscountItemMethod.FixPriceT2 ||
                             isCustomerDiscount)
                         {
                             // With no code supplied, the dialog opens only when the configuration
@@ -164,6 +167,8 @@ namespace SelneRia.POS.Models.Transaction
                     {
                         if (value != decimal.Zero || discountItemMethod == DiscountItemMethod.FixPriceA ||
                             discountItemMethod == DiscountItemMethod.FixPriceB || discountItemMethod == DiscountItemMethod.FixPriceC ||
+                            discountItemMethod == DiscountItemMethod.FixPrice || discountItemMethod == DiscountItemMethod.FixCost ||
+                            discountItemMethod == DiscountItemMethod.MarkUp || discountItemMethod == DiscountItemMethod.FixPriceT2 ||
                             isCustomerDiscount)
                         {
                             if (reasonCode == null)
@@ -171,14 +176,19 @@ namespace SelneRia.POS.Models.Transaction
                                 if (Configuration.ConfigurationOptions.ReasonCode_ReasonCodeRequiredOnDiscounts ||
                                     Configuration.ConfigurationOptions.ReasonCode_PromptForReasonCodeOnDiscounts)
                                 {
-                                    // In the multi-item path a supplied reasonCode is not applied
-                                    // and a zero value removes nothing; only the dialog can be
-                                    // raised. It gets a null item and the final true instead of a
+                                    // In the multi-item path a zero value removes nothing. The
+                                    // dialog gets a null item and the final true instead of a
                                     // single transaction item.
                                     OnReasonCodeEvent_InvokeDiscountReasonCodeDialog(new List<ReasonCodeType> { ReasonCodeType.Discount },
                                                                                      Configuration.ConfigurationOptions.ReasonCode_ReasonCodeRequiredOnDiscounts,
                                                                                      false, null, true);
                                 }
+                            }
+                            else
+                            {
+                                foreach (var ti in SelectedItems.Where(x => x.Item != null && !x.Item.ItemNotDiscountable &&
+                                                                            ((!x.IsCancelDiscount && x.IsDiscounted) || isCustomerDiscount)).ToList())
+                                    ReasonCode_ApplyReasonCodeForItem(ti, reasonCode);
                             }
                         }
                     }
@@ -216,7 +226,7 @@ namespace SelneRia.POS.Models.Transaction
         {
             // A null item, or an item flagged not discountable, is left as it is. This repeats the
             // callers' filter so the method holds on its own.
-            if (transactionItem == null || transactionItem.Item.ItemNotDiscountable)
+            if (transactionItem == null || (transactionItem.Item != null && transactionItem.Item.ItemNotDiscountable))
                 return;
 
             /* 2015-05-26, update option: chk user privilege by login object */
