@@ -121,8 +121,8 @@ namespace SelneRia.POS.Models.Transaction
 				// POS-51034 Back: Layaway with No initial deposit when deposit override is updating value little bit due to change in Amt due when new item scanned/added.
 				if (Order_IsKeepOverrideDeposit)
 				{
-					// Keeping the overridden deposit marks the order closed.
-					order.Closed = true;
+					// Keeping the overridden deposit keeps the order's deposit override.
+					order.DepositOverride = true;
 				}
 
 				if (_dueDate.HasValue)
@@ -375,7 +375,7 @@ namespace SelneRia.POS.Models.Transaction
 						{
 							// New lines take the ID of the first saved entry that matches on item
 							// and quantity.
-							var orderEntry = order.OrderEntryCollection.FirstOrDefault(a => a.ItemID == item.ID && a.QuantityOnOrder == item.Quantity);
+							var orderEntry = order.OrderEntryCollection.FirstOrDefault(a => a.ItemID == item.Item.ID && a.QuantityOnOrder == item.Quantity);
 							if (orderEntry != null)
 							{
 								item.OrderEntryID = orderEntry.ID;
