@@ -655,7 +655,7 @@ namespace SelneRia.POS.Models.Transaction
                         {
                             var subBalance = transactionItem.Quantity - transactionItem.PickUpQuantity;
 
-                            var itemModel = updatingItemModels.SingleOrDefault(x => x.ID == transactionItem.ID);
+                            var itemModel = updatingItemModels.SingleOrDefault(x => x.ID == transactionItem.Item.ID);
                             if (itemModel == null)
                             {
                                 itemModel = new UpdatingItemModel(transactionItem.Item);
@@ -733,7 +733,7 @@ namespace SelneRia.POS.Models.Transaction
                         if (transactionItem.Item != null && transactionItem.Item.ID != 0 && transactionItem.Item.ItemType != ItemType.Service && transactionItem.Item.ItemType != ItemType.Kit)
                         {
                             var balance = transactionItem.Quantity - transactionItem.PickUpQuantity;
-                            var itemModel = updatingItemModels.SingleOrDefault(x => x.ID == transactionItem.ID);
+                            var itemModel = updatingItemModels.SingleOrDefault(x => x.ID == transactionItem.Item.ID);
                             if (itemModel == null)
                             {
                                 itemModel = new UpdatingItemModel(transactionItem.Item);
