@@ -507,11 +507,25 @@ namespace SelneRia.POS.Models.Transaction
                         }
                     }
                 }
+                else
+                {
+                    // The drop or payout was not saved, so the batch totals are put back before
+                    // throwing. _drop.Amount already holds the negated amount added to the batch.
+                    if (transactionType == TransactionType.Drop)
+                    {
+                        batch.Dropped -= (decimal)_drop.Amount;
+                    }
+                    else if (transactionType == TransactionType.Payout)
+                    {
+                        batch.PaidOut -= (decimal)_drop.Amount;
+                    }
+                    BatchFactory.Instance.Save(batch);
+                    throw new Exception(SharedConstants.TRANSACTION_ACTION_CANNOTINSERTORUPDATEBATCH_MESSAGE);
+                }
             }
             else
             {
-                // Only a failed batch save throws. If the drop or payout save fails, nothing is
-                // thrown and Transaction_Number is still set from _drop.ID.
+                // A failed batch save throws, as does a failed drop or payout save above.
                 throw new Exception(SharedConstants.TRANSACTION_ACTION_CANNOTINSERTORUPDATEBATCH_MESSAGE);
             }
 
