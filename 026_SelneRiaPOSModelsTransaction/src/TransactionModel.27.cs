@@ -16,8 +16,8 @@ namespace SelneRia.POS.Models.Transaction
         /// <summary>
         /// Posts the customer's on-account payment. It saves in this order: the batch, then the
         /// payment, then the tender entries (one per tender plus change), then the tender totals,
-        /// and finally redeems a voucher. A failed batch save throws. A failed payment save skips
-        /// everything after it without an error.
+        /// and finally redeems a voucher. A failed batch save throws. A failed payment save takes
+        /// the payment back out of the batch totals and throws.
         /// </summary>
         private void Payment_Post()
         {
@@ -231,10 +231,17 @@ namespace SelneRia.POS.Models.Transaction
                         _ = System.Threading.Tasks.Task.Run(async () => await Voucher_PostRedeem()).Result;
                     }
                 }
+                else
+                {
+                    batch.PaidToAccount -= AccountOnPayment_Amount;
+                    batch.TotalTendered -= AccountOnPayment_Amount;
+                    BatchFactory.Instance.Save(batch);
+                    throw new Exception(Core.Shared.SharedConstants.TRANSACTION_ACTION_CANNOTSAVETRANSACTION_MESSAGE);
+                }
             }
             else
                 throw new Exception(Core.Shared.SharedConstants.TRANSACTION_ACTION_CANNOTINSERTORUPDATEBATCH_MESSAGE);
-            // Reached whenever the batch saved, whether or not the payment did.
+            // Reached only when both the batch and the payment saved.
             Transaction_Number = payment.ID;
         }
         #endregion
