@@ -376,8 +376,8 @@ namespace SelneRia.POS.Models.Transaction
                 childInventoryTransferLogModel.Cost = (float) (float) childItem.Item.Cost;
                 childInventoryTransferLogModel.BatchNumber = purchaseHistoryModel.BatchNumber;
                 // Uses the shortfall worked out from sellingQuantity. In the example above this
-                // gives 4 - 5 = -1.
-                childInventoryTransferLogModel.ComputedQuantity = (float) (childItem.Item.ParentQuantity - quantity);
+                // gives 4 * 2 - 5 = 3.
+                childInventoryTransferLogModel.ComputedQuantity = (float) (childItem.Item.ParentQuantity * numberOfTimesIssue - quantity);
 
                 inventoryTransferLogs.Add(childInventoryTransferLogModel);
             }
