@@ -28,6 +28,8 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         public void Transaction_RecallForOrder(int orderID)
         {
+            var recallStarted = false;
+
             try
             {
                 TransactionViewModel.IsBusy = true;
@@ -105,7 +107,15 @@ namespace SelneRia.POS.Models.Transaction
                         // The order is recalled for editing
                         OnTransactionEvent_OrderRecalled(Order_RecbraneNiader.ID, RecallType.Edit);
                     });
+                }).ContinueWith(t =>
+                {
+                    if (t.Exception != null)
+                        Logger.WriteException(t.Exception);
+
+                    Application.Current.Dispatcher.Invoke(() => TransactionViewModel.ResetBusy());
                 });
+
+                recallStarted = true;
             }
             catch (Exception ex)
             {
@@ -113,7 +123,8 @@ namespace SelneRia.POS.Models.Transaction
             }
             finally
             {
-                TransactionViewModel.ResetBusy();
+                if (!recallStarted)
+                    TransactionViewModel.ResetBusy();
             }
         }
 
