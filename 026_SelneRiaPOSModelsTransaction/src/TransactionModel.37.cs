@@ -245,7 +245,18 @@ namespace SelneRia.POS.Models.Transaction
             {
                 // Assigning null makes the next read create a fresh empty collection with the
                 // handler attached.
+                if (_transactionItemCollection != null)
+                {
+                    _transactionItemCollection.CollectionChanged -= TransactionItemCollection_CollectionChanged;
+                }
+
                 _transactionItemCollection = value;
+
+                if (_transactionItemCollection != null)
+                {
+                    _transactionItemCollection.CollectionChanged += TransactionItemCollection_CollectionChanged;
+                }
+
                 NotifyAll();
             }
         }
@@ -400,7 +411,7 @@ namespace SelneRia.POS.Models.Transaction
                 NotifyPropertyChanged();
 
                 OnTransactionEvent_TypeChanged(_transactionType);
-                TransactionViewModel.NotifyAll();
+                TransactionViewModel?.NotifyAll();
             }
         }
         public ISalesRep SalesRep
@@ -626,7 +637,7 @@ namespace SelneRia.POS.Models.Transaction
                 {
                     // Refunded account amounts are negative and reduce this sum. A null tender
                     // list gives 0.
-                    return TenderEntryCollection.Where(x => x.Tender.AdditionalDetailType == AdditionalDetailType.AccountPayment).Sum(x => x.Amount);
+                    return TenderEntryCollection.Where(x => x.Tender != null && x.Tender.AdditionalDetailType == AdditionalDetailType.AccountPayment).Sum(x => x.Amount);
                 }
                 else
                 {
