@@ -21,7 +21,7 @@ namespace SelneRia.POS.Models.Transaction {
         /// rounded, so this can differ from Transaction_Total by line rounding.
         /// </summary>
         private decimal _transaction_Total_WithoutNotDiscountableItem => Configuration.TaxSystem == TaxSystem.VAT
-		   ? Math.Round(TransactionItemCollection.Where(x => !x.Item.ItemNotDiscountable).Sum(ti => ti.ExtendedPrice), PriceDecimalRound, MidpointRounding.AwayFromZero) + Transaction_SalesTaxTotal
+		   ? Math.Round(TransactionItemCollection.Where(x => !x.Item.ItemNotDiscountable).Sum(ti => ti.ExtendedPrice), PriceDecimalRound, MidpointRounding.AwayFromZero) + Math.Round(TransactionItemCollection.Where(x => !x.Item.ItemNotDiscountable).Sum(ti => ti.TaxAmount), PriceDecimalRound, MidpointRounding.AwayFromZero)
 		   : Configuration.TaxSystem == TaxSystem.Retail
 			   ? Math.Round(TransactionItemCollection.Where(x => !x.Item.ItemNotDiscountable).Sum(ti => ti.ExtendedPrice), PriceDecimalRound, MidpointRounding.AwayFromZero)
 			   : 0;
