@@ -608,7 +608,7 @@ namespace SelneRia.POS.Models.Transaction
             catch (Exception ex)
             {
                 errorMessage = SharedConstants.TRANSACTION_ACTION_CANNOTPOSTTRANSACTIONERRORDETAIL_MESSAGE + ex.ToString();
-                return true;
+                return false;
             }
         }
 
