@@ -53,7 +53,8 @@ namespace SelneRia.POS.Models.Transaction
                     openTenderEntry.ChangeAmountText(openTenderEntry.Amount);
 
                     openTenderEntry.Tender = tenderTotal.Tender;
-                    openTenderEntry.Tender.Description = tenderTotal.Tender.Description;
+                    if (tenderTotal.Tender != null)
+                        openTenderEntry.Tender.Description = tenderTotal.Tender.Description;
 
                     // The OPEN tag is what tells this entry apart from the CLOSE entry built from
                     // the same total with the same ID.
@@ -82,7 +83,8 @@ namespace SelneRia.POS.Models.Transaction
                     closeTenderEntry.ChangeAmountText(closeTenderEntry.Amount);
 
                     closeTenderEntry.Tender = tenderTotal.Tender;
-                    closeTenderEntry.Tender.Description = tenderTotal.Tender.Description;
+                    if (tenderTotal.Tender != null)
+                        closeTenderEntry.Tender.Description = tenderTotal.Tender.Description;
 
                     closeTenderEntry.OpenCloseAmountTenderType = OpenCloseAmountTenderType.CLOSE;
 
@@ -192,6 +194,8 @@ namespace SelneRia.POS.Models.Transaction
             {
                 // If several ExtensionMetadata attributes apply, only the first is used.
                 var mdata = ext.GetType().GetCustomAttributes(typeof(ExtensionMetadata), true).OfType<ExtensionMetadata>().FirstOrDefault();
+                if (mdata == null)
+                    continue;
                 registry.Add(new ExtensionInfoModel
                 {
                     Type = ext.GetType(),
@@ -307,10 +311,10 @@ namespace SelneRia.POS.Models.Transaction
                     customerPolicy.IsMandatory = bool.Parse(property.Item2.ToString());
                 }
 
-                // The Phone policy gets its own value as its Mask.
+                // The Phone policy gets the PhoneMask value as its Mask, or its own value when there is none.
                 if (customerPolicy.PropertyName == "Phone")
                 {
-                    customerPolicy.Mask = property.Item2.ToString();
+                    customerPolicy.Mask = phone != null ? phone.Item2.ToString() : property.Item2.ToString();
                 }
 
                 customerPolicyCollection.Add(customerPolicy);
