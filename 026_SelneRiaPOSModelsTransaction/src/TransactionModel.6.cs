@@ -279,6 +279,10 @@ namespace SelneRia.POS.Models.Transaction
 
                 TaxTotalsFactory.Instance.Save(listOfTaxTotals);
             }
+            else
+            {
+                throw new Exception(SharedConstants.TRANSACTION_ACTION_CANNOTINSERTORUPDATEBATCH_MESSAGE);
+            }
 
             // update batch number into the register and save
             if (this.Configuration != null && this.Configuration.Register != null)
