@@ -367,6 +367,7 @@ namespace SelneRia.POS.Models.Transaction
                                                 if (itemToAdjust < buyXDiscountedItem.Quantity)
                                                 {
                                                     buyXDiscountedItem.SetItemQuantity(buyXDiscountedItem.Quantity - itemToAdjust, true);
+                                                    break;
                                                 }
                                                 else if (itemToAdjust >= buyXDiscountedItem.Quantity)
                                                 {
@@ -523,6 +524,7 @@ namespace SelneRia.POS.Models.Transaction
                                             if (itemToAdjust < buyXDiscountedItem.Quantity)
                                             {
                                                 buyXDiscountedItem.SetItemQuantity(buyXDiscountedItem.Quantity - itemToAdjust, true);
+                                                break;
                                             }
                                             else if (itemToAdjust >= buyXDiscountedItem.Quantity)
                                             {
@@ -713,13 +715,14 @@ namespace SelneRia.POS.Models.Transaction
 
         public ITransactionItem TransactionItem_Add(ICharge charge, double quantity = 1, decimal price = 0)
         {
-            var transactionItem = TransactionItem_CreateFromCharge(charge, 1);
+            var transactionItem = TransactionItem_CreateFromCharge(charge, quantity);
 
             // A price of 0 means the cashier is asked for the price, so a zero price cannot be
             // passed through this parameter.
             if (price == 0)
             {
-                OnItemEvent_InvokeEnterPriceDialog(transactionItem);
+                if (!OnItemEvent_InvokeEnterPriceDialog(transactionItem))
+                    return null;
             }
             else
             {
