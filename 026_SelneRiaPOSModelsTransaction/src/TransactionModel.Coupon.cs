@@ -332,7 +332,9 @@ namespace SelneRia.POS.Models.Transaction
                     ? _transaction_Total_WithoutNotDiscountableItem
                     : _transaction_SubTotal_WithoutNotDiscountableItem;
 
-                var couponValue = coupon.CouponValue.Value;
+                var couponValue = coupon.CouponValue ?? 0M;
+                if (coupon.DiscountType == CouponDiscountType.Percent)
+                    couponValue = total * couponValue / 100;
 
                 var subTotalAfterDiscount =
                     Math.Round(transaction_SubTotal_WithoutNotDiscountableItem - couponValue, GlobalParameters.PriceDecimalRound,
@@ -342,7 +344,8 @@ namespace SelneRia.POS.Models.Transaction
                     subTotalAfterDiscount != 0M && Math.Sign(subTotalAfterDiscount) == Math.Sign(transaction_SubTotal_WithoutNotDiscountableItem);
             }
 
-            Coupon_ApplyForOffsetMethod(coupon, total);
+            if (!checkSufficientSubtotalForDiscount || canApplyOffsetCoupon)
+                Coupon_ApplyForOffsetMethod(coupon, total);
         }
 
         #endregion
