@@ -284,6 +284,12 @@ namespace ARAddin
                 if (Transaction.Customer.AccountNumber == customer.AccountNumber)
                 {
                     Transaction.Customer.IsARCustomer = customer.IsARCustomer = accountAR != null;
+                    if (accountAR == null)
+                    {
+                        NotifyPropertyChanged("IsVisible");
+                        return;
+                    }
+
                     Transaction.Customer.AccountID = customer.AccountID = accountAR.ID;
                     var creditLimit = accountAR.CreditLimit;
                     var currentBalance = accountAR.Balance;
