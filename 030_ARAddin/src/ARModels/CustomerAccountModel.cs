@@ -17,7 +17,7 @@ namespace ARAddin.ARModels
 
         public decimal? CustomerBalance
         {
-            get { return CustomerBalance; }
+            get; set;
         }
 
         public CustomerAccountModel() : base()
