@@ -564,9 +564,9 @@ namespace ARAddin.BusinessLogicLayer
             {
                 result = result.AddDays(closingDayOfMonth - result.Day);
             }
-            // postingDate keeps its time here, so a posting after midnight on the closing day
-            // itself also rolls to the next month. AddMonths clamps to that month's last day.
-            if (result < postingDate)
+            // Only the date of postingDate is compared, so a posting on the closing day itself
+            // stays in this month. AddMonths clamps to that month's last day.
+            if (result < postingDate.Date)
             {
                 result = result.AddMonths(1);
             }
