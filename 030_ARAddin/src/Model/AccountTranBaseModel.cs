@@ -497,7 +497,7 @@ namespace ARAddin.Model
                             } else if (remainingAmount > item.AmountToApply)
                             {
                                 item.Apply = true;
-                                item.AmountToApply -= remainingAmount;
+                                item.AmountToApply = remainingAmount;
                                 remainingAmount = 0;
                             }
                         }
