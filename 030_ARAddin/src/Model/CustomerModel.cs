@@ -64,7 +64,7 @@ namespace ARAddin.Model
                             LoadCustomerLookup = false;
 
                             if (PropertyChanged!=null)
-                                PropertyChanged(this, new PropertyChangedEventArgs("SeletedRecord"));
+                                PropertyChanged(this, new PropertyChangedEventArgs("SelectedRecord"));
                         }
 
                     }, (obj)=> 
