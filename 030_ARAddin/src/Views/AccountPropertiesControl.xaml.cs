@@ -70,7 +70,7 @@ namespace ARAddin.Views
 
             if (o is Button)
             {
-                ((Button)o).IsEnabled = (bool)e.NewValue;
+                ((Button)o).IsEnabled = !(bool)e.NewValue;
             }
         }
     }
