@@ -332,6 +332,20 @@ namespace MELDADEX.Central.Models.Customer
             }
             return false;
         }
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + ID;
+                hash = hash * 31 + CustomerID;
+                hash = hash * 31 + HQID;
+                hash = hash * 31 + StoreID;
+                hash = hash * 31 + (Address == null ? 0 : Address.GetHashCode());
+                hash = hash * 31 + (Zip == null ? 0 : Zip.GetHashCode());
+                return hash;
+            }
+        }
         /// <summary>
         /// Text fields start as empty strings rather than null, so FullAddress and Equals see "".
         /// LastUpdated starts at the local time of construction.
