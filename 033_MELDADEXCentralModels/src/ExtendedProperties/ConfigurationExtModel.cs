@@ -81,6 +81,8 @@ namespace MELDADEX.Central.Models.ExtendedProperties
             {
                 if (codeRandomWeightEAN13 == value) return;
                 codeRandomWeightEAN13 = value;
+                var propData = ExtendedProperties.Find(p => p.PropertyName == "CodeRandomWeightEAN13");
+                if (propData != null) propData.Value = value;
                 this.NotifyPropertyChanged("CodeRandomWeightEAN13");
                 this.OnExtendedPropertyChanged("CodeRandomWeightEAN13");
             }
