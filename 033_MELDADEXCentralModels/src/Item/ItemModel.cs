@@ -268,7 +268,7 @@ namespace MELDADEX.Central.Models.Item
 		/// </summary>
 		int IEqualityComparer<ItemModel>.GetHashCode(ItemModel obj)
 		{
-			return obj.ItemLookupCode.GetHashCode();
+			return StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj.ItemLookupCode);
 		}
 
 		/// <summary>
