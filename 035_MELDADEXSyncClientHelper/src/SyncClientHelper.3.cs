@@ -74,7 +74,7 @@ namespace MELDADEX.SyncClientHelper
                 propsXml.Add(new XElement("Property", new XAttribute("Name", "IsReceiving"), new XAttribute("Type", typeof(Boolean).ToString()), isReceivingOrders));
                 propsXml.Add(new XElement("Property", new XAttribute("Name", "SyncGuid"), new XAttribute("Type", typeof(Guid).ToString()), SyncGuid));
                 str.Parameters.Add("@xmlData", System.Data.SqlDbType.Xml);
-                str.Parameters.AddWithValue("@OrderID", order.Header.ID);
+                str.Parameters.AddWithValue("@OrderID", order != null ? order.Header.ID : 0);
                 str.Parameters["@xmlData"].Value = propsXml.ToString();
                 str.ExecuteNonQuery();
             }
