@@ -353,7 +353,9 @@ namespace MELDADEX.SyncClientHelper
                                             {
                                                 // The lookup is by ID only and takes the first
                                                 // matching tuple.
-                                                otherOrderEntryExtGuidSyncId = orderItemsGuidSyncId.Find(tuple => tuple.Item1 == poEntry.ID).Item4;
+                                                var entryTuple = orderItemsGuidSyncId.Find(tuple => tuple.Item1 == poEntry.ID);
+                                                otherOrderEntryGuidSynId = entryTuple.Item3;
+                                                otherOrderEntryExtGuidSyncId = entryTuple.Item4;
 
                                                 UpdateJob_POD_OrderEntry(podeJob, orderEntry: poEntry, operation: JobOperation.Insert, new_podOrderEntryId: otherOrderEntryExtGuidSyncId, newOrderEntryId: otherOrderEntryGuidSynId, new_podOrderId: otherOrderExtGuidSyncId, newStoreID: poOrder.Header.OtherStoreId, jobExecuteDestination: otherStoreId, isDestinationCreated: isDestinationCreated);
 
