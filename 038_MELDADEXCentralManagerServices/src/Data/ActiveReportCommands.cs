@@ -371,6 +371,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                 }
             }
 
+            int opStart = sb.Length;
             switch (op)
             {
                 case rrFilterComparisionOperator.EqualTo:
@@ -468,18 +469,22 @@ namespace MELDADEX.Central.Manager.Services.Data
                         break;
 
                     // A list of several values takes one number each: "a,b,c" with fpNumner at 0
-                    // writes "(@f1,@f2,@f3)". A single value falls through to the one-parameter
-                    // path.
+                    // writes "IN (@f1,@f2,@f3)", or "NOT IN" for NotEqualTo. A single value falls
+                    // through to the one-parameter path.
                     if ((rrRichContentSubType)fs.Column.SubType == rrRichContentSubType.StringArrayCsv)
                     {
                         var strArr = Convert.ToString(val1).Split(',');
                         if (strArr.Length > 1)
                         {
+                            sb.Length = opStart;
+                            sb.Append(op == rrFilterComparisionOperator.NotEqualTo ? " NOT IN " : " IN ");
                             sb.Append("(");
                             string climit = string.Empty;
                             foreach (var c in strArr)
                             {
-                                climit += string.Format("@f{0},", ++fpNumner);
+                                string pn = string.Format("@f{0}", ++fpNumner);
+                                climit += pn + ",";
+                                sqlParam.Add(new SqlParameter(pn, c));
                             }
                             sb.Append(climit.Substring(0, climit.Length - 1));
                             sb.Append(")");
