@@ -23,7 +23,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         private const string SqlInsertAlias =
             @"
 INSERT INTO Alias (ItemID,Alias,SyncGuid) VALUES (@ItemID,@Alias,@SyncGuid);
-SELECT Ident_current('Alias')";
+SELECT CAST(SCOPE_IDENTITY() AS int)";
 
         private const string SqlUpdateAlias = "UPDATE Alias SET Alias = @Alias WHERE ID=@ID";
         private const string SqlDeleteAlias = "DELETE FROM Alias WHERE ID=@ID";
@@ -37,7 +37,7 @@ SELECT Ident_current('Alias')";
 
         async Task<AliasModel> IAliasCommands.InsertAliasAsync(IMeldadexTransactionContext context, AliasModel alias, bool isSync)
         {
-            // The batch inserts the row and then selects the table's identity. That single value
+            // The batch inserts the row and then selects the identity that insert generated. That single value
             // becomes alias.ID before the sync job is queued, so the job carries the new key. If
             // no value comes back, ID is left at 0.
             var result = await context.Connection.QueryAsync<int>(SqlInsertAlias, alias, context.Transaction);
