@@ -36,9 +36,9 @@ namespace MELDADEX.Central.Manager.Services.Data.Configuration
 
         IOptions GetOptions()
         {
-            if (_config == null)
+            if (_options == null)
             {
-                Task.Run(async () => await LoadCentralConfigurationAsync()).GetAwaiter().GetResult();
+                GetHQConfig();
                 _options = new Options(_config.HQOptions);
             }
             return _options;
@@ -57,8 +57,8 @@ namespace MELDADEX.Central.Manager.Services.Data.Configuration
             {
                 await sql.OpenAsync();
 
-                _config = await _queries.ReadCentralConfigurationOptions();
-                string nextNumberDeinfintion = _config.NextNumber;
+                _config = await _queries.ReadCentralConfigurationOptions() ?? new CentralConfigurationModel();
+                string nextNumberDeinfintion = _config.NextNumber ?? string.Empty;
 
                 if (nextNumberDeinfintion.Split(new char[] { ';' }).Length >= 1)
                 {
@@ -118,9 +118,9 @@ namespace MELDADEX.Central.Manager.Services.Data.Configuration
             {
                 await sql.OpenAsync();
 
-                _configItemSettings = await _queries.ReadCentralConfigurationOptions();
+                _configItemSettings = await _queries.ReadCentralConfigurationOptions() ?? new CentralConfigurationModel();
 
-                string nextNumberDeinfintion = _configItemSettings.NextNumber;
+                string nextNumberDeinfintion = _configItemSettings.NextNumber ?? string.Empty;
 
                 if (nextNumberDeinfintion.Split(new char[] { ';' }).Length >= 1)
                 {
