@@ -30,6 +30,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                                                 NoOfUpperCase = @NoOfUpperCase,
                                                 NoOfNumeric =@NoOfNumeric,
                                                 NoOfSpecialChar = @NoOfSpecialChar
+                                                WHERE StoreID=0
                                       ";
 
         /// <summary>
