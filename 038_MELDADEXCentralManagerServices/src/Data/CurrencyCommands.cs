@@ -12,12 +12,12 @@ namespace MELDADEX.Central.Manager.Services.Data
     public sealed class CurrencyCommands : ICurrencyCommands
     {
         /// <summary>
-        /// The trailing SELECT returns the table's current identity, which is read back as the new
-        /// ID.
+        /// The trailing SELECT returns the identity generated in this scope, which is read back as
+        /// the new ID.
         /// </summary>
         private const string SqlInsertCurrency = @"INSERT INTO Currency (Description,Code,ExchangeRate,LocaleID, HQID, SyncGuid) 
                                                                  VALUES (@Description,@Code,@ExchangeRate,@LocaleID, @HQID, @SyncGuid);
-SELECT Ident_current('Currency')";
+SELECT CAST(SCOPE_IDENTITY() AS int)";
 
         /// <summary>
         /// SyncGuid is not in the SET list, so an update keeps the sync identity given on insert.
