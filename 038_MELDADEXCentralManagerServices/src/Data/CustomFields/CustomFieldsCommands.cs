@@ -30,7 +30,8 @@ namespace MELDADEX.Central.Manager.Services.Data.CustomFields
 		const string SqlInsertNumSeries = @"
                 INSERT INTO [dbo].[CustomCaption]
                 ([Style], [Caption], [SyncGuid])
-            VALUES (@Style, @Caption,  @SyncGuid)";
+            VALUES (@Style, @Caption,  @SyncGuid);
+                SELECT CAST(SCOPE_IDENTITY() AS int)";
 
 		async Task<CustomCaptionModel> ICustomFieldsCommands.InsertCustomFieldsAsync(IMeldadexTransactionContext context, CustomCaptionModel CustFields)
 		{
