@@ -75,7 +75,7 @@ VALUES        (@Title,@FirstName,@LastName,@Company,@Zip,@Country,@PhoneNumber,@
             INSERT INTO Customer (ID, AccountNumber, AccountTypeID, Address2, AssessFinanceCharges, Company, Country, CustomDate1, CustomDate2, CustomDate3, CustomDate4, CustomDate5, CustomNumber1, CustomNumber2, CustomNumber3, CustomNumber4, CustomNumber5, CustomText1, CustomText2, CustomText3, CustomText4, CustomText5, GlobalCustomer, HQID, LastStartingDate, LastClosingDate, LastUpdated, LimitPurchase, LastClosingBalance, PrimaryShipToID, State, StoreID, LayawayCustomer, Employee, FirstName, LastName, Address, City, Zip, AccountBalance, CreditLimit, TotalSales, AccountOpened, LastVisit, TotalVisits, TotalSavings, CurrentDiscount, PriceLevel, TaxExempt, Notes, Title, EmailAddress, TaxNumber, PictureName, DefaultShippingServiceID, PhoneNumber, FaxNumber, CashierID, SalesRepID, Vouchers,SyncGuid)
             VALUES (0, @AccountNumber, @AccountTypeID, @Address2, @AssessFinanceCharges, @Company, @Country, @CustomDate1, @CustomDate2, @CustomDate3, @CustomDate4, @CustomDate5, @CustomNumber1, @CustomNumber2, @CustomNumber3, @CustomNumber4, @CustomNumber5, @CustomText1, @CustomText2, @CustomText3, @CustomText4, @CustomText5, @GlobalCustomer, @HQID, @LastStartingDate, @LastClosingDate, @LastUpdated, @LimitPurchase, @LastClosingBalance, @PrimaryShipToID, @State, @StoreID, @LayawayCustomer, @Employee, @FirstName, @LastName, @Address, @City, @Zip, @AccountBalance, @CreditLimit, @TotalSales, @AccountOpened, @LastVisit, @TotalVisits, @TotalSavings, @CurrentDiscount, @PriceLevel, @TaxExempt, @Notes, @Title, @EmailAddress, @TaxNumber, @PictureName, @DefaultShippingServiceID, @PhoneNumber, @FaxNumber, @CashierID, @SalesRepID, @Vouchers,@SyncGuid)
             
-            DECLARE @CID int = Ident_current('Customer');
+            DECLARE @CID int = SCOPE_IDENTITY();
 
             UPDATE Customer SET ID = @CID  WHERE AutoID = @CID
             
@@ -299,18 +299,22 @@ VALUES        (@Title,@FirstName,@LastName,@Company,@Zip,@Country,@PhoneNumber,@
 
             var foreignKeys = await GetForeignKeysAsync(context, customer);
 
-            // Both collections are read here without a null check, so callers pass them non-null.
+            // A null collection adds nothing to the replicated payload.
             // Deleted addresses are left out of the replicated payload.
-            lParameters.AddRange(customer.ShippingAddressCollection.Where(x => !x.IsDeleted));
+            if (customer.ShippingAddressCollection != null)
+                lParameters.AddRange(customer.ShippingAddressCollection.Where(x => !x.IsDeleted));
 
             // Every alias, including untouched ones, carries the current account number in the
             // replicated payload.
-            foreach (var alias in customer.CustomerAliasCollection)
+            if (customer.CustomerAliasCollection != null)
             {
-                alias.AccountNumber = customer.AccountNumber;
-            }
+                foreach (var alias in customer.CustomerAliasCollection)
+                {
+                    alias.AccountNumber = customer.AccountNumber;
+                }
 
-            lParameters.AddRange(customer.CustomerAliasCollection);
+                lParameters.AddRange(customer.CustomerAliasCollection);
+            }
             // The non-deleted addresses and all aliases travel as parameters with the partial
             // customer change.
             await _jobs.UpdateSynchronizableEntityAsyncV2(context, customer, Destination.GlobalCatalog,
