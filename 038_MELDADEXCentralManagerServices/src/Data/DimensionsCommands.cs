@@ -26,11 +26,11 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </summary>
         private const string SqlInsertDimesions = @"
             INSERT INTO Dimension (DimensionName, Description, SyncGuid) VALUES (@DimensionName, @Description, @SyncGuid)
-            SELECT Ident_current('Dimension')";
+            SELECT SCOPE_IDENTITY()";
 
         private const string SqlInsertDimesionsAttributes = @"
             INSERT INTO DimensionAttribute (Attribute, Code, DisplayOrder, DimensionId, SyncGuid) VALUES (@Attribute,@Code,@DisplayOrder,@DimensionID, @SyncGuid)
-SELECT Ident_current('DimensionAttribute')";
+SELECT SCOPE_IDENTITY()";
 
         private const string sqlSelectDimensionById = "Select * from Dimension where ID=@ID";
         private const string sqlSelectDimensionAttributeById = "Select * from DimensionAttribute where ID=@ID";
