@@ -32,6 +32,7 @@ namespace MELDADEX.Central.Manager.Services.Data.GMROI
         #region variables		
         private BackgroundWorker _worker = new BackgroundWorker();
         private readonly IGMROIQueries _gmroiQueries;
+        private readonly object _salesHistoryLock = new object();
 
         /// <summary>
         /// Positions in OrderingGuidance.Rows, in the order InitDataSet adds the fixed rows.
@@ -158,6 +159,7 @@ namespace MELDADEX.Central.Manager.Services.Data.GMROI
         {
             // When DoWork received no workerArgs, Result is null and onCompleted is not raised. A
             // Sales History load arrives here with a null Result and only raises onCompleted.
+            if (e.Error != null) { return; }
             workerArgs args = e.Result as workerArgs;
             if (args == null) { return; }
 
@@ -480,7 +482,9 @@ namespace MELDADEX.Central.Manager.Services.Data.GMROI
 
         void SalesHistoryWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null) { return; }
             Tuple<SalesHistoryViewType, DataTable> args = e.Result as Tuple<SalesHistoryViewType, DataTable>;
+            if (args == null) { return; }
             int idxQty = Convert.ToInt16(args.Item1);
             // Sales History rows run in three blocks of seven, each a header followed by six
             // periods. Quantity, sales and profit therefore sit at offsets 0, 7 and 14 plus the
@@ -490,6 +494,7 @@ namespace MELDADEX.Central.Manager.Services.Data.GMROI
             int idxSales = 7 + Convert.ToInt16(args.Item1);
             int idxProfit = 14 + Convert.ToInt16(args.Item1);
 
+            lock (_salesHistoryLock)
             if (args.Item2.Rows.Count > 0)
             {
                 SalesHistory.Rows[idxQty]["Value"] = args.Item2.Rows[0]["Total Quantity Sold"];
@@ -719,7 +724,7 @@ namespace MELDADEX.Central.Manager.Services.Data.GMROI
             {
                 OrderingGuidance.Rows.Remove(row);
             }
-            for (int i = 0; i < OrderingGuidance.Rows.Count - 1; i++)
+            for (int i = 0; i < OrderingGuidance.Rows.Count; i++)
             {
                 OrderingGuidance.Rows[i]["Value"] = DBNull.Value;
             }
