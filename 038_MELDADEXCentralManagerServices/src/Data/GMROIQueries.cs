@@ -392,7 +392,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                                         "CASE WHEN ##ListGMROI.[NET SALES] <> 0 THEN (##ListGMROI.[NET SALES]-##ListGMROI.[COGS])/(##ListGMROI.[NET SALES]) ELSE 0 END * 100 AS [GM%]," +
                                         "case when (AvgInventoryByCost <> 0) then (##ListGMROI.COGS/(##ListGMROI.AvgInventoryByCost/##ListGMROI.DateRange)) else 0 end AS InventoryTurnsByCost," +
                                         "case when ##ListGMROI.AvgInventoryByQty <> 0 Then (##ListGMROI.QtySold)/(##ListGMROI.AvgInventoryByQty/##ListGMROI.DateRange) else 0 end AS InventoryTurnsByQty," +
-                                        "case when (##ListGMROI.AvgInventoryByCost <> 0) then ((##ListGMROI.[GM] * ##ListGMROI.[NET SALES])/(##ListGMROI.AvgInventoryByCost/##ListGMROI.DateRange)) else 0 end AS GMROI," +
+                                        "case when (##ListGMROI.AvgInventoryByCost <> 0) then (##ListGMROI.[GM]/(##ListGMROI.AvgInventoryByCost/##ListGMROI.DateRange)) else 0 end AS GMROI," +
                                         "case when (##ListGMROI.AvgInventoryByCost <> 0 and ##ListGMROI.[GM] > 0 ) then " +
                                         "((##ListGMROI.[NET SALES] - ##ListGMROI.COGS)/(##ListGMROI.AvgInventoryByCost/##ListGMROI.DateRange)) else 0 end* 100 AS [GMROI%]    FROM  ##ListGMROI";
 
@@ -638,7 +638,8 @@ namespace MELDADEX.Central.Manager.Services.Data
                 // inventory. For example, 9000 cost-days over 90 days averages 100, and a COGS of
                 // 400 then gives InventoryTurnsByCost 4. GM% is (net sales - COGS) / net sales *
                 // 100, so 1000 net and 600 COGS gives 40.
-                var query = string.Format(qrySqlKPIData, _storeIds, taxSubQuery);
+                // The temp tables are made local to this connection, so concurrent loads stay apart.
+                var query = string.Format(qrySqlKPIData, _storeIds, taxSubQuery).Replace("##", "#");
                 var sqlCommands = string.Empty;
 
                 var kpids = new DataSet();
@@ -852,7 +853,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                 // 12 that becomes ((30 + 11) / 12) * 12 = 36. {0} receives a SELECT list of store
                 // IDs used as the INSERT source, so _storeIds must be a bare query here, without
                 // an IN predicate.
-                cmd = new SqlCommand(string.Format(qryItemSuppliers, _storeIds), sql);
+                cmd = new SqlCommand(string.Format(qryItemSuppliers, _storeIds).Replace("##", "#"), sql);
 
                 cmd.Parameters.AddWithValue("@ItemID", itemID);
                 cmd.Parameters.AddWithValue("@SupplierID", supplierId);
