@@ -139,7 +139,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                 var ret = await sql.QueryAsync<InvoiceItemChargeEntry>(sqlSelectInvoiceItemEntryID, new { InvoiceID = InvoiceID });
                 var retTmp = new List<InvoiceItemChargeEntry>();
 
-                foreach (var rec in ret.GroupBy(x => x.ReceiptEntryID))
+                foreach (var rec in ret.GroupBy(x => x.ID))
                 {
                     // Each group holds at least one row, so First cannot throw here.
                     var receipt = rec.OrderByDescending(xy => xy.OrderDate).First();
