@@ -44,7 +44,7 @@ namespace MELDADEX.Central.Manager.Services.Data.ItemClass
         private const string SqlInsertItemClass = @"
 insert into ItemClass (Description,Dimensions,Title1,Title2,Title3,ClassType,UseComponentPrice,ItemLookupCode,Notes,DepartmentID,CategoryID,Price,Cost,SupplierID,BarcodeFormat,SubDescription1,SubDescription2,SubDescription3,TaxID,SyncGuid)
 values(@Description,@Dimensions,@Title1,@Title2,@Title3,@ClassType,@UseComponentPrice,@ItemLookupCode,@Notes,@DepartmentID,@CategoryID,@Price,@Cost,@SupplierID,@BarcodeFormat,@SubDescription1,@SubDescription2,@SubDescription3,@TaxID,@SyncGuid);
-SELECT Ident_current('ItemClass')";
+SELECT SCOPE_IDENTITY()";
 
         private const string sqlSelectItemClassById = "select * from ItemClass where ID= @ID";
 
@@ -64,20 +64,20 @@ SELECT Ident_current('ItemClass')";
         private const string SqlInsertItemClassComp = @"
 insert into ItemClassComponent (ItemClassID,ItemID,Quantity,Detail1,Detail2,Detail3,LastUpdated,Price,SyncGuid)
 values (@ItemClassID,@ItemID,@Quantity,@Detail1,@Detail2,@Detail3,@LastUpdated,@Price,@SyncGuid);
-SELECT Ident_current('ItemClassComponent')";
+SELECT SCOPE_IDENTITY()";
 
         /// <summary>
-        /// When an Item with this SyncGuid already exists, the insert is skipped. The trailing
-        /// SELECT still runs and returns the table's current identity value.
+        /// When an Item with this SyncGuid already exists, the insert is skipped and no row is
+        /// returned. Otherwise the trailing SELECT returns the new row's identity value.
         /// </summary>
-        private const string SqlInsertItem = @"IF NOT EXISTS(SELECT [ID] FROM [Item] WHERE SyncGuid=@SyncGuid) INSERT INTO Item(ItemType, ItemLookupCode, Description, DepartmentID, CategoryID, SubDescription1, SubDescription2,
+        private const string SqlInsertItem = @"IF NOT EXISTS(SELECT [ID] FROM [Item] WHERE SyncGuid=@SyncGuid) BEGIN INSERT INTO Item(ItemType, ItemLookupCode, Description, DepartmentID, CategoryID, SubDescription1, SubDescription2,
 SubDescription3, Weight, BinLocation, BarcodeFormat, PictureName, ExtendedDescription, Notes, ReplacementCost, Cost, Price, PriceA, PriceB, PriceC, SupplierID, TaxID,
 Taxable, TagAlongItem, TagAlongQuantity, ParentItem, ParentQuantity, ReorderPoint, RestockLevel, ItemNotDiscountable, Inactive, LastUpdated,LastReceived,UnitOfMeasure,BlockSalesReason,DateCreated,Content,UsuallyShip,SyncGuid)
 VALUES
 (@ItemType, @ItemLookupCode, @Description, @DepartmentID, @CategoryID, @SubDescription1, @SubDescription2, @SubDescription3, @Weight, @BinLocation, @BarcodeFormat,
 @PictureName, @ExtendedDescription, @Notes, @ReplacementCost, @Cost, @Price, @PriceA, @PriceB, @PriceC, @SupplierID, @TaxID, @Taxable, @TagAlongItem, @TagAlongQuantity,
 @ParentItem, @ParentQuantity, @ReorderPoint, @RestockLevel, @ItemNotDiscountable, @Inactive, @LastUpdated, @LastReceived,@UnitOfMeasure,@BlockSalesReason,@DateCreated,@Content,@UsuallyShip,@SyncGuid);
-        SELECT Ident_current('Item')";
+        SELECT SCOPE_IDENTITY() END";
 
         private const string SqlSelectItem = @"SELECT * FROM Item WHERE ID = @ID";
 
@@ -95,7 +95,7 @@ values (@ItemClassID,@Dimension,@Attribute,@Code,@DisplayOrder,@Inactive,@SyncGu
 
         private const string sqlDeleteItemclassComponent = @"DELETE ItemClassComponent WHERE SyncGuid=@syncGuid";
 
-        private const string sqlSelectItemDynamicById = "select ItemID,StoreID, Quantity, QuantityCommitted from ItemDynamic where ItemID = @ItemID and StoreID = @StoreID";
+        private const string sqlSelectItemDynamicById = "select * from ItemDynamic where ItemID = @ItemID and StoreID = @StoreID";
 
         private const string SqlUpdateItemDynamic = @"UPDATE ItemDynamic SET {UPDATED_FIELDS} WHERE ItemID = @ItemID and StoreID = @StoreID";
 
@@ -143,6 +143,7 @@ values (@ItemClassID,@Dimension,@Attribute,@Code,@DisplayOrder,@Inactive,@SyncGu
             var seq = await context.Connection.QueryAsync<int>(SqlInsertItem, _Item, context.Transaction);
             // The new ID is set on _Item before the per-store ItemDynamic rows are built from it.
             _Item.ID = seq.FirstOrDefault();
+            if (_Item.ID == 0) return 0;
             // _Item must implement IEntityStoreGroupAssociatedStores, or the cast throws. Stores
             // must be set and must return a sequence, because foreach cannot enumerate null. Each
             // returned store gets one ItemDynamic row.
@@ -241,11 +242,15 @@ values (@ItemClassID,@Dimension,@Attribute,@Code,@DisplayOrder,@Inactive,@SyncGu
         {
             // id field is itemid and storeid (composite key)
             var id = new { ItemID = _ItemDyn.ItemID, StoreID = _ItemDyn.StoreID };
-            // Only four columns are read back. Every other property of orig keeps its default
-            // value, so any of those fields that is non-default on _ItemDyn counts as changed.
+            // The whole row is read back, so only fields that differ from the stored row count
+            // as changed. Key and sync columns are never written.
             var orig = await context.Connection.QueryFirstOrDefaultAsync<ItemDynamicModel>(sqlSelectItemDynamicById, id, context.Transaction);
             if (orig == null) return;
             var changed = _partialUpdate.GetGettersOfTheChangedFields<ItemDynamicModel>(orig, _ItemDyn);
+            changed.Remove("ID");
+            changed.Remove(nameof(ItemDynamicModel.ItemID));
+            changed.Remove(nameof(ItemDynamicModel.StoreID));
+            changed.Remove(nameof(ItemDynamicModel.SyncGuid));
             if (changed.Count > 0)
             {
                 await context.Connection.ExecuteAsync(SqlUpdateItemDynamic.Replace("{UPDATED_FIELDS}", changed.GenerateUpdateSql()), _ItemDyn, context.Transaction);
