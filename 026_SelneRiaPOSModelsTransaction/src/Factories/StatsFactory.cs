@@ -60,8 +60,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
         }
 
         /// <summary>
-        /// Returns null when groupBy matches no case. The period only sets the window; Hour and
-        /// Count use just the start date.
+        /// Returns null when groupBy matches no case. The period only sets the window.
         /// </summary>
         public IEnumerable<IStat> GetStatsByFilter(StatsGroupBy groupBy, StatsPeriod period, DateTime dateTime)
         {
@@ -124,10 +123,10 @@ namespace SelneRia.POS.Models.Transaction.Factories
                     modelList = GetStatsByCriteriWithTableName("Supplier", "SupplierName", startDate, endDate, period, groupBy);
                     break;
                 case StatsGroupBy.Hour:
-                    modelList = GetStatsByHour(startDate, period);
+                    modelList = GetStatsByHour(startDate, endDate, period);
                     break;
                 case StatsGroupBy.Count:
-                    modelList = GetStatsByCountsPerHour(startDate, period);
+                    modelList = GetStatsByCountsPerHour(startDate, endDate, period);
                     break;
             }
 
@@ -236,7 +235,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
                                                                 FROM #Temp1
                                                                 LEFT OUTER JOIN #Temp2 ON #Temp1.Hour = #Temp2.Hour
                                                                 ORDER BY Hour";
-        private IEnumerable<IStat> GetStatsByCountsPerHour(DateTime startDate, StatsPeriod period)
+        private IEnumerable<IStat> GetStatsByCountsPerHour(DateTime startDate, DateTime endDate, StatsPeriod period)
         {
             string SQL_SELECT_ALL_BY_ITEMID = SQL_SELECT_STATS_BY_COUNTS_PERHOUR;
             switch (period)
@@ -268,7 +267,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             command.Parameters.AddWithValue("@P5", weekendDate.Date);
             command.Parameters.AddWithValue("@P6", new DateTime(startDate.Year, startDate.Month, 1).Date);
             command.Parameters.AddWithValue("@P7", new DateTime(startDate.Year, 1, 1).Date);
-            command.Parameters.AddWithValue("@P8", startDate.Date);
+            command.Parameters.AddWithValue("@P8", endDate.Date);
             command.Parameters.AddWithValue("@P9", startDate.Date);
             
             var statList = OnExecuteQuery(command);
@@ -326,7 +325,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
                                                     FROM #Temp1
                                                     LEFT OUTER JOIN #Temp2 ON #Temp1.Hour = #Temp2.Hour
                                                     ORDER BY Hour";
-        private IEnumerable<IStat> GetStatsByHour(DateTime startDate, StatsPeriod period)
+        private IEnumerable<IStat> GetStatsByHour(DateTime startDate, DateTime endDate, StatsPeriod period)
         {
             string SQL_SELECT_ALL_BY_ITEMID = SQL_SELECT_STATS_PERHOUR;
             switch (period)
@@ -361,7 +360,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             command.Parameters.AddWithValue("@P5", weekendDate.Date);
             command.Parameters.AddWithValue("@P6", new DateTime(startDate.Year, startDate.Month, 1).Date);
             command.Parameters.AddWithValue("@P7", new DateTime(startDate.Year, 1, 1).Date);
-            command.Parameters.AddWithValue("@P8", startDate.Date);
+            command.Parameters.AddWithValue("@P8", endDate.Date);
             command.Parameters.AddWithValue("@P9", startDate.Date);
             
             var statList = OnExecuteQuery(command);
