@@ -13,6 +13,7 @@ using SelneRia.POS.Core.Shared.Extensions;
 using SelneRia.POS.Resources;
 using MELDADEX.ProdLicense.Rules;
 using System;
+using System.Globalization;
 using System.ComponentModel.Composition;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
@@ -1249,7 +1250,7 @@ namespace SelneRia.POS.Models.TransactionView
                 // The parameter must hold a decimal in the current culture's format. If it does
                 // not, nothing is changed and no message is set. A null parameter throws on
                 // ToString, and the handler below turns that into LastCommandErrorMessage.
-                if (decimal.TryParse(parameter.ToString(), out deposit))
+                if (decimal.TryParse(parameter.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out deposit))
                 {
                     // Non-order transactions ignore the parameter without any message, even when
                     // it parsed.
@@ -1340,7 +1341,7 @@ namespace SelneRia.POS.Models.TransactionView
                 // variable (0 when it fails).
                 decimal deposit = -1;
 
-                if (decimal.TryParse(parameter.ToString(), out deposit))
+                if (decimal.TryParse(parameter.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out deposit))
                 {
                     // The typed amount is used unchanged, for example 50 means 50.00. The recalled
                     // order may be null here.

@@ -14,6 +14,7 @@ using SelneRia.POS.Core.Shared.Service;
 using SelneRia.POS.Core.Shared.Service.Logging;
 using SelneRia.POS.Resources;
 using System;
+using System.Globalization;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
@@ -387,7 +388,7 @@ namespace SelneRia.POS.Models.TransactionView
                         // settings. For example, "X|10.50" tenders 10.50 with code "X". On failure
                         // the amount is not used, so the MinusOne initial value never reaches the
                         // tender call.
-                        if (Decimal.TryParse(keys[1].ToString(), out amount)) {
+                        if (Decimal.TryParse(keys[1].ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out amount)) {
                             Transaction.Tender_TenderWithFixedAmount(tenderCode, amount);
 
                         } else {

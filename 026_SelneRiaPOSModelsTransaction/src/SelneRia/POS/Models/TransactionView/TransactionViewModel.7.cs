@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using SelneRia.POS.Core.Shared;
 using SelneRia.POS.Core.Shared.BaseClasses;
@@ -816,7 +817,7 @@ namespace SelneRia.POS.Models.TransactionView
                         decimal value;
                         // Parsing uses the current culture, so the decimal separator follows the
                         // locale.
-                        if (decimal.TryParse(parts[0], out value))
+                        if (decimal.TryParse(parts[0], NumberStyles.Float, CultureInfo.CurrentCulture, out value))
                         {
                             Transaction.Charge_InvokeLookupEvent(value);
                         }
@@ -829,7 +830,7 @@ namespace SelneRia.POS.Models.TransactionView
                     {
                         decimal value;
                         // A bad amount shows a prompt and adds nothing.
-                        if (!decimal.TryParse(parts[1], out value))
+                        if (!decimal.TryParse(parts[1], NumberStyles.Float, CultureInfo.CurrentCulture, out value))
                         {
                             SelvaRel.Show(SharedConstants.TRANSACTION_ACTION_INVALIDPARAMETERS_PROMPT);
                             return;
@@ -879,7 +880,7 @@ namespace SelneRia.POS.Models.TransactionView
                     if ((parts.Count()) == 2)
                     {
                         decimal value;
-                        if (!decimal.TryParse(parts[1], out value))
+                        if (!decimal.TryParse(parts[1], NumberStyles.Float, CultureInfo.CurrentCulture, out value))
                         {
                             SelvaRel.Show(SharedConstants.TRANSACTION_ACTION_INVALIDPARAMETERS_PROMPT);
                             return;
