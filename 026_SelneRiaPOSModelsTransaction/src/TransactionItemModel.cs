@@ -2156,8 +2156,8 @@ namespace SelneRia.POS.Models.Transaction
 
                                         continue; // Skip this SalesTax
                                     }
-                                    // In tax-included mode, food stamp entries are not
-                                    // recalculated; the copy keeps the amount it was cloned with.
+                                    tempTax = Math.Round(((decimal)(Item.Weight) * itemTax.SalesTax.FixedAmount), 7, MidpointRounding.AwayFromZero);
+                                    itemTax.Amount = Math.Round(tempTax * (1 - FoodStampTaxExcemptPercent), 4) * (decimal)quantity;
                                     continue;
                                 case ComputeTaxType.ByPriceCost:
                                     calcTotalFixedPlusPrice = this._priceForVAT - this.Cost;
