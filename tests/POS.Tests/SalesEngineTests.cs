@@ -254,6 +254,36 @@ namespace POS.Tests
             Assert.Equal(new[] { 2.00m, 2.20m, 1.80m, 2.50m }, new[] { schema.Price1, schema.Price1A, schema.Price1B, schema.Price1C });
         }
 
+        [Fact]
+        public void ACashierLockedOutAfterFailedSignInsStaysLockedOut()
+        {
+            db.Scalar("INSERT INTO Cashier (Number, Name, Password) VALUES ('102', 'Sam', 'secret')");
+            var cashiers = EngineDatabase.Factory<ICashierFactory>("CashierFactory");
+            // Security_UpdateCashier: the first failed attempt makes the cashier's CashierExt row,
+            // the one that uses up the attempts locks the account.
+            var cashier = cashiers.GetByNumber("102");
+            cashier.FailedLoginCounter = 1;
+            Assert.True(cashiers.Save(cashier));
+            cashier = cashiers.GetByNumber("102");
+            cashier.FailedLoginCounter = 3;
+            cashier.Lockout = true;
+            Assert.True(cashiers.Save(cashier));
+
+            Assert.True(cashiers.GetByNumber("102").Lockout);
+        }
+
+        [Fact]
+        public void AnItemWithExtendedPropertiesButNoWholeNumberLoadsInFull()
+        {
+            int itemID = NewItem("PEN-1", 1.20m, 10);
+            db.Scalar("INSERT INTO ItemExt (ItemId, XmlData) VALUES (@ID, '<ExtendedProperties><Property Name=\"Colour\">Blue</Property></ExtendedProperties>')", new SqlParameter("@ID", itemID));
+            EngineDatabase.Cache<ItemExtModel>("ItemExtFactory");
+
+            var item = EngineDatabase.Factory<IItemFactory>("ItemFactory").GetFullByID(itemID);
+
+            Assert.Equal("Blue", item.ExtendedPropertyCollection["Colour"]);
+        }
+
         private int NewItem(string lookupCode, decimal price, double quantity)
         {
             return Convert.ToInt32(db.Scalar("INSERT INTO Item (ItemLookupCode, Description, Price, Quantity, TaxID) VALUES (@Code, @Code, @Price, @Quantity, 0); SELECT SCOPE_IDENTITY()",
