@@ -284,6 +284,20 @@ namespace POS.Tests
             Assert.Equal("Blue", item.ExtendedPropertyCollection["Colour"]);
         }
 
+        [Fact]
+        public void TheMonthsDepartmentSalesCountEveryDayOfTheMonth()
+        {
+            int departmentID = Convert.ToInt32(db.Scalar("INSERT INTO Department (Code, Name) VALUES ('HW', 'Hardware'); SELECT SCOPE_IDENTITY()"));
+            var monthStart = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            // Daily sales as Transaction_PostExecute writes them (DailySalesType.Department is 3).
+            db.Scalar("INSERT INTO DailySales (Date, Type, TypeID, Total, StoreID) VALUES (@First, 3, @ID, 10, 1), (@Second, 3, @ID, 5, 1)",
+                new SqlParameter("@First", monthStart), new SqlParameter("@Second", monthStart.AddDays(1)), new SqlParameter("@ID", departmentID));
+
+            var stats = EngineDatabase.Factory<IStatsFactory>("StatsFactory").GetStatsByFilter(StatsGroupBy.Department, StatsPeriod.ThisMonth, DateTime.Now);
+
+            Assert.Equal(15m, stats.Single(s => s.ID == departmentID).Value);
+        }
+
         private int NewItem(string lookupCode, decimal price, double quantity)
         {
             return Convert.ToInt32(db.Scalar("INSERT INTO Item (ItemLookupCode, Description, Price, Quantity, TaxID) VALUES (@Code, @Code, @Price, @Quantity, 0); SELECT SCOPE_IDENTITY()",
