@@ -41,7 +41,7 @@ namespace SelneRia.POS.Models.Transaction {
 		private decimal _transaction_SubTotal_WithoutNotDiscountableItem => Configuration.TaxSystem == TaxSystem.VAT
 		   ? Math.Round(TransactionItemCollection.Where(x => !x.Item.ItemNotDiscountable).Sum(ti => ti.ExtendedPrice), PriceDecimalRound, MidpointRounding.AwayFromZero)
 		   : Configuration.TaxSystem == TaxSystem.Retail
-			   ? Math.Round(TransactionItemCollection.Where(x => !x.Item.ItemNotDiscountable).Sum(ti => ti.ExtendedPrice), PriceDecimalRound, MidpointRounding.AwayFromZero) - Transaction_SalesTaxTotal
+			   ? Math.Round(TransactionItemCollection.Where(x => !x.Item.ItemNotDiscountable).Sum(ti => ti.ExtendedPrice), PriceDecimalRound, MidpointRounding.AwayFromZero) - Math.Round(TransactionItemCollection.Where(x => !x.Item.ItemNotDiscountable).Sum(ti => ti.TaxAmount), PriceDecimalRound, MidpointRounding.AwayFromZero)
 			   : 0;
 
 		public decimal Transaction_Commission => TransactionItemCollection.Sum(ti => ti.Commission);
