@@ -140,7 +140,8 @@ namespace SelneRia.POS.Models.Transaction
             // price.
             if (price == 0)
             {
-                OnItemEvent_InvokeEnterPriceDialog(newItem);
+                if (!OnItemEvent_InvokeEnterPriceDialog(newItem))
+                    return;
                 newItem.Item.Price = newItem.EffectivePrice;
             }
             else
