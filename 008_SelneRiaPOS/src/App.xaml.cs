@@ -136,7 +136,7 @@ namespace SelneRia.POS
             if (args != null && args.Any(x => x.ToUpper().Contains("-L:")) )
             {
                 
-                string layout = args.FirstOrDefault(x => x.ToUpper().Contains("-L:")).Split(':')[1];
+                string layout = args.FirstOrDefault(x => x.ToUpper().Contains("-L:")).Split(new[] { ':' }, 2)[1];
 
                 if (layout.IndexOf("Layouts\\") == -1) layout = "Layouts\\" + layout;
                 if (layout.IndexOf(".xaml") == -1) layout += ".xaml";
