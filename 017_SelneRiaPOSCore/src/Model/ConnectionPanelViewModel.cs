@@ -70,9 +70,9 @@ namespace SelneRia.POS.Core.Model
             this.Timeout = RHSettingsBase.Timeout;
             // Throws InvalidOperationException if UseTrustedConnection holds no value.
             this.IsTrustedConnection = RHSettingsBase.UseTrustedConnection.Value;
-            // Written to the field, not the property, so no test starts and no IsDirty change
-            // notice is raised. Each setter above has already started a test.
-            _isDirty = false;
+            // Clearing the flag starts no test, but raises the IsDirty change notice. Each setter
+            // above has already started a test.
+            IsDirty = false;
             CheckConnection();
         }
         public void Save(object paramters)

@@ -242,9 +242,9 @@ namespace SelneRia.POS.Core.ViewModels
             this.MainLayout = RHSettings.MainLayout;
             this.LayoutFolder = RHSettings.LayoutFolder;
             this.PanelFolder = RHSettings.PanelFolder;
-            // Clears the flag that the setters above raised, without a change notification for
+            // Clears the flag that the setters above raised, with a change notification for
             // IsDirty.
-            this._isDirty = false;
+            this.IsDirty = false;
         }
 
         /// <summary>

@@ -153,7 +153,7 @@ namespace SelneRia.POS.Core.ViewModels
                 }
             }
 
-            this._isDirty = false;
+            this.IsDirty = false;
         }
 
 
