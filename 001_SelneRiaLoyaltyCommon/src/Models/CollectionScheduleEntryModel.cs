@@ -180,7 +180,7 @@ namespace SelneRia.Loyalty.Common.Models
                     if (Parent != null)
                     {
                         var maximum = RuleEnumHelper<PointCollectionRule>.Maximum(CollectionRule);
-                        if (Parent.Children.Count(o => o.CollectionRule == CollectionRule) >= maximum)
+                        if (Parent.Children.Count(o => !ReferenceEquals(o, this) && o.CollectionRule == CollectionRule) >= maximum)
                         {
                             if (maximum == 1)
                             {
@@ -194,7 +194,7 @@ namespace SelneRia.Loyalty.Common.Models
                 case ValueProperty:
                     // The same rule with the same Value is a duplicate. The comparison is ordinal
                     // and case-sensitive.
-                    if (Parent != null && Parent.Children.Any(o => o.CollectionRule == CollectionRule && o.Value == Value))
+                    if (Parent != null && Parent.Children.Any(o => !ReferenceEquals(o, this) && o.CollectionRule == CollectionRule && o.Value == Value))
                     {
                         return string.Format(Strings.ModelValidation_RuleDuplicate, CollectionRule.GetLocalizedDescription());
                     }
@@ -270,7 +270,7 @@ namespace SelneRia.Loyalty.Common.Models
 
                 // Compares accelerator types, not Values, so two different accelerators of the
                 // same type conflict.
-                var accEntry = Parent.Children.Any(o =>
+                var accEntry = Parent.Children.Any(o => !ReferenceEquals(o, this) &&
                     (o.CollectionRule == PointCollectionRule.IncludeAccelerators
                     && CollectionScheduleEntryFactory.GetAcceleratorType(o.value) == accType));
                 if (accEntry)

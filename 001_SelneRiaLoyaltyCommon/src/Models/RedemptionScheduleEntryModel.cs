@@ -72,7 +72,7 @@ namespace SelneRia.Loyalty.Common.Models
 						case RedemptionRuleProperty:
 							// A rule flagged as single may appear only once among the parent
 							// schedule's entries. An entry without a parent is not checked.
-							if (RuleEnumHelper<RedemptionRule>.IsSingle(RedemptionRule) && Parent != null && Parent.Children.Any(o => o.RedemptionRule == RedemptionRule))
+							if (RuleEnumHelper<RedemptionRule>.IsSingle(RedemptionRule) && Parent != null && Parent.Children.Any(o => !ReferenceEquals(o, this) && o.RedemptionRule == RedemptionRule))
 							{
 								error = string.Format(Strings.ModelValidation_RuleExists, EnumHelper.GetLocalizedDescription(RedemptionRule));	
 							}
@@ -80,7 +80,7 @@ namespace SelneRia.Loyalty.Common.Models
 						case ValueProperty:
 							// Any rule may repeat, but the same rule with the same value may not.
 							// The empty-value check runs only when there is no duplicate.
-							if (Parent != null && Parent.Children.Any(o => o.RedemptionRule == RedemptionRule && o.Value == Value))
+							if (Parent != null && Parent.Children.Any(o => !ReferenceEquals(o, this) && o.RedemptionRule == RedemptionRule && o.Value == Value))
 							{
 								error = string.Format(Strings.ModelValidation_RuleDuplicate, EnumHelper.GetLocalizedDescription(RedemptionRule));	
 							}
