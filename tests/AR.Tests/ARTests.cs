@@ -159,5 +159,28 @@ namespace AR.Tests
             payment.PaymentReceived = 40m;
             Assert.True(payment.ValidateARProcess());
         }
+
+        [Fact]
+        public void An_underpayment_takes_from_a_ticked_credit_memo_only_what_the_invoices_lack()
+        {
+            var customer = Customer(false, Guid.NewGuid());
+            OpenLocalAccount(customer, 500m);
+            Charge(100m).PostTransaction("TR", 3002);
+            // A credit memo of 30 open on the account.
+            fixture.Run(fixture.Store, "INSERT INTO AR_LedgerEntry (AccountID, LedgerType, Positive) SELECT TOP 1 AccountID, 1, 0 FROM AR_LedgerEntry WHERE DocumentID = 3002; " +
+                "INSERT INTO AR_LedgerEntryDetail (LedgerEntryID, AccountID, LedgerType, Amount) SELECT ID, AccountID, 1, -30 FROM AR_LedgerEntry WHERE LedgerType = 1 AND ID = (SELECT MAX(ID) FROM AR_LedgerEntry)");
+
+            var account = new AccountTranBaseModel();
+            Assert.True(account.InitRegisterAccountPayment(customer));
+            var payment = new PaymentModel { IsAllowingUnderPayment = true, PaymentReceived = 80m };
+            payment.Load(account.AccountBO);
+            Assert.Single(payment.Invoices).Apply = true;
+            var memo = Assert.Single(payment.CreditMemoInvoiceList);
+            memo.Apply = true;
+            account.SetPaymentReceivedAmount(80m);
+            account.PostTransaction("PA", 3003, payment);
+
+            Assert.Equal(-20m, memo.AmountToApply);
+        }
     }
 }
