@@ -89,6 +89,22 @@ namespace Loyalty.Tests
             Assert.Equal(55.5, store.Scalar("SELECT [BatchOpenedBalance] FROM [RHL_LoyaltyBatch] WHERE [AccountNumber] = 'R200' AND [BatchStatus] = 1"));
             Assert.Equal(1, store.Scalar("SELECT COUNT(*) FROM [RHL_LoyaltyBatch] WHERE [AccountNumber] = 'R200'"));
         }
+
+        [Fact]
+        public void RecalculatingACustomerWithTwoOpenBatchesLeavesOtherCustomersBatchesAlone()
+        {
+            var program = store.AddProgram("Two batches", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") });
+            store.AddHistory(program.ID, "D100", 30, 801);
+            store.Model.CommitData();
+            foreach (var batch in new[] { Tuple.Create("D100", 1), Tuple.Create("D100", 1), Tuple.Create("D200", 2) })
+                store.Scalar("INSERT INTO [RHL_LoyaltyBatch] ([BatchNumber], [AccountNumber], [LoyaltyProgramID], [BatchStatus], [BatchOpened]) VALUES (1, @account, @id, @status, GETDATE())",
+                    new SqlParameter("@account", batch.Item1), new SqlParameter("@id", program.ID), new SqlParameter("@status", batch.Item2));
+
+            store.Model.RecalculatePointData("D100");
+
+            Assert.Equal(1, store.Scalar("SELECT COUNT(*) FROM [RHL_LoyaltyBatch] WHERE [AccountNumber] = 'D100' AND [BatchStatus] = 1"));
+            Assert.Equal(2, store.Scalar("SELECT [BatchStatus] FROM [RHL_LoyaltyBatch] WHERE [AccountNumber] = 'D200'"));
+        }
     
         [Fact]
         public void RemovingACustomerFromAProgramDropsTheirPointsThereOnly()
