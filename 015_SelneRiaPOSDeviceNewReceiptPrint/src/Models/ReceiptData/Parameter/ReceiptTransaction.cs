@@ -589,11 +589,12 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData.Parameter
 
             this.Date = ReceiptHelper.CheckDateOnReceipt(Transaction.Transaction_Time);
             this.Time = ReceiptHelper.CheckTimeOnReceipt(Transaction.Transaction_Time);
-            this.TotalTenderIn = Transaction.TenderEntryCollection.Sum(t => t.Amount);
+            this.TotalTenderIn = Transaction.TenderEntryCollection?.Sum(t => t.Amount) ?? 0;
             this.Total = Transaction.Transaction_Total + Transaction.Transaction_DebitSurcharge;
 
             decimal sum = default(decimal);
 
+            if (Transaction.TenderEntryCollection != null)
             foreach (var te in Transaction.TenderEntryCollection)
             {
                 if (te.Amount < decimal.Zero)
