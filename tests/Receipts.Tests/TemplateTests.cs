@@ -37,5 +37,17 @@ namespace Receipts.Tests
             Assert.Equal(new[] { "<XML>", "<DOCUMENT>", "<TEXT>Tea</TEXT>", "<TEXT>$3.50</TEXT>", "<TEXT>Mugs</TEXT>", "<TEXT>$12.00</TEXT>", "<TEXT>Large</TEXT>", "<TEXT>$15.50</TEXT>", "</DOCUMENT>", "</XML>" },
                 xml.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries));
         }
+
+        [Fact]
+        public void AnExpressionWithTwoNumbersWrittenFromTheDotIsWorkedOut()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            var data = new JournalReceiptData(Mock.Of<IJournal>());
+            data.AddParameter("Total", 15.5m);
+
+            string xml = new XMLTemplateBuilder(data).Build("<XML><DOCUMENT><TEXT>Total * .5 + .25</TEXT></DOCUMENT></XML>").GetXml();
+
+            Assert.Contains("<TEXT>8</TEXT>", xml);
+        }
     }
 }
