@@ -277,7 +277,7 @@ namespace SelneRia.Loyalty.Manager.ViewModels
                     newItem.PointsCollected = -newItem.PointsCollected;
                 }
                 // update to batch
-                if (loyaltyBatch.BatchStatus == LoyaltyBatchStatus.Close)
+                if (loyaltyBatch.BatchStatus == LoyaltyBatchStatus.None)
                 {
                     loyaltyBatch.OpenBatch(newItem);
                     LoyaltyTransactionModel.UpdateModel(loyaltyBatch);
