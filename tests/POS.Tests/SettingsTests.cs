@@ -23,10 +23,12 @@ namespace POS.Tests
 
                 RHSettings.ExtensionPath = "Ext2";
                 RHSettings.SmtpPassword = "secret";
+                RHSettings.SmtpAuth = RHSettings.SmtpAuthentication.Custom;
 
                 RHSettingsBase.LoadConfig(file);
                 Assert.Equal("Ext2", RHSettings.ExtensionPath);
                 Assert.Equal("secret", RHSettings.SmtpPassword);
+                Assert.Equal(RHSettings.SmtpAuthentication.Custom, RHSettings.SmtpAuth);
                 Assert.DoesNotContain("secret", File.ReadAllText(file));
             }
             finally
