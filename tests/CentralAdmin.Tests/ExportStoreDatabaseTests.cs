@@ -43,8 +43,10 @@ namespace CentralAdmin.Tests
             string template = NewDatabase("AdminTemplate", "RMHStore.sql");
             // The new store database takes the template's tables from SMO's Scripter
             // (InitializeNewDatabaseAsync), whose SQL client does not run under Mono: here it takes
-            // them from the template's own script.
+            // them from the template's own script, with the SyncGuid its last sweep gives each table
+            // that has none (the SupplierList merge finds the store's suppliers by it).
             string store = NewDatabase("AdminStore", "RMHStore.sql");
+            AdminFixture.Execute(store, "ALTER TABLE Supplier ADD SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()");
 
             var export = new ExportStoreDatabase();
             export.BackupTemplateDataAsync(template, central, 1).GetAwaiter().GetResult();
