@@ -36,6 +36,19 @@ namespace CentralAdmin.Tests
         }
 
         [Fact]
+        public void TheStoreImportIsOfferedAgainAfterTheMasterDatabase()
+        {
+            using (var dialogs = new Dialogs())
+            using (var window = new AdminWindow())
+            {
+                window.Connect(dialogs, "master");
+                window.Connect(dialogs, _fixture.Database);
+                var bar = AdminFixture.Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(window.ViewManager, "_ultrEBAdmin");
+                Assert.Equal(Infragistics.Win.DefaultableBoolean.True, bar.Groups["DB"].Items["IMPORT_STORE_DB"].Settings.Enabled);
+            }
+        }
+
+        [Fact]
         public void AWrongServerIsRefusedAtConnect()
         {
             using (var dialogs = new Dialogs())
