@@ -60,7 +60,7 @@ VALUES
 (@ItemType, @ItemLookupCode, @Description, @DepartmentID, @CategoryID, @SubDescription1, @SubDescription2, @SubDescription3, @Weight, @BinLocation, @BarcodeFormat,
 @PictureName, @ExtendedDescription, @Notes, @ReplacementCost, @Cost, @Price, @PriceA, @PriceB, @PriceC, @SupplierID, @TaxID, @Taxable, @TagAlongItem, @TagAlongQuantity,
 @ParentItem, @ParentQuantity, @ReorderPoint, @RestockLevel, @ItemNotDiscountable, @Inactive, @LastUpdated, @LastReceived,@UnitOfMeasure,@BlockSalesReason,@DateCreated,@Content,@UsuallyShip,@SyncGuid);
-        SELECT Ident_current('Item')";
+        SELECT SCOPE_IDENTITY()";
 
 
         /// <summary>
@@ -329,7 +329,7 @@ values (@ID,@ItemLookupCode,@Description,@Dimensions,@Title1,@Title2,@Title3,@Cl
         const string SqlInsertItemClass = @"
 insert into ItemClass (Description,Dimensions,Title1,Title2,Title3,ClassType,UseComponentPrice,ItemLookupCode,Notes,DepartmentID,CategoryID,Price,Cost,SupplierID,BarcodeFormat,SubDescription1,SubDescription2,SubDescription3,TaxID,SyncGuid)
 values(@Description,@Dimensions,@Title1,@Title2,@Title3,@ClassType,@UseComponentPrice,@ItemLookupCode,@Notes,@DepartmentID,@CategoryID,@Price,@Cost,@SupplierID,@BarcodeFormat,@SubDescription1,@SubDescription2,@SubDescription3,@TaxID,@SyncGuid);
-SELECT Ident_current('ItemClass')";
+SELECT SCOPE_IDENTITY()";
 
         const string SqlInsertItemClassComp = @"
 insert into ItemClassComponent (ItemClassID,ItemID,Quantity,Detail1,Detail2,Detail3,LastUpdated,Price,SyncGuid)
@@ -338,7 +338,7 @@ values (@ItemClassID,@ItemID,@Quantity,@Detail1,@Detail2,@Detail3,@LastUpdated,@
         const string SqlInsertMatrixAttributeDisplayOrder = @"
 insert into  MatrixAttributeDisplayOrder (ItemClassID,Dimension,Attribute,Code,DisplayOrder,Inactive,SyncGuid)
 values (@ItemClassID,@Dimension,@Attribute,@Code,@DisplayOrder,@Inactive,@SyncGuid)
-SELECT Ident_current('MatrixAttributeDisplayOrder')";
+SELECT SCOPE_IDENTITY()";
 
         #region 
         /// <summary>

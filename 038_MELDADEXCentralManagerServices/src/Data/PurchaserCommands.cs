@@ -21,12 +21,12 @@ namespace MELDADEX.Central.Manager.Services.Data
         }
 
         /// <summary>
-        /// The trailing SELECT returns Ident_current('POA_Purchaser'), which is read back as the
+        /// The trailing SELECT returns SCOPE_IDENTITY(), which is read back as the
         /// new ID.
         /// </summary>
         private const string sqlInsertPurchaser = @"INSERT INTO POA_Purchaser (Code,ExtCode,Name,EmailAddress,LastUpdated,Inactive,Telephone,SyncGuid)
                     VALUES (@Code,@ExtCode,@Name,@EmailAddress,@LastUpdated,@Inactive,@Telephone,@SyncGuid)  
-SELECT Ident_current('POA_Purchaser')";
+SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// Overwrites every listed column for the row with this ID, whether or not it changed.

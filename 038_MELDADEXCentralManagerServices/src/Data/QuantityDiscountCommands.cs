@@ -19,7 +19,7 @@ namespace MELDADEX.Central.Manager.Services.Data
     private const string SqlInsertQuantityDiscount = @"
 INSERT INTO QuantityDiscount(Description,HQID,DiscountOddItems,Quantity1,Price1,Price1A,Price1B,Price1C,Quantity2,Price2,Price2A,Price2B,Price2C,Quantity3,Price3,Price3A,Price3B,Price3C,Quantity4,Price4,Price4A,Price4B,Price4C,Type,PercentOffPrice1,PercentOffPrice1A,PercentOffPrice1B,PercentOffPrice1C,PercentOffPrice2,PercentOffPrice2A,PercentOffPrice2B,PercentOffPrice2C,PercentOffPrice3,PercentOffPrice3A,PercentOffPrice3B,PercentOffPrice3C,PercentOffPrice4,PercentOffPrice4A,PercentOffPrice4B,PercentOffPrice4C,SyncGuid)
 VALUES (@Description,@HQID,@DiscountOddItems,@Quantity1,@Price1,@Price1A,@Price1B,@Price1C,@Quantity2,@Price2,@Price2A,@Price2B,@Price2C,@Quantity3,@Price3,@Price3A,@Price3B,@Price3C,@Quantity4,@Price4,@Price4A,@Price4B,@Price4C,@Type,@PercentOffPrice1,@PercentOffPrice1A,@PercentOffPrice1B,@PercentOffPrice1C,@PercentOffPrice2,@PercentOffPrice2A,@PercentOffPrice2B,@PercentOffPrice2C,@PercentOffPrice3,@PercentOffPrice3A,@PercentOffPrice3B,@PercentOffPrice3C,@PercentOffPrice4,@PercentOffPrice4A,@PercentOffPrice4B,@PercentOffPrice4C,@SyncGuid);
-SELECT Ident_current('QuantityDiscount')";
+SELECT SCOPE_IDENTITY()";
 
     private const string SqlUpdateQuantityDiscount = "UPDATE QUANTITYDISCOUNT SET {UPDATED_FIELDS} WHERE ID = @ID";
     private const string sqlGetQtyDiscountByID = "Select * from QuantityDiscount where id=@ID";
@@ -40,7 +40,7 @@ SELECT Ident_current('QuantityDiscount')";
       if (quantityDiscount.Type != Central.Models.Enums.QuantityDiscountType.NA) return 0;
       if (quantityDiscount.ID == 0)
       {
-        // The insert batch ends by selecting Ident_current. That value must be stored on the model
+        // The insert batch ends by selecting SCOPE_IDENTITY. That value must be stored on the model
         // before the sync insert, which sends the model with its ID.
         var resultId = await context.Connection.QueryAsync<int>(SqlInsertQuantityDiscount, quantityDiscount, context.Transaction);
         quantityDiscount.ID = resultId.FirstOrDefault();

@@ -33,7 +33,7 @@ namespace MELDADEX.Central.Manager.Services.Data
 
         const string SqlInsertReasonCode = @"
             INSERT INTO ReasonCode (Code, Description, Type, StartDate, EndDate, SyncGuid) VALUES (@Code, @Description, @Type, @StartDate, @EndDate, @SyncGuid)
-            SELECT Ident_current('ReasonCode')";
+            SELECT SCOPE_IDENTITY()";
         const string SqlDeleteReasonCode = "DELETE FROM ReasonCode WHERE (ID = @ID)";
 
         #endregion SQL

@@ -38,7 +38,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </summary>
         private string basicInsert => $@"
                             INSERT INTO [dbo].[{ TableName}] ({string.Join(",", Columns.Select(o => { return $"[{o}]"; }))}) VALUES ({string.Join(",", Columns.Select(o => $"@{o}"))})
-                            DECLARE @CID int = Ident_current('ShipTo')
+                            DECLARE @CID int = SCOPE_IDENTITY()
                             UPDATE ShipTo SET ID = @CID  WHERE AutoID = @CID
                             SELECT @CID";
 

@@ -26,7 +26,7 @@ namespace MELDADEX.Central.Manager.Services.Data
 
         const string SqlInsertShippingMethod = @"
             INSERT INTO POA_ShipVia (Code, Name, Inactive, SyncGuid) VALUES (@Code, @Name, @Inactive, @SyncGuid)
-            SELECT Ident_current('POA_ShipVia')";
+            SELECT SCOPE_IDENTITY()";
         const string SqlUpdateShippingMethod = "UPDATE POA_ShipVia SET code = @Code, Name = @Name, Inactive = @Inactive WHERE (ID = @ID)";
         const string SqlDeleteShippingMethod = "DELETE FROM POA_ShipVia WHERE (ID = @ID)";
 

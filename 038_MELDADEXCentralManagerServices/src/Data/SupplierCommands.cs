@@ -111,7 +111,7 @@ namespace MELDADEX.Central.Manager.Services.Data
            ,@Notes
            ,@Terms
            ,@SyncGuid)
-            SELECT Ident_current('Supplier')";
+            SELECT SCOPE_IDENTITY()";
 
         private const string SqlDeleteSupplier = @"DELETE FROM Supplier WHERE (ID = @ID)";
 

@@ -40,14 +40,14 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </summary>
         private const string SqlInsertWorksheet = @"
             INSERT INTO Worksheet (Style, EffectiveDate, Status, Notes, Title, FromDate, SyncGuid) VALUES (@Style, @EffectiveDate, @Status, @Notes, @Title, @FromDate, @SyncGuid)
-            SELECT Ident_current('Worksheet')";
+            SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// The insert store information worksheet SQL
         /// </summary>
         private const string SqlInsertWorksheetStore = @"
             INSERT INTO WorksheetStore (WorksheetID, StoreID, Status, DateProcessed, Originator, SyncGuid) VALUES (@WorksheetID, @StoreID, @Status, @DateProcessed, @Originator, @SyncGuid)
-            SELECT Ident_current('WorksheetStore')";
+            SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// Selects the Central cost before worksheet item pricing
@@ -59,14 +59,14 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </summary>
         private const string SqlInsertWorksheetHistory = @"
             INSERT INTO WorksheetHistory (WorksheetID, Status, HistoryDate, HQEntry, StoreID, Comment, SyncGuid) VALUES (@WorksheetID, @Status, @HistoryDate, @HQEntry, @StoreID, @Comment, @SyncGuid)
-            SELECT Ident_current('WorksheetHistory')";
+            SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// The insert worksheet update item prices SQL
         /// </summary>
         private const string SqlInsertWorksheetUpdateItemPrices = @" 
             INSERT INTO WorksheetUpdateItemPrices (WorksheetID, ItemID, Price, Cost, PriceLevelA, PriceLevelB, PriceLevelC, MSRP, SalePrice, SaleStartDate, SaleEndDate, LowerBound, UpperBound, BuydownPrice, BuydownQuantity, SyncGuid) VALUES (@WorksheetID, @ItemID, @Price, @Cost, @PriceLevelA, @PriceLevelB, @PriceLevelC, @MSRP, @SalePrice, @SaleStartDate, @SaleEndDate, @LowerBound, @UpperBound, @BuydownPrice, @BuydownQuantity, @SyncGuid)
-            SELECT Ident_current('WorksheetUpdateItemPrices')
+            SELECT SCOPE_IDENTITY()
             ";
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </summary>
         private const string SqlInsertWorksheetItemPrices = @"
             INSERT INTO Worksheet_ItemPrice (WorksheetID, ItemID, Price, SyncGuid) VALUES (@WorksheetID, @ItemID, @Price, @SyncGuid)
-            SELECT Ident_current('Worksheet_ItemPrice')
+            SELECT SCOPE_IDENTITY()
             ";
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </summary>
         private const string SqlInsertWorksheet_ItemTax = @"
             INSERT INTO Worksheet_ItemTax (WorksheetID, ItemID, TaxID, SyncGuid) VALUES (@WorksheetID, @ItemID, @TaxID, @SyncGuid)
-            SELECT Ident_current('Worksheet_ItemTax')";
+            SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// The update worksheet SQL
@@ -198,7 +198,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         CurrencyID,ExchangeRate,MasterPOID)
        VALUES(@WorksheetID,@PONumber,@DateCreated,@To,@ShipTo,@Requisitioner,@ShipVia,@FOBPoint,@Terms,
         @TaxRate,@Freight,@RequiredDate,@ConfirmingTo,@Remarks,@SupplierID,@CurrencyID,@ExchangeRate,
-        @MasterPOID)SELECT IDENT_CURRENT('WORKSHEETHEADER_PURCHASEORDER')";
+        @MasterPOID)SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// The insert wksh po
@@ -206,7 +206,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         private const string insertWkshPO = @"INSERT INTO WORKSHEET_PURCHASEORDER(WorksheetID,ItemDescription,QuantityOrdered,
         ItemID,DetailID,OrderNumber,Price,StoreID,TaxRate)VALUES(
         @WorksheetID,@ItemDescription,@Quantity,@ItemID,@DetailID,@OrderNumber,@Price,@StoreID,
-        @TaxRate) SELECT IDENT_CURRENT('WORKSHEET_PURCHASEORDER')";
+        @TaxRate) SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// The insert ws sl
@@ -218,7 +218,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// The insert ws su
         /// </summary>
         private const string insertWS_SU = @"INSERT INTO Worksheet_SupplierUpdate (WorksheetID,SupplierID,SyncGuid)
-            VALUES (@WorksheetID,@SupplierID,@SyncGuid) SELECT IDENT_CURRENT('Worksheet_SupplierUpdate')";
+            VALUES (@WorksheetID,@SupplierID,@SyncGuid) SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// The update wksh header po
@@ -283,7 +283,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </summary>
         private const string SqlInsertWorksheetUpdateItemBlockSales = @" 
             INSERT INTO Worksheet_ItemBlockSales (WorksheetID, ItemID, BlockSalesType, BlockSalesReason, BlockSalesScheduleID, BlockSalesBeforeDate, BlockSalesAfterDate, SyncGuid) VALUES (@WorksheetID, @ItemID, @BlockSalesType, @BlockSalesReason, @BlockSalesScheduleID, @BlockSalesBeforeDate, @BlockSalesAfterDate, @SyncGuid)
-            SELECT Ident_current('Worksheet_ItemBlockSales')
+            SELECT SCOPE_IDENTITY()
             ";
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </summary>
         private const string SqlInsertWorksheetUpdateItemDiscounts = @" 
             INSERT INTO Worksheet_ItemDiscount (WorksheetID, ItemID, QuantityDiscountID, SyncGuid) VALUES (@WorksheetID, @ItemID, @NewQuantityDiscountID, @SyncGuid)
-            SELECT Ident_current('Worksheet_ItemDiscount')
+            SELECT SCOPE_IDENTITY()
             ";
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// The insert worksheet header_ master po
         /// </summary>
         private const string INSERT_WorksheetHeader_MasterPO = @"insert into WorksheetHeader_MasterPO(MasterPO,SyncGuid)
-            values(@MasterPO,@SyncGuid) SELECT IDENT_CURRENT('WorksheetHeader_MasterPO')";
+            values(@MasterPO,@SyncGuid) SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// The insert worksheet inventory transfer
@@ -400,7 +400,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// <returns></returns>
         public async Task<WorksheetStoreModel> InsertWorksheetStoreAsync(IMeldadexTransactionContext context, WorksheetStoreModel store)
         {
-            // The store row's ID comes from the Ident_current select after the insert. It is 0 if
+            // The store row's ID comes from the SCOPE_IDENTITY select after the insert. It is 0 if
             // nothing is returned.
             var id = await context.Connection.QueryAsync<int>(SqlInsertWorksheetStore, store, context.Transaction);
             store.ID = id.FirstOrDefault();
@@ -416,7 +416,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// <returns></returns>
         public async Task<WorksheetHistoryModel> InsertWorksheetHistoryAsync(IMeldadexTransactionContext context, WorksheetHistoryModel history)
         {
-            // The history row's ID comes from the Ident_current select after the insert. It is 0
+            // The history row's ID comes from the SCOPE_IDENTITY select after the insert. It is 0
             // if nothing is returned.
             var id = await context.Connection.QueryAsync<int>(SqlInsertWorksheetHistory, history, context.Transaction);
             history.ID = id.FirstOrDefault();
@@ -647,7 +647,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// <returns></returns>
         public async Task<WorksheetHeaderPurchaseOrderModel> InsertWorksheetHeaderPurchaseOrderAsync(IMeldadexTransactionContext context, WorksheetHeaderPurchaseOrderModel worksheetHeaderPurchase)
         {
-            // The header's ID comes from the IDENT_CURRENT select that follows the insert. It is 0
+            // The header's ID comes from the SCOPE_IDENTITY select that follows the insert. It is 0
             // if no row comes back.
             var result = await context.Connection.QueryAsync<int>(insertWkshHeaderPO, worksheetHeaderPurchase, context.Transaction);
             worksheetHeaderPurchase.ID = result.FirstOrDefault();
@@ -858,7 +858,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// </returns>
         public async Task<int> InsertWorksheetHeader_MasterPO(IMeldadexTransactionContext context, int masterPONumber, Guid syncGuid)
         {
-            // The INSERT returns no result set, so the scalar read is the IDENT_CURRENT value that
+            // The INSERT returns no result set, so the scalar read is the SCOPE_IDENTITY value that
             // follows. That value is the master PO row's ID.
             return await context.Connection.ExecuteScalarAsync<int>(INSERT_WorksheetHeader_MasterPO, new { MasterPO = masterPONumber, SyncGuid = syncGuid }, context.Transaction);
         }

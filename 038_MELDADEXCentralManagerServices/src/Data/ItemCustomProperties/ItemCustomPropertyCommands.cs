@@ -18,7 +18,7 @@ namespace MELDADEX.Central.Manager.Services.Data.ItemCustomProperties
 		/// </summary>
 		private const string SqlInsertItemCustomProperty = @"
             INSERT INTO ItemCustomProperty (Name, Type, ListValue, Inactive, SyncGuid) VALUES (@Name, @Type, @ListValue, @Inactive, @SyncGuid)
-            SELECT Ident_current('ItemCustomProperty')";
+            SELECT SCOPE_IDENTITY()";
 
 		/// <summary>
 		/// Type is not in the SET list, so an update never changes it.

@@ -17,7 +17,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Store
         private readonly IMiscellaneousQueries _miscQueries;
         /// <summary>
         /// ID is inserted from the model, while AutoID is the identity column. The trailing SELECT
-        /// reads the table's current identity value, which is taken as the new AutoID.
+        /// reads the identity this insert made, which is taken as the new AutoID.
         /// </summary>
         private const string SqlInsertStore = @"
           INSERT INTO [dbo].[Store]
@@ -54,7 +54,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Store
            ,@Inactive
            ,@SyncGuid
            ,@StoreKey)
-            SELECT Ident_current('Store')";
+            SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// Rows are matched on AutoID, and ID is overwritten like any other column. SyncGuid is not
