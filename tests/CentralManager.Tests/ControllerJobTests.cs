@@ -74,6 +74,19 @@ namespace CentralManager.Tests
         }
 
         /// <summary>
+        /// The head office options, which the item screen reads, are there when the head office
+        /// configuration was read first (as the reports window reads it).
+        /// </summary>
+        [Fact]
+        public void TheHeadOfficeOptionsAreThereAfterItsConfigurationWasRead()
+        {
+            ICentralConfigurationHolder holder = new MELDADEX.Central.Manager.Services.Data.Configuration.CentralConfigurationHolder(
+                fixture.Resolve<IConnectionStringFactory>(), fixture.Resolve<ICentralConfigurationQueries>());
+            Assert.Equal("1000", holder.Config.NextNumber);
+            Assert.False(holder.Options.UseValueAddedTax);
+        }
+
+        /// <summary>
         /// A new department, a supplier and a customer are saved from their screens, and their grids
         /// show them.
         /// </summary>
