@@ -126,6 +126,28 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void MemorizedReportFilterWithTwoCodesOrTogetherAndAPriceRuns()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, Price) VALUES ('ROR-1', 'Oar', 30), ('ROR-2', 'Rope', 2), ('ROR-3', 'Mast', 90)");
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ActiveReports", "Item List.qrp");
+            var report = ReportBuilder.GetReportDefinition(file, ServiceFactory.Default.Resolve<IConnectionStringFactory>().GetConnectionString());
+            // Code is ROR-1 or ROR-2, and the price is over 5.
+            var table = new rrTable("Table1", "Table1", "", "");
+            var code = table.AddColumn(new rrTableColumn("[A].[Item Lookup Code]", "Item Lookup Code", rrTableColumnType.String));
+            var price = table.AddColumn(new rrTableColumn("[A].[Price]", "Price", rrTableColumnType.Double));
+            var conditions = new rrFilterConditions(table);
+            conditions.Add(new rrFilterCondition(code, rrFilterComparisionOperator.EqualTo, "ROR-1"));
+            conditions.Add(new rrFilterCondition(code, rrFilterComparisionOperator.EqualTo, "ROR-2", null, true, false));
+            conditions.Add(new rrFilterCondition(price, rrFilterComparisionOperator.GreaterThan, 5));
+            var view = new rrTableView(table);
+            view.CopyFilters(conditions);
+
+            var result = ServiceFactory.Default.Resolve<IActiveReportsManager>().LoadReportAsync(report, view).GetAwaiter().GetResult().Tables[0];
+
+            Assert.Equal(new[] { "ROR-1" }, result.Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
+        [Fact]
         public void MemorizedReportsPriceFilterChangedInItsDialogListsTheItemsAboveIt()
         {
             central.Scalar("INSERT INTO Item (ItemLookupCode, Description, Price) VALUES ('DBL-1', 'Brass lamp', 9.5), ('DBL-2', 'Wick', 2)");
