@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
+using MELDADEX.Central.Manager.Interfaces.Data.ItemMessages;
 using MELDADEX.Central.Manager.Interfaces.Enums;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Interface;
@@ -64,6 +65,21 @@ namespace CentralManager.Tests
             copy.ItemLookupCode = "APPLE-1";
             copy.Description = "Another apple";
             Assert.Equal(SaveItemStatus.ItemHasOtherItemLookupCodeError, await items.TrySaveItemAsync(copy, null, null, null));
+        }
+
+        /// <summary>A new item message comes back with the ID of its row, so the card goes on to edit that row.</summary>
+        [Fact]
+        public async Task AnItemMessageIsSavedWithItsNewID()
+        {
+            ItemMessageModel message;
+            using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
+            {
+                message = await fixture.Resolve<IItemMessageCommands>().InsertItemMessageAsync(context,
+                    new ItemMessageModel { Title = "Age check", Message = "Ask for ID", AgeLimit = 18, SyncGuid = Guid.NewGuid() });
+                await context.EndTransactionAsync();
+            }
+
+            Assert.Equal("Age check", fixture.Scalar("SELECT Title FROM ItemMessage WHERE ID = " + message.ID));
         }
     }
 }

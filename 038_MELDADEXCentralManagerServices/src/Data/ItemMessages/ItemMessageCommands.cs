@@ -96,7 +96,8 @@ namespace MELDADEX.Central.Manager.Services.Data.ItemMessages
 			@"
             INSERT INTO [dbo].[ItemMessage]
                 ([Title], [AgeLimit], [Message], [SyncGuid])
-            VALUES (@Title, @AgeLimit, @Message, @SyncGuid)";
+            VALUES (@Title, @AgeLimit, @Message, @SyncGuid);
+            SELECT CAST(SCOPE_IDENTITY() AS INT)";
 
 		private const string SqlDeleteItemMessage = @"DELETE FROM [ItemMessage] WHERE (ID = @ID)";
 		#endregion
