@@ -176,7 +176,7 @@ ORDER BY ItemLookupCode";
             "SELECT [ID], [SupplierID], [Inactive] FROM [dbo].[Item] WITH (NOLOCK) WHERE {0} [dbo].[Item].[SupplierID] IN ({1})";
 
         private const string SqlSelectIDItemsBySupplierList =
-            "SELECT [ID], [Inactive] FROM [dbo].[Item] INNER JOIN [dbo].[SupplierList] [SL] ON [dbo].[Item].[ID]=[SL].[ItemID] WITH (NOLOCK) WHERE {0} [SL].[SupplierID] IN ({1})";
+            "SELECT [Item].[ID], [Item].[Inactive] FROM [dbo].[Item] WITH (NOLOCK) INNER JOIN [dbo].[SupplierList] [SL] ON [dbo].[Item].[ID]=[SL].[ItemID] WHERE {0} [SL].[SupplierID] IN ({1})";
 
         private const string SqlSelectItemsByItemFilter =
             @"SELECT A.* FROM (
@@ -1471,10 +1471,10 @@ FROM
 		LEFT OUTER JOIN Department D WITH (NOLOCK) ON A.DepartmentID=D.ID LEFT OUTER JOIN Category C WITH (NOLOCK) ON C.ID=A.CategoryID
 		LEFT OUTER JOIN SUPPLIER S WITH (NOLOCK) ON A.SupplierID= S.ID LEFT OUTER JOIN SupplierList SL WITH (NOLOCK) ON A.SupplierID=SL.SupplierID AND A.ID= SL.ItemID     
         {(includeItemDynamicJoin ? (" LEFT OUTER JOIN ItemDynamic ID WITH (NOLOCK) ON A.ID=ID.ItemID ") : string.Empty)}
-        {(string.IsNullOrEmpty(ItemlookupCode) ? string.Empty : ("WHERE A.ITEMLOOKUPCODE= @ItemLookupCode " + (isMatrixKind ? " OR A.ID IN " +
-        "(SELECT Item.ID FROM ITEM WITH (NOLOCK)INNER JOIN ITEMCLASSCOMPONENT ICC WITH (NOLOCK) ON ITEM.ID=ICC.ITEMID INNER JOIN ITEMCLASS IC WITH (NOLOCK) ON ICC.ITEMCLASSID=IC.ID WHERE IC.ITEMLOOKUPCODE=@ItemLookupCode)" : string.Empty)))}
         JOIN ( SELECT ItemID FROM CTEAlias                
             ) CTE ON A.ID = CTE.ItemID        
+        {(string.IsNullOrEmpty(ItemlookupCode) ? string.Empty : ("WHERE A.ITEMLOOKUPCODE= @ItemLookupCode " + (isMatrixKind ? " OR A.ID IN " +
+        "(SELECT Item.ID FROM ITEM WITH (NOLOCK)INNER JOIN ITEMCLASSCOMPONENT ICC WITH (NOLOCK) ON ITEM.ID=ICC.ITEMID INNER JOIN ITEMCLASS IC WITH (NOLOCK) ON ICC.ITEMCLASSID=IC.ID WHERE IC.ITEMLOOKUPCODE=@ItemLookupCode)" : string.Empty)))}
 
         ORDER BY A.[ItemLookupCode]";
 
@@ -1597,7 +1597,7 @@ FROM
         {{1}}
     FROM ITEM A WITH (NOLOCK) JOIN CTESupplierList ON CTESupplierList.ItemID = A.ID 
      {{2}}	
-    WHERE {(basicFilter != null ? basicFilter : string.Empty)}
+    {(basicFilter != null ? ("WHERE " + basicFilter) : string.Empty)}
    ) AS A 
     
   LEFT OUTER JOIN Department D WITH (NOLOCK) ON A.DepartmentID = D.ID 
