@@ -82,7 +82,8 @@ namespace MELDADEX.Central.Manager.Services.Data.NumberSeries
             @"
                 INSERT INTO [dbo].[RR_NumberSeries]
                 ([Code], [Name], [Inactive],[Prefix], [NoOfDigit],[LastUsed],[SyncGuid])
-            VALUES (@Code, @Name, @Inactive,@Prefix,@NoOfDigit,@LastUsed, @SyncGuid)";
+            VALUES (@Code, @Name, @Inactive,@Prefix,@NoOfDigit,@LastUsed, @SyncGuid);
+                SELECT CAST(SCOPE_IDENTITY() AS int)";
 
 
         const string sqlUpdateNumSer = "UPDATE RR_NumberSeries SET {UPDATED_FIELDS} WHERE ID = @ID";
