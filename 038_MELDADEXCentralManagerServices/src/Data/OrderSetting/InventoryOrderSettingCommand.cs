@@ -86,7 +86,7 @@ namespace MELDADEX.Central.Manager.Services.Data.OrderSetting
 
             var syncMask = POP_MaskModel.CopyFrom(mask);
 
-            await _jobs.UpdateSynchronizableEntityAsyncV2<POP_MaskModel>(context, syncMask, Destination.None);
+            await _jobs.InsertSynchronizableEntityAsyncV2<POP_MaskModel>(context, syncMask, Destination.None, null, -1, "POP_Mask");
 
             return mask;
         }
