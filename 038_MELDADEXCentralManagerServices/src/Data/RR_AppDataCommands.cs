@@ -34,7 +34,7 @@ namespace MELDADEX.Central.Manager.Services.Data
                           context.Transaction
                       ).ConfigureAwait(false)
                   );
-            appdata.ID = rows.FirstOrDefault();            
+            appdata.ID = rows.DefaultIfEmpty(appdata.ID).First();            
             return appdata;
         }
 
