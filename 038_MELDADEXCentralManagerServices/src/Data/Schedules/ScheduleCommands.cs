@@ -64,6 +64,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Schedules
 
 			// Each segment is stamped with the schedule ID so the copies passed to the sync call
 			// carry it.
+			if (segments == null) segments = Enumerable.Empty<ScheduleSegmentModel>();
 			foreach (var seg in segments) seg.ScheduleID = id;
 
 			// isNew chooses between an insert and an update sync operation. Both send the segments
