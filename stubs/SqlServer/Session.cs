@@ -148,7 +148,7 @@ sealed class Session : IDisposable
         Database = Path.GetFileNameWithoutExtension(file) is var n && n is "master" or "tempdb" ? n : Path.GetFileNameWithoutExtension(file);
         db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
         db.Open();
-        db.CreateFunction("scope_identity", () => scopeIdentity);
+        db.CreateFunction("scope_identity", () => (lender ?? this).scopeIdentity);
         db.CreateFunction("identity_value", () => identity);
         db.CreateFunction("trancount", () => trancount);
         db.CreateFunction("newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant());
@@ -570,6 +570,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_key_column_usage AS
 
     /// <summary>The session whose connection this request's writes borrowed (Statement): the rest of the request runs there too.</summary>
     Session borrowed;
+    Session lender;
 
     void Statement(List<Tok> t)
     {
@@ -585,8 +586,9 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_key_column_usage AS
                     var own = db;
                     borrowed = holder;
                     db = holder.db;
+                    holder.lender = this;
                     try { RunStatement(t); }
-                    finally { db = own; }
+                    finally { db = own; holder.lender = null; }
                     return;
                 }
         RunStatement(t);

@@ -345,10 +345,10 @@ namespace MELDADEX.Central.Manager.Services.Data.Security
         /// gives AutoID 57 and ID 57. The login role row is inserted afterwards with that cashier
         /// ID.
         /// </summary>
-        public async void Insert(CashierModel cashier, DateTime timestamp)
+        public void Insert(CashierModel cashier, DateTime timestamp)
         {
             SqlCommand cmd = new SqlCommand();
-            cmd.CommandText = @"INSERT INTO Cashier ( SyncGuid,ID, HQID,LastUpdated,Number,StoreID,Name,Password,FloorLimit,ReturnLimit,CashDrawerNumber,SecurityLevel,Privileges,EmailAddress,FailedLogonAttempts, MaxOverShortAmount,MaxOverShortPercent,OverShortLimitType,Telephone,PasswordChangedDate,PasswordResetFlag,Inactive,POSTaskpad ) VALUES ( @SyncGuid,0, @HQID,@LastUpdated,@Number,@StoreID,@Name,@Password,@FloorLimit,@ReturnLimit,@CashDrawerNumber,@SecurityLevel,@Privileges,@EmailAddress,@FailedLogonAttempts, @MaxOverShortAmount,@MaxOverShortPercent,@OverShortLimitType,@Telephone,@PasswordChangedDate,@PasswordResetFlag,@Inactive,@POSTaskpad );  DECLARE @CID int = Ident_current('Cashier');
+            cmd.CommandText = @"INSERT INTO Cashier ( SyncGuid,ID, HQID,LastUpdated,Number,StoreID,Name,Password,FloorLimit,ReturnLimit,CashDrawerNumber,SecurityLevel,Privileges,EmailAddress,FailedLogonAttempts, MaxOverShortAmount,MaxOverShortPercent,OverShortLimitType,Telephone,PasswordChangedDate,PasswordResetFlag,Inactive,POSTaskpad ) VALUES ( @SyncGuid,0, @HQID,@LastUpdated,@Number,@StoreID,@Name,@Password,@FloorLimit,@ReturnLimit,@CashDrawerNumber,@SecurityLevel,@Privileges,@EmailAddress,@FailedLogonAttempts, @MaxOverShortAmount,@MaxOverShortPercent,@OverShortLimitType,@Telephone,@PasswordChangedDate,@PasswordResetFlag,@Inactive,@POSTaskpad );  DECLARE @CID int = SCOPE_IDENTITY();
             UPDATE Cashier SET ID = @CID  WHERE AutoID = @CID
             SELECT @CID";
             AddUpdateCmdParam(cmd);
@@ -362,7 +362,7 @@ namespace MELDADEX.Central.Manager.Services.Data.Security
             }
             cashier.AutoID = AutoID;
 
-            await InsertMELDADEX_LoginRole(cashier);
+            InsertMELDADEX_LoginRole(cashier).GetAwaiter().GetResult();
         }
 
         /// <summary>
