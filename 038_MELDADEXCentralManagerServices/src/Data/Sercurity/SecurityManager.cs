@@ -57,8 +57,8 @@ namespace MELDADEX.Central.Manager.Services.Data.Sercurity
                 return false;
             }
 
-            // Relies on _list being sorted. On a miss, ~index is the insertion point. The entry
-            // just before it is granted as a prefix. Example: list ["A","C"], token "AB":
+            // Relies on _list being sorted. On a miss, ~index is the insertion point. Any entry
+            // before it that is a prefix of the token grants access. Example: list ["A","C"], token "AB":
             // insertion point 1, "A" is a prefix, so true.
             var index = _list.BinarySearch(token);
 
@@ -66,9 +66,9 @@ namespace MELDADEX.Central.Manager.Services.Data.Sercurity
             {
                 index = ~index;
 
-                if (index > 0)
+                for (var i = index - 1; i >= 0; i--)
                 {
-                    if (token.StartsWith(_list[index - 1]))
+                    if (token.StartsWith(_list[i]))
                     {
                         return true;
                     }
