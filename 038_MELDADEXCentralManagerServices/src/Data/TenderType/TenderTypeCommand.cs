@@ -130,8 +130,8 @@ namespace MELDADEX.Central.Manager.Services.Data.TenderType
 
         /// <summary>
         /// Replaces the tender's whole denomination set. It deletes all rows for ID, queues a
-        /// delete per incoming denomination, inserts the incoming list in one statement, then
-        /// queues an insert for each.
+        /// delete per incoming denomination and per old one missing from it, inserts the incoming
+        /// list in one statement, then queues an insert for each.
         /// </summary>
         async Task ITenderTypeCommand.UpdateTenderDenominationAsync(IMeldadexTransactionContext context, IEnumerable<TenderDenominationsModel> denominations, int ID, IEnumerable<int> stores)
         {
@@ -147,9 +147,14 @@ namespace MELDADEX.Central.Manager.Services.Data.TenderType
 
             foreach (var item in denominations)
             {
-                // The delete is queued by each incoming denomination, not by the old rows, and
-                // ahead of the matching insert below.
+                // The delete is queued by each incoming denomination ahead of the matching insert
+                // below; old rows missing from the incoming list queue their own delete after.
                 await _jobs.DeleteSynchronizableEntityAsyncV2(context, item, Destination.None, tableName: "TenderDenominations");
+            }
+
+            foreach (var oldGuid in oldDenominations.Where(g => !denominations.Any(d => d.SyncGuid == g)))
+            {
+                await _jobs.DeleteSynchronizableEntityAsyncV2(context, new TenderDenominationsModel { TenderID = ID, SyncGuid = oldGuid, Stores = () => stores }, Destination.None, tableName: "TenderDenominations");
             }
 
             if (denominations != null && denominations.Any())
