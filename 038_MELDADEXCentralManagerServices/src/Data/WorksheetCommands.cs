@@ -212,7 +212,7 @@ namespace MELDADEX.Central.Manager.Services.Data
         /// The insert ws sl
         /// </summary>
         private const string insertWS_SL = @"INSERT INTO Worksheet_SupplierList (WorksheetID,SupplierListID,MinimumOrder,Cost,ReorderNumber,MasterPackQuantity,TaxRate,SyncGuid)
-            VALUES (@WorksheetID,@SupplierListID,@SL_MinimumOrder,@SL_Cost,@SL_ReorderNumber,@SL_MasterPackQuantity,@SL_TaxRate,@SyncGuid)";
+            VALUES (@WorksheetID,@SupplierListID,@SL_MinimumOrder,@SL_Cost,@SL_ReorderNumber,@SL_MasterPackQuantity,@SL_TaxRate,@SyncGuid) SELECT SCOPE_IDENTITY()";
 
         /// <summary>
         /// The insert ws su
