@@ -261,8 +261,8 @@ ORDER BY ID";
         // New implement for method GetWorksheetRestockingInfoAsync
         private string SqlSelectWorksheetUpdateItemRestockingInfo = @"
                 SELECT	[Item].[ItemLookupCode], [Item].[Description], [Item].[TaxID], 
-		                [Worksheet_ItemRestock].*, [Worksheet_ItemRestock].[RestockLevel] AS [OldRestockLevel], 
-                        [Worksheet_ItemRestock].[ReorderPoint] AS [OldReorderPoint], 1 AS [StoreAvailability]
+		                [Worksheet_ItemRestock].*, [Item].[RestockLevel] AS [OldRestockLevel], 
+                        [Item].[ReorderPoint] AS [OldReorderPoint], 1 AS [StoreAvailability]
                 FROM	[Worksheet_ItemRestock] WITH (NOLOCK) 
 		                INNER JOIN [Item] ON [Item].[ID] = [Worksheet_ItemRestock].[ItemID]
                 WHERE	[Worksheet_ItemRestock].[WorksheetID] = @WorksheetID";
