@@ -9,5 +9,6 @@ namespace MELDADEX.Central.Models
         int ItemID { get; set; }
         int WorksheetID { get; set; }
         double Quantity { get; set; }
+        int StoreID { get; set; }
     }
 }

@@ -277,13 +277,12 @@ namespace MELDADEX.Central.Manager.Services.Data.Worksheets
 
                 foreach (WkshInvTranferItemDynamicModel destItem in itemWithDestDynamic)
                 {
-                    T storeInvTranfer = itemFromPOorInvTrWksh.Where(x => x.ItemID == destItem.ItemID).FirstOrDefault();
+                    T storeInvTranfer = itemFromPOorInvTrWksh.Where(x => x.ItemID == destItem.ItemID && x.StoreID == destItem.StoreID).FirstOrDefault();
 
                     WkshInvTranferItemDynamicModel sourceItemDynamic = null;
-                    // Source stock and source availability are filled only when the item has an
-                    // entry. Otherwise QuantityAtSource is 0 and SourceStoreAvailability is false.
-                    if (storeInvTranfer != null)
-                        sourceItemDynamicDataDict.TryGetValue(storeInvTranfer.ItemID, out sourceItemDynamic);
+                    // Source stock and source availability come from the source store's row for the
+                    // item. Without one, QuantityAtSource is 0 and SourceStoreAvailability is false.
+                    sourceItemDynamicDataDict.TryGetValue(destItem.ItemID, out sourceItemDynamic);
 
                     // Reorder formula, where available = Quantity - QuantityCommitted. Example:
                     // Quantity 10, Committed 4, ReorderPoint 8, RestockLevel 20, entry quantity 3.
