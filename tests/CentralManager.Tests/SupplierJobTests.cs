@@ -50,5 +50,26 @@ namespace CentralManager.Tests
             var line = Assert.Single(await queries.GetWorksheetPurchaseOrderByWorksheetIdAsync(worksheet.ID));
             Assert.Equal((item, 12d, 1.5m), (line.ItemID, line.Quantity, line.Price));
         }
+
+        /// <summary>The PO planner orders each item from its primary supplier only, not from every supplier that carries it.</summary>
+        [Fact]
+        public async Task ThePOPlannerOrdersEachItemFromItsPrimarySupplierOnly()
+        {
+            var suppliers = new[] { "DAMS-A", "DAMS-B" }.Select(code => Convert.ToInt32(fixture.Scalar(
+                "INSERT INTO Supplier (Code, SupplierName) VALUES ('" + code + "', 'Damsons'); SELECT CAST(SCOPE_IDENTITY() AS int)"))).ToArray();
+            var items = suppliers.Select((primary, i) =>
+            {
+                var id = Convert.ToInt32(fixture.Scalar("INSERT INTO Item (ItemLookupCode, Description, SupplierID) VALUES ('DAMSON-" + i + "', 'Damson', " + primary + "); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+                fixture.Execute("INSERT INTO SupplierList (ItemID, SupplierID, Cost) VALUES (" + id + ", " + suppliers[0] + ", 2), (" + id + ", " + suppliers[1] + ", 3)");
+                return new ItemModel { ID = id, ItemLookupCode = "DAMSON-" + i, Description = "Damson" };
+            }).ToArray();
+
+            using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
+            {
+                var lines = await fixture.Resolve<IWorksheetPOPlannerQueries>().GetItemsWithGivenFixedQty(context, items, new[] { 1 }, 4,
+                    SupplierItemSelectionMode.PrimarySupplier, null);
+                Assert.Equal(new[] { (items[0].ID, suppliers[0]), (items[1].ID, suppliers[1]) }, lines.Select(l => (l.ItemID, l.SupplierID)).OrderBy(l => l.ItemID));
+            }
+        }
     }
 }

@@ -147,15 +147,15 @@ namespace MELDADEX.Central.Manager.Services.Data.Worksheets
                  SELECT [ID], [TaxID08] AS[TaxID] FROM [ItemTax] UNION
                  SELECT [ID], [TaxID09] AS[TaxID] FROM [ItemTax] UNION
                  SELECT [ID], [TaxID10] AS[TaxID] FROM [ItemTax] )A
-                 INNER JOIN[TAX] ON A.[TaxID]=[TAX].[ID] GROUP BY A.ID)A ON A.[ID]=ISNULL([POA_Item].[TaxGroupID],0)  AND SupplierID  in (select SupplierId From Item INNER JOIN {0} tempTable ON Item.ID = tempTable.ID )";
+                 INNER JOIN[TAX] ON A.[TaxID]=[TAX].[ID] GROUP BY A.ID)A ON A.[ID]=ISNULL([POA_Item].[TaxGroupID],0)  WHERE [SupplierList].[SupplierID]  in (select SupplierId From Item INNER JOIN {0} tempTable ON Item.ID = tempTable.ID WHERE Item.ID = [SupplierList].[ItemID] )";
 
         /// <summary>
         /// The temp table is dropped first so the batch can run again on the same connection.
         /// </summary>
         private const string sqlGetMinCostSupplierItemsList = @"IF OBJECT_ID('tempdb..#tempSuppList') IS NOT NULL
                         DROP TABLE #tempSuppList;
-		SELECT MIN([SupplierList].[COST]) AS [Cost],MAX([SupplierList].[ID]) AS [ID] INTO #tempSuppList FROM [SupplierList] 
-        INNER JOIN {0} tempItems ON [SupplierList].[ItemID]=tempItems.[ID];
+		SELECT [Cost],[ID] INTO #tempSuppList FROM (SELECT [SupplierList].[COST] AS [Cost],[SupplierList].[ID],ROW_NUMBER() OVER (PARTITION BY [SupplierList].[ItemID] ORDER BY [SupplierList].[COST],[SupplierList].[ID] DESC) AS [RowNo] FROM [SupplierList] 
+        INNER JOIN {0} tempItems ON [SupplierList].[ItemID]=tempItems.[ID]) [Ranked] WHERE [Ranked].[RowNo]=1;
         Select [SupplierList].[ID],[SupplierList].[MinimumOrder],[SupplierList].[ItemID],[SupplierList].[SupplierID],
         [SupplierList].[Cost],[SupplierList].[ReorderNumber],[SupplierList].[MasterPackQuantity],S.SupplierName,ISNULL([POA_Item].[TaxGroupID],0) AS [TaxRate] from SupplierList Inner Join
         Supplier S on Supplierlist.SupplierId = S.ID 
@@ -390,9 +390,9 @@ namespace MELDADEX.Central.Manager.Services.Data.Worksheets
         }
 
         /// <summary>
-        /// Emits one line per store line and supplier pair, so an item carried by two suppliers
-        /// yields two lines per store. Returns null, not an empty sequence, when there are no items
-        /// or no supplier rows. Lines whose final Quantity is zero or less are dropped.
+        /// Emits one line per store line and supplier pair, so an item carried by two selected
+        /// suppliers yields two lines per store. Returns null, not an empty sequence, when there
+        /// are no items or no supplier rows. Lines whose final Quantity is zero or less are dropped.
         /// </summary>
         private async Task<IEnumerable<WorksheetPurchaseOrderModel>> GetItemsWithSupplierLinked(IMeldadexTransactionContext context,
             IEnumerable<WorksheetPurchaseOrderModel> items, SupplierItemSelectionMode supplierItemSelectionMode, int[] suppliers = null, bool useSourceQty = false)
