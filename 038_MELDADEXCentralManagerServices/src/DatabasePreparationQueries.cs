@@ -112,7 +112,7 @@ SET @TableName = '';
                 AND TABLE_SCHEMA = 'dbo'
                 AND QUOTENAME(TABLE_SCHEMA) + '.' + QUOTENAME(TABLE_NAME) > @TableName);
 
-        IF COL_LENGTH(@TableName, 'SyncGuid') IS NULL
+        IF COL_LENGTH(@TableName, 'SyncGuid') IS NOT NULL
                     BEGIN
                     SET @sql = 'DISABLE TRIGGER ALL ON ' + @Tablename + ';UPDATE ' + @Tablename + ' SET [SyncGuid] = dbo.GenerateSyncGuid() WHERE SyncGuid is null;ENABLE TRIGGER ALL ON ' + @Tablename + ';';  
 
