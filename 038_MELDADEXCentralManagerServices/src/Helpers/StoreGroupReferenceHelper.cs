@@ -290,7 +290,7 @@ namespace MELDADEX.Central.Manager.Services.Helpers
             },
             {"POA_Item", new List<Link>()
             {
-                new Link("TaxGroupID ", "ItemTax", "ID", "[Description]")
+                new Link("TaxGroupID", "ItemTax", "ID", "[Description]")
             }},
             {"Supplier", new List<Link>()
             {
@@ -357,6 +357,13 @@ namespace MELDADEX.Central.Manager.Services.Helpers
         /// </summary>
         public async Task GetInconsistencyEntities(GCEntity gcEntity, int[] stores, List<GCEntity> entities, IMeldadexTransactionContext context, int level)
         {
+            await GetInconsistencyEntities(gcEntity, stores, entities, context, level, new HashSet<Guid>());
+        }
+
+        private async Task GetInconsistencyEntities(GCEntity gcEntity, int[] stores, List<GCEntity> entities, IMeldadexTransactionContext context, int level, HashSet<Guid> visited)
+        {
+            if (!visited.Add(gcEntity.SyncGuid)) return;
+
             var sqlCommand = GetSqlCommand(gcEntity.Table, gcEntity.SyncGuid, stores, level);
             if (sqlCommand == null) return;
 
@@ -373,7 +380,7 @@ namespace MELDADEX.Central.Manager.Services.Helpers
             // This iterates a snapshot, because the recursion appends to newEntities.
             foreach (var newEntity in newEntities.ToList())
             {
-                await GetInconsistencyEntities(newEntity, stores, newEntities, context, level + 1);
+                await GetInconsistencyEntities(newEntity, stores, newEntities, context, level + 1, visited);
             }
 
             foreach (var entity in newEntities)
@@ -416,7 +423,7 @@ namespace MELDADEX.Central.Manager.Services.Helpers
             else
             {
                 // #RefEntityCached is a session temp table created only when missing. A SyncGuid's
-                // Display and GlobalCount computed once are reused by later commands on the same
+                // Display and GlobalCount computed once for a store set are reused by later commands on the same
                 // session.
                 var query = @"
                                 IF OBJECT_ID('tempdb..#RefEntityCached') IS NULL
@@ -425,7 +432,8 @@ namespace MELDADEX.Central.Manager.Services.Helpers
                                     (   
                                         [SyncGuid] UNIQUEIDENTIFIER,
                                         [Display] NVARCHAR(50),
-										[GlobalCount] INT
+										[GlobalCount] INT,
+                                        [StoreKey] NVARCHAR(MAX)
                                     );
                                 END
 
@@ -453,22 +461,22 @@ namespace MELDADEX.Central.Manager.Services.Helpers
                     if (refItem.IsExternalTable)
                     {
                         query += $@"
-                                DECLARE syncGuidCursor CURSOR FOR (SELECT  TOP(1) [SyncGuid] FROM [{refItem.Table}] WHERE {refItem.Column} = (SELECT TOP(1) [{refItem.PropertyName}] FROM [{entityName}] WHERE [SyncGuid] = @entityGuid));
+                                DECLARE syncGuidCursor CURSOR FOR (SELECT [SyncGuid] FROM [{refItem.Table}] WHERE {refItem.Column} = (SELECT TOP(1) [{refItem.PropertyName}] FROM [{entityName}] WHERE [SyncGuid] = @entityGuid));
 
                                 OPEN syncGuidCursor  
 								FETCH NEXT FROM syncGuidCursor INTO @syncGuid  
 
 								WHILE @@FETCH_STATUS = 0  
                                 BEGIN
-                                    IF NOT EXISTS(SELECT 1 FROM #RefEntityCached WHERE [SyncGuid] = @syncGuid)
+                                    IF NOT EXISTS(SELECT 1 FROM #RefEntityCached WHERE [SyncGuid] = @syncGuid AND [StoreKey] = @storeKey)
                                     BEGIN
-                                        INSERT INTO #RefEntityCached ( [SyncGuid], [Display], [GlobalCount])
-                                        SELECT  @syncGuid, {refItem.Display}, (SELECT COUNT(1) FROM [GlobalCatalog] WHERE [SyncGuid] = @syncGuid AND [IsActive] = 1 {posFilter} AND ([StoreId] IN (@storeList))) FROM [{refItem.Table}]
+                                        INSERT INTO #RefEntityCached ( [SyncGuid], [Display], [GlobalCount], [StoreKey])
+                                        SELECT  @syncGuid, {refItem.Display}, (SELECT COUNT(1) FROM [GlobalCatalog] WHERE [SyncGuid] = @syncGuid AND [IsActive] = 1 {posFilter} AND ([StoreId] IN (@storeList))), @storeKey FROM [{refItem.Table}]
                                             WHERE [SyncGuid] = @syncGuid
                                     END
 
                                     INSERT INTO @temp ( [SyncGuid], [Table], [Display], [Order], [Level])
-                                        SELECT  @syncGuid,'{refItem.Table}', [Display], {order}, @level FROM #RefEntityCached WHERE [GlobalCount] != @storeCount AND [SyncGuid] = @syncGuid
+                                        SELECT  @syncGuid,'{refItem.Table}', [Display], {order}, @level FROM #RefEntityCached WHERE [GlobalCount] != @storeCount AND [SyncGuid] = @syncGuid AND [StoreKey] = @storeKey
     
                                     FETCH NEXT FROM syncGuidCursor INTO @syncGuid 
                                 END
@@ -484,15 +492,15 @@ namespace MELDADEX.Central.Manager.Services.Helpers
 
                                 IF @syncGuid IS NOT NULL
                                 BEGIN
-                                    IF NOT EXISTS(SELECT 1 FROM #RefEntityCached WHERE [SyncGuid] = @syncGuid)
+                                    IF NOT EXISTS(SELECT 1 FROM #RefEntityCached WHERE [SyncGuid] = @syncGuid AND [StoreKey] = @storeKey)
                                     BEGIN
-                                        INSERT INTO #RefEntityCached ( [SyncGuid], [Display], [GlobalCount])
-                                        SELECT  @syncGuid, {refItem.Display}, (SELECT COUNT(1) FROM [GlobalCatalog] WHERE [SyncGuid] = @syncGuid AND [IsActive] = 1 {posFilter} AND ([StoreId] IN (@storeList))) FROM [{refItem.Table}]
+                                        INSERT INTO #RefEntityCached ( [SyncGuid], [Display], [GlobalCount], [StoreKey])
+                                        SELECT  @syncGuid, {refItem.Display}, (SELECT COUNT(1) FROM [GlobalCatalog] WHERE [SyncGuid] = @syncGuid AND [IsActive] = 1 {posFilter} AND ([StoreId] IN (@storeList))), @storeKey FROM [{refItem.Table}]
                                             WHERE [SyncGuid] = @syncGuid
                                     END
 
                                     INSERT INTO @temp ( [SyncGuid], [Table], [Display], [Order], [Level])
-                                        SELECT  @syncGuid,'{refItem.Table}', [Display], {order}, @level FROM #RefEntityCached WHERE [GlobalCount] != @storeCount AND [SyncGuid] = @syncGuid
+                                        SELECT  @syncGuid,'{refItem.Table}', [Display], {order}, @level FROM #RefEntityCached WHERE [GlobalCount] != @storeCount AND [SyncGuid] = @syncGuid AND [StoreKey] = @storeKey
                                 END
                         ";
                     }
@@ -508,6 +516,7 @@ namespace MELDADEX.Central.Manager.Services.Helpers
 
             command.Parameters.AddWithValue("entityGuid", syncGuid);
             command.Parameters.AddWithValue("storeCount", stores.Length);
+            command.Parameters.AddWithValue("storeKey", string.Join(",", stores));
             command.Parameters.AddWithValue("level", level);
             // This must follow setting CommandText, because it rewrites @storeList in that text.
             // Stores {4,7} become "@storeList0,@storeList1".
