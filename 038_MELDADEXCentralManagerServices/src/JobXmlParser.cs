@@ -163,8 +163,8 @@ namespace MELDADEX.Central.Manager.Services
         /// </summary>
         private static readonly HashSet<char> AllowedFieldNameChars =
             new HashSet<char>(
-                "abcdefghijklmnopqrstuvwxyz" +
+                ("abcdefghijklmnopqrstuvwxyz" +
                 "ABCDEFGHIJKLMNOPQRSTUVWXYZ" +
-                "0123456789_ \t".ToCharArray());
+                "0123456789_ \t").ToCharArray());
     }
 }
