@@ -33,7 +33,7 @@ namespace MELDADEX.Central.Manager.Services
             _entityStoreGroupsQueries = entityStoreGroupsQueries;
             _csf = csf;
             _centralConfig = centralConfigurationHolder;
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
             System.Net.ServicePointManager.Expect100Continue = true;
             MELDADEXFlashBridge.Instance.Initialize(new FlashBridge.Arguments.MELDADEXFlashBridgeInitArgument { ConnectionString = _csf.GetConnectionString(), StoreID = 0 });
         }
@@ -227,7 +227,7 @@ namespace MELDADEX.Central.Manager.Services
                     {
                         storesInfo = item;
                     }
-                    else
+                    else if (item != null)
                     {
                         storesInfo = new Tuple<IEnumerable<Int32>, IEnumerable<Int32>>(
                             storesInfo.Item1.Concat(item.Item1).Distinct().ToList(),
@@ -294,6 +294,12 @@ namespace MELDADEX.Central.Manager.Services
         {
             if (string.IsNullOrWhiteSpace(query))
             {
+                return;
+            }
+
+            if (transaction == null)
+            {
+                await MELDADEXFlashBridge.Instance.ConnectionString.ExecuteNonQueryAsync(query);
                 return;
             }
 
@@ -412,7 +418,7 @@ namespace MELDADEX.Central.Manager.Services
                     var previousSelections = await _entityStoreGroupsQueries.GetPreviousSelectionsOfStoreGroupsAsync(context, typeName, entity.SyncGuid);
                     deletedStores = storesInStoreGroup.Where(store => previousSelections != null && !previousSelections.Any(psStore => store == psStore));
                     storesInStoreGroup = storesInStoreGroup.Where(
-                                                    s => previousSelections.Any(
+                                                    s => previousSelections == null || previousSelections.Any(
                                                         p => p == s));
                 }
             }
