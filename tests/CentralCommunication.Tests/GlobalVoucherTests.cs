@@ -91,6 +91,14 @@ namespace CentralCommunication.Tests
         }
 
         [Fact]
+        public async Task PostVoucher_of_an_item_central_does_not_know_records_nothing()
+        {
+            await service.Client.PostAsync("api/extension/gv/PostVoucher", new StringContent(DataStringHelper.Compress($"[{{ \"ItemSyncGuid\": \"{Guid.NewGuid()}\", \"Number\": \"{number}\", \"StoreID\": 3, \"Amount\": 25, \"Balance\": 25 }}]"), Encoding.UTF8, "application/json"));
+
+            Assert.Equal(0, Convert.ToInt32(service.Scalar($"SELECT COUNT(*) FROM VoucherOnline WHERE VoucherNumber = '{number}'")));
+        }
+
+        [Fact]
         public async Task PostVoucherRedeem_takes_the_amount_off_the_central_and_store_balances()
         {
             var online = SellVoucher(50);

@@ -315,6 +315,7 @@ AND i.SyncGuid = @ITEMID";
                             }
                             catch (Exception)
                             {
+                                throw;
                             }
                             rhMainConnection.Close();
                         }
@@ -477,11 +478,12 @@ AND i.SyncGuid = @ITEMID";
                 {
                     using (SqlCommand cmd = RHSqlConnectionHelper.CreateCommand(@liveMainConnection))
                     {
-                        cmd.CommandText = sqlCommand;
+                        cmd.CommandText = "EXEC sp_getapplock @Resource = @ITEMSYNCGUID, @LockMode = 'Exclusive', @LockOwner = 'Transaction'; " + sqlCommand;
 
                         cmd.Parameters.AddWithValue("@ITEMSYNCGUID", strItemSyncGuid);
 
                         liveMainConnection.Open();
+                        cmd.Transaction = liveMainConnection.BeginTransaction();
                         try
                         {
                             object objectResult = cmd.ExecuteScalar();
@@ -494,9 +496,11 @@ AND i.SyncGuid = @ITEMID";
                             int itemId = GetIDBySyncGuid(itemSyncGuid, "Item");
 
                             ExecuteInsertOrUpdateVoucherNumberFormat(itemId);
+                            cmd.Transaction.Commit();
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                         liveMainConnection.Close();
                     }
@@ -552,6 +556,7 @@ AND i.SyncGuid = @ITEMID";
                             }
                             catch (Exception)
                             {
+                                throw;
                             }
                             rhMainConnection.Close();
                         }
@@ -584,6 +589,10 @@ AND i.SyncGuid = @ITEMID";
                     {
                         //Get Item_ID using SyncGuidfrom GlobalVoucher
                         int itemId = GetIDBySyncGuid(gv.ItemSyncGuid, "Item");
+                        if (itemId == 0)
+                        {
+                            throw new InvalidOperationException($"Item {gv.ItemSyncGuid} not found.");
+                        }
                         //if voucherOnlineID is 0, find it with given Itemid and Voucher Number
                         if (gv.voucheronlineID == 0)
                         {
@@ -767,6 +776,10 @@ AND i.SyncGuid = @ITEMID";
                     {
                         //Get Item_ID using SyncGuidfrom GlobalVoucher
                         int itemId = GetIDBySyncGuid(gv.ItemSyncGuid, "Item");
+                        if (itemId == 0)
+                        {
+                            throw new InvalidOperationException($"Item {gv.ItemSyncGuid} not found.");
+                        }
                         //if voucherOnlineID is 0, find it with given Itemid and Voucher Number
                         if (gv.voucheronlineID == 0)
                         {
