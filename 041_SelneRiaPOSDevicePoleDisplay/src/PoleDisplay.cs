@@ -26,7 +26,7 @@ namespace SelneRia.POS.Device.PoleDisplay
         private const string _moneyFormat = "{0:C}";
         private bool _isThreadStarted; // flag to indicate Last Sale Item showing in separate thread
         /// <summary>
-        /// Stop handshake with the worker. The worker sets it when it starts and again when it
+        /// Stop handshake with the worker. It is set when the worker is queued and again when it
         /// ends. Clear resets it to ask the worker to stop, then blocks until the worker's exit
         /// sets it again.
         /// </summary>
@@ -227,6 +227,11 @@ namespace SelneRia.POS.Device.PoleDisplay
         /// </summary>
         public void ShowDefaultMessage(DefaultMessage message)
         {
+            if (_lineDisplay == null)
+            {
+                return;
+            }
+
             ShowEmpty();
             ShowStaticLine(message.FirstLine);
             ShowStaticLine(message.SecondLine);
@@ -253,6 +258,10 @@ namespace SelneRia.POS.Device.PoleDisplay
         public void ShowSaleItem(Core.Shared.Contracts.Models.ITransactionItem item)
         {
             Clear();
+            if (_lineDisplay == null)
+            {
+                return;
+            }
 
             // A quantity of 1 or -1 on a non-weighed item uses the description/price layout. Any
             // other nonzero quantity uses the quantity layout. Zero leaves the display cleared.
@@ -269,6 +278,10 @@ namespace SelneRia.POS.Device.PoleDisplay
         public void ShowTotal(string amount)
         {
             Clear();
+            if (_lineDisplay == null)
+            {
+                return;
+            }
 
             string line1 = PlaceBySides(SharedConstants.POLEDISPLAY_ACTION_TOTAL_MESAGE, amount, Width);
             lock (_lineDisplay)
@@ -282,6 +295,10 @@ namespace SelneRia.POS.Device.PoleDisplay
         {
             Clear();
             _isPOSRunning = false;
+            if (_lineDisplay == null)
+            {
+                return;
+            }
             string line1 = PlaceBySides(SharedConstants.POLEDISPLAY_ACTION_REGISTERCLOSED_MESSAGE, "", Width);
             lock (_lineDisplay)
             {
@@ -293,6 +310,10 @@ namespace SelneRia.POS.Device.PoleDisplay
         public void ShowTenderedAndChange(string tendered, string change)
         {
             Clear();
+            if (_lineDisplay == null)
+            {
+                return;
+            }
 
             string line1 = PlaceBySides(SharedConstants.POLEDISPLAY_ACTION_TENDERED_MESSAGE, tendered, Width);
             string line2 = PlaceBySides(SharedConstants.POLEDISPLAY_ACTION_CHANGE_MESSAGE, change, Width);
@@ -448,6 +469,9 @@ namespace SelneRia.POS.Device.PoleDisplay
             // Set before queuing, so a second ShowDefaultMessage cannot start another worker
             // before this one begins.
             _isThreadStarted = true;
+            // Marks the worker as running before it is queued; Clear's Reset later turns the
+            // worker's WaitOne(0) checks false, which ends the loop.
+            _threadEvent.Set();
 
             ThreadPool.QueueUserWorkItem(ProcessDynamicLines, message);
         }
@@ -459,9 +483,8 @@ namespace SelneRia.POS.Device.PoleDisplay
         {
             try
             {
-                // Marks the worker as running; Clear's Reset later turns the WaitOne(0) checks
-                // false, which ends the loop.
-                _threadEvent.Set();
+                // The event was set when the worker was queued; Clear's Reset turns the
+                // WaitOne(0) checks false, which ends the loop.
                 var message = (DefaultMessage)param;
 
                 // All times are milliseconds. Each pass sleeps 50, so ticksTotal grows by 50 per
