@@ -107,6 +107,7 @@ namespace SelneRia.POS.Device.PoleDisplay
 
         private void TransactionModel_TransactionEvent_Begin()
         {
+            _selectedTenderEntry = null;
             this.ShowDefaultMessage();
         }
 
@@ -127,8 +128,8 @@ namespace SelneRia.POS.Device.PoleDisplay
                 _selectedTenderEntry = selectedTenderEntry;
                 // A foreign tender shows the total converted at its exchange rate and rounded to 2
                 // places with Math.Round's default banker's rounding. For example, 10.00 at 1.2345
-                // gives 12.345, shown as 12.34. The entry is kept for later formatting, and a null
-                // selection does not clear it.
+                // gives 12.345, shown as 12.34. The entry is kept for later formatting until the next
+                // transaction begins, and a null selection does not clear it.
                 decimal transactionTotal = selectedTenderEntry.Tender.IsForeign ? Math.Round(transactionModel.Transaction_Total * (decimal)selectedTenderEntry.Tender.Currency.ExchangeRate.Value, 2) : transactionModel.Transaction_Total;
                 this.ShowTotal(transactionTotal);
             }
@@ -299,8 +300,8 @@ namespace SelneRia.POS.Device.PoleDisplay
 
                 if (_selectedTenderEntry != null)
                 {
-                    // Once a tender has been selected, its culture sets the currency symbol and
-                    // separators; before that, the current culture applies.
+                    // Once a tender has been selected in this transaction, its culture sets the
+                    // currency symbol and separators; before that, the current culture applies.
                     transactionTotalText = string.Format(_selectedTenderEntry.Tender.TenderCulture, "{0:C}", transactionTotal);
                 }
                 else

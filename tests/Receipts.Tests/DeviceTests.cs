@@ -47,6 +47,24 @@ namespace Receipts.Tests
             Assert.Equal(new[] { SharedConstants.POLEDISPLAY_ACTION_REGISTERCLOSED_MESSAGE, "" }, Screen());
         }
 
+        [Fact]
+        public void TheNextSalesTotalShowsInTheTillsCurrencyAfterAForeignTender()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            Configuration.Setup(c => c.Register.PoleDisplayEnabled).Returns(true);
+            Configuration.Setup(c => c.Register.PoleDisplayName).Returns("LineDisplay");
+            Transaction.Setup(t => t.Transaction_Total).Returns(3.5m);
+            var euro = Mock.Of<ITenderEntry>(e => e.Tender.IsForeign == true && e.Tender.Currency.ExchangeRate == 0.9 && e.Tender.TenderCulture == new CultureInfo("fr-FR"));
+            Load<IDevice>("SelneRia.POS.Device.PoleDisplay");
+            Transaction.Raise(t => t.TransactionEvent_InvokeStartApplication += null);
+            Transaction.Raise(t => t.TenderEvent_ActiveTenderChanged += null, euro);
+
+            Transaction.Raise(t => t.TransactionEvent_Begin += null);
+            Transaction.Raise(t => t.TenderEvent_Begin += null);
+
+            Assert.Equal(new[] { SharedConstants.POLEDISPLAY_ACTION_TOTAL_MESAGE + " $3.50", "" }, Screen());
+        }
+
         /// <summary>
         /// The two rows of the display, with the runs of spaces that align their parts made one.
         /// </summary>
