@@ -45,7 +45,7 @@ namespace SelneRia.POS.Device.PoleDisplay
                 return AlignCenter(text, totalWidth);
             }
 
-            return text;
+            return text.PadRight((int)totalWidth);
         }
 
         /// <summary>
