@@ -36,9 +36,12 @@ namespace MELDADEXDemoCentralARSync
                 Transaction = (ITransaction)serviceProvider.GetService(typeof(ITransaction));
             }
 
-            // Subscribed once at construction, so this handler runs after every posted
-            // transaction.
-            Transaction.TransactionEvent_PostCompleted += Transaction_TransactionEvent_PostCompleted;
+            // Subscribed once at construction when the transaction service is registered, so
+            // this handler then runs after every posted transaction.
+            if (Transaction != null)
+            {
+                Transaction.TransactionEvent_PostCompleted += Transaction_TransactionEvent_PostCompleted;
+            }
         }
         #endregion
 
