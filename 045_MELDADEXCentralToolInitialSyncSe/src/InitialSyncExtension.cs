@@ -208,11 +208,13 @@ namespace MELDADEX.Central.Tool.InitialSync.ServerExtension
             {
                 var sqlDataType = dataColumn.DataType.GetSqlDbType();
                 var columnName = dataColumn.ColumnName.Replace("]", "]]");
-                // Bare NVARCHAR means length 1, so strings get MAX. Other types use the enum name,
-                // for example Int becomes INT.
+                // Bare NVARCHAR means length 1, so strings get MAX. Decimals keep the largest scale
+                // found in the column. Other types use the enum name, for example Int becomes INT.
                 var columnType = sqlDataType == SqlDbType.NVarChar
                     ? $"[{columnName}] NVARCHAR(MAX)"
-                    : $"[{columnName}] {sqlDataType.ToString().ToUpper()}";
+                    : sqlDataType == SqlDbType.Decimal
+                        ? $"[{columnName}] DECIMAL(38, {GetDecimalScale(dataColumn)})"
+                        : $"[{columnName}] {sqlDataType.ToString().ToUpper()}";
                 columns.Add(columnType);
             }
 
@@ -221,6 +223,20 @@ namespace MELDADEX.Central.Tool.InitialSync.ServerExtension
             columns.Add("[StrongSyncGuid] UNIQUEIDENTIFIER");
 
             return "CREATE TABLE " + tableName + " (" + string.Join(",", columns) + ")";
+        }
+
+        private static int GetDecimalScale(DataColumn dataColumn)
+        {
+            var scale = 0;
+            foreach (DataRow row in dataColumn.Table.Rows)
+            {
+                if (row[dataColumn] is decimal value)
+                {
+                    scale = Math.Max(scale, (decimal.GetBits(value)[3] >> 16) & 0xFF);
+                }
+            }
+
+            return scale;
         }
 
         private int CountSyncedRecords(SqlConnection connection, string tableName, int storeId)
@@ -244,7 +260,7 @@ namespace MELDADEX.Central.Tool.InitialSync.ServerExtension
             // never equals anything, so rows holding NULLs find no match.
             var innerJoin = string.IsNullOrWhiteSpace(tableInfo.JoinQuery) ?
                 string.Join(" AND ", columns.Select(o => $"A.[{o.ToString().Replace("]", "]]")}] = T.[{o.ToString().Replace("]", "]]")}]")) :
-                tableInfo.JoinQuery.Replace("A.", "[" + tableInfo.TableName + "].");
+                tableInfo.JoinQuery;
             var innerJoinQuery = $"INNER JOIN {tempTableName} T ON {innerJoin}";
 
             if (!string.IsNullOrWhiteSpace(tableInfo.GetQuery))
