@@ -109,9 +109,9 @@ namespace SelneRia.POS.Views
         public NetDisplayView()
         {
             InitializeComponent();
-            // The path is relative to the current directory. This must run before Loaded, which
+            // The path is relative to the application's base directory. This must run before Loaded, which
             // uses the parts found here.
-            LoadXaml(NetDisplayContent, "NetDisplay\\NetDisplay.xaml");
+            LoadXaml(NetDisplayContent, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetDisplay\\NetDisplay.xaml"));
             Name = "NetDisplayView";
             Loaded += NetDisplayView_Loaded;
             // WebView2's WPF control hosts a native window, which does not render in a window that
@@ -367,7 +367,7 @@ namespace SelneRia.POS.Views
         {
             // Removing first keeps PreviewClosed from being attached twice if Loaded is raised
             // again.
-            RemoveEventHandlers();
+            this.PreviewClosed -= NetDisplayView_PreviewClosed;
             this.PreviewClosed += NetDisplayView_PreviewClosed;
         }
 
