@@ -238,6 +238,7 @@ namespace SelneRia.CustomExtension.Framework.Data
                 {
                     factory.Delete(model);
                 }
+                return true;
             }
             return false;
         }
