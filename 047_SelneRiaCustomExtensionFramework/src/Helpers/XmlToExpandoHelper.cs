@@ -47,10 +47,10 @@ namespace SelneRia.CustomExtension.Framework.Helpers
             foreach (XmlNode childNode in node.ChildNodes)
             {
                 // text node already has a value property
-                if (!childNode.HasChildNodes || childNode.ChildNodes.Count == 1)
+                if (!childNode.HasChildNodes || (childNode.ChildNodes.Count == 1 && !(childNode.FirstChild is XmlElement)))
                 {
-                    // Elements with no children or with a single child, such as a text node,
-                    // become their InnerText.
+                    // Elements with no children, or with a single child that is not an element
+                    // (such as a text node), become their InnerText.
                     if (!tempValues.ContainsKey(childNode.Name))
                     {
                         tempValues.Add(childNode.Name, new List<string>());
