@@ -140,7 +140,6 @@ namespace MELDADEX.POS.Devices.CashDrawer
                     _cashdrawer1.Claim(this.TIMEOUT);
                     if (_cashdrawer1.DrawerOpened)
                     {
-                        _cashdrawer1.Close();
                         _cashDrawer1IsOpened = false;
                     }
 
@@ -164,7 +163,6 @@ namespace MELDADEX.POS.Devices.CashDrawer
                     _cashdrawer2.Claim(this.TIMEOUT);
                     if (_cashdrawer2.DrawerOpened)
                     {
-                        _cashdrawer2.Close();
                         _cashDrawer2IsOpened = false;
                     }
                     
