@@ -32,6 +32,16 @@ namespace POSExtensions.Tests
         }
 
         [Fact]
+        public void ASaleIsComparedWithTheOneBeforeIt()
+        {
+            Post(501, 12.50m);
+            Post(502, 13.50m);
+            Record.Exception(() => Post(503, 13.50m));
+
+            Assert.Single(Logs(502, 503));
+        }
+
+        [Fact]
         public void ASaleWithAnotherTotalIsNotLogged()
         {
             Post(401, 12.50m);
@@ -43,7 +53,7 @@ namespace POSExtensions.Tests
         public override void Dispose()
         {
             base.Dispose();
-            foreach (var log in Logs(301, 302))
+            foreach (var log in Logs(301, 302).Concat(Logs(502, 503)))
                 File.Delete(log);
         }
 

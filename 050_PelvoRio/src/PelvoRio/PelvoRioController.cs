@@ -35,8 +35,8 @@ namespace PelvoRio
 
         private ServiceProvider serviceProvider = ServiceProvider.Instance;
         /// <summary>
-        /// ITransaction must be registered before this runs; otherwise Transaction stays null and
-        /// the subscription below throws.
+        /// Subscribes only when ITransaction is registered before this runs; otherwise Transaction
+        /// stays null and the extension loads but checks nothing.
         /// </summary>
         public PelvoRioController()
         {
@@ -49,8 +49,11 @@ namespace PelvoRio
                 TransactionViewModel = (ITransactionViewModel)serviceProvider.GetService(typeof(ITransactionViewModel));
             }
 
-            Transaction.TransactionEvent_PostedAfter += Transaction_TransactionEvent_PostedAfter;
-            Transaction.CustomActionEvent += Transaction_CustomActionEvent;
+            if (Transaction != null)
+            {
+                Transaction.TransactionEvent_PostedAfter += Transaction_TransactionEvent_PostedAfter;
+                Transaction.CustomActionEvent += Transaction_CustomActionEvent;
+            }
         }
 
         /// <summary>
@@ -111,6 +114,7 @@ namespace PelvoRio
                 //Reset Duplication Checking
                 _isProcessed = true;
             }
+            _transactionOnPrevious = currentTransaction;
         }
 
         //Private Methods
