@@ -621,8 +621,8 @@ namespace MELDADEX.ProdLicense.Rules
                         conn = new SqlConnection(ApplicationSession.Database.ConnectionString);
                         conn.Open();
                     }
-                    // Set before probing so that a probe which throws still leaves Unknown cached
-                    // and AppMode.Value can be read.
+                    // Set before probing so that a probe which throws still leaves Unknown cached.
+                    // A connection that fails to open leaves AppMode unset, and Unknown is returned.
                     AppMode = EnumApplicationMode.ApplicationModeUnknown;
 
                     // HQRecordDeletedLog is probed first, so a database holding both tables counts
@@ -651,7 +651,7 @@ namespace MELDADEX.ProdLicense.Rules
                 // open.
                 if (flgClose) conn.Close();
             }
-            return AppMode.Value;
+            return AppMode ?? EnumApplicationMode.ApplicationModeUnknown;
         }
 
         /// <summary>
