@@ -558,6 +558,10 @@ internal partial class AppConfigurationForm : Form
     {
       MessageBox.Show(ex.Message, AppResource.STORE_OPR_MANAGER);
     }
+    catch (FormatException ex)
+    {
+      MessageBox.Show(ex.Message, AppResource.STORE_OPR_MANAGER);
+    }
   }
 
   void OnSmtpAuthChanged(object sender, EventArgs e)
