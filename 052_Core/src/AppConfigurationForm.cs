@@ -201,9 +201,9 @@ internal partial class AppConfigurationForm : Form
                 if (!string.IsNullOrEmpty(rrCfg.Smtp.Password))
                     smtpPasswordEditor.Text     = rrCfg.Smtp.Password;
 
-                // The stored SmtpAuth value is not read back; the combo is always reset to
-                // cleartext, and saving writes that enum's integer value.
-                authMethodCombo.Value = SmtpAuthenticationMethod.CleartextProvidedByUser;
+                // The stored SmtpAuth value is shown as its enum value, and saving writes that
+                // enum's integer value.
+                authMethodCombo.Value = (SmtpAuthenticationMethod)rrCfg.Smtp.SmtpAuth;
 
                 if (rrCfg.Smtp.RequireSecureConnection)
                     secureConnectionCheck.Checked = true;
@@ -376,7 +376,7 @@ internal partial class AppConfigurationForm : Form
         #endregion
 
         #region Path
-        // Paths and Offline are written whether or not any configuration type is enabled.
+        // Paths are written whether or not any configuration type is enabled.
         rrCfg.Path.Labels = labelsFolderText.Text;
         rrCfg.Path.Receipts = receiptsText.Text;
         rrCfg.Path.Pictures = picText.Text;
@@ -397,11 +397,14 @@ internal partial class AppConfigurationForm : Form
         #endregion
 
         #region Offline
-        rrCfg.Offline.ServerName = offlineTimeoutText.Text ;
-        rrCfg.Offline.Database = offlinePasswordText.Text ;
-        rrCfg.Offline.ConnetionString = BuildOfflineConnectionString();
-        // An empty timeout value saves 0.
-        rrCfg.Offline.ConnectionTimeout = numericValueEditor.Value.ToString() == "" ? 0 : Convert.ToInt32(numericValueEditor.Text);
+        if (rrCfg.IsTypeEnabled(rrappConfigurationType.Templates))
+        {
+            rrCfg.Offline.ServerName = offlineTimeoutText.Text ;
+            rrCfg.Offline.Database = offlinePasswordText.Text ;
+            rrCfg.Offline.ConnetionString = BuildOfflineConnectionString();
+            // An empty timeout value saves 0.
+            rrCfg.Offline.ConnectionTimeout = numericValueEditor.Value.ToString() == "" ? 0 : Convert.ToInt32(numericValueEditor.Text);
+        }
         #endregion
     }
     #endregion
