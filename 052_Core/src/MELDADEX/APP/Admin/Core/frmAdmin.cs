@@ -741,8 +741,8 @@ namespace MELDADEX.APP.Admin.Core
 
 				MessageBox.Show(AppResource.MSG_OPERATION_OK, AppResource.STORE_OPR_ADMIN, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-				// After a script, the combined action list is reloaded whatever entry is selected.
-				this.LoadAction(-1);
+				// After a script, the action list is reloaded for the selected entry.
+				this.LoadAction(Convert.ToInt32(cmbApp.Value));
 			}
 			catch(Exception e)
 			{
