@@ -198,7 +198,7 @@ namespace MELDADEX.Central.Admin.WinUI.Views
 
                 // The collation name is placed into the SQL text unquoted (COLLATE {1} and the
                 // @NewCollation replacement), so only letters, digits and underscores pass. An
-                // empty value also passes, and then no confirmation is asked.
+                // empty value changes nothing.
                 if (!Regex.IsMatch(CollationName, @"^\w*$"))
                 {
                     throw new ArgumentException("Invalid collation name.");
@@ -211,6 +211,10 @@ namespace MELDADEX.Central.Admin.WinUI.Views
                     {
                         return;
                     }
+                }
+                else
+                {
+                    return;
                 }
 
                 this.Cursor = Cursors.WaitCursor;

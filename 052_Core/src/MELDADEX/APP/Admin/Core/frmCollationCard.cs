@@ -205,7 +205,7 @@ namespace MELDADEX.APP.Admin.Core
                 // Answering No returns before any statement reaches the server.
                 string strNewCollation = this.cmbNewCollation.Value.ToString();
                 string strDBName = this.txtDatabase.Value.ToString();
-                if (!string.IsNullOrEmpty(strNewCollation) && MessageBox.Show(string.Format(AppResource.COLLATION_SAVE_MSG, this.cmbNewCollation.Value.ToString()), AppResource.STORE_OPR_ADMIN, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
+                if (string.IsNullOrEmpty(strNewCollation) || MessageBox.Show(string.Format(AppResource.COLLATION_SAVE_MSG, this.cmbNewCollation.Value.ToString()), AppResource.STORE_OPR_ADMIN, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                 {
                     return;
                 }
