@@ -228,9 +228,8 @@ namespace MELDADEX.APP.Admin.Core
                     {
                         txtSmtpPassword.Text = rrappconf.Smtp.Password;
                     }
-                    // The stored SmtpAuth is not read back. The combo always starts at Login, and
-                    // ReadForm saves its integer value.
-                    cmbAuth.Value = SmtpAuthenticationMethod.Login;
+                    // The combo starts at the stored SmtpAuth, and ReadForm saves its integer value.
+                    cmbAuth.Value = (SmtpAuthenticationMethod)rrappconf.Smtp.SmtpAuth;
 
                     if (rrappconf.Smtp.RequireSecureConnection)
                     {
@@ -434,15 +433,18 @@ namespace MELDADEX.APP.Admin.Core
             }
 
             // Offline Setting
-            rrappconf.Offline.ServerName = txtOffServer.Text;
-            // Offline values are written on every save. Server and database are stored in their
-            // own fields as well as inside the connection string.
-            rrappconf.Offline.Database = txtOffDb.Text;
-            rrappconf.Offline.ConnetionString = GetConnectionStringOffline();
-            // A blank offline timeout saves 0.
-            rrappconf.Offline.ConnectionTimeout = ((object)txtOffTimeout.Value).ToString() == ""
-                                                       ? 0
-                                                       : Convert.ToInt32(txtOffTimeout.Text);
+            if (rrappconf.Enabled(rrappConfigurationType.Templates))
+            {
+                rrappconf.Offline.ServerName = txtOffServer.Text;
+                // Offline values are written under the same flag that LoadForm reads them. Server
+                // and database are stored in their own fields as well as inside the connection string.
+                rrappconf.Offline.Database = txtOffDb.Text;
+                rrappconf.Offline.ConnetionString = GetConnectionStringOffline();
+                // A blank offline timeout saves 0.
+                rrappconf.Offline.ConnectionTimeout = ((object)txtOffTimeout.Value).ToString() == ""
+                                                           ? 0
+                                                           : Convert.ToInt32(txtOffTimeout.Text);
+            }
             
         }
         #endregion
