@@ -303,7 +303,7 @@ namespace MELDADEX.APP.Admin.Core
 
                 GetEmailsettings();
                 rrConfigSmtp rrsmtp = new rrConfigSmtp();
-                // The wait cursor is reset on both the success path and the SmtpException path.
+                // The wait cursor is reset on the success path and on every exception path.
                 this.Cursor = Cursors.WaitCursor;
                 // The sender is the untrimmed text, while the recipient is the trimmed smtp.EMail.
                 rrsmtp.Send(smtp,
@@ -322,6 +322,12 @@ namespace MELDADEX.APP.Admin.Core
             {
                 this.Cursor = Cursors.Default;
                 MessageBox.Show(SmtpEx.Message, AppResource.STORE_OPR_MANAGER);
+                return;
+            }
+            catch (Exception ex)
+            {
+                this.Cursor = Cursors.Default;
+                Dialog.HandleError(ex.Message);
                 return;
             }
 
