@@ -444,9 +444,12 @@ namespace MELDADEX.APP.Admin.Core
             switch (key)
             {
                 case "SAVE":
-                    // The return value is not checked, so the window closes whether or not the
-                    // save committed.
-                    OnButtonUpdatePressed();
+                    // The window stays open when the save did not commit.
+                    if (!OnButtonUpdatePressed())
+                    {
+                        MessageBox.Show("The changes could not be saved.", "Warning");
+                        break;
+                    }
                     Close();
                     // The worker sees the cancellation only at the top of its next loop, up to
                     // about a second later.
@@ -529,6 +532,12 @@ namespace MELDADEX.APP.Admin.Core
                     System.Threading.Thread.Sleep(1000);
                 }
             }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            _bkWorker_ActiveUsers.CancelAsync();
+            base.OnFormClosed(e);
         }
 
         protected override void Dispose(bool disposing)
