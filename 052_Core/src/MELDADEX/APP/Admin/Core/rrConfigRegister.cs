@@ -103,7 +103,7 @@ namespace MELDADEX.APP.Admin.Core
             if (IndexofReleasewordstart >= 0)
              sPath = Assembly.GetExecutingAssembly().Location.Remove(IndexofReleasewordstart, (StringLength - IndexofReleasewordstart));
             else
-             sPath = Assembly.GetExecutingAssembly().Location;
+             sPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar;
 
             return sPath + @"Debug\Pictures\StoreLogo.jpg";
         }
