@@ -90,12 +90,12 @@ static class SqlScriptRunner
 				else
 				{
 					// Empty lines and lines starting with -- are dropped. The rest are joined with
-					// single spaces, e.g. "SELECT 1" and "FROM t" become "SELECT 1 FROM t".
+					// line breaks, so a -- comment ends at the end of its own line.
 					if (s.Length > 1 && s.Substring(0, 2).CompareTo("--") != 0 || s.Length == 1)
 					{
 						if (builder.Length != 0)
 						{
-							builder.Append(" ");
+							builder.Append("\n");
 						}
 						builder.Append(s);
 					}
