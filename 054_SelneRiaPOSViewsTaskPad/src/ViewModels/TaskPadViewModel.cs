@@ -219,6 +219,8 @@ namespace SelneRia.POS.Views.TaskPad.ViewModels
             {
                 previousTaskPad = new Stack<ITaskPad>();
                 _currentCasher = Transaction.Cashier;
+                GoBackCommand.RaiseCanExecuteChanged();
+                GoHomeCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -290,6 +292,8 @@ namespace SelneRia.POS.Views.TaskPad.ViewModels
                                 {
                                     previousTaskPad.Push(this.TaskPad);
                                     this.TaskPad = taskPad;
+                                    GoBackCommand.RaiseCanExecuteChanged();
+                                    GoHomeCommand.RaiseCanExecuteChanged();
                                 }
                             }
                         }
