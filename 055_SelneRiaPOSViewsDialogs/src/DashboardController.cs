@@ -221,9 +221,9 @@ namespace SelneRia.POS.Views.Dialogs
 
         private bool Transaction_TransactionEvent_InvokeLostConnectionHandler()
         {
-            // This cast expects the dialog to always leave a bool; a null DialogResult would
-            // throw.
-            return (bool)ShowDialog<ILostConnectionHandlerControl>();
+            // Only a boxed true counts as reconnected; null or a non-bool result counts as not.
+            var result = ShowDialog<ILostConnectionHandlerControl>();
+            return result is bool && (bool)result;
         }
 
         private void Transaction_TimeClockEvent_InvokeDialog()
@@ -650,9 +650,10 @@ namespace SelneRia.POS.Views.Dialogs
                 TransactionItem = transactionItem
             };
 
-            // This cast expects the price dialog to always leave a bool in DialogResult; a null
-            // result would throw here.
-            return (bool)this.ShowDialog<IEnterItemPriceControl>(args);
+            // Only a boxed true in DialogResult counts as a price entered; null or a non-bool
+            // result counts as no price entered.
+            var result = this.ShowDialog<IEnterItemPriceControl>(args);
+            return result is bool && (bool)result;
         }
 
         private bool TransactionItemInvokeEnterWeightDialogEvent(ITransactionItem transactionItem, string unit)
