@@ -118,6 +118,10 @@ namespace SelneRia.POS.Views.Dialogs
         private void FocusOnRadGridView(int index)
         {
             var radGridView = this.GetVisibleRadGridView(index);
+            if (radGridView == null)
+            {
+                return;
+            }
             // Re-synced because hidden grids are skipped, so the grid chosen may not be at the
             // requested index.
             this.index = this._controlList.IndexOf(radGridView);
