@@ -56,7 +56,7 @@ namespace SelneRia.POS.Views.Dialogs
         /// </summary>
         private void _tenderViewModel_OnOkCommand(object sender, EventArgs e)
         {
-            var gridViewEditorPresenter = this.TenderGridView.CurrentCell.Content as GridViewEditorPresenter;
+            var gridViewEditorPresenter = this.TenderGridView.CurrentCell?.Content as GridViewEditorPresenter;
             if (gridViewEditorPresenter != null)
             {
                 var replicatedTextBox = gridViewEditorPresenter.Content as System.Windows.Controls.TextBox;
