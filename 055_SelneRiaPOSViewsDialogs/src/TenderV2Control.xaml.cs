@@ -84,7 +84,7 @@ namespace SelneRia.POS.Views.Dialogs
         void _tenderViewModel_OnOkCommand(object sender, EventArgs e)
         {
             // Save pending changes.
-            var presenter = TenderGridView.CurrentCell.Content as GridViewEditorPresenter;
+            var presenter = TenderGridView.CurrentCell?.Content as GridViewEditorPresenter;
             // When the current cell holds an editor, its TextBox text is copied into AmountText.
             // An amount typed but not yet committed is then kept when OK runs.
             if (presenter != null)
