@@ -217,12 +217,11 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                     }
                 });
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Because the method is async void, the rethrown exception does not reach the
-                // caller; it surfaces on the synchronization context. The finally block still
-                // clears IsBusy.
-                throw;
+                // Because the method is async void, an exception cannot reach the caller, so it
+                // is shown to the user here. The finally block still clears IsBusy.
+                SelvaRel.Show(ex.Message, SharedConstants.GLOBAL_RMHPOS_TITLE, MessageBoxButton.OK, MessageBoxImage.Error, false);
             }
             finally
             {
