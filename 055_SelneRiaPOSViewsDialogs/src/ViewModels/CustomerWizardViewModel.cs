@@ -386,8 +386,8 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
                 if (Customer != null)
                 {
-                    // True only when the loaded phone number contains at least one digit or space
-                    // once formatting is stripped.
+                    // True only when the loaded phone number contains at least one digit once
+                    // formatting is stripped.
                     hasPhoneNumberAtLoad = string.IsNullOrWhiteSpace(GetPhoneNumberWithoutFormat(Customer.PhoneNumber)) ? false : true;
                 }
 
@@ -1098,14 +1098,15 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
             // Check if Alias are duplicated
             if (Transaction.CustomerAlias_CheckDuplicatedAlias(Customer.AccountNumber, CurrentCustomerAlias.AccountAlias) || 
-                Customer.CustomerAliasCollection.FirstOrDefault(a => a.AccountAlias == CurrentCustomerAlias.AccountAlias ) != null)
+                Customer.CustomerAliasCollection.FirstOrDefault(a => a != CurrentCustomerAlias && a.AccountAlias == CurrentCustomerAlias.AccountAlias ) != null)
             {
                 SelvaRel.Show(SharedConstants.CUSTOMER_ACTION_ALIASDUPLICATED_MESSAGE, SharedConstants.GLOBAL_RMHPOS_TITLE, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 return;
             }
 
             // Add object in case user click OK button
-            Customer.CustomerAliasCollection.Add(CurrentCustomerAlias);
+            if (!Customer.CustomerAliasCollection.Contains(CurrentCustomerAlias))
+                Customer.CustomerAliasCollection.Add(CurrentCustomerAlias);
             SelectedCustomerAlias = CurrentCustomerAlias;
 
             // Notify the screen that the input changed
@@ -1547,9 +1548,9 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
         private string GetPhoneNumberWithoutFormat(string phoneNumberText)
         {
-            // Keeps digits and whitespace and drops every other character. For example,
+            // Keeps digits only and drops every other character. For example,
             // "(555)123-4567" becomes "5551234567". Blank or null input returns "".
-            System.Text.RegularExpressions.Regex rgx = new System.Text.RegularExpressions.Regex("[^0-9\\s]");
+            System.Text.RegularExpressions.Regex rgx = new System.Text.RegularExpressions.Regex("[^0-9]");
             if (!string.IsNullOrWhiteSpace(phoneNumberText))
             {
                 return rgx.Replace(phoneNumberText, "");
