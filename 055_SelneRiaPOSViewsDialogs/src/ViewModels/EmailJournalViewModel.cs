@@ -96,8 +96,11 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             {
                 // Both send-requested events are raised before the mail goes out. The customer is
                 // saved after it.
-                Transaction.OnReceiptEmailEvent_SendRequested(_journal.ReferenceID, _printerType);
-                Transaction.OnReceiptEmailEvent_SendRequestedExtend(_journal.ReferenceID, _journal.ID, _printerType);
+                if (_journal != null)
+                {
+                    Transaction.OnReceiptEmailEvent_SendRequested(_journal.ReferenceID, _printerType);
+                    Transaction.OnReceiptEmailEvent_SendRequestedExtend(_journal.ReferenceID, _journal.ID, _printerType);
+                }
                 this.SendMail();
 
                 // The string comparison is ordinal, so a change in letter case alone also triggers
