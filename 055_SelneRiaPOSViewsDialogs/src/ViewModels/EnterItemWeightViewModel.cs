@@ -62,6 +62,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
         {
             base.OnExecuteOkCommand(parameter);
             bool ret = this.Transaction.TransactionItem_SetWeight(this.TransactionItem, LocalWeight);
+            this.Transaction.PropertyChanged -= Tran_PropertyChanged;
             // The shared weight is cleared on both OK and Cancel, so the next weighing starts from
             // 0.
             Transaction.Weight = 0;
@@ -71,6 +72,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
         protected override void OnExecuteCancelCommand(object parameter)
         {
+            this.Transaction.PropertyChanged -= Tran_PropertyChanged;
             Transaction.Weight = 0;
             this.Close(false);
             if (TransactionViewModel.IsDashboardVisible)
