@@ -287,11 +287,12 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
             try
             {
+                var checkedIds = CustomerAttributeList.Where(a => a.IsChecked).Select(a => a.ID.ToString()).ToList();
                 if (IsShowARAccountOnlyChecked)
-                    CustomerAttributeList.Add(new FindCustomerColumnModel { ColumnName = "ARAccountOnly", ID = 99, IsChecked = true });
+                    checkedIds.Add("99");
 
                 UserPreferences.Set(SharedConstants.PREFERENCE_CUSTOMER_CUSTOMERATTRIBUTES,
-                    string.Join(";", CustomerAttributeList.Where(a => a.IsChecked).Select(a => a.ID)));
+                    string.Join(";", checkedIds));
             }
             catch (Exception ex)
             {
@@ -594,7 +595,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
                     CustomerLookupCollection = Transaction.Customer_SearchBaseCustomerByCriteriaAndListAttribute(this.SearchCriteria, selectedAttributeList);
 
-                    if (CustomerLookupCollection == null || CustomerLookupCollection != null && !CustomerLookupCollection.Any())
+                    if (CustomerLookupCollection == null || !CustomerLookupCollection.Contains(_selectedCustomer))
                     {
                         // The field is written directly because the setter ignores null; no change
                         // notification is raised.
@@ -633,12 +634,12 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                         selectedAttributeList.Add("ARAccountOnly");
 
                     var customerList = Transaction.OnCustomerEvent_OnRequestFindingCustomerOnline(SearchCriteria, selectedAttributeList);
-                    // A null result leaves the previous results shown, while an empty list
-                    // replaces them and clears the selection.
+                    // A null result leaves the previous results shown, while a list replaces them
+                    // and clears a selection that it does not hold.
                     if (customerList != null)
                     {
                         CustomerLookupCollection = new ObservableCollection<IBaseCustomer>(customerList);
-                        if (CustomerLookupCollection == null || CustomerLookupCollection != null && !CustomerLookupCollection.Any())
+                        if (!CustomerLookupCollection.Contains(_selectedCustomer))
                         {
                             _selectedCustomer = null;
                         }
