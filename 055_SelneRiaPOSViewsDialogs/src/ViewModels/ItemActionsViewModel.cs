@@ -497,8 +497,8 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                     }
                 }
                 // This runs after the stock checks. It refuses serial and posted-serial lines
-                // whose committed quantity is not 1.
-                if (EditingItem.Quantity != 1)
+                // whose new quantity is not -1, 0 or 1.
+                if (Math.Abs(ChangedQuantity) != 1 && ChangedQuantity != 0)
                 {
                     if ((EditingItem.Item.ItemType == ItemType.Serial || EditingItem.Item.ItemType == ItemType.PostedSerial))
                     {
