@@ -382,8 +382,9 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
         }
 
         /// <summary>
-        /// Takes the first component whose three details all equal the current choices. If the same
-        /// combination appears more than once, the earliest one wins.
+        /// Takes the first component whose three details all equal the current choices, a missing
+        /// detail counting as empty. If the same combination appears more than once, the earliest
+        /// one wins.
         /// </summary>
         private void GetItemMatrixByDimensionCriteria()
         {
@@ -391,7 +392,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             {
                 var searchDimensions =
               components.FirstOrDefault(
-                  o => o.Detail1 == SelectedDimension1 && o.Detail2 == SelectedDimension2 && o.Detail3 == SelectedDimension3);
+                  o => (o.Detail1 ?? string.Empty) == (SelectedDimension1 ?? string.Empty) && (o.Detail2 ?? string.Empty) == (SelectedDimension2 ?? string.Empty) && (o.Detail3 ?? string.Empty) == (SelectedDimension3 ?? string.Empty));
 
                 if (searchDimensions != null)
                 {
@@ -400,6 +401,10 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                     {
                         // An item with ID 0 counts as no match and disables OK.
                         SelectedMatrixItem = item.ID == 0 ? null : item;
+                    }
+                    else
+                    {
+                        SelectedMatrixItem = null;
                     }
 
                     return;
