@@ -355,9 +355,9 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                             RowHeaders.Add(row);
                             foreach (var column in columnsHeader)
                             {
-                                // The row value is passed first because in this layout rows hold
-                                // dimension 1.
-                                var item = GetItemMatrix2DByDimensionCriteria(row, column);
+                                // The row value is matched against Detail1 because in this layout
+                                // rows hold dimension 1. Details are trimmed like the headers.
+                                var item = _allComponentItems?.FirstOrDefault(x => x.Detail1?.Trim() == row && x.Detail2?.Trim() == column);
                                 if (item != null)
                                 {
                                     var matrixItem = new MatrixItemModel(item);
