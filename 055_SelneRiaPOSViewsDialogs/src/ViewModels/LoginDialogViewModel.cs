@@ -608,7 +608,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 case LoginWindowMode.Login:
                     if (!string.IsNullOrEmpty(UserName) && !_isLoggedIn)
                     {
-                        if (SecurityModel.Security_ValidatePassword(UserName, Password, false) != null)
+                        if (SecurityModel.Security_ValidatePassword(UserName, Password, false) == true)
                         {
                             ChangeToChangePasswordView();
                         }
@@ -623,7 +623,9 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                     }
                     if (_loginMode == LoginWindowMode.Login)
                     {
+                        string errorMessage = LoginErrorMessage;
                         ChangeToNormalLoginView();
+                        ShowErrorMessage(errorMessage);
                     }
                     break;
             }
