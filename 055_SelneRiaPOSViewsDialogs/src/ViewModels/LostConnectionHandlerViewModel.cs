@@ -123,6 +123,11 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             while (countdown > 0)
             {
                 Thread.Sleep(1000);
+                if (worker.CancellationPending)
+                {
+                    return;
+                }
+
                 Message = string.Format(SharedConstants.MAIN_ACTION_DATABASELOSTCONNECTION_MESSAGE, countdown);
                 Message += "\n" + string.Format(SharedConstants.MAIN_ACTION_DATABASELOSTCONNECTION_RECONNECTATTEMPTS_MESSAGE, _reconnectTime, RHSettings.DBRetry_Attempts);
 
@@ -131,7 +136,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 if (countdown % RHSettings.DBRetry_Timeout == 0)
                 {
                     Message += "\n\n" + SharedConstants.MAIN_ACTION_DATABASELOSTCONNECTION_RECONNECTING_MESSAGE;
-                    if (await PingDB())
+                    if (await PingDB() && !worker.CancellationPending)
                     {
                         Close(true);
                         e.Cancel = true;
@@ -149,7 +154,10 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             }
 
             // Reached only when every ping in the window has failed.
-            Close(false);
+            if (!worker.CancellationPending)
+            {
+                Close(false);
+            }
         }
 
         private async Task<bool> PingDB()
