@@ -557,7 +557,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
         }
         private void ExecuteEmailReceiptCommand(object arg)
         {
-            if (Journal != null)
+            if (Journal != null && ReceiptPrintService != null)
             {
                 this.Close(true);
                 int totalPages = 0;
@@ -620,7 +620,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             XDocument xdoc = XDocument.Parse(journal.ReceiptText);
             if (xdoc.Root != null)
             {
-                XElement elem = xdoc.Root.Elements().FirstOrDefault(x => x.Name.LocalName == "SUB" && x.Attribute("name").Value.ToLower().Contains("gift"));
+                XElement elem = xdoc.Root.Elements().FirstOrDefault(x => x.Name.LocalName == "SUB" && x.Attribute("name") != null && x.Attribute("name").Value.ToLower().Contains("gift"));
                 if (elem != null) { result = true; }
             }
 
@@ -843,7 +843,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
         /// </summary>
         public bool IsExistTemplate
         {
-            get { return !string.IsNullOrEmpty(receiptPrintService.GetXmlReceipt()); }
+            get { return receiptPrintService != null && !string.IsNullOrEmpty(receiptPrintService.GetXmlReceipt()); }
         }
 
         #region Protected Methods
@@ -900,6 +900,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
         /// </summary>
         private void GetReceipt()
         {
+            if (receiptPrintService == null) { return; }
             this.IsBusy = true;
             PreviewPages = receiptPrintService.GetPreview(receiptPrintService.GetXmlReceipt(), currentTransactionType);
             totalPage = PreviewPages.Count;
