@@ -150,6 +150,15 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
 			await System.Threading.Tasks.Task.Run(() => this.BatchCollection = Transaction.BatchRegister_GetCollectionBySearchCriteria(SearchCriteria));
 
+			if (this.batchNumber != 0 && this.BatchCollection != null)
+			{
+				var b = this.BatchCollection.FirstOrDefault(a => a.BatchNumber == this.batchNumber);
+				if (b != null)
+				{
+					this.SelectedBatch = b;
+				}
+			}
+
 			this.SearchCriteria = string.Empty;
 
 			IsBusy = false;
