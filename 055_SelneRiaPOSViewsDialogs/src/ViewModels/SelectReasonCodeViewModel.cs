@@ -149,7 +149,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                         switch (type)
                         {
                             case ReasonCodeType.CustomerDiscount:
-                                ReasonCodes = new ObservableCollection<IReasonCode>(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.CustomerDiscount));
+                                ReasonCodes = new ObservableCollection<IReasonCode>(ReasonCodes.Union(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.CustomerDiscount)));
                                 typesMessage += SharedConstants.REASONCODE_ACTION_CUSTOMERDISCOUNT_MESSAGE;
                                 break;
                             // These types add their name to the message but load no codes here.
@@ -160,37 +160,37 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                                 // Either return type lists both main and offline return codes. The
                                 // search in GetReasonCode filters by the requested types only, so
                                 // it can narrow this to one kind.
-                                ReasonCodes = new ObservableCollection<IReasonCode>(Transaction.ReasonCodes.Where(a =>
+                                ReasonCodes = new ObservableCollection<IReasonCode>(ReasonCodes.Union(Transaction.ReasonCodes.Where(a =>
                                                                                          a.Type == ReasonCodeType.ReturnToMainInventory ||
-                                                                                         a.Type == ReasonCodeType.ReturnToOfflineInventory));
+                                                                                         a.Type == ReasonCodeType.ReturnToOfflineInventory)));
                                 typesMessage += SharedConstants.REASONCODE_ACTION_RETURNTOMAININVENTORY_MESSAGE;
                                 break;
                             case ReasonCodeType.ReturnToOfflineInventory:
-                                ReasonCodes = new ObservableCollection<IReasonCode>(Transaction.ReasonCodes.Where(a =>
+                                ReasonCodes = new ObservableCollection<IReasonCode>(ReasonCodes.Union(Transaction.ReasonCodes.Where(a =>
                                                                                         a.Type == ReasonCodeType.ReturnToOfflineInventory ||
-                                                                                        a.Type == ReasonCodeType.ReturnToMainInventory));
+                                                                                        a.Type == ReasonCodeType.ReturnToMainInventory)));
                                 typesMessage += SharedConstants.REASONCODE_ACTION_RETURNTOOFFLINEINVENTORY_MESSAGE;
                                 break;
                             case ReasonCodeType.InventoryTransferFromMainToOffline:
                                 typesMessage += SharedConstants.REASONCODE_ACTION_INVENTORYTRANSFERFROMMAINTOFFLINE_MESSAGE;
                                 break;
                             case ReasonCodeType.NoSale:
-                                ReasonCodes = new ObservableCollection<IReasonCode>(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.NoSale));
+                                ReasonCodes = new ObservableCollection<IReasonCode>(ReasonCodes.Union(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.NoSale)));
                                 typesMessage += SharedConstants.REASONCODE_ACTION_NOSALE_MESSAGE;
                                 break;
                             case ReasonCodeType.TaxChange:
-                                ReasonCodes = new ObservableCollection<IReasonCode>(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.TaxChange));
+                                ReasonCodes = new ObservableCollection<IReasonCode>(ReasonCodes.Union(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.TaxChange)));
                                 typesMessage += SharedConstants.REASONCODE_ACTION_TAXCHANGE_MESSAGE;
                                 break;
                             case ReasonCodeType.ChangeAccountAdjustment:
                                 typesMessage += SharedConstants.REASONCODE_ACTION_ACCOUNTADJUSTMENT_MESSAGE;
                                 break;
                             case ReasonCodeType.Drop:
-                                ReasonCodes = new ObservableCollection<IReasonCode>(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.Drop));
+                                ReasonCodes = new ObservableCollection<IReasonCode>(ReasonCodes.Union(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.Drop)));
                                 typesMessage += SharedConstants.REASONCODE_ACTION_DROP_MESSAGE;
                                 break;
                             case ReasonCodeType.Payout:
-                                ReasonCodes = new ObservableCollection<IReasonCode>(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.Payout));
+                                ReasonCodes = new ObservableCollection<IReasonCode>(ReasonCodes.Union(Transaction.ReasonCodes.Where(a => a.Type == ReasonCodeType.Payout)));
                                 typesMessage += SharedConstants.REASONCODE_ACTION_PAYOUT_MESSAGE;
                                 break;
                         }
