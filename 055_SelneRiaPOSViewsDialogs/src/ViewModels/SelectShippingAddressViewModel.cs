@@ -469,6 +469,10 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 {
                     _deletedShippingAddressList.Add(SelectedShippingAddress);
                 }
+                if (SelectedShippingAddress.IsPrimary == true)
+                {
+                    Customer.PrimaryShipToID = 0;
+                }
                 Customer.ShippingAddressCollection.Remove(SelectedShippingAddress);
             }
         }
