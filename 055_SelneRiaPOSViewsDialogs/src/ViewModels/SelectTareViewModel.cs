@@ -359,6 +359,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
       if (tareConfig != null && (tareConfig.Weight != null || tareConfig.Percent > 0))
       {
         SelectedTareConfig = tareConfig;
+        OpenTare = 0;
         SetTareConfigInformation(SelectedItem);
       }
       else
