@@ -153,9 +153,9 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                     .ContinueWith((tsk) =>
                     {
                         _canCancel = true;
-                        CommandManager.InvalidateRequerySuggested();
                         Application.Current.Dispatcher.Invoke(() =>
                         {
+                            CommandManager.InvalidateRequerySuggested();
                             Logger.WriteException(tsk.Exception);
                         });
                     }, TaskContinuationOptions.OnlyOnFaulted);
@@ -181,6 +181,12 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 
                     }).ContinueWith((b) =>
                     {
+                        if (!b.Result)
+                        {
+                            _canCancel = true;
+                            Application.Current.Dispatcher.Invoke(() => CommandManager.InvalidateRequerySuggested());
+                            return;
+                        }
                         this.MaxValue = 0;
                         this.MaxValue = Offline.TableSyncNameList.Length;
                         this.Status = "Synchronize Offline Database";
@@ -189,9 +195,9 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                     }).ContinueWith((tsk) =>
                     {
                         _canCancel = true;
-                        CommandManager.InvalidateRequerySuggested();
                         Application.Current.Dispatcher.Invoke(() =>
                         {
+                            CommandManager.InvalidateRequerySuggested();
                             Logger.WriteException(tsk.Exception);
                         });
                     }, TaskContinuationOptions.OnlyOnFaulted);
