@@ -1445,6 +1445,8 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
             if (cashDrawerService != null)
             {
                 Transaction.CashDrawerEvent_Closed -= Transaction_CashDrawerEvent_Closed;
+                _cashdrawer1StartTimer?.Stop();
+                _cashdrawer2StartTimer?.Stop();
                 _cashdrawer1StartTimer = null;
                 _cashdrawer2StartTimer = null;
             }
@@ -1740,7 +1742,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                    {
                        current.IsDisabled = true;
                    }
-                   current.IsDisabled = !string.IsNullOrWhiteSpace(current.CreditCardApprovalCode);
+                   current.IsDisabled = current.IsDisabled || !string.IsNullOrWhiteSpace(current.CreditCardApprovalCode);
                    if (Transaction.Transaction_TransactionType == TransactionType.OpeningAmounts || Transaction.Transaction_TransactionType == TransactionType.ClosingAmounts)
                    {
                        //convert to local currency
