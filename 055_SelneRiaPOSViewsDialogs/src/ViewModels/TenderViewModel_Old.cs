@@ -1399,6 +1399,18 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 			if (cashDrawerService != null)
 			{
 				Transaction.CashDrawerEvent_Closed -= this.Transaction_CashDrawerEvent_Closed;
+				if (_cashdrawer1StartTimer != null)
+				{
+					_cashdrawer1StartTimer.Stop();
+					_cashdrawer1StartTimer.Tick -= this._cashdrawer1StartTimer_Tick;
+				}
+
+				if (_cashdrawer2StartTimer != null)
+				{
+					_cashdrawer2StartTimer.Stop();
+					_cashdrawer2StartTimer.Tick -= this._cashdrawer2StartTimer_Tick;
+				}
+
 				_cashdrawer1StartTimer = null;
 				_cashdrawer2StartTimer = null;
 			}
@@ -1701,9 +1713,9 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
 					tenderEntry.IsDisabled = true;
 				}
 
-				// This assignment replaces every IsDisabled value set above, so only a nonblank
-				// card approval code leaves an entry disabled. Amounts zeroed above stay zeroed.
-				tenderEntry.IsDisabled = !string.IsNullOrWhiteSpace(tenderEntry.CreditCardApprovalCode);
+				// A nonblank card approval code also disables an entry, keeping any IsDisabled
+				// value set above. Amounts zeroed above stay zeroed.
+				tenderEntry.IsDisabled = tenderEntry.IsDisabled || !string.IsNullOrWhiteSpace(tenderEntry.CreditCardApprovalCode);
 				if (Transaction.Transaction_TransactionType == TransactionType.Act_PettyCashDeposit ||
 					Transaction.Transaction_TransactionType == TransactionType.Act_PettyCashWithdraw)
 				{
