@@ -217,6 +217,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels {
             }
             catch (Exception ex) {
                 Logger.WriteException(ex);
+                this.IsBusy = false;
             }
         }
 
