@@ -271,6 +271,7 @@ namespace MELDADEX.Central.Communication.Central.Components
             catch (Exception ex)
             {
                 this.Logger.Error(ex);
+                this.IsProcessing = false;
                 return;
             }
             if (pendingWorksheetStyles == null)
