@@ -82,7 +82,7 @@ namespace MELDADEX.Central.Communication.Central.Extension.Worksheet.Helpers
 
             var query = $@"
                             INSERT INTO HQRecordDeletedLog (TableName, IDFieldName, RecordID, StoreID, WhenDeleted)
-                            SELECT 'Category', 'ID', ID, StoreID, GetDate() 
+                            SELECT 'ItemDynamic', 'ID', ID, StoreID, GetDate() 
                             FROM ItemDynamic
                             WHERE ItemDynamic.ItemID IN ({ itemIdListString })";
             return query;
