@@ -17,20 +17,20 @@ namespace MELDADEX.Central.Communication.Central.Extension.Worksheet.Helpers
             // Single quotes are doubled because the type is embedded in a string literal.
             var amountTypeLiteral = amountType.Replace("'", "''");
 
-            // An existing row is only updated when its OldAmount differs from the new amount.
+            // An existing row is only updated when its NewAmount differs from the new amount.
             var query = $@"
                 IF EXISTS (SELECT 1 FROM ItemValueLog WHERE ItemID = {itemIdParam} AND StoreID = 0 AND AmountType = '{amountTypeLiteral}')
                 BEGIN
                     UPDATE ItemValueLog
                     SET OldAmount = NewAmount, NewAmount = {newAmountParam}, LastUpdated = GETDATE()
-                    WHERE ItemID = {itemIdParam} AND StoreID = 0 AND AmountType = '{amountTypeLiteral}' AND OldAmount <> {newAmountParam}
+                    WHERE ItemID = {itemIdParam} AND StoreID = 0 AND AmountType = '{amountTypeLiteral}' AND NewAmount <> {newAmountParam}
                 END
                 ELSE
                 BEGIN
                     DECLARE {newIdVarName} INT;
                     SELECT {newIdVarName} = ISNULL(MAX(ID), 0) + 1 FROM ItemValueLog;
 
-                    DECLARE {oldAmountVarName} INT;
+                    DECLARE {oldAmountVarName} MONEY;
                     SELECT {oldAmountVarName} = {itemFieldName} FROM Item WHERE ID = {itemIdParam};
 
                     INSERT INTO ItemValueLog (ID, ItemID, StoreID, OldAmount, NewAmount, AmountType, LastUpdated)
