@@ -103,8 +103,10 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
                     }
 
                 }
-
-                copy.Value = (pInfo?.GetValue(model)).GetStringValue();
+                else
+                {
+                    copy.Value = (pInfo?.GetValue(model)).GetStringValue();
+                }
                 this.AddFieldToJob(job, copy);
             }
 
@@ -118,11 +120,14 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
                     if (foreignFieldCopy.DefaultValue != null)
                     {
                         foreignFieldCopy.Value = foreignFieldCopy.DefaultValue;
+                        this.AddFieldToJob(job, foreignFieldCopy);
                         continue;
                     }
                     else
                     {
                         foreignFieldCopy.Value = foreignFieldCopy.GetStringDefaultValue();
+                        this.AddFieldToJob(job, foreignFieldCopy);
+                        continue;
                     }
                 }
 
