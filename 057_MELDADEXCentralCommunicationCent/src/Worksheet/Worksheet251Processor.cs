@@ -59,10 +59,10 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
                                 BEGIN";
             foreach (var model in models.Select(o=>o.Model))
             {
-                // Values are written into the SQL text, not passed as parameters. Money values are
-                // quoted, and the dates are quoted only when present, otherwise NULL.
-                // BuydownQuantity, ItemID and StoreID go in unquoted. Each statement touches only
-                // the ItemDynamic row for that item at that model's store.
+                // Values are written into the SQL text, not passed as parameters. Money values and
+                // BuydownQuantity are quoted, and the dates are quoted only when present, otherwise
+                // NULL. ItemID and StoreID go in unquoted. Each statement touches only the
+                // ItemDynamic row for that item at that model's store.
                 updateSql += string.Format(@"
                             UPDATE [ItemDynamic] SET 
                                    [Price] = '{0}'
@@ -92,7 +92,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
                                SqlValueHelper.ToSQLString(model.LowerBound),
                                SqlValueHelper.ToSQLString(model.UpperBound),
                                SqlValueHelper.ToSQLString(model.BuydownPrice),
-                               model.BuydownQuantity,
+                               SqlValueHelper.ToSQLString(model.BuydownQuantity),
                                model.ItemID,
                                model.StoreID);
             }
