@@ -39,7 +39,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
                             FROM  [{TableName}] WITH (NOLOCK)
                             INNER JOIN [Item] ON [{TableName}].[ItemID] = [Item].[ID]
                             INNER JOIN [ItemDynamic] ON [{TableName}].[ItemID] = [ItemDynamic].[ItemID]
-                            WHERE [StoreID] = {StoreID}";
+                            WHERE [ItemDynamic].[StoreID] = {StoreID}";
                 }
                 return $@"
                             SELECT [{TableName}].*, [Item].[SyncGuid] AS ItemSyncGuid,
