@@ -45,7 +45,9 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
                             WHERE [ItemID] = {model.ItemID}
                             AND [StoreID] = {model.StoreID}";
                 // Refreshes UpdatedOn when the store already has a GlobalCatalog entry for this
-                // tax. Otherwise it inserts an active entry.
+                // tax. Otherwise it inserts an active entry. A TaxID with no ItemTax row has no
+                // tax to mark.
+                if (model.TaxSyncGuid != System.Guid.Empty)
                 queries += $@"
                             IF EXISTS(SELECT * FROM [dbo].[GlobalCatalog] WHERE [SyncGuid]=N'{SqlText(model.TaxSyncGuid)}' AND [StoreId]={model.StoreID} AND [TableName]='Tax')
                                 UPDATE [dbo].[GlobalCatalog] SET [UpdatedOn]=GETDATE() WHERE [SyncGuid]=N'{SqlText(model.TaxSyncGuid)}' AND [StoreId]={model.StoreID} AND [TableName]='Tax'
