@@ -83,9 +83,9 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
                 cmd.Parameters.AddWithValue("PriceUpperBound", model.UpperBound);
                 cmd.Parameters.AddWithValue("BuydownPrice", model.BuydownPrice);
                 cmd.Parameters.AddWithValue("BuydownQuantity", model.BuydownQuantity);
-                // SaleType is 1 only with a nonzero sale price and at least one sale date. For
-                // example, 4.99 with no dates gives 0, and 0 with dates gives 0.
-                cmd.Parameters.AddWithValue("SaleType", model.SalePrice != 0 && (model.SaleStartDate != null || model.SaleEndDate != null) ? 1 : 0);
+                // SaleType is 1 when any of sale price, start date or end date is set, as in the
+                // select query. For example, 4.99 with no dates gives 1, and 0 with dates gives 1.
+                cmd.Parameters.AddWithValue("SaleType", model.SalePrice != 0 || model.SaleStartDate != null || model.SaleEndDate != null ? 1 : 0);
                 cmd.Parameters.AddWithValue("LastUpdated", model.LastUpdated);
 
                 // When the option is set, the central Item row is left as is and only the store's
