@@ -401,6 +401,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
 		{
 			
 			List<WorksheetOrderEntryModel> pO_Entries = new List<WorksheetOrderEntryModel>();
+			this.Prereqisites.Clear();
 			int worksheetID;
 			using (var connection = new SqlConnection(this.ConnectionString))
 			{
@@ -462,6 +463,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
 							{
 								await DataHelpers.ExecuteNonQueryAsync(transaction, $@"UPDATE [WorksheetStoreJob] SET [Status] = {(int)JobStatus.Error} WHERE [ID] = {headerModel.StoreJobID}");
 								MELDEZOLogger.Instance.Error($"WS: can't process {headerModel.StoreJobID}\t Exception: \t {ex.ToString()}");
+								transaction.Commit();
 								return false;
 							}
 							transaction.Commit();
@@ -690,6 +692,7 @@ namespace MELDADEX.Central.Communication.Central.Worksheet
 						}
 						catch (Exception)
 						{
+							throw;
 						}
 						bo.AllowReorderJobs = false;
 						foreach (var itemJob in bo.Jobs.Where(j => j.Table.Equals("Item", StringComparison.OrdinalIgnoreCase)))
