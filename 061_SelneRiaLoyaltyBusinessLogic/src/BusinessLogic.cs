@@ -241,7 +241,7 @@ namespace SelneRia.Loyalty.BusinessLogic
                     }
                     // With RedeemOnCollectionItems, a program's redemption items are drawn from
                     // its collection items.
-                    if (this.GetSingleRedemptionRule(loyalty.RedemptionSchedule, RedemptionRule.RedeemOnCollectionItems) != null)
+                    if (loyalty.RedemptionSchedule != null && this.GetSingleRedemptionRule(loyalty.RedemptionSchedule, RedemptionRule.RedeemOnCollectionItems) != null)
                     {
                         this.AddRedeemItem(transactionItem, loyalty);
                     }
@@ -1554,8 +1554,10 @@ namespace SelneRia.Loyalty.BusinessLogic
                     pointHistoryEntry = validPointEntries.FirstOrDefault(o => o.Quantity > (-entry.Quantity));
                     if (pointHistoryEntry != null)
                     {
-                        points += (pointHistoryEntry.PointsTotal / pointHistoryEntry.Quantity) * entry.Quantity;
-                        pointHistoryEntry.Quantity -= entry.Quantity;
+                        double reversed = (pointHistoryEntry.PointsTotal / pointHistoryEntry.Quantity) * entry.Quantity;
+                        points += reversed;
+                        pointHistoryEntry.PointsTotal += reversed;
+                        pointHistoryEntry.Quantity += entry.Quantity;
                         i++;
                         continue;
                     }
@@ -1784,6 +1786,10 @@ namespace SelneRia.Loyalty.BusinessLogic
                 if (this.currentCoupons.ContainsKey(loyalty.LoyaltyID))
                 {
                     loyalty.IsRedeeming = true;
+                    continue;
+                }
+                if (loyalty.RedemptionSchedule == null)
+                {
                     continue;
                 }
                 // Redemption types that apply to items need at least one redeem item.

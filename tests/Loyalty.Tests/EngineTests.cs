@@ -11,6 +11,7 @@ using SelneRia.Loyalty.Common.Models.Enums;
 using SelneRia.Loyalty.Common.Models.Helper;
 using SelneRia.Loyalty.Resources;
 using SelneRia.POS.Core.Shared.Contracts.Models;
+using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
 using Xunit;
 using static Loyalty.Tests.LoyaltyStore;
@@ -86,6 +87,69 @@ namespace Loyalty.Tests
             Assert.Equal(20.0, store.Scalar("SELECT PointsCollected FROM RHL_PointsHistory WHERE AccountNumber = 'S500' AND TransactionNumber = 901 AND LoyaltyProgramID = @p", new SqlParameter("@p", program.ID)));
             Assert.Equal(batch.ID, store.Scalar("SELECT LoyaltyBatchID FROM RHL_PointsHistory WHERE AccountNumber = 'S500' AND TransactionNumber = 901 AND LoyaltyProgramID = @p", new SqlParameter("@p", program.ID)));
             Assert.Equal(50.0, store.Scalar("SELECT PointsRunning FROM RHL_PointsTotal WHERE AccountNumber = 'S500' AND LoyaltyProgramID = @p", new SqlParameter("@p", program.ID)));
+        }
+
+        /// <summary>
+        /// A complete return of two of the four $5 teas of a recalled sale that earned 20 points
+        /// on them, one tea per line: each line takes back its tea's 5 points.
+        /// </summary>
+        [Fact]
+        public void AReturnOfPartOfARecalledSaleTakesBackThePointsOfTheUnitsReturned()
+        {
+            var program = store.AddProgram("Return points", PointCollectionType.Percentual, new[] { Rule(PointCollectionRule.Point, "1") }, "5/50");
+            var batch = store.Model.GetNewItemAndInsert<LoyaltyBatchModel>();
+            batch.LoyaltyProgramID = program.ID;
+            batch.AccountNumber = "R900";
+            batch.BatchStatus = LoyaltyBatchStatus.Open;
+            batch.BatchOpened = DateTime.Now;
+            var sale = store.AddHistory(program.ID, "R900", 20, 960);
+            sale.LoyaltyBatchID = batch.ID;
+            var itemId = store.AddItem("LP-RET", 5m);
+            var entry = store.Model.GetNewItem<PointsHistoryEntryModel>();
+            entry.PointsHistoryID = sale.ID;
+            entry.ItemId = itemId;
+            entry.SalePrice = 5m;
+            entry.Quantity = 4;
+            entry.PointsTotal = 20;
+            store.Model.InsertModel(entry);
+            store.Model.CommitData();
+            store.Customer = Mock.Of<ICustomer>(o => o.AccountNumber == "R900");
+            Func<ITransactionItem> tea = () => Mock.Of<ITransactionItem>(o => o.IsReturn == true && o.IsRecallItem == true && o.Quantity == -1 && o.EffectivePrice == 5m && o.Price == 5m && o.Item == Mock.Of<IItem>(i => i.ID == itemId));
+            store.Transaction.SetupGet(o => o.TransactionItemCollection).Returns(new ObservableCollectionEx<ITransactionItem> { tea(), tea() });
+            store.Transaction.SetupGet(o => o.Transaction_Number).Returns(961);
+            store.Transaction.SetupGet(o => o.RecallType).Returns(RecallType.CompleteReturn);
+            store.Transaction.SetupGet(o => o.RecallTransaction).Returns(Mock.Of<IPurchaseHistory>(o => o.TransactionNumber == 960));
+
+            BusinessLogic.Instance.TenderBefore();
+            BusinessLogic.Instance.TransactionPosted();
+            store.Transaction.SetupGet(o => o.RecallTransaction).Returns((IPurchaseHistory)null);
+
+            Assert.Equal(-10.0, store.Scalar("SELECT PointsCollected FROM RHL_PointsHistory WHERE AccountNumber = 'R900' AND TransactionNumber = 961 AND LoyaltyProgramID = @p", new SqlParameter("@p", program.ID)));
+        }
+
+        /// <summary>
+        /// A program that only collects points, with no redemption schedule, and a sale of one
+        /// item to a customer.
+        /// </summary>
+        [Fact]
+        public void ACustomersTenderGoesOnBesideAProgramThatOnlyCollectsPoints()
+        {
+            var schedule = store.Model.GetNewItemAndInsert<CollectionScheduleModel>();
+            schedule.Name = "Collect only";
+            var program = store.Model.GetNewItemAndInsert<LoyaltyModel>();
+            program.Name = "Collect only";
+            var entry = store.Model.GetNewItem<LoyaltyEntryModel>();
+            entry.LoyaltyID = program.ID;
+            entry.LoyaltyRule = LoyaltyRule.CollectionScheduleId;
+            entry.Value = schedule.ID.ToString();
+            store.Model.InsertModel(entry);
+            store.Model.CommitData();
+            var itemId = store.AddItem("LP-ONLY", 4m);
+            store.Customer = Mock.Of<ICustomer>(o => o.AccountNumber == "C100");
+            var line = Mock.Of<ITransactionItem>(o => o.ItemLookupCode == "LP-ONLY" && o.Quantity == 1 && o.EffectivePrice == 4m && o.Price == 4m && o.Item == Mock.Of<IItem>(i => i.ID == itemId));
+            store.Transaction.SetupGet(o => o.TransactionItemCollection).Returns(new ObservableCollectionEx<ITransactionItem> { line });
+
+            Assert.Null(Record.Exception(() => BusinessLogic.Instance.TenderBefore()));
         }
 
         [Fact]

@@ -157,17 +157,17 @@ namespace SelneRia.Loyalty.BusinessLogic.Models
         }
 
         /// <summary>
-        /// Returns a cloned schedule. When it has an ApplyPointForRemainingAmount entry, every
-        /// FoodSubTotalInTicket or BeverageSubTotalInTicket collection entry adds an
-        /// ApplyFoodSubTotalInTicket or ApplyBeverageSubTotalInTicket entry with the same Value.
-        /// E.g. two collection schedules each with one food entry add two ApplyFoodSubTotalInTicket
-        /// entries.
+        /// Returns a cloned schedule, or null when the program has none. When it has an
+        /// ApplyPointForRemainingAmount entry, every FoodSubTotalInTicket or
+        /// BeverageSubTotalInTicket collection entry adds an ApplyFoodSubTotalInTicket or
+        /// ApplyBeverageSubTotalInTicket entry with the same Value. E.g. two collection schedules
+        /// each with one food entry add two ApplyFoodSubTotalInTicket entries.
         /// </summary>
         private RedemptionScheduleModel GetRedemption(Guid redemptionID)
         {
-            var redemption = this.LoyaltyTransactionModel.GetItemByKey<RedemptionScheduleModel>(this.RedemptionID).Clone() as RedemptionScheduleModel;
+            var redemption = this.LoyaltyTransactionModel.GetItemByKey<RedemptionScheduleModel>(this.RedemptionID)?.Clone() as RedemptionScheduleModel;
 
-            if (redemption.Children.FirstOrDefault(o => o.RedemptionRule == RedemptionRule.ApplyPointForRemainingAmount) != null)
+            if (redemption != null && redemption.Children.FirstOrDefault(o => o.RedemptionRule == RedemptionRule.ApplyPointForRemainingAmount) != null)
             {
                 // Reading CollectionSchedules here loads and caches it if not yet read.
                 foreach (var collectionEntry in this.CollectionSchedules.SelectMany(o => o.Children))
