@@ -346,12 +346,12 @@ namespace SelneRia.POS.Receipt.Builders
 
         private object TryToGetPropertyValue(object obj, List<string> properties)
         {
-            if (properties.Count == 0)
+            if (obj == null || properties.Count == 0)
             {
                 return null;
             }
-            // GetProperty is case-sensitive and finds public properties only. Every value along
-            // the path must be non-null, since GetType is called on it.
+            // GetProperty is case-sensitive and finds public properties only. A null value along
+            // the path gives null.
             var prop = obj.GetType().GetProperty(properties[0]);
             if (prop == null)
             {
