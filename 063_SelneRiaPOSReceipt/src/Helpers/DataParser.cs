@@ -61,6 +61,10 @@ namespace SelneRia.POS.Receipt.Helpers
                         // ChangeType.
                         return null;
                     }
+                    if (type.GetGenericArguments()[0].IsEnum)
+                    {
+                        return ToEnum(type.GetGenericArguments()[0], value);
+                    }
                     return Convert.ChangeType(value, type.GetGenericArguments()[0], DataSavingCulture);
                 }
                 else
