@@ -102,7 +102,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models
                 if (finalReceiptNode==null && !string.IsNullOrEmpty(FinalXMLReceipt))
                 {
                     var builder = new XMLReceiptBuilder();
-                    builder.SerializeDocument(FinalXMLReceipt);
+                    finalReceiptNode = builder.SerializeDocument(FinalXMLReceipt);
                 }
                 return finalReceiptNode;
             }

@@ -100,7 +100,7 @@ namespace SelneRia.POS.Receipt.Models
                 if (finalReceiptNode == null)
                 {
                     var receiptBuilder = new XMLReceiptBuilder();
-                    receiptBuilder.SerializeDocument(FinalXMLReceipt);                    
+                    finalReceiptNode = receiptBuilder.SerializeDocument(FinalXMLReceipt);
                 }
                 return finalReceiptNode;
             }
