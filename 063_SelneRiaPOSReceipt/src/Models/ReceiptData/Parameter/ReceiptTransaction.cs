@@ -609,8 +609,8 @@ namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
       // The caption is printed as "{caption} #" below. For example, a caption "X" prints as "X #".
       string transactionNumberCaption = ReceiptHelper.GetTransactionNumberCaptionByTransactionType(ReceiptPrinterManager.Instance.TransactionType, transNameWithPrefix);
 
-      // These locals start at defaults. The name is replaced below by the same helper call with
-      // the same arguments that produced the caption.
+      // The name and reference locals start at defaults. The name is replaced below by the same
+      // helper call with the same arguments that produced the caption.
       string receiptTransactionName = TRANSACTION;
       // The reference number stays "0". Because of that, the reference caption below is an empty
       // string.
@@ -618,7 +618,7 @@ namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
       string receiptReferenceNumberCaption = TRANSACTION;
       // This value feeds both ReceiptTransactionNumber and Number, so the two print the same
       // figure.
-      int receiptTransactionNumber = 0;
+      int receiptTransactionNumber = this.Transaction.Transaction_Number;
 
       //Write the specific action message Ex. S, M,P
       receiptTransactionName = ReceiptHelper.GetTransactionNumberCaptionByTransactionType(ReceiptPrinterManager.Instance.TransactionType, transNameWithPrefix);
