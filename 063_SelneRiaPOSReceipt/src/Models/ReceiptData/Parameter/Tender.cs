@@ -247,7 +247,7 @@ namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
                     if (tenderItem.Voucher.ItemID > 0)
                     {
                         var item = this.Transaction.Item_GetByID(tenderItem.Voucher.ItemID);
-                        if (item != null)
+                        if (item != null && this.Descriptor != null)
                         {
                             this.Descriptor.TenderItemLookupCode = item.ItemLookupCode;
                         }
@@ -309,8 +309,11 @@ namespace SelneRia.POS.Receipt.Models.ReceiptData.Parameter
                     }
                 }
 
-                // Reads the tender resolved above, so the entry must carry one by this point.
-                this.Culture = tenderItem.Tender.TenderCulture;
+                // Reads the tender resolved above; the culture is left as is when the entry has none.
+                if (tenderItem.Tender != null)
+                {
+                    this.Culture = tenderItem.Tender.TenderCulture;
+                }
             }
 
             // Runs whether or not there is a tender entry.
