@@ -14,7 +14,10 @@ namespace SelneRia.POS.Receipt.Models.ReceiptNode
         public NewPageNode(XmlNode source)
             : base(source)
         {
-            this.CutPercent = 75;
+            if (source?.SelectSingleNode("PAPERCUTPERCENT") == null)
+            {
+                this.CutPercent = 75;
+            }
         }
 
         public NewPageNode(XmlNode source, XMLReceiptBuilder builder)
