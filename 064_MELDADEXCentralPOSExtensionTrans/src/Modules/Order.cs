@@ -59,6 +59,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Modules
             // lookup.
             var tenderTotalCollection = new Dictionary<int, ITenderTotals>();
 
+            if (orderHistory != null)
             foreach (ITenderEntry tenderEntry in this.Transaction.TenderEntry_GetCollectionByOrderHistoryID(orderHistory.ID))
             {
                 objects.Add(tenderEntry);
