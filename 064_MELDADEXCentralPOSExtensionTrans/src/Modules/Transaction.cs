@@ -274,7 +274,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Modules
             {
                 var entryIds = purchaseHistoryEntryCollection.Select(x => x.ID).ToList();
                 var serials = Transaction.Serial_GetByTransactionEntryIDs(entryIds);
-                list.Add(serials);
+                list.AddRange(serials);
             }
 
 
@@ -544,7 +544,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Modules
             List<GlobalVoucherDTO> globalVoucherDTOs = new List<GlobalVoucherDTO>();
             List<GlobalVoucherDTO> redeemGlobalVouchers = new List<GlobalVoucherDTO>();
             #region sell
-            if (transaction.TransactionItemCollection.Any())
+            if (transaction.TransactionItemCollection != null && transaction.TransactionItemCollection.Any())
             {
                 for (int i = 0; i < transaction.TransactionItemCollection.Count; i++)
                 {
@@ -673,7 +673,7 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Modules
             GlobalVoucher.ItemSyncGuid = PosSyncGuidHelpers.GetItemSyncGuidById(voucher.ItemID);
             GlobalVoucher.SerialID = PosSyncGuidHelpers.GetSerialId(voucher.ItemID, GlobalVoucher.TransactionEntryID);
             GlobalVoucher.SerialSyncGuid = PosSyncGuidHelpers.GetSerialSyncGuidById(GlobalVoucher.SerialID);
-            GlobalVoucher.TenderEntryID = tenderEntry.TenderID;
+            GlobalVoucher.TenderEntryID = tenderEntry.ID;
             GlobalVoucher.TransactionNumber = transaction.Number;
 
             return GlobalVoucher;
