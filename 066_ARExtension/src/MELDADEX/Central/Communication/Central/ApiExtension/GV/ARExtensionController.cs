@@ -236,7 +236,8 @@ namespace MELDADEX.Central.Communication.Central.ApiExtension.GV
             }
             catch(Exception ex)
             {
-                return base.CreateResponse(System.Net.HttpStatusCode.InternalServerError, ex.ToString());
+                Logger.Error(ex);
+                return base.CreateResponse(System.Net.HttpStatusCode.InternalServerError, "An internal error occurred.");
             }
         }
 
@@ -321,7 +322,8 @@ AND (A.[ClosingDate] IS NULL)) ORDER BY A.[DueDate], A.[ID]";
             }
             catch (Exception ex)
             {
-                return base.CreateResponse(System.Net.HttpStatusCode.InternalServerError, ex.ToString());
+                Logger.Error(ex);
+                return base.CreateResponse(System.Net.HttpStatusCode.InternalServerError, "An internal error occurred.");
             }
             return base.CreateResponse(System.Net.HttpStatusCode.NotFound);
         }
