@@ -152,7 +152,7 @@ namespace MELDADEX.Central.Manager.UiControllers.ARHelper
         ///</summary>
         public IEnumerator<IModuleContext> GetEnumerator()
         {
-            foreach (ModuleContextBase m in _modl.Values)
+            foreach (ModuleContextBase m in _modf.Values)
             {
                 yield return m;
             }
@@ -168,7 +168,7 @@ namespace MELDADEX.Central.Manager.UiControllers.ARHelper
             ModuleContextBase module;
             foreach (int module_id in modules)
             {
-                _modl.TryGetValue(module_id, out module);
+                _modf.TryGetValue(module_id, out module);
                 if (module != null)
                 {
                     data = module.LookupTable(table, subtype, rule, code);
