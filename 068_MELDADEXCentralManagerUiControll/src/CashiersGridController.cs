@@ -113,7 +113,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         public override DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
         {
-            var rows = GetCurrentDataView().Table.Rows.Cast<DataRow>().ToArray();
+            var rows = GetCurrentDataView().Cast<DataRowView>().Select(v => v.Row).ToArray();
             // A rowId of 0 gives index -1, meaning there is no stored row.
             var rowIndex = rowId == 0 ? -1 : rows.GetIndexOf(r => (int)r["AutoID"] == rowId);
             return new DetailContext()
