@@ -34,11 +34,11 @@ namespace MELDADEX.Central.Manager.UiControllers
         protected override bool DefaultSelectedIsDesc => false;
 
         /// <summary>
-        /// Limits the list to rows whose Inactive is 1, unless the view model supplies its own
+        /// Limits the list to rows whose Inactive is 0, unless the view model supplies its own
         /// BasicFilter. Because it mentions Inactive, the combined base filter leaves it out when
         /// the base filter does too.
         /// </summary>
-        protected override string BasicFilter { get; set; } = "Inactive =1";
+        protected override string BasicFilter { get; set; } = "Inactive =0";
         public override async Task<DataSet> GetDataAsync()
         {
             return await _paymentTermsManager.GetDataSetPaymentTermsAsync();
