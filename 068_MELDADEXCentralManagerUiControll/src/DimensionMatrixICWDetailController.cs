@@ -126,9 +126,10 @@ namespace MELDADEX.Central.Manager.UiControllers
             }
         }
 
-        public void SetData(Task<ICW_DimensionModel> Entry)
+        public async void SetData(Task<ICW_DimensionModel> Entry)
         {
-            _view.Dimension = _dimensionList.Select(m => new { Entry }).ToDataSet();
+            var entry = await Entry;
+            _view.Dimension = new[] { entry }.Select(c => new { c.ID, c.Title, c.Type }).ToDataSet();
         }
     }
 }
