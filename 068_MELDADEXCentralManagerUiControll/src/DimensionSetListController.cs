@@ -23,7 +23,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         protected override string DefaultSelectedColumnKey
         {
-            get { return "DimensionSet"; }
+            get { return "DimensionName"; }
         }
 
         protected override bool DefaultSelectedIsDesc
