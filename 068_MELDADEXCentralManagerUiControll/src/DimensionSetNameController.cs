@@ -114,7 +114,7 @@ namespace MELDADEX.Central.Manager.UiControllers {
 		public async Task<string> SaveDimension(string name, DimensionDetailContext dimDetailContext) {
 			using (var context = await _data.StartTransactionContextAsync()) {
 				try {
-					_DimModel = new DimensionModel();
+					_DimModel = new DimensionModel { SyncGuid = _syncGuidGenerator.GenerateSyncGuid(0) };
 					_DimModel.Description = dimDetailContext.DimensionText;
 					_DimModel.DimensionName = name;
 					var dimAtt = dimDetailContext.DimensionAttributes;
