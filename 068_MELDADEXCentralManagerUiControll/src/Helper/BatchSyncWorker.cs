@@ -261,18 +261,22 @@ IF OBJECT_ID('tempdb..#ItemFilter') IS NOT NULL DROP TABLE #ItemFilter";
                         entitiesSyncGuid[d.Table] = new List<Guid>();
                     entitiesSyncGuid[d.Table].Add(d.SyncGuid);
 
-                    if (!globalSyncGuid.ContainsKey(d.Table))
-                        globalSyncGuid[d.Table] = new List<Guid> { d.SyncGuid };
-                    else if (!globalSyncGuid[d.Table].Contains(d.SyncGuid))
-                        globalSyncGuid[d.Table].Add(d.SyncGuid);
+                    var globalTableList = globalSyncGuid.GetOrAdd(d.Table, _ => new List<Guid>());
+                    lock (globalTableList)
+                    {
+                        if (!globalTableList.Contains(d.SyncGuid))
+                            globalTableList.Add(d.SyncGuid);
+                    }
                 }
             }
 
             entitiesSyncGuid[typeName].Add(entity);
-            if (!globalSyncGuid.ContainsKey(typeName))
-                globalSyncGuid[typeName] = new List<Guid> { entity };
-            else if (!globalSyncGuid[typeName].Contains(entity))
-                globalSyncGuid[typeName].Add(entity);
+            var globalTypeList = globalSyncGuid.GetOrAdd(typeName, _ => new List<Guid>());
+            lock (globalTypeList)
+            {
+                if (!globalTypeList.Contains(entity))
+                    globalTypeList.Add(entity);
+            }
         }
 
         #endregion Public Methods
