@@ -158,7 +158,10 @@ namespace MELDADEX.Central.Manager.UiControllers.Helper
             PropertyInfo property = extendedObject.GetType().GetProperty(data.PropertyName);
             if (property != null)
             {
-                property.SetValue(extendedObject, Convert.ChangeType(data.Value, data.PropertyType));
+                object rawValue = data.Value;
+                bool isEmpty = rawValue == null || rawValue is DBNull
+                    || (data.PropertyType != typeof(string) && rawValue is string && string.IsNullOrWhiteSpace((string)rawValue));
+                property.SetValue(extendedObject, isEmpty ? null : Convert.ChangeType(rawValue, data.PropertyType));
             }
         }
 
