@@ -39,8 +39,8 @@ namespace MELDADEX.Central.Manager.UiControllers.Helper
                 }
                 var dInfo = Directory.GetAccessControl(defaultImagePath);
                 var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-                dInfo.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow));
-                dInfo.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.FullControl,
+                dInfo.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.ReadAndExecute | FileSystemRights.CreateFiles, AccessControlType.Allow));
+                dInfo.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.ReadAndExecute,
                     InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.None, AccessControlType.Allow));
                 Directory.SetAccessControl(defaultImagePath, dInfo);
                 await AsyncFile.CopyAsync(filePath, Path.Combine(defaultImagePath, fileName), true);
