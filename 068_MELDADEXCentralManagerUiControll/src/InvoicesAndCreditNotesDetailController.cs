@@ -64,6 +64,9 @@ namespace MELDADEX.Central.Manager.UiControllers
                                     _currentItem.Number).Trim();
             }
 
+            if (context.IsNew)
+                return;
+
             // Header values are copied one way, from the model onto the view. Nothing is copied
             // back.
             _view.DocType = _currentItem.DocType;
