@@ -31,9 +31,9 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         public override DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
         {
-            // DataView.Table gives the underlying table, so row indexes follow table order, not
-            // the view's sort or filter.
-            var rows = GetCurrentDataView().Table.Rows.Cast<DataRow>().ToArray();
+            // Enumerating the DataView gives its rows, so row indexes follow the view's sort and
+            // filter.
+            var rows = GetCurrentDataView().Cast<DataRowView>().Select(v => v.Row).ToArray();
             // Row ID 0 (a new record) maps to index -1, meaning no grid row.
             var indexOfRowWithId = rowId == 0
                 ? -1
@@ -67,10 +67,10 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         public override OperationPermission GetOperationPermissions(System.Collections.Generic.IDictionary<string, object> rowData)
         {
-            // With any row data, Add, Copy and View are allowed; with none, only View is.
+            // With any row data, Add, Copy and View are allowed; with none, only Add is.
             return rowData.Count > 0
                      ? OperationPermission.Add | OperationPermission.Copy | OperationPermission.View
-                     : OperationPermission.View;
+                     : OperationPermission.Add;
             
         }
     }

@@ -312,6 +312,18 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM ItemCustomProperty WHERE Name = 'Material'")));
         }
 
+        /// <summary>Before any row is chosen (as on a list with no property yet) the list offers "New".</summary>
+        [Fact]
+        public void ItemCustomPropertiesListWithNoRowChosenOffersNew()
+        {
+            using (var form = new GridForm(DataSourceKind.ItemCustomProperties))
+            {
+                form.Show();
+                Assert.Null(All(form).OfType<UltraGrid>().Single().ActiveRow);
+                Assert.True(All(form).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.LBL_NEW).Enabled);
+            }
+        }
+
         [Fact]
         public void CentralConfigurationOptionTickedIsSaved()
         {
