@@ -311,7 +311,7 @@ namespace MELDADEX.Central.Manager.UiControllers
         /// </summary>
         private rrTable Category(out rrTable table)
         {
-            table = new rrTable("Categoty", "Categoty", "ID", "Code");
+            table = new rrTable("Category", "Category", "ID", "Code");
             table.AddColumn(new rrTableColumn("Code", AppResource.COL_CAP_CODE, rrTableColumnType.Code));
             table.AddColumn(new rrTableColumn("DepartmentID", AppResource.COL_CAP_DEPT, rrTableColumnType.Option, 1, "Department"));
             table.AddColumn(new rrTableColumn("Name", AppResource.LBL_PROPERTYNAME, rrTableColumnType.String));
