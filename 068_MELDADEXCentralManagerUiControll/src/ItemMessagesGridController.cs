@@ -43,9 +43,9 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         public override DetailContext GenerateDataContextForRowWithId(Int32 rowId, Boolean _IsCopy)
         {
-            // DataView.Table gives the underlying table, so the rows and the index below follow
-            // table order, not the view's sort or filter.
-            var rows = GetCurrentDataView().Table.Rows.Cast<DataRow>().ToArray();
+            // The rows are taken from the DataView, so the rows and the index below follow
+            // the view's sort and filter.
+            var rows = GetCurrentDataView().Cast<DataRowView>().Select(v => v.Row).ToArray();
             // ID 0 stands for a new record, which has no row, so the index is -1.
             var index = rowId == 0 ? -1 : rows.GetIndexOf(r => (Int32)r["ID"] == rowId);
 
