@@ -96,21 +96,15 @@ namespace MELDADEX.Central.Manager.UiControllers
                     break;
                 case COL_TYPE.COL_DATE:
                 {
-
-                    var cusCulture = new CultureInfo("en-US", true);
-                    cusCulture.DateTimeFormat.ShortDatePattern = "yyyy-mm-dd 00:00:00";
                     sRetVar = "CONVERT(DATETIME, '"
-                              + Convert.ToString(vVar, cusCulture)
+                              + Convert.ToDateTime(vVar, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd 00:00:00", CultureInfo.InvariantCulture)
                               + "', 102)";
                     break;
                 }
                 case COL_TYPE.COL_DATETIME:
                 {
-
-                    var cusCulture = new CultureInfo("en-US", true);
-                    cusCulture.DateTimeFormat.ShortDatePattern = "yyyy-mm-dd Hh:Nn:Ss";
                     sRetVar = "CONVERT(DATETIME, '"
-                              + Convert.ToString(vVar, cusCulture)
+                              + Convert.ToDateTime(vVar, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)
                               + "', 102)";
                     break;
                 }
@@ -456,10 +450,14 @@ namespace MELDADEX.Central.Manager.UiControllers
                         {
                             foreach (DataRow dr in vc.dgv.Rows)
                             {
+                                if (ItemLookupCode != null && !ItemLookupCode.Contains(Convert.ToString(dr["ItemLookupCode"])))
+                                    continue;
                                 IsNeedtoDelete = true;
                                 _oItem = vc.UpdateGridToObj(dr);
                                 await GetStore(_oItem.SyncGuid);
                                 int iID = await ManageItem(_oItem, false, false);
+                                if (iID == 0)
+                                    continue;
                                 if (sRetVar != "")
                                     sRetVar = sRetVar + ":I" + Convert.ToString(_oItem.ID);
                                 else
@@ -488,7 +486,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                                     oICC.Detail2 = _oItem.ItemClassDetail2;
                                     oICC.Detail3 = _oItem.ItemClassDetail3;
                                     oICC.Quantity = 1;
-                                    oICC.ItemClassID = oClassID;
+                                    oICC.ItemClassID = _oItem.ItemClassID;
                                     oICC.ItemID = iID;
                                     oICC.LastUpdated = DateTime.Now;
                                     oICC.SyncGuid = _syncGuidGenerator.GenerateSyncGuid();
@@ -523,7 +521,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                                                     oMADO.Code = oDD.Code.Length > 5 ? oDD.Code.Substring(0, 5) : oDD.Code;
                                                     oMADO.Attribute = oDD.Detail;
                                                     oMADO.DisplayOrder = oDD.Sequence;
-                                                    oMADO.ItemClassID = oClassID;
+                                                    oMADO.ItemClassID = _oItem.ItemClassID;
                                                     oMADO.Dimension = iDim + 1;
                                                     oMADO.Inactive = false;
                                                     oMADO.SyncGuid = _syncGuidGenerator.GenerateSyncGuid();
@@ -1436,7 +1434,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 TagAlongQuantity = Convert.ToDouble(oRs["TagAlongQuantity"]);
                 ParentItem = Convert.ToDouble(oRs["ParentItem"]);
                 ParentQuantity = Convert.ToDouble(oRs["ParentQuantity"]);
-                LastReceived = Convert.ToDouble(oRs["LastReceived"]);
+                LastReceived = oRs["LastReceived"];
                 LastCost = Convert.ToDecimal(oRs["LastCost"]);
                 if (DP)
                     Inactive = !Convert.ToBoolean(oRs["Inactive"]);
