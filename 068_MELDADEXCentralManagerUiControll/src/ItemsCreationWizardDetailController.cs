@@ -124,10 +124,12 @@ namespace MELDADEX.Central.Manager.UiControllers {
                 bgp.GridController.SelectRecordWithID(context.ID);
                 _CurrentICW = await _Queries.GetItemCreationWizarByIdAsync(context.ID);
                 // The supplier, and with it the currency, is set here only for records without a
-                // parent item. Until a supplier is chosen, currency remains unset and the exchange
-                // helpers return 0.
+                // parent item. Records with a parent item start in local currency (ID 0), so
+                // costs are not converted.
                 if (_CurrentICW.ParentItem == 0)
                     await SetSupplier(_CurrentICW.SupplierID);
+                else
+                    await SetCurrencey(0);
             }
             else
             {

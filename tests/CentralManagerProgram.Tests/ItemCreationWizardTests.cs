@@ -93,6 +93,62 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(0, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_ICW_Item WHERE Description = 'No code'")));
         }
 
+        /// <summary>
+        /// A child entry of the batch (one with a parent item), opened from the wizard's list and
+        /// saved, keeps its costs.
+        /// </summary>
+        [Fact]
+        public void ChildEntrySavedFromTheListKeepsItsCosts()
+        {
+            central.Scalar("INSERT INTO MELDADEX_ICW_Item (ID, ItemLookupCode, Description) VALUES (-900, 'WZP1', 'Wizard parent')");
+            central.Scalar("INSERT INTO MELDADEX_ICW_Item (ID, ItemLookupCode, Description, Cost, ReplacementCost, ParentItem, ParentQuantity) VALUES (-901, 'WZC1', 'Wizard child', 5, 6, -900, 2)");
+            var list = new GridForm(DataSourceKind.ItemCreationWizard);
+            list.Show();
+            var grid = All(list).OfType<Infragistics.Win.UltraWinGrid.UltraGrid>().Single();
+            Infragistics.Win.UltraWinGrid.UltraGridRow row = null;
+            // Chosen once the list has settled: a reload makes the first row active again.
+            CentralDatabase.PumpUntil(() =>
+            {
+                row = grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().FirstOrDefault(r => "WZC1".Equals(r.Cells["ItemLookupCode"].Value));
+                if (row != null)
+                    grid.ActiveRow = row;
+                return row != null && grid.ActiveRow == row;
+            });
+
+            // The card opens modally: change and save it from within its own message loop.
+            var deadline = DateTime.Now.AddSeconds(30);
+            var saving = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var card = Application.OpenForms.OfType<ItemCreationWizardDetailForm>().FirstOrDefault();
+                    var description = card?.Controls.Find("ctlDescription", true)[0].Controls.Find("txtMask", true).First(c => c is Infragistics.Win.UltraWinEditors.UltraTextEditor);
+                if (description?.Text == "Wizard child")
+                {
+                    // Entered first, as the user does: the card counts a change only in a box entered.
+                    typeof(Control).GetMethod("OnEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(description, new object[] { EventArgs.Empty });
+                    description.Text = "Wizard kid";
+                }
+                var save = description?.Text == "Wizard kid" ? All(card).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled) : null;
+                if (save != null && !saving)
+                {
+                    saving = true;
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+                if (DateTime.Now > deadline)
+                    Application.OpenForms.Cast<Form>().Where(f => f != list).ToList().ForEach(f => f.Close());
+            };
+            timer.Start();
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(All(grid).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, grid.Rows.IndexOf(row)) });
+            timer.Dispose();
+            list.Dispose();
+
+            Assert.Equal("Wizard kid", central.Scalar("SELECT Description FROM MELDADEX_ICW_Item WHERE ID = -901"));
+            Assert.Equal(5m, Convert.ToDecimal(central.Scalar("SELECT Cost FROM MELDADEX_ICW_Item WHERE ID = -901")));
+            Assert.Equal(6m, Convert.ToDecimal(central.Scalar("SELECT ReplacementCost FROM MELDADEX_ICW_Item WHERE ID = -901")));
+        }
+
         private static ItemCreationWizardDetailForm OpenNewEntry()
         {
             var grid = ServiceFactory.Default.Resolve<ItemCreationWizardGridController>();
