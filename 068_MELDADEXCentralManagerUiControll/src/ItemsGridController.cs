@@ -735,7 +735,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 stdSearchHitCount++;
                 using (new WaitCursor())
                 {
-                    var data = GetDataAsync().GetAwaiter().GetResult();
+                    var data = Task.Run(async () => await GetDataAsync()).GetAwaiter().GetResult();
                     string searchTxt = VerifySearchText(_viewModel.SearchText);
                     string filter = GetFilterString(0, _selectedColumnKey);
                     if (filter == null)
@@ -772,7 +772,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                     {
                         currentBasicFilter = "(" + this.BaseBasicFilter + ")" + " AND " + this.BasicFilter;
                     }
-                    this._dataSet.Tables[0].DefaultView.RowFilter = currentBasicFilter + " AND " + filter;
+                    this._dataSet.Tables[0].DefaultView.RowFilter = string.IsNullOrEmpty(filter) ? currentBasicFilter : currentBasicFilter + " AND " + filter;
 
                     var recordCount = this.GetMaxRecord();
 
