@@ -24,7 +24,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         /// <summary>
         /// Codes offered when the saved mask does not use them. CallLoad removes every code it
-        /// loads from this field, so the field shrinks across calls and nothing here resets it.
+        /// loads from this field, and MaskTable resets it to the full pool before each build.
         /// </summary>
         string strMaskFields = "C1C2C3SNDATISI";
         public MaskOrderDetailController(IDataProvider data,
@@ -54,6 +54,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 _dtMask.Columns.Add("Value", typeof(string));
                 _dtMask.Columns.Add("Select", typeof(bool));
 
+                strMaskFields = "C1C2C3SNDATISI";
                 CallLoad(_dtMask, strMask, strConstant1, strConstant2, strConstant3, true, Seperator);
                 CallLoad(_dtMask, strMaskFields, strConstant1, strConstant2, strConstant3,false, Seperator);
             _view._dtMask = _dtMask;
