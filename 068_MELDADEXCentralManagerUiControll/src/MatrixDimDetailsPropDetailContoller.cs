@@ -33,9 +33,8 @@ namespace MELDADEX.Central.Manager.UiControllers
         {
             _view = view;
             _DimDetails = DimDetails;
-            // Filling the view is not awaited, so the dimension title is set only after its query
-            // finishes, possibly after InitializeAsync returns.
-            AssingDatatoViewManager();
+            // Filling the view is awaited, so the dimension title is set before InitializeAsync returns.
+            await AssingDatatoViewManager();
 
             // New details (ID 0) get a SyncGuid once, at initialization.
             if (_DimDetails.ID == 0)
@@ -44,7 +43,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             }
         }
 
-        private async void AssingDatatoViewManager()
+        private async Task AssingDatatoViewManager()
         {
             _view.Details = _DimDetails.Detail;
             _view.Sequence = _DimDetails.Sequence;
