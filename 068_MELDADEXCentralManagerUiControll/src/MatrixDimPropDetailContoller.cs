@@ -84,9 +84,9 @@ namespace MELDADEX.Central.Manager.UiControllers
         private void AssignCurrentFieldsFromView()
         {
             _Dim.Title = _view.Title;
-            // The type is stored as the decimal text of the enum's integer value; a value of 2
-            // would be stored as "2".
-            _Dim.Type = Convert.ToString((int)_view.Type);
+            // The type is stored as the number the load reads back: 1 for Normal (read as "D"),
+            // 2 for Numeric (any other number is read as "A").
+            _Dim.Type = Convert.ToString((int)_view.Type + 1);
 
         }
         public async Task<string> TrySaveOrGetErrorMessageAsync()

@@ -66,6 +66,22 @@ namespace CentralManagerProgram.Tests
             form.Dispose();
         }
 
+        /// <summary>A dimension saved in its dialog keeps the type (1) under which the dimension list shows it.</summary>
+        [Fact]
+        public void MatrixDimensionSavedInItsDialogKeepsItsType()
+        {
+            var dimension = Convert.ToInt32(central.Scalar("INSERT INTO MELDADEX_ICW_Dimension (Title, Type) VALUES ('Colour', 1); SELECT SCOPE_IDENTITY()"));
+            var form = new MatrixDimPropForm(dimension);
+            form.Show();
+            CentralDatabase.PumpUntil(() => form.Controls.Find("txtTitle", true)[0].Text == "Colour");
+
+            ((Button)form.Controls.Find("btnAdd", true)[0]).PerformClick();
+
+            CentralDatabase.PumpUntil(() => form.DialogResult == DialogResult.OK);
+            Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT Type FROM MELDADEX_ICW_Dimension WHERE ID = @ID", new SqlParameter("@ID", dimension))));
+            form.Dispose();
+        }
+
         internal static borItemProfile Fill(borItemProfile profile, string code, string description)
         {
             profile.Code = code;
