@@ -1295,6 +1295,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             {
                 return;
             }
+            bool baseUpdatePrice = ISUpdatePrice, baseUpdateCost = ISUpdateCost, baseUpdateQuantity = ISUpdateQuantity, baseUpdateTax = ISUpdateTax;
             // Dereferenced without a null check, so the item must have a store set by this point.
             IEnumerable<int> AllStore = ((IEntityStoreGroupAssociatedStores)_currentItemClass).Stores.Invoke();
             // For each store: reload the components inside the transaction, skip stores outside
@@ -1304,7 +1305,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 int StoreID = _view.Stores[Store].Id;
                 // The in-memory list is kept before the reload because it holds the quantities
                 // shown in the grid. After the reload they are matched to the fresh rows by
-                // position only.
+                // item id.
                 var tempClassComponentList = _ClassComponents[Store]?.ToList();
 
                 _ClassComponents[Store] = await _ICQueries.GetItemClassComponentrByDimIDAsync(context, _currentItemClass.ID);
@@ -1314,15 +1315,17 @@ namespace MELDADEX.Central.Manager.UiControllers
                 if (Convert.ToBoolean(AllStore.SingleOrDefault(s => s == _view.Stores[Store].Id)))
                 {
                     // Collected changes are cleared before each included store. Within a store,
-                    // each component overwrites the previous component's entries for the same
-                    // fields.
+                    // they are also cleared before each component.
                     _itemDynamicValues.Clear();
                     if (_ClassComponents[Store] != null && _ClassComponents[Store].Any())
                     {
                         bool bSync;
                         // A store not yet synced for this item receives every field. The flags are
-                        // not reset per store, so once set here they stay set for the stores
-                        // processed after it.
+                        // reset per store, so setting them here affects this store only.
+                        ISUpdatePrice = baseUpdatePrice;
+                        ISUpdateCost = baseUpdateCost;
+                        ISUpdateQuantity = baseUpdateQuantity;
+                        ISUpdateTax = baseUpdateTax;
                         if (syncStores.TryGetValue(_view.Stores[Store].Id, out bSync) && (!bSync))
                             ISUpdatePrice = ISUpdateCost = ISUpdateQuantity = ISUpdateTax = true;
 
@@ -1335,15 +1338,16 @@ namespace MELDADEX.Central.Manager.UiControllers
                         var componentIndex = 0;
                         foreach (ItemClassComponenView CompClsItem in _ClassComponents[Store])
                         {
+                            _itemDynamicValues.Clear();
                             var ItemDynamic = await _ICQueries.GetItemsDynamicbyIDAsync(context, CompClsItem.ItemID, _view.Stores[Store].Id, false);
                             if (ISUpdateQuantity)
                             {
-                                // Example: the third reloaded component (index 2) takes the
-                                // quantity of the third cached component. When the cached list is
-                                // shorter, the reloaded value is kept. This relies on both lists
-                                // coming back in the same order.
-                                ItemDynamic.Quantity = tempClassComponentList != null && tempClassComponentList.Count > componentIndex
-                                    ? tempClassComponentList[componentIndex].Quantity
+                                // Each reloaded component takes the quantity of the cached
+                                // component with the same item id. When none is cached, the
+                                // reloaded value is kept.
+                                var cachedComponent = tempClassComponentList?.FirstOrDefault(c => c.ItemID == CompClsItem.ItemID);
+                                ItemDynamic.Quantity = cachedComponent != null
+                                    ? cachedComponent.Quantity
                                     : CompClsItem.Quantity;
 
                                 ItemDynamic.QuantityCommitted = CompClsItem.QuantityCommitted;
