@@ -124,7 +124,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             {
                 strCulDecimal = rgx.Match(cVal.ToString()).Value;
             }
-            return Convert.ToDecimal(Microsoft.VisualBasic.Conversion.Fix(cVal).ToString() + "." + strCulDecimal.PadRight(2, '0'));
+            return Convert.ToDecimal(Microsoft.VisualBasic.Conversion.Fix(cVal).ToString(System.Globalization.CultureInfo.InvariantCulture) + "." + strCulDecimal.PadRight(2, '0'), System.Globalization.CultureInfo.InvariantCulture);
         }
         private decimal FindCloserValue(decimal cVal, decimal[] matchVal, Int32 Method)
         {
@@ -310,8 +310,8 @@ namespace MELDADEX.Central.Manager.UiControllers
             decimal cRoundVal = Math.Round(price, strPriceEnd.Length);
 
             int count = 1;
-            string lastpart = strPriceEnd.TrimStart(new Char[] { '0' });
-            // Steps upward until the text ends with the wanted digits, with leading zeros trimmed.
+            string lastpart = strPriceEnd;
+            // Steps upward until the text ends with the wanted digits, leading zeros included.
             // For example, 12.34 with EndsIn 0.99 reaches 12.99 after 65 steps. If nothing matches
             // within about 10^n steps, the original unrounded price is returned.
             while (!cRoundVal.ToString().EndsWith(lastpart.ToString()))
@@ -357,7 +357,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             decimal cRoundVal = Math.Round(price, strPriceEnd.Length);
 
             int count = 1;
-            string lastpart = strPriceEnd.TrimStart(new Char[] { '0' });
+            string lastpart = strPriceEnd;
             // Same search stepping downward: 12.34 with EndsIn 0.99 gives 11.99.
             while (!cRoundVal.ToString().EndsWith(lastpart.ToString()))
             {
