@@ -98,10 +98,11 @@ namespace MELDADEX.Central.Manager.UiControllers.Processors
                     // must not return.
                     foreach (var dr in contents.Tables[0].AsEnumerable().Where(dr => dr.RowState != System.Data.DataRowState.Deleted))
                     {
-                        // Content lines keep the StoreID and SyncGuid read from the row. Only ID
-                        // and WorksheetID are replaced.
+                        // Content lines keep the StoreID read from the row. ID and WorksheetID
+                        // are replaced, and a fresh SyncGuid is assigned.
                         var worksheetContent = dr.GetWorksheetContentObjectByDataRow<WorksheetInventoryTransferOrderModel>();
                         worksheetContent.ID = 0;
+                        worksheetContent.SyncGuid = syncGuidGenerator.GenerateSyncGuid();
                         worksheetContent.WorksheetID = worksheet.ID;
                         await commands.Update_Worksheet_InventoryTransfer(transactionContext, worksheetContent);
                     }
