@@ -171,7 +171,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
 
 
-            if (archvs.Length < 7) return true; //Something went wrong, set default
+            if (archvs.Length < 10) return true; //Something went wrong, set default
 
             switch ((PurchaseOrderType)_currentOrder.DocType)
 
