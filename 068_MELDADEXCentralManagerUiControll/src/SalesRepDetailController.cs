@@ -80,7 +80,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 					// the XML data.
 					ExtendedModelHelper.ParseXmlData(extendedObject);
 					var data = extendedObject.ExtendedProperties.FirstOrDefault(x => x.PropertyName.Equals(inactive_propertyName));
-					extendedObject.Inactive = (bool)data.Value;
+					extendedObject.Inactive = data != null && (bool)data.Value;
 				}
 				else
 				{
@@ -210,10 +210,12 @@ namespace MELDADEX.Central.Manager.UiControllers
 			}
 
 			// The refresh runs first so an inserted row is already in the grid when it is selected
-			// and bgp is rebuilt from it.
+			// and bgp is rebuilt from it. An inserted rep still has AutoID 0, but the insert returned
+			// its AutoID as ID.
 			await bgp.GridController.RefreshDataAsync();
-			bgp.GridController.SelectRecordWithID(_SalesRep.ID);
-			bgp.SetFrom(bgp.GridController.GenerateDataContextForRowWithId(_SalesRep.ID, false));
+			var rowId = _SalesRep.AutoID == 0 ? _SalesRep.ID : _SalesRep.AutoID;
+			bgp.GridController.SelectRecordWithID(rowId);
+			bgp.SetFrom(bgp.GridController.GenerateDataContextForRowWithId(rowId, false));
 
 			return null;
 		}
