@@ -148,11 +148,11 @@ namespace MELDADEX.Central.Manager.UiControllers
                     return validationError;
                 }
 
+                // Captured before the insert, because InsertModelAsync replaces _schedule and
+                // its ID. The segment write still needs to know this was an insert.
+                var isNew = _schedule.ID == 0;
                 try
                 {
-                    // Captured before the insert, because InsertModelAsync replaces _schedule and
-                    // its ID. The segment write still needs to know this was an insert.
-                    var isNew = _schedule.ID == 0;
                     using (new DeferSynchronize(DataOperationManager, context))
                     {
                         if (_schedule.ID == 0)
@@ -176,6 +176,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                     // The error is recorded on the context before it is disposed. It is then
                     // rethrown after logging, so the caller still sees it.
                     context.Error = ex;
+                    if (isNew) _schedule.ID = 0;
                     await _logger.LogErrorAsync(ex);
                     throw;
                 }
