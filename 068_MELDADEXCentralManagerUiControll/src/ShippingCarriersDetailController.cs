@@ -128,6 +128,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
             using (var context = await _data.StartTransactionContextAsync())
             {
+                var isNew = model.ID == 0;
                 try
                 {
                     // ID 0 means the carrier is not stored yet. The insert returns the model with
@@ -153,6 +154,10 @@ namespace MELDADEX.Central.Manager.UiControllers
                     // The context is given the exception before it is disposed. The exception is
                     // logged and rethrown, so the grid refresh below is skipped.
                     context.Error = exception;
+                    if (isNew)
+                    {
+                        model.ID = 0;
+                    }
                     await _logger.LogErrorAsync(exception);
                     throw;
                 }
