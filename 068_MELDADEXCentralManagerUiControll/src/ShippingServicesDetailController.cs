@@ -109,7 +109,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         /// <summary>
         /// Throws until InitializeAsync has run. Returns the same model instance with the view
-        /// values applied, and writes nothing to the store.
+        /// values applied, or null when the name is blank, and writes nothing to the store.
         /// </summary>
         public ShippingServiceModel TrySave()
         {
@@ -119,6 +119,14 @@ namespace MELDADEX.Central.Manager.UiControllers
             }
 
             AssignCurrentItemFieldsFromView();
+            if (ValidateOrGetErrorMessageAsync() != null)
+            {
+                // A nameless service leaves the carrier's list, so the carrier screen does not
+                // store it.
+                context.Models.Remove(user);
+                return null;
+            }
+
             return user;
         }
 
