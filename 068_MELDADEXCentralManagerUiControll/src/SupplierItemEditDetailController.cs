@@ -136,8 +136,8 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         private async Task LoadSupplierExchangeRate(SupplierListViewModel slrec)
         {
-            // The rate is fetched only once per row and then kept on it. A zero rate becomes 1, so
-            // the division in the callers never divides by zero.
+            // The rate is fetched only once per row and then kept on it. A zero or missing rate
+            // becomes 1, so the division in the callers never divides by zero.
             if (slrec.ExchangeRate == null)
             {
                 var currency = await _currencyQueries.GetCurrencyByIdAsync(slrec.CurrencyID);
@@ -147,7 +147,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 }
             }
 
-            if (slrec.ExchangeRate == 0)
+            if (slrec.ExchangeRate == null || slrec.ExchangeRate == 0)
                 slrec.ExchangeRate = 1;
         }
 
@@ -198,7 +198,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 }
             }
 
-            if (slrec.ExchangeRate == 0)
+            if (slrec.ExchangeRate == null || slrec.ExchangeRate == 0)
                 slrec.ExchangeRate = 1;
         }
 
