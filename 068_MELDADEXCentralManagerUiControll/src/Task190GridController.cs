@@ -85,9 +85,9 @@ namespace MELDADEX.Central.Manager.UiControllers
 
 			foreach (DataRowView dr in Dv)
 			{
-				// Only rows the data view currently exposes are examined. When StoreID is 0, rows
-				// of every store count.
-				if (_viewModel.StoreID == 0 ||
+				// Only rows the data view currently exposes are examined. When StoreID is 0 or less,
+				// rows of every store count.
+				if (_viewModel.StoreID <= 0 ||
 				Convert.ToInt16(dr["StoreId"]) == _viewModel.StoreID)
 				{
 					// A row is saved if either value changed. For example, Quantity 5/NewQuantity
