@@ -328,7 +328,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 			_view.ValidationLine1 = _tenderModel.ValidationLine1;
 			_view.ValidationLine2 = _tenderModel.ValidationLine2;
 			_view.ValidationLine3 = _tenderModel.ValidationLine3;
-			_view.GLAccount = "";
+			_view.GLAccount = _tenderModel.GLAccount;
 			_view.ValidationMask = _tenderModel.ValidationMask;
 			_view.MaximumAmount = _tenderModel.MaximumAmount;
 			_view.DebitSurcharge = _tenderModel.DebitSurcharge;
