@@ -441,8 +441,8 @@ namespace MELDADEX.Central.Manager.UiControllers
 		}
 
 		/// <summary>
-		/// Returns "Supplier already exists" for a duplicate, "0" when the supplier is not found,
-		/// and an empty string once the row is added.
+		/// Returns "Supplier already exists" for a duplicate, "0" when the supplier is not found or
+		/// no contents are loaded, and an empty string once the row is added.
 		/// </summary>
 		public async Task<string> AddNewSupplier(int supplierId)
 		{
@@ -452,7 +452,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 				return "Supplier already exists";
 
 			var supplier = await _supplierQueries.GetSupplierByIdAsync(supplierId);
-			if (supplier == null) return "0";
+			if (supplier == null || dsContents == null) return "0";
 
 			var newrow = dsContents.Tables[0].NewRow();
 			// New rows get a negative temporary ID so they stand apart from loaded rows. With 4
