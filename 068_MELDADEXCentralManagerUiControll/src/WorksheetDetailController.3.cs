@@ -239,10 +239,11 @@ namespace MELDADEX.Central.Manager.UiControllers
             }
 
             // Sum over an empty table yields DBNull, which Convert.ToDecimal would reject, so the
-            // subtotal is only set when rows exist.
+            // subtotal is only set when rows exist, and is 0 when all of them are deleted.
             if (_view.Contents.Tables[0].Rows.Count > 0)
             {
-                poHeaderView.SubTotal = Convert.ToDecimal(_view.Contents.Tables[0].Compute("Sum(Extended)", ""));
+                var sum = _view.Contents.Tables[0].Compute("Sum(Extended)", "");
+                poHeaderView.SubTotal = sum is DBNull ? 0M : Convert.ToDecimal(sum);
             }
         }
 
@@ -693,10 +694,10 @@ namespace MELDADEX.Central.Manager.UiControllers
                 foreach (
                     DataRow rw in _view.Contents.Tables[0].AsEnumerable().Where(rw => rw.RowState != DataRowState.Deleted))
                 {
-                    prcnt = !(rw["TaxPercent"] is DBNull) ? Convert.ToDecimal(rw["TaxPercent"]) : prcnt;
+                    prcnt = !(rw["TaxPercent"] is DBNull) ? Convert.ToDecimal(rw["TaxPercent"]) : 0;
                     recordTotal = !(rw["Extended"] is DBNull)
                             ? Convert.ToDecimal(rw["Extended"])
-                            : recordTotal;
+                            : 0;
 
                     taxlessTotal += recordTotal;
                     if (prcnt != 0)
