@@ -93,9 +93,9 @@ namespace MELDADEX.Central.Manager.UiControllers
 					foreach (var item in supplierSelectList)
 					{
 						var copyRow = worksheetDetailSource.Tables[0].NewRow();
-						// A temporary negative ID is derived from the current row count. For
-						// example, 4 existing rows give -5.
-						copyRow["ID"] = (worksheetDetailSource.Tables[0].Rows.Count + 1) * -1;
+						// A temporary negative ID is derived from the current row count plus the
+						// copies built so far. For example, 4 existing rows give -5, then -6.
+						copyRow["ID"] = (worksheetDetailSource.Tables[0].Rows.Count + newRowWithSupplierList.Count + 1) * -1;
 						copyRow["ItemID"] = item.ItemID;
 						copyRow["ItemLookupCode"] = item.ItemLookupCode;
 						copyRow["SupplierName"] = item.SupplierName;
