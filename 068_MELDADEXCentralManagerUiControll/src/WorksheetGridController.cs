@@ -277,10 +277,11 @@ namespace MELDADEX.Central.Manager.UiControllers
                 styleFilter = _viewModel.BasicFilter;
             }
 
-            if (string.IsNullOrEmpty(styleFilter))
+            short style;
+            if (string.IsNullOrEmpty(styleFilter) || !short.TryParse(styleFilter, out style))
                 return string.Empty;
             else
-                return "Style =" + Convert.ToInt16(styleFilter).ToString();
+                return "Style =" + style.ToString();
         }
 
     }
