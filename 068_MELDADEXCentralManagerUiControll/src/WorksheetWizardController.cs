@@ -642,15 +642,28 @@ namespace MELDADEX.Central.Manager.UiControllers
                     var supplierM = supplierAndCurrency.Item1;
                     currency = supplierAndCurrency.Item2;
 
+                    // The next master PO number is read only once, on the first worksheet that
+                    // reaches this point, and is then counted up locally. When a supplier is seen
+                    // for the first time, the master PO number moves on by one before it is used.
+                    // With a fetched value of 100, the first new supplier gets 101 and the next
+                    // new supplier 102.
+                    if (createdNew && vmPOPlanner.DeliveryTypeMethhod == InventoryDeliveryType.MasterPO) {
+                        if (!masterPONumber.HasValue) {
+                            masterPONumber = await _wsPOPlannerQueries.GetNextMasterPONumberAsync(context);
+                        }
+                        masterPONumber = masterPONumber + 1;
+                        masterPOCount++;
+                    }
+
                     //Insert the worksheet
                     var worksheetM = new WorksheetPOModel
                     {
-                        MasterRef = masterPONumber.HasValue ? Convert.ToString(masterPONumber.Value) : string.Empty,
+                        MasterRef = createdNew && vmPOPlanner.DeliveryTypeMethhod == InventoryDeliveryType.MasterPO && masterPONumber.HasValue ? Convert.ToString(masterPONumber.Value) : string.Empty,
                         Supplier = wksh.SupplierName,
                         Items = woContents.Where(x => x.ItemID > 0).Select(c => c.ItemID).Distinct().Count(),
                         Quantity = Convert.ToInt32(woContents.Sum(entry => entry.Quantity)),
                         Title = (Convert.ToString(_view.Title).EndsWith("from", StringComparison.InvariantCultureIgnoreCase) ?
-                                 " " : _view.Title + " From ") + wksh.SupplierName,
+                                 _view.Title + " " : _view.Title + " From ") + wksh.SupplierName,
                         SyncGuid = _syncGuidGenerator.GenerateSyncGuid(),
                         Status = 1,
                         Style = _view.style,
@@ -688,21 +701,10 @@ namespace MELDADEX.Central.Manager.UiControllers
                         //Insert worksheet purchase order
                         await _commands.InsertWorksheetPurchaseOrder_ForLaterDisburse(context, wksh.WorksheetID, _view.SelectedStores.Select(x => x.Id).ToArray(), deliveryTypeValue);
 
-                        // The next master PO number is read only once, on the first worksheet that
-                        // reaches this point, and is then counted up locally.
-                        if (!masterPONumber.HasValue && vmPOPlanner.DeliveryTypeMethhod == InventoryDeliveryType.MasterPO) {
-                            masterPONumber = await _wsPOPlannerQueries.GetNextMasterPONumberAsync(context);
-                        }
-
                         if (createdNew && vmPOPlanner.DeliveryTypeMethhod == InventoryDeliveryType.MasterPO) {
-                            // When a supplier is seen for the first time, the master PO number
-                            // moves on by one before it is used. With a fetched value of 100, the
-                            // first new supplier gets 101 and the next new supplier 102. A later
-                            // worksheet for a supplier already in the cache keeps a header without
-                            // a master PO.
-                            masterPONumber = masterPONumber + 1;
-                            masterPOCount++;
-
+                            // The master PO number was moved on above for a supplier seen for the
+                            // first time. A later worksheet for a supplier already in the cache
+                            // keeps a header without a master PO.
                             wkshHeaderPO.MasterPO = masterPONumber?.ToString();
                             wkshHeaderPO.MasterPOID = await _commands.InsertWorksheetHeader_MasterPO(context, masterPONumber.Value, _syncGuidGenerator.GenerateSyncGuid());
                             worksheetM.MasterRef = wkshHeaderPO.MasterPO;
