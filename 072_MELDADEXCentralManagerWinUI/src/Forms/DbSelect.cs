@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Text;
 using MELDADEX.RMSPOP.Common;
 using MELDADEX.RMSPOP.DB;
@@ -358,7 +359,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
                 sqlCommand.AppendFormat("ORDER BY {0}", tableView.SortColumn);
             }
 
-            foreach (var param in sqlParms)
+            foreach (var param in sqlParms.Cast<SqlParameter>().OrderByDescending(p => p.ParameterName.Length))
             {
                 SqlParameter spm = (SqlParameter)param;
                 if (spm.DbType == DbType.String || spm.DbType == DbType.AnsiString
