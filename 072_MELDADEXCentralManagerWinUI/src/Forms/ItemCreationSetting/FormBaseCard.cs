@@ -451,13 +451,16 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
             }
             catch (CancellException)
             {
+                e.Cancel = true;
             }
             catch (ValidationException ex)
             {
+                e.Cancel = true;
                 Dialog.HandleValidation(ex.Message);
             }
             catch (Exception ex)
             {
+                e.Cancel = true;
                 Dialog.HandleError(this, ex);
             }
 
