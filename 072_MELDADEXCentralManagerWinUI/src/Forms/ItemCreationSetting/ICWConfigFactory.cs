@@ -129,6 +129,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
                         Convert.ToInt32(cmdInsertICM_Config.ExecuteScalar());
                     }
                 }
+                result = true;
             }
             catch (Exception ex)
             {
