@@ -67,9 +67,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
 
         public DataSet DataSource()
         {
-            SqlConnection cnn = new SqlConnection(Global.ConnectionString);
-            cnn.Open();
-            return ItemProfileFactory.Instance.GetItemProfileList(cnn);
+            using (SqlConnection cnn = new SqlConnection(Global.ConnectionString))
+            {
+                cnn.Open();
+                return ItemProfileFactory.Instance.GetItemProfileList(cnn);
+            }
         }
 
         public bool Save(borItemProfile borItemProfile)
