@@ -33,6 +33,8 @@ namespace CentralManagerProgram.Tests
             Assert.True(profiles.Save(profile));
 
             Assert.Equal("SH####", central.Scalar("SELECT ItemLookupCodeMask FROM MELDADEX_ICW_Profile WHERE Code = 'SHIRTS'"));
+            // The new profile takes the ID it was stored under.
+            Assert.Equal(Convert.ToInt32(central.Scalar("SELECT ID FROM MELDADEX_ICW_Profile WHERE Code = 'SHIRTS'")), profile.ID);
         }
 
         [Fact]

@@ -105,7 +105,8 @@ WHERE        (ID = @ID)";
                          (Code, Description, SeqNoInMatrix, UseAttributes, UserFields, CreateMode, CreateQty, MatrixTitleID1, MatrixTitleID2, MatrixTitleID3, ItemLookupCodeMask, DescriptionMask, ExtendedDescriptionMask, 
                          BinLocationMask, SubDescription1Mask, SubDescription2Mask, SubDescription3Mask, LinkedLookupCodeMask, LinkedDescriptionMask, FormulaOrder, CostFormula, ReplacementCostFormula, PriceFormula, 
                          PriceAFormula, PriceBFormula, PriceCFormula, ItemTaxID, ItemBarcodeFormat, SupplierTaxRate)
-VALUES        (@Code,@Description,@SeqNoInMatrix,@UseAttributes,@UserFields,@CreateMode,@CreateQty,@MatrixTitleID1,@MatrixTitleID2,@MatrixTitleID3,@ItemLookupCodeMask,@DescriptionMask,@ExtendedDescriptionMask,@BinLocationMask,@SubDescription1Mask,@SubDescription2Mask,@SubDescription3Mask,@LinkedLookupCodeMask,@LinkedDescriptionMask,@FormulaOrder,@CostFormula,@ReplacementCostFormula,@PriceFormula,@PriceAFormula,@PriceBFormula,@PriceCFormula,@ItemTaxID,@ItemBarcodeFormat,@SupplierTaxRate)";
+VALUES        (@Code,@Description,@SeqNoInMatrix,@UseAttributes,@UserFields,@CreateMode,@CreateQty,@MatrixTitleID1,@MatrixTitleID2,@MatrixTitleID3,@ItemLookupCodeMask,@DescriptionMask,@ExtendedDescriptionMask,@BinLocationMask,@SubDescription1Mask,@SubDescription2Mask,@SubDescription3Mask,@LinkedLookupCodeMask,@LinkedDescriptionMask,@FormulaOrder,@CostFormula,@ReplacementCostFormula,@PriceFormula,@PriceAFormula,@PriceBFormula,@PriceCFormula,@ItemTaxID,@ItemBarcodeFormat,@SupplierTaxRate);
+SELECT SCOPE_IDENTITY()";
 
             cmdInsertItemProfile.Parameters.AddRange(new SqlParameter[] { new SqlParameter("@Code", SqlDbType.NVarChar, 20, "Code"), 
                                                                           new SqlParameter("@Description", SqlDbType.NVarChar, 30, "Description"), 
@@ -337,7 +338,7 @@ FROM            MELDADEX_ICW_Profile AS p LEFT OUTER JOIN
         /// <summary>
         /// Follows the same key rules as UpdateItemProfile: every parameter except ID must have an
         /// entry in the hashtable, with DBNull.Value for NULL. ID is not among the inserted
-        /// columns.
+        /// columns; the new profile's ID is returned.
         /// </summary>
         public int InsertItemProfile(SqlTransaction tran, Hashtable hsItemProfile)
         {
