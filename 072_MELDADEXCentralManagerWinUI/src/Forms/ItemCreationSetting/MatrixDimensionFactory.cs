@@ -76,7 +76,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
             this.cmdInsertMDimesion.CommandText = "INSERT INTO MELDADEX_ICW_Dimension\r\n" +
                                                    "                         (Title, Type, HQID)\r\n" +
                                                    "VALUES        (@Title,@Type,@HQID);  \r\n" +
-                                                    "SELECT     Ident_current('MELDADEX_ICW_Dimension');     \r\n";
+                                                    "SELECT     SCOPE_IDENTITY();     \r\n";
 
             // The trailing SELECT returns the identity value after the insert, so ExecuteScalar
             // yields the new ID rather than a row count.
@@ -131,7 +131,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
             this.cmdInsertDimDetail.CommandText = "INSERT INTO MELDADEX_ICW_DimDetail\r\n" +
                                                    "                         (DimID, Code, Detail, Sequence, Description)\r\n" +
                                                    "VALUES         (@DimID, @Code, @Detail, @Sequence, @Description);\r\n" +
-                                                    "SELECT     Ident_current('MELDADEX_ICW_DimDetail');     ";
+                                                    "SELECT     SCOPE_IDENTITY();     ";
 
 
             // Like the dimension insert, this returns the new detail ID through the trailing
@@ -233,8 +233,14 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
             // Fill opens con if it is closed and closes it again, so callers may pass an unopened
             // connection.
             SqlDataAdapter da = new SqlDataAdapter(cmdSelectMDimesion);
-            da.Fill(dsMatrixDimension);
-            cmdSelectMDimesion.CommandText = sql;
+            try
+            {
+                da.Fill(dsMatrixDimension);
+            }
+            finally
+            {
+                cmdSelectMDimesion.CommandText = sql;
+            }
             return dsMatrixDimension;
         }
 
@@ -269,8 +275,14 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
                 cmdSelectMDetail.CommandText = cmdSelectMDetail.CommandText + " WHERE DimID <> @ID";
             }
             SqlDataAdapter da = new SqlDataAdapter(cmdSelectMDetail);
-            da.Fill(dsDimDetail);
-            cmdSelectMDetail.CommandText = sql;
+            try
+            {
+                da.Fill(dsDimDetail);
+            }
+            finally
+            {
+                cmdSelectMDetail.CommandText = sql;
+            }
             return dsDimDetail;
         }
 
@@ -289,7 +301,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
             cmdInsertMDimesion.Parameters["@HQID"].Value = hsMDim["HQID"];
             cmdInsertMDimesion.Parameters["@Title"].Value = hsMDim["Title"];
             cmdInsertMDimesion.Parameters["@Type"].Value = hsMDim["Type"];
-            // IDENT_CURRENT comes back as a decimal, so it is converted to int for the caller.
+            // The identity value comes back as a decimal, so it is converted to int for the caller.
             return (Convert.ToInt32(cmdInsertMDimesion.ExecuteScalar()));
         }
 
