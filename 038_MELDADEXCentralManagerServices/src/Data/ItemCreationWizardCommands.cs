@@ -245,7 +245,6 @@ VALUES (@MinimumOrder,@ItemID,@SupplierID,@Cost,@ReorderNumber,@MasterPackQuanti
             changedFields.Remove("FormModeID");
             changedFields.Remove("SupplierName");
             changedFields.Remove("Quantity");
-            changedFields.Remove("UserField1");
             changedFields.Remove("UserCode");
 
             // The UPDATE binds its parameters from the incoming item, so the SET list only names
