@@ -97,7 +97,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         public override DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
         {
-            var dataRows = GetCurrentDataView().Table.Rows.Cast<DataRow>().ToArray();
+            var dataRows = GetCurrentDataView().Cast<DataRowView>().Select(v => v.Row).ToArray();
 
             var currentIndex = rowId == 0 ? -1
                 : dataRows.GetIndexOf(r => (int)r["AutoID"] == rowId);

@@ -105,11 +105,11 @@ namespace MELDADEX.Central.Manager.UiControllers
         }
 
         /// <summary>
-        /// A rowId of 0 gives index -1; otherwise the index is the row's position in the table.
+        /// A rowId of 0 gives index -1; otherwise the index is the row's position in the sorted view.
         /// </summary>
         public override DetailContext GenerateDataContextForRowWithId(int rowId, bool _IsCopy)
         {
-            var rows = GetCurrentDataView().Table.Rows.Cast<DataRow>().ToArray();
+            var rows = GetCurrentDataView().Cast<DataRowView>().Select(v => v.Row).ToArray();
             var index = rowId == 0
                 ? -1
                 : rows.GetIndexOf(r => (int)r["ID"] == rowId);
