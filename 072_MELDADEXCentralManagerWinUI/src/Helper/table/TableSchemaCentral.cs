@@ -768,7 +768,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
         }
         private rrTable Category()
         {
-            var category = new rrTable("Categoty", "Categoty", "ID");
+            var category = new rrTable("Category", "Category", "ID");
             category.AddColumn(new rrTableColumn("Code", "Code", rrTableColumnType.ALIAS));
             // The choices for DepartmentID come from the Department table, in the same way as on
             // the item list.
