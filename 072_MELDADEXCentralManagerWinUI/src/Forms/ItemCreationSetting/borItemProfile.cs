@@ -336,8 +336,8 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
         
       
         /// <summary>
-        /// An ID of 0 fetches the whole profile list instead of one profile. Only the first row is
-        /// assigned either way, so ItemProfiles ends with at most one entry.
+        /// An ID of 0 fetches the whole profile list instead of one profile. Every row is
+        /// assigned, so ItemProfiles holds one entry per row read.
         /// </summary>
         public void Load(int ID)
         {
@@ -363,9 +363,8 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
                     // is released. The using block's dispose after this close is harmless.
                     conn.Close();
 
-                    if (dsItemProfile.Tables[0].Rows.Count > 0)
+                    foreach (DataRow dr in dsItemProfile.Tables[0].Rows)
                     {
-                       DataRow dr = dsItemProfile.Tables[0].Rows[0];
                        AssignItemProfile(dr);
                     }
                 }
@@ -396,6 +395,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
                 conn.Close();
                 Dialog.HandleError(ex.Message);
             }
+            conn.Close();
             return dTable;
         }
 
