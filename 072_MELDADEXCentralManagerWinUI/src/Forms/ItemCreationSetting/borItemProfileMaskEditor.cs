@@ -57,7 +57,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting
                 _tokens.AddRange(tokens);
 
             // Parse runs before Update so the first preview reflects the loaded mask.
-            Parse(mask, tokens);
+            Parse(mask, _tokens.ToArray());
             Update();
         }
 
