@@ -78,10 +78,13 @@ namespace MELDADEX.Central.Manager.WinUI.Forms.Layout
                         // A layout that comes back null is skipped and takes no slot in the list.
                         if (layout != null)
                         {
-                            // Inserting at index Number needs the numbers to run from 0 without
-                            // gaps. Rows 0, 1, 2 give three layouts, but a single row numbered 2
-                            // makes List.Insert throw ArgumentOutOfRangeException.
-                            layouts.Insert(rec.Number, layout);
+                            // Each layout stands at index Number, where the list window reads
+                            // and saves it; numbers with no row leave a null slot.
+                            while (layouts.Count <= rec.Number)
+                            {
+                                layouts.Add(null);
+                            }
+                            layouts[rec.Number] = layout;
                         }
                         break;
                 }
