@@ -518,6 +518,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
 			} 
 			catch (Exception ex)
 			{
+				e.Cancel = true;
 				Dialog.HandleError(this, ex);
 			}
 		}
