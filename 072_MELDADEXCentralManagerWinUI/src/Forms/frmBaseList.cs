@@ -1670,8 +1670,8 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
                 DataView dv = (DataView)cm.List;
 
                 _toolBar.Tools["RecAdd"].SharedProps.Enabled = dv.AllowNew && _hasAccessAdd;
-                _toolBar.Tools["RecEdit"].SharedProps.Enabled = dv.AllowDelete && _listMng.Count > 0 && _hasAccessEdit;
-                _toolBar.Tools["RecDel"].SharedProps.Enabled = dv.AllowEdit && _hasAccessDelete && _listMng.Count > 0;
+                _toolBar.Tools["RecEdit"].SharedProps.Enabled = dv.AllowEdit && _listMng.Count > 0 && _hasAccessEdit;
+                _toolBar.Tools["RecDel"].SharedProps.Enabled = dv.AllowDelete && _hasAccessDelete && _listMng.Count > 0;
                 _toolBar.Tools["RecCopy"].SharedProps.Enabled = dv.AllowNew && _listMng.Count > 0 && _hasAccessCopy;
                 _toolBar.Ribbon.Tabs["HOME"].Groups["DATAOPT"].Visible = true;
             }
@@ -2122,7 +2122,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms {
         #region IParentNavigator Members
         void IParentNavigator.Navigate(int action, frmBaseCard cardForm) {
 
-            Navigate(action, 0, 0);
+            Navigate(action, ultraGrid.ActiveRow != null ? GridHelper.GetDataRowKey(ultraGrid.ActiveRow) : 0, 0);
             DataRowView curRow = ((DataRowView)((UltraGridRow)ultraGrid.ActiveRow).ListObject);
             // The key column defaults to "ID" when a derived form has not set KeyColumn.
             KeyColumn = KeyColumn ?? "ID";
