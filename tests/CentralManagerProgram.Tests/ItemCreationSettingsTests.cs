@@ -38,11 +38,7 @@ namespace CentralManagerProgram.Tests
             var id = Convert.ToInt32(central.Scalar("SELECT ID FROM MELDADEX_ICW_Profile WHERE Code = 'JEANS'"));
 
             var form = Open();
-            var list = All(form).OfType<ItemProfileUC>().Single();
-            var tabs = All(form).OfType<UltraTabControl>().First(t => t.Tabs.Count > 7);
-            tabs.Tabs[7].Selected = true;
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { EventArgs.Empty });
-            list.UltraGrid.ActiveRow = list.UltraGrid.Rows.Cast<UltraGridRow>().Single(r => Convert.ToInt32(r.Cells["ID"].Value) == id);
+            SelectProfile(form, id);
 
             // The card opens modally: change it and save it from within its own message loop.
             var timer = new Timer { Interval = 50 };
@@ -63,6 +59,51 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => central.Scalar("SELECT Description FROM MELDADEX_ICW_Profile WHERE ID = @ID", new SqlParameter("@ID", id)) as string == "Jeans by waist");
             timer.Dispose();
             form.Dispose();
+        }
+
+        [Fact]
+        public void MaskButtonOfTheProfileCardOpensTheMaskEditor()
+        {
+            var profiles = new ItemProfile();
+            profiles.InitRec();
+            Assert.True(profiles.Save(ItemCreationTests.Fill(profiles.current, "PANTS", "Pants")));
+            var form = Open();
+            SelectProfile(form, Convert.ToInt32(central.Scalar("SELECT ID FROM MELDADEX_ICW_Profile WHERE Code = 'PANTS'")));
+
+            // The card and the editor open modally: a timer clicks the lookup code's mask button on
+            // the card's Mask tab, closes the editor if it opens, and closes the card after the click.
+            bool clicked = false, done = false, opened = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var editor = Application.OpenForms.OfType<frmMaskEditor>().FirstOrDefault(f => f.Visible);
+                var card = Application.OpenForms.OfType<frmItemProfile>().FirstOrDefault(f => f.Visible);
+                if (editor != null)
+                {
+                    opened = true;
+                    editor.Close();
+                }
+                else if (card != null && done)
+                {
+                    timer.Stop();
+                    card.Close();
+                }
+                else if (card != null && !clicked && card.Controls.Find("txtDesc", true)[0].Text == "Pants")
+                {
+                    clicked = true;
+                    var button = (Button)card.Controls.Find("btnItemLookupCode", true)[0];
+                    for (var parent = button.Parent; parent != null; parent = parent.Parent)
+                        if (parent is UltraTabPageControl page)
+                            page.Tab.Selected = true;
+                    card.BeginInvoke((Action)(() => { button.PerformClick(); done = true; }));
+                }
+            };
+            timer.Start();
+            Tool(form, AppResource.ATN_Edit).PerformClick();
+
+            timer.Dispose();
+            form.Dispose();
+            Assert.True(opened, "the mask editor opens");
         }
 
         [Fact]
@@ -112,6 +153,16 @@ namespace CentralManagerProgram.Tests
             var grid = All(form).OfType<ItemProfileUC>().Single().UltraGrid;
             CentralDatabase.PumpUntil(() => grid.DataSource != null);
             return form;
+        }
+
+        /// <summary>Makes the profile of this ID the active row of the screen's profiles tab.</summary>
+        private static void SelectProfile(Control form, int id)
+        {
+            var list = All(form).OfType<ItemProfileUC>().Single();
+            var tabs = All(form).OfType<UltraTabControl>().First(t => t.Tabs.Count > 7);
+            tabs.Tabs[7].Selected = true;
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { EventArgs.Empty });
+            list.UltraGrid.ActiveRow = list.UltraGrid.Rows.Cast<UltraGridRow>().Single(r => Convert.ToInt32(r.Cells["ID"].Value) == id);
         }
 
         private static UltraGridRow UserFieldRow(Control form, int index)

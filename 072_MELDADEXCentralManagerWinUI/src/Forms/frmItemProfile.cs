@@ -328,7 +328,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         borItemProfile GetDetails()
         {
             ReadProperties();
-            return _borItemProfile;
+            return _itemProfile.current;
         }
 
         /// <summary>
@@ -547,6 +547,9 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         {
             DataSet ds= new DataSet();
             ds=  _itemProfile.current.Title(TitleID);
+            txtMatrixTitle1.Value = string.Empty;
+            txtMatrixTitle2.Value = string.Empty;
+            txtMatrixTitle3.Value = string.Empty;
 
             // At least one table is expected, and each row needs ID and Title columns.
             if (ds.Tables[0].Rows.Count>0) 
@@ -555,7 +558,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
                 {
                     // Because of the else-if chain, a row fills at most one box. If two slots held
                     // the same ID, only the first box would be filled. Rows matching no slot are
-                    // ignored, and a box with no matching row keeps its previous text.
+                    // ignored, and a box with no matching row stays empty.
                     if (TitleID[0]  == Convert.ToInt32(row["ID"]))
                     {
                         txtMatrixTitle1.Value = row["Title"];
@@ -843,10 +846,10 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
 
         private void CtlItemLookupCode_btnMaskClickEvent(object sender, EventArgs e)
         {
-            // The handler is chosen by the clicked button's caption, so each case must equal the
-            // caption AssignLabel sets (resource text plus a colon, ampersand included). A caption
-            // that matches no case makes the click do nothing.
-            switch (((Control)sender).Text)
+            // The handler is chosen by the clicked button, which MaskButtonKey maps to the case
+            // text below whatever the caption language. A sender that matches no case makes the
+            // click do nothing.
+            switch (MaskButtonKey(sender))
             {
                 case "Item Lookup Code:":
                     // The second argument is true for lookup code, bin location and child lookup
@@ -890,6 +893,20 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             }
         }
 
+        private string MaskButtonKey(object sender)
+        {
+            if (sender == btnItemLookupCode) return "Item Lookup Code:";
+            if (sender == btnDesc) return "&Description:";
+            if (sender == btnExtDesc) return "Ext. Description:";
+            if (sender == btnBin) return "BinLocation:";
+            if (sender == btnSubDesc1) return "Sub Description 1:";
+            if (sender == btnSubDesc2) return "Sub Description 2:";
+            if (sender == btnSubDesc3) return "Sub Description 3:";
+            if (sender == btnChieldLookupcode) return "Child Lookup Code:";
+            if (sender == btnChieldQty) return "Child Description:";
+            return ((Control)sender).Text;
+        }
+
         private string EditMask(string sMask, bool iCode, byte nType)
         {
             byte nMatrix = 0;
@@ -897,7 +914,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             string newMask = sMask;
 
             // nMatrix tells the editor the mode: 0 for standard, 1 for matrix with sequential
-            // numbers, 3 when chkMatrixAtt is checked, and 2 for any other matrix. Sequential
+            // numbers, 3 when chkMatrixAttr is checked, and 2 for any other matrix. Sequential
             // numbering wins when both are checked.
             if (cmbCreateMode.SelectedIndex == 1)
             {
@@ -905,7 +922,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
                 {
                     nMatrix = 1;
                 }
-                else if (chkMatrixAtt.Checked == true)
+                else if (chkMatrixAttr.Checked == true)
                 {
                     nMatrix = 3;
                 }
