@@ -517,6 +517,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
                         {
                             // With no types left, the empty schema replaces the old rows.
                             this.grdStyle.DataSource = FillDimension();
+                            this.grdDimension.DataSource = FillDetail();
                         }
                     }
 
