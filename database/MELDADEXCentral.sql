@@ -1937,6 +1937,7 @@ CREATE TABLE MELDADEX_ICW_Dimension (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Title nvarchar(30) NULL,
     Type int NOT NULL DEFAULT 1,
+    HQID int NULL,
     SyncGuid uniqueidentifier NULL
 );
 CREATE TABLE MELDADEX_ICW_DimDetail (

@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Windows.Forms;
 using MELDADEX.APP.Core;
+using MELDADEX.APP.Forms;
+using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting;
@@ -83,6 +87,44 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT Type FROM MELDADEX_ICW_Dimension WHERE ID = @ID", new SqlParameter("@ID", dimension))));
             form.Dispose();
         }
+
+        /// <summary>A type added as Dimension in the matrix dimension card is stored as a dimension (1), not as an attribute (2).</summary>
+        [Fact]
+        public void MatrixTypeAddedAsDimensionIsStoredAsDimension()
+        {
+            central.Scalar("INSERT INTO MELDADEX_ICW_Dimension (Title, Type) VALUES ('Length', 1)");
+            // The profile card's matrix title buttons open the dimension card so.
+            var form = new frmMatrixDimension();
+            Assert.True(form.OpenRecord(CardFormAction.New, 0));
+            form.Show();
+
+            // The type card opens modally: fill it and save it from within its own message loop.
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var card = Application.OpenForms.OfType<frmMatrixType>().FirstOrDefault(f => f.Visible);
+                if (card != null)
+                {
+                    timer.Stop();
+                    card.Controls.Find("txtTitle", true)[0].Text = "Waist";
+                    ((ComboBox)card.Controls.Find("cmbType", true)[0]).SelectedIndex = 1;
+                    Tool(card, AppResource.TOOL_BTN_SAVE1).PerformClick();
+                }
+            };
+            timer.Start();
+            // The types' New comes before the values' New of the same caption.
+            Tool(form, AppResource.LBL_NEW).PerformClick();
+
+            timer.Dispose();
+            Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT Type FROM MELDADEX_ICW_Dimension WHERE Title = 'Waist'")));
+            form.Dispose();
+        }
+
+        private static ToolStripItem Tool(Control form, string caption) =>
+            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).First(i => i.Text == caption && i.Enabled);
+
+        private static IEnumerable<Control> All(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
 
         internal static borItemProfile Fill(borItemProfile profile, string code, string description)
         {

@@ -108,7 +108,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
                 case "save1":
                     type = this.cmbType.SelectedIndex;
                     if (this.cmbType.SelectedIndex == 1)
-                        type = 2;
+                        type = (int)EnumType.Dimension;
                     this.BO.Current.Title = Convert.ToString(this.txtTitle.Value);
                     this.BO.Current.Type = type;
                     // Save is called only when Validation() returns false.
@@ -120,6 +120,8 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
                     this.Close();
                     break;
                 case "edit":
+                    this.BO.Current.Title = Convert.ToString(this.txtTitle.Value);
+                    this.BO.Current.Type = this.cmbType.SelectedIndex;
                 
                     if (!this.BO.Current.Validation())
                     {
