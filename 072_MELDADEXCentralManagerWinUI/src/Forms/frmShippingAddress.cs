@@ -265,7 +265,14 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
                     drNewData["CustomerID"] = 0;
 
                 // IsPrimary is stored as a CheckState: Checked is 1 and Unchecked is 0, which
-                // ShowNewRowData compares against. Adding a row clears no other row's flag.
+                // ShowNewRowData compares against. A new primary row clears every other row's flag.
+                if (this.chkPrimary.CheckState == CheckState.Checked)
+                {
+                    foreach (DataRow dr in this.dsShippingAddress.Tables[0].Rows)
+                    {
+                        dr.SetField<int>("IsPrimary", 0);
+                    }
+                }
                 drNewData["IsPrimary"] = this.chkPrimary.CheckState;
                 drNewData["IsDeleted"] = 0;
                 // Adding a row always resets PrimaryShipToID to 0, even when the new row is marked
