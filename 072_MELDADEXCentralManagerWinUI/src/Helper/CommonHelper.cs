@@ -238,6 +238,8 @@ namespace MELDADEX.Central.Manager.WinUI.Helper
             // This is a first estimate of whole years, using 365-day years. The month loop below
             // counts on from this year offset.
             intYear = tempDate96.Days / 365;
+            while (intYear > 0 && StartDate.AddYears(intYear) > EndDate)
+                intYear--;
             do
             {
                 // Keeps the largest month count, up to 12, that still leaves the shifted start
