@@ -34,6 +34,15 @@ namespace MELDADEX.Central.Manager.WinUI.Helper
         public static void ClearEventInvocations(this object obj, string eventName)
         {
             FieldInfo fi = GetEventField(obj.GetType(), eventName);
+            // A non-delegate field is the static key of an add/remove event, whose handlers live
+            // in the instance's Events list.
+            if (fi != null && !typeof(MulticastDelegate).IsAssignableFrom(fi.FieldType))
+            {
+                object key = fi.GetValue(obj);
+                EventHandlerList eventHandlers = (EventHandlerList)obj.GetType().GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj, null);
+                eventHandlers.RemoveHandler(key, eventHandlers[key]);
+                return;
+            }
             // Nulling the backing field drops every subscriber. If no field matches, fi is null
             // and SetValue throws.
             fi.SetValue(obj, null);
