@@ -70,6 +70,7 @@ namespace MELDADEX.Central.Manager.WinUI
             ReportManager.Reports.Add(FileReportSlot);
 
             if (string.IsNullOrEmpty(dataSourceName)) dataSourceName = "DataSet";
+            ReportManager.DataSources.Clear();
             ReportManager.DataSources.Add(dataSourceName, dataSource);
 
             FileReportSlot.RenderDocument();

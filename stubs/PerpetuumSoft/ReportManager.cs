@@ -33,6 +33,11 @@ namespace PerpetuumSoft.Reporting.Components
             items.Add(new KeyValuePair<string, object>(name, value));
         }
 
+        public void Clear()
+        {
+            items.Clear();
+        }
+
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator() => items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
