@@ -211,7 +211,11 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
                 }
                 // The list reloads once the save call returns, whatever its result. If nothing is
                 // ticked, an empty list is still sent.
-                await _AcknowledgeWorksheetsDetailController.TrySaveOrGetErrorMessageAsync(arryID);
+                var errorMessage = await _AcknowledgeWorksheetsDetailController.TrySaveOrGetErrorMessageAsync(arryID);
+                if (!string.IsNullOrEmpty(errorMessage))
+                {
+                    MessageBox.Show(_parentForm, errorMessage);
+                }
                 await _controller.RefreshDataAsync();
             }
         }
