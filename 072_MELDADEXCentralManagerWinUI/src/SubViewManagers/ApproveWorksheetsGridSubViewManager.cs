@@ -218,7 +218,12 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
                         selectedReportIds.Add(Convert.ToInt64(row.Cells["ID"].Value));
                     }
                 }
-                await _approveWorksheetsDetailController.TrySaveOrGetErrorMessageAsync(selectedReportIds);
+                var errorMessage = await _approveWorksheetsDetailController.TrySaveOrGetErrorMessageAsync(selectedReportIds);
+                if (!string.IsNullOrEmpty(errorMessage))
+                {
+                    MessageBox.Show(_parentForm, errorMessage);
+                    return;
+                }
                 // The grid is reloaded after the save so that approved rows show their new state.
                 await _controller.RefreshDataAsync();
             }
