@@ -185,7 +185,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
                                 // The controller's list is copied into _importCustomerList before
                                 // the refresh, so the posted items are kept after the grid
                                 // reloads.
-                                RefreshGrid();
+                                await RefreshGrid();
                                 toolbar.Ribbon.Tabs["HOME"].Groups["DATAOPT"].Tools["btnCommit"].SharedProps.Enabled = (ultraGrid.Rows.Count != 0);
                             }
                         }
@@ -216,7 +216,7 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
         private async void OpenAddOrEditImportCustomerForm(int id)
         {
             await ((ImportCustomersGridController)_controller).OpenImportCustomerForm();
-            RefreshGrid();
+            await RefreshGrid();
 
         }
 
