@@ -423,6 +423,10 @@ namespace MELDADEX.Central.Manager.WinUI.SubViewManagers
             if (itemsGridController == null)
                 this.itemsGridController = this._manipulator as ItemsGridController;
 
+            // The first row of a load starts a new set of recorded guids.
+            if (row.Index == 0)
+                items.Clear();
+
             // Rows are deduplicated only when the alias join is on and the row's SyncGuid parses
             // as a Guid. All other rows stay visible.
             if (itemsGridController.includeAliasJoin && Guid.TryParse(Convert.ToString(row.Cells["SyncGuid"].Value), out var guid))
