@@ -113,6 +113,11 @@ namespace MELDADEX.Central.Manager.WinUI.UserControls
         {
             // Builds the combo that every member of this class uses. The event handlers and key
             // mappings are attached only to this instance.
+            if (uCombo != null)
+            {
+                Controls.Remove(uCombo);
+                uCombo.Dispose();
+            }
             uCombo = new UltraCombo();
             ((ISupportInitialize)uCombo).BeginInit();
             SuspendLayout();
@@ -257,6 +262,7 @@ namespace MELDADEX.Central.Manager.WinUI.UserControls
             {
                 return;
             }
+            _rebind = false;
             try
             {
                 // Rereads the bound values now that the list has items, so Text can resolve
