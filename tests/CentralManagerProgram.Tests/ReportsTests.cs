@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.DB;
+using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.Interfaces;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Manager.IoC;
@@ -191,6 +192,56 @@ namespace CentralManagerProgram.Tests
             Assert.Empty(boxes);
             dialog.Dispose();
             File.Delete(file);
+        }
+
+        /// <summary>
+        /// A memorized report whose saved filter has a date as its only value (items created after a
+        /// day), opened and memorized again: the memorize asks where to save the report.
+        /// </summary>
+        [Fact]
+        public void MemorizedReportWithAOneDateFilterIsMemorizedAgain()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DateCreated) VALUES ('MDT-1', 'Tide table', GETDATE())");
+            var file = Path.Combine(Path.GetTempPath(), "Items created.qrp");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ActiveReports", "Item List.qrp"))
+                + "\n[Column]\nFieldName=Item.DateCreated\nTitle=Date Created\nDataType=Datetime\n"
+                + "\n[Filter]\nFieldName=Item.DateCreated\nFilterOperator=Greater\nFilterLoLimit=<Yesterday>\n");
+            // The report's filter dialog is taken as it stands; the dialogs after it are closed.
+            var asked = new List<string>();
+            var dialog = new System.Windows.Forms.Timer { Interval = 100 };
+            dialog.Tick += (sender, e) =>
+            {
+                Application.OpenForms.OfType<ItemFilter>().SelectMany(f => f.Controls.Find("cmdOK", true)).OfType<Infragistics.Win.Misc.UltraButton>().ToList().ForEach(b => b.PerformClick());
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is ItemFilter)).ToList())
+                {
+                    asked.Add(box.Text);
+                    box.Close();
+                }
+            };
+            dialog.Start();
+            using (var report = new ActiveReportForm(file))
+            {
+                report.Show();
+                var grid = report.Controls.Find("listGrid", true).OfType<UltraGrid>().Single();
+                CentralDatabase.PumpUntil(() => grid.Rows.Cast<UltraGridRow>().Any(r => "MDT-1".Equals(r.Cells["Item Lookup Code"].Value)));
+                var memorize = All(report).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).First(i => i.Text == AppResource.LBL_MEMORISE);
+                report.BeginInvoke((Action)memorize.PerformClick);
+                CentralDatabase.PumpUntil(() => asked.Count > 0);
+            }
+            dialog.Dispose();
+            File.Delete(file);
+            // The save dialog (Mono's title), closed: nothing else, such as an error, was shown.
+            Assert.Equal("Save As", Assert.Single(asked));
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
         }
     }
 }

@@ -339,6 +339,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                                                          (fltr.FieldName.ToSqlColumnNamedFormat()).EndsWith(c.FieldName.ToSqlColumnNamedFormat())
                                                                     );
 
+                        if (col == null)
+                            continue;
+
                         if (fltr.FilterHiLimit == null && col.DataType == ColumnDataType.String)
                         {
                             //[version 11.3.45] blank will be put to return empty records
@@ -1942,7 +1945,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                 // Only conditions whose two values are both DateTime go to SetDateTimeFieldValue,
                 // which may replace the short-date limits just stored with named-period tokens.
-                if (fltr.Value.GetType() == typeof(DateTime) && fltr.Value2.GetType() == typeof(DateTime) &&
+                if (fltr.Value?.GetType() == typeof(DateTime) && fltr.Value2?.GetType() == typeof(DateTime) &&
                     fltr.Value != DBNull.Value && fltr.Value2 != DBNull.Value)
                 {
                     SetDateTimeFieldValue(filters[filters.Count - 1], (DateTime)fltr.Value, (DateTime)fltr.Value2);
