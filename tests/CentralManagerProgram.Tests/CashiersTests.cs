@@ -185,6 +185,45 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// A new password typed into the card (the box left, so its binding has handed the text to the
+        /// cashier) and saved: the password's change date is set.
+        /// </summary>
+        [Fact]
+        public void PasswordChangedInTheCardIsSavedWithItsChangeDate()
+        {
+            var added = Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM Configuration WHERE StoreID = 0")) == 0;
+            if (added)
+                central.Scalar("INSERT INTO Configuration (StoreID) VALUES (0)");
+            AddCashier(981, "C981", "Ida");
+            var clicked = false;
+            try
+            {
+                DoubleClickCashier("C981", form =>
+                {
+                    if (!form.Text.EndsWith("Ida - C981"))
+                        return false;
+                    if (!clicked && form.Controls.Find("txtPassword", true)[0].Text == "")
+                    {
+                        var box = form.Controls.Find("txtPassword", true)[0];
+                        typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+                        box.Text = "Pier42";
+                        box.DataBindings["Text"].WriteValue();
+                    }
+                    clicked = clicked || Save(form, "txtPassword", "", "Pier42");
+                    return false; // the card closes itself once saved
+                });
+            }
+            finally
+            {
+                if (added)
+                    central.Scalar("DELETE FROM Configuration WHERE StoreID = 0");
+            }
+
+            Assert.Equal("Pier42", Cryptographer.Decrypt((string)central.Scalar("SELECT Password FROM Cashier WHERE AutoID = 981")));
+            Assert.NotEqual(DBNull.Value, central.Scalar("SELECT PasswordChangedDate FROM Cashier WHERE AutoID = 981"));
+        }
+
+        /// <summary>
         /// A cashier typed into the card that the grid's "New" opens and saved: the row gets its own
         /// number (AutoID, an identity), and its password is kept in the store users' password history.
         /// </summary>

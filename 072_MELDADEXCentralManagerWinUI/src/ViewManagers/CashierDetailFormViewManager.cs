@@ -46,6 +46,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private int Temp_OverShortLimitType;
         private decimal Temp_MaxOverShortAmount;
         private decimal Temp_MaxOverShortPercent;
+        private string Temp_Password;
 
         private CashierDetailForm _form;
         private readonly CashiersDetailController _controller;
@@ -1253,6 +1254,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // restores Temp_Privileges from it. The percent is a double on the model but is kept
             // here as a decimal.
             this.Temp_Privileges = _controller.CurrentCashier.Privileges;
+            this.Temp_Password = _controller.CurrentCashier.Password;
             this.Temp_OverShortLimitType = _controller.CurrentCashier.OverShortLimitType;
             this.Temp_MaxOverShortAmount = _controller.CurrentCashier.MaxOverShortAmount;
             this.Temp_MaxOverShortPercent = Convert.ToDecimal(_controller.CurrentCashier.MaxOverShortPercent);
@@ -1626,11 +1628,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             _controller.CurrentCashier.Name = txtName.Text;
             _controller.CurrentCashier.EmailAddress = txtEmail.Text;
 
-            // The comparison must come before the password is overwritten below. The change date
+            // The comparison uses the password captured when the record was loaded, since the
+            // binding may already have pushed the new text into the model. The change date
             // then moves only when the text differs from the stored password.
-            if (_controller.CurrentCashier.Password != this.txtPassword.Text)
+            if (Temp_Password != this.txtPassword.Text)
             {
                 _controller.CurrentCashier.PasswordChangedDate = DateTime.Now;
+                Temp_Password = this.txtPassword.Text;
             }
 
             _controller.CurrentCashier.Password = this.txtPassword.Text;
