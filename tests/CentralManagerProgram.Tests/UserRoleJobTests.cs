@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -50,6 +51,35 @@ namespace CentralManagerProgram.Tests
             Assert.Contains(CentralAccessTokens.Worksheets.POPlanner.SHOWCOSTINFO + ":0", privileges);
             Assert.Equal((int)PrivilegesType.OnlyCentralManager, System.Convert.ToInt32(central.Scalar("SELECT PrivilegesType FROM MELDADEX_ApplicationRole WHERE Code = 'R1'")));
             form.Dispose();
+        }
+
+        /// <summary>
+        /// A role opened from the central user roles grid and given every right by ticking the top
+        /// of its tree: the card counts it as a change, and the role is saved with the rights.
+        /// </summary>
+        [Fact]
+        public void ACentralUserRoleGivenEveryRightAtTheTopOfItsTreeIsSaved()
+        {
+            central.Scalar("INSERT INTO MELDADEX_ApplicationRole (Code, Name, PrivilegesType, Privileges) VALUES ('R3', 'Head office desk', 3, '')");
+            var ticked = false;
+            var saved = false;
+            ListGridsTests.DoubleClickRow(DataSourceKind.CentralUserRoles, "Code", "R3", form =>
+            {
+                var tree = form is CentralUserRoleDetailForm ? (UltraTree)form.Controls.Find("utAccess", true)[0] : null;
+                if (tree?.GetNodeByKey(CentralAccessTokens.LoyaltyPrivileges.KEY) == null)
+                    return false;
+                if (!ticked)
+                    tree.GetNodeByKey("0").CheckedState = CheckState.Checked;
+                ticked = true;
+                var save = All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE1 && i.Enabled);
+                if (save == null)
+                    return false;
+                form.BeginInvoke((Action)save.PerformClick);
+                return saved = true;
+            });
+
+            Assert.True(saved);
+            CentralDatabase.PumpUntil(() => ((string)central.Scalar("SELECT Privileges FROM MELDADEX_ApplicationRole WHERE Code = 'R3'")).Split('-').Contains(CentralAccessTokens.LoyaltyPrivileges.KEY));
         }
 
         [Fact]

@@ -635,8 +635,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 if (change != null)
                 {
                     if (change.Complete)
+                    {
                         UpdateAccessTree(utAccess.TopNode);
-
+                        _cardViewManager.changeTracking.HasChanges = true;
+                    }
                     else
                     {
                         foreach (rrAccessRuleEdit rule in change.Rules)
