@@ -269,7 +269,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             else
             {
-                foreach (UltraListViewItem item in source.SelectedItems)
+                foreach (UltraListViewItem item in source.SelectedItems.Cast<UltraListViewItem>().ToArray())
                 {
                     source.Items.Remove(item);
                     destination.Items.Add(item);
