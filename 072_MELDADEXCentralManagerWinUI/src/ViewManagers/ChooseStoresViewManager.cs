@@ -303,7 +303,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             else
             {
-                foreach (UltraListViewItem item in source.SelectedItems)
+                foreach (UltraListViewItem item in source.SelectedItems.Cast<UltraListViewItem>().ToList())
                 {
                     source.Items.Remove(item);
                     destination.Items.Add(item);
