@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -164,6 +165,38 @@ namespace CentralManagerProgram.Tests
             Assert.Equal((int)ClassType.MatrixItem, Convert.ToInt32(central.Scalar("SELECT ClassType FROM ItemClass WHERE ItemLookupCode = 'RAIN-COAT'")));
             // its one component: the code and description parts the create-components dialog's combos chose
             Assert.Equal("RAIN-COATRD|Rain coat Red", central.Scalar("SELECT i.ItemLookupCode + '|' + i.Description FROM ItemClassComponent c JOIN ItemClass k ON k.ID = c.ItemClassID JOIN Item i ON i.ID = c.ItemID WHERE k.ItemLookupCode = 'RAIN-COAT' AND c.Detail1 = 'Red'"));
+        }
+
+        /// <summary>
+        /// The create-components dialog as the matrix card's "Create components" opens it, the code
+        /// part typed into its lookup box instead of picked from the list: OK makes the component.
+        /// </summary>
+        [Fact]
+        public void ComponentIsMadeWithACodePartTypedIntoTheCreateComponentsDialog()
+        {
+            var attributes = new DataSet();
+            attributes.Tables.Add();
+            foreach (var column in new[] { "ID", "Attribute", "Code" })
+                attributes.Tables[0].Columns.Add(column);
+            attributes.Tables[0].Rows.Add(null, "Red", "RD");
+            var colour = new DimensionControl("MATRIX") { DimensionText = "Colour", DimensionAttributes = attributes };
+            var dialog = new CreateComponentsForm(new CreateComponentsDetailContext
+            {
+                Dimensions = new IDimensionData[] { colour, new DimensionControl("MATRIX"), new DimensionControl("MATRIX") },
+                ItemLookupCode = "RAIN-BOOT",
+                Description = "Rain boot"
+            });
+            dialog.Show();
+            // typed over the chosen entry, as the editable box lets a user do: the choice is gone
+            var lookup = ItemsTests.Find<UltraComboEditor>(dialog, "cmbLookup1");
+            lookup.SelectedIndex = -1;
+            lookup.Text = "RD";
+
+            ItemsTests.Find<UltraButton>(dialog, "btnOk").PerformClick();
+
+            Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            Assert.Equal("Rain boot Red", dialog.getComponents.Tables[0].Rows.Cast<DataRow>().Single()["Description"]);
+            dialog.Dispose();
         }
 
         /// <summary>

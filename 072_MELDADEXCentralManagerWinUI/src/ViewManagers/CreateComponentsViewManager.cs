@@ -873,21 +873,21 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 tDesc3 = _cmbDesc3.SelectedIndex == 0 || _cmbDesc3.SelectedIndex % 2 == 1 ? GetDescription(subDesc3, "", "", _cmbDesc3) : code3;
                 lookup1 = GetDescription(code1, code2, code3, _cmbLookup1);
 
-                // Convert.ToInt16 returns 0 for a null Value, so an empty lookup combo also takes
-                // this branch. A value of 0 pads the part to at least two digits: "7" becomes
+                // SelectDataValue returns 0 when no list item is selected, so an empty lookup combo
+                // also takes this branch. A value of 0 pads the part to at least two digits: "7" becomes
                 // "07", while "12" and "123" are unchanged.
-                if (Convert.ToInt16(this._cmbLookup1.Value) == 0)
+                if (SelectDataValue(this._cmbLookup1) == 0)
                 {
                     lookup1 = lookup1.PadLeft(2, '0');
                 }
                 lookup2 = GetDescription(code1, code2, code3, _cmbLookup2);
-                if (Convert.ToInt16(this._cmbLookup2.Value) == 0)
+                if (SelectDataValue(this._cmbLookup2) == 0)
                 {
                     lookup2 = lookup2.PadLeft(2, '0');
                 }
 
                 lookup3 = GetDescription(code1, code2, code3, _cmbLookup3);
-                if (Convert.ToInt16(this._cmbLookup3.Value) == 0)
+                if (SelectDataValue(this._cmbLookup3) == 0)
                 {
                     lookup3 = lookup3.PadLeft(2, '0');
                 }
@@ -907,13 +907,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 // With two dimensions, "" stands in for the third code, so a combo that selects
                 // the third code yields an empty part.
                 lookup1 = GetDescription(code1, code2, "", _cmbLookup1);
-                if (Convert.ToInt16(this._cmbLookup1.Value) == 0)
+                if (SelectDataValue(this._cmbLookup1) == 0)
                 {
                     lookup1 = lookup1.PadLeft(2, '0');
                 }
 
                 lookup2 = GetDescription(code1, code2, "", _cmbLookup2);
-                if (Convert.ToInt16(this._cmbLookup2.Value) == 0)
+                if (SelectDataValue(this._cmbLookup2) == 0)
                 {
                     lookup2 = lookup2.PadLeft(2, '0');
                 }
@@ -928,7 +928,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 tDesc1 = _cmbDesc1.SelectedIndex == 0 || _cmbDesc1.SelectedIndex % 2 == 1 ? GetDescription(subDesc1, "", "", _cmbDesc1) : code1;
 
                 code1 = GetDescription(code1, "", "", _cmbLookup1);
-                if (Convert.ToInt16(this._cmbLookup1.Value) == 0)
+                if (SelectDataValue(this._cmbLookup1) == 0)
                 {
                     code1 = code1.PadLeft(2, '0');
                 }
