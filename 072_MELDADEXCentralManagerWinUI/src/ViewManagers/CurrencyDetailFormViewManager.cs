@@ -833,11 +833,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 // "1000.00". Conversion 0.25 has integer part 0, so the result is "10.00".
                 s = "1".PadRight(((int)Convert.ToSingle(txtConversionRate.Text)).ToString().Trim().Length + 1, '0') + ".00";
 
-                label1.Text = string.Format("{0:C}", Convert.ToDecimal(s));
+                label1.Text = string.Format("{0:C}", Convert.ToDecimal(s, CultureInfo.InvariantCulture));
 
                 if (cmbLocale.SelectedIndex > -1)
                 {
-                    label4.Text = Convert.ToString(Convert.ToSingle(txtExchangeRate.Text) * Convert.ToSingle(s));
+                    label4.Text = Convert.ToString(Convert.ToSingle(txtExchangeRate.Text) * Convert.ToSingle(s, CultureInfo.InvariantCulture));
                     label3.Text = cmbLocale.SelectedItem.DisplayText;
 
                     string format;
