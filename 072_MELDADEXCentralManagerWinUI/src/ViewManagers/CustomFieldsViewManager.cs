@@ -518,6 +518,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             switch (e.Tool.Key)
             {
                 case "SAVE1":
+                    CommitGridEdits();
                     if ((msg = await _controller.TrySaveOrGetErrorMessageAsync()) != null)
                     {
                         _cardViewManager.changeTracking.RefreshSaveButtons();
@@ -527,6 +528,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     _form.Close();
                     break;
                 case "SAVE2":
+                    CommitGridEdits();
                     if ((msg = await _controller.TrySaveOrGetErrorMessageAsync()) != null)
                     {
                         _cardViewManager.changeTracking.RefreshSaveButtons(null, true);
@@ -545,6 +547,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                     break;
                 case "SAVE3":
+                    CommitGridEdits();
                     if ((msg = await _controller.TrySaveOrGetErrorMessageAsync()) != null)
                     {
                         _cardViewManager.changeTracking.RefreshSaveButtons();
@@ -584,6 +587,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 ultraLabel1.Text = string.Format("{0}:{1}", AppResource.LBL_CUSTOM_CAPTION, CentralResource.LBL_CUSTOM_FIELD_CAPTION_ITEM);
             else
                 ultraLabel1.Text = string.Format("{0}:{1}", AppResource.LBL_CUSTOM_CAPTION, AppResource.LBL_CUSTOM_FIELD_CAPTION); 
+        }
+
+        private void CommitGridEdits()
+        {
+            gridText.UpdateData();
+            gridSupplier.UpdateData();
+            grdItem.UpdateData();
         }
 
         private void grdItem_AfterCellUpdate(object sender, CellEventArgs e)
