@@ -451,7 +451,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     if (File.Exists(path))
                     {
                         using (FileStream fs = File.OpenRead(path))
-                            _picPicture.BackgroundImage = Image.FromStream(fs);
+                        using (Image img = Image.FromStream(fs))
+                            _picPicture.BackgroundImage = new Bitmap(img);
                         // Returning here skips the clearing below, which applies to a blank name
                         // or a missing file.
                         return;
