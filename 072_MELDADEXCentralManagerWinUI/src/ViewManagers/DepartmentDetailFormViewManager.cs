@@ -226,8 +226,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         private void OnEditCategoryButtonClick(object sender, EventArgs e)
         {
-            // Uses the grid's active row; with no active row this dereference throws.
-            ShowDepartmentCategoryDetailForm(_ctlDepartment1.CategoriesGrid.ActiveRow.ListObject as DataRowView);
+            // Uses the grid's active row; with no active row there is nothing to edit.
+            var activeRow = _ctlDepartment1.CategoriesGrid.ActiveRow;
+            if (activeRow == null)
+                return;
+            ShowDepartmentCategoryDetailForm(activeRow.ListObject as DataRowView);
         }
 
         private void CategoriesGridDoubleClickRow(object sender, DoubleClickRowEventArgs e)
