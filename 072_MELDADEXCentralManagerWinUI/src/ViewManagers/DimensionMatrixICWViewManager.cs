@@ -750,14 +750,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// The explicit interface members are reached only through IDimensionICWDetailsViewModel,
         /// which is how the controllers read the current dimension.
         /// </summary>
-        int IDimensionICWDetailsViewModel.SelectedID { get { return (int)GetRowFieldValue(grdDimension.ActiveRow, "ID"); } }
-        string IDimensionICWDetailsViewModel.SelectedText { get { return Convert.ToString(GetRowFieldValue(grdDimension.ActiveRow, AppResource.RECEIPTFORMAT_LBL_TITLE)); } }
+        int IDimensionICWDetailsViewModel.SelectedID { get { return Convert.ToInt32(GetRowFieldValue(grdDimension.ActiveRow, "ID")); } }
+        string IDimensionICWDetailsViewModel.SelectedText { get { return Convert.ToString(GetRowFieldValue(grdDimension.ActiveRow, "Title")); } }
         /// <summary>
-        /// Looks up a cell by column key. It returns null when no column in the row has that key.
+        /// Looks up a cell by column key. It returns null when there is no row or no column in the row
+        /// has that key.
         /// </summary>
         private object GetRowFieldValue(UltraGridRow row, string fieldKey)
         {
-            var cell = row.Cells.Cast<UltraGridCell>().FirstOrDefault(c => c.Column.Key == fieldKey);
+            var cell = row?.Cells.Cast<UltraGridCell>().FirstOrDefault(c => c.Column.Key == fieldKey);
             return cell?.Value;
         }
         DataSet IDimensionICWDetailsViewModel.DimensionDetailsSelected
@@ -832,7 +833,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private bool CheckDuplicateDimension()
         {
             bool IsDuplicate = true;
-            string Selected_Text = Convert.ToString(GetRowFieldValue(grdDimension.ActiveRow, AppResource.RECEIPTFORMAT_LBL_TITLE));
+            string Selected_Text = Convert.ToString(GetRowFieldValue(grdDimension.ActiveRow, "Title"));
             // Slots run from 1 to 3 and map to DimNameArry indexes 0 to 2. The slot this dialog
             // edits (_context.ID) is skipped so a dimension can keep its own title. For example,
             // with _context.ID = 2 only DimNameArry[0] and DimNameArry[2] are compared.
