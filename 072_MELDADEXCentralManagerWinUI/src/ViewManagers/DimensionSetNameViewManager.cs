@@ -76,6 +76,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             _cardViewManager.Initialize(_form, container);
 
             InitializeComponent();
+            _form.Load += new System.EventHandler(this.frmDimensionSetName_Load);
+            _cardViewManager.ToolBar.ToolClick += OnToolBarToolClick;
         }
         /// <summary>
         /// Initializes the component.
@@ -174,10 +176,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         #region Events (ToolBar)
         private async void OnToolBarToolClick(object sender, ToolClickEventArgs e)
         {
-            // All three keys run the same save and differ only in what follows success.
+            // All three keys run the same save as OK (the set under the typed name, with the
+            // context's attributes) and differ only in what follows success.
             if (e.Tool.Key == "SAVE1" || e.Tool.Key == "SAVE3" || e.Tool.Key == "SAVE2")
             {
-                String errorMsg = await _controller.TrySaveOrGetErrorMessageAsync();
+                String errorMsg = await _controller.SaveDimension(txtDimSetName.Text, _context);
 
                 // A null result means the save worked. On error the form stays open and no
                 // follow-up runs.
