@@ -169,7 +169,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // and on the layout-wide Override further down. A change to one of them has to be made
             // in both places to take effect consistently.
             ultraGridBand1.Override.AllowAddNew = AllowAddNew.FixedAddRowOnTop;
-            ultraGridBand1.Override.AllowDelete = DefaultableBoolean.False;
+            ultraGridBand1.Override.AllowDelete = DefaultableBoolean.True;
             ultraGridBand1.Override.CellClickAction = CellClickAction.Edit;
             ultraGridBand1.Override.RowSelectors = DefaultableBoolean.True;
             ultraGridBand1.Override.RowSelectorStyle = HeaderStyle.Standard;
@@ -201,7 +201,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             appearance15.ForeColor = SystemColors.HighlightText;
             this.grdAttribute.DisplayLayout.Override.ActiveRowAppearance = appearance15;
             this.grdAttribute.DisplayLayout.Override.AllowAddNew = AllowAddNew.FixedAddRowOnTop;
-            this.grdAttribute.DisplayLayout.Override.AllowDelete = DefaultableBoolean.False;
+            this.grdAttribute.DisplayLayout.Override.AllowDelete = DefaultableBoolean.True;
             this.grdAttribute.DisplayLayout.Override.BorderStyleCell = UIElementBorderStyle.Dotted;
             this.grdAttribute.DisplayLayout.Override.BorderStyleRow = UIElementBorderStyle.Dotted;
             appearance16.BackColor = SystemColors.Window;
@@ -453,8 +453,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         MessageBoxIcon.Question,
                         MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
-                    grdAttribute.DeleteSelectedRows(true);
+                    grdAttribute.DeleteSelectedRows(false);
                 }
+
+                e.Handled = true;
             }
         }
         #endregion
