@@ -181,9 +181,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         // targets' existing accounts are overwritten.
                         if (MessageBox.Show(CentralResource.MSG_OVERRIDE_ACCOUNTS, CentralResource.LBL_COPYSTORE_ACCOUNTS, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)
                         {
-                            // The selected ID must fit in Int16, at most 32767. Convert.ToInt16
-                            // throws OverflowException above that.
-                            await _controller.CopyStoreAccounts(copyStoreAccountDetailFormViewManager.copyStoreList, (int)Convert.ToInt16(glAccStore.Value));
+                            // The selected ID is read as Int32, as elsewhere for the same ID.
+                            await _controller.CopyStoreAccounts(copyStoreAccountDetailFormViewManager.copyStoreList, Convert.ToInt32(glAccStore.Value));
                         }
                         // The save tools are enabled here so the result of the copy can be saved.
                         _cardViewManager.ToolBar.Tools["SAVE1"].SharedProps.Enabled = true;
@@ -213,7 +212,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                 _lstinvoice_GLAccountModel.Add(_inv_GLAccModel);
                                 // List<T> raises no change notifications, so the DataBind below is
                                 // what makes the added item appear.
-                                grdInvoiceGL.DataSource = _lstinvoice_GLAccountModel;
+                                grdInvoiceGL.DataSource = _lstinvoice_GLAccountModel.Where(a => a.IsDeleted == false).ToList();
                             }
                         }
                         else
@@ -233,10 +232,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     _Inv_GLAccForm.Result = _inv_GLAccModel;
                     if (_Inv_GLAccForm.ShowDialog() == DialogResult.OK)
                     {
-                        // The row with the same ID is skipped so an entry can keep its own type.
-                        // New entries all carry ID 0, so two unsaved entries are treated as one
-                        // here.
-                        if (grdInvoiceGL.Rows.Count > 0 && grdInvoiceGL.Rows.Where(r => Convert.ToInt16(r.Cells["AccountType"].Value) == _Inv_GLAccForm.Result.AccountType && Convert.ToInt32(r.Cells["ID"].Value) != _Inv_GLAccForm.Result.ID).Count() > 0)
+                        // The row being edited is skipped so an entry can keep its own type.
+                        if (grdInvoiceGL.Rows.Count > 0 && grdInvoiceGL.Rows.Where(r => Convert.ToInt16(r.Cells["AccountType"].Value) == _Inv_GLAccForm.Result.AccountType && r != grdInvoiceGL.ActiveRow).Count() > 0)
                         {
                             MessageBox.Show("Duplicate entry");
                         }
@@ -271,11 +268,18 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     _Inv_GLAccForm.Result = _inv_GLAccModel;
                     if (_Inv_GLAccForm.ShowDialog() == DialogResult.OK)
                     {
-                        // ID 0 marks the copy as a new record and keeps it clear of the source
-                        // entry in the ID-based duplicate check.
-                        _Inv_GLAccForm.Result.ID = 0;
-                        _lstinvoice_GLAccountModel.Add(_Inv_GLAccForm.Result);
-                        grdInvoiceGL.DataBind();
+                        if (grdInvoiceGL.Rows.Where(r => Convert.ToInt16(r.Cells["AccountType"].Value) == _Inv_GLAccForm.Result.AccountType).Count() > 0)
+                        {
+                            MessageBox.Show(AppResource.LBL_DUPLICATE_ENTRY);
+                        }
+                        else
+                        {
+                            // ID 0 marks the copy as a new record.
+                            _Inv_GLAccForm.Result.ID = 0;
+                            _lstinvoice_GLAccountModel.Add(_Inv_GLAccForm.Result);
+                            grdInvoiceGL.DataSource = _lstinvoice_GLAccountModel.Where(a => a.IsDeleted == false).ToList();
+                            grdInvoiceGL.DataBind();
+                        }
                     };
                     break;
             }
