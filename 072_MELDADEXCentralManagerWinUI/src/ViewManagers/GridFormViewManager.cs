@@ -261,22 +261,20 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private void SelectRecordWithID(object recordId)
         {
             UltraGridRow currentRow = null;
-            // Rows are scanned concurrently, and the first match calls Stop. Other iterations that
-            // are already running can still finish. If more than one row carries the same ID,
-            // which row ends up in currentRow is not fixed. Matching uses Equals on the boxed cell
+            // Rows are scanned in order, and the first match ends the scan. If more than one row
+            // carries the same ID, the first one is taken. Matching uses Equals on the boxed cell
             // value, so the ID's type must match the cell type: a string "12" does not equal an
             // int 12.
-            Parallel.ForEach(_listGrid.Rows, (rw, pls) =>
+            foreach (UltraGridRow rw in _listGrid.Rows)
             {
-                if (pls.IsStopped) return;
                 object currId = GetRowFieldValue(rw, _controller.RowIdKey);
                 if (currId != null && currId.Equals(recordId))
                 {
                     currentRow = rw;
-                    pls.Stop();
+                    break;
                 }
                 
-            });
+            }
            
             if (currentRow != null)
             {
@@ -303,7 +301,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         /// <summary>
         /// Controller setup waits until the form is shown. Exceptions from either call are
-        /// swallowed here, and OpenAsync is not awaited.
+        /// shown in a message and close the form, and OpenAsync is not awaited.
         /// </summary>
         async private Task OnFormShownAsync()
         {
@@ -312,8 +310,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 await _controller.InitializeAsync(this);
                 _subViewManager.OpenAsync();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK,
+                        MessageBoxIcon.Hand);
+                this._form.Close();
             }
         }
 
@@ -1730,8 +1731,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         }
 
         /// <summary>
-        /// Exceptions are swallowed, including the one raised when the sub view manager does not
-        /// implement IGridSubViewManagerV2.
+        /// Exceptions are shown in a message, including the one raised when the sub view manager
+        /// does not implement IGridSubViewManagerV2.
         /// </summary>
         async Task IViewManagerV2.OpenByDrillDown(object field)
         {
@@ -1740,9 +1741,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 await _controller.InitializeAsync(this);
                 (this._subViewManager as IGridSubViewManagerV2).OpenByDrillDown(field);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                MessageBox.Show(ex.Message, CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK,
+                        MessageBoxIcon.Hand);
             }
         }
 
@@ -1854,9 +1856,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                                            MELDADEX.Central.Models.rrCFilterCommon.FormatValue(filter.Operator, filter.Column, filter.Value, filter.Value2, true));
                                 else
                                 {
-                                    // With LogicalNot, the operator is swapped: Equals becomes
-                                    // NotEquals, LikeAfter becomes LikeBefore, and the reverse of
-                                    // each. FormatValue still receives the original operator.
+                                    // With LogicalNot, Equals becomes NotEquals and the reverse,
+                                    // while LikeAfter and LikeBefore conditions are wrapped in NOT.
+                                    // FormatValue still receives the original operator.
                                     switch (filter.Operator)
                                     {
                                         case rrFilterComparisionOperator.Equals:
@@ -1866,15 +1868,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                                 MELDADEX.Central.Models.rrCFilterCommon.FormatValue(filter.Operator, filter.Column, filter.Value, filter.Value2, true));
                                             break;
                                         case rrFilterComparisionOperator.LikeAfter:
-                                            txtFilter.AppendFormat("{0}{1}{2}",
+                                            txtFilter.AppendFormat("NOT ({0}{1}{2})",
                                                                  filter.Column.Name,
-                                                                 rrFilterCommon.Operator(rrFilterComparisionOperator.LikeBefore),
+                                                                 rrFilterCommon.Operator(filter.Operator),
                                                                  MELDADEX.Central.Models.rrCFilterCommon.FormatValue(filter.Operator, filter.Column, filter.Value, filter.Value2, true));
                                             break;
                                         case rrFilterComparisionOperator.LikeBefore:
-                                            txtFilter.AppendFormat("{0}{1}{2}",
+                                            txtFilter.AppendFormat("NOT ({0}{1}{2})",
                                                 filter.Column.Name,
-                                                rrFilterCommon.Operator(rrFilterComparisionOperator.LikeAfter),
+                                                rrFilterCommon.Operator(filter.Operator),
                                                 MELDADEX.Central.Models.rrCFilterCommon.FormatValue(filter.Operator, filter.Column, filter.Value, filter.Value2, true));
                                             break;
                                         case rrFilterComparisionOperator.NotEquals:
