@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using MELDADEX.APP.Resources;
 using MELDADEX.Central.Manager.ViewModels;
@@ -230,6 +231,46 @@ namespace CentralManagerProgram.Tests
             }
             Assert.Equal("Gil", central.Scalar("SELECT USERNAME FROM HQUser WHERE ACCOUNT = 'jgil'"));
             Assert.Equal(1, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_CentralUserPasswordHistory WHERE HQUserID = (SELECT ID FROM HQUser WHERE ACCOUNT = 'jgil')")));
+        }
+
+        /// <summary>
+        /// A central user given the administrator role in its card (which locks the other privileges)
+        /// and saved with "Save and New": the new user's privileges can be ticked again.
+        /// </summary>
+        [Fact]
+        public void CentralUserSavedWithTheAdministratorRoleLeavesTheNextUsersPrivilegesOpen()
+        {
+            central.Scalar("INSERT INTO HQUser (ACCOUNT, USERNAME, UserPrivileges, Password) VALUES ('jhal', 'Jhal', 0, '')");
+            var step = 0;
+            var open = false;
+            DoubleClickRow(DataSourceKind.MELDADEXCentralUsers, "Jhal", form =>
+            {
+                if (!(form is HQUserDetailForm))
+                    return false;
+                var roles = All(form).OfType<UltraComboEditor>().Single();
+                var privileges = All(form).OfType<UltraCheckEditor>().Where(c => c.Name != "CheckBox6").ToList();
+                var saveAndNew = All(form).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).FirstOrDefault(i => i.Text == AppResource.TOOL_BTN_SAVE2 && i.Enabled);
+                if (step == 0 && form.Controls.Find("txtUserID", true)[0].Text == "jhal")
+                {
+                    step = 1;
+                    typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(roles, new object[] { EventArgs.Empty });
+                    roles.Value = -91933321;
+                }
+                else if (step == 1 && privileges.All(c => !c.Enabled) && saveAndNew != null)
+                {
+                    step = 2;
+                    form.BeginInvoke((Action)saveAndNew.PerformClick);
+                }
+                else if (step == 2 && 0.Equals(roles.Value))
+                {
+                    open = privileges.All(c => c.Enabled);
+                    form.Close();
+                    return true;
+                }
+                return false;
+            });
+            Assert.Equal(2, step);
+            Assert.True(open);
         }
 
         [Fact]

@@ -129,13 +129,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             set
             {
-                // An unchanged mask is skipped, so the checkboxes are not rewritten and their
-                // CheckedChanged events are not raised.
-                if (userPrivileges != value)
-                {
-                    userPrivileges = value;
-                    SetUserPrivileges(value);
-                }
+                // The checkboxes are always rewritten, so a reload discards unsaved ticks.
+                userPrivileges = value;
+                SetUserPrivileges(value);
             }
         }
 
@@ -166,6 +162,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 this.cmbUserRoles.ValueChanged -= CmbUserRoles_ValueChanged;
                 this.cmbUserRoles.SetValue(value);
                 this.cmbUserRoles.ValueChanged += CmbUserRoles_ValueChanged;
+
+                // The other privilege boxes are editable unless the role is administrator.
+                foreach (var chk in this._checkEditorPrivilges)
+                {
+                    if (chk != null && chk != this._checkEditorPrivilges[AdminPrivilegeIndex])
+                    {
+                        chk.Enabled = value != AdminUserRoleId;
+                    }
+                }
 
                 // With no role the admin box is edited by hand. Any real role fixes it, checked
                 // only for the administrator role.
@@ -489,8 +494,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     m_permission |= (1 << privilege.Key);
                 }
             }
-            // This goes through the setter, which caches the mask and rewrites the boxes only when
-            // the mask differs from the cached one.
+            // This goes through the setter, which caches the mask and rewrites the boxes with it.
             UserPrivileges = m_permission;
         }
 
