@@ -259,8 +259,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                 try
                 {
-                    // fileInfo keeps the name as typed. The extension appended below changes only
-                    // the text box, and later calls use txtFileName.Text.
+                    // fileInfo starts with the name as typed and is rebuilt below when an extension
+                    // is appended, so it matches txtFileName.Text.
                     var fileInfo = new FileInfo(txtFileName.Text);
                     // A path ending in a backslash, such as "C:\Data\", gives an empty Name.
                     if (string.IsNullOrWhiteSpace(fileInfo.Name))
@@ -273,6 +273,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     if (string.IsNullOrWhiteSpace(fileInfo.Extension))
                     {
                         txtFileName.Text = txtFileName.Text + GetFileExtension();
+                        fileInfo = new FileInfo(txtFileName.Text);
                     }
 
                     // Import and export both need an existing folder at this point; nothing is
@@ -1055,7 +1056,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     // Either a DateTime cell value or a DateTime/DateTime? property takes this
                     // branch, since the nullable type's name also contains "System.DateTime". A
                     // DBNull cell becomes null.
-                    if (value.GetType().ToString() == "System.DateTime" || property.PropertyType.ToString().Contains("System.DateTime"))
+                    if (value?.GetType().ToString() == "System.DateTime" || property.PropertyType.ToString().Contains("System.DateTime"))
                     {
                         DateTime? dt = Convert.IsDBNull(value) ? (DateTime?)null : (DateTime?)value;
                         property.SetValue(instance, dt, null);
@@ -1063,7 +1064,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     else
                     {
                         // String cells lose trailing spaces, so "ABC  " is exported as "ABC".
-                        if (value.GetType() == typeof(string))
+                        if (value?.GetType() == typeof(string))
                         {
                             property.SetValue(instance, value != null ? value.ToString().TrimEnd() : null, null);
                         }
@@ -1071,7 +1072,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         {
                             // Other values are converted to the property's type by the ChangeType
                             // extension.
-                            property.SetValue(instance, value.ChangeType(property.PropertyType), null);
+                            property.SetValue(instance, value?.ChangeType(property.PropertyType), null);
                         }
                     }
                 }
