@@ -6,8 +6,10 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinListView;
+using MELDADEX.APP.DB;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.Enums;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
@@ -74,6 +76,53 @@ namespace CentralManagerProgram.Tests
             finally
             {
                 answer.Dispose();
+                wizard.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheInventoryWizardsItemFilterListsTheItemsNeverSoldNorReceived()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, Inactive) VALUES ('NS-1', 'Unsold rake', 0)");
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, Inactive, LastSold) VALUES ('NS-2', 'Sold rake', 0, GETDATE())");
+            // The item filter dialog is modal: "LastSold is blank" and "LastReceived is blank" are added and confirmed.
+            var dialog = new Timer { Interval = 100 };
+            dialog.Tick += (s, e) =>
+            {
+                var filter = Application.OpenForms.OfType<ItemFilter>().FirstOrDefault(f => f.Visible);
+                if (filter == null)
+                    return;
+                dialog.Stop();
+                foreach (var field in new[] { "LastSold", "LastReceived" })
+                {
+                    ((UltraComboEditor)filter.Controls.Find("cmbField", true).Single()).Value = field;
+                    ((UltraComboEditor)filter.Controls.Find("cmbOper", true).Single()).Value = rrFilterComparisionOperator.IsNull;
+                    ((Button)filter.Controls.Find("cmdAdd", true).Single()).PerformClick();
+                }
+                ((Button)filter.Controls.Find("cmdOK", true).Single()).PerformClick();
+            };
+            var wizard = new InventoryWizardForm();
+            try
+            {
+                wizard.Show();
+                var next = (Button)wizard.Controls.Find("btnNext", true)[0];
+                next.PerformClick();
+                var tasks = (UltraComboEditor)wizard.Controls.Find("cmbTasks", true)[0];
+                tasks.SelectedIndex = tasks.Items.TakeWhile(i => ((IdCodeName)i.ListObject).Code != "210").Count();
+                next.PerformClick();
+
+                ((UltraOptionSet)wizard.Controls.Find("_setFilterOptionsPage3", true)[0]).Value = WizardFilterType.ByItem;
+                dialog.Start();
+                ((Button)wizard.Controls.Find("_buttonFilterPage3", true)[0]).PerformClick();
+                next.PerformClick();
+
+                var grid = (UltraGrid)wizard.Controls.Find("gridResult", true)[0];
+                CentralDatabase.PumpUntil(() => grid.Rows.Cast<UltraGridRow>().Any(r => (string)r.Cells["ItemLookupCode"].Value == "NS-1"));
+                Assert.DoesNotContain(grid.Rows.Cast<UltraGridRow>(), r => (string)r.Cells["ItemLookupCode"].Value == "NS-2");
+            }
+            finally
+            {
+                dialog.Dispose();
                 wizard.Dispose();
             }
         }

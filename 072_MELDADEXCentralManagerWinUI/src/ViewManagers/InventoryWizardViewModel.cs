@@ -456,7 +456,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         }
                         else if (item.Operator == rrFilterComparisionOperator.IsNull)
                         {
-                            sb.AppendFormat("{0}{1}", item.Name, " IS NULL");
+                            sb.AppendFormat("{0}{1}", item.Column.Name, " IS NULL");
                         }
                         else
                             sb.AppendFormat("Convert(Date, {0},103) {1} {2} ", item.Column.Name, rrFilterCommon.Operator(item.Operator), valueStartDateString);
