@@ -238,7 +238,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// <inheritdoc cref="IInvoiceDetailViewModel.InvDiscValue"/>
         float IInvoiceDetailViewModel.InvDiscValue
         {
-            get => (float) numInvDiscValue.Value;
+            get => Convert.ToSingle(numInvDiscValue.Value);
             set => numInvDiscValue.Value = value;
         }
 
@@ -527,7 +527,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// <inheritdoc cref="IInvoiceDetailViewModel.ExchangeRate"/>
         float IInvoiceDetailViewModel.ExchangeRate
         {
-            get => (float)numExchangeRate.Value;
+            get => Convert.ToSingle(numExchangeRate.Value);
             set => numExchangeRate.Value = value;
         }
 
@@ -1593,7 +1593,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             headerTab.Key = "HD";
             headerTab.TabPage = ultraTPC1;
             headerTab.Text = "Header";
-            headerTab.Enabled = false;
+            headerTab.Enabled = true;
             itemsTab.Key = "IT";
             itemsTab.TabPage = ultraTPC2;
             itemsTab.Text = "Items";
