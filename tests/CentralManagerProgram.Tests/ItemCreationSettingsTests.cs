@@ -117,6 +117,7 @@ namespace CentralManagerProgram.Tests
             field.Cells["MaxLength"].Value = 10;
 
             var message = SaveAndReadMessage(form);
+            form.Dispose();
 
             Assert.Equal(CentralResource.MSG_RESTART_CENTRAL_MANAGER_TO_EFFECTIVE_CHANGES, message);
             Assert.Equal("12", central.Scalar("SELECT Value FROM MELDADEX_ICW_Config WHERE ID = 1000"));
@@ -143,6 +144,10 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(AppResource.VAL_SPECIFY_MAX_LEN + " UserField2", message);
             Assert.NotEqual("7", central.Scalar("SELECT Value FROM MELDADEX_ICW_Config WHERE ID = 1000") as string);
             Assert.Null(central.Scalar("SELECT Name FROM MELDADEX_ICW_UserField WHERE Name = 'Fabric'"));
+            // The refused screen stays open with what was typed, to be put right.
+            Assert.True(form.Visible);
+            Assert.Equal("Fabric", UserFieldRow(form, 1).Cells["FieldName"].Value);
+            form.Dispose();
         }
 
         private static ItemCreationSettingForm Open()
@@ -191,7 +196,6 @@ namespace CentralManagerProgram.Tests
             Tool(form, AppResource.TOOL_BTN_SAVE1).PerformClick();
             CentralDatabase.PumpUntil(() => message != null);
             timer.Dispose();
-            form.Dispose();
             return message;
         }
 

@@ -278,11 +278,12 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     connection.Close();
                     _form.DialogResult = DialogResult.None;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     tran.Rollback();
                     connection.Close();
                     _form.DialogResult = DialogResult.None;
+                    GlobalRMS.HandleError(ex.Message);
                 }
             }
         }
@@ -438,7 +439,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 if (((UltraGrid)ctlItemProfile1.UltraGrid).Rows.Count > 0)
                 {
                     _cardViewManager.ToolBar.Tools["EDIT"].SharedProps.Enabled = true;
-                    _cardViewManager.ToolBar.Tools["DELETE"].SharedProps.Enabled = false;
+                    _cardViewManager.ToolBar.Tools["DELETE"].SharedProps.Enabled = true;
                 }
                 else
                 {
@@ -2460,7 +2461,8 @@ FROM         ItemTax";
                 case "SAVE1":
                     this.SaveStoreConfig();
                     
-                    _form.Close();
+                    if (_form.DialogResult == DialogResult.OK)
+                        _form.Close();
                     break;
 
                 case "PREV":
