@@ -287,6 +287,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 			((System.ComponentModel.ISupportInitialize)(this.txtTitle)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.txtMessage)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.txtAge)).EndInit();
+			this.ultraTabPageControl1.ResumeLayout(false);
+			this.ultraPanel2.ClientArea.ResumeLayout(false);
+			this.ultraPanel2.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.ultraTabControl1)).EndInit();
+			this.ultraTabControl1.ResumeLayout(false);
 			this.panel1.ResumeLayout(false);
 			this.panel1.PerformLayout();
 			this._form.ResumeLayout(false);
