@@ -101,6 +101,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             this._form.Controls.SetChildIndex(this.ultraPanel1, 0);
 
             ((ISupportInitialize)(this._cardViewManager.ToolBar)).EndInit();
+            this.ultraPanel1.ClientArea.ResumeLayout(false);
+            this.ultraPanel1.ResumeLayout(false);
             this._form.ResumeLayout(false);
         }
 
