@@ -107,7 +107,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             catch (Exception ex)
             {
-                throw ex;
+                Dialog.HandleError(this, ex);
             }
         }
         
