@@ -116,10 +116,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         #region Tax 01
         public int TaxID01
         {
-            // Requires a selected item, because SelectedItem is null when SelectedIndex is -1.
+            // Reads 0 when nothing is selected, because SelectedItem is null when SelectedIndex is
+            // -1 and Convert.ToInt32 turns null into 0.
             // FillCombo puts every combo on index 0, so a slot only loses its selection through a
             // setter given an unknown ID.
-            get => Convert.ToInt32(this.cmbTax1.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax1.SelectedItem?.DataValue);
             // Index 0 is this window's no-tax entry, so its receipt box is disabled. For example,
             // ID 7 found at index 3 selects that row and enables chkTax1. An ID not in the list
             // gives -1, which leaves the combo with no selection and the box enabled, because -1
@@ -147,7 +148,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID02
         {
-            get => Convert.ToInt32(this.cmbTax2.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax2.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax2.SelectedIndex = GetCmbIndex(this.cmbTax2, value);
@@ -167,7 +168,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID03
         {
-            get => Convert.ToInt32(this.cmbTax3.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax3.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax3.SelectedIndex = GetCmbIndex(this.cmbTax3, value);
@@ -187,7 +188,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID04
         {
-            get => Convert.ToInt32(this.cmbTax4.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax4.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax4.SelectedIndex = GetCmbIndex(this.cmbTax4, value);
@@ -207,7 +208,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID05
         {
-            get => Convert.ToInt32(this.cmbTax5.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax5.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax5.SelectedIndex = GetCmbIndex(this.cmbTax5, value);
@@ -227,7 +228,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID06
         {
-            get => Convert.ToInt32(this.cmbTax6.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax6.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax6.SelectedIndex = GetCmbIndex(this.cmbTax6, value);
@@ -247,7 +248,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID07
         {
-            get => Convert.ToInt32(this.cmbTax7.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax7.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax7.SelectedIndex = GetCmbIndex(this.cmbTax7, value);
@@ -267,7 +268,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID08
         {
-            get => Convert.ToInt32(this.cmbTax8.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax8.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax8.SelectedIndex = GetCmbIndex(this.cmbTax8, value);
@@ -287,7 +288,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID09
         {
-            get => Convert.ToInt32(this.cmbTax9.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax9.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax9.SelectedIndex = GetCmbIndex(this.cmbTax9, value);
@@ -307,7 +308,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         public int TaxID10
         {
-            get => Convert.ToInt32(this.cmbTax10.SelectedItem.DataValue);
+            get => Convert.ToInt32(this.cmbTax10.SelectedItem?.DataValue);
             set
             {
                 this.cmbTax10.SelectedIndex = GetCmbIndex(this.cmbTax10, value);
