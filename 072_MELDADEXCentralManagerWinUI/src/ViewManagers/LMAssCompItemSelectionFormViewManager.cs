@@ -196,7 +196,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // btnOk
             //
             _btnOk = new Infragistics.Win.Misc.UltraButton();
-            _btnOk.DialogResult = DialogResult.OK;
+            _btnOk.DialogResult = DialogResult.None;
             _btnOk.Location = new System.Drawing.Point(257, 193);
             _btnOk.Name = "btnOk";
             _btnOk.Size = new System.Drawing.Size(73, 27);
