@@ -663,7 +663,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 {
                     // SelectedItemIndex is the position in the department dropdown, where position
                     // 0 is the <NONE> entry.
-                    int selectedDepartment = e.Cell.Column.ValueList.SelectedItemIndex;
+                    int selectedIndex = e.Cell.Column.ValueList.SelectedItemIndex;
+                    int selectedDepartment = Convert.ToInt32(((ValueList)e.Cell.Column.ValueList).ValueListItems[selectedIndex].DataValue);
                     // Reset the category to 0, the <NONE> entry that heads every category list,
                     // before swapping in the new list, so a category id from the old department is
                     // not left on the row.
