@@ -242,7 +242,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             // The "Reports" group enters the bar only through a Report option in the loop above.
             // It is created hidden, so it is made visible here.
-            _leftMenuExplorerBar.Groups["Reports"].Visible = true;
+            if (_leftMenuExplorerBar.Groups.Exists("Reports"))
+                _leftMenuExplorerBar.Groups["Reports"].Visible = true;
             _leftMenuExplorerBar.Groups[0].Selected = true;
             // Disables every tool in every HOME group whenever no MDI child is open. It runs once
             // now and again after each tab closes. Nothing in this method enables the tools again.
@@ -421,7 +422,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         {
             if (opt.UiType!=UiType.List)
                 return;
-            parent.Settings.Style = GroupStyle.ControlContainer;
+            parent.Settings.Style = GroupStyle.ListView;
             if (opt.Items != null)
                 foreach (var item in opt.Items)
                 {
@@ -689,6 +690,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                                         | NotifyFilters.CreationTime
                                         | NotifyFilters.Security;
             fsWatcher.Filter = "*.qrp";
+            fsWatcher.SynchronizingObject = trQRPFiles;
 
             fsWatcher.EnableRaisingEvents = true;
             fsWatcher.IncludeSubdirectories = true;
