@@ -547,6 +547,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 					// This commits any value still being typed in a cell to BO before the dialog
 					// closes. Without it, the last edit could be missing from Mask.
 					listGrid.PerformAction(Infragistics.Win.UltraWinGrid.UltraGridAction.ExitEditMode);
+					listGrid.UpdateData();
 					// On a modal form, setting DialogResult closes it, so no Close call is needed
 					// here. OnFormClosingAsync still runs.
 					_form.DialogResult = System.Windows.Forms.DialogResult.OK;
