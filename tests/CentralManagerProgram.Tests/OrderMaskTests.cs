@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
 using MELDADEX.Central.Manager.WinUI.Forms;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
@@ -31,6 +32,23 @@ namespace CentralManagerProgram.Tests
 
             Assert.Equal(1, mask.Type);
             Assert.Equal(shown, mask.Mask);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void UpAndDownBeforeAPartIsChosenLeaveTheMaskAsItIs()
+        {
+            var mask = new MaskViewModel { Type = 1, Mask = "C1-SN", Seperator = "-", Constant1 = "TI", Constant2 = "", Constant3 = "" };
+            var form = new MaskOrderForm(mask, MaskOrderType.TI);
+            form.Show();
+            CentralDatabase.PumpUntil(() => form.Controls.Find("lblShowMask", true)[0].Text != "");
+            var shown = form.Controls.Find("lblShowMask", true)[0].Text;
+            Assert.Null(((UltraGrid)form.Controls.Find("grdMask", true)[0]).ActiveRow);
+
+            ((IButtonControl)form.Controls.Find("cmdUp", true)[0]).PerformClick();
+            ((IButtonControl)form.Controls.Find("cmdDown", true)[0]).PerformClick();
+
+            Assert.Equal(shown, form.Controls.Find("lblShowMask", true)[0].Text);
             form.Dispose();
         }
     }

@@ -416,7 +416,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private void cmdUpClick(object sender, EventArgs e)
         {
             // Moves the Active Row
-            if (this.grdMask.ActiveRow.Index >= 1)
+            if (this.grdMask.ActiveRow != null && this.grdMask.ActiveRow.Index >= 1)
             {
                 this.grdMask.Rows.Move(this.grdMask.ActiveRow, this.grdMask.ActiveRow.Index - 1);
             }
@@ -434,7 +434,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         private void cmdDownClick(object sender, EventArgs e)
         {
             // Moves the Active Row
-            if (this.grdMask.ActiveRow.Index < this.grdMask.Rows.Count - 1)
+            if (this.grdMask.ActiveRow != null && this.grdMask.ActiveRow.Index < this.grdMask.Rows.Count - 1)
             {
                 this.grdMask.Rows.Move(this.grdMask.ActiveRow, this.grdMask.ActiveRow.Index + 1);
             }
