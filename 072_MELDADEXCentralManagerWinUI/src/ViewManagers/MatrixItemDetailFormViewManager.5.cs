@@ -361,7 +361,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         AssignQtytoComponent(compItem, Convert.ToDouble(AddedRow.Cells[dimensionColumnName].Value));
                         if (Convert.ToDouble(_grdQuantity.ActiveCell.OriginalValue == DBNull.Value ? 0 : _grdQuantity.ActiveCell.OriginalValue) > 0)
                         {
-                            AddedRow.Cells["SubTotal"].Value = Convert.ToDouble(AddedRow.Cells["SubTotal"].Value) - Convert.ToDouble(_grdQuantity.ActiveCell.OriginalValue == DBNull.Value ? 0 : _grdQuantity.ActiveCell.OriginalValue);
+                            AddedRow.Cells["SubTotal"].Value = Convert.ToDouble(AddedRow.Cells["SubTotal"].Value == DBNull.Value ? 0 : AddedRow.Cells["SubTotal"].Value) - Convert.ToDouble(_grdQuantity.ActiveCell.OriginalValue == DBNull.Value ? 0 : _grdQuantity.ActiveCell.OriginalValue);
                         }
                         AddedRow.Cells["SubTotal"].Value = Convert.ToDouble(AddedRow.Cells["SubTotal"].Value == DBNull.Value ? 0 : AddedRow.Cells["SubTotal"].Value) + Convert.ToDouble(AddedRow.Cells[dimensionColumnName].Value);
                     }
@@ -373,7 +373,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         AssignQtytoComponent(compItem, Convert.ToDouble(AddedRow.Cells[dimensionColumnName].Value));
                         if (Convert.ToDouble(_grdQuantity.ActiveCell.OriginalValue == DBNull.Value ? 0 : _grdQuantity.ActiveCell.OriginalValue) > 0)
                         {
-                            AddedRow.Cells["SubTotal"].Value = Convert.ToDouble(AddedRow.Cells["SubTotal"].Value) - Convert.ToDouble(_grdQuantity.ActiveCell.OriginalValue == DBNull.Value ? 0 : _grdQuantity.ActiveCell.OriginalValue);
+                            AddedRow.Cells["SubTotal"].Value = Convert.ToDouble(AddedRow.Cells["SubTotal"].Value == DBNull.Value ? 0 : AddedRow.Cells["SubTotal"].Value) - Convert.ToDouble(_grdQuantity.ActiveCell.OriginalValue == DBNull.Value ? 0 : _grdQuantity.ActiveCell.OriginalValue);
                         }
                         AddedRow.Cells["SubTotal"].Value = Convert.ToDouble(AddedRow.Cells["SubTotal"].Value == DBNull.Value ? 0 : AddedRow.Cells["SubTotal"].Value) + Convert.ToDouble(AddedRow.Cells[dimensionColumnName].Value);
                     }
@@ -476,7 +476,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             UltraGrid tgrid = (UltraGrid)sender;
             // The old value is captured only while none is held. This keeps the value from before
             // the first edit until the cell is left or the update handler clears it.
-            if (tgrid.ActiveCell.Column.Key == "Attributes" && strOldAttribute == "")
+            if (tgrid.ActiveCell.Column.Key == "Attribute" && strOldAttribute == "")
             {
                 strOldAttribute = Convert.ToString(tgrid.ActiveCell.Value);
             }
@@ -507,7 +507,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         private void Grid_AfterCellUpdate2(object sender, CellEventArgs e)
         {
-            if (e.Cell.Column.Key == "Attributes")
+            if (e.Cell.Column.Key == "Attribute")
             {
                 _PromptForSavetoViewQty = true;
                 if (_grdCompItem.Rows.Count > 0 && strOldAttribute != "")
@@ -529,7 +529,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         private void Grid_AfterCellUpdate3(object sender, CellEventArgs e)
         {
-            if (e.Cell.Column.Key == "Attributes")
+            if (e.Cell.Column.Key == "Attribute")
             {
                 _PromptForSavetoViewQty = true;
                 if (_grdCompItem.Rows.Count > 0 && strOldAttribute != "")
