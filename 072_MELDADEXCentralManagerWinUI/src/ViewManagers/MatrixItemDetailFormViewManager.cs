@@ -416,11 +416,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     col.CellActivation = Activation.AllowEdit;
                     col.Style = ColumnStyle.DropDownList;
 
-                    // The value list is created only once per grid layout and is reused on later
-                    // calls.
+                    // The value list is created only once per grid layout; on later calls it is
+                    // refilled and bound to the current column.
                     if (!_listStoreTaxGrid.DisplayLayout.ValueLists.Exists("SalesTaxes"))
                     {
-                        var valueList = _listStoreTaxGrid.DisplayLayout.ValueLists.Add("SalesTaxes");
+                        _listStoreTaxGrid.DisplayLayout.ValueLists.Add("SalesTaxes");
+                    }
+                    {
+                        var valueList = _listStoreTaxGrid.DisplayLayout.ValueLists["SalesTaxes"];
+                        valueList.ValueListItems.Clear();
                         if (!IsOk)
                         {
                             valueList.ValueListItems.Add(-1, "varies by component item");
