@@ -111,14 +111,14 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         string error = string.Empty;
         if (this._related == RelatedEntity.Supplier)
         {
-          // The lookup runs only if nothing is cached from Validating or from a chooser pick.
-          if (this._supplier == null)
+          // The lookup runs only if nothing matching the current text is cached from Validating or from a chooser pick.
+          if (this._supplier == null || this._supplier.Code != this.txtCode.Text)
             await this.LoadItemByItemLookupCodeOrAlias();
           error = await this.AddNewItem(this._supplier.ID);
         }
         else
         {
-          if (this._item == null)
+          if (this._item == null || this._item.ItemLookupCode != this.txtCode.Text)
             await this.LoadItemByItemLookupCodeOrAlias();
           // "0" reuses the code that makes the chooser open for an unmatched item.
           if (this._item != null && this._item.ID == 0)
