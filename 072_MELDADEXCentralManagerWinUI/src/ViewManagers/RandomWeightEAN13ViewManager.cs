@@ -338,8 +338,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 // skipped.
                 case "SAVE1":
                     {
-                        await _controller.SaveConfigurationExtRandomWeightXmlData(configurationModelExt);
-                        _form.Close();
+                        try
+                        {
+                            await _controller.SaveConfigurationExtRandomWeightXmlData(configurationModelExt);
+                            _form.Close();
+                        }
+                        catch (Exception ex)
+                        {
+                            Dialog.HandleError(this, ex);
+                        }
                         break;
                     }
                 case "Refresh":
