@@ -282,6 +282,22 @@ namespace CentralManagerProgram.Tests
             CentralDatabase.PumpUntil(() => "Late lunch".Equals(central.Scalar("SELECT Description FROM Schedule WHERE Description LIKE 'Late%'")));
         }
 
+        /// <summary>
+        /// A schedule saved on another day (its times carry that day's date), renamed in its card and
+        /// saved: its marked times are kept, since the card shows them and saves what it shows.
+        /// </summary>
+        [Fact]
+        public void ScheduleRenamedInItsCardKeepsItsTimes()
+        {
+            var id = central.Scalar("INSERT INTO Schedule (Description, Increment) VALUES ('Breakfast', 15); SELECT SCOPE_IDENTITY()");
+            central.Scalar("INSERT INTO ScheduleSegment (ScheduleID, StartDay, EndDay, StartTime, EndTime) VALUES (" + id + ", 2, 2, '2020-01-06 09:00:00', '2020-01-06 09:14:59')");
+            Rename(DataSourceKind.Schedules, "Breakfast", typeof(ScheduleDetailForm), "txtDescription", "Early breakfast", ListGridsTests.StoreGroupsLoaded);
+            CentralDatabase.PumpUntil(() => "Early breakfast".Equals(central.Scalar("SELECT Description FROM Schedule WHERE ID = " + id)));
+
+            Assert.Equal(2, Convert.ToInt32(central.Scalar("SELECT StartDay FROM ScheduleSegment WHERE ScheduleID = " + id)));
+            Assert.Equal(new TimeSpan(9, 0, 0), Convert.ToDateTime(central.Scalar("SELECT StartTime FROM ScheduleSegment WHERE ScheduleID = " + id)).TimeOfDay);
+        }
+
         [Fact]
         public void TareRelabelledInItsCardIsSaved()
         {

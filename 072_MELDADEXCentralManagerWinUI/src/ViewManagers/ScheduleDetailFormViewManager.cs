@@ -80,8 +80,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             {
                 // The combo index is cast straight to the enum, so the order of items in the value
                 // list must match the enum's numeric values. With nothing selected the index is
-                // -1, and -1 is what gets cast.
-                return (ScheduleIncrement)cmbIncrement.SelectedIndex;
+                // -1, and then the increment the grid was built with is returned.
+                return (ScheduleIncrement)(cmbIncrement.SelectedIndex >= 0 ? cmbIncrement.SelectedIndex : this.intInterval == 60 ? 2 : this.intInterval == 30 ? 1 : 0);
             }
 
             set
@@ -101,11 +101,14 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 return this.segments;
             }
 
-            // Assigning here does not redraw the grid. Only a change of increment runs
-            // InitialiseGrid.
+            // Assigning here redraws the grid once an increment has been chosen.
             set
             {
                 this.segments = value;
+                if (this.segments != null && this.intInterval > 0)
+                {
+                    this.InitialiseGrid();
+                }
             }
         }
 
@@ -675,10 +678,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 var newRow = new object[] { time.ToString("hh:mm tt") + "-" + time.AddMinutes(this.intInterval).ToString("hh:mm tt"), false, false, false, false, false, false, false };
 
                 // Only segments that start exactly on this slot and end no later than its end mark
-                // the row. The comparison is on the full DateTime, date part included. A 30-minute
+                // the row. The comparison is on the time of day only, date part ignored. A 30-minute
                 // segment in a 15-minute grid ends after the first slot, so it shows in no row. A
                 // segment starting at 00:15 shows in no row of a 30-minute grid.
-                foreach (var seg in this.segments.Where(o => o.StartTime == time && o.EndTime <= time.AddMinutes(this.intInterval)))
+                foreach (var seg in this.segments.Where(o => o.StartTime.TimeOfDay == time.TimeOfDay && o.EndTime.TimeOfDay - o.StartTime.TimeOfDay <= TimeSpan.FromMinutes(this.intInterval)))
                 {
                     // Day numbers are clamped to 1..7 so they can only index the day cells of the
                     // row. StartDay 2 to EndDay 6 marks Monday through Friday.
@@ -763,12 +766,17 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         // InitialiseGrid's EndTime <= slot-end test puts the segment back in the
                         // same row on reload.
                         DateTime endTime = Convert.ToDateTime(timeRange[1]);
+                        DateTime startTime = Convert.ToDateTime(timeRange[0]);
+                        if (endTime <= startTime)
+                        {
+                            endTime = endTime.AddDays(1);
+                        }
 
                         var segment = new ScheduleSegmentModel
                         {
                             StartDay = Convert.ToInt32(cell.Column.Index),
                             EndDay = Convert.ToInt32(cell.Column.Index),
-                            StartTime = Convert.ToDateTime(timeRange[0]),
+                            StartTime = startTime,
                             EndTime = endTime.AddSeconds(-1)
                         };
 
