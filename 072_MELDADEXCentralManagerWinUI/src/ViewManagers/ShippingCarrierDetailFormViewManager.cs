@@ -546,7 +546,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             {
                 Owner = _form,
             };
-            frm.ShowDialog();
+            if (frm.ShowDialog() == DialogResult.OK)
+                _cardViewManager.changeTracking.HasChanges = true;
             grdShippingCarServices.DataBind();
         }
 
@@ -580,6 +581,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             // Removes the service from the bound collection only; nothing is saved here.
             ShippingServices.Remove(model);
+            _cardViewManager.changeTracking.HasChanges = true;
             grdShippingCarServices.DataBind();
         }
 
