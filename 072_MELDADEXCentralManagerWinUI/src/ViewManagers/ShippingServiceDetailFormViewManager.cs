@@ -53,7 +53,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // Convert.ToInt16 turns a null option value into 0, so having no selection reads as
             // Total.
             get { return Convert.ToInt16(this.optServiceCharge.Value); }
-            set { this.optServiceCharge.Value = Convert.ToInt16(value); }
+            set { this.optServiceCharge.Value = value; }
         }
 
         public bool Interpolate
