@@ -200,7 +200,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             {
                 foreach (UltraGridRow row in _grdKit.Rows)
                 {
-                    if ((int)((DataRowView)row.ListObject)["ID"] == value)
+                    if (row.ListObject is KitTabViewModel kitViewModel && ((KitModel)kitViewModel).ID == value)
                         row.Selected = true;
                 }
             }
