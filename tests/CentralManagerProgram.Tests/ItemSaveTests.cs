@@ -385,6 +385,57 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// Another item's lookup code typed over an alias in the alias tab's grid is refused: a message,
+        /// the alias keeps its text, and the card's save keeps the alias as it was.
+        /// </summary>
+        [Fact]
+        public void AnotherItemsCodeTypedOverAnAliasInTheGridIsRefused()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('TROWEL-1', 'Trowel', 0, '6a1d3f8e-2b47-4c90-8e15-9f3b7c2d4a68')");
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, ItemType, SyncGuid) VALUES ('TROWEL-2', 'Trowel, wide', 0, '2e8b5c1a-7f36-4d29-b0a4-5c7e9d3f1b82')");
+            central.Scalar("INSERT INTO Alias (ItemID, Alias) SELECT ID, 'TROWEL-ONE' FROM Item WHERE ItemLookupCode = 'TROWEL-1'");
+            var grid = new GridForm(DataSourceKind.Items);
+            var step = 0;
+            var closed = OnEachTick(grid, () =>
+            {
+                var card = Application.OpenForms.OfType<StandardItemDetailForm>().FirstOrDefault();
+                var message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (card == null || !card.Visible)
+                    return;
+                var tabs = ItemsTests.Find<UltraTabControl>(card, "tabItem");
+                var aliases = ItemsTests.Find<UltraGrid>(card, "grdAlias");
+                if (step == 0 && card.Controls.Find("txtDescription", true)[0].Text == "Trowel" && OpenPurchaseTab(card))
+                {
+                    step = 1;
+                    Type(card, "txtDescription", "Trowel, narrow");
+                    tabs.SelectedTab = tabs.Tabs["Aliases"];
+                }
+                else if (step == 1 && tabs.SelectedTab.Key == "Aliases" && card.Enabled && aliases.Rows.Cast<UltraGridRow>().FirstOrDefault(r => "TROWEL-ONE".Equals(r.Cells["Alias"].Value)) is UltraGridRow row)
+                {
+                    step = 2;
+                    aliases.ActiveRow = row;
+                    aliases.ActiveCell = row.Cells["Alias"];
+                    row.Cells["Alias"].Value = "TROWEL-2";
+                }
+                else if (step == 2 && message != null && message.Visible)
+                {
+                    step = 3;
+                    message.DialogResult = DialogResult.OK;
+                }
+                else if (step == 3 && message == null && SaveAndClose(card) is ToolStripItem save)
+                {
+                    step = 4;
+                    tabs.SelectedTab = tabs.Tabs["Purchase"];
+                    card.BeginInvoke((Action)save.PerformClick);
+                }
+            }, () => DoubleClickItem(grid, "TROWEL-1"));
+
+            Assert.Equal(4, step);
+            Assert.True(closed, "the card closes itself after its save");
+            Assert.Equal("TROWEL-ONE", central.Scalar("SELECT a.Alias FROM Alias a JOIN Item i ON i.ID = a.ItemID WHERE i.ItemLookupCode = 'TROWEL-1'"));
+        }
+
+        /// <summary>
         /// An item of a store group with a store, double-clicked in the items grid, its price in that store
         /// typed on the standard card's store prices tab, saved with "Save and Close": the store's
         /// <c>ItemDynamic</c> row holds the price.

@@ -129,20 +129,33 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         }
 
+        private bool _applyingAlias;
+
         private async void _grdAlias_BeforeCellUpdate(object sender, BeforeCellUpdateEventArgs e)
         {
+            if (_applyingAlias) return;
             // Cleared first so the flag reflects only the latest alias edit.
             isShowErrorAlias = false;
             // The edited cell is taken to belong to the active row.
             var aliasId = Convert.ToInt32(_grdAlias.ActiveRow.Cells["ID"].Value);
+            var cell = e.Cell;
+            var newValue = e.NewValue;
+            // The grid keeps the old value until the controller accepts the new one.
+            e.Cancel = true;
 
-            var errorMsg = await _controller.TrySaveAliasOrGetErrorMessageAsync(aliasId, Convert.ToString(e.NewValue));
+            var errorMsg = await _controller.TrySaveAliasOrGetErrorMessageAsync(aliasId, Convert.ToString(newValue));
             if (errorMsg != null)
             {
                 isShowErrorAlias = true;
                 MessageBox.Show(errorMsg, "",
                       MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     e.Cancel = true;
+            }
+            else
+            {
+                _applyingAlias = true;
+                try { cell.Value = newValue; }
+                finally { _applyingAlias = false; }
             }
         }
 
