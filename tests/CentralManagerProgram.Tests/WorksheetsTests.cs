@@ -50,6 +50,26 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void StoreGivenNoStoreGroupOnItsCardLeavesItsGroup()
+        {
+            central.Scalar("INSERT INTO Store (ID, Name, City, Inactive) VALUES (46, 'Ferry', 'Leith', 0)");
+            var group = central.Scalar("INSERT INTO MELDADEX_StoreGroup (Code, Description) VALUES ('SG46', 'Ferry group'); SELECT SCOPE_IDENTITY()");
+            central.Scalar("INSERT INTO MELDADEX_StoreGroupStoreList (StoreGroupID, StoreID) VALUES (" + group + ", 46)");
+            var autoId = (int)central.Scalar("SELECT AutoID FROM Store WHERE ID = 46");
+
+            var form = OpenStoreCard(autoId);
+            var groups = (UltraComboEditor)Field(form, "cmbStoreGroup");
+            CentralDatabase.PumpUntil(() => Field(form, "txtName").Text == "Ferry" && groups.Text == "SG46");
+            groups.SelectedItem = groups.Items.Cast<Infragistics.Win.ValueListItem>().Single(i => i.DisplayText == "None");
+            Type(Field(form, "txtCity"), "Granton");
+            Save(form);
+
+            CentralDatabase.PumpUntil(() => central.Scalar("SELECT City FROM Store WHERE ID = 46") as string == "Granton");
+            Assert.Equal(0, Convert.ToInt32(central.Scalar("SELECT COUNT(*) FROM MELDADEX_StoreGroupStoreList WHERE StoreID = 46")));
+            form.Dispose();
+        }
+
+        [Fact]
         public void ANewStoreIsSavedUnderAFreeIdOnlyAndWithAUniqueKey()
         {
             central.Scalar("INSERT INTO Store (ID, Name) VALUES (42, 'Quay')");

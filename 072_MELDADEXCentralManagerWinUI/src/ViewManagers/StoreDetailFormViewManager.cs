@@ -275,7 +275,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
                 return (int)cmbStoreGroup.SelectedItem.DataValue;
             }
             set {
-                cmbStoreGroup.SelectedItem.DataValue = value;
+                cmbStoreGroup.Value = value;
             }
         }
 
