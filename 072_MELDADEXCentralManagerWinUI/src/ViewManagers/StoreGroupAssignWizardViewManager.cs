@@ -338,7 +338,7 @@ using ViewStyle = Infragistics.Win.UltraWinGrid.ViewStyle;
                             }
                             else if (filter.Operator == rrFilterComparisionOperator.IsNull)
                             {
-                                condition.AppendFormat("{0}{1}", filter.Name, " IS NULL");
+                                condition.AppendFormat("{0}{1}", filter.Column.Name, " IS NULL");
                             }
                             else
                             {
@@ -1227,9 +1227,9 @@ using ViewStyle = Infragistics.Win.UltraWinGrid.ViewStyle;
                 var filters = _rrFilterConditionsEdit.GetFilters();
                 foreach (var filter in filters)
                 {
-                    // A second operand is only kept for Date columns and InBetween. Every other
-                    // condition has Value2 reset to 0.
-                    if (filter.Column.Type != rrTableColumnType.Date && filter.Operator != rrFilterComparisionOperator.InBetween)
+                    // A second operand is only kept for Date and DateTime columns and InBetween.
+                    // Every other condition has Value2 reset to 0.
+                    if (filter.Column.Type != rrTableColumnType.Date && filter.Column.Type != rrTableColumnType.DateTime && filter.Operator != rrFilterComparisionOperator.InBetween)
                     {
                         filter.Value2 = 0;
                     }
