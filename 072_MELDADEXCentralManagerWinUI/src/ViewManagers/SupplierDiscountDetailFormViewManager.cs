@@ -353,7 +353,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
           case "StartingDate":
             if (Convert.IsDBNull(e.NewValue))
             {
-              listObject.StartingDate = new DateTime?(Convert.ToDateTime(Convert.DBNull));
+              listObject.StartingDate = new DateTime?();
               break;
             }
             listObject.StartingDate = new DateTime?(Convert.ToDateTime(e.NewValue));
@@ -361,7 +361,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
           case "EndingDate":
             if (Convert.IsDBNull(e.NewValue))
             {
-              listObject.EndingDate = new DateTime?(Convert.ToDateTime(Convert.DBNull));
+              listObject.EndingDate = new DateTime?();
               break;
             }
             listObject.EndingDate = new DateTime?(Convert.ToDateTime(e.NewValue));
