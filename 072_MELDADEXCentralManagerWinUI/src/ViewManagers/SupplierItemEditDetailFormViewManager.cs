@@ -933,7 +933,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 // new LocalCost recomputes the cost. Other columns need no conversion.
                 switch (e.Cell.Column.Key)
                 {
-                    case "Cost":
+                    case "UnitCost":
                         _controller.SetSupplierCostLocalCost(rowModel);
                         break;
                     case "LocalCost":
