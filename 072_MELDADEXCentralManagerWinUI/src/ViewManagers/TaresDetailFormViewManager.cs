@@ -243,7 +243,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         {
             // Empty text is replaced with 0 before Convert.ToDecimal runs. Setting 0 can raise
             // ValueChanged again; that pass sees 0 and makes no further change.
-            if(string.IsNullOrEmpty(txtPercent.Value.ToString()))
+            if(string.IsNullOrEmpty(Convert.ToString(txtPercent.Value)))
             {
                 txtPercent.Value = 0;
             }
@@ -262,7 +262,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         /// </summary>
         private void setWeight()
         {
-            if(string.IsNullOrEmpty(txtWeight.Value.ToString()))
+            if(string.IsNullOrEmpty(Convert.ToString(txtWeight.Value)))
             {
                 txtWeight.Value = 0;
             }
