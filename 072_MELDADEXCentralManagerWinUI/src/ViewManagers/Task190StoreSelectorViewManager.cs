@@ -145,8 +145,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // pushed into the controls.
             await controller.InitializeAsync(this);
 
+            var preselectedStore = SelectedStore;
             cmbStores.DataSource = StoreList;
-            cmbStores.SelectedItem = SelectedStore;
+            cmbStores.SelectedItem = preselectedStore;
             chkDifferent.Checked = ShowDifferentOnly;
         }
 
