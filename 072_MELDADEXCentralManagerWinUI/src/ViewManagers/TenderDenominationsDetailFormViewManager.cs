@@ -94,7 +94,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         private async void OnFormLoadAsync(object sender, EventArgs e)
         {
-            _controller.InitializeTenderDenominationAsync(this, _context, _tenderModel);
+            await _controller.InitializeTenderDenominationAsync(this, _context, _tenderModel);
         }
 
         private void addButtonClick(object sender, EventArgs e)
