@@ -145,6 +145,20 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void TenderRenamedInTheCardOpenedFromItsGridKeepsItsVerificationTypeAndDisplayOrder()
+        {
+            // The third check verification option, and a display order past 32767.
+            central.Scalar("INSERT INTO Tender (Code, Description, VerificationType, DisplayOrder) VALUES ('CQ', 'Cheque', 2, 40000)");
+            var saved = false;
+            ListGridsTests.DoubleClickRow(DataSourceKind.TenderTypes, "Description", "Cheque", card => card is TenderTypeDetailForm && ListGridsTests.StoreGroupsLoaded(card) && (saved = ListGridsTests.SaveName(card, "txtDescription", "Cheque", "Bank cheque")));
+
+            Assert.True(saved);
+            CentralDatabase.PumpUntil(() => "Bank cheque".Equals(central.Scalar("SELECT Description FROM Tender WHERE Code = 'CQ'")));
+            Assert.Equal(2, central.Scalar("SELECT VerificationType FROM Tender WHERE Code = 'CQ'"));
+            Assert.Equal(40000, central.Scalar("SELECT DisplayOrder FROM Tender WHERE Code = 'CQ'"));
+        }
+
+        [Fact]
         public void ShippingCarrierRenamedInTheCardOpenedFromItsGridIsSavedWithItsServices()
         {
             central.Scalar("INSERT INTO ShippingCarrier (Code, Name) VALUES ('JSC', 'Parcel post')");

@@ -121,15 +121,15 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         {
             get
             {
-                return Convert.ToInt16(chkPrintOnTender.Checked);
+                return chkPrintOnTender.Checked ? Math.Max(1, optCheck.CheckedIndex) : 0;
             }
             set
             {
                 chkPrintOnTender.Checked = Convert.ToBoolean(value);
                 // The value also indexes optCheck's three items, so only 0, 1 and 2 are accepted
                 // and anything else fails on the indexer. Any non-zero value ticks
-                // chkPrintOnTender, while the getter returns only 0 or 1, taken from that
-                // checkbox.
+                // chkPrintOnTender, while the getter returns 0 when that checkbox is clear and
+                // otherwise the selected option's position, at least 1.
                 optCheck.CheckedItem = optCheck.Items[value];
             }
         }
@@ -294,7 +294,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         }
         int ITenderModel.DisplayOrder
         {
-            get { return Convert.ToInt16(txtDisplayOrder.Value); }
+            get { return Convert.ToInt32(txtDisplayOrder.Value); }
             set { this.txtDisplayOrder.Value = value; }
         }
         string ITenderModel.ValidationMask
