@@ -191,6 +191,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             ((System.ComponentModel.ISupportInitialize)(this._cardViewManager.ToolBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.txtCode)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.txtName)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkInactive)).EndInit();
             this._form.ResumeLayout(false);
 
             // Subscribed last so the controller only fills a fully built form.
