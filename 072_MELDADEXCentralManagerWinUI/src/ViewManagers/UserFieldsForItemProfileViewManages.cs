@@ -99,6 +99,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // last, so the Fill panel takes only the space left by the toolbar.
             this._form.Controls.SetChildIndex(this.ultraPanel1, 0);
             ((System.ComponentModel.ISupportInitialize)(this._cardViewManager.ToolBar)).EndInit();
+            this.ultraPanel1.ClientArea.ResumeLayout(false);
+            this.ultraPanel1.ResumeLayout(false);
             this._form.ResumeLayout(false);
 
             this._form.Load += OnFormLoadAsync;
@@ -176,17 +178,19 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     sqlConn.Close();
                     this._form.DialogResult = DialogResult.None;
                 }
-                catch (InvalidOperationException)
+                catch (InvalidOperationException ex)
                 {
                     sqlTrans.Rollback();
                     sqlConn.Close();
                     this._form.DialogResult = DialogResult.None;
+                    MessageBox.Show(this._form, ex.Message, this._form.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     sqlTrans.Rollback();
                     sqlConn.Close();
                     this._form.DialogResult = DialogResult.None;
+                    MessageBox.Show(this._form, ex.Message, this._form.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
