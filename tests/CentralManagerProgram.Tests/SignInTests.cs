@@ -138,11 +138,38 @@ namespace CentralManagerProgram.Tests
             }
         }
 
+        [Fact]
+        public void ALockedAccountsPasswordIsNotChangedWhileItsLockOutPeriodLasts()
+        {
+            central.Scalar("IF NOT EXISTS (SELECT * FROM HQConfiguration) INSERT INTO HQConfiguration (AccountLockedCheck, LockOutAttempts) VALUES (1, 3)");
+            central.Scalar("UPDATE HQConfiguration SET LockOutPeriod = 15");
+            central.Scalar("INSERT INTO HQUser (ACCOUNT, USERNAME, Password, FailedLogonAttempts, LastUpdated) VALUES ('barred', 'Barred', @password, 3, GETDATE())", new SqlParameter("@password", Cryptographer.Encrypt("Sesame-1")));
+            try
+            {
+                var messages = new List<string>();
+                // The window's "Change password" with the right current password, then a new one typed twice.
+                using (var form = SignIn("barred", "Sesame-1", messages, "cmdChangePassword"))
+                {
+                    CentralDatabase.PumpUntil(() => form.Controls.Find("txtNewPassword", true)[0].Visible);
+                    form.Controls.Find("txtNewPassword", true)[0].Text = "New-pass2";
+                    form.Controls.Find("txtConfirmPassword", true)[0].Text = "New-pass2";
+                    ((Button)form.Controls.Find("cmdOK", true)[0]).PerformClick();
+                    CentralDatabase.PumpUntil(() => messages.Count == 1);
+                    Assert.Equal(AppResource.MSG_LOGON_ATTEMPTS_FAIL, messages[0]);
+                }
+                Assert.Equal("Sesame-1", Cryptographer.Decrypt((string)central.Scalar("SELECT Password FROM HQUser WHERE ACCOUNT = 'barred'")));
+            }
+            finally
+            {
+                central.Scalar("UPDATE HQConfiguration SET LockOutPeriod = 0");
+            }
+        }
+
         /// <summary>
-        /// Opens the sign-in window and clicks OK with the user and password; a timer reads and closes each
+        /// Opens the sign-in window and clicks OK (or the given button) with the user and password; a timer reads and closes each
         /// message box the window shows (Mono's keeps its text in a field of its own).
         /// </summary>
-        private static UserLoginForm SignIn(string user, string password, List<string> messages)
+        private static UserLoginForm SignIn(string user, string password, List<string> messages, string button = "cmdOK")
         {
             var form = new UserLoginForm();
             form.Show();
@@ -161,7 +188,7 @@ namespace CentralManagerProgram.Tests
             };
             form.Disposed += (sender, e) => closer.Dispose();
             closer.Start();
-            ((Button)form.Controls.Find("cmdOK", true)[0]).PerformClick();
+            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
             return form;
         }
     }

@@ -240,6 +240,16 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     // The user is loaded again so the current password and the policy are checked
                     // against fresh data for the name in txtUser, which is disabled in this mode.
                     await _controller.InitializeAsync(this, txtUser.Text);
+                    // The same lockout rule as sign-in applies before the current password is checked.
+                    if (CentralUser.FailedLogonAttempts >= CentralConfiguration.LockOutAttempts && CentralConfiguration.AccountLockedCheck)
+                    {
+                        await _controller.UpdateFailedLogonAttemptsAfterLockOutPeriod();
+                        await _controller.InitializeCentralUser(txtUser.Text);
+                    }
+                    if (CentralUser.FailedLogonAttempts >= CentralConfiguration.LockOutAttempts && CentralConfiguration.AccountLockedCheck)
+                    {
+                        throw new MessageException(Resources.AppResource.MSG_LOGON_ATTEMPTS_FAIL);
+                    }
                     // A wrong current password is thrown as a MessageException here too. If its
                     // text matches ERR_LOGIN_USER, it adds to the failed attempt count just as a
                     // failed sign-in does.
