@@ -191,8 +191,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 case "quantity":
                 case "price":
                     // Extended equals quantity times price, for example 3 × 2.50 = 7.50.
-                    e.Cell.Row.Cells["Extended"].Value = Convert.ToDecimal(e.Cell.Row.Cells["Quantity"].Value) *
-                                                         Convert.ToDecimal(e.Cell.Row.Cells["Price"].Value);
+                    e.Cell.Row.Cells["Extended"].Value = (e.Cell.Row.Cells["Quantity"].Value == DBNull.Value ? decimal.Zero : Convert.ToDecimal(e.Cell.Row.Cells["Quantity"].Value)) *
+                                                         (e.Cell.Row.Cells["Price"].Value == DBNull.Value ? decimal.Zero : Convert.ToDecimal(e.Cell.Row.Cells["Price"].Value));
                     break;
 
                 // Tax rate changes are handled separately from the extended amount.
@@ -211,8 +211,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 case DataSourceKind.Worksheet1851:
                     if (e.Cell.Column.Key.ToLower() == "quantity" || e.Cell.Column.Key.ToLower() == "price")
                     {
-                        e.Cell.Row.Cells["Extended"].Value = Convert.ToDecimal(e.Cell.Row.Cells["Quantity"].Value) *
-                                                             Convert.ToDecimal(e.Cell.Row.Cells["Price"].Value);
+                        e.Cell.Row.Cells["Extended"].Value = (e.Cell.Row.Cells["Quantity"].Value == DBNull.Value ? decimal.Zero : Convert.ToDecimal(e.Cell.Row.Cells["Quantity"].Value)) *
+                                                             (e.Cell.Row.Cells["Price"].Value == DBNull.Value ? decimal.Zero : Convert.ToDecimal(e.Cell.Row.Cells["Price"].Value));
                     }
 
                     break;
