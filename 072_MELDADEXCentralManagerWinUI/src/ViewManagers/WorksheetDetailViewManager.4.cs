@@ -79,7 +79,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // The TaxRate cell holds a tax ID. A positive ID copies that tax's percentage into the
             // row, and zero or less resets it to 0. An ID not found in SalesTaxes leaves the old
             // percentage unchanged.
-            var taxId = Convert.ToInt32(e.Cell.Value);
+            var taxId = e.Cell.Value != DBNull.Value ? Convert.ToInt32(e.Cell.Value) : 0;
             if (taxId > 0)
             {
                 var tax = _controller.SalesTaxes.FirstOrDefault(x => x.ID == taxId);
@@ -119,7 +119,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     TaxIdCell.Row.Cells["TaxDescription"].Value = tax.Name;
                 }
             }
-            else
+            else if (TaxIdCell.Row.Cells.Exists("TaxDescription"))
             {
                 TaxIdCell.Row.Cells["TaxDescription"].Value = "";
             }
@@ -553,11 +553,6 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     return;
                 }
 
-                // The panel is reloaded with both edited values, so the controller recomputes the
-                // guidance from them. The order is reorder point first, then restock level,
-                // matching the parameter order of LoadGMORIDataAsync.
-                await LoadGMORIDataAsync(dblreorderpoint, dblrestocklevel);
-
                 // A restock level below the reorder point is rejected, but equal values pass. For
                 // example, restock 5 with reorder 10 is refused, while restock 10 with reorder 10
                 // is kept.
@@ -577,6 +572,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 }
                 else
                 {
+                    // The panel is reloaded with both edited values, so the controller recomputes the
+                    // guidance from them. The order is reorder point first, then restock level,
+                    // matching the parameter order of LoadGMORIDataAsync.
+                    await LoadGMORIDataAsync(dblreorderpoint, dblrestocklevel);
+
                     // Accepted values are kept per item in dtItemReorder, keyed by the ItemID of
                     // the active worksheet row. An existing entry is overwritten and a missing one
                     // is added, so each item holds only its latest pair.
