@@ -341,7 +341,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             else if (e.KeyCode == Keys.Delete)
             {
-                if (_grdContents.ActiveRow == null) return;
+                if (_grdContents.ActiveRow == null || (_grdContents.ActiveCell != null && _grdContents.ActiveCell.IsInEditMode)) return;
                 PerformDeleteRow(_grdContents);
                 _lblContents.Text = "Contents (" + _grdContents.Rows.Count.ToString() + " entries)";
             }
@@ -730,6 +730,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         private void btnDeleteChargesRow_Click(object sender, EventArgs e)
         {
+            if (_grdCharges.ActiveRow == null) return;
             PerformDeleteRow(_grdCharges);
             _btnDeleteChargeRow.Enabled = _grdCharges.Rows.Count > 0;
         }
