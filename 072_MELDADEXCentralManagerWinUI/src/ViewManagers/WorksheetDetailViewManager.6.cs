@@ -33,8 +33,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
         #region IWorksheetItemsSalesTax
         /// <summary>
         /// Binds the dataset and turns the TaxID column into a drop-down of sales taxes. The
-        /// "ItemTaxes" list is built only when the layout has none, so a later call keeps the
-        /// entries from the first call.
+        /// "ItemTaxes" list is reused when the layout has one, and its entries are rebuilt from
+        /// the taxes of the latest call.
         /// </summary>
         void IWorksheetItemsSalesTax.SetStoreTax(System.Data.DataSet ds, IdAndName[] allItemTaxes) {
             this._allItemTaxes = allItemTaxes;
@@ -48,15 +48,20 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
                     col.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
                     col.CellDisplayStyle = CellDisplayStyle.PlainText;
 
+                    ValueList valList;
                     if (!_grdContents.DisplayLayout.ValueLists.Exists("ItemTaxes")) {
-                        var valList = _grdContents.DisplayLayout.ValueLists.Add("ItemTaxes");
-                        // A TaxID of 0 shows as "<Not Assigned>" and sits ahead of the real taxes.
-                        valList.ValueListItems.Add(0, "<Not Assigned>");
-                        foreach (var item in allItemTaxes) {
-                            valList.ValueListItems.Add(item.Id, item.Name);
-                        }
-                        col.ValueList = valList;
+                        valList = _grdContents.DisplayLayout.ValueLists.Add("ItemTaxes");
                     }
+                    else {
+                        valList = _grdContents.DisplayLayout.ValueLists["ItemTaxes"];
+                        valList.ValueListItems.Clear();
+                    }
+                    // A TaxID of 0 shows as "<Not Assigned>" and sits ahead of the real taxes.
+                    valList.ValueListItems.Add(0, "<Not Assigned>");
+                    foreach (var item in allItemTaxes) {
+                        valList.ValueListItems.Add(item.Id, item.Name);
+                    }
+                    col.ValueList = valList;
                 }
             }
         }
@@ -67,11 +72,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
 
         #region IWorksheetDetailViewModel
         /// <summary>
-        /// Assumes the added row is the last one in the grid. On an empty grid, Count - 1 is -1 and
-        /// the indexer throws.
+        /// Assumes the added row is the last one in the bound list. On an empty grid there is no
+        /// such row and the lookup throws.
         /// </summary>
         async Task IWorksheetDetailViewModel.RefreshAfterAddNewRowAsync() {
-            UltraGridRow newRow = _grdContents.Rows[_grdContents.Rows.Count - 1];
+            UltraGridRow newRow = _grdContents.Rows.Cast<UltraGridRow>().OrderByDescending(r => r.ListIndex).First();
 
             await SetStoreAvailabilityIndicator(newRow);
             // Setting the indicator re-sorts the band, so rows with availability 0 come before
