@@ -312,7 +312,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 var ds = new DataSet();
                 // The setter always binds a DataView, so this cast relies on the setter having run
                 // first.
-                ds.Tables.Add(((DataView) _grdStores.DataSource).Table);
+                ds.Tables.Add(((DataView) _grdStores.DataSource).Table.Copy());
                 return ds;
             }
             set
