@@ -171,7 +171,14 @@ namespace MELDADEX.Central.Communication.Central.Assistant.ViewModels
         {
             var sql = "SELECT [ID] FROM [Store] WHERE [Inactive] = 1";
 
-            this.inactiveStores = await DataHelpers.QueryAsync<int>(((MELDADEXFlashServiceConfig)AssistantContext.Config).MainDatabaseConnectionString, sql);
+            try
+            {
+                this.inactiveStores = await DataHelpers.QueryAsync<int>(((MELDADEXFlashServiceConfig)AssistantContext.Config).MainDatabaseConnectionString, sql);
+            }
+            catch (Exception)
+            {
+                // A failed query leaves inactiveStores null, so updates skip the inactive removal.
+            }
         } 
         #endregion
     }
