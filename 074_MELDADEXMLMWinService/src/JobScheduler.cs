@@ -15,7 +15,7 @@ namespace MELDADEX.MLMWinService
 
             // Last day of the current month. days becomes the final seven days, for example
             // "25-31" in a 31-day month or "22-28" in a 28-day February. It is computed once here,
-            // so the range stays fixed until Start runs again.
+            // and is only logged; the triggers below use "L" offsets, so each month uses its own last seven days.
             DateTime last = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month));
             DateTime[] lastWeekDays = new[] { 0, 1, 2, 3, 4, 5, 6 }.Select(i => last.Date.AddDays(-i)).ToArray();
             string days = (last.AddDays(-6).Day) + "-" + last.Day;
@@ -27,8 +27,12 @@ namespace MELDADEX.MLMWinService
             int min = DateTime.Now.Minute;
             // Quartz cron: second 0, every 30 minutes within hours 10 and 17, so 10:00, 10:30,
             // 17:00 and 17:30 on those days.
-            ITrigger trigger1 = TriggerBuilder.Create().WithCronSchedule("0 0/30 10,17 " + days + " * ? *").Build();
-            scheduler.ScheduleJob(job1, trigger1);
+            ITrigger trigger1 = TriggerBuilder.Create().WithCronSchedule("0 0/30 10,17 L * ? *").Build();
+            scheduler.ScheduleJob(job1, trigger1).GetAwaiter().GetResult();
+            for (int i = 1; i <= 6; i++)
+            {
+                scheduler.ScheduleJob(TriggerBuilder.Create().ForJob(job1).WithCronSchedule("0 0/30 10,17 L-" + i + " * ? *").Build()).GetAwaiter().GetResult();
+            }
         }
 
         public void Stop()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -45,32 +46,33 @@ namespace Licensing.Tests
             }
             Assert.Equal(3, schedules.Count);
 
-            // Month-end renewal: the last seven days of the month (as the service started), at 10:00,
-            // 10:30, 17:00 and 17:30.
-            var today = DateTime.Today;
-            var lastDay = new DateTime(today.Year, today.Month, DateTime.DaysInMonth(today.Year, today.Month));
-            var firstDay = lastDay.AddDays(-6);
-            Assert.Equal(new[] { firstDay.AddHours(10), firstDay.AddHours(10.5), firstDay.AddHours(17), firstDay.AddHours(17.5), firstDay.AddDays(1).AddHours(10) },
-                FireTimes(schedules[typeof(ScheduledJob)].Single(), new DateTime(today.Year, today.Month, 1), 5));
-            Assert.Equal(lastDay.AddHours(17.5), FireTimes(schedules[typeof(ScheduledJob)].Single(), lastDay.AddHours(17), 1)[0]);
+            // Month-end renewal: the last seven days of each month, whichever month the service
+            // started in, at 10:00, 10:30, 17:00 and 17:30 (in 2024 February has 29 days, April 30).
+            Assert.Equal(new[] { new DateTime(2024, 2, 23, 10, 0, 0), new DateTime(2024, 2, 23, 10, 30, 0), new DateTime(2024, 2, 23, 17, 0, 0), new DateTime(2024, 2, 23, 17, 30, 0), new DateTime(2024, 2, 24, 10, 0, 0) },
+                FireTimes(schedules[typeof(ScheduledJob)], new DateTime(2024, 2, 1), 5));
+            Assert.Equal(new[] { new DateTime(2024, 4, 30, 17, 30, 0), new DateTime(2024, 5, 25, 10, 0, 0) },
+                FireTimes(schedules[typeof(ScheduledJob)], new DateTime(2024, 4, 30, 17, 0, 0), 2));
 
             // Terminal licence sync: Fridays at 10:00 and 17:00 (1 May 2024 is a Wednesday).
             Assert.Equal(new[] { new DateTime(2024, 5, 3, 10, 0, 0), new DateTime(2024, 5, 3, 17, 0, 0), new DateTime(2024, 5, 10, 10, 0, 0) },
-                FireTimes(schedules[typeof(ScheduledJobPaymentDetails)].Single(), new DateTime(2024, 5, 1, 12, 0, 0), 3));
+                FireTimes(new[] { schedules[typeof(ScheduledJobPaymentDetails)].Single() }, new DateTime(2024, 5, 1, 12, 0, 0), 3));
 
             // Store-reset check: every day at 10:00, 10:30, 17:00 and 17:30.
             Assert.Equal(new[] { new DateTime(2024, 5, 1, 17, 0, 0), new DateTime(2024, 5, 1, 17, 30, 0), new DateTime(2024, 5, 2, 10, 0, 0) },
-                FireTimes(schedules[typeof(ScheduledJobResetStore)].Single(), new DateTime(2024, 5, 1, 10, 45, 0), 3));
+                FireTimes(new[] { schedules[typeof(ScheduledJobResetStore)].Single() }, new DateTime(2024, 5, 1, 10, 45, 0), 3));
         }
 
-        private static DateTime[] FireTimes(string cron, DateTime after, int count)
+        /// <summary>
+        /// The next times that any of the cron expressions fires.
+        /// </summary>
+        private static DateTime[] FireTimes(IEnumerable<string> crons, DateTime after, int count)
         {
-            var expression = new CronExpression(cron);
+            var expressions = crons.Select(cron => new CronExpression(cron)).ToList();
             var times = new DateTime[count];
             DateTimeOffset time = after;
             for (int i = 0; i < count; i++)
             {
-                time = expression.GetNextValidTimeAfter(time).Value;
+                time = expressions.Min(expression => expression.GetNextValidTimeAfter(time).Value);
                 times[i] = time.LocalDateTime;
             }
             return times;
