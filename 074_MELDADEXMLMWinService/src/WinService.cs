@@ -71,7 +71,7 @@ namespace MELDADEX.MLMWinService
                 string ErrorMessage = ConsumeAPI.IsInternetConnected("");
                 if (!String.IsNullOrEmpty(ErrorMessage))
                 {
-                    _timer.Interval = 3600000;
+                    _timerResetstoreCheck.Interval = 3600000;
                 }
                 else
                 {
