@@ -463,19 +463,25 @@ namespace SelneRia.Loyalty.Manager.ViewModels
                     if (loyalty != null)
                     {
                         loyalty.Tag = points.FirstOrDefault(o => o.LoyaltyProgramID == batch.LoyaltyProgramID)?.PointsRunning ?? 0;
-                        loyalties.Add(loyalty);
+                        if (!loyalties.Any(o => o.ID == loyalty.ID))
+                        {
+                            loyalties.Add(loyalty);
+                        }
                     }
                 }
 
-                // Programs are added once per batch and again per total. Nothing removes
-                // duplicates, and the Tag is set from the total either way.
+                // Programs are listed from batches and from totals, each only once, and the
+                // Tag is set from the total either way.
                 foreach (var point in points)
                 {
                     var loyalty = LoyaltyTransactionModel.GetItemByKey<LoyaltyModel>(point.LoyaltyProgramID);
                     if (loyalty != null)
                     {
                         loyalty.Tag = point.PointsRunning;
-                        loyalties.Add(loyalty);
+                        if (!loyalties.Any(o => o.ID == loyalty.ID))
+                        {
+                            loyalties.Add(loyalty);
+                        }
                     }
                 }
                 Loyalties = loyalties;
