@@ -179,9 +179,9 @@ namespace Loyalty.Tests
 
         /// <summary>
         /// Runs the import as the configuration tab does, the user picking the two exported files
-        /// it asks for; the program it made.
+        /// it asks for (cancelling the dialogs of the files named); the program it made, if any.
         /// </summary>
-        private LoyaltyModel Import()
+        private LoyaltyModel Import(params string[] cancelled)
         {
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -197,6 +197,10 @@ namespace Loyalty.Tests
             var before = store.Model.GetItems<LoyaltyModel>().Select(o => o.ID).ToList();
             OpenFileDialog.Answer = dialog =>
             {
+                if (cancelled.Contains(dialog.FileName))
+                {
+                    return false;
+                }
                 dialog.FileName = Path.Combine(folder, dialog.FileName);
                 return true;
             };
@@ -210,7 +214,7 @@ namespace Loyalty.Tests
                 Directory.Delete(folder, true);
             }
             store.Model.ReloadData();
-            return store.Model.GetItems<LoyaltyModel>().Single(o => !before.Contains(o.ID));
+            return store.Model.GetItems<LoyaltyModel>().SingleOrDefault(o => !before.Contains(o.ID));
         }
 
         [Fact]
@@ -242,6 +246,34 @@ namespace Loyalty.Tests
             var group = store.Model.GetItemByKey<CustomerGroupModel>(Guid.Parse(rule.Value.Split('/')[0]));
             Assert.Equal("3", rule.Value.Split('/')[1]);
             Assert.Equal(new[] { "HP-KNOWN" }, group.Children.Select(o => o.AccountNumber));
+        }
+
+        [Fact]
+        public void AHeroPointImportCancelledAtEitherFileLeavesNoProgram()
+        {
+            var history = store.Scalar("SELECT COUNT(*) FROM [RHL_PointsHistory]");
+
+            Assert.Null(Import("HeroPointsCollectionSchedule.xml"));
+            Assert.Null(Import("HeroPointsRedemptionSchedule.xml"));
+            Assert.Equal(history, store.Scalar("SELECT COUNT(*) FROM [RHL_PointsHistory]"));
+        }
+
+        [Fact]
+        public void AHeroPointImportCarriesOverTheCouponsNotYetRedeemed()
+        {
+            store.Scalar("CREATE TABLE [RH24_Coupon] ([AccountNumber] nvarchar(20), [CouponNumber] nvarchar(20), [CouponValue] money, [IssuedAtStoreID] int, [IssuedOn] datetime, [ValidFrom] datetime, [ValidThrough] datetime, [LastUpdate] datetime, [IsRedeemed] bit)");
+            try
+            {
+                store.Scalar("INSERT INTO [RH24_Coupon] VALUES ('HP-KNOWN', 'HP-OPEN', 5, 3, '2020-01-02', '2020-01-02', '2030-01-02', '2020-01-02', 0), ('HP-KNOWN', 'HP-USED', 5, 3, '2020-01-02', '2020-01-02', '2030-01-02', '2020-02-03', 1)");
+
+                Import();
+
+                Assert.Equal(new[] { "HP-OPEN=False" }, store.Model.GetItems<CouponModel>().Where(o => o.CouponNumber?.StartsWith("HP-") == true).Select(o => o.CouponNumber + "=" + (o.IsRedeemed == true)));
+            }
+            finally
+            {
+                store.Scalar("DELETE FROM [Coupon] WHERE [CouponNumber] LIKE 'HP-%' DROP TABLE [RH24_Coupon]");
+            }
         }
 
         [Fact]

@@ -176,8 +176,8 @@ namespace SelneRia.Loyalty.Manager.ViewModels.Configuration
 
 			while (reader.Read())
 			{
-				// Only coupons flagged as redeemed are copied. All other rows are skipped.
-				if (reader["IsRedeemed"].ToString().ToBool() == true)
+				// Only coupons not flagged as redeemed are copied. Redeemed rows are skipped.
+				if (reader["IsRedeemed"].ToString().ToBool() != true)
 				{
 					var model = LoyaltyTransactionModel.GetNewItemAndInsert<SelneRia.Loyalty.Common.PosModels.CouponModel>();
 					model.AccountNumber = reader["AccountNumber"].ToString();
