@@ -76,8 +76,8 @@ namespace SelneRia.Loyalty.Manager.ViewModels.Configuration
                 // all happen inside that scope.
                 using (this.LoyaltyTransactionModel.DeferValidation())
                 {
-                    this.ImportCollection(loyaltyProgram);
-                    this.ImportRedemption(loyaltyProgram);
+                    if (!this.ImportCollection(loyaltyProgram) || !this.ImportRedemption(loyaltyProgram))
+                        return;
                     this.ImportPointHistory(loyaltyProgram);
                     this.ImportCoupons();
                     this.CommitData();
