@@ -175,6 +175,7 @@ namespace Infragistics.Win.Design.WinPivotGrid
 			result.ServerURL = url;
 			result.Username = username;
 			result.Password = password;
+			result.OLAPVersion = olapVersion;
 
 			return result;
 		}
