@@ -173,7 +173,7 @@ namespace Infragistics.Win.Design.WinPivotGrid
             this.optADOMD.Checked = false;
             // The dialog starts disconnected with both options cleared. InitializeFrom then picks
             // the provider from the settings.
-            this.OnModeChanged(WinPivotGrid.Mode.Disconnected);
+            this.OnModeChanged(this.mode = WinPivotGrid.Mode.Disconnected);
 
             MakeListBoxesLessAnnoying();
             SetEnabledState(false, WinPivotGrid.DialogSection.Connection);
@@ -842,6 +842,8 @@ namespace Infragistics.Win.Design.WinPivotGrid
                     break;
                 case AsyncMethod.GetCubes:
                 case AsyncMethod.SetCatalog:
+                    if (method == AsyncMethod.SetCatalog && args != null && args[0] is CubesCollection)
+                        this.PopulateCubes((CubesCollection)args[0]);
                     if (this.mode == WinPivotGrid.Mode.Connecting)
                     {
                         // verify the initial preferred catalog
