@@ -87,7 +87,7 @@ namespace MELDADEX.APP.Forms
                 string commPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
 
                 // if you install the application on c:\\, then PROGA proposes you to install it by default in c:\\PROGRA~1. 
-                if (fullPath.StartsWith(progPath))
+                if (fullPath.StartsWith(progPath) && (fullPath.Length == progPath.Length || fullPath[progPath.Length] == System.IO.Path.DirectorySeparatorChar || fullPath[progPath.Length] == System.IO.Path.AltDirectorySeparatorChar))
                 {
                     return commPath + fullPath.Substring(progPath.Length);
                 }
