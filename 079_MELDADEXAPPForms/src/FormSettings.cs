@@ -59,7 +59,10 @@ namespace MELDADEX.APP.Forms {
 						// A layout that fails to parse is skipped rather than failing the whole
 						// load.
 						if (l != null) {
-							ll.Insert(rec.Number, l);
+							while (ll.Count <= rec.Number) {
+								ll.Add(null);
+							}
+							ll[rec.Number] = l;
 						}
 						break;
 					}

@@ -101,6 +101,27 @@ namespace APP.Tests
         }
 
         [Fact]
+        public void ListWithALayoutStoredUnderItsSecondNumberOpensWithItsGridMenu()
+        {
+            string form = frmAppRoleEdit.FORM_ID.ToString();
+            _host.FormData.SaveLayout(form, 1, new rrListLayout());
+            try
+            {
+                using (var list = new frmAppRoleEdit(_host.Core, _host))
+                {
+                    list.Init(ListFormAction.List);
+                    Assert.True(list.Open());
+                    var menu = (PopupMenuTool)StoreFixture.Field<UltraToolbarsManager>(list, "ultraTB").Tools[GridMenuManager.TOOL_MENU];
+                    Assert.Equal(new[] { "GridOpt", "GridView", "GridSave", "GridExport1", "GridExport2", "GridPrint", "GridSort", "GridFilt" }, menu.Tools.Select(t => t.Key));
+                }
+            }
+            finally
+            {
+                _host.FormData.RestoreLayout(form, 1);
+            }
+        }
+
+        [Fact]
         public void PasswordIsChangedOnlyWithTheOldOne()
         {
             _store.Execute("INSERT INTO Cashier (Number, Name, Password) VALUES ('200', 'Ben', 'old')");
