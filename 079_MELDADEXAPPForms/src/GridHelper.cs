@@ -648,6 +648,10 @@ namespace MELDADEX.APP.Forms
                 }
                 else if (compare == 0)
                 {
+                    if (!row.IsFilteredOut)
+                    {
+                        result = i;
+                    }
                     break;
                 }
                 i = (st + en) / 2;
