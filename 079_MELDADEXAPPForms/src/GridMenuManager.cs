@@ -45,33 +45,50 @@ namespace MELDADEX.APP.Forms
             // MergeOrder decides where this menu lands when the toolbars of child and parent forms
             // are merged.
             popup.SharedProps.MergeOrder = 20;
+            manager.Tools.Add(popup);
 
             // Create sub menu items
             ButtonTool but;
 
             but = new ButtonTool(TOOL_OPTION);
             but.SharedProps.Caption = "Settings";
+            if (!manager.Tools.Exists(but.Key)) manager.Tools.Add(but);
+            popup.Tools.AddTool(TOOL_OPTION);
 
             but = new ButtonTool(TOOL_LAYOUT);
             but.SharedProps.Caption = "Layout";
+            if (!manager.Tools.Exists(but.Key)) manager.Tools.Add(but);
+            popup.Tools.AddTool(TOOL_LAYOUT);
 
             but = new ButtonTool(TOOL_SAVE);
             but.SharedProps.Caption = "Memorize";
+            if (!manager.Tools.Exists(but.Key)) manager.Tools.Add(but);
+            popup.Tools.AddTool(TOOL_SAVE);
 
             but = new ButtonTool(TOOL_EXPORT1);
             but.SharedProps.Caption = "Export to Excel";
+            if (!manager.Tools.Exists(but.Key)) manager.Tools.Add(but);
+            popup.Tools.AddTool(TOOL_EXPORT1);
 
             but = new ButtonTool(TOOL_EXPORT2);
             but.SharedProps.Caption = "Export to PDF";
+            if (!manager.Tools.Exists(but.Key)) manager.Tools.Add(but);
+            popup.Tools.AddTool(TOOL_EXPORT2);
 
             but = new ButtonTool(TOOL_PRINT);
             but.SharedProps.Caption = "Print";
+            if (!manager.Tools.Exists(but.Key)) manager.Tools.Add(but);
+            popup.Tools.AddTool(TOOL_PRINT);
 
             but = new ButtonTool(TOOL_SORT);
             but.SharedProps.Caption = "Reset View";
+            if (!manager.Tools.Exists(but.Key)) manager.Tools.Add(but);
+            popup.Tools.AddTool(TOOL_SORT);
 
             but = new ButtonTool(TOOL_FILTER);
             but.SharedProps.Caption = "Refresh Filters";
+            if (!manager.Tools.Exists(but.Key)) manager.Tools.Add(but);
+            popup.Tools.AddTool(TOOL_FILTER);
         }
         #endregion Create menu
 
