@@ -172,7 +172,7 @@ namespace MELDADEX.APP.Forms
             // 
             this.cmbFilterType.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
             cmbFilterType.AutoCompleteMode = Infragistics.Win.AutoCompleteMode.Append;
-            cmbFilterType.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
+            cmbFilterType.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
             cmbFilterType.Location = new Point(104, 4);
             cmbFilterType.Name = "cmbFilterType";
             cmbFilterType.Size = new Size(264, 21);
