@@ -808,10 +808,10 @@ namespace MELDADEX.APP.Forms
                 case CardFormAction.View:
                 case CardFormAction.Add:
                     btnRefresh.SharedProps.Visible = false;
-                    btnRecSave1.SharedProps.Visible = true;
-                    btnRecSave2.SharedProps.Visible = !SigleRecord;
+                    btnRecSave1.SharedProps.Visible = action == CardFormAction.Add;
+                    btnRecSave2.SharedProps.Visible = action == CardFormAction.Add && !SigleRecord;
                     // Save-and-edit is hidden when the form is limited to adding.
-                    btnRecSave3.SharedProps.Visible = Mode != CardFormMode.Add;
+                    btnRecSave3.SharedProps.Visible = action == CardFormAction.Add && Mode != CardFormMode.Add;
                     btnRecNew.SharedProps.Visible = false;
                     btnRecCopy.SharedProps.Visible = false;
                     break;
