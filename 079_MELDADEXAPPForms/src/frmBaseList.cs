@@ -433,7 +433,7 @@ namespace MELDADEX.APP.Forms
             // Runs on every layout initialisation and stops before the list-dependent steps when
             // GetObject has not been called. ApplyListSorting must tag columns before
             // UpdateFastSearch reads the sort.
-            e.Layout.Override.SelectTypeRow = SelectType.Single;
+            e.Layout.Override.SelectTypeRow = SelectType.Extended;
             if (_list == null) return;
 
             try
@@ -698,6 +698,7 @@ namespace MELDADEX.APP.Forms
             {
                 OpenLookup(rule, handler, typeof (T), param);
                 LayoutLookup(action);
+                onFormLoadFinished();
                 ok = true;
             }
             catch (Exception ex)
