@@ -79,7 +79,7 @@ namespace MELDADEX.APP.Forms
 			this.cmdApply.Size = new System.Drawing.Size(75, 23);
 			this.cmdApply.TabIndex = 1;
 			this.cmdApply.Text = "Apply";
-			this.cmdApply.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.cmdApply.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.cmdApply.Click += new System.EventHandler(this.cmdApply_Click);
 			// 
 			// AdvFilter
