@@ -125,7 +125,7 @@ namespace MELDADEX.APP.Forms
                     case "RoleCode":
                         column.Header.Caption = AppResource.COL_ROLEID;
                         // Clearing the cell stores an empty string rather than null.
-                        column.Nullable = Nullable.EmptyString;
+                        column.Nullable = Infragistics.Win.UltraWinGrid.Nullable.EmptyString;
                         break;
 					case "RoleName":
 					    column.Header.Caption = string.Empty;
