@@ -389,13 +389,15 @@ namespace MELDADEX.Central.Admin.ResMgr
         {
             this._culture = cultureName;
 
-            this._resFile = DocResourceEditor.LoadResource(resourceFileName, cultureName);
+            var loadedResFile = DocResourceEditor.LoadResource(resourceFileName, cultureName);
 
-            if (this._resFile == null)
+            if (loadedResFile == null)
             {
                 MessageBox.Show(CentralResource.MSG_COULD_NOT_LOAD_RESOURCE, CentralResource.STORE_OPR_ADMIN);
                 return;
             }
+
+            this._resFile = loadedResFile;
 
             ValueList valueList = new ValueList();
 

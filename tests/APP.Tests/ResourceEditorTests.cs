@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 using Infragistics.Win.UltraWinGrid;
+using MELDADEX.APP.Resources;
 using MELDADEX.Central.Admin.ResMgr;
 using Xunit;
 
@@ -47,6 +48,34 @@ namespace APP.Tests
             {
                 Assert.Equal("Hallo", reader.Cast<System.Collections.DictionaryEntry>().Single(e => (string)e.Key == "Hello").Value);
             }
+        }
+
+        [Fact]
+        public void EditsKeptWhenAnotherResourceFailsToLoadAreOfferedForSavingOnClose()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "APP.Tests.Res." + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "Strings.resx");
+            using (var writer = new ResXResourceWriter(file))
+            {
+                writer.AddResource("Hello", "Hello");
+            }
+            using (var dialogs = new Dialogs())
+            {
+                using (var form = new frmResEditor())
+                {
+                    form.Show();
+                    StoreFixture.Call(form, "fload_LoadResouce", file, "de-DE", false);
+                    var doc = StoreFixture.Field<DocResourceEditor>(form, "_resFile");
+                    doc.Resources.Single().Data.Rows[0]["NewValues"] = "Hallo";
+                    doc.IsDirty = true;
+                    // A file that is not there is refused; the edits of the one loaded stay.
+                    StoreFixture.Call(form, "fload_LoadResouce", Path.Combine(folder, "Missing.resx"), "de-DE", false);
+                    form.Close();
+                }
+                Assert.Equal(new[] { CentralResource.MSG_COULD_NOT_LOAD_RESOURCE, CentralResource.MSG_CONFIRM_SAVE_CHANGES }, dialogs.Messages);
+            }
+            Assert.Equal("Hallo", DocResourceEditor.LoadResource(file, "de-DE").Resources.Single().Data.Rows[0]["NewValues"]);
         }
     }
 }
