@@ -54,6 +54,7 @@ create table dbo.TransactionEntry (
     ItemID int not null references dbo.Item (ID),
     TransactionTime datetime not null,
     Quantity float not null default 0,
+    Price money not null default 0,
     ReturnReasonCodeID int not null default 0
 )
 
