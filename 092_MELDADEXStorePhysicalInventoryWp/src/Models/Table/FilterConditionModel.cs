@@ -208,13 +208,14 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.Models.Table
                     // The space is added even when the join below is skipped as a duplicate.
                     joinCommand.AppendFormat(" ");
                     string joinString;
-                    if (!this.Column.Table.Equals(this.Column.Param))
+                    string joinTable = String.IsNullOrEmpty(this.Column.Param) ? this.Column.Table : this.Column.Param;
+                    if (!this.Column.Table.Equals(joinTable))
                     {
-                        joinString = String.Format("LEFT OUTER JOIN " + this.Column.Param + " ON " + table + "." + this.Column.Param + "ID" + " = " + this.Column.Param + ".ID");
+                        joinString = String.Format("LEFT OUTER JOIN " + joinTable + " ON " + table + "." + joinTable + "ID" + " = " + joinTable + ".ID");
                     }
                     else
                     {
-                        joinString = "LEFT OUTER JOIN " + this.Column.Param + " ON " + table + ".ID" + " = " + this.Column.Param + "." + table + "ID";
+                        joinString = "LEFT OUTER JOIN " + joinTable + " ON " + table + ".ID" + " = " + joinTable + "." + table + "ID";
                     }
 
                     // The shared list keeps each join string once across all conditions, so a
