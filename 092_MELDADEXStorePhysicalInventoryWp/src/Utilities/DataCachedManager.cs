@@ -22,6 +22,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.Utilities
         private static Dictionary<Type, ICacheableFactory> factories = new Dictionary<Type, ICacheableFactory>();
         private static Dictionary<Type, DateTime> lastUpdateTime = new Dictionary<Type, DateTime>();
         private static DispatcherTimer dispatcherTimer;
+        private static volatile bool loadFaulted;
 
         public static IMainViewModel MainViewModel
         {
@@ -51,6 +52,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.Utilities
                 MainViewModel.IsBusy = true;
             }
             // The full load runs off the UI thread; the timer below polls for completion.
+            loadFaulted = false;
             Task.Run(() =>
             {
                 try
@@ -67,6 +69,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.Utilities
                 catch (Exception ex)
                 {
                     Logger.WriteException(ex);
+                    loadFaulted = true;
                 }
             });
             dispatcherTimer = new DispatcherTimer();
@@ -136,7 +139,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.Utilities
             try
             {
                 // With no factories registered this is true on the first tick.
-                if (factories.All(x => x.Value.IsLoadedAllCacheData))
+                if (loadFaulted || factories.All(x => x.Value.IsLoadedAllCacheData))
                 {
                     MainViewModel.IsBusy = false;
                     DispatcherTimer_Dispose();
