@@ -17,7 +17,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.Utilities
                 string packidMax = Convert.ToString(phyModel.Id) == "" ? "0" : Convert.ToString(phyModel.Id);
 
                 // Example: Id 41 gives 42 and then "0000042".
-                int newPackid = Convert.ToInt16(packidMax) + 1;
+                int newPackid = Convert.ToInt32(packidMax) + 1;
 
                 for (int i = newPackid.ToString().Length; i < 7; i++)
                 {
