@@ -525,10 +525,9 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels.PhysicalInventory
 
         private void ExecuteImportFileCommand(object parameter = null)
         {
-            // Lines are grouped by their exact code text. The default string comparer is
-            // case-sensitive, so "abc" and "ABC" form separate groups even though both match the
-            // same sheet row.
-            var groupEntryList = this.DataFileEntryCollection.Where(e => e.Status != ImportFileDataEntryStatus.HaveError).GroupBy(e => e.ItemLookupCode);
+            // Lines are grouped by the item their code resolves to, ignoring case, so "abc",
+            // "ABC" and an alias of the same item form one group.
+            var groupEntryList = this.DataFileEntryCollection.Where(e => e.Status != ImportFileDataEntryStatus.HaveError).GroupBy(e => this.canImportItemList.FirstOrDefault(x => x.ItemLookupCode.Equals(e.ItemLookupCode, System.StringComparison.OrdinalIgnoreCase) || x.Aliases.Any(a => a.Alias.Equals(e.ItemLookupCode, System.StringComparison.OrdinalIgnoreCase)))?.ItemLookupCode ?? e.ItemLookupCode, StringComparer.OrdinalIgnoreCase);
 
             foreach (var groupEntry in groupEntryList)
             {
@@ -616,13 +615,13 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels.PhysicalInventory
         {
             foreach (var entry in this.DataFileEntryCollection)
             {
-                if (this.canImportItemList.FirstOrDefault(x => x.ItemLookupCode.IndexOf(entry.ItemLookupCode, System.StringComparison.OrdinalIgnoreCase) >= 0 || x.Aliases.Any(a => a.Alias.ToLower().Equals(entry.ItemLookupCode.ToLower()))) == null)
+                if (this.canImportItemList.FirstOrDefault(x => x.ItemLookupCode.Equals(entry.ItemLookupCode, System.StringComparison.OrdinalIgnoreCase) || x.Aliases.Any(a => a.Alias.ToLower().Equals(entry.ItemLookupCode.ToLower()))) == null)
                 {
                     // Lines with no importable item are rejected and are excluded from the import.
                     entry.Status = ImportFileDataEntryStatus.HaveError;
                     entry.StatusImage = this.entriesWithErrorsImage;
                 }
-                else if (!this.physicalInventoryCountViewModel.PhysicalInventoryCountCollection.ToList().Exists((ic) => ic.Item.ItemLookupCode.Equals(entry.ItemLookupCode, System.StringComparison.OrdinalIgnoreCase) || ic.Item.Aliases.Any(a => a.Alias.Equals(entry.ItemLookupCode, System.StringComparison.OrdinalIgnoreCase))))
+                else if (entry.Status != ImportFileDataEntryStatus.HaveError && !this.physicalInventoryCountViewModel.PhysicalInventoryCountCollection.ToList().Exists((ic) => ic.Item.ItemLookupCode.Equals(entry.ItemLookupCode, System.StringComparison.OrdinalIgnoreCase) || ic.Item.Aliases.Any(a => a.Alias.Equals(entry.ItemLookupCode, System.StringComparison.OrdinalIgnoreCase))))
                 {
                     // Known items with no row in the sheet are candidates for adding. All other
                     // matched entries keep their earlier status.
