@@ -839,7 +839,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
         /// Calls the functions associated in Calculate Process
         /// </summary>
         /// <param name="parameter"></param>
-        private void OnCalculate(object parameter)
+        private async void OnCalculate(object parameter)
         {
             // Rows that were never counted get the current time, so no later movements are counted
             // against them.
@@ -863,7 +863,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
 
                     if (this.Validate(UXResources.AutoGenerateRefNumberMessage, UXResources.StoreManagerDialogCaption, MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
                     {
-                        this.ExecuteCalculateCommand();
+                        await this.ExecuteCalculateCommand();
                         this.ExecuteOkCommand();
                     }
                     break;
@@ -1029,6 +1029,8 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
                 // Calculates again first so the commit uses deltas worked out from current stock
                 // and movements.
                 await this.ExecuteCalculateCommand();
+                if (this.PhysicalInventoryCountCollection.Any(x => x.CountTime < this.SelectedItem.PhysicalInventoryModel.OpenTime))
+                    return;
                 if (MessageBox.Show(UXResources.CommitMessage, UXResources.StoreManagerDialogCaption, MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
                 {
                     // A code already used by another sheet stops the commit after the
@@ -1844,7 +1846,7 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
                 {
                     refno += "0";
                 }
-                var computedRefNumber = Convert.ToInt16(id) + 1;
+                var computedRefNumber = Convert.ToInt32(id) + 1;
                 refno += computedRefNumber;
             }
             else
