@@ -518,10 +518,18 @@ namespace MELDADEX.Store.PhysicalInventoryWpfDemo.ViewModels
                     physicalInventoryExtendedModel,
                     this);
 
-                // The sources are deleted before the merged count is saved. The entries were
-                // already read into memory above.
-                ExecuteDeleteCommand();
+                var sources = SelectedItems;
                 physicalInventoryCountViewModel.OkCommand.Execute(null);
+
+                // The sources are deleted only once the merged count is saved (it then has an Id).
+                // The list's refresh after the save clears the selection, so they are selected again.
+                if (physicalInventoryModel.Id == 0)
+                {
+                    return;
+                }
+
+                SelectedItems = sources;
+                ExecuteDeleteCommand();
 
                 // Points SelectedItem at the merged count so the edit command opens it.
                 SelectedItem = physicalInventoryExtendedModel;
