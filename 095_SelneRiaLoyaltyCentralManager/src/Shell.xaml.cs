@@ -46,7 +46,8 @@ namespace SelneRia.Loyalty.CentralManager
                 parentWindow.Icon = (this.Icon as Image == null ? this.Icon as ImageSource : (this.Icon as Image).Source);
             }
 
-            parentWindow.Title = "MELDADEX Central Loyalty Manager";
+            if (parentWindow != null)
+                parentWindow.Title = "MELDADEX Central Loyalty Manager";
 
             // Stays hidden until login has finished.
             this.Visibility = Visibility.Hidden;
