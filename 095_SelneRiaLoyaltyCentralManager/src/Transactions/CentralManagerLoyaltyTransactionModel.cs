@@ -31,7 +31,7 @@ namespace SelneRia.Loyalty.CentralManager.Transactions
         public CentralManagerLoyaltyTransactionModel()
         {
             ServicePointManager.ServerCertificateValidationCallback = (o, cer, chain, errors) => errors == SslPolicyErrors.None;
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             ServicePointManager.Expect100Continue = true;
 
             var parameter = new MELDADEX.Central.FlashBridge.Arguments.MELDADEXFlashBridgeInitArgument
