@@ -1028,6 +1028,7 @@ namespace SelneRia.POS.Views
         {
             if (ClickedHeader != null && ClickedHeader.DataColumn != null)
             {
+                LoadVisibleColumns();
                 var currentDisplayIndex = ClickedHeader.DataColumn.DisplayIndex;
                 var index = _gridViewColumns.IndexOf(ClickedHeader.DataColumn);
 
@@ -1053,6 +1054,7 @@ namespace SelneRia.POS.Views
         {
             if (ClickedHeader != null && ClickedHeader.DataColumn != null)
             {
+                LoadVisibleColumns();
                 var currentDisplayIndex = ClickedHeader.DataColumn.DisplayIndex;
                 var index = _gridViewColumns.IndexOf(ClickedHeader.DataColumn);
 
