@@ -388,7 +388,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                 switch (e.Cell.Column.Key)
                 {
-                    case "Cost":
+                    case "UnitCost":
                         _controller.SetSupplierCostLocalCost(viewModel);
                         break;
                     case "LocalCost":
