@@ -25,7 +25,7 @@ namespace SelectItemCustomModel
         private static async Task<System.Collections.Generic.IList<DailySalesModel>> GetTop10BestSalesAsync(DateTime transDate)
         {
             string sql = @"
-                        select top 10 i.ItemLookupCode, i.ItemType, i.Description, count(t.ItemID) TransactionCount, sum(tt.Total) Total
+                        select top 10 i.ItemLookupCode, i.ItemType, i.Description, count(t.ItemID) TransactionCount, sum(t.Price * t.Quantity) Total
                         from dbo.Item i
                             inner join dbo.TransactionEntry t on i.ID = t.ItemID
                             inner join dbo.[Transaction] tt on t.TransactionNumber = tt.TransactionNumber
