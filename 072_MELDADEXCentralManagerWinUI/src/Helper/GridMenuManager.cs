@@ -62,6 +62,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper
 			// save; the two exports and print; reset view and refresh filter.
 			t1.Tools[TOOL_EXPORT1].InstanceProps.IsFirstInGroup=true;
 			t1.Tools[TOOL_SORT].InstanceProps.IsFirstInGroup=true;
+			manager.Tools.Add(t1);
 		}
 		
 		/// <summary>
