@@ -45,8 +45,8 @@ namespace SelneRia.Loyalty.Manager
         // window.
         System.Windows.Controls.Image image = this.Icon as System.Windows.Controls.Image;
         window.Icon = (image != null) ? image.Source : this.Icon as System.Windows.Media.ImageSource;
+        window.Title = "MELDADEX Store Loyalty Manager";
       }
-      window.Title = "MELDADEX Store Loyalty Manager";
       Visibility = Visibility.Hidden;
       dialog = new LoginViewModel(false);
       dialog.Active();
