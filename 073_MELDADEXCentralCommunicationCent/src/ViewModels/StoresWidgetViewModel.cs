@@ -59,9 +59,16 @@ namespace MELDADEX.Central.Communication.Central.Assistant.ViewModels
         async void GetTotalStores()
         {
             var sql = "SELECT COUNT(0) FROM [Store] WHERE [Inactive] = 0";
-            var total = await DataHelpers.ExecuteScalarAsync(((MELDADEXFlashServiceConfig)AssistantContext.Config).MainDatabaseConnectionString, sql);
-            // COUNT returns an int in SQL Server, so the scalar unboxes directly to int.
-            this.totalStores = (int)total;
+            try
+            {
+                var total = await DataHelpers.ExecuteScalarAsync(((MELDADEXFlashServiceConfig)AssistantContext.Config).MainDatabaseConnectionString, sql);
+                // COUNT returns an int in SQL Server, so the scalar unboxes directly to int.
+                this.totalStores = (int)total;
+            }
+            catch (Exception)
+            {
+                // A failed query leaves totalStores 0.
+            }
         } 
         #endregion
     }
