@@ -645,7 +645,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
             table.AddColumn(new rrTableColumn("Cost", "Cost", rrTableColumnType.FLOAT));
             table.AddColumn(new rrTableColumn("LastCost", "LastCost", rrTableColumnType.FLOAT));
             table.AddColumn(new rrTableColumn("ReplacementCost", "ReplacementCost", rrTableColumnType.FLOAT));
-            table.AddColumn(new rrTableColumn("Available Quantity", "AvailableQty", rrTableColumnType.FLOAT));
+            table.AddColumn(new rrTableColumn("AvailableQty", "Available Quantity", rrTableColumnType.FLOAT));
             table.AddColumn(new rrTableColumn("QuantityCommitted", "QuantityCommitted", rrTableColumnType.FLOAT));
             table.AddColumn(new rrTableColumn("ReorderPoint", "ReorderPoint", rrTableColumnType.FLOAT));
             table.AddColumn(new rrTableColumn("RestockLevel", "RestockLevel", rrTableColumnType.FLOAT));
@@ -920,7 +920,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
         {
             var registers = new rrTable("Registers", "Registers", "ID");
             registers.AddColumn(new rrTableColumn("Number", "Number", rrTableColumnType.SINT));
-            registers.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.SINT));
+            registers.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.SCHAR));
             registers.AddColumn(new rrTableColumn("Printer1Options", "Printer1Options", rrTableColumnType.SINT));
             registers.AddColumn(new rrTableColumn("Printer2Options", "Printer2Options", rrTableColumnType.SINT));
             registers.AddColumn(new rrTableColumn("Printer1GiftOptions", "Printer1GiftOptions", rrTableColumnType.SINT));
@@ -932,7 +932,7 @@ namespace MELDADEX.Central.Manager.WinUI.Helper.table
             registers.AddColumn(new rrTableColumn("ScaleEnabled", "ScaleEnabled", rrTableColumnType.SINT));
 
             registers.AddColumn(new rrTableColumn("Number", "Number", rrTableColumnType.SINT));
-            registers.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.SINT));
+            registers.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.SCHAR));
             registers.AddColumn(new rrTableColumn("DefaultPriceLevel", "DefaultPriceLevel", rrTableColumnType.SINT));
             registers.AddColumn(new rrTableColumn("POSTaskpad", "POSTaskpad", rrTableColumnType.SINT));
             registers.AddColumn(new rrTableColumn("DefaultServiceID", "DefaultServiceID", rrTableColumnType.SINT));
