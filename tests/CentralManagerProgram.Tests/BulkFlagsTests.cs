@@ -49,12 +49,7 @@ namespace CentralManagerProgram.Tests
             var wizard = new InventoryWizardForm();
             try
             {
-                wizard.Show();
-                var next = (Button)wizard.Controls.Find("btnNext", true)[0];
-                next.PerformClick();
-                var tasks = (UltraComboEditor)wizard.Controls.Find("cmbTasks", true)[0];
-                tasks.SelectedIndex = tasks.Items.TakeWhile(i => ((IdCodeName)i.ListObject).Code != "210").Count();
-                next.PerformClick();
+                var next = ShowTask210(wizard);
 
                 // Page 3, items of the departments ticked (the wizard's first filter option).
                 var filters = (UltraListView)wizard.Controls.Find("_listOfFiltersBoxPage3", true)[0];
@@ -104,12 +99,7 @@ namespace CentralManagerProgram.Tests
             var wizard = new InventoryWizardForm();
             try
             {
-                wizard.Show();
-                var next = (Button)wizard.Controls.Find("btnNext", true)[0];
-                next.PerformClick();
-                var tasks = (UltraComboEditor)wizard.Controls.Find("cmbTasks", true)[0];
-                tasks.SelectedIndex = tasks.Items.TakeWhile(i => ((IdCodeName)i.ListObject).Code != "210").Count();
-                next.PerformClick();
+                var next = ShowTask210(wizard);
 
                 ((UltraOptionSet)wizard.Controls.Find("_setFilterOptionsPage3", true)[0]).Value = WizardFilterType.ByItem;
                 dialog.Start();
@@ -125,6 +115,18 @@ namespace CentralManagerProgram.Tests
                 dialog.Dispose();
                 wizard.Dispose();
             }
+        }
+
+        /// <summary>The wizard shown and task 210 chosen on its second page; its Next button.</summary>
+        private static Button ShowTask210(InventoryWizardForm wizard)
+        {
+            wizard.Show();
+            var next = (Button)wizard.Controls.Find("btnNext", true)[0];
+            next.PerformClick();
+            var tasks = (UltraComboEditor)wizard.Controls.Find("cmbTasks", true)[0];
+            tasks.SelectedIndex = tasks.Items.TakeWhile(i => ((IdCodeName)i.ListObject).Code != "210").Count();
+            next.PerformClick();
+            return next;
         }
     }
 }

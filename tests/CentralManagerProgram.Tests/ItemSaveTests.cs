@@ -109,6 +109,55 @@ namespace CentralManagerProgram.Tests
         [Fact]
         public void NewMatrixItemWithItsComponentsSavedFromItsCardIsInTheDatabase()
         {
+            SaveNewMatrixItem("RAIN-COAT", "Rain coat", card => true);
+
+            Assert.Equal((int)ClassType.MatrixItem, Convert.ToInt32(central.Scalar("SELECT ClassType FROM ItemClass WHERE ItemLookupCode = 'RAIN-COAT'")));
+            // its one component: the code and description parts the create-components dialog's combos chose
+            Assert.Equal("RAIN-COATRD|Rain coat Red", central.Scalar("SELECT i.ItemLookupCode + '|' + i.Description FROM ItemClassComponent c JOIN ItemClass k ON k.ID = c.ItemClassID JOIN Item i ON i.ID = c.ItemID WHERE k.ItemLookupCode = 'RAIN-COAT' AND c.Detail1 = 'Red'"));
+        }
+
+        /// <summary>
+        /// A dimension value renamed in the matrix card's dimension grid after its components were made:
+        /// the component takes the new name, and is saved under it.
+        /// </summary>
+        [Fact]
+        public void DimensionValueRenamedInTheMatrixCardRenamesItsComponent()
+        {
+            string shown = null;
+            var renamed = false;
+            SaveNewMatrixItem("SUN-HAT", "Sun hat", card =>
+            {
+                if (renamed)
+                {
+                    shown = Convert.ToString(ItemsTests.Find<UltraGrid>(card, "grdCompItem").Rows[0].Cells["Dimension1"].Value);
+                    return true;
+                }
+                if (!card.Enabled)
+                    return false;
+                // the value "Red" typed over in the dimension grid: its cell entered for editing, then changed
+                var colour = All(card).OfType<DimensionControl>().Single(d => 1.Equals(d.Tag));
+                var row = colour.Grid.Rows.Cast<UltraGridRow>().Single(r => "Red".Equals(r.Cells["Attribute"].Value));
+                colour.Grid.ActiveRow = row;
+                colour.Grid.ActiveCell = row.Cells["Attribute"];
+                var values = All(colour).OfType<DataGridView>().Single();
+                values.BeginEdit(false);
+                values.CurrentCell.Value = "Crimson";
+                values.EndEdit();
+                renamed = true;
+                return false;
+            });
+
+            Assert.Equal("Crimson", shown);
+            Assert.Equal("Crimson", central.Scalar("SELECT c.Detail1 FROM ItemClassComponent c JOIN ItemClass k ON k.ID = c.ItemClassID WHERE k.ItemLookupCode = 'SUN-HAT'"));
+        }
+
+        /// <summary>
+        /// The items grid's "New" (a matrix item), its code and description and the value Red (RD) of the
+        /// dimension Colour typed into the matrix card, its components made with "Create components"; then
+        /// <paramref name="made"/> on the card each tick until it answers true, and "Save and Close".
+        /// </summary>
+        private void SaveNewMatrixItem(string code, string description, Func<MatrixItemDetailForm, bool> made)
+        {
             var grid = new GridForm(DataSourceKind.Items);
             var step = 0;
             var closed = OnEachTick(grid, () =>
@@ -133,8 +182,8 @@ namespace CentralManagerProgram.Tests
                 else if (card != null && step == 0 && card.Text.EndsWith("NEW") && SaveAndClose(card) != null)
                 {
                     step = 1;
-                    ItemsTests.Find<Control>(card, "txtLookupCode").Text = "RAIN-COAT";
-                    ItemsTests.Find<Control>(card, "txtDescription").Text = "Rain coat";
+                    ItemsTests.Find<Control>(card, "txtLookupCode").Text = code;
+                    ItemsTests.Find<Control>(card, "txtDescription").Text = description;
                     ItemsTests.Find<UltraTabControl>(card, "tabMatrix").Tabs["CompItem"].Selected = true;
                 }
                 else if (card != null && step == 1 && ItemsTests.Find<UltraTabControl>(card, "tabMatrix") is var tabs && tabs.Enabled && tabs.SelectedTab.Key == "CompItem")
@@ -149,7 +198,7 @@ namespace CentralManagerProgram.Tests
                     values.Rows[added].Cells["Code"].Value = "RD";
                     card.BeginInvoke((Action)ItemsTests.Find<UltraButton>(card, "btnCreateComp").PerformClick);
                 }
-                else if (card != null && step == 3 && ItemsTests.Find<UltraGrid>(card, "grdCompItem").Rows.Count > 0 && SaveAndClose(card) is ToolStripItem save)
+                else if (card != null && step == 3 && ItemsTests.Find<UltraGrid>(card, "grdCompItem").Rows.Count > 0 && made(card) && SaveAndClose(card) is ToolStripItem save)
                 {
                     step = 4;
                     card.BeginInvoke((Action)save.PerformClick);
@@ -162,87 +211,6 @@ namespace CentralManagerProgram.Tests
 
             Assert.Equal(4, step);
             Assert.True(closed, "the card closes itself after its save");
-            Assert.Equal((int)ClassType.MatrixItem, Convert.ToInt32(central.Scalar("SELECT ClassType FROM ItemClass WHERE ItemLookupCode = 'RAIN-COAT'")));
-            // its one component: the code and description parts the create-components dialog's combos chose
-            Assert.Equal("RAIN-COATRD|Rain coat Red", central.Scalar("SELECT i.ItemLookupCode + '|' + i.Description FROM ItemClassComponent c JOIN ItemClass k ON k.ID = c.ItemClassID JOIN Item i ON i.ID = c.ItemID WHERE k.ItemLookupCode = 'RAIN-COAT' AND c.Detail1 = 'Red'"));
-        }
-
-        /// <summary>
-        /// A dimension value renamed in the matrix card's dimension grid after its components were made:
-        /// the component takes the new name, and is saved under it.
-        /// </summary>
-        [Fact]
-        public void DimensionValueRenamedInTheMatrixCardRenamesItsComponent()
-        {
-            var grid = new GridForm(DataSourceKind.Items);
-            var step = 0;
-            string shown = null;
-            var closed = OnEachTick(grid, () =>
-            {
-                var open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != grid).ToList();
-                var chooser = open.OfType<ItemTypeForm>().FirstOrDefault();
-                var card = open.OfType<MatrixItemDetailForm>().FirstOrDefault();
-                var components = open.OfType<CreateComponentsForm>().FirstOrDefault();
-                open.Where(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
-                if (chooser != null)
-                {
-                    var list = ItemsTests.Find<UltraListView>(chooser, "lstItemType");
-                    list.SelectedItems.Clear();
-                    list.SelectedItems.Add(list.Items.Cast<UltraListViewItem>().Single(i => i.Key == ((int)ItemType.Matrix).ToString()));
-                    ItemsTests.Find<UltraButton>(chooser, "btnOk").PerformClick();
-                }
-                else if (components != null && step == 2)
-                {
-                    step = 3;
-                    components.BeginInvoke((Action)ItemsTests.Find<UltraButton>(components, "btnOk").PerformClick);
-                }
-                else if (card != null && step == 0 && card.Text.EndsWith("NEW") && SaveAndClose(card) != null)
-                {
-                    step = 1;
-                    ItemsTests.Find<Control>(card, "txtLookupCode").Text = "SUN-HAT";
-                    ItemsTests.Find<Control>(card, "txtDescription").Text = "Sun hat";
-                    ItemsTests.Find<UltraTabControl>(card, "tabMatrix").Tabs["CompItem"].Selected = true;
-                }
-                else if (card != null && step == 1 && ItemsTests.Find<UltraTabControl>(card, "tabMatrix") is var tabs && tabs.Enabled && tabs.SelectedTab.Key == "CompItem")
-                {
-                    step = 2;
-                    var colour = All(card).OfType<DimensionControl>().Single(d => 1.Equals(d.Tag));
-                    colour.DimensionText = "Colour";
-                    var values = All(colour).OfType<DataGridView>().Single();
-                    var added = values.RowCount - 1;
-                    values.Rows[added].Cells["Attribute"].Value = "Red";
-                    values.Rows[added].Cells["Code"].Value = "RD";
-                    card.BeginInvoke((Action)ItemsTests.Find<UltraButton>(card, "btnCreateComp").PerformClick);
-                }
-                else if (card != null && step == 3 && ItemsTests.Find<UltraGrid>(card, "grdCompItem").Rows.Count > 0 && card.Enabled)
-                {
-                    step = 4;
-                    // the value "Red" typed over in the dimension grid: its cell entered for editing, then changed
-                    var colour = All(card).OfType<DimensionControl>().Single(d => 1.Equals(d.Tag));
-                    var row = colour.Grid.Rows.Cast<UltraGridRow>().Single(r => "Red".Equals(r.Cells["Attribute"].Value));
-                    colour.Grid.ActiveRow = row;
-                    colour.Grid.ActiveCell = row.Cells["Attribute"];
-                    var values = All(colour).OfType<DataGridView>().Single();
-                    values.BeginEdit(false);
-                    values.CurrentCell.Value = "Crimson";
-                    values.EndEdit();
-                }
-                else if (card != null && step == 4 && SaveAndClose(card) is ToolStripItem save)
-                {
-                    step = 5;
-                    shown = Convert.ToString(ItemsTests.Find<UltraGrid>(card, "grdCompItem").Rows[0].Cells["Dimension1"].Value);
-                    card.BeginInvoke((Action)save.PerformClick);
-                }
-            }, () =>
-            {
-                CentralDatabase.PumpUntil(() => ((UltraGrid)grid.Controls.Find("listGrid", true)[0]).DataSource != null);
-                ItemsTests.Click(grid, AppResource.LBL_NEW);
-            });
-
-            Assert.Equal(5, step);
-            Assert.True(closed, "the card closes itself after its save");
-            Assert.Equal("Crimson", shown);
-            Assert.Equal("Crimson", central.Scalar("SELECT c.Detail1 FROM ItemClassComponent c JOIN ItemClass k ON k.ID = c.ItemClassID WHERE k.ItemLookupCode = 'SUN-HAT'"));
         }
 
         /// <summary>
