@@ -2089,6 +2089,21 @@ CREATE TABLE MatrixAttributeDisplayOrder (
     Inactive bit NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+-- Dimension sets (the matrix card's dimension set card and its "save dimension"): a set and its attributes.
+CREATE TABLE Dimension (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DimensionName nvarchar(40) NULL,
+    Description nvarchar(40) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE DimensionAttribute (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DimensionId int NOT NULL DEFAULT 0,
+    Attribute nvarchar(30) NULL,
+    Code nvarchar(5) NULL,
+    DisplayOrder int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
 
 ALTER TABLE QuantityDiscount ADD HQID int NOT NULL DEFAULT 0;
 ALTER TABLE QuantityDiscount ADD DiscountOddItems bit NOT NULL DEFAULT 0;

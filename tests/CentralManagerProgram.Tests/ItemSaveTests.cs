@@ -152,6 +152,55 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// A dimension set made with "New" in the dimension set list that the matrix card's second dimension
+        /// opens with its lookup (set Sizes, dimension Size, attribute Small (S)), kept with "Save and Close":
+        /// the set and its attribute are in the database, and the list shows the set.
+        /// </summary>
+        [Fact]
+        public void DimensionSetMadeFromTheMatrixCardsLookupIsInTheDatabase()
+        {
+            var step = 0;
+            SaveNewMatrixItem("BEACH-TOWEL", "Beach towel", card =>
+            {
+                var list = Application.OpenForms.OfType<DimensionSetListForm>().FirstOrDefault(f => f.Visible);
+                var set = Application.OpenForms.OfType<DimensionSetForm>().FirstOrDefault(f => f.Visible);
+                var tools = All((Form)set ?? (Form)list ?? card).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripItem>()).Where(i => i.Enabled && i.Visible);
+                if (step == 0 && card.Enabled)
+                {
+                    step = 1;
+                    var editor = ItemsTests.Find<UltraTextEditor>(All(card).OfType<DimensionControl>().Single(d => 2.Equals(d.Tag)), "txtDimension");
+                    card.BeginInvoke((Action)(() => editor.PerformEditorButtonClick(editor.ButtonsRight["lookup2"])));
+                }
+                else if (step == 1 && list != null && tools.FirstOrDefault(i => i.Text == AppResource.LBL_NEW) is ToolStripItem add)
+                {
+                    step = 2;
+                    list.BeginInvoke((Action)add.PerformClick);
+                }
+                else if (step == 2 && set != null && ItemsTests.Find<UltraGrid>(set, "grdAttribute").DataSource != null)
+                {
+                    step = 3;
+                    ItemsTests.Find<Control>(set, "txtSet").Text = "Sizes";
+                    ItemsTests.Find<Control>(set, "txtDimension").Text = "Size";
+                    // typed into the attribute grid's add row (the last row of the view)
+                    var values = All(ItemsTests.Find<UltraGrid>(set, "grdAttribute")).OfType<DataGridView>().Single();
+                    var added = values.RowCount - 1;
+                    values.Rows[added].Cells["Attribute"].Value = "Small";
+                    values.Rows[added].Cells["Code"].Value = "S";
+                    set.BeginInvoke((Action)tools.First(i => i.Text == AppResource.TOOL_BTN_SAVE1).PerformClick);
+                }
+                else if (step == 3 && set == null && list != null && All(list).OfType<UltraGrid>().Single().Rows.Any(r => r.Cells.Cast<UltraGridCell>().Any(c => "Sizes".Equals(c.Value))))
+                {
+                    step = 4;
+                    list.BeginInvoke((Action)All(list).OfType<UltraButton>().Single(b => b.Name == "cmdCancel" && b.Visible).PerformClick);
+                }
+                return step == 4 && list == null;
+            });
+
+            Assert.Equal("Size", central.Scalar("SELECT Description FROM Dimension WHERE DimensionName = 'Sizes'"));
+            Assert.Equal("S", central.Scalar("SELECT a.Code FROM DimensionAttribute a JOIN Dimension d ON d.ID = a.DimensionId WHERE d.DimensionName = 'Sizes' AND a.Attribute = 'Small'"));
+        }
+
+        /// <summary>
         /// The items grid's "New" (a matrix item), its code and description and the value Red (RD) of the
         /// dimension Colour typed into the matrix card, its components made with "Create components"; then
         /// <paramref name="made"/> on the card each tick until it answers true, and "Save and Close".
