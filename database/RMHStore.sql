@@ -1805,6 +1805,20 @@ CREATE TABLE [dbo].[MatrixAttributeDisplayOrder] (
     Inactive bit NOT NULL DEFAULT 0,
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
+CREATE TABLE [dbo].[Dimension] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DimensionName nvarchar(40) NULL,
+    Description nvarchar(40) NULL,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+CREATE TABLE [dbo].[DimensionAttribute] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DimensionId int NOT NULL DEFAULT 0,
+    Attribute nvarchar(30) NULL,
+    Code nvarchar(5) NULL,
+    DisplayOrder int NOT NULL DEFAULT 0,
+    SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
+);
 CREATE TABLE [dbo].[POA_Charge] (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Code nvarchar(20) NULL,

@@ -45,7 +45,7 @@ sealed class Session : IDisposable
         Logins.TryRemove(this, out _);
         lock (Gate)
         {
-            if (trancount > 0) try { Sql("ROLLBACK"); } catch (SqliteException) { }
+            if (trancount > 0 && joined == null) try { Sql("ROLLBACK"); } catch (SqliteException) { }
             trancount = 0;
             db?.Dispose();
         }
@@ -440,7 +440,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_key_column_usage AS
         o = output;
         depth = 0;
         scopeIdentity = null;
-        borrowed = null;
+        borrowed = joined;
         Guarded(() => Run(sql));
         DropTableVariables();
         o.Done(Out.DONE, 0, 0, 0);
@@ -449,7 +449,7 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_key_column_usage AS
     public void Rpc(string name, List<Param> ps, Out output, bool last)
     {
         o = output;
-        borrowed = null;
+        borrowed = joined;
         int status = 0;
         var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         bool ok = Guarded(() =>
@@ -572,10 +572,14 @@ CREATE TEMP VIEW IF NOT EXISTS information_schema_key_column_usage AS
     Session borrowed;
     Session lender;
 
+    /// <summary>The session whose open transaction this session's transaction joined (Begin): its requests run there.</summary>
+    Session joined;
+
+    Session Holder() => Logins.Keys.FirstOrDefault(s => s != this && s.trancount > 0 && s.joined == null && s.Database.Equals(Database, StringComparison.OrdinalIgnoreCase));
+
     void Statement(List<Tok> t)
     {
         // SQLite admits one writer a file: a write of a session with no transaction that still meets another's open transaction after 2 s runs on that one's connection (its rows go with its commit or rollback).
-        Session Holder() => Logins.Keys.FirstOrDefault(s => s != this && s.trancount > 0 && s.Database.Equals(Database, StringComparison.OrdinalIgnoreCase));
         var holder = borrowed ?? (trancount == 0 && (t[0].Is("INSERT") || t[0].Is("UPDATE") || t[0].Is("DELETE") || t[0].Is("MERGE"))
             && !t.Any(x => x.Text.StartsWith('#') || IsTableVariable(x.Text)) ? Holder() : null);
         for (var waited = 0; holder != null && borrowed == null && waited < 2000; waited += 50) { Thread.Sleep(50); holder = Holder(); }
@@ -1341,7 +1345,11 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
     public void Begin(Out output)
     {
         if (trancount > 0) { trancount++; return; }
-        Sql("BEGIN IMMEDIATE");
+        // A transaction begun while another session's is still open after 2 s joins that one, as a write does (Statement).
+        Session holder = null;
+        for (var waited = 0; waited < 2000 && (holder = Holder()) != null; waited += 50) Thread.Sleep(50);
+        if (holder != null) joined = borrowed = holder;
+        else Sql("BEGIN IMMEDIATE");
         trancount = 1; // only now may another session's write run on this connection (above)
         transaction = BitConverter.GetBytes(Interlocked.Increment(ref transactions));
         output.EnvChange(8, transaction, Array.Empty<byte>());
@@ -1351,7 +1359,8 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
     {
         if (trancount == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         if (--trancount > 0) return;
-        Sql("COMMIT");
+        if (joined != null) joined = borrowed = null; // its rows go with the joined transaction's commit
+        else Sql("COMMIT");
         output.EnvChange(9, Array.Empty<byte>(), transaction);
     }
 
@@ -1359,7 +1368,8 @@ CREATE TEMP TRIGGER IF NOT EXISTS ""__cap_{table}_u"" AFTER UPDATE ON main.""{ta
     {
         if (trancount == 0) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         trancount = 0;
-        try { Sql("ROLLBACK"); } catch (SqliteException) { }
+        if (joined != null) joined = borrowed = null;
+        else try { Sql("ROLLBACK"); } catch (SqliteException) { }
         output.EnvChange(10, Array.Empty<byte>(), transaction);
     }
 

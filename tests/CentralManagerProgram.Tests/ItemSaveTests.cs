@@ -152,6 +152,36 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// The matrix card's dimension Colour (Red, RD) kept with its "save" button under the name typed into
+        /// the dimension set name dialog: the set and its attribute are in the database.
+        /// </summary>
+        [Fact]
+        public void DimensionSavedFromTheMatrixCardIsADimensionSet()
+        {
+            var step = 0;
+            SaveNewMatrixItem("BEACH-HAT", "Beach hat", card =>
+            {
+                var dialog = Application.OpenForms.OfType<DimensionSetNameForm>().FirstOrDefault(f => f.Visible);
+                if (step == 0 && card.Enabled)
+                {
+                    step = 1;
+                    var editor = ItemsTests.Find<UltraTextEditor>(All(card).OfType<DimensionControl>().Single(d => 1.Equals(d.Tag)), "txtDimension");
+                    card.BeginInvoke((Action)(() => editor.PerformEditorButtonClick(editor.ButtonsRight["save1"])));
+                }
+                else if (step == 1 && dialog != null)
+                {
+                    step = 2;
+                    ItemsTests.Find<Control>(dialog, "txtDimSetName").Text = "Basic colours";
+                    dialog.BeginInvoke((Action)ItemsTests.Find<UltraButton>(dialog, "btnOk").PerformClick);
+                }
+                return step == 2 && dialog == null;
+            });
+
+            Assert.Equal("Colour", central.Scalar("SELECT Description FROM Dimension WHERE DimensionName = 'Basic colours'"));
+            Assert.Equal("RD", central.Scalar("SELECT a.Code FROM DimensionAttribute a JOIN Dimension d ON d.ID = a.DimensionId WHERE d.DimensionName = 'Basic colours' AND a.Attribute = 'Red'"));
+        }
+
+        /// <summary>
         /// A dimension set made with "New" in the dimension set list that the matrix card's second dimension
         /// opens with its lookup (set Sizes, dimension Size, attribute Small (S)), kept with "Save and Close":
         /// the set and its attribute are in the database, and the list shows the set.
