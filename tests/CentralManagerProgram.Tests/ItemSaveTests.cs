@@ -165,8 +165,7 @@ namespace CentralManagerProgram.Tests
                 if (step == 0 && card.Enabled)
                 {
                     step = 1;
-                    var editor = ItemsTests.Find<UltraTextEditor>(All(card).OfType<DimensionControl>().Single(d => 1.Equals(d.Tag)), "txtDimension");
-                    card.BeginInvoke((Action)(() => editor.PerformEditorButtonClick(editor.ButtonsRight["save1"])));
+                    ClickDimensionButton(card, 1, "save");
                 }
                 else if (step == 1 && dialog != null)
                 {
@@ -198,8 +197,7 @@ namespace CentralManagerProgram.Tests
                 if (step == 0 && card.Enabled)
                 {
                     step = 1;
-                    var editor = ItemsTests.Find<UltraTextEditor>(All(card).OfType<DimensionControl>().Single(d => 2.Equals(d.Tag)), "txtDimension");
-                    card.BeginInvoke((Action)(() => editor.PerformEditorButtonClick(editor.ButtonsRight["lookup2"])));
+                    ClickDimensionButton(card, 2, "lookup");
                 }
                 else if (step == 1 && list != null && tools.FirstOrDefault(i => i.Text == AppResource.LBL_NEW) is ToolStripItem add)
                 {
@@ -290,6 +288,13 @@ namespace CentralManagerProgram.Tests
 
             Assert.Equal(4, step);
             Assert.True(closed, "the card closes itself after its save");
+        }
+
+        /// <summary>Clicks the button ("save", "lookup") of the matrix card's dimension box, once the tick has returned.</summary>
+        private static void ClickDimensionButton(Form card, int dimension, string button)
+        {
+            var editor = ItemsTests.Find<UltraTextEditor>(All(card).OfType<DimensionControl>().Single(d => dimension.Equals(d.Tag)), "txtDimension");
+            card.BeginInvoke((Action)(() => editor.PerformEditorButtonClick(editor.ButtonsRight[button + dimension])));
         }
 
         /// <summary>
