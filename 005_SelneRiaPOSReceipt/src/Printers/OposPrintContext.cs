@@ -41,7 +41,7 @@ namespace SelneRia.POS.Receipt.Printers
             get => this.pageWidth;
             set
             {
-                if ((double)this.pageWidth == (double)value)
+                if (this.pageWidth == value)
                     return;
                 this.pageWidth = value;
                 this.CalculateCharPerLine();
@@ -62,15 +62,15 @@ namespace SelneRia.POS.Receipt.Printers
             // last column takes the remainder, so the columns plus separators fill the line
             // exactly. Example: CharPerLine 42 and three equal widths give 14 per share, so the
             // columns are 13, 13 and 42-26-3+1 = 14.
-            double num1 = (double)this.CharPerLine / sum;
-            int num2 = 0;
+            double charsPerWidth = this.CharPerLine / sum;
+            int usedChars = 0;
             for (int index = 0; index < node.ColumHeaders.Count - 1; ++index)
             {
-                int num3 = Math.Max((int)Math.Round(node.ColumHeaders[index].Width * num1) - 1, 0);
-                this.ColumnLengths[node.ColumHeaders[index]] = num3;
-                num2 += num3;
+                int columnLength = Math.Max((int)Math.Round(node.ColumHeaders[index].Width * charsPerWidth) - 1, 0);
+                this.ColumnLengths[node.ColumHeaders[index]] = columnLength;
+                usedChars += columnLength;
             }
-            this.ColumnLengths[node.ColumHeaders.Last()] = Math.Max(this.CharPerLine - num2 - node.ColumHeaders.Count + 1, 0);
+            this.ColumnLengths[node.ColumHeaders.Last()] = Math.Max(this.CharPerLine - usedChars - node.ColumHeaders.Count + 1, 0);
         }
 
         protected override void RemoveTable(TableNode node)
@@ -104,28 +104,26 @@ namespace SelneRia.POS.Receipt.Printers
             this.CharPerLine = this.RecLineChars;
             // Inches per character. Example: 2.75 in at 44 characters is 0.0625 in, so a 0.25 in
             // left margin costs 4 characters.
-            double num1 = this.PageWidth / (double)this.RecLineChars;
+            double inchesPerChar = this.PageWidth / this.RecLineChars;
             double pageWidth = this.PageWidth;
-            int num2 = 0;
-            int num3 = 0;
+            int leftMarginChars = 0;
+            int rightMarginChars = 0;
             if (this.CurrentMargin != null)
             {
-                double? left = this.CurrentMargin.Left;
-                double num4 = 0.0;
+                double? margin = this.CurrentMargin.Left;
                 // Only a margin that is set and greater than zero takes characters off the line.
-                if ((left.GetValueOrDefault() > num4 ? (left.HasValue ? 1 : 0) : 0) != 0)
-                    num2 = (int)(this.CurrentMargin.Left.Value / num1);
-                left = this.CurrentMargin.Right;
-                double num5 = 0.0;
-                if ((left.GetValueOrDefault() > num5 ? (left.HasValue ? 1 : 0) : 0) != 0)
-                    num3 = (int)(this.CurrentMargin.Right.Value / num1);
+                if (margin > 0.0)
+                    leftMarginChars = (int)(this.CurrentMargin.Left.Value / inchesPerChar);
+                margin = this.CurrentMargin.Right;
+                if (margin > 0.0)
+                    rightMarginChars = (int)(this.CurrentMargin.Right.Value / inchesPerChar);
             }
-            this.CharPerLine = Math.Max((int)(pageWidth / num1) - num2 - num3, 0);
+            this.CharPerLine = Math.Max((int)(pageWidth / inchesPerChar) - leftMarginChars - rightMarginChars, 0);
             // A double-width font fits half as many characters.
             if (this.CurrentFont != null && this.CurrentFont.ScaleH > 1.0)
                 this.CharPerLine /= 2;
             // Left margin as spaces, to be put in front of each printed line.
-            this.LeftMarginChar = string.Empty.PadRight(Math.Max(num2, 0), ' ');
+            this.LeftMarginChar = string.Empty.PadRight(Math.Max(leftMarginChars, 0), ' ');
         }
     }
 }

@@ -75,11 +75,11 @@ namespace SelneRia.POS.Receipt.Printers
 
     public Thickness GetMargin(MarginNode node)
     {
-      double num1 = this.FromHorizontalInch(node.Left ?? double.NaN);
-      double num2 = this.FromVerticalInch(node.Top ?? double.NaN);
-      double num3 = this.FromHorizontalInch(node.Right ?? double.NaN);
-      double num4 = this.FromVerticalInch(node.Bottom ?? double.NaN);
-      return new Thickness(num1, num2, num3, num4);
+      double left = this.FromHorizontalInch(node.Left ?? double.NaN);
+      double top = this.FromVerticalInch(node.Top ?? double.NaN);
+      double right = this.FromHorizontalInch(node.Right ?? double.NaN);
+      double bottom = this.FromVerticalInch(node.Bottom ?? double.NaN);
+      return new Thickness(left, top, right, bottom);
     }
 
     protected override void OnApplyFont(FontNode font)

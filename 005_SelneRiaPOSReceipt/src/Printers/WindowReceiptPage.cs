@@ -11,8 +11,8 @@ namespace SelneRia.POS.Receipt.Printers
   /// </summary>
   public class WindowReceiptPage : Panel
   {
-    public static readonly DependencyProperty VerticalItemSpacingProperty = DependencyProperty.Register(nameof (VerticalItemSpacing), typeof (double), typeof (WindowReceiptPage), new PropertyMetadata((object) 0.0));
-    public static readonly DependencyProperty HorizontalItemSpacingProperty = DependencyProperty.Register(nameof (HorizontalItemSpacing), typeof (double), typeof (WindowReceiptPage), new PropertyMetadata((object) 4.0));
+    public static readonly DependencyProperty VerticalItemSpacingProperty = DependencyProperty.Register(nameof (VerticalItemSpacing), typeof (double), typeof (WindowReceiptPage), new PropertyMetadata(0.0));
+    public static readonly DependencyProperty HorizontalItemSpacingProperty = DependencyProperty.Register(nameof (HorizontalItemSpacing), typeof (double), typeof (WindowReceiptPage), new PropertyMetadata(4.0));
     private readonly double pageWidth;
     private readonly double pageHeight;
     private Size availableSize;
@@ -28,9 +28,8 @@ namespace SelneRia.POS.Receipt.Printers
 
     public WindowReceiptPage(double? width, double? height)
     {
-      double? nullable;
-      this.pageWidth = (nullable = width).HasValue ? nullable.GetValueOrDefault() : 816.0;
-      this.pageHeight = (nullable = height).HasValue ? nullable.GetValueOrDefault() : 1056.0;
+      this.pageWidth = width ?? 816.0;
+      this.pageHeight = height ?? 1056.0;
       // A NaN page height means the page has no bottom. Height starts at 0 and grows as content is
       // added.
       this.Height = double.IsNaN(this.PageHeight) ? 0.0 : this.PageHeight;
@@ -46,13 +45,13 @@ namespace SelneRia.POS.Receipt.Printers
     public double VerticalItemSpacing
     {
       get => (double) this.GetValue(WindowReceiptPage.VerticalItemSpacingProperty);
-      set => this.SetValue(WindowReceiptPage.VerticalItemSpacingProperty, (object) value);
+      set => this.SetValue(WindowReceiptPage.VerticalItemSpacingProperty, value);
     }
 
     public double HorizontalItemSpacing
     {
       get => (double) this.GetValue(WindowReceiptPage.HorizontalItemSpacingProperty);
-      set => this.SetValue(WindowReceiptPage.HorizontalItemSpacingProperty, (object) value);
+      set => this.SetValue(WindowReceiptPage.HorizontalItemSpacingProperty, value);
     }
 
     public Thickness PageMargin { get; private set; }
@@ -61,7 +60,7 @@ namespace SelneRia.POS.Receipt.Printers
 
     public double PageHeight => this.pageHeight;
 
-    public static void SetPosition(UIElement element, Thickness value) => element.SetValue(WindowReceiptPage.PositionProperty, (object) value);
+    public static void SetPosition(UIElement element, Thickness value) => element.SetValue(WindowReceiptPage.PositionProperty, value);
 
     public static Thickness GetPosition(UIElement element) => (Thickness) element.GetValue(WindowReceiptPage.PositionProperty);
 
@@ -100,7 +99,7 @@ namespace SelneRia.POS.Receipt.Printers
       if (content.MaxWidth > this.availableSize.Width || double.IsNaN(content.MaxWidth))
         content.MaxWidth = this.availableSize.Width;
       double left = this.left;
-      double num = double.NaN;
+      double right = double.NaN;
       switch (content.HorizontalAlignment)
       {
         case HorizontalAlignment.Center:
@@ -112,18 +111,18 @@ namespace SelneRia.POS.Receipt.Printers
         case HorizontalAlignment.Stretch:
           // Stretched content stores the right margin, so ArrangeOverride works out its width from
           // the page width.
-          num = this.right;
+          right = this.right;
           break;
       }
       Thickness thickness = new Thickness()
       {
         Top = this.top,
         Left = left,
-        Right = num,
+        Right = right,
         Bottom = double.NaN
       };
-      WindowReceiptPage.SetPosition((UIElement) content, thickness);
-      this.Children.Add((UIElement) content);
+      WindowReceiptPage.SetPosition(content, thickness);
+      this.Children.Add(content);
       this.availableSize.Height -= desiredSize.Height;
       // Spacing is taken from the remaining height only while more than that remains, but the
       // cursor always advances by it.
@@ -144,7 +143,7 @@ namespace SelneRia.POS.Receipt.Printers
       content.Measure(this.availableSize);
       Size desiredSize = content.DesiredSize;
       double left = this.left;
-      double num = double.NaN;
+      double right = double.NaN;
       switch (content.HorizontalAlignment)
       {
         case HorizontalAlignment.Center:
@@ -154,18 +153,18 @@ namespace SelneRia.POS.Receipt.Printers
           left += this.availableSize.Width - desiredSize.Width;
           break;
         case HorizontalAlignment.Stretch:
-          num = this.right;
+          right = this.right;
           break;
       }
       Thickness thickness = new Thickness()
       {
         Top = this.top,
         Left = left,
-        Right = num,
+        Right = right,
         Bottom = double.NaN
       };
-      WindowReceiptPage.SetPosition((UIElement) content, thickness);
-      this.Children.Add((UIElement) content);
+      WindowReceiptPage.SetPosition(content, thickness);
+      this.Children.Add(content);
       this.availableSize.Height -= desiredSize.Height;
       if (this.availableSize.Height > this.VerticalItemSpacing)
         this.availableSize.Height -= this.VerticalItemSpacing;
@@ -208,13 +207,13 @@ namespace SelneRia.POS.Receipt.Printers
       foreach (UIElement child in this.Children)
       {
         Thickness position = WindowReceiptPage.GetPosition(child);
-        double num1 = double.IsNaN(position.Left) ? this.left : position.Left;
-        double num2 = double.IsNaN(position.Top) ? this.top : position.Top;
+        double left = double.IsNaN(position.Left) ? this.left : position.Left;
+        double top = double.IsNaN(position.Top) ? this.top : position.Top;
         // Width comes from the stored right margin when it is set, and otherwise from the child's
         // desired width.
-        double width = double.IsNaN(position.Right) ? child.DesiredSize.Width : Math.Max(this.Width - num1 - position.Right, 0.0);
-        double height = double.IsNaN(position.Bottom) ? child.DesiredSize.Height : Math.Max(this.Height - num2 - position.Bottom, 0.0);
-        Rect rect = new Rect(num1, num2, width, height);
+        double width = double.IsNaN(position.Right) ? child.DesiredSize.Width : Math.Max(this.Width - left - position.Right, 0.0);
+        double height = double.IsNaN(position.Bottom) ? child.DesiredSize.Height : Math.Max(this.Height - top - position.Bottom, 0.0);
+        Rect rect = new Rect(left, top, width, height);
         child.Arrange(rect);
       }
       return new Size(this.Width, this.Height);

@@ -42,7 +42,7 @@ namespace MELDADEX.Central.Admin.UiControllers.AdminUi
         /// <returns>The deserialized object.</returns> 
         public static object Deserialize(Byte[] obj)
         {
-            object obj2;
+            object result;
             if (obj != null)
             {
                 using (MemoryStream ms = new MemoryStream(obj))
@@ -52,7 +52,7 @@ namespace MELDADEX.Central.Admin.UiControllers.AdminUi
                     {
                         f.Binder = new ObjectBinder();
                     }
-                    obj2 = (object)f.Deserialize(ms);
+                    result = f.Deserialize(ms);
                 }
             }
             else
@@ -60,12 +60,12 @@ namespace MELDADEX.Central.Admin.UiControllers.AdminUi
                 return null;
             }
 
-            return obj2;
+            return result;
         }
 
         public static object Clone(object obj)
         {
-            object obj2;
+            object copy;
             if (obj != null)
             {
                 using (MemoryStream ms = new MemoryStream())
@@ -80,7 +80,7 @@ namespace MELDADEX.Central.Admin.UiControllers.AdminUi
 
                     ms.Position = 0;
 
-                    obj2 = (object)f.Deserialize(ms);
+                    copy = f.Deserialize(ms);
 
                 }
             }
@@ -89,7 +89,7 @@ namespace MELDADEX.Central.Admin.UiControllers.AdminUi
                 return null;
             }
 
-            return obj2;
+            return copy;
         }
 
         /// <summary>

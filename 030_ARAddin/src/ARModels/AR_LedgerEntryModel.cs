@@ -117,7 +117,7 @@ namespace ARAddin.ARModels
       PaymentModel payment = null,
       ITransaction transaction = null)
     {
-      bool flag = payment != null;
+      bool hasPayment = payment != null;
       PostingResult postingResult = new PostingResult();
       // Document types not listed leave DocumentType as it was.
       switch (doctype)
@@ -163,8 +163,8 @@ namespace ARAddin.ARModels
       if (this.Balance == 0M && doctype != MELDADEX.AR.DB.AccountDocumentType.CC)
         this.ClosingDate = new DateTime?(this.PostingDate);
       List<AccountJournalEntry> accountJournalEntryList1 = new List<AccountJournalEntry>();
-      Decimal num1 = 0M;
-      if (!flag && this.Amount < 0M)
+      Decimal appliedTotal = 0M;
+      if (!hasPayment && this.Amount < 0M)
       {
         if (accountTranBaseModel.AccountBO.ApplicationMethod == AccountApplicationMethod.FIFO)
         {
@@ -177,34 +177,34 @@ namespace ARAddin.ARModels
             // transaction number.
             if (transaction != null && transaction.RecallType == RecallType.TRANSACTION && transaction.RecallTransaction != null)
               list = list.Where(x => x.DocumentID == transaction.RecallTransaction.TransactionNumber).ToList();
-            var num2 = this.Amount;
+            var remaining = this.Amount;
             foreach (AccountJournalEntry accountJournalEntry in list)
             {
-              if (num2 == 0M)
+              if (remaining == 0M)
                 break;
               // Balance is reused below to hold the amount applied to this entry. OriginalBalance
               // keeps the prior balance for the closing check.
               accountJournalEntry.OriginalBalance = accountJournalEntry.Balance;
               
               // Example: for an amount of -150 against charges of 100 and 80, the first is taken
-              // whole and leaves -50. The second gets Balance 50, and num1 becomes 150.
-              if (-num2 >= accountJournalEntry.Balance)
+              // whole and leaves -50. The second gets Balance 50, and appliedTotal becomes 150.
+              if (-remaining >= accountJournalEntry.Balance)
               {
-                num2 += accountJournalEntry.Balance;
+                remaining += accountJournalEntry.Balance;
                 accountJournalEntryList1.Add(accountJournalEntry);
               }
               else
               {
-                accountJournalEntry.Balance = -num2;
+                accountJournalEntry.Balance = -remaining;
                 accountJournalEntryList1.Add(accountJournalEntry);
-                num2 = 0M;
+                remaining = 0M;
               }
             }
-            if (this.Amount != num2)
+            if (this.Amount != remaining)
             {
-              // num1 is the total applied, positive for a negative amount.
-              num1 = num2 - this.Amount;
-              if (num2 == 0M)
+              // appliedTotal is the total applied, positive for a negative amount.
+              appliedTotal = remaining - this.Amount;
+              if (remaining == 0M)
                 this.ClosingDate = new DateTime?(DateTime.Now);
             }
           }
@@ -225,14 +225,14 @@ namespace ARAddin.ARModels
             }
             if (this.Amount != accountTranBaseModel.ApplyingInvoices_Balance)
             {
-              num1 = accountTranBaseModel.AccountBO.ApplyingInvoiceList.Sum(x => x.AmountToApply);
+              appliedTotal = accountTranBaseModel.AccountBO.ApplyingInvoiceList.Sum(x => x.AmountToApply);
               if (accountTranBaseModel.ApplyingInvoices_Balance == 0M)
                 this.ClosingDate = new DateTime?(DateTime.Now);
             }
           }
         }
       }
-      else if (!flag && this.Amount > 0M)
+      else if (!hasPayment && this.Amount > 0M)
       {
         if (accountTranBaseModel.AccountBO.ApplicationMethod == AccountApplicationMethod.FIFO)
         {
@@ -251,7 +251,7 @@ namespace ARAddin.ARModels
                   break;
                 accountJournalEntry.OriginalBalance = accountJournalEntry.Balance;
                 // Example: for an amount of 70 against credits of -50 and -40, the first is used
-                // whole and leaves 20. The second gets Balance -20, and num1 becomes -70.
+                // whole and leaves 20. The second gets Balance -20, and appliedTotal becomes -70.
                 if (-accountJournalEntry.Balance >= amount)
                 {
                   accountJournalEntry.Balance = -amount;
@@ -267,7 +267,7 @@ namespace ARAddin.ARModels
               }
               if (this.Amount != amount)
               {
-                num1 = amount - this.Amount;
+                appliedTotal = amount - this.Amount;
                 if (amount == 0M)
                   this.ClosingDate = new DateTime?(DateTime.Now);
               }
@@ -289,14 +289,14 @@ namespace ARAddin.ARModels
             }
             if (this.Amount != accountTranBaseModel.ApplyingInvoices_Balance)
             {
-              num1 = accountTranBaseModel.AccountBO.ApplyingInvoiceList.Sum(x => x.AmountToApply);
+              appliedTotal = accountTranBaseModel.AccountBO.ApplyingInvoiceList.Sum(x => x.AmountToApply);
               if (accountTranBaseModel.ApplyingInvoices_Balance == 0M)
                 this.ClosingDate = new DateTime?(DateTime.Now);
             }
           }
         }
       }
-      if (flag)
+      if (hasPayment)
       {
         // A payment of zero saves nothing and returns a result with no ledger entry.
         if (this.Amount == 0M)
@@ -313,9 +313,9 @@ namespace ARAddin.ARModels
           this.ClosingDate = new DateTime?();
       }
       // The header must be saved first, because its returned ID keys every detail line below.
-      int num3 = ARInternalService.Instance.AR_LedgerEntryModel_Post(this);
+      int ledgerEntryId = ARInternalService.Instance.AR_LedgerEntryModel_Post(this);
       
-      this.ID = num3;
+      this.ID = ledgerEntryId;
       
       postingResult.LedgerEntry = this;
       if (accountJournalEntryList1 != null && accountJournalEntryList1.Any())
@@ -330,9 +330,9 @@ namespace ARAddin.ARModels
         entity1.DueDate = postingResult.LedgerEntry.DueDate;
         entity1.DetailType = 5;
         entity1.Reference = postingResult.LedgerEntry.Reference;
-        entity1.Amount = num1;
-        entity1.AmountACY = num1;
-        entity1.AmountLCY = num1;
+        entity1.Amount = appliedTotal;
+        entity1.AmountACY = appliedTotal;
+        entity1.AmountLCY = appliedTotal;
         entity1.AuditEntryID = 0;
         entity1.AppliedEntryID = 0;
         entity1.AppliedAmount = 0M;
@@ -367,7 +367,7 @@ namespace ARAddin.ARModels
       // The base detail line (type 0) for the full amount is written on every path that reaches
       // here, whether or not anything was settled.
       AR_LedgerEntryDetailModel entity3 = new AR_LedgerEntryDetailModel();
-      entity3.LedgerEntryID = num3;
+      entity3.LedgerEntryID = ledgerEntryId;
       entity3.AccountID = this.AccountID;
       entity3.LedgerType = this.LedgerType;
       entity3.PostingDate = this.PostingDate;
@@ -385,8 +385,8 @@ namespace ARAddin.ARModels
       entity3.AppliedEntryID = 0;
       entity3.AppliedAmount = 0M;
       AR_LedgerEntryDetailModel entity4 = entity3;
-      int num4 = ARInternalService.Instance.AR_LedgerEntryDetailModel_Post(entity4);
-      entity4.ID = num4;
+      int baseDetailId = ARInternalService.Instance.AR_LedgerEntryDetailModel_Post(entity4);
+      entity4.ID = baseDetailId;
       postingResult.LedgerEntryDetail = entity4;
       this.List.Add(entity4);
       return postingResult;

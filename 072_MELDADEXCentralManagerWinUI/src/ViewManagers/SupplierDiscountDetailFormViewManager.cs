@@ -91,9 +91,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       this.ugDisc.BeginInit();
       this._form.SuspendLayout();
       this._cardViewManager.ToolBar.MenuSettings.ForceSerialization = true;
-      appearance1.Image = (object) "SelneRia_Large 32.ico";
+      appearance1.Image = "SelneRia_Large 32.ico";
       this._cardViewManager.ToolBar.Ribbon.ApplicationMenu2010.ContentArea.Settings.Appearance = (AppearanceBase) appearance1;
-      appearance2.Image = (object) "SelneRia_Large 32.ico";
+      appearance2.Image = "SelneRia_Large 32.ico";
       this._cardViewManager.ToolBar.Ribbon.ApplicationMenu2010.HeaderAppearance = (AppearanceBase) appearance2;
       this._cardViewManager.ToolBar.Ribbon.Visible = true;
       this._cardViewManager.ToolBar.ToolbarSettings.AllowCustomize = DefaultableBoolean.False;
@@ -218,9 +218,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       this.ugDisc.DisplayLayout.ValueLists["ENTRY"].DisplayStyle = ValueListDisplayStyle.DataValue;
       // Without a supplier model the title still uses the same format, with empty code and name.
       if (this._context._suppModel != null)
-        this._form.Text = string.Format("{0}: {1} - {2}", (object) MELDADEX.APP.Resources.AppResource.SUPPLIER_DISCOUNT, (object) this._context._suppModel.Code, (object) this._context._suppModel.SupplierName);
+        this._form.Text = string.Format("{0}: {1} - {2}", MELDADEX.APP.Resources.AppResource.SUPPLIER_DISCOUNT, this._context._suppModel.Code, this._context._suppModel.SupplierName);
       else
-        this._form.Text = string.Format("{0}: {1} - {2}", (object) MELDADEX.APP.Resources.AppResource.SUPPLIER_DISCOUNT, (object) "", (object) "");
+        this._form.Text = string.Format("{0}: {1} - {2}", MELDADEX.APP.Resources.AppResource.SUPPLIER_DISCOUNT, "", "");
     }
 
     /// <summary>
@@ -242,82 +242,81 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       foreach (IdAndName data in await this._controller.GetIdAndNameOfEntry())
         vlENTRY.ValueListItems.Add(new ValueListItem(data.Id, data.Name));
       // The 20 and the 30 are taken off before share-based widths are given out; the 30 is the
-      // fixed EntryType width. For a 584-pixel grid, num = 534.
-      int num = this.ugDisc.ClientSize.Width - 20 - 30;
-      using (ColumnEnumerator enumerator = e.Layout.Bands[0].Columns.GetEnumerator())
+      // fixed EntryType width. For a 584-pixel grid, availableWidth = 534.
+      int availableWidth = this.ugDisc.ClientSize.Width - 20 - 30;
+      using (ColumnEnumerator columnEnumerator = e.Layout.Bands[0].Columns.GetEnumerator())
       {
-        while (enumerator.MoveNext())
+        while (columnEnumerator.MoveNext())
         {
-          UltraGridColumn current = enumerator.Current;
-          switch (current.Key)
+          UltraGridColumn column = columnEnumerator.Current;
+          switch (column.Key)
           {
             case "EntryType":
-              current.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIER_COLUMN_TYPE;
-              int num1;
+              column.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIER_COLUMN_TYPE;
               // EntryType is pinned to 30 pixels by setting Min, Max and Width together, and Tag
               // keeps the same 30.
-              current.Tag = (object) (num1 = current.MinWidth = current.MaxWidth = current.Width = 30);
-              current.CellActivation = Activation.NoEdit;
-              current.CellAppearance.BackColor = crlro;
-              current.ValueList = (IValueList) vlENTRY;
-              current.Header.VisiblePosition = 0;
+              column.Tag = column.MinWidth = column.MaxWidth = column.Width = 30;
+              column.CellActivation = Activation.NoEdit;
+              column.CellAppearance.BackColor = crlro;
+              column.ValueList = vlENTRY;
+              column.Header.VisiblePosition = 0;
               continue;
             case "EntryCode":
-              current.Header.Caption = MELDADEX.APP.Resources.AppResource.FRM_SELECT_CODE;
-              current.CellActivation = Activation.NoEdit;
-              current.CellAppearance.BackColor = crlro;
-              // With num = 534, 534 * 0.19 = 101.46, which gives 101. Convert.ToInt32 rounds
-              // halves to even, so 133.5 for EntryName gives 134.
-              current.Width = Convert.ToInt32((double) num * 0.19);
-              current.CellButtonAppearance.BorderAlpha = Alpha.Transparent;
-              current.Header.VisiblePosition = 1;
+              column.Header.Caption = MELDADEX.APP.Resources.AppResource.FRM_SELECT_CODE;
+              column.CellActivation = Activation.NoEdit;
+              column.CellAppearance.BackColor = crlro;
+              // With availableWidth = 534, 534 * 0.19 = 101.46, which gives 101. Convert.ToInt32
+              // rounds halves to even, so 133.5 for EntryName gives 134.
+              column.Width = Convert.ToInt32(availableWidth * 0.19);
+              column.CellButtonAppearance.BorderAlpha = Alpha.Transparent;
+              column.Header.VisiblePosition = 1;
               continue;
             case "EntryName":
-              current.Header.Caption = MELDADEX.APP.Resources.AppResource.FRM_SELECT_NAME;
-              current.CellActivation = Activation.NoEdit;
-              current.CellAppearance.BackColor = crlro;
-              current.Width = Convert.ToInt32((double) num * 0.25);
-              current.Header.VisiblePosition = 2;
+              column.Header.Caption = MELDADEX.APP.Resources.AppResource.FRM_SELECT_NAME;
+              column.CellActivation = Activation.NoEdit;
+              column.CellAppearance.BackColor = crlro;
+              column.Width = Convert.ToInt32(availableWidth * 0.25);
+              column.Header.VisiblePosition = 2;
               continue;
             case "UOMCode":
-              current.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIERDIS_LBL_UOM;
-              current.CellActivation = Activation.NoEdit;
-              current.CellAppearance.BackColor = crlro;
-              current.Width = Convert.ToInt32((double) num * 0.1);
-              current.Header.VisiblePosition = 3;
+              column.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIERDIS_LBL_UOM;
+              column.CellActivation = Activation.NoEdit;
+              column.CellAppearance.BackColor = crlro;
+              column.Width = Convert.ToInt32(availableWidth * 0.1);
+              column.Header.VisiblePosition = 3;
               continue;
             case "MinQuantity":
-              current.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIERDIS_LBL_MINQTY;
-              current.CellAppearance.TextHAlign = HAlign.Right;
-              current.Width = Convert.ToInt32((double) num * 0.1);
-              current.Header.VisiblePosition = 5;
+              column.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIERDIS_LBL_MINQTY;
+              column.CellAppearance.TextHAlign = HAlign.Right;
+              column.Width = Convert.ToInt32(availableWidth * 0.1);
+              column.Header.VisiblePosition = 5;
               continue;
             case "StartingDate":
-              current.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIERDIS_LBL_STARTDATE;
-              current.Width = Convert.ToInt32((double) num * 0.13);
-              current.Header.VisiblePosition = 6;
+              column.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIERDIS_LBL_STARTDATE;
+              column.Width = Convert.ToInt32(availableWidth * 0.13);
+              column.Header.VisiblePosition = 6;
               continue;
             case "EndingDate":
-              current.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIERDIS_LBL_ENDDATE;
-              current.Width = Convert.ToInt32((double) num * 0.13);
-              current.Header.VisiblePosition = 7;
+              column.Header.Caption = MELDADEX.APP.Resources.AppResource.SUPPLIERDIS_LBL_ENDDATE;
+              column.Width = Convert.ToInt32(availableWidth * 0.13);
+              column.Header.VisiblePosition = 7;
               continue;
             case "Discount":
-              current.Header.Caption = MELDADEX.APP.Resources.AppResource.MERCH_DISCOUNTS;
-              current.CellAppearance.TextHAlign = HAlign.Right;
+              column.Header.Caption = MELDADEX.APP.Resources.AppResource.MERCH_DISCOUNTS;
+              column.CellAppearance.TextHAlign = HAlign.Right;
               // The mask allows at most two digits on each side of the point, so values run up to
               // 99.99. IncludeLiterals shows the percent sign, and the space prompt leaves
               // unfilled positions blank.
-              current.MaskInput = "nn.nn%";
-              current.MaskDisplayMode = Infragistics.Win.UltraWinMaskedEdit.MaskMode.IncludeLiterals;
-              current.PromptChar = ' ';
-              current.Width = Convert.ToInt32((double) num * 0.15);
-              current.Header.VisiblePosition = 9;
+              column.MaskInput = "nn.nn%";
+              column.MaskDisplayMode = Infragistics.Win.UltraWinMaskedEdit.MaskMode.IncludeLiterals;
+              column.PromptChar = ' ';
+              column.Width = Convert.ToInt32(availableWidth * 0.15);
+              column.Header.VisiblePosition = 9;
               continue;
             // Any other bound property is hidden, so a new model property stays invisible until a
             // case is added here.
             default:
-              current.Hidden = true;
+              column.Hidden = true;
               continue;
           }
         }
@@ -473,7 +472,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
     {
       // SAVE1 copies entries back to the caller only when this source is an ObservableCollection
       // of SupplierDiscountViewModel.
-      this.ugDisc.SetDataBinding((object) suppDiscount, "");
+      this.ugDisc.SetDataBinding(suppDiscount, "");
     }
 
     void ISupplierDiscountDetailViewModel.RefreshSupplierDisc()
@@ -493,8 +492,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       switch (e.Tool.Key)
       {
         case "SAVE1":
-          string str1 = await this._controller.TrySaveOrGetErrorMessageAsync();
-          if (str1 == null)
+          string saveAndCloseError = await this._controller.TrySaveOrGetErrorMessageAsync();
+          if (saveAndCloseError == null)
           {
             // Every row in the collection is handed to the caller, including rows with IsDeleted
             // set, since those are only hidden.
@@ -509,9 +508,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             this._form.Close();
             break;
           }
-          if (!string.IsNullOrWhiteSpace(str1))
+          if (!string.IsNullOrWhiteSpace(saveAndCloseError))
           {
-            int num1 = (int) MessageBox.Show(str1, MELDADEX.APP.Resources.CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(saveAndCloseError, MELDADEX.APP.Resources.CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             break;
           }
           break;
@@ -520,12 +519,12 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
           break;
         // SAVE3 saves but keeps the window open and does not copy entries into the context.
         case "SAVE3":
-          string str2 = await this._controller.TrySaveOrGetErrorMessageAsync();
-          if (str2 != null)
+          string saveError = await this._controller.TrySaveOrGetErrorMessageAsync();
+          if (saveError != null)
           {
-            if (!string.IsNullOrWhiteSpace(str2))
+            if (!string.IsNullOrWhiteSpace(saveError))
             {
-              int num2 = (int) MessageBox.Show(str2, MELDADEX.APP.Resources.CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+              MessageBox.Show(saveError, MELDADEX.APP.Resources.CentralResource.LBL_CENTRAL_OPR_MANAGER, MessageBoxButtons.OK, MessageBoxIcon.Hand);
               break;
             }
             break;

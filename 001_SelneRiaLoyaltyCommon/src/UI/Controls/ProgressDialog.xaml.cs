@@ -115,11 +115,10 @@ namespace SelneRia.Loyalty.Common.UI.Controls
 				MessageHelper.Promt(Strings.Manager_CancelingPromt);
 				return;
 			}
-			bool? flag = MessageHelper.Confirm(Strings.Manager_CancelProgress, Strings.Manager_CancelProgressTitle);
-			bool flag2 = true;
+			bool? answer = MessageHelper.Confirm(Strings.Manager_CancelProgress, Strings.Manager_CancelProgressTitle);
 
 			// Only an explicit yes cancels. A null or false answer leaves the work running.
-			if ((flag.GetValueOrDefault() == flag2) && flag.HasValue)
+			if (answer == true)
 			{
 				this.ProgressStatus = Strings.Manager_Canceling;
 				// This only sets CancellationPending. OnDoWork must check it and return; the

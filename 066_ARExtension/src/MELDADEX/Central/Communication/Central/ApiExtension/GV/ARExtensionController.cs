@@ -48,7 +48,7 @@ namespace MELDADEX.Central.Communication.Central.ApiExtension.GV
        
         string GetRRAppData(Microsoft.AspNetCore.Http.HttpRequest request)
         {
-            string str = string.Empty;
+            string appData = string.Empty;
             using (SqlConnection connection = RHSqlConnectionHelper.CreateSqlConnection(base.ConnectionString))
             {
                 using (SqlCommand command = RHSqlConnectionHelper.CreateCommand(connection))
@@ -57,10 +57,10 @@ namespace MELDADEX.Central.Communication.Central.ApiExtension.GV
                     connection.Open();
                     try
                     {
-                        object obj2 = command.ExecuteScalar();
-                        if (obj2 != null)
+                        object value = command.ExecuteScalar();
+                        if (value != null)
                         {
-                            str = obj2.ToString();
+                            appData = value.ToString();
                         }
                     }
                     catch (Exception)
@@ -69,7 +69,7 @@ namespace MELDADEX.Central.Communication.Central.ApiExtension.GV
                     connection.Close();
                 }
             }
-            return str;
+            return appData;
         }
 
         string GetLedgerEntryList(Microsoft.AspNetCore.Http.HttpRequest request)

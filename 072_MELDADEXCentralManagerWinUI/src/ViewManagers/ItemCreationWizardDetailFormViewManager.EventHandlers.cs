@@ -25,7 +25,7 @@ using MELDADEX.Central.Models.Item;
 namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 {
     /// <summary>
-    /// The wizard's event handlers, which Initialize (.3) wires: load, toolbar, create mode, child
+    /// The wizard's event handlers, which Initialize (.Initialize.cs) wires: load, toolbar, create mode, child
     /// quantity, matrix button, mask buttons, profile, supplier, department, picture and the cost
     /// and price fields, whose formulas run when a changed field loses focus.
     /// </summary>

@@ -1,6 +1,0 @@
-namespace MELDADEX.Central.Manager.UiControllers
-{
-    public partial class WorksheetDetailController
-    {
-    }
-}
