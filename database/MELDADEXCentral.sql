@@ -1805,7 +1805,7 @@ ALTER TABLE AR_AccountGroup ADD Code nvarchar(20) NULL;
 ALTER TABLE AR_PaymentTerms ADD Code nvarchar(20) NULL;
 ALTER TABLE AR_Account ADD Role int NOT NULL DEFAULT 0;
 
--- The simple list cards (072, cm-simple).
+-- The simple list cards (072).
 ALTER TABLE ReasonCode ADD Description nvarchar(30) NULL;
 ALTER TABLE ReasonCode ADD Type int NOT NULL DEFAULT 0;
 ALTER TABLE ReasonCode ADD StartDate datetime NULL;
@@ -2210,7 +2210,7 @@ CREATE TABLE POP_Mask (
     SyncGuid uniqueidentifier NULL
 );
 GO
--- The item messages (072, cm-grid): the columns the item messages grid and card read and write.
+-- The item messages (072): the columns the item messages grid and card read and write.
 CREATE TABLE ItemMessage (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     HQID int NOT NULL DEFAULT 0,
@@ -2220,7 +2220,7 @@ CREATE TABLE ItemMessage (
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
--- The item creation settings (072, cm-icw): the user fields of the wizard (five a profile, 1 to 5 the
+-- The item creation settings (072): the user fields of the wizard (five a profile, 1 to 5 the
 -- general ones, FType 3 = a dimension's values, Format1 its ID) and the Data of a setting row.
 CREATE TABLE MELDADEX_ICW_UserField (
     Number int NOT NULL PRIMARY KEY,
@@ -2235,7 +2235,7 @@ CREATE TABLE MELDADEX_ICW_UserField (
 );
 ALTER TABLE MELDADEX_ICW_Config ADD Data ntext NULL;
 GO
--- The cashiers (072, cm-grid): the columns the cashiers grid and card read and write, the cashiers'
+-- The cashiers (072): the columns the cashiers grid and card read and write, the cashiers'
 -- POS and store manager roles (MELDADEX_LoginRole), the POS taskpads they name and their earlier
 -- passwords.
 ALTER TABLE [Cashier] ADD [HQID] int NOT NULL DEFAULT 0;
@@ -2268,7 +2268,7 @@ CREATE TABLE MELDADEX_StoreUserPasswordHistory (
     SyncGuid uniqueidentifier NULL
 );
 GO
--- The supplier discounts (072, cm-customers): the columns the supplier discount screen reads and writes.
+-- The supplier discounts (072): the columns the supplier discount screen reads and writes.
 CREATE TABLE POC_SupplierDiscount (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     SupplierID int NOT NULL DEFAULT 0,
@@ -2289,7 +2289,7 @@ GO
 ALTER TABLE POA_UOM ADD ExtCode nvarchar(20) NULL;
 ALTER TABLE POA_UOM ADD SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID();
 GO
--- The worksheet contents of the styles other than the price change (072, cm-wsheets): 304 regular prices, 308
+-- The worksheet contents of the styles other than the price change (072): 304 regular prices, 308
 -- restocking, 320 sales tax, 321 block sales, 322 discounts, the columns their card and wizard read and write.
 CREATE TABLE Worksheet_ItemPrice (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -2353,7 +2353,7 @@ CREATE TABLE Worksheet_InventoryTransfer (
     SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
--- The sales reps (072, cm-grid): the columns the sales reps grid and card read and write, and the
+-- The sales reps (072): the columns the sales reps grid and card read and write, and the
 -- extended properties (the inactive flag) kept as XML in SalesRepExt.
 ALTER TABLE [SalesRep] ADD [HQID] int NOT NULL DEFAULT 0;
 ALTER TABLE [SalesRep] ADD [Name] nvarchar(30) NOT NULL DEFAULT '';
@@ -2371,7 +2371,7 @@ CREATE TABLE [SalesRepExt] (
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
--- The tares (072, cm-grid): the tare list that the tares grid and card read and write, as the stores hold it.
+-- The tares (072): the tare list that the tares grid and card read and write, as the stores hold it.
 CREATE TABLE [MELDADEX_WAM_TareConfig] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Weight] float NOT NULL DEFAULT 0,
@@ -2381,12 +2381,12 @@ CREATE TABLE [MELDADEX_WAM_TareConfig] (
     [SyncGuid] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
--- The purchase payment terms (072, cm-grid): the columns the pay term card's commands write.
+-- The purchase payment terms (072): the columns the pay term card's commands write.
 ALTER TABLE POA_PayTerm ADD ExtCode nvarchar(20) NULL;
 ALTER TABLE POA_PayTerm ADD Inactive bit NOT NULL DEFAULT 0;
 ALTER TABLE POA_PayTerm ADD SyncGuid uniqueidentifier NOT NULL DEFAULT NEWID();
 GO
--- The supplier costs of an item (072, cm-items): a cost per supplier, currency, unit and minimum quantity, which the
+-- The supplier costs of an item (072): a cost per supplier, currency, unit and minimum quantity, which the
 -- standard item card's purchase tab lists and saves.
 CREATE TABLE [POC_ItemPrice] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
