@@ -206,7 +206,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             sCm2 = "WHERE Item.ItemLookupCode LIKE '" + sLookupCode.Replace("'", "''") + "' ";
             sCommand = sCm1 + "MELDADEX_ICW_Item Item " + sCm2;
             if (ClassID != 0)
-                sCommand = sCommand + "AND Item.ItemClassID = " + ToSpParm((object)ClassID, COL_TYPE.COL_DOUBLE);
+                sCommand = sCommand + "AND Item.ItemClassID = " + ToSpParm(ClassID, COL_TYPE.COL_DOUBLE);
 
 
             _oItem = await _ICWQueries.GetLastLookupCodeNo(sCommand);
@@ -218,7 +218,7 @@ namespace MELDADEX.Central.Manager.UiControllers
             sCommand = sCm1 + "Item ";
             if (ClassID != 0)
                 sCommand = sCommand + "INNER JOIN ItemClassComponent ON Item.ID = ItemClassComponent.ItemID AND ItemClassComponent.ItemClassID = " +
-                           ToSpParm((object)ClassID, COL_TYPE.COL_DOUBLE) + " ";
+                           ToSpParm(ClassID, COL_TYPE.COL_DOUBLE) + " ";
             sCommand = sCommand + sCm2;
 
             _oItem = await _ICWQueries.GetLastLookupCodeNo(sCommand);
@@ -275,7 +275,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 sCommand = "SELECT * FROM MELDADEX_ICW_Item ";
                 if (!NewTran)
                     sCommand = sCommand +
-                               "WHERE ID <= " + ToSpParm((object)AutoItemID, COL_TYPE.COL_DOUBLE);
+                               "WHERE ID <= " + ToSpParm(AutoItemID, COL_TYPE.COL_DOUBLE);
                 IEnumerable<ItemCreationWizardModel> lstICWItemsModel = await _ICWQueries.GetItemCreationWizard_CustomizeAsync(sCommand);
                 DataTable reqtbl = new DataTable();
                 if (itemLookupCode!= null)
@@ -384,7 +384,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                         sCommand = "SELECT * FROM MELDADEX_ICW_ItemClass ";
                         if (!NewTran)
                             sCommand = sCommand +
-                                       "WHERE ID = " + ToSpParm((object)AutoClassID, COL_TYPE.COL_DOUBLE) + " ";
+                                       "WHERE ID = " + ToSpParm(AutoClassID, COL_TYPE.COL_DOUBLE) + " ";
                         sCommand = sCommand +
                                    "ORDER BY ID DESC";
 
@@ -419,8 +419,8 @@ namespace MELDADEX.Central.Manager.UiControllers
                                             sRetVar = "M" + Convert.ToString(oClass.AttribID);
 
                                 sCommand = "UPDATE MELDADEX_ICW_Item SET ItemClassID = " +
-                                           ToSpParm((object)oClassID, COL_TYPE.COL_DOUBLE) +
-                                           ", AttributeID = " + ToSpParm((object)oClass.AttribID, COL_TYPE.COL_DOUBLE) +
+                                           ToSpParm(oClassID, COL_TYPE.COL_DOUBLE) +
+                                           ", AttributeID = " + ToSpParm(oClass.AttribID, COL_TYPE.COL_DOUBLE) +
                                            " WHERE (ItemClassID = " + ToSpParm((dr["ID"]), COL_TYPE.COL_DOUBLE) +
                                            ")";
                                 using (var context = await _data.StartTransactionContextAsync())
@@ -438,7 +438,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                                    (i == 1 ? "= 0 " : "<> 0 ");
                         if (!NewTran)
                             sCommand = sCommand +
-                                       "AND ID <= " + ToSpParm((object)AutoItemID, COL_TYPE.COL_DOUBLE) + " ";
+                                       "AND ID <= " + ToSpParm(AutoItemID, COL_TYPE.COL_DOUBLE) + " ";
                         sCommand = sCommand +
                                    "ORDER BY ID DESC";
 
@@ -542,9 +542,9 @@ namespace MELDADEX.Central.Manager.UiControllers
                                         try
                                         {
                                             sCommand = "UPDATE MELDADEX_ICW_Item SET ParentItem = " +
-                                                       ToSpParm((object)iID, COL_TYPE.COL_DOUBLE) +
+                                                       ToSpParm(iID, COL_TYPE.COL_DOUBLE) +
                                                        " WHERE (ParentItem = " +
-                                                       ToSpParm((object)_oItem.ID, COL_TYPE.COL_DOUBLE) + ")";
+                                                       ToSpParm(_oItem.ID, COL_TYPE.COL_DOUBLE) + ")";
                                             await _itemCommands.UpdateICWItemAsync_Custamize(context, _oItem, sCommand);
                                             await context.EndTransactionAsync();
                                         }
@@ -719,8 +719,8 @@ namespace MELDADEX.Central.Manager.UiControllers
         public async Task ManageSupplierItem(SupplierItemModel oItem)
         {
             string sCommand = "SELECT * From SupplierList WHERE (ItemID = "
-                              + ToSpParm((object)oItem.ItemId, COL_TYPE.COL_DOUBLE) + ") And (SupplierID = " +
-                              ToSpParm((object)oItem.SupplierId, COL_TYPE.COL_DOUBLE) + ")";
+                              + ToSpParm(oItem.ItemId, COL_TYPE.COL_DOUBLE) + ") And (SupplierID = " +
+                              ToSpParm(oItem.SupplierId, COL_TYPE.COL_DOUBLE) + ")";
 
             SupplierItemModel _Supp = await _ICWQueries.GetSupplierItem_CustomizeAsync(sCommand);
             using (var context = await _data.StartTransactionContextAsync())
@@ -823,10 +823,10 @@ namespace MELDADEX.Central.Manager.UiControllers
                 try
                 {
                     string sCommand = "DELETE FROM MELDADEX_ICW_Item WHERE ID = " +
-                                      ToSpParm((object)AutoItemID, COL_TYPE.COL_DOUBLE);
+                                      ToSpParm(AutoItemID, COL_TYPE.COL_DOUBLE);
                     await _itemCommands.DeleteICWItemAsync(context, sCommand);
                     sCommand = "DELETE FROM MELDADEX_ICW_ItemClass WHERE ID = " +
-                               ToSpParm((object)AutoClassID, COL_TYPE.COL_DOUBLE);
+                               ToSpParm(AutoClassID, COL_TYPE.COL_DOUBLE);
                     await _itemCommands.DeleteICWItemAsync(context, sCommand);
                     await context.EndTransactionAsync();
                 }

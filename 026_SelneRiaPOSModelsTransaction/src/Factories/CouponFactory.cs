@@ -47,7 +47,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
             number = StringHelper.RemoveSpecialCharacters(number);
             var cmd = new SqlCommand("SELECT CAST(CASE WHEN EXISTS(SELECT 1 FROM[dbo].[Coupon] where [CouponNumber] = @CouponNumber) THEN 1 ELSE 0 END AS BIT)");
             // A null number is sent as an empty string.
-            cmd.Parameters.AddWithValue("@CouponNumber", (object)number ?? string.Empty);
+            cmd.Parameters.AddWithValue("@CouponNumber", number ?? string.Empty);
             var result = OnExecuteScalar(cmd);
 
             // The BIT comes back as a bool, whose string form is "True".
@@ -57,7 +57,7 @@ namespace SelneRia.POS.Models.Transaction.Factories
         public ICoupon GetByNumber(string couponNumber)
         {
             var cmd = new SqlCommand("SELECT TOP(1) * FROM[Coupon] WHERE [CouponNumber] = @CouponNumber");
-            cmd.Parameters.AddWithValue("@CouponNumber", (object)couponNumber ?? string.Empty);
+            cmd.Parameters.AddWithValue("@CouponNumber", couponNumber ?? string.Empty);
             return OnGetFirstModel(cmd);
         }
     }

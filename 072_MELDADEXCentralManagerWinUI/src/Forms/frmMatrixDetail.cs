@@ -104,7 +104,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             else
             {
                 flag = this.BO.InitRec();
-                txtTitle.Value = (object)this.strTitle;
+                txtTitle.Value = this.strTitle;
             }
             if (!flag)
             {
@@ -122,11 +122,11 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         /// </summary>
         private void SetMatrixDetail(MELDADEX.Central.Manager.WinUI.Forms.ItemCreationSetting.MatrixDimensionModel matrixDimensionModel)
         {
-            this.txtDetail.Value = (object)matrixDimensionModel.Detail;
-            this.txtSequence.Value = (object)matrixDimensionModel.Sequence;
-            this.txtCode.Value = (object)matrixDimensionModel.Code;
-            this.txtDescription.Value = (object)matrixDimensionModel.Description;
-            this.txtTitle.Value = (object)this.strTitle;
+            this.txtDetail.Value = matrixDimensionModel.Detail;
+            this.txtSequence.Value = matrixDimensionModel.Sequence;
+            this.txtCode.Value = matrixDimensionModel.Code;
+            this.txtDescription.Value = matrixDimensionModel.Description;
+            this.txtTitle.Value = this.strTitle;
             this.txtTitle.Enabled = false;
         }
 		

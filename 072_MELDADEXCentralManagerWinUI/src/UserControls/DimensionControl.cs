@@ -139,18 +139,18 @@ namespace MELDADEX.Central.Manager.WinUI.UserControls
             if (e.Button.Key.Contains("lookup"))
             {
 
-                Search?.Invoke((object)this, new DimensionEventArgs(this));
+                Search?.Invoke(this, new DimensionEventArgs(this));
             }
             else if (e.Button.Key.Contains("delete"))
             {
-                Delete?.Invoke((object)this, new DimensionEventArgs(this));
+                Delete?.Invoke(this, new DimensionEventArgs(this));
                 // Delete handlers run first, and the add row is then set again from the text and
                 // rows they leave behind.
                 EnableGridEdit();
             }
             else if (e.Button.Key.Contains("save"))
             {
-                Save?.Invoke((object)this, new DimensionEventArgs(this));
+                Save?.Invoke(this, new DimensionEventArgs(this));
 
             }
         }

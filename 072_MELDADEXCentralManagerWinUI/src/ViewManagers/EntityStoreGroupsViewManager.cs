@@ -43,7 +43,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         // The controller sets this after an await, by which time the form may have been closed.
         if (this._form.IsDisposed)
           return;
-        this._ctlEntityStoreGroups.StoreGroups.DataSource = (object) value;
+        this._ctlEntityStoreGroups.StoreGroups.DataSource = value;
       }
     }
 
@@ -59,7 +59,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       // controller's _context.
       if ((object) detailContext != null)
         this._sourceContext = detailContext;
-      this._detailController = (object) detailController;
+      this._detailController = detailController;
       // Returns before any control is added, so RefreshStoreGroupsAsync will still throw.
       if (this._detailController == null)
         return;
@@ -129,11 +129,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
           if (btnStoreGroups.Tag != null)
           {
             pnlStoreGroups.Visible = false;
-            btnStoreGroups.Tag = (object) null;
+            btnStoreGroups.Tag = null;
           }
           else
           {
-            btnStoreGroups.Tag = (object) 1;
+            btnStoreGroups.Tag = 1;
             pnlStoreGroups.Visible = true;
             // The panel is docked to fill the form, so the button is brought forward after it to
             // stay clickable.

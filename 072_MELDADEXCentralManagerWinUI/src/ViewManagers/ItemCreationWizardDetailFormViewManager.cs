@@ -419,7 +419,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         double ItemTabICWDetailViewModel.Weight
         {
             get { return Convert.ToDouble(this.txtWeight.Value); }
-            set { this.txtWeight.Value = (object)value; }
+            set { this.txtWeight.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.Price
@@ -427,43 +427,43 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // Convert.ToDecimal returns 0 for a null Value, so an empty price editor reads as 0
             // rather than failing.
             get { return Convert.ToDecimal(this.txtPrice.Value); }
-            set { this.txtPrice.Value = (object)value; }
+            set { this.txtPrice.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.PriceA
         {
             get { return Convert.ToDecimal(this.txtPriceA.Value); }
-            set { this.txtPriceA.Value = (object)value; }
+            set { this.txtPriceA.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.PriceB
         {
             get { return Convert.ToDecimal(this.txtPriceB.Value); }
-            set { this.txtPriceB.Value = (object)value; }
+            set { this.txtPriceB.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.PriceC
         {
             get { return Convert.ToDecimal(this.txtPriceC.Value); }
-            set { this.txtPriceC.Value = (object)value; }
+            set { this.txtPriceC.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.Cost
         {
             get { return Convert.ToDecimal(this.txtCost.Value); }
-            set { this.txtCost.Value = (object)value; }
+            set { this.txtCost.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.ReplacementCost
         {
             get { return Convert.ToDecimal(this.txtReplaceMe.Value); }
-            set { this.txtReplaceMe.Value = (object)value; }
+            set { this.txtReplaceMe.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.SupplierCost
         {
             get { return Convert.ToDecimal(this.txtSuppCost.Value); }
-            set { this.txtSuppCost.Value = (object)value; }
+            set { this.txtSuppCost.Value = value; }
         }
         /// <summary>
         /// Backed by txtSuppCost_1, which is independent of txtSuppCost behind SupplierCost.
@@ -471,7 +471,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         decimal ItemTabICWDetailViewModel.SupplierCost_1
         {
             get { return Convert.ToDecimal(this.txtSuppCost_1.Value); }
-            set { this.txtSuppCost_1.Value = (object)value; }
+            set { this.txtSuppCost_1.Value = value; }
         }
         int ItemTabICWDetailViewModel.TaxID
         {
@@ -729,14 +729,14 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         {
             // An empty tax rate editor reads as 0 through Convert.ToDecimal.
             get { return Convert.ToDecimal(this.txtSuppTaxRate.Value); }
-            set { this.txtSuppTaxRate.Value = (object)value; }
+            set { this.txtSuppTaxRate.Value = value; }
         }
 
         double SpecialTabICWDetailViewModel.ReorderPoint
         {
             // An empty editor reads as 0. The property is a double, and so is RestockLevel.
             get { return Convert.ToDouble(this.txtReorderPoint.Value); }
-            set { this.txtReorderPoint.Value = (object)value; }
+            set { this.txtReorderPoint.Value = value; }
         }
 
         double SpecialTabICWDetailViewModel.RestockLevel
@@ -744,7 +744,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // The editor field and this interface property share the name RestockLevel. Inside the
             // explicit implementation, this.RestockLevel refers to the field.
             get { return Convert.ToDouble(this.RestockLevel.Value); }
-            set { this.RestockLevel.Value = (object)value; }
+            set { this.RestockLevel.Value = value; }
         }
 
         Boolean SpecialTabICWDetailViewModel.Inactive
@@ -779,36 +779,36 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         decimal ItemTabICWDetailViewModel.Cost_1
         {
             get { return Convert.ToDecimal(this.txtCost_1.Value); }
-            set { this.txtCost_1.Value = (object)value; }
+            set { this.txtCost_1.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.ReplacementCost_1
         {
             get { return Convert.ToDecimal(this.txtReplaceMe_1.Value); }
-            set { this.txtReplaceMe_1.Value = (object)value; }
+            set { this.txtReplaceMe_1.Value = value; }
         }
         decimal ItemTabICWDetailViewModel.Price_1
         {
             get { return Convert.ToDecimal(this.txtPrice_1.Value); }
-            set { this.txtPrice_1.Value = (object)value; }
+            set { this.txtPrice_1.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.PriceA_1
         {
             get { return Convert.ToDecimal(this.txtPriceA_1.Value); }
-            set { this.txtPriceA_1.Value = (object)value; }
+            set { this.txtPriceA_1.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.PriceB_1
         {
             get { return Convert.ToDecimal(this.txtPriceB_1.Value); }
-            set { this.txtPriceB_1.Value = (object)value; }
+            set { this.txtPriceB_1.Value = value; }
         }
 
         decimal ItemTabICWDetailViewModel.PriceC_1
         {
             get { return Convert.ToDecimal(this.txtPriceC_1.Value); }
-            set { this.txtPriceC_1.Value = (object)value; }
+            set { this.txtPriceC_1.Value = value; }
         }
 
         Boolean ItemTabICWDetailViewModel.MatrixControlsEnable

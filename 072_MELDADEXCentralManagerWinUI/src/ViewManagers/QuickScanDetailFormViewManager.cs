@@ -183,13 +183,13 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       {
         this._supplier = await this._supplierQueries.GetSupplierByIdAsync(entityId);
         if (this._supplier != null)
-          this.txtCode.Value = (object) this._supplier.Code;
+          this.txtCode.Value = this._supplier.Code;
       }
       else
       {
         this._item = await this._itemQueries.GetItemByIdAsync(entityId);
         if (this._item != null)
-          this.txtCode.Value = (object) this._item.ItemLookupCode;
+          this.txtCode.Value = this._item.ItemLookupCode;
       }
       return true;
     }

@@ -456,7 +456,7 @@ namespace MELDADEX.APP.Forms.Helper
                     }
                     else
                     {
-                        newValue = isEditingCell ? c.Text : (object)(c.Value);
+                        newValue = isEditingCell ? c.Text : c.Value;
                     }
                 }
                 else if (c.Style == ColumnStyle.CheckBox || c.Style == ColumnStyle.TriStateCheckBox)
@@ -465,11 +465,11 @@ namespace MELDADEX.APP.Forms.Helper
                     if (bool.TryParse(c.Text, out result))
                         newValue = result;
                     else
-                        newValue = isEditingCell ? c.Text : (object)(c.Value);
+                        newValue = isEditingCell ? c.Text : c.Value;
                 }
                 else
                 {
-                    newValue = isEditingCell ? c.Text : (object)(c.Value);
+                    newValue = isEditingCell ? c.Text : c.Value;
                 }
             }
             catch { newValue = c.Value; }
