@@ -81,7 +81,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 // The combo index is cast straight to the enum, so the order of items in the value
                 // list must match the enum's numeric values. With nothing selected the index is
                 // -1, and then the increment the grid was built with is returned.
-                return (ScheduleIncrement)(cmbIncrement.SelectedIndex >= 0 ? cmbIncrement.SelectedIndex : this.intInterval == 60 ? 2 : this.intInterval == 30 ? 1 : 0);
+                return cmbIncrement.SelectedIndex >= 0 ? (ScheduleIncrement)cmbIncrement.SelectedIndex : this.intInterval == 60 ? ScheduleIncrement.Hours1 : this.intInterval == 30 ? ScheduleIncrement.Minutes30 : ScheduleIncrement.Minutes15;
             }
 
             set
