@@ -97,7 +97,7 @@ namespace SelneRia.Loyalty.Common.Central
             var retVal = new CustomerModel
             {
                 AccountNumber = o,
-                SyncGuid = syncGuid.HasValue ? syncGuid.GetValueOrDefault() : System.Guid.Empty
+                SyncGuid = syncGuid ?? System.Guid.Empty
             };
 
             return retVal;

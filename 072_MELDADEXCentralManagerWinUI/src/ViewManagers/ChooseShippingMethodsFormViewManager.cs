@@ -342,7 +342,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             ((ISupportInitialize)this._txtSearch).BeginInit();
             form.SuspendLayout();
 
-            this._pnlGrid.Controls.Add((Control)this._listGrid);
+            this._pnlGrid.Controls.Add(this._listGrid);
             this._pnlGrid.Location = new System.Drawing.Point(10, 35);
             this._pnlGrid.Name = "pnlGrid";
             this._pnlGrid.TabIndex = 0;
@@ -370,9 +370,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             this._btnCancel.TabIndex = 1;
             this._btnCancel.Text = AppResource.CMD_CANCEL;
 
-            this._pnlCommand.Controls.Add((Control)this._btnOK);
-            this._pnlCommand.Controls.Add((Control)this._btnCancel);
-            this._pnlCommand.Controls.Add((Control)this._optItemFilter);
+            this._pnlCommand.Controls.Add(this._btnOK);
+            this._pnlCommand.Controls.Add(this._btnCancel);
+            this._pnlCommand.Controls.Add(this._optItemFilter);
             this._pnlCommand.Dock = DockStyle.Bottom;
             this._pnlCommand.Name = "pnlCommand";
             this._pnlCommand.TabIndex = 2;
@@ -405,8 +405,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             this._txtSearch.Size = new System.Drawing.Size(662, 21);
             this._txtSearch.TabIndex = 1;
             this._txtSearch.ValueChanged += new EventHandler(this.OnSearchValueChanged);
-            this._pnlSearch.Controls.Add((Control)this._lblSearch);
-            this._pnlSearch.Controls.Add((Control)this._txtSearch);
+            this._pnlSearch.Controls.Add(this._lblSearch);
+            this._pnlSearch.Controls.Add(this._txtSearch);
             this._pnlSearch.Dock = DockStyle.Top;
             this._pnlSearch.Location = new System.Drawing.Point(8, 151);
             this._pnlSearch.Name = "pnlSearch";
@@ -495,11 +495,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // Docked controls take edge space in reverse order of addition, so _pnlCommand claims
             // the bottom before _pnlEditCard. The grid panel is anchored, not docked, and relies
             // on its fixed location of 10, 35.
-            form.Controls.Add((Control)this._pnlGrid);
-            form.Controls.Add((Control)this._pnlEditCard);
-            form.Controls.Add((Control)this._pnlSearch);
-            form.Controls.Add((Control)this._pnlCommand);
-            form.Controls.Add((Control)this._ultraSB);
+            form.Controls.Add(this._pnlGrid);
+            form.Controls.Add(this._pnlEditCard);
+            form.Controls.Add(this._pnlSearch);
+            form.Controls.Add(this._pnlCommand);
+            form.Controls.Add(this._ultraSB);
             form.ShowInTaskbar = false;
             // Sizes above are given for a 6x13 base font and scale with the form's actual font.
             form.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);

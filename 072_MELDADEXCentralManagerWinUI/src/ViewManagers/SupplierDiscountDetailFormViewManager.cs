@@ -103,8 +103,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       this._cardViewManager.ToolBar.ToolbarSettings.AllowFloating = DefaultableBoolean.False;
       this._cardViewManager.ToolBar.ToolbarSettings.AllowHiding = DefaultableBoolean.False;
       this._cardViewManager.ToolBar.ToolClick += new ToolClickEventHandler(this.OnToolBarToolClick);
-      this.pnlCmd.Controls.Add((Control) this.cmdDel);
-      this.pnlCmd.Controls.Add((Control) this.cmdAdd);
+      this.pnlCmd.Controls.Add(this.cmdDel);
+      this.pnlCmd.Controls.Add(this.cmdAdd);
       this.pnlCmd.Dock = DockStyle.Bottom;
       this.pnlCmd.Location = new System.Drawing.Point(8, 332);
       this.pnlCmd.Name = nameof (pnlCmd);
@@ -129,7 +129,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       this.cmdAdd.TabIndex = 0;
       this.cmdAdd.Text = AppResource.BTN_ADD;
       this.cmdAdd.Click += new EventHandler(this.cmdAdd_Click);
-      this.pnlBody.Controls.Add((Control) this.ugDisc);
+      this.pnlBody.Controls.Add(this.ugDisc);
       this.pnlBody.Dock = DockStyle.Fill;
       this.pnlBody.Location = new System.Drawing.Point(8, 151);
       this.pnlBody.Name = nameof (pnlBody);
@@ -168,8 +168,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       this.ugDisc.KeyDown += new KeyEventHandler(this.ugDisc_KeyDown);
       this._form.AutoScaleDimensions = new SizeF(6f, 13f);
       this._form.ClientSize = new System.Drawing.Size(700, 372);
-      this._form.Controls.Add((Control) this.pnlBody);
-      this._form.Controls.Add((Control) this.pnlCmd);
+      this._form.Controls.Add(this.pnlBody);
+      this._form.Controls.Add(this.pnlCmd);
       this._form.Icon = Resources.SupplierIcon;
       this._form.MaximizeBox = true;
       this._form.MinimizeBox = true;
@@ -178,8 +178,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
       form.Load += new EventHandler(this.OnFormLoadAsync);
       // pnlBody ends up at index 0, the front of the z-order. Docking works from the back, so the
       // bottom command panel takes its 32 pixels first and the Fill panel gets the rest.
-      this._form.Controls.SetChildIndex((Control) this.pnlCmd, 0);
-      this._form.Controls.SetChildIndex((Control) this.pnlBody, 0);
+      this._form.Controls.SetChildIndex(this.pnlCmd, 0);
+      this._form.Controls.SetChildIndex(this.pnlBody, 0);
       this._cardViewManager.ToolBar.EndInit();
       this.pnlCmd.ResumeLayout(false);
       this.pnlBody.ResumeLayout(false);
