@@ -25,11 +25,12 @@ namespace SelneRia.POS.Models.Transaction
 
         /// <summary>
         /// Positions count from the least significant bit, as in ConfigurationOptionsModel.
-        /// Position 1 is mask 1, 2 is mask 2 and 3 is mask 4.
+        /// Position 1 is mask 1, 2 is mask 2 and 3 is mask 4. Asking the cashier is positions 1
+        /// and 2 together (3, PrinterOptions.PrintAfterAsking).
         /// </summary>
         public bool SalesReceipt_DoNotPrintReceipt { get { return GetConfigurationOption(1); } set { SetConfigurationOption(1, value); } }
         public bool SalesReceipt_PrintAutomaticallyAfterEachTransaction { get { return GetConfigurationOption(2); } set { SetConfigurationOption(2, value); } }
-        public bool SalesReceipt_PrintOnlyAfterAskCashier { get { return GetConfigurationOption(2); } set { SetConfigurationOption(2, value); } }
+        public bool SalesReceipt_PrintOnlyAfterAskCashier { get { return GetConfigurationOption(1) && GetConfigurationOption(2); } set { SetConfigurationOption(1, value); SetConfigurationOption(2, value); } }
         public bool JournalReceiptForThisPrinter { get { return GetConfigurationOption(3); } set { SetConfigurationOption(3, value); } }
 
         #endregion Properties

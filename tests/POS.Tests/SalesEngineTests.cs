@@ -298,6 +298,17 @@ namespace POS.Tests
             Assert.Equal(15m, stats.Single(s => s.ID == departmentID).Value);
         }
 
+        [Fact]
+        public void AskingTheCashierBeforeTheReceiptIsAnOptionApartFromPrintingItAutomatically()
+        {
+            var register = new RegisterModel { Printer1Options = (int)PrinterOptions.PrintReceipt };
+            var options = new RegisterPrinterOptionsModel(register, 1);
+
+            Assert.False(options.SalesReceipt_PrintOnlyAfterAskCashier);
+            options.SalesReceipt_PrintOnlyAfterAskCashier = true;
+            Assert.Equal((int)PrinterOptions.PrintAfterAsking, register.Printer1Options);
+        }
+
         private int NewItem(string lookupCode, decimal price, double quantity)
         {
             return Convert.ToInt32(db.Scalar("INSERT INTO Item (ItemLookupCode, Description, Price, Quantity, TaxID) VALUES (@Code, @Code, @Price, @Quantity, 0); SELECT SCOPE_IDENTITY()",
