@@ -125,6 +125,7 @@ namespace SelneRia.POS.Receipt.Printers
                 doc.CloseNode();
             }
             this.Writers.Clear();
+            this.HtmlPages.Clear();
             this.AnalysisPrintData(root, context);
             this.UpdateHtmlPages();
         }

@@ -186,15 +186,15 @@ namespace SelneRia.POS.Controls
             if (!IsReconnecting)
             {
                 bool IsOpenConnection = false;
-                if (sqlConn.State != System.Data.ConnectionState.Open)
-                {
-                    IsOpenConnection = true;
-                    sqlConn.Open();
-                }
-
-                var cmd = new SqlCommand("SELECT GETDATE() AS CurrentDateTime", sqlConn);
                 try
                 {
+                    if (sqlConn.State != System.Data.ConnectionState.Open)
+                    {
+                        IsOpenConnection = true;
+                        sqlConn.Open();
+                    }
+
+                    var cmd = new SqlCommand("SELECT GETDATE() AS CurrentDateTime", sqlConn);
                     // Running the query on the thread pool keeps its continuation off the
                     // dispatcher, so blocking on Result doesn't deadlock the UI thread.
                     return (System.Threading.Tasks.Task.Run(async () => await cmd.ExecuteScalarAsync()).Result).ToString();

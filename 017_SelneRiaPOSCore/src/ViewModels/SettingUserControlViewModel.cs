@@ -134,6 +134,7 @@ namespace SelneRia.POS.Core.ViewModels
             var dialog = new FolderBrowserDialog();
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                RHSettings.ExtensionPath = dialog.SelectedPath;
                 // Rebuilding replaces every tree item, so unsaved ticks are lost and selections
                 // come back from the stored map.
                 LoadInterfaceToTreeView();

@@ -57,13 +57,17 @@ namespace SelneRia.POS.Extensions.EReceipt.Views
             // A failure to subscribe is logged, not thrown, so the window is still constructed.
             try
             {
-                //The control inside the edit window contains the view model. Use the Data
-                //context to get the viewmodel and set the close  value.
-                (this.eReceiptControl.DataContext as eReceiptViewModel).RequestClose += (object i, object ex) =>
+                //The control inside the edit window contains the view model once Init sets its
+                //Data context on Loaded. Use the Data context to get the viewmodel and set the
+                //close  value.
+                this.eReceiptControl.DataContextChanged += (object s, DependencyPropertyChangedEventArgs d) =>
                 {
-                    //Close the edit window
-                    this.Close();
+                    (d.NewValue as eReceiptViewModel).RequestClose += (object i, object ex) =>
+                    {
+                        //Close the edit window
+                        this.Close();
 
+                    };
                 };
             }
             catch (Exception ex)
