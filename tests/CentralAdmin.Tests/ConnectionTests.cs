@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using MELDADEX.Central.Admin.WinUI.Helpers;
@@ -45,6 +46,20 @@ namespace CentralAdmin.Tests
                 window.Connect(dialogs, _fixture.Database);
                 var bar = AdminFixture.Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(window.ViewManager, "_ultrEBAdmin");
                 Assert.Equal(Infragistics.Win.DefaultableBoolean.True, bar.Groups["DB"].Items["IMPORT_STORE_DB"].Settings.Enabled);
+            }
+        }
+
+        [Fact]
+        public void AConnectionWithNoDatabaseNameOpensTheDefaultDatabase()
+        {
+            var config = new RmsAppConfig();
+            config.Database.Server = "127.0.0.1";
+            config.Database.User = "sa";
+            config.Database.Password = "x";
+            using (var conn = new SqlConnection(config.Database.ToString()))
+            {
+                conn.Open();
+                Assert.Equal("master", conn.Database);
             }
         }
 

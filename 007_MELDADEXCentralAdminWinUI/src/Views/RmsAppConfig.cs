@@ -10,7 +10,7 @@ namespace MELDADEX.Central.Admin.WinUI.Views {
         public string Password;
 
         public override string ToString() {
-            var _initialCatalog = Database == null || Database == string.Empty ? "<none>" : Database;
+            var _initialCatalog = Database == null || Database == string.Empty ? string.Empty : Database;
             return Password == null || Password == string.Empty ?
                 $"Initial Catalog={_initialCatalog};Data Source={Server};Integrated Security=true" :
                 $"Initial Catalog={_initialCatalog};Data Source={Server};User ID={User};Connect TimeOut=15;Persist Security Info=True;Password={Password}";

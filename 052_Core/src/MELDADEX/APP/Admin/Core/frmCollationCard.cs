@@ -205,6 +205,12 @@ namespace MELDADEX.APP.Admin.Core
                 // Answering No returns before any statement reaches the server.
                 string strNewCollation = this.cmbNewCollation.Value.ToString();
                 string strDBName = this.txtDatabase.Value.ToString();
+                // The collation name goes into the SQL text unquoted (COLLATE {1} and the
+                // @NewCollation replacement), so only letters, digits and underscores pass.
+                if (!System.Text.RegularExpressions.Regex.IsMatch(strNewCollation, @"^\w*$"))
+                {
+                    throw new ArgumentException("Invalid collation name.");
+                }
                 if (string.IsNullOrEmpty(strNewCollation) || MessageBox.Show(string.Format(AppResource.COLLATION_SAVE_MSG, this.cmbNewCollation.Value.ToString()), AppResource.STORE_OPR_ADMIN, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                 {
                     return;
@@ -298,6 +304,10 @@ namespace MELDADEX.APP.Admin.Core
             using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(connString))
             {
                 connection.Open();
+                if (!System.Text.RegularExpressions.Regex.IsMatch(this.cmbNewCollation.Value.ToString(), @"^\w*$"))
+                {
+                    throw new ArgumentException("Invalid collation name.");
+                }
                 trans = connection.BeginTransaction();
                 System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(string.Format("ALTER DATABASE {0} COLLATE {1} ;ALTER DATABASE {0} SET MULTI_USER ", QuoteIdentifier(this.txtDatabase.Text), this.cmbNewCollation.Value.ToString()), connection, trans);
                 cmd.ExecuteNonQuery();
