@@ -313,9 +313,17 @@ namespace MELDADEX.Central.Communication.Central.ApiExtension.AR
 
         internal class ObjectBinder : SerializationBinder
         {
+            // The types a request's bytes carry: its query (rrTableQuery) and the types it holds.
+            private static readonly Type[] RequestTypes = { typeof(rrTableQuery), typeof(rrSelectQuery), typeof(rrQueryOrderEntrySql), typeof(rrFilterConditionSql), typeof(rrFilterComparisionOperator), typeof(rrFilterSelectionsSql), typeof(rrTableRelationType) };
+
             public override Type BindToType(string assemblyName, string typeName)
             {
-                return Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+                Type type = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+                if (Array.IndexOf(RequestTypes, type) < 0)
+                {
+                    throw new SerializationException(String.Format("{0} is not a type a request carries.", typeName));
+                }
+                return type;
             }
         }
 

@@ -127,6 +127,21 @@ namespace AR.Tests
         }
 
         [Fact]
+        public void A_customer_checked_through_central_for_an_account_has_none_and_then_gets_one_saved_in_the_store()
+        {
+            fixture.StartCentral();
+            ApiConsumerHelper.RestServerUrl = fixture.CentralUrl;
+            var syncGuid = Guid.NewGuid();
+            var group = fixture.Run(fixture.CentralDatabase, "INSERT INTO AR_AccountGroup (Description, CreditLimit) VALUES ('Retail', 500); SELECT CAST(SCOPE_IDENTITY() AS int)");
+            fixture.Run(fixture.CentralDatabase, $"DELETE FROM RR_APPDATA WHERE ID = 101100001; INSERT INTO RR_APPDATA (ID, [TEXT]) VALUES (101100001, '{group}:0:0:0:0:0'); INSERT INTO Customer (SyncGuid) VALUES ('{syncGuid}')");
+            var customer = Customer(true, syncGuid);
+
+            // As the customer wizard's OK does: the check first, then the save.
+            Assert.False(ARInternalService.Instance.IsCreatedARAccount(customer));
+            Assert.Equal(customer.AccountNumber, ARInternalService.Instance.SaveAR(customer)?.Number);
+        }
+
+        [Fact]
         public void A_charge_over_the_available_credit_leaves_none()
         {
             var customer = Customer(false, Guid.NewGuid());

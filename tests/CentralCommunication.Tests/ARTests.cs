@@ -1,8 +1,12 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Threading.Tasks;
+using MELDADEX.APP.DB;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -91,6 +95,23 @@ namespace CentralCommunication.Tests
             Assert.Equal("{}", await Get("getaraccount"));
             Assert.Equal("{}", await Get("retrieveandupdate"));
             Assert.Equal("{}", await Get("getledgerentrylist"));
+        }
+
+        [Fact]
+        public async Task The_remoting_exec_reads_a_query_and_refuses_a_record_of_a_type_no_request_carries()
+        {
+            var bytes = new Func<object, byte[]>(o => { var m = new MemoryStream(); new BinaryFormatter().Serialize(m, o); return m.ToArray(); });
+            var exec = new Func<object, object, Task<HttpResponseMessage>>((query, record) => service.Client.PostAsync("api/extension/rmhcar/exec",
+                new StringContent(JsonConvert.SerializeObject(new { Type = "aoAccountGroup", Action = 0, Query = query == null ? null : bytes(query), Record = record == null ? null : bytes(record) }), Encoding.UTF8, "application/json")));
+            var query = new rrTableQuery("AR_AccountGroup", "ID", "Description")
+            {
+                Select = new rrSelectQuery("A.*"),
+                UserFilters = new[] { new rrFilterConditionSql("Description", rrFilterComparisionOperator.Equals, "Retail") },
+                SelectFilter = new rrFilterSelectionsSql(new rrTableColumn("PayTermsID", rrTableColumnType.Option)) { Values = new[] { 1 } },
+            };
+
+            Assert.Equal(HttpStatusCode.OK, (await exec(query, null)).StatusCode);
+            Assert.Equal(HttpStatusCode.ExpectationFailed, (await exec(null, new Version(1, 0))).StatusCode);
         }
     }
 }

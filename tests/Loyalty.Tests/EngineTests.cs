@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using Moq;
 using SelneRia.Loyalty.BusinessLogic;
@@ -236,6 +237,22 @@ namespace Loyalty.Tests
             Assert.Equal(600, points("N800", 500, 100));
             Assert.Equal(200, BusinessLogic.Instance.ProcessAccelerator(100, happyHour.ID.ToString()));
             Assert.Equal(-40, points("A700", 900, -40));
+        }
+
+        [Fact]
+        public void AClubMultiplierWithAFractionReadsBackTheSameUnderACommaDecimalCulture()
+        {
+            var saved = new Club { CustomerGroup = Guid.NewGuid(), Multiplier = 1.5m }.ConvertTo();
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.5m, ((Club)new Club().ConvertFrom(saved)).Multiplier);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

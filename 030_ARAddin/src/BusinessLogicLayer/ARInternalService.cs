@@ -78,20 +78,20 @@ namespace ARAddin.BusinessLogicLayer
         {
             var customerModel = new CustomerModel().CopyFrom(customer);
             var isCheck = false;
-            // In central mode the answer comes from the server. A reply of "false" counts as an
-            // existing account, and an empty, "{}" or any other reply counts as none. Offline, the
-            // local store is checked by account number.
+            // In central mode the answer comes from the server, which is asked for the account
+            // linked to the customer (by the customer's SyncGuid). A reply with the account counts
+            // as an existing account, and an empty, "{}" or connection error reply counts as none.
+            // Offline, the local store is checked by account number.
             if (Transaction.IsMELDADEXCentralEnabled)
             {
-                string requestString = JsonConvert.SerializeObject(customer);
-                var queryApi = string.Format("extension/ar/savearaccount");
+                var queryApi = string.Format("extension/ar/getaraccount?id={0}", SyncGuidHelper.GetSyncGuidFromId("Customer", "ID", customer.ID));
                 // Task.Run moves the await onto a pool thread, so blocking on Result does not wait
                 // on the WPF dispatcher context. The caller's thread is still blocked until the
                 // server answers.
-                var result = Task.Run(async () => await ApiConsumerHelper.PostApiAndReturnResult(queryApi, requestString)).Result;
+                var result = Task.Run(async () => await ApiConsumerHelper.QueryApi(queryApi)).Result;
                 if (!string.IsNullOrWhiteSpace(result) && result != "{}")
                 {
-                    if (result.Equals("false", StringComparison.OrdinalIgnoreCase))
+                    if (result != ApiConsumerHelper.SERVER_CONNECT_ERROR)
                     {
                         isCheck = true;
                     }

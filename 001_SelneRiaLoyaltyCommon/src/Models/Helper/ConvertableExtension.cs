@@ -4,6 +4,7 @@ namespace SelneRia.Loyalty.Common.Models.Helper
     using System.Globalization;
     using System.Linq.Expressions;
     using System.Reflection;
+    using SelneRia.Loyalty.Common.Helpers;
 
     /// <summary>
     /// Text conversions for ConvertableValueModel fields. Each FromString overload is picked by the
@@ -64,7 +65,8 @@ namespace SelneRia.Loyalty.Common.Models.Helper
         public static bool FromString<T>(this T target, string text, Expression<Func<T, decimal>> setter) where T : ConvertableValueModel
         {
             var dateTime = 0m;
-            if (decimal.TryParse(text, out dateTime))
+            // Read in the culture the models write their values in (ConvertTo).
+            if (decimal.TryParse(text, NumberStyles.Number, DataParser.DataSavingCulture, out dateTime))
             {
                 target.SetValue(setter, dateTime);
                 return true;
