@@ -163,6 +163,9 @@ sealed class Session : IDisposable
         db.CreateFunction("host_name", () => Environment.MachineName);
         db.CreateFunction("host_id", () => Environment.ProcessId.ToString());
         db.CreateFunction("quotename", (string n) => n == null ? null : "[" + n.Replace("]", "]]") + "]");
+        // T-SQL's LIKE: besides % and _, a [...] or [^...] set stands for one character in (or not in) it.
+        db.CreateFunction("like", (object pattern, object value) => pattern == null || value == null ? (long?)null
+            : LikeRegex(Convert.ToString(pattern, System.Globalization.CultureInfo.InvariantCulture)).IsMatch(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)) ? 1 : 0);
         db.CreateFunction("stuff", (string v, long start, long length, string with) =>
             v == null || start < 1 || start > v.Length ? null : v.Remove((int)start - 1, (int)Math.Min(length, v.Length - start + 1)).Insert((int)start - 1, with ?? ""));
         db.CreateFunction("str", (object n) => n == null ? null : Math.Round(SqlType.ToDouble(n)).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(10));
@@ -297,6 +300,12 @@ sealed class Session : IDisposable
         SqlType.GUID => Guid.TryParse(v, out var g) ? SqlType.ToSqlite(g) : null,
         _ => v,
     };
+
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Regex> likes = new();
+
+    static Regex LikeRegex(string pattern) => likes.GetOrAdd(pattern, p => new Regex("^" + Regex.Replace(p, @"\[(\^?)([^\]]+)\]|%|_|[^%_\[]+|\[", m =>
+        m.Value == "%" ? ".*" : m.Value == "_" ? "." : m.Groups[2].Success ? "[" + m.Groups[1].Value + m.Groups[2].Value.Replace(@"\", @"\\").Replace("[", @"\[") + "]" : Regex.Escape(m.Value)) + "$",
+        RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.CultureInvariant));
 
     static string XmlAll(string xml, string path)
     {
