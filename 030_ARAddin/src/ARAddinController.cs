@@ -404,9 +404,9 @@ namespace ARAddin
 
         public bool IsVisible
         {
-            // The panel is visible only while a selected customer is not marked as an account
+            // The panel is visible only while a selected customer is marked as an account
             // customer.
-            get => Transaction != null && Transaction.Customer != null && !Transaction.Customer.IsARCustomer;
+            get => Transaction != null && Transaction.Customer != null && Transaction.Customer.IsARCustomer;
             set => _IsVisible = value;
         }
 
@@ -538,7 +538,7 @@ namespace ARAddin
                 }
             }
 
-            // Customers without an account show zero for both the credit limit and the balance.
+            // Customers without an account get zero for both the credit limit and the balance.
             ARAddinInformationViewModel.ARAddinInfoModel.CreditLimit = creditLimit;
             ARAddinInformationViewModel.ARAddinInfoModel.CurrentBalance = currentBalance;
             var dueDate = Transaction.Customer_GetLastAccountsRecevableDueDate(customer.AccountNumber);

@@ -1155,7 +1155,7 @@ namespace SelneRia.POS.Views.Dialogs
         {
             // Every reason-code event ends in this one dialog; the type list sets which codes it
             // offers.
-            this.ShowDialog<ISelectReasonCodeControl>(new InitSelectReasonCodeControlArgs
+            var result = this.ShowDialog<ISelectReasonCodeControl>(new InitSelectReasonCodeControlArgs
             {
                 Types = type,
                 IsRequired = isRequired,
@@ -1164,6 +1164,13 @@ namespace SelneRia.POS.Views.Dialogs
                 NewPrice = newPrice,
                 IsApplyingMultipleItem = IsApplyingMultipleItem
             });
+
+            // A caller that raised the event with a callback gets the dialog's result: the chosen
+            // reason code, or false when the dialog was cancelled.
+            if (callback != null)
+            {
+                callback(result);
+            }
         }
 
         /// <summary>

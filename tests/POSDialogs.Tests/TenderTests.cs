@@ -1,12 +1,15 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
 using Moq;
 using SelneRia.POS.Core.Shared.Contracts.Arguments;
+using SelneRia.POS.Core.Shared.Contracts.Extensions;
 using SelneRia.POS.Core.Shared.Contracts.Models;
 using SelneRia.POS.Core.Shared.Enumerations;
 using SelneRia.POS.Core.Shared.Extensions;
+using SelneRia.POS.Core.Shared.Services;
 using SelneRia.POS.Views.Dialogs.ViewModels;
 using Xunit;
 
@@ -82,6 +85,31 @@ namespace POSDialogs.Tests
             viewModel.Init(null);
             Assert.False(viewModel.IsShowChangeDataGrid);
             Assert.True(viewModel.IsShowChangeTender);
+        }
+
+        [Fact]
+        public void TheChangeScreenStaysWhileADrawerIsStillOpen()
+        {
+            var drawer = new Mock<IDeviceCashDrawer>();
+            drawer.Setup(o => o.CashDrawer2IsOpened).Returns(true);
+            ServiceProvider.Instance.RegisterService(typeof(IDeviceCashDrawer), new List<IDeviceCashDrawer> { drawer.Object });
+            Transaction.Setup(o => o.TenderEntryCollection).Returns(new ObservableCollectionEx<ITenderEntry>());
+            Transaction.Setup(o => o.Configuration.ConfigurationOptions.POS_AutomaticallyCloseChangeScreen).Returns(true);
+            var viewModel = new TransactionFinishedViewModel();
+            bool closed = false;
+            viewModel.RequestClose += (sender, result) => closed = true;
+            try
+            {
+                viewModel.Init(null);
+
+                // Drawer 1 is shut while drawer 2 is still open: the screen stays.
+                Transaction.Raise(o => o.CashDrawerEvent_Closed += null, 1);
+                Assert.False(closed);
+            }
+            finally
+            {
+                ServiceProvider.Instance.UnRegisterService(typeof(IDeviceCashDrawer));
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
 using System.Threading;
@@ -52,6 +53,25 @@ namespace Receipts.Tests
             var kept = Register.Factory<IJournalFactory>("JournalFactory").GetByTransactionAndPrinterName(sale.TransactionNumber, 1);
             string reprinted = Paper.Printed(() => PrintReceipt.PrintToOPOSPrinter(register.Configuration.Register.Printer1Name, ((ReceiptPrintService)register.Printer).ValidateAndCorrectDateFormat(kept.ReceiptText)));
             Assert.Equal(printed, reprinted);
+        }
+
+        /// <summary>
+        /// An order reprinted from its journal: its tax is worked out again from the order's
+        /// lines, here one whose item tax is computed on the price less the cost.
+        /// </summary>
+        [Fact]
+        public void AReprintedOrderTaxesAPriceMinusCostItemOnItsPriceLessCost()
+        {
+            var itemTax = new ItemTaxModel { ID = 1, ComputeTaxOnPriceMinusCost = true, TaxID01 = 1, ShowOnReceipt01 = true, SalesTaxCollection = new ObservableCollection<ISalesTax> { new SalesTaxModel { ID = 1, Description = "State", Percentage = 10 } } };
+            var line = new OrderEntryModel { OrderID = 5, Taxable = 1, Price = 10m, FullPrice = 10m, Cost = 6m, QuantityOnOrder = 2, Item = new ItemModel { Description = "Kettle", Price = 10m, ItemTax = itemTax } };
+            register.Transaction.Setup(t => t.OrderHistory_GetByID(9)).Returns(new OrderHistoryModel { ID = 9, OrderID = 5 });
+            register.Transaction.Setup(t => t.OrderEntry_GetCollectionByOrderID(5, false)).Returns(new ObservableCollection<IOrderEntry> { line });
+            var journal = new JournalModel { TransactionType = TransactionType.OrderIn, OrderHistoryID = 9, CashierID = 1, StoreID = 1, Register = 1, Time = DateTime.Now };
+
+            register.Printer.InitReprintWithTemplate(journal, 1, false, "<XML><DOCUMENT><FOR Each=\"Transaction.SalesTaxes\"><TEXT>Transaction.SalesTaxes.Total</TEXT></FOR></DOCUMENT></XML>");
+
+            // 10 % of 10.00 less 6.00, on 2 ordered.
+            Assert.Contains("<TEXT>$0.80</TEXT>", register.Printer.GetXmlReceipt());
         }
 
         [Fact]

@@ -181,6 +181,8 @@ namespace SelneRia.POS.Core.ViewModels
                         bool isMultipInstance = ((InterfaceMetadata)interfaceMetaData[0]).IsMultiInstance;
                         bool isManadatory = ((InterfaceMetadata)interfaceMetaData[0]).IsManadatory;
                         string Role = ((InterfaceMetadata)interfaceMetaData[0]).Role;
+                        // Each interface is checked for extensions of its own.
+                        isAnyExistExtension = false;
 
                         // Role must equal "Model" or "ViewModel" exactly, case included. Any other
                         // value, null too, is placed under Views.

@@ -398,7 +398,7 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
         private void Transaction_CashDrawerEvent_Closed(int cashDrawerNumber)
         {
             // Both drawers are checked whichever one raised the event. One drawer closing while
-            // the other is still open leaves Close disabled.
+            // the other is still open leaves Close disabled and the screen open.
             if (!cashDrawerService.CashDrawer1IsOpened &&
                 !cashDrawerService.CashDrawer2IsOpened)
             {
@@ -406,9 +406,9 @@ namespace SelneRia.POS.Views.Dialogs.ViewModels
                 //All Drawers Closed
                 Status = SharedConstants.TRANSACTION_ACTION_TRANSACTIONCOMPLETED_MESSAGE;
                 IsEnabledClose = true;
-            }
 
-            AutomaticallyCloseChangeScreen();
+                AutomaticallyCloseChangeScreen();
+            }
         }
         
         private void AutomaticallyCloseChangeScreen()

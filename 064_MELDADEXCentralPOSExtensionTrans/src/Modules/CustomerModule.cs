@@ -10,6 +10,7 @@ using MELDADEX.Communication.Core.Generators;
 using MELDADEX.Communication.Core.Helpers;
 using MELDADEX.Communication.Core.Models;
 using MELDADEX.Communication.Core.Models.Enums;
+using MELDADEX.Communication.Core.Models.Jobs;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -98,7 +99,17 @@ namespace MELDADEX.Central.POS.Extension.Transaction.Modules
 				con.Open();
 				using (MELDEZOClientJobGenerator jobGen = new MELDEZOClientJobGenerator(con))
 				{
-					var bo = jobGen.GenerateJob("Extensions\\MELDADEX Central\\RuleFiles" + "\\V2" + "\\Customer.xml", operation, MELDADEXFlashBridge.Instance.OriginalSource, models.ToArray());
+					string ruleFile = "Extensions\\MELDADEX Central\\RuleFiles" + "\\V2" + "\\Customer.xml";
+					var bo = jobGen.GenerateJob(ruleFile, operation, MELDADEXFlashBridge.Instance.OriginalSource, models.ToArray());
+					// The aliases left in the list are sent in the same package as deletes, each
+					// named by its sync guid.
+					var aliasTemplate = JobTemplate.Load(ruleFile).First(o => o.Table == "CustomerAlias");
+					foreach (Guid removedAliasSyncGuid in currentAliasSyncGuids)
+					{
+						var aliasJob = SqlBOGenerator.BuildJob(aliasTemplate, new Dictionary<string, object> { { JobTemplate.SyncKeyField, removedAliasSyncGuid } }, ForeignKeyHolder.Empty);
+						aliasJob.Operation = JobOperation.Delete;
+						bo.Jobs.Add(aliasJob);
+					}
 					bo.Name = "Customer (Account Number: " + customer.AccountNumber + ")";
 					bo.ModuleName = CentralController.Modulename;
 					MELDADEXFlashBridge.Instance.AddJobToHolderSync(bo, Destination.GlobalCatalog);

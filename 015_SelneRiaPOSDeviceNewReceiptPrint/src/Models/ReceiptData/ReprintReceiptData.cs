@@ -369,7 +369,7 @@ namespace SelneRia.POS.Device.NewReceiptPrinter.Models.ReceiptData
                                     var price = orderEntry.Price;
                                     if (orderEntry.Item.ItemTax.ComputeTaxOnPriceMinusCost)
                                     {
-                                        price = orderEntry.Price;
+                                        price = orderEntry.Price - orderEntry.Cost;
                                     }
 
                                     // Tax equals price times the rate times the quantity, using

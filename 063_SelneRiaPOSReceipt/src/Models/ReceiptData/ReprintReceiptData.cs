@@ -299,7 +299,7 @@ namespace SelneRia.POS.Receipt.Models.ReceiptData
                                     var taxablePrice = orderEntry.Price;
                                     if (orderEntry.Item.ItemTax.ComputeTaxOnPriceMinusCost)
                                     {
-                                        taxablePrice = orderEntry.Price;
+                                        taxablePrice = orderEntry.Price - orderEntry.Cost;
                                     }
                                     // Price × rate × quantity. For example, 20.00 at 8 % with 3 on
                                     // order gives 4.80. With 0 on order and 2 previously purchased
