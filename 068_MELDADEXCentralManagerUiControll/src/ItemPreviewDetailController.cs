@@ -312,7 +312,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 // ILCLastNo is incremented before each use, so numbering starts one past the
                 // returned value. A returned 12 with Quantity 3 gives 00013, 00014 and 00015 at
                 // size 5.
-                ILCLastNo = await oICWBase.GetLastLookupCodeNo(mItemLookupCode.Substring((int)ILCFieldPos - 1), ILCFieldSize, 0);
+                ILCLastNo = await oICWBase.GetLastLookupCodeNo(mItemLookupCode.Substring(0, (int)ILCFieldPos - 1), ILCFieldSize, 0);
             }
             else
             {
@@ -412,7 +412,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                         // that lookup gives 0, it is one past the value found for all items.
                         if (oMatrix.ID != 0)
                         {
-                            ILCFieldLastNo[0] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[0].Substring((int)ILCFieldPos[0] - 1), ILCFieldSize[0], oMatrix.ID);
+                            ILCFieldLastNo[0] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[0].Substring(0, (int)ILCFieldPos[0] - 1), ILCFieldSize[0], oMatrix.ID);
                         }
                         else
                         {
@@ -420,7 +420,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                         }
                         if (ILCFieldLastNo[0] == 0)
                         {
-                            ILCFieldLastNo[0] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[0].Substring((int)ILCFieldPos[0] - 1), ILCFieldSize[0], 0) + 1;
+                            ILCFieldLastNo[0] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[0].Substring(0, (int)ILCFieldPos[0] - 1), ILCFieldSize[0], 0) + 1;
                         }
                         mItemLookupCode[0] = AutoCreateCode(mItemLookupCode[0], ILCFieldLastNo[0], ILCFieldPos[0], (int)ILCFieldSize[0], ref ILCFieldNU);
                         // Further %N tokens before the first %K or %M are blanked. The loop
@@ -448,7 +448,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                     sArray = new object[][] { new object[] { "N", 5 } };
                     if (FirstSeqNumber(mItemLookupCode[0], sArray, ref ILCFieldPos[0], ref ILCFieldSize[0]))
                     {
-                        ILCCounter = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[0].Substring((int)ILCFieldPos[0] - 1), ILCFieldSize[0], oMatrix.ID);
+                        ILCCounter = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[0].Substring(0, (int)ILCFieldPos[0] - 1), ILCFieldSize[0], oMatrix.ID);
                     }
                 }
             }
@@ -516,7 +516,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                                     {
                                         if (oMatrix.ID != 0)
                                         {
-                                            ILCFieldLastNo[1] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[1].Substring((int)ILCFieldPos[1] - 1), ILCFieldSize[1], oMatrix.ID);
+                                            ILCFieldLastNo[1] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[1].Substring(0, (int)ILCFieldPos[1] - 1), ILCFieldSize[1], oMatrix.ID);
                                         }
                                         else
                                         {
@@ -524,7 +524,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                                         }
                                         if (ILCFieldLastNo[1] == 0)
                                         {
-                                            ILCFieldLastNo[1] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[1].Substring((int)ILCFieldPos[1] - 1), ILCFieldSize[1], 0) + 1;
+                                            ILCFieldLastNo[1] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[1].Substring(0, (int)ILCFieldPos[1] - 1), ILCFieldSize[1], 0) + 1;
                                         }
                                         mItemLookupCode[1] = AutoCreateCode(mItemLookupCode[1], ILCFieldLastNo[1], ILCFieldPos[1], (int)ILCFieldSize[1], ref ILCFieldPosNext);
                                         while (ILCFieldType[1] == "N")
@@ -603,7 +603,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                                                     {
                                                         if (oMatrix.ID != 0)
                                                         {
-                                                            ILCFieldLastNo[2] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[2].Substring((int)ILCFieldPos[2] - 1), ILCFieldSize[2], oMatrix.ID);
+                                                            ILCFieldLastNo[2] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[2].Substring(0, (int)ILCFieldPos[2] - 1), ILCFieldSize[2], oMatrix.ID);
                                                         }
                                                         else
                                                         {
@@ -612,7 +612,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
                                                         if (ILCFieldLastNo[2] == 0)
                                                         {
-                                                            ILCFieldLastNo[2] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[2].Substring((int)ILCFieldPos[2] - 1), ILCFieldSize[2], 0) + 1;
+                                                            ILCFieldLastNo[2] = await oICWBase.GetLastLookupCodeNo(mItemLookupCode[2].Substring(0, (int)ILCFieldPos[2] - 1), ILCFieldSize[2], 0) + 1;
                                                         }
                                                         mItemLookupCode[2] = AutoCreateCode(mItemLookupCode[2], ILCFieldLastNo[2], ILCFieldPos[2], (int)ILCFieldSize[2], ref ILCFieldPosNext);
                                                         while (ILCFieldType[2] == "N")
@@ -1152,7 +1152,7 @@ namespace MELDADEX.Central.Manager.UiControllers
         /// Inserts MaskValue into Mask at the 1-based position FldPos. FldPosNext reports where the
         /// inserted value ends. A double is left-padded with zeros to FldSize. Any other value is
         /// cut to FldSize characters. With FldSize 0 the text goes in unchanged, so an empty value
-        /// with size 0 only deletes at that spot. When FldPos is past the end of Mask the value is
+        /// with size 0 leaves Mask as it is. When FldPos is past the end of Mask the value is
         /// appended: ("ABC", 13.0, 4, 5) gives "ABC00013" with FldPosNext 9. An empty Mask returns
         /// the value alone.
         /// </summary>
@@ -1201,7 +1201,7 @@ namespace MELDADEX.Central.Manager.UiControllers
                 }
                 else
                 {
-                    result = Mask.Substring(0, (int)FldPos - 1) + rMaskValue + Mask.Substring((int)FldPos);
+                    result = Mask.Substring(0, (int)FldPos - 1) + rMaskValue + Mask.Substring((int)FldPos - 1);
                 }
             }
             else
@@ -1256,9 +1256,9 @@ namespace MELDADEX.Central.Manager.UiControllers
                         if (Int32.TryParse(rMaskFind.Substring(1, (int)iTmpFld - 2), out iTmpFldSize))
                         {
                             FldSize = iTmpFldSize;
-                            if (rMaskFind.Length > iTmpFld + 1)
+                            if (rMaskFind.Length > iTmpFld)
                             {
-                                rMaskFind = rMaskFind.Substring((int)(iTmpFld + 1));
+                                rMaskFind = rMaskFind.Substring((int)iTmpFld);
                             }
                             else
                             {

@@ -306,13 +306,12 @@ namespace MELDADEX.Central.Manager.UiControllers
             _view.RefreshSupplierCostList();
         }
 
-        public void DeleteSupplierCost(IEnumerable<int> ids)
+        public void DeleteSupplierCost(IEnumerable<SupplierCostViewModel> rows)
         {
             if (MessageBox.Show(CentralResource.MSG_DELETE_ENTRY, CentralResource.TITLE_DELETE_ENTRY, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
-                // Ids are matched against SupplierID, so every cost row of each given supplier is
-                // flagged.
-                var sctToWork = lstSupplierCost.Where(sl => ids.Contains(sl.SupplierID))
+                // Only the given cost rows are flagged, not the supplier's other rows.
+                var sctToWork = lstSupplierCost.Where(sl => rows.Contains(sl))
                         ?.ToList();
                 if (sctToWork != null && sctToWork.Count > 0)
                 {

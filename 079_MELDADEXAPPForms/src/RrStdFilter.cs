@@ -309,8 +309,10 @@ namespace MELDADEX.APP.Forms
                 throw new ArgumentNullException("column");
             }
 
-            // A column is kept only when a case sets valid. Code columns, Time-subtype dates and
-            // any type not listed return before they take an index.
+            // A column is kept only when a case sets valid, as option columns whose titles come
+            // from the dictionary table named in Param (SubType 1), which GetFilterSelections lists.
+            // Code columns, Time-subtype dates and any type not listed return before they take an
+            // index.
             bool valid = false;
 
             switch (column.Type)
@@ -321,6 +323,10 @@ namespace MELDADEX.APP.Forms
 
                 case rrTableColumnType.Date:
                     valid = column.SubType != rrTableDateType.Time;
+                    break;
+
+                case rrTableColumnType.Option:
+                    valid = column.SubType == 1;
                     break;
             }
 

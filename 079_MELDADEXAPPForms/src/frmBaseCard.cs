@@ -170,8 +170,8 @@ namespace MELDADEX.APP.Forms
         {
             try
             {
-                // A false result keeps the form open. If CheckChanges throws, e.Cancel is left
-                // unset and the close goes ahead after the message.
+                // A false result keeps the form open. If CheckChanges throws a validation or other
+                // error (a failed save), the message is shown and the form stays open too.
                 if (!CheckChanges(CardFormCheckChangeMode.Exit))
                 {
                     e.Cancel = true;
@@ -182,10 +182,12 @@ namespace MELDADEX.APP.Forms
             }
             catch (ValidationException ex)
             {
+                e.Cancel = true;
                 Dialog.HandleValidation(ex.Message);
             }
             catch (Exception x)
             {
+                e.Cancel = true;
                 Dialog.HandleError(this, x);
             }
         }

@@ -1,4 +1,7 @@
+using System.Linq;
 using Infragistics.Win.UltraWinEditors;
+using MELDADEX.APP.Core;
+using MELDADEX.APP.DB;
 using MELDADEX.APP.Forms;
 using MELDADEX.SR.Rules;
 using Xunit;
@@ -40,6 +43,52 @@ namespace APP.Tests
                 // The second range starts one cent above the first one's end.
                 Assert.Equal(10.01m, System.Convert.ToDecimal(StoreFixture.Field<UltraNumericEditor>(form, "numRangeFr2").Value));
             }
+        }
+
+        [Fact]
+        public void StandardFilterOffersDictionaryColumnsForSelection()
+        {
+            var department = new rrTableColumn("DepartmentID", "Department", rrTableColumnType.Option, 1, "Department");
+            using (var filter = new RrStdFilter())
+            {
+                filter.Init(new Host(_store.Context).Core);
+                filter.AddNoFilter();
+                filter.AddTableFilter(department);
+                // Open picks the option after No filter: the department.
+                filter.Open();
+                Assert.Equal(rrFilterQueryType.SelectFilter, filter.FilterType);
+                Assert.Same(department, filter.GetSelections().Column);
+            }
+        }
+
+        [Fact]
+        public void CardStaysOpenWhenItsSaveOnClosingIsRefused()
+        {
+            using (var dialogs = new Dialogs())
+            using (var card = new RefusedCard(new Host(_store.Context).Core))
+            {
+                card.Init();
+                Assert.True(card.OpenRecord(CardFormAction.Edit, 1));
+                card.Show();
+                // Yes to saving the edits; the refusal is shown and the edits stay on screen.
+                card.Close();
+                Assert.Equal("Code is required.", dialogs.Messages.Last());
+                Assert.True(card.Visible);
+                card.Edited = false;
+                card.Close();
+                Assert.False(card.Visible);
+            }
+        }
+
+        /// <summary>
+        /// A card whose rules refuse the edited record when it is saved.
+        /// </summary>
+        private sealed class RefusedCard : frmBaseCard
+        {
+            public bool Edited = true;
+            public RefusedCard(IModuleContext context) : base(context) { FormID = 1; }
+            protected override bool HasChanges { get { return Edited; } }
+            protected override bool SaveRecord(int action) { throw new ValidationException("Code is required."); }
         }
     }
 }

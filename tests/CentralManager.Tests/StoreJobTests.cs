@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MELDADEX.Central.Manager.Interfaces.Data;
 using MELDADEX.Central.Models;
+using MELDADEX.Central.Models.ExtendedProperties;
 using Xunit;
 
 namespace CentralManager.Tests
@@ -43,6 +44,27 @@ namespace CentralManager.Tests
             var queries = fixture.Resolve<IStoreGroupQueries>();
             Assert.Equal("Coast", (await queries.GetStoreGroupByIdAsync(group.ID)).Description);
             Assert.Contains(7, await queries.GetStoresSameGroupWithStoreIdAsync(7));
+        }
+
+        /// <summary>
+        /// Sales reps saved one after another (as the card saves them, with no store ticked) are
+        /// each stored under the ID their save returns, and their extended rows name that rep.
+        /// </summary>
+        [Fact]
+        public async Task EachSalesRepIsStoredUnderTheIDItsSaveReturns()
+        {
+            var reps = new List<SalesRepModel>();
+            using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
+            {
+                foreach (var number in new[] { "SR1", "SR2" })
+                    reps.Add(await fixture.Resolve<ISalesRepCommands>().InsertSalesRepAsync(context,
+                        new SalesRepModel { Number = number, Name = "Rep " + number, EmailAddress = "", Telephone = "", SyncGuid = Guid.NewGuid(), Stores = () => new int[0] },
+                        new SalesRepModelExt()));
+                await context.EndTransactionAsync();
+            }
+
+            foreach (var rep in reps)
+                Assert.Equal(rep.Number, fixture.Scalar($"SELECT R.Number FROM SalesRepExt E JOIN SalesRep R ON R.ID = E.SalesRepId WHERE E.SalesRepId = {rep.ID}"));
         }
     }
 }

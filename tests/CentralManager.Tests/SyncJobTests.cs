@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using MELDADEX.Central.Manager.Interfaces.Data;
+using MELDADEX.Central.Manager.Interfaces.Data.Tares;
+using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Interface;
 using MELDADEX.Central.Models.Item;
 using MELDADEX.Communication.Core.Models.Enums;
@@ -56,6 +58,24 @@ namespace CentralManager.Tests
             Assert.Equal("Department", (string)updated["Table"]);
             Assert.Equal("Greens", CentralManagerFixture.Field(updated, "Name"));
             Assert.Equal(department.SyncGuid.ToString(), CentralManagerFixture.Field(updated, "SyncGuid"));
+        }
+
+        /// <summary>
+        /// A tare deleted at head office queues its delete job for the stores, as its insert did.
+        /// </summary>
+        [Fact]
+        public async Task ADeletedTareQueuesItsStoreSyncJob()
+        {
+            var commands = fixture.Resolve<ITaresCommands>();
+            WaM_TareConfigModel tare;
+            using (var context = await fixture.Resolve<IDataProvider>().StartTransactionContextAsync())
+            {
+                tare = await commands.InsertTaresAsync(context, new WaM_TareConfigModel { Label = "Crate", Weight = 0.4m, SyncGuid = Guid.NewGuid() });
+                await commands.DeleteTaresAsync(context, tare.ID);
+                await context.EndTransactionAsync();
+            }
+
+            Assert.Equal("MELDADEX_WAM_TareConfig", (string)(await fixture.WaitForJobAsync(tare.SyncGuid, JobOperation.Delete))["Table"]);
         }
     }
 }

@@ -149,6 +149,59 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(6m, Convert.ToDecimal(central.Scalar("SELECT ReplacementCost FROM MELDADEX_ICW_Item WHERE ID = -901")));
         }
 
+        /// <summary>
+        /// The preview puts a number at the %N of a lookup code mask, as its MakeAuto does, and
+        /// keeps the mask's text after the token, with or without a "{n}" size.
+        /// </summary>
+        [Fact]
+        public void PreviewNumberKeepsTheMaskTextAfterItsToken()
+        {
+            var preview = ServiceFactory.Default.Resolve<ItemPreviewDetailController>();
+            foreach (var (mask, code) in new[] { ("WZ%N-X", "WZ00013-X"), ("WZ%N{3}-X", "WZ013-X") })
+            {
+                var text = mask;
+                long pos = 0, size = 0, next = 0;
+                Assert.Equal("N", preview.AutoFindCode(ref text, new[] { new object[] { "N", 5 } }, ref pos, ref size));
+                Assert.Equal(code, preview.AutoCreateCode(text, 13.0, pos, (int)size, ref next));
+            }
+        }
+
+        /// <summary>
+        /// Two items from a %N mask are numbered on from the last stored code that starts with the
+        /// mask's text before the token.
+        /// </summary>
+        [Fact]
+        public void PreviewNumbersOnFromTheLastCodeWithTheMasksLeadingText()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DepartmentID, Inactive) VALUES ('WZQ00012', 'Numbered', 0, 0)");
+            var form = OpenNewEntry();
+            Type(form, "ctlItemLookupCode", "WZQ%N");
+            Type(form, "ctlDescription", "Numbered shirt");
+            ((Infragistics.Win.UltraWinEditors.UltraNumericEditor)form.Controls.Find("txtAutoQty", true)[0]).Value = 2;
+            string[] codes = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var preview = Application.OpenForms.OfType<frmItemPreview>().FirstOrDefault();
+                var grid = preview?.Controls.Find("grdItems", true).FirstOrDefault() as Infragistics.Win.UltraWinGrid.UltraGrid;
+                // Each item's row is followed by its child's, which has no code here.
+                var numbered = grid?.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Select(r => r.Cells["ItemLookupCode"].Value as string).Where(c => c != "").ToArray();
+                if (numbered?.Length > 1)
+                {
+                    timer.Stop();
+                    codes = numbered;
+                    preview.Close();
+                }
+            };
+            timer.Start();
+            Save(form).PerformClick();
+
+            CentralDatabase.PumpUntil(() => codes != null);
+            timer.Dispose();
+            form.Dispose();
+            Assert.Equal(new[] { "WZQ00013", "WZQ00014" }, codes);
+        }
+
         private static ItemCreationWizardDetailForm OpenNewEntry()
         {
             var grid = ServiceFactory.Default.Resolve<ItemCreationWizardGridController>();

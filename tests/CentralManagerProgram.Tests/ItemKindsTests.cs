@@ -158,6 +158,58 @@ namespace CentralManagerProgram.Tests
         }
 
         /// <summary>
+        /// The supplier cost dialog, as the item card's "Add" opens it for an item that already has
+        /// a cost of the supplier in its first currency (no unit, minimum or starting date): the
+        /// same entry saved again is refused with the dialog's message, and the dialog stays open.
+        /// </summary>
+        [Fact]
+        public void SupplierCostDialogRefusesACostTheItemAlreadyHas()
+        {
+            var supplier = Convert.ToInt32(central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SCD', 'Cost twins'); SELECT ID FROM Supplier WHERE Code = 'SCD'"));
+            central.Scalar("IF NOT EXISTS (SELECT * FROM Currency) INSERT INTO Currency (Code, Description) VALUES ('SCKC', 'Crown K')");
+            var currency = Convert.ToInt32(central.Scalar("SELECT MIN(ID) FROM Currency"));
+            var context = new ItemPriceDetailContext
+            {
+                ID = 0,
+                FormName = "TWIN-1 - Twin",
+                lstSuppliers = new[] { new SupplierListViewModel { SupplierId = supplier, SupplierCode = "SCD" } },
+                lstSupplierCost = new List<SupplierCostViewModel> { new SupplierCostViewModel { SupplierID = supplier, CurrencyID = currency } },
+                lstUOM = new List<MELDADEX.Central.Models.IdCodeName>()
+            };
+            // The message box is closed and its text kept; the dialog is cancelled once it has shown
+            // one, or after 30 s.
+            var messages = new List<string>();
+            var saved = false;
+            var deadline = DateTime.Now.AddSeconds(30);
+            DialogResult result;
+            using (var dialog = new frmItemPrice(context))
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Text == CentralResource.LBL_CENTRAL_OPR_MANAGER).ToList())
+                    {
+                        messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box));
+                        box.Close();
+                    }
+                    var currencies = ItemsTests.Find<UltraComboEditor>(dialog, "cmbCurrency");
+                    if (messages.Count > 0 || DateTime.Now > deadline)
+                        dialog.DialogResult = DialogResult.Cancel;
+                    else if (!saved && dialog.Text.StartsWith("Item Cost") && Index(currencies, currency) >= 0 && Save(dialog) != null)
+                    {
+                        saved = true;
+                        currencies.SelectedIndex = Index(currencies, currency);
+                        Later(dialog, Save(dialog).PerformClick);
+                    }
+                };
+                timer.Start();
+                result = dialog.ShowDialog();
+            }
+            Assert.Equal(new[] { "Must be uniqe Record !!" }, messages);
+            Assert.Equal(DialogResult.Cancel, result);
+        }
+
+        /// <summary>
         /// An existing item without a discount: the price table option of its discount tab, a row of the
         /// table (a quantity and its price) typed in and saved: the table is saved as the item's discount.
         /// </summary>

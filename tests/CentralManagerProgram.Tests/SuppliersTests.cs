@@ -1,15 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinTabControl;
 using MELDADEX.APP.Resources;
+using MELDADEX.Central.Manager.IoC;
+using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.ViewModels;
 using MELDADEX.Central.Manager.WinUI.Forms;
+using MELDADEX.Central.Models.Interface;
+using MELDADEX.Central.Models.Item;
 using Xunit;
 
 namespace CentralManagerProgram.Tests
@@ -311,6 +317,40 @@ namespace CentralManagerProgram.Tests
 
             Assert.Equal(4, step);
             Assert.Equal(supplierId, central.Scalar("SELECT SupplierID FROM SupplierList WHERE ItemID = @i", new System.Data.SqlClient.SqlParameter("@i", itemId)));
+        }
+
+        /// <summary>
+        /// Of two cost rows of one supplier in the supplier item's dialog, opened as the supplier's
+        /// item list opens it, only the row selected and deleted is flagged (hidden from the grid).
+        /// </summary>
+        [Fact]
+        public void CostRowDeletedInTheSupplierItemDialogIsTheOnlyOneFlagged()
+        {
+            var supplierId = Convert.ToInt32(central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES ('SUPK', 'Kale Seeds'); SELECT MAX(ID) FROM Supplier"));
+            var itemId = Convert.ToInt32(central.Scalar("INSERT INTO Item (ItemLookupCode, Description, SupplierID) VALUES ('KALE-01', 'Kale seeds', @s); SELECT MAX(ID) FROM Item", new SqlParameter("@s", supplierId)));
+            central.Scalar("INSERT INTO SupplierList (SupplierID, ItemID) VALUES (@s, @i); INSERT INTO POC_ItemPrice (ItemID, SupplierID, MinQuantity, UnitCost) VALUES (@i, @s, 1, 2); INSERT INTO POC_ItemPrice (ItemID, SupplierID, MinQuantity, UnitCost) VALUES (@i, @s, 10, 1.5)",
+                new SqlParameter("@s", supplierId), new SqlParameter("@i", itemId));
+            var supplier = ServiceFactory.Default.Resolve<SupplierItemsGridController>().CurrnetSupplier(supplierId).Result;
+            var item = new ItemModel { ID = itemId, ItemLookupCode = "KALE-01", Description = "Kale seeds", SupplierID = supplierId, SyncGuid = (Guid)central.Scalar("SELECT SyncGuid FROM Item WHERE ID = @i", new SqlParameter("@i", itemId)) };
+            ((IEntityStoreGroupAssociatedStores)item).Stores = ((IEntityStoreGroupAssociatedStores)supplier).Stores;
+            var edit = new frmSupplierItemEdit(new SupplierDiscountDetailContext { ID = itemId, _suppModel = supplier, _ItemModel = item });
+            edit.Show();
+            var tabs = Find<UltraTabControl>(edit, "ultraTC");
+            tabs.SelectedTab = tabs.Tabs["SC"];
+            var costs = Find<UltraGrid>(edit, "ugCost");
+            CentralDatabase.PumpUntil(() => costs.Rows.Count == 2);
+            costs.Rows.Cast<UltraGridRow>().Single(r => Convert.ToDouble(r.Cells["MinQuantity"].Value) == 10).Selected = true;
+
+            // The delete asks first: answered Yes from within the message box's own loop.
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Text == CentralResource.TITLE_DELETE_ENTRY).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+            timer.Start();
+            Find<UltraButton>(edit, "cmdCostDel").PerformClick();
+            timer.Dispose();
+            var shown = costs.Rows.Cast<UltraGridRow>().Where(r => !r.Hidden).Select(r => Convert.ToDouble(r.Cells["MinQuantity"].Value)).ToList();
+            edit.Dispose();
+
+            Assert.Equal(new[] { 1.0 }, shown);
         }
 
         /// <summary>Makes the row whose column holds the value the grid window's active row, once it is listed.</summary>

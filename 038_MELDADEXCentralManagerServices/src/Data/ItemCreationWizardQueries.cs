@@ -48,7 +48,10 @@ WHERE        (UF.Number >= CAST(@num + '1' AS int)) AND (UF.Number <= CAST(@num 
             using (var sql = new SqlConnection(_csf.GetConnectionString()))
             {
                 await sql.OpenAsync();
-                return await sql.QueryAsync<DataSet>(SqlSelectICW2);
+                // The rows are filled into one DataSet, the one item of the sequence.
+                var dataset = new DataSet();
+                new SqlDataAdapter(SqlSelectICW2, sql).Fill(dataset);
+                return new[] { dataset };
             }
         }       
 

@@ -27,12 +27,14 @@ namespace MELDADEX.Central.Manager.Services.Data
         }
 
         /// <summary>
-        /// ID is filled from Ident_current('SalesRep'), and the trailing SELECT returns
-        /// Ident_current again; the insert methods read that value as the new ID.
+        /// ID is inserted as 0 and then set to the identity just generated, so ID and AutoID hold
+        /// the same value; the trailing SELECT returns it, and the insert methods read it as the new ID.
         /// </summary>
         private const string sqlInsertSalesRep = @"INSERT INTO SalesRep (Number,PercentOfSale,Name,EmailAddress,LastUpdated,PercentOfProfit,Telephone,SyncGuid, FixedRate,HQID,ID)
-                    VALUES (@Number,@PercentOfSale,@Name,@EmailAddress,@LastUpdated,@PercentOfProfit,@Telephone,@SyncGuid, @FixedRate,@HQID,CAST(Ident_current('SalesRep') AS integer))
-SELECT Ident_current('SalesRep')";
+                    VALUES (@Number,@PercentOfSale,@Name,@EmailAddress,@LastUpdated,@PercentOfProfit,@Telephone,@SyncGuid, @FixedRate,@HQID,0)
+DECLARE @CID int = SCOPE_IDENTITY();
+UPDATE SalesRep SET ID = @CID WHERE AutoID = @CID
+SELECT @CID";
 
         private const string sqlUpdateSalesRep = @"UPDATE SalesRep SET Number = @Number,PercentOfSale = @PercentOfSale,Name = @Name,EmailAddress = @EmailAddress,Telephone = @Telephone, FixedRate = @FixedRate,HQID=@HQID,
 			        LastUpdated = @LastUpdated,PercentOfProfit = @PercentOfProfit where (AutoID = @AutoID)";

@@ -514,6 +514,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
 			}
 			catch (ValidationException ex)
 			{
+				e.Cancel = true;
 				Dialog.HandleValidation(ex.Message);
 			} 
 			catch (Exception ex)
@@ -581,6 +582,13 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
 				if (InitForm(action == CardFormAction.CardFormActionView)) 
 				{
 					result = InitRecord(action, ID);
+				}
+				// The helper is made for the record opened whenever a subclass has set
+				// extendedObject; SaveExtendedProperties relies on it.
+				if (extendedObject != null)
+				{
+					extPropertiesHelper = new UIHelper(GlobalRMS.DbRms.Session.ConnectionString, extendedObject, this, ID);
+					extPropertiesHelper.LoadExtendedPropertiesTab();
 				}
 			} 
 			catch (Exception ex) 
@@ -714,9 +722,9 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
         // save extended properties
         protected void SaveExtendedProperties()
         {
-            // This assumes extPropertiesHelper is set whenever extendedObject is, since only
-            // extendedObject is checked. recId is set first so the properties are stored under the
-            // parent record.
+            // OpenRecord(action, ID) makes extPropertiesHelper whenever extendedObject is set, so
+            // only extendedObject is checked. recId is set first so the properties are stored under
+            // the parent record.
             if (extendedObject != null)
             {
                 extPropertiesHelper.recId = this.ParentRecordID;

@@ -556,9 +556,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             }
             foreach (var lstCost in _context.lstSupplierCost)
             {
-                // Only the same object instance counts as a duplicate. A separate entry with equal
-                // supplier, dates and cost passes this check.
-                if (ReferenceEquals(newSupplierCostModel, lstCost))
+                // An entry not deleted with the same supplier, starting date, currency, unit and
+                // minimum quantity is a duplicate, as the item's save checks them.
+                if (!lstCost.IsDeleted && lstCost.SupplierID == newSupplierCostModel.SupplierID && lstCost.StartingDate == newSupplierCostModel.StartingDate
+                    && lstCost.CurrencyID == newSupplierCostModel.CurrencyID && lstCost.UOMID == newSupplierCostModel.UOMID && lstCost.MinQuantity == newSupplierCostModel.MinQuantity)
                 {
                     errorMessage = "Must be uniqe Record !!";
                     break;

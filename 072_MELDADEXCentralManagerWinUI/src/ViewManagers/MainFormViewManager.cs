@@ -157,10 +157,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 }
                 catch (SqlException sqlEx)
                 {
-                    // Only this SqlException error code shows the invalid-connection message and
-                    // ends the application. Any other SQL error shows its own message and returns,
-                    // leaving the window open with no menu built.
-                    if(sqlEx.ErrorCode == -2146232060)
+                    // A connection failure (class 20 and over: the server cannot be reached; 18456:
+                    // the login failed; 4060: the database cannot be opened) shows the
+                    // invalid-connection message and ends the application. Any other SQL error shows
+                    // its own message and returns, leaving the window open with no menu built.
+                    if(sqlEx.Class >= 20 || sqlEx.Number == 18456 || sqlEx.Number == 4060)
                     {
                         MessageBox.Show(CentralResource.ConnectionErrorInvalid,CentralResource.LBL_CENTRAL_OPR_MANAGER); 
                         Application.Exit();

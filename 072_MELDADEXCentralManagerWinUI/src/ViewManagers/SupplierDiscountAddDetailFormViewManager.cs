@@ -440,7 +440,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                         break;
                     case (int)SupplierDiscountEntryType.Item:
                         LookupManager itemLookup = new LookupManager();
-                        var itemModel = itemLookup.ViewLookupDialog<ItemModel>(DataSourceKind.Items, "SupplierID = 3");
+                        var itemModel = itemLookup.ViewLookupDialog<ItemModel>(DataSourceKind.Items, "SupplierID = " + _context._suppModel.ID);
 
                         if(itemModel == null) return;
 

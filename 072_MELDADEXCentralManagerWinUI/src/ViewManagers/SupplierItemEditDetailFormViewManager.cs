@@ -1088,12 +1088,11 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         {
             if (ugCost.Selected == null || ugCost.Selected.Rows == null || ugCost.Selected.Rows.Count == 0) return;
 
-            // The query is lazy: the selected rows and their SupplierId cells are read when the
-            // controller enumerates it. The unboxing cast throws if a cell holds null or a non-int
-            // value.
-            IEnumerable<int> supplierIds = ugCost.Selected.Rows.All.OfType<UltraGridRow>().Select(o => (int)o.GetCellValue("SupplierId"));
-            _controller.DeleteSupplierCost(supplierIds);
-            // The card is marked changed whatever the controller did with the IDs.
+            // The query is lazy: the selected rows and their cost models are read when the
+            // controller enumerates it.
+            IEnumerable<SupplierCostViewModel> costRows = ugCost.Selected.Rows.All.OfType<UltraGridRow>().Select(o => (SupplierCostViewModel)o.ListObject);
+            _controller.DeleteSupplierCost(costRows);
+            // The card is marked changed whatever the controller did with the rows.
             this._cardViewManager.changeTracking.HasChanges = true;
         }
 

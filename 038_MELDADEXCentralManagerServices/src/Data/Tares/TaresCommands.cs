@@ -101,18 +101,22 @@ namespace MELDADEX.Central.Manager.Services.Data.Tares
         }
 
         /// <summary>
-        /// Uses Dapper to delete tares option
+        /// Uses Dapper to delete tares option, and queues its delete for the stores
         /// </summary>
         /// <param name="context"></param>
         /// <param name="taresID"></param>
         /// <returns></returns>
-        Task ITaresCommands.DeleteTaresAsync(IMeldadexTransactionContext context, int taresID)
+        async Task ITaresCommands.DeleteTaresAsync(IMeldadexTransactionContext context, int taresID)
         {
-            // A missing ID affects zero rows and raises no error.
-            return context.Connection.ExecuteAsync(
+            // The stored row is read first, so the delete job carries its SyncGuid.
+            var taresModel = await context.Connection.QueryFirstOrDefaultAsync<WaM_TareConfigModel>(sqlSelectTaresById, new { ID = taresID }, context.Transaction);
+            // A missing ID affects zero rows, raises no error and queues nothing.
+            await context.Connection.ExecuteAsync(
                 SqlDeleteTares,
                 new { ID = taresID},
                 context.Transaction);
+            if (taresModel != null)
+                await _jobs.DeleteSynchronizableEntityAsyncV2(context, taresModel, Destination.None, null, -1, "MELDADEX_WAM_TareConfig");
         }
 
         
