@@ -307,7 +307,8 @@ namespace SelneRia.POS.Models.Transaction
         /// </summary>
         public void Transaction_ToggleReturnMode(bool toogleOn)
         {
-            Transaction_ToggleReturnMode();
+            if (Transaction_IsReturnMode != toogleOn)
+                Transaction_ToggleReturnMode();
         }
 
         /// <summary>

@@ -619,7 +619,7 @@ namespace SelneRia.POS.Receipt.Printers
             {
                 // Extended code 203 is the UnifiedPOS receipt-paper-empty error; OK retries the
                 // feed and commit recursively, and Cancel abandons the receipt. Other
-                // PosControlExceptions are swallowed here.
+                // PosControlExceptions go on to the caller.
                 if (ex.ErrorCode == ErrorCode.Extended && ex.ErrorCodeExtended == 203)
                 {
                     //Printer out of paper
@@ -627,6 +627,10 @@ namespace SelneRia.POS.Receipt.Printers
                     {
                         PrintInClosePrinter();
                     }
+                }
+                else
+                {
+                    throw;
                 }
             }
         }

@@ -238,10 +238,12 @@ namespace SelneRia.POS.Core.ViewModels
             {
                 foreach (var export in part.ExportDefinitions)
                 {
-                    // An export matches when its type identity contains the interface name as a
-                    // substring. An export without GUID or Description metadata throws
-                    // KeyNotFoundException here, which ends the whole tree load.
-                    if (export.Metadata["ExportTypeIdentity"].ToString().Contains(interfaceName))
+                    // An export matches when its type identity, the full name of the exported
+                    // interface, ends in this interface's name after the namespace, so exports of
+                    // IItemExtFactory are not listed under IItemExt. An export without GUID or
+                    // Description metadata throws KeyNotFoundException here, which ends the whole
+                    // tree load.
+                    if (export.Metadata["ExportTypeIdentity"].ToString().EndsWith("." + interfaceName))
                     {
                         // Multi-instance points allow any number of ticks. Single-instance points
                         // use radio buttons grouped by interface name, so at most one is chosen.
