@@ -47,12 +47,13 @@ namespace MELDADEX.Central.Manager.UiControllers {
 
         public override OperationPermission GetOperationPermissions(System.Collections.Generic.IDictionary<string, object> rowData)
         {
-            // Any row data offers only Approve. Empty row data offers All.
+            // Any row data offers Find, Add and Edit, as the reason codes grid does. Empty row
+            // data offers only Add.
             if (rowData.Count > 0)
             {
-                return OperationPermission.Approve;
+                return OperationPermission.Find | OperationPermission.Add | OperationPermission.Edit;
             }
-            return OperationPermission.All;
+            return OperationPermission.Add;
         }
     }
 }

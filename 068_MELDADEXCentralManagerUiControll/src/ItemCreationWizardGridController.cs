@@ -152,9 +152,9 @@ namespace MELDADEX.Central.Manager.UiControllers
         public async Task<ItemCreationWizardModel> GetItemCreationWizardAsync()
         {
             var oData = await _itemCreationWizardQueries.GetItemCreationWizardAsync();
-            // The cast throws unless the query returns an ItemCreationWizardModel. The result is
-            // kept in _oItem as well as returned.
-            _oItem = (ItemCreationWizardModel)oData;
+            // The first entry of the batch, or null when it is empty. The result is kept in _oItem
+            // as well as returned.
+            _oItem = oData.FirstOrDefault();
             return _oItem;
         }
     }

@@ -205,7 +205,7 @@ namespace MELDADEX.Central.Manager.UiControllers
 
                         sArray = new object[][] { new object[] { "D",sDepartmentCode }, new object[] { "C", sCategoryCode }, new object[] { "V", sSupplierCode },
                                                   new object[] { "d", _oItem.DepartmentName }, new object[] { "c", _oItem.CategoryName }, new object[] { "v", _oItem.SupplierName },
-                                                  new object[] { "S", _oItem.StoreID }, new object[] { "P", _oItem.Description }, new object[] { "Q", Convert.ToString(_oItem2.ParentQuantity), new object[] { "W", Convert.ToString(_oItem.Weight) }, new object[] { "B", _oItem.BinLocation } },
+                                                  new object[] { "S", _oItem.StoreID }, new object[] { "P", _oItem.Description }, new object[] { "Q", Convert.ToString(_oItem2.ParentQuantity) }, new object[] { "W", Convert.ToString(_oItem.Weight) }, new object[] { "B", _oItem.BinLocation },
                         new object[] { "U1", _oItem.UserField1 }, new object[] { "U2", _oItem.UserField2 },
                         new object[] { "U3", _oItem.UserField3 }, new object[] { "U4", _oItem.UserField4 }, new object[] { "U5", _oItem.UserField5 },
                                                   new object[] { "1", _oItem.SubDescription1 }, new object[] { "2", _oItem.SubDescription2 },
@@ -1151,7 +1151,8 @@ namespace MELDADEX.Central.Manager.UiControllers
         /// <summary>
         /// Inserts MaskValue into Mask at the 1-based position FldPos. FldPosNext reports where the
         /// inserted value ends. A double is left-padded with zeros to FldSize. Any other value is
-        /// cut to FldSize characters. With FldSize 0 the text goes in unchanged, so an empty value
+        /// cut to FldSize characters, and one that is a shorter number is left-padded with zeros
+        /// like a double. With FldSize 0 the text goes in unchanged, so an empty value
         /// with size 0 leaves Mask as it is. When FldPos is past the end of Mask the value is
         /// appended: ("ABC", 13.0, 4, 5) gives "ABC00013" with FldPosNext 9. An empty Mask returns
         /// the value alone.
@@ -1179,13 +1180,16 @@ namespace MELDADEX.Central.Manager.UiControllers
                 }
                 else
                 {
-                    rMaskValue = rMaskValue.Substring(0, FldSize);
+                    if (rMaskValue.Length > FldSize)
+                    {
+                        rMaskValue = rMaskValue.Substring(0, FldSize);
+                    }
                     int ii;
                     if (Int32.TryParse(rMaskValue, out ii))
                     {
                         if (FldSize > rMaskValue.Length)
                         {
-                            rMaskValue = Convert.ToString(FldSize - rMaskValue.Length) + rMaskValue;
+                            rMaskValue = AddZeroPrefix(FldSize - rMaskValue.Length) + rMaskValue;
                         }
                     }
                 }
@@ -1378,6 +1382,9 @@ namespace MELDADEX.Central.Manager.UiControllers
                 {
                     oRs2.Rows[i]["Inc"] = false;
                     oRs2.Rows[i].Delete();
+                    // The row leaves the table now, so the next row takes index i and is checked.
+                    oRs2.AcceptChanges();
+                    i--;
                 }
                 else
                 {

@@ -231,9 +231,8 @@ namespace MELDADEX.Central.Manager.UiControllers
 
         public SupplierModel GetCurrentModel()
         {
-            // The model is pushed into the view and then read back, so the returned object carries
-            // the view's values for every mapped field.
-            _view.LoadFields(_supplier);
+            // The model is read back from the view, so the returned object carries the view's
+            // values for every mapped field, unsaved edits included.
             PopulateToModelFromView();
             return _supplier;
         }

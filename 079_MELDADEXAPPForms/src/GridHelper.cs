@@ -587,6 +587,17 @@ namespace MELDADEX.APP.Forms
                 return -1;
             }
             UltraGridColumn c = g.DisplayLayout.Bands[0].SortedColumns[0];
+            // The text is compared in the column's data type, as the grid sorts it. Text that
+            // cannot convert to that type, for example "abc" on an int column, stays text.
+            object key = searchText;
+            try
+            {
+                key = Convert.ChangeType(searchText, System.Nullable.GetUnderlyingType(c.DataType) ?? c.DataType);
+            }
+            catch
+            {
+                // do nothing
+            }
             int st = 0;
             int en = g.Rows.Count - 1;
             // Fixed rows are kept out of the range: they are trimmed from the end when pinned at
@@ -614,9 +625,11 @@ namespace MELDADEX.APP.Forms
             {
                 if (row.IsDataRow && c.Index < row.Cells.Count)
                 {
-                    // Compares the displayed cell text, ignoring case, so numbers compare as
-                    // strings: "10" sorts before "9".
-                    compare = string.Compare(searchText, row.Cells[c.Index].Text, true);
+                    // Text columns compare the displayed cell text, ignoring case; other columns
+                    // compare values, so 9 comes before 10 and an empty cell before any value.
+                    object value = row.Cells[c.Index].Value;
+                    compare = key is string ? string.Compare(searchText, row.Cells[c.Index].Text, true)
+                        : value == null || value == DBNull.Value ? 1 : ((IComparable)key).CompareTo(value);
                 }
                 else
                 {

@@ -1,8 +1,11 @@
+using System.Data;
 using System.Linq;
+using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 using MELDADEX.APP.Core;
 using MELDADEX.APP.DB;
 using MELDADEX.APP.Forms;
+using MELDADEX.APP.Forms.Common;
 using MELDADEX.SR.Rules;
 using Xunit;
 
@@ -77,6 +80,28 @@ namespace APP.Tests
                 card.Edited = false;
                 card.Close();
                 Assert.False(card.Visible);
+            }
+        }
+
+        [Fact]
+        public void SearchFindsTheValueInANumberSortedList()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Number", typeof(int));
+            foreach (int n in new[] { 20, 1, 10, 2, 9 })
+            {
+                table.Rows.Add(n);
+            }
+            using (var list = new System.Windows.Forms.Form())
+            using (var search = new frmSearch { SearchText = "10" })
+            {
+                var grid = new UltraGrid { DataSource = table };
+                list.Controls.Add(grid);
+                list.Show();
+                grid.DisplayLayout.Bands[0].SortedColumns.Add("Number", false);
+                search.InitGrid(grid);
+                Assert.True(search.Find());
+                Assert.Equal(10, grid.ActiveRow.Cells["Number"].Value);
             }
         }
 

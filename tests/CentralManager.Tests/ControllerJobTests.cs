@@ -10,6 +10,7 @@ using MELDADEX.Central.Manager.Interfaces.Data.Sercurity;
 using MELDADEX.Central.Manager.UiControllers;
 using MELDADEX.Central.Manager.UiControllers.Processors;
 using MELDADEX.Central.Manager.ViewModels;
+using MELDADEX.Central.Manager.ViewModels.Enums;
 using MELDADEX.Central.Models;
 using MELDADEX.Central.Models.Enums;
 using Cryptographer = MELDADEX.Central.Models.Cryptographer.Cryptographer;
@@ -118,6 +119,46 @@ namespace CentralManager.Tests
             customer.LastName = "Moss";
             Assert.Null(await customers.TrySaveOrGetErrorMessageAsync());
             Assert.Equal("Moss", fixture.Scalar("SELECT LastName FROM Customer WHERE AccountNumber = 'C-2001'"));
+        }
+
+        /// <summary>
+        /// The supplier screen's current model carries what the user typed, not yet saved.
+        /// </summary>
+        [Fact]
+        public async Task TheSupplierScreensCurrentModelKeepsUnsavedEdits()
+        {
+            var view = new Mock<ISupplierDetailViewModel>();
+            view.SetupAllProperties();
+            view.Setup(v => v.LoadFields(It.IsAny<MELDADEX.Central.Models.Item.SupplierModel>())).Callback<MELDADEX.Central.Models.Item.SupplierModel>(s => view.Object.SupplierName = s.SupplierName);
+            var suppliers = fixture.Resolve<SupplierDetailController>();
+            await suppliers.InitializeAsync(view.Object, await NewRecordAsync(DataSourceKind.Suppliers));
+            view.Object.SupplierName = "Hill Farms";
+            Assert.Equal("Hill Farms", suppliers.GetCurrentModel().SupplierName);
+            Assert.Equal("Hill Farms", view.Object.SupplierName);
+        }
+
+        /// <summary>
+        /// The AR reason code list offers Add with no row selected, and Edit only on a selected row.
+        /// </summary>
+        [Fact]
+        public void TheARReasonCodeListOffersEditOnASelectedRowOnly()
+        {
+            var grid = fixture.Resolve<GridControllerLocator>().GetController(DataSourceKind.ARReasonCodes);
+            var none = grid.GetOperationPermissions(new Dictionary<string, object>());
+            var row = grid.GetOperationPermissions(new Dictionary<string, object> { ["ID"] = 1, ["Code"] = "DMG" });
+            Assert.Equal((true, false), (none.HasFlag(OperationPermission.Add), none.HasFlag(OperationPermission.Edit)));
+            Assert.Equal((true, true), (row.HasFlag(OperationPermission.Add), row.HasFlag(OperationPermission.Edit)));
+        }
+
+        /// <summary>
+        /// The item creation wizard's list fetches the batch's first entry.
+        /// </summary>
+        [Fact]
+        public async Task TheItemCreationWizardListFetchesTheBatchsFirstEntry()
+        {
+            fixture.Execute("INSERT INTO MELDADEX_ICW_Item (ID, ItemLookupCode, Description) VALUES (1, 'ICW-1', 'Wizard cap')");
+            var grid = (ItemCreationWizardGridController)fixture.Resolve<GridControllerLocator>().GetController(DataSourceKind.ItemCreationWizard);
+            Assert.Equal("ICW-1", (await grid.GetItemCreationWizardAsync()).ItemLookupCode);
         }
 
         /// <summary>

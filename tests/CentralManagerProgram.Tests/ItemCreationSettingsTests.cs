@@ -150,6 +150,51 @@ namespace CentralManagerProgram.Tests
             form.Dispose();
         }
 
+        [Fact]
+        public void ProfileDeletedFromTheProfileListIsGone()
+        {
+            var profiles = new ItemProfile();
+            profiles.InitRec();
+            Assert.True(profiles.Save(ItemCreationTests.Fill(profiles.current, "SOCKS", "Socks")));
+            var id = Convert.ToInt32(central.Scalar("SELECT ID FROM MELDADEX_ICW_Profile WHERE Code = 'SOCKS'"));
+
+            using (var form = new ItemProfileDetailForm())
+            {
+                form.Show();
+                var grid = All(form).OfType<ItemProfileUC>().Single().UltraGrid;
+                CentralDatabase.PumpUntil(() => grid.DataSource != null);
+                // Mono makes the form's binding context on first use and then puts the grid back
+                // on its first row, so it is made before the row is chosen.
+                Assert.NotNull(form.BindingContext);
+                grid.ActiveRow = grid.Rows.Cast<UltraGridRow>().Single(r => Convert.ToInt32(r.Cells["ID"].Value) == id);
+                Tool(form, AppResource.ATN_Delete).PerformClick();
+            }
+
+            Assert.Null(central.Scalar("SELECT ID FROM MELDADEX_ICW_Profile WHERE ID = @ID", new SqlParameter("@ID", id)));
+        }
+
+        [Fact]
+        public void DefaultTaxOfAProfileIsSavedAsTheTaxChosen()
+        {
+            // A deleted tax leaves a gap, so a tax's place in the list is not its ID.
+            var gap = central.Scalar("INSERT INTO ItemTax (Description) VALUES ('Profile tax gap'); SELECT SCOPE_IDENTITY()");
+            var tax = Convert.ToInt32(central.Scalar("INSERT INTO ItemTax (Description) VALUES ('Profile tax'); SELECT SCOPE_IDENTITY()"));
+            central.Scalar("DELETE FROM ItemTax WHERE ID = @ID", new SqlParameter("@ID", gap));
+            var profiles = new ItemProfile();
+            profiles.InitRec();
+            Assert.True(profiles.Save(ItemCreationTests.Fill(profiles.current, "TIES", "Ties")));
+            var id = Convert.ToInt32(central.Scalar("SELECT ID FROM MELDADEX_ICW_Profile WHERE Code = 'TIES'"));
+
+            using (var card = new frmItemProfile())
+            {
+                card.EditRow(MELDADEX.APP.Forms.CardFormAction.Edit, id);
+                ((Infragistics.Win.UltraWinEditors.UltraComboEditor)card.Controls.Find("cmbDefaultItemTax", true)[0]).Value = tax;
+                Assert.True(card.SaveRecord());
+            }
+
+            Assert.Equal(tax, Convert.ToInt32(central.Scalar("SELECT ItemTaxID FROM MELDADEX_ICW_Profile WHERE ID = @ID", new SqlParameter("@ID", id))));
+        }
+
         private static ItemCreationSettingForm Open()
         {
             var form = new ItemCreationSettingForm();

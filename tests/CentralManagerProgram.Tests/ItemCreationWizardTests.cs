@@ -202,6 +202,101 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(new[] { "WZQ00013", "WZQ00014" }, codes);
         }
 
+        /// <summary>
+        /// A dimension code shorter than the "{n}" size of its %M token goes into the code whole,
+        /// a number padded with zeros, as MakeMatrix inserts it.
+        /// </summary>
+        [Fact]
+        public void PreviewInsertsADimensionCodeShorterThanItsTokenSize()
+        {
+            var preview = ServiceFactory.Default.Resolve<ItemPreviewDetailController>();
+            foreach (var (value, code) in new[] { ("L", "SHL-X"), ("7", "SH007-X") })
+            {
+                var text = "SH%M{3}-X";
+                long pos = 0, size = 0, next = 0;
+                Assert.Equal("M", preview.AutoFindCode(ref text, new[] { new object[] { "K", 2 }, new object[] { "M", 0 }, new object[] { "N", 5 } }, ref pos, ref size, true));
+                Assert.Equal(code, preview.AutoCreateCode(text, value, pos, (int)size, ref next));
+            }
+        }
+
+        /// <summary>
+        /// The child's description mask takes the parent's bin location as %B.
+        /// </summary>
+        [Fact]
+        public void PreviewChildDescriptionTakesTheBinLocation()
+        {
+            var form = OpenNewEntry();
+            Type(form, "ctlItemLookupCode", "WZB");
+            Type(form, "ctlDescription", "Binned shirt");
+            Type(form, "ctlBinLocation", "BN1");
+            ((Infragistics.Win.UltraWinEditors.UltraNumericEditor)form.Controls.Find("txtChildQty", true)[0]).Value = 2;
+            form.Controls.Find("ctlMatrixLookupCode", true)[0].Controls.Find("txtMask", true).OfType<Infragistics.Win.UltraWinEditors.UltraComboEditor>().First().Text = "%P-K";
+            Type(form, "ctlMatrixDescription", "Kid %B");
+            string[] descriptions = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var preview = Application.OpenForms.OfType<frmItemPreview>().FirstOrDefault();
+                var grid = preview?.Controls.Find("grdItems", true).FirstOrDefault() as Infragistics.Win.UltraWinGrid.UltraGrid;
+                if (grid?.Rows.Count > 1)
+                {
+                    timer.Stop();
+                    descriptions = grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Select(r => r.Cells["Description"].Value as string).ToArray();
+                    preview.Close();
+                }
+            };
+            timer.Start();
+            Save(form).PerformClick();
+
+            CentralDatabase.PumpUntil(() => descriptions != null);
+            timer.Dispose();
+            form.Dispose();
+            Assert.Equal(new[] { "Binned shirt", "Kid BN1" }, descriptions);
+        }
+
+        /// <summary>
+        /// The preview's check removes the rows without a code (here each item's child) and still
+        /// checks the row after each: a number that is a stored alias is left out.
+        /// </summary>
+        [Fact]
+        public void PreviewCheckTestsTheRowAfterARowWithoutCode()
+        {
+            central.Scalar("INSERT INTO Item (ItemLookupCode, Description, DepartmentID, Inactive) VALUES ('WZS00012', 'Numbered', 0, 0)");
+            central.Scalar("INSERT INTO Alias (ItemID, Alias) VALUES (0, 'WZS00014')");
+            var form = OpenNewEntry();
+            Type(form, "ctlItemLookupCode", "WZS%N");
+            Type(form, "ctlDescription", "Checked shirt");
+            ((Infragistics.Win.UltraWinEditors.UltraNumericEditor)form.Controls.Find("txtAutoQty", true)[0]).Value = 2;
+            string[] included = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                // The duplicate message box is modal: closed first.
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Modal && !(f is frmItemPreview));
+                if (box != null)
+                {
+                    box.Close();
+                    return;
+                }
+                var preview = Application.OpenForms.OfType<frmItemPreview>().FirstOrDefault();
+                var rows = (preview?.Controls.Find("grdItems", true).FirstOrDefault() as Infragistics.Win.UltraWinGrid.UltraGrid)?.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().ToList();
+                // Checked once no row without a code is left.
+                if (rows?.Count > 0 && rows.All(r => r.Cells["ItemLookupCode"].Value as string != ""))
+                {
+                    timer.Stop();
+                    included = rows.Where(r => (bool)r.Cells["Inc"].Value).Select(r => r.Cells["ItemLookupCode"].Value as string).ToArray();
+                    preview.Close();
+                }
+            };
+            timer.Start();
+            Save(form).PerformClick();
+
+            CentralDatabase.PumpUntil(() => included != null);
+            timer.Dispose();
+            form.Dispose();
+            Assert.Equal(new[] { "WZS00013" }, included);
+        }
+
         private static ItemCreationWizardDetailForm OpenNewEntry()
         {
             var grid = ServiceFactory.Default.Resolve<ItemCreationWizardGridController>();

@@ -78,5 +78,33 @@ namespace CentralManagerProgram.Tests
             timer.Dispose();
             Assert.Empty(wizard.Entries);
         }
+
+        /// <summary>The chooser lists items, so a supplier quick scan opens none on an empty Accept.</summary>
+        [Fact]
+        public void SupplierQuickScanOpensNoItemChooserOnAnEmptyAccept()
+        {
+            var chooserOpened = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var chooser = Application.OpenForms.OfType<ChooseItemForm>().FirstOrDefault(f => f.Visible);
+                if (chooser == null)
+                    return;
+                timer.Stop();
+                chooserOpened = true;
+                chooser.Close();
+            };
+
+            using (var scan = new QuickScanForm(RelatedEntity.Supplier, null, null, null, -1))
+            {
+                scan.Show();
+                timer.Start();
+                // The chooser, when it opens, is modal: the click returns once the timer closed it.
+                ((UltraButton)scan.Controls.Find("cmdAccept", true)[0]).PerformClick();
+                scan.Close();
+            }
+            timer.Dispose();
+            Assert.False(chooserOpened);
+        }
     }
 }

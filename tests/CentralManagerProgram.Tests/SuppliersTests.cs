@@ -353,6 +353,93 @@ namespace CentralManagerProgram.Tests
             Assert.Equal(new[] { 1.0 }, shown);
         }
 
+        [Fact]
+        public void DiscountSavedWithFreeTextAsItsTypeIsAddedWithNoType()
+        {
+            var add = OpenDiscountAdd("SUPF");
+            Find<UltraComboEditor>(add, "cmbEntryType").Text = "Dept";
+            Tool(add, AppResource.TOOL_BTN_SAVE1).PerformClick();
+            var result = add.DialogResult;
+            var model = add.getSuppDiscountModel;
+            add.Dispose();
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(0, model.EntryType);
+        }
+
+        [Fact]
+        public void DiscountWhoseTypeChangedAfterItsDepartmentWasPickedKeepsNoDepartment()
+        {
+            central.Scalar("INSERT INTO Department (Code, Name) VALUES ('PATIO', 'Patio')");
+            var add = OpenDiscountAdd("SUPG");
+            var type = Find<UltraComboEditor>(add, "cmbEntryType");
+            var code = Find<UltraTextEditor>(add, "txtCode");
+            ChooseEntryType(type, 1); // Department
+            // The department lookup opens modally: its row is double-clicked once listed (closed after 30 s).
+            var deadline = DateTime.Now.AddSeconds(30);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var lookup = Application.OpenForms.OfType<GridForm>().FirstOrDefault(f => f.Visible);
+                if (lookup != null && DateTime.Now > deadline)
+                    lookup.Close();
+                else if (lookup != null && SelectRow(lookup, "Code", "PATIO", false) is UltraGridRow row)
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(All(lookup).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, row.Index) });
+            };
+            timer.Start();
+            code.PerformEditorButtonClick(code.ButtonsRight["FL"]);
+            timer.Dispose();
+            var picked = code.Text;
+            ChooseEntryType(type, 2); // Category
+            Tool(add, AppResource.TOOL_BTN_SAVE1).PerformClick();
+            var model = add.getSuppDiscountModel;
+            add.Dispose();
+
+            Assert.Equal("PATIO", picked);
+            Assert.Equal(new object[] { 2, 0, "" }, new object[] { model.EntryType, model.EntryID, model.EntryCode });
+        }
+
+        [Fact]
+        public void DiscountWithAStartingDateAndNoEndingDateIsSaved()
+        {
+            var add = OpenDiscountAdd("SUPH");
+            ChooseEntryType(Find<UltraComboEditor>(add, "cmbEntryType"), 1);
+            Find<UltraDateTimeEditor>(add, "datStartingDate").Value = DateTime.Today;
+            // A refused save shows a message box: closed from within its own loop.
+            var messages = 0;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Namespace == typeof(Form).Namespace).ToList().ForEach(f => { messages++; f.Close(); });
+            timer.Start();
+            Tool(add, AppResource.TOOL_BTN_SAVE1).PerformClick();
+            timer.Dispose();
+            var result = add.DialogResult;
+            var model = add.getSuppDiscountModel;
+            add.Dispose();
+
+            Assert.Equal(0, messages);
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new DateTime?[] { DateTime.Today, null }, new[] { model.StartingDate, model.EndingDate });
+        }
+
+        /// <summary>A new supplier's add-discount dialog, as its discount screen opens it, once loaded.</summary>
+        private frmSupplierDiscountAdd OpenDiscountAdd(string code)
+        {
+            var supplierId = Convert.ToInt32(central.Scalar("INSERT INTO Supplier (Code, SupplierName) VALUES (@c, 'Discount Test'); SELECT MAX(ID) FROM Supplier", new SqlParameter("@c", code)));
+            var supplier = ServiceFactory.Default.Resolve<SupplierItemsGridController>().CurrnetSupplier(supplierId).Result;
+            var add = new frmSupplierDiscountAdd(new SupplierDiscountDetailContext { ID = supplierId, _suppModel = supplier });
+            add.Show();
+            CentralDatabase.PumpUntil(() => add.Text.Contains(code));
+            return add;
+        }
+
+        /// <summary>Chooses the type in the dialog's combo and leaves it, as the user does.</summary>
+        private static void ChooseEntryType(UltraComboEditor type, int value)
+        {
+            type.Value = value;
+            typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(type, new object[] { new CancelEventArgs() });
+        }
+
         /// <summary>Makes the row whose column holds the value the grid window's active row, once it is listed.</summary>
         private static UltraGridRow SelectRow(Form form, string column, string value, bool wait = true)
         {

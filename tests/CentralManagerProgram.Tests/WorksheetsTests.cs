@@ -106,6 +106,17 @@ namespace CentralManagerProgram.Tests
         }
 
         [Fact]
+        public void ANewStoreCardShowsItsKeyApartFromTheExistingStore()
+        {
+            var form = OpenStoreCard(0);
+            CentralDatabase.PumpUntil(() => form.Text == CentralResource.LBL_STORE_MANAGEMENT);
+            var store = Field(form, "cmbAssigneStore");
+            Assert.False(Field(form, "txtStoreKey").Bounds.IntersectsWith(store.Bounds));
+            Assert.True(store.Bottom <= store.Parent.ClientSize.Height);
+            form.Dispose();
+        }
+
+        [Fact]
         public void AWorksheetsRowsAreExportedToACommaSeparatedFile()
         {
             // The contents grid of a 303 worksheet (change ordering info), as the worksheet card shows it.

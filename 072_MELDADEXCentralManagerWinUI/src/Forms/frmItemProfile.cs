@@ -451,8 +451,8 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
 
             // Default Tab
 
-            _itemProfile.current.ItemTaxID = cmbDefaultItemTax.SelectedIndex;
-            // Also a position, here within PreviewData.BarcodeType, restored the same way in
+            _itemProfile.current.ItemTaxID = Convert.ToInt32(cmbDefaultItemTax.Value);
+            // A position, here within PreviewData.BarcodeType, restored the same way in
             // SetItemProfile.
             _itemProfile.current.ItemBarcodeFormat = Convert.ToInt16(cmbBarCodeDeafults.SelectedIndex);
             // float.Parse uses the current culture and throws FormatException on empty or
@@ -524,7 +524,7 @@ namespace MELDADEX.Central.Manager.WinUI.Forms
             txtCalc.Text = borItemProfile.FormulaOrder;
 
             // Default //
-            cmbDefaultItemTax.SelectedIndex = borItemProfile.ItemTaxID;
+            cmbDefaultItemTax.Value = borItemProfile.ItemTaxID;
             cmbBarCodeDeafults.SelectedIndex = (int)borItemProfile.ItemBarcodeFormat;
             // ToString also uses the current culture, so the text reads back through float.Parse
             // on the same machine.

@@ -643,7 +643,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
         /// <summary>
         /// Lists every specific culture by English name with its LCID, plus a Euro entry with ID
-        /// -2, sorted by name. A culture whose CreateSpecificCulture call throws is still added.
+        /// -2, sorted by name. A culture whose LCID does not build it again (the placeholder 4096
+        /// that many cultures share on current systems) is left out, as is one that throws.
         /// </summary>
         private void Locale()
         {
@@ -653,9 +654,12 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 try
                 {
                     string s = CultureInfo.CreateSpecificCulture(ci.Name).Name;
+                    if (new CultureInfo(ci.LCID, false).Name != ci.Name)
+                        continue;
                 }
                 catch
                 {
+                    continue;
                 }
                 LanguageList lst = new LanguageList(ci.EnglishName, ci.LCID);
                 _arrayLanguage.Add(lst);

@@ -156,10 +156,9 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                     }
 
                     this.ctlItemProfile1.LoadItemProfile();
-                    // After a reload, EDIT and COPY depend only on whether any rows exist, and
-                    // DELETE is switched off.
+                    // After a reload, EDIT, DELETE and COPY depend only on whether any rows exist.
                     this._cardViewManager.ToolBar.Tools["EDIT"].SharedProps.Enabled = this.ctlItemProfile1.UltraGrid.Rows.Count > 0;
-                    this._cardViewManager.ToolBar.Tools["DELETE"].SharedProps.Enabled = false;
+                    this._cardViewManager.ToolBar.Tools["DELETE"].SharedProps.Enabled = this.ctlItemProfile1.UltraGrid.Rows.Count > 0;
                     this._cardViewManager.ToolBar.Tools["COPY"].SharedProps.Enabled = this.ctlItemProfile1.UltraGrid.Rows.Count > 0;
                     break;
                 case "EDIT":
@@ -190,7 +189,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
                     this.ctlItemProfile1.LoadItemProfile();
                     this._cardViewManager.ToolBar.Tools["EDIT"].SharedProps.Enabled = this.ctlItemProfile1.UltraGrid.Rows.Count > 0;
-                    this._cardViewManager.ToolBar.Tools["DELETE"].SharedProps.Enabled = false;
+                    this._cardViewManager.ToolBar.Tools["DELETE"].SharedProps.Enabled = this.ctlItemProfile1.UltraGrid.Rows.Count > 0;
                     this._cardViewManager.ToolBar.Tools["COPY"].SharedProps.Enabled = this.ctlItemProfile1.UltraGrid.Rows.Count > 0;
                     break;
                 case "REFRESH":
@@ -228,8 +227,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
         }
 
         /// <summary>
-        /// Reloads the grid, then enables EDIT only when it has rows. DELETE is always left
-        /// disabled here.
+        /// Reloads the grid, then enables EDIT and DELETE only when it has rows.
         /// </summary>
         private void Refresh()
         {
@@ -237,7 +235,7 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             if (this.ctlItemProfile1.UltraGrid.Rows.Count > 0)
             {
                 this._cardViewManager.ToolBar.Tools["EDIT"].SharedProps.Enabled = true;
-                this._cardViewManager.ToolBar.Tools["DELETE"].SharedProps.Enabled = false;
+                this._cardViewManager.ToolBar.Tools["DELETE"].SharedProps.Enabled = true;
             }
             else
             {

@@ -95,13 +95,17 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
     }
 
     /// <summary>
-    /// Empty input opens the chooser directly. Otherwise the code is resolved, the entry is added,
-    /// and the result string decides what happens next.
+    /// Empty input opens the chooser directly, except in supplier mode. Otherwise the code is
+    /// resolved, the entry is added, and the result string decides what happens next.
     /// </summary>
     private async void CmdAccept_Click(object sender, EventArgs e) 
     {
       if(this.txtCode.Text.Trim() == string.Empty)
       {
+        // The chooser lists items only, so in supplier mode (where Lookup is hidden too) it is not
+        // opened: a picked item's id would be taken for a supplier's.
+        if (this._related == RelatedEntity.Supplier)
+          return;
         ChooseItemForm chooseItemForm = new ChooseItemForm(this, RelatedEntity.Item, null, 0, this._excludeState);
         chooseItemForm.Owner = _form;
         chooseItemForm.ShowDialog();

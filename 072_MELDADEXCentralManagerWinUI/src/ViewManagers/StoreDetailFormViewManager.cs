@@ -613,7 +613,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
             // 
             // lblAssigneStore
             // 
-            this.lblAssigneStore.Location = new System.Drawing.Point(8, 259);
+            // The existing-store row sits below the store key row, which a new store shows too.
+            this.lblAssigneStore.Location = new System.Drawing.Point(8, 309);
             this.lblAssigneStore.Name = "lblAssigneStore";
             this.lblAssigneStore.Size = new System.Drawing.Size(192, 16);
             this.lblAssigneStore.Text = CentralResource.LBL_EXISTINGSTORE + ":";
@@ -621,14 +622,14 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
             // cmbAssigneStore
             // 
             this.cmbAssigneStore.DropDownStyle = DropDownStyle.DropDownList;
-            this.cmbAssigneStore.Location = new System.Drawing.Point(116, 259);
+            this.cmbAssigneStore.Location = new System.Drawing.Point(116, 309);
             this.cmbAssigneStore.Name = "cmbAssigneStore";
             this.cmbAssigneStore.Size = new System.Drawing.Size(192, 21);
             this.cmbAssigneStore.TabIndex = 7;
             // 
             // lblInfo5
             // 
-            this.lblInfo5.Location = new System.Drawing.Point(8, 284);
+            this.lblInfo5.Location = new System.Drawing.Point(8, 334);
             this.lblInfo5.Name = "lblInfo5";
             this.lblInfo5.Size = new System.Drawing.Size(500, 16);
             this.lblInfo5.TabIndex = 2;
@@ -820,7 +821,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers {
             // frmStoreDetail
             // 
             form.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            form.ClientSize = new System.Drawing.Size(734, 495);
+            // A new store's card is taller by the existing-store row and its info.
+            form.ClientSize = new System.Drawing.Size(734, _context.IsNew ? 545 : 495);
             form.StartPosition = FormStartPosition.CenterScreen;
             form.Controls.Add(this.ultraTC);
             form.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;

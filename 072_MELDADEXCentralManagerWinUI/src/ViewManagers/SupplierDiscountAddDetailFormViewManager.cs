@@ -345,11 +345,14 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
                 if (this.cmbEntryType.SelectedIndex != -1)
                     newEntryType = (SupplierDiscountEntryType)this.cmbEntryType.Value;
 
-                // When the type differs, the code and name boxes and the UOM combo are reloaded
-                // from _model rather than cleared.
-                if (!_model.EntryType.Equals(newEntryType))
+                // When the type differs, the old type's entry is dropped from _model, and the code
+                // and name boxes and the UOM combo are reloaded from _model.
+                if (!_model.EntryType.Equals((int)newEntryType))
                 {
                     _model.EntryType = (int)newEntryType;
+                    _model.EntryID = 0;
+                    _model.EntryCode = null;
+                    _model.EntryName = null;
 
                     // Type 0 means no selection, so the code box is read-only until a real type is
                     // picked.
@@ -540,11 +543,10 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
 
             #region Validations
 
-            // Convert.ToDateTime turns a null editor value into DateTime.MinValue. A starting date
-            // with an empty ending date therefore fails this check, because any real date is
-            // greater than MinValue. An empty starting date, or two empty dates, always passes. On
-            // failure nothing is written to _model and the dialog stays open.
-            if (Convert.ToDateTime(this.datStartingDate.Value) > Convert.ToDateTime(this.datEndingDate.Value))
+            // Convert.ToDateTime turns a null editor value into DateTime.MinValue, so an empty
+            // starting date always passes; an empty ending date is open-ended and is not checked.
+            // On failure nothing is written to _model and the dialog stays open.
+            if (this.datEndingDate.Value != null && Convert.ToDateTime(this.datStartingDate.Value) > Convert.ToDateTime(this.datEndingDate.Value))
             {
                 Global.HandleValidation(CentralResource.MSG_INVALID_STARTDATE_ENDDATE);
                 ok = false;
@@ -554,9 +556,8 @@ namespace MELDADEX.Central.Manager.WinUI.ViewManagers
             // set when saving.
             _model.SupplierID = _context._suppModel.ID;
 
-            // The combo value is unboxed straight to int, so an entry type must be selected when
-            // saving.
-            _model.EntryType = (int)this.cmbEntryType.Value;
+            // As in cmbEntryType_Validating, no selected type (nothing chosen, or free text) is 0.
+            _model.EntryType = this.cmbEntryType.SelectedIndex != -1 ? (int)this.cmbEntryType.Value : 0;
             _model.EntryCode = this.txtCode.Text;
             _model.EntryName = this.txtName.Text;
             if (this.datStartingDate.Value == null)
