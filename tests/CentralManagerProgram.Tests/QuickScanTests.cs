@@ -55,16 +55,7 @@ namespace CentralManagerProgram.Tests
             wizard.SelectedTask = wizard.Tasks.Single(t => t.Code == "1010");
             wizard.Entries = new List<object>();
             var chooserOpened = false;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var chooser = Application.OpenForms.OfType<ChooseItemForm>().FirstOrDefault(f => f.Visible);
-                if (chooser == null)
-                    return;
-                timer.Stop();
-                chooserOpened = true;
-                chooser.Close();
-            };
+            var timer = ChooserCloser(() => chooserOpened = true);
 
             using (var scan = new QuickScanForm(RelatedEntity.Item, null, null, wizard, -1))
             {
@@ -84,16 +75,7 @@ namespace CentralManagerProgram.Tests
         public void SupplierQuickScanOpensNoItemChooserOnAnEmptyAccept()
         {
             var chooserOpened = false;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var chooser = Application.OpenForms.OfType<ChooseItemForm>().FirstOrDefault(f => f.Visible);
-                if (chooser == null)
-                    return;
-                timer.Stop();
-                chooserOpened = true;
-                chooser.Close();
-            };
+            var timer = ChooserCloser(() => chooserOpened = true);
 
             using (var scan = new QuickScanForm(RelatedEntity.Supplier, null, null, null, -1))
             {
@@ -105,6 +87,22 @@ namespace CentralManagerProgram.Tests
             }
             timer.Dispose();
             Assert.False(chooserOpened);
+        }
+
+        /// <summary>A timer, to be started, that closes the item chooser once it shows and then reports it.</summary>
+        private static Timer ChooserCloser(Action opened)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var chooser = Application.OpenForms.OfType<ChooseItemForm>().FirstOrDefault(f => f.Visible);
+                if (chooser == null)
+                    return;
+                timer.Stop();
+                opened();
+                chooser.Close();
+            };
+            return timer;
         }
     }
 }
